@@ -1,0 +1,9 @@
+using Simulation.SinglePlayer.AlignmentRectifier;
+using Svelto.ECS;
+
+internal sealed class AIBotNameNode : NodeWithID
+{
+	public IAIBotNameComponent botNameComponent;
+
+	public IAlignmentRectifierListener alignmentRectifierListener;
+}

@@ -1,0 +1,66 @@
+using Robocraft.GUI;
+using Svelto.IoC;
+using UnityEngine;
+
+internal sealed class AddFriendViewBuilder : ViewInstaller
+{
+	public void __nef546a6a6badcd13cc0f3dd5(GameObject view)
+	{
+		Mothership.AddFriendView component = view.GetComponent<Mothership.AddFriendView>();
+		bye controller = Container.Inject<bye>(new bye());
+		component.InjectController(controller);
+		controller.znc(component);
+		ViewReferences references = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.inviteFriendButton, true);
+		references.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517030610));
+		references.EntityView.__nca4a16134314bcde2dd2534e();
+		references.EntityData.ReparentOnly(component.inviteFriendButton.transform.parent);
+		references = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.closeFriendInvitationButton, true);
+		references.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517030583));
+		references.EntityView.__nca4a16134314bcde2dd2534e();
+		references.EntityData.ReparentOnly(component.closeFriendInvitationButton.transform.parent);
+		references = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.dismissButton, true);
+		references.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517030545));
+		references.EntityView.__nca4a16134314bcde2dd2534e();
+		references.EntityData.ReparentOnly(component.dismissButton.transform.parent);
+		references = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextEntry, null, component.playerNameTextField, true);
+		references.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517030448));
+		references.EntityView.__nca4a16134314bcde2dd2534e();
+		references.EntityData.ReparentOnly(component.playerNameTextField.transform.parent);
+		references.ViewObject.transform.position = component.playerNameTextField.transform.position;
+		references = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextLabel, null, component.errorLabel, true);
+		references.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517031413));
+		references.EntityView.__nca4a16134314bcde2dd2534e();
+		references.EntityData.ReparentOnly(view.transform);
+		references.ViewObject.SetActive(false);
+	}
+	
+	[Inject]
+	internal Svelto.IoC.IContainer Container
+	{
+		private get
+		{
+			return this.container;
+		}
+		set
+		{
+			this.container = value;
+		}
+	}
+	
+	[Inject]
+	internal GuiComponentFactory ComponentFactory
+	{
+		private get
+		{
+			return this.componentFactory;
+		}
+		set
+		{
+			this.componentFactory = value;
+		}
+	}
+
+	private Svelto.IoC.IContainer container;
+	
+	private GuiComponentFactory componentFactory;
+}

@@ -1,0 +1,39 @@
+internal sealed class AeroflakStatsEngine : WeaponStatsLoader, Svelto.ECS.IEngine, Svelto.ECS.INodesEngine, Svelto.ECS.INodeEngine<Svelto.ECS.INode>
+{
+    public System.Type[] AcceptedNodes()
+    {
+        return new System.Type[] { typeof(vs) };
+    }
+
+    public void Add(Svelto.ECS.INode obj)
+    {
+        var node = (obj as vs);
+
+        WeaponStatsData stats = weaponStats[EntityGroupMapper.mod(node.kgb.itemDescriptor)];
+        ApplyStats(node, stats);
+    }
+
+    void ApplyStats(vs node, WeaponStatsData stats)
+    {
+        WeaponDefinition weapon = node.kgc;
+        ti buff = node.kgd;
+        ApplyAeroflakStats(weapon, buff, stats);
+    }
+
+    static void ApplyAeroflakStats(WeaponDefinition weapon, ti buff, WeaponStatsData stats)
+    {
+        weapon.__nb4739b0f4dded75f76802104(stats.aeroflakProximityDamage);
+        weapon.__ne71308e5113bd63e1d8dc36c(stats.aeroflakDamageRadius);
+        weapon.__n958f31d13cd9029902787bd4(stats.aeroflakExplosionRadius);
+        weapon.__n76bea3a8886d2396fc037919(stats.aeroflakGroundClearance);
+
+        buff.buffMaxStacks = stats.aeroflakBuffMaxStacks;
+        buff.buffDamagePerStack = stats.aeroflakBuffDamagePerStack;
+        buff.buffStackExpireTime = stats.aeroflakBuffTimeToExpire;
+    }
+
+    public void Remove(Svelto.ECS.INode node)
+    {
+
+    }
+}

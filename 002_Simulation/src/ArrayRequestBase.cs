@@ -1,0 +1,27 @@
+using Svelto.ServiceLayer;
+
+internal abstract class ArrayRequestBase<T> : RequestBase<T>
+{
+	public ArrayRequestBase(string requestName, string errorText, int options) : base(requestName, errorText, options)
+	{
+		ServiceBehaviour serviceBehaviour = base.Behaviour;
+		serviceBehaviour.SetAlternativeBehaviour(delegate()
+		{
+		}, ObfuscatedStrings.GetString(1517074627));
+	}
+
+	protected override short GetPriority()
+	{
+		return 1;
+	}
+
+	protected override byte GetChannel()
+	{
+		return 0;
+	}
+
+	public override void Execute()
+	{
+		MessageBus.GetInstance().Publish(new BusMessage(this));
+	}
+}

@@ -1,0 +1,1075 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Fabric;
+using Simulation;
+using Svelto.Context;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+using UnityEngine;
+using OperationRequest = ExitGames.Client.Photon.OperationRequest;
+using OperationResponse = ExitGames.Client.Photon.OperationResponse;
+
+
+internal sealed class SkiAudioController
+{
+    private Rigidbody craftRigidbody;
+
+    private Transform tform;
+
+    private GameObject craft;
+
+    private CubeSki[] skis;
+
+    private GameObject snow;
+
+    private bool grounded;
+
+    private Queue<float> speeds = new Queue<float>();
+
+    public SkiAudioController(Rigidbody rb, CubeSki[] skis)
+    {
+        if (skis.Length == 0)
+        {
+            return;
+        }
+        this.skis = skis;
+        this.craftRigidbody = rb;
+        this.tform = this.craftRigidbody.GetComponent<Transform>();
+        this.craft = this.craftRigidbody.gameObject;
+        this.snow = this.craft.GetComponentInChildren<MachineCenter>().gameObject;
+        EventManager.Instance.PostEvent(ObfuscatedStrings.GetString(1517144474), EventAction.PlaySound, null, this.snow);
+    }
+
+    public void UpdateAudio(float deltaTime)
+    {
+        if (this.craftRigidbody == null)
+        {
+            return;
+        }
+        bool anySkiInContact = this.AnySkiInContact();
+        float speed;
+        if (anySkiInContact)
+        {
+            speed = Mathf.Abs(Vector3.Dot(this.craftRigidbody.velocity, this.tform.forward));
+        }
+        else
+        {
+            speed = 0f;
+        }
+        this.speeds.Enqueue(speed);
+        while (this.speeds.Count > 8)
+        {
+            this.speeds.Dequeue();
+        }
+        float intensity = 0f;
+        if (anySkiInContact)
+        {
+            float total = 0f;
+            foreach (float recordedSpeed in this.speeds)
+            {
+                total += recordedSpeed;
+            }
+            intensity = Mathf.Clamp01(total / (this.speeds.Count * 10f));
+        }
+        EventManager.Instance.SetParameter(ObfuscatedStrings.GetString(1517144474), ObfuscatedStrings.GetString(1517140667), intensity, this.snow);
+        if (anySkiInContact)
+        {
+            bool nowGrounded = this.AnySkiLanded();
+            if (nowGrounded != this.grounded)
+            {
+                if (nowGrounded)
+                {
+                    EventManager.Instance.PostEvent(ObfuscatedStrings.GetString(1517144457), EventAction.PlaySound, null, this.snow);
+                }
+                this.grounded = nowGrounded;
+            }
+        }
+    }
+
+    private bool AnySkiInContact()
+    {
+        for (int i = 0; i < this.skis.Length; i++)
+        {
+            if (this.skis[i].data.lab)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    private bool AnySkiLanded()
+    {
+        for (int i = 0; i < this.skis.Length; i++)
+        {
+            if (this.skis[i].data.lad())
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+}
+
+internal sealed class ErrorCodeProvider : HitSoundPlayer
+{
+    protected override int GetAudioEventIndex()
+    {
+        return 127;
+    }
+}
+
+internal struct LeagueResult
+{
+    public readonly uint PreviousLeague;
+
+    public readonly uint PreviousStars;
+
+    public readonly uint CurrentLeague;
+
+    public readonly uint CurrentStars;
+
+    public readonly bool HasPreviousResult;
+
+    public readonly bool ShouldAnimate;
+
+    public readonly double RatingChange;
+
+    public LeagueResult(uint previousLeague, uint previousStars, uint currentLeague, uint currentStars, bool hasPreviousResult, bool shouldAnimate, double ratingChange)
+    {
+        this.PreviousLeague = previousLeague;
+        this.PreviousStars = previousStars;
+        this.CurrentLeague = currentLeague;
+        this.CurrentStars = currentStars;
+        this.HasPreviousResult = hasPreviousResult;
+        this.ShouldAnimate = shouldAnimate;
+        this.RatingChange = ratingChange;
+    }
+}
+
+internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewStatus>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<UserReviewStatus>, ReviewStatusRequest
+{
+    private Action<bool> OnResult;
+
+    private bool isWorkDone;
+
+    private float progress;
+
+    public LeagueRewardsRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517130194), 0)
+    {
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void AddBehaviourAction(Action<bool> _action)
+    {
+        this.OnResult += _action;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private void RemoveBehaviourAction(Action<bool> _action)
+    {
+        this.OnResult -= _action;
+    }
+
+    protected override byte GetOperationCode()
+    {
+        return 70;
+    }
+
+    public IAbstractTask OnComplete(Action<bool> action)
+    {
+        this.OnResult += action;
+        return this;
+    }
+
+    public bool isDone
+    {
+        get
+        {
+            return this.isWorkDone;
+        }
+    }
+
+    private void SetIsDone(bool value)
+    {
+        this.isWorkDone = value;
+    }
+
+    public float GetProgress()
+    {
+        return this.progress;
+    }
+
+    private void SetProgress(float value)
+    {
+        this.progress = value;
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest
+        {
+            Parameters = new Dictionary<byte, object>(),
+            OperationCode = this.GetOperationCode()
+        };
+    }
+
+    protected override UserReviewStatus ParseResponse(OperationResponse response)
+    {
+        this.SetIsDone(true);
+        this.SetProgress(1F);
+        UserReviewStatus result;
+        result = new UserReviewStatus();
+        result.ubb = Convert.ToBoolean(response.Parameters[80]);
+        if (result.ubb)
+        {
+            result.ubc = Convert.ToUInt32(response.Parameters[81]);
+            result.ubd = Convert.ToUInt32(response.Parameters[83]);
+        }
+        if (null != this.OnResult)
+        {
+            this.OnResult(true);
+        }
+        return result;
+    }
+
+    protected override void HandleError(Exception e)
+    {
+        this.SetIsDone(true);
+        this.SetProgress(1F);
+        if (null != this.OnResult)
+        {
+            this.OnResult(true);
+        }
+        base.HandleError(e);
+    }
+}
+
+/// <summary>
+/// Handles all the work related to cycling in and out of the league rewards screen.
+/// </summary>
+internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, Svelto.ES.Legacy.IComponent, IGuiScreenView
+{
+    public LeagueRewardsScreen Screen;
+
+    private bool leagueRewardsInfoDone;
+
+    private bool setPreviousLeagueScoreDone;
+
+    private LeagueResult leagueRewardsSummary;
+
+    private int currentAnimationIndex;
+
+    private List<LeagueRewardsPresenter.AnimationStep> animationPaths;
+
+    private GameSessionState screenManager;
+
+    private IServiceRequestFactory requestFactory;
+
+    private PlayerLevelGate configStore;
+
+    private LoadingIndicator playerPrefsStore;
+
+    void IWaitForFrameworkInitialization.OnFrameworkInitialized()
+    {
+        this.PrepareScreen();
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        this.Screen = null;
+    }
+
+    [Inject]
+    public GameSessionState ScreenManager
+    {
+        private get
+        {
+            return this.screenManager;
+        }
+        set
+        {
+            this.screenManager = value;
+        }
+    }
+
+    [Inject]
+    public IServiceRequestFactory RequestFactory
+    {
+        private get
+        {
+            return this.requestFactory;
+        }
+        set
+        {
+            this.requestFactory = value;
+        }
+    }
+
+    [Inject]
+    internal PlayerLevelGate ConfigStore
+    {
+        private get
+        {
+            return this.configStore;
+        }
+        set
+        {
+            this.configStore = value;
+        }
+    }
+
+    [Inject]
+    internal LoadingIndicator PlayerPrefsStore
+    {
+        private get
+        {
+            return this.playerPrefsStore;
+        }
+        set
+        {
+            this.playerPrefsStore = value;
+        }
+    }
+
+    public GuiScreens GetScreenType()
+    {
+        return GuiScreens.LeagueRewardsScreen;
+    }
+
+    public TopBarStyle GetTopBarStyle()
+    {
+        return TopBarStyle.OffScreen;
+    }
+
+    public ShortCutMode GetShortCutMode()
+    {
+        return ShortCutMode.AnyKeyClear;
+    }
+
+    public bool __n5a334a07dde07290adfaf436()
+    {
+        return true;
+    }
+
+    public bool __n9d4d3bd0985350aedeeac81e()
+    {
+        return false;
+    }
+
+    public void SetVisible(bool value)
+    {
+    }
+
+    public bool IsOverlay()
+    {
+        return false;
+    }
+
+    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    {
+        return ScreenLayer.Default;
+    }
+
+    public bool IsReadyToShow()
+    {
+        return null != this.Screen && this.leagueRewardsInfoDone;
+    }
+
+    public void SetScreen(LeagueRewardsScreen _leagueRewardsScreen)
+    {
+        this.Screen = _leagueRewardsScreen;
+    }
+
+    private void PrepareScreen()
+    {
+        this.leagueRewardsInfoDone = false;
+        dua getLeagueSummaryRequest = this.RequestFactory.Create<dua>();
+        getLeagueSummaryRequest.SetAnswer(new ServiceAnswer<LeagueResult>(delegate (LeagueResult result)
+        {
+            this.leagueRewardsSummary = result;
+            this.leagueRewardsInfoDone = true;
+        }, new Action<ServiceBehaviour>(this.GetLeagueSummaryRequestFaultHandler)));
+        getLeagueSummaryRequest.Execute();
+    }
+
+    public bool ShouldAnimate()
+    {
+        return this.leagueRewardsSummary.ShouldAnimate;
+    }
+
+    public void ShowScreen()
+    {
+        this.ScreenManager.__n804377c8a206b5ebe2ba9f5b(GuiScreens.LeagueRewardsScreen);
+    }
+
+    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    {
+        this.SetAnimationPaths();
+        this.Screen.HideEverything();
+        this.StartAnimation();
+        return ScreenOpenResult.Completed;
+    }
+
+    public bool TryExit()
+    {
+        this.StartExitAnimation();
+        if (this.leagueRewardsSummary.CurrentLeague > this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.Promotion, new Action(this.ExitAnimationDone));
+        }
+        else if (this.leagueRewardsSummary.CurrentLeague < this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.Demotion, new Action(this.ExitAnimationDone));
+        }
+        else
+        {
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.NoChange, new Action(this.ExitAnimationDone));
+        }
+        return false;
+    }
+
+    public bool __n2a1eaffef232efeaee1f63b5()
+    {
+        return null != this.Screen && this.Screen.IsActive();
+    }
+
+    private void StartExitAnimation()
+    {
+        this.setPreviousLeagueScoreDone = false;
+        IRequestMarker5 setPreviousLeagueScoreRequest = this.RequestFactory.Create<IRequestMarker5>();
+        setPreviousLeagueScoreRequest.SetAnswer(new ServiceAnswer<PhotonResult>(delegate (PhotonResult unused)
+        {
+            this.setPreviousLeagueScoreDone = true;
+            Utility.Console.Log(ObfuscatedStrings.GetString(1517039800));
+        }, new Action<ServiceBehaviour>(ErrorReporter2.anmd)));
+        setPreviousLeagueScoreRequest.Execute();
+    }
+
+    private void SetAnimationPaths()
+    {
+        this.animationPaths = new List<LeagueRewardsPresenter.AnimationStep>();
+        if (this.leagueRewardsSummary.CurrentLeague > this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.Entry,
+                Index = 0
+            });
+        }
+        else if (this.leagueRewardsSummary.CurrentLeague < this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.Entry,
+                Index = 1
+            });
+        }
+        else
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.Entry,
+                Index = 2
+            });
+        }
+        this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+        {
+            Kind = LeagueRewardsPresenter.AnimationKind.PreviousLeagueIn,
+            Index = (int)this.leagueRewardsSummary.PreviousLeague
+        });
+        if (this.leagueRewardsSummary.CurrentLeague > this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.PreviousLeagueOutGood,
+                Index = (int)this.leagueRewardsSummary.PreviousLeague
+            });
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.NextLeagueInGood,
+                Index = (int)this.leagueRewardsSummary.CurrentLeague
+            });
+        }
+        if (this.leagueRewardsSummary.CurrentLeague < this.leagueRewardsSummary.PreviousLeague)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.PreviousLeagueOutBad,
+                Index = (int)this.leagueRewardsSummary.PreviousLeague
+            });
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.NextLeagueInBad,
+                Index = (int)this.leagueRewardsSummary.CurrentLeague
+            });
+        }
+        int loopCount = (int)this.leagueRewardsSummary.PreviousStars;
+        int positiveLoopCountChange = 0;
+        int negativeLoopCountChange = 0;
+        if (this.leagueRewardsSummary.CurrentLeague != this.leagueRewardsSummary.PreviousLeague)
+        {
+            loopCount = (int)this.leagueRewardsSummary.CurrentStars;
+        }
+        else
+        {
+            if (this.leagueRewardsSummary.CurrentStars > this.leagueRewardsSummary.PreviousStars)
+            {
+                positiveLoopCountChange = (int)(this.leagueRewardsSummary.CurrentStars - this.leagueRewardsSummary.PreviousStars);
+            }
+            if (this.leagueRewardsSummary.CurrentStars < this.leagueRewardsSummary.PreviousStars)
+            {
+                negativeLoopCountChange = (int)(this.leagueRewardsSummary.PreviousStars - this.leagueRewardsSummary.CurrentStars);
+            }
+        }
+        for (int i = 0; i < loopCount; i++)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.StarExisting,
+                Index = i
+            });
+        }
+        for (int j = loopCount; j < loopCount + positiveLoopCountChange; j++)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.StarGained,
+                Index = j
+            });
+        }
+        for (int k = loopCount - 1; k > loopCount - negativeLoopCountChange - 1; k--)
+        {
+            this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+            {
+                Kind = LeagueRewardsPresenter.AnimationKind.StarLost,
+                Index = k
+            });
+        }
+        this.animationPaths.Add(new LeagueRewardsPresenter.AnimationStep
+        {
+            Kind = LeagueRewardsPresenter.AnimationKind.Trend,
+            Index = 0
+        });
+    }
+
+    public void StartAnimation()
+    {
+        this.currentAnimationIndex = 0;
+        this.RunAnimation(this.animationPaths[0]);
+    }
+
+    private void RunAnimation(LeagueRewardsPresenter.AnimationStep _animation)
+    {
+        switch (_animation.Kind)
+        {
+            case LeagueRewardsPresenter.AnimationKind.Entry:
+                this.Screen.PlayEntryAnimation((LeagueRewardsScreen.AnimationPath)_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.PreviousLeagueIn:
+                this.Screen.PlayAnimationPreviousLeagueIn(_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.PreviousLeagueOutGood:
+                this.Screen.PlayAnimationPreviousLeagueOutGood(_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.PreviousLeagueOutBad:
+                this.Screen.PlayAnimationPreviousLeagueOutBad(_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.NextLeagueInGood:
+                this.Screen.PlayAnimationNextLeagueInGood(_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.NextLeagueInBad:
+                this.Screen.PlayAnimationNextLeagueInBad(_animation.Index, new Action(this.RunNextAnimation));
+                break;
+            case LeagueRewardsPresenter.AnimationKind.StarExisting:
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Existing);
+                break;
+            case LeagueRewardsPresenter.AnimationKind.StarGained:
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Gained);
+                break;
+            case LeagueRewardsPresenter.AnimationKind.StarLost:
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Lost);
+                break;
+            case LeagueRewardsPresenter.AnimationKind.Trend:
+                this.Screen.showTrend((float)this.leagueRewardsSummary.RatingChange, new Action(this.RunNextAnimation));
+                this.SetTrendText();
+                break;
+        }
+    }
+
+    private void SetTrendText()
+    {
+        if (Math.Abs(this.leagueRewardsSummary.RatingChange) < 9.99999974737875E-06)
+        {
+            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Neutral);
+        }
+        else if (this.leagueRewardsSummary.RatingChange > 0.0)
+        {
+            if (this.leagueRewardsSummary.PreviousLeague != this.leagueRewardsSummary.CurrentLeague || this.leagueRewardsSummary.PreviousStars != this.leagueRewardsSummary.CurrentStars)
+            {
+                this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Positive);
+            }
+            else
+            {
+                this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.PositiveNoChange);
+            }
+        }
+        else if (this.leagueRewardsSummary.PreviousLeague != this.leagueRewardsSummary.CurrentLeague || this.leagueRewardsSummary.PreviousStars != this.leagueRewardsSummary.CurrentStars)
+        {
+            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Negative);
+        }
+        else
+        {
+            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.NegativeNoChange);
+        }
+    }
+
+    private void RunNextAnimation()
+    {
+        this.currentAnimationIndex++;
+        if (this.currentAnimationIndex == this.animationPaths.Count)
+        {
+            return;
+        }
+        this.RunAnimation(this.animationPaths[this.currentAnimationIndex]);
+    }
+
+    private void ExitAnimationDone()
+    {
+        if (this.setPreviousLeagueScoreDone)
+        {
+            this.Screen.Hide();
+            this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+            return;
+        }
+        TaskRunner.Instance.Run(this.WaitForSetPreviousScore());
+    }
+
+    private IEnumerator WaitForSetPreviousScore()
+    {
+        this.PlayerPrefsStore.amgm(ObfuscatedStrings.GetString(1517039822), false);
+        while (!this.setPreviousLeagueScoreDone)
+        {
+            yield return null;
+        }
+        this.PlayerPrefsStore.amgn(ObfuscatedStrings.GetString(1517039822));
+        this.Screen.Hide();
+        this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+    }
+
+    private void GetLeagueSummaryRequestFaultHandler(ServiceBehaviour behaviour)
+    {
+        this.leagueRewardsInfoDone = false;
+        this.leagueRewardsSummary = default(LeagueResult);
+        ErrorReporter2.anmd(behaviour);
+    }
+
+    internal enum AnimationKind
+    {
+        Entry,
+        PreviousLeagueIn,
+        PreviousLeagueOutGood,
+        PreviousLeagueOutBad,
+        NextLeagueInGood,
+        NextLeagueInBad,
+        StarExisting,
+        StarGained,
+        StarLost,
+        Trend
+    }
+
+    internal struct AnimationStep
+    {
+        public LeagueRewardsPresenter.AnimationKind Kind;
+
+        public int Index;
+    }
+}
+
+internal static class ConsoleLogger
+{
+    private static StreamWriter fileWriter;
+
+    private static TextWriter originalOut;
+
+    private static string logPathBase = ObfuscatedStrings.GetString(1517079473);
+
+    internal static void Start()
+    {
+        ReadLogPathArgument(ref logPathBase);
+        RedirectOutput();
+    }
+
+    internal static void Stop()
+    {
+        fileWriter.Flush();
+        fileWriter.Close();
+        System.Console.SetOut(originalOut);
+    }
+
+    internal static void Flush()
+    {
+        fileWriter.Flush();
+    }
+
+    private static void RedirectOutput()
+    {
+        originalOut = System.Console.Out;
+        fileWriter = File.CreateText(GetNextLogFilePath());
+        System.Console.SetOut(fileWriter);
+    }
+
+    private static void ReadLogPathArgument(ref string path)
+    {
+        bool nextIsPath = false;
+        string[] args = Environment.GetCommandLineArgs();
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (nextIsPath)
+            {
+                path = args[i];
+                return;
+            }
+            if (args[i].CompareTo(ObfuscatedStrings.GetString(1517079457)) == 0)
+            {
+                nextIsPath = true;
+            }
+        }
+    }
+
+    private static string GetNextLogFilePath()
+    {
+        int index = 0;
+        for (; index < 11; index++)
+        {
+            if (!File.Exists(GetLogFilePath(index)))
+            {
+                break;
+            }
+        }
+        int nextIndex = (index + 1) % 11;
+        string nextPath = GetLogFilePath(nextIndex);
+        if (File.Exists(nextPath))
+        {
+            File.Delete(nextPath);
+        }
+        return GetLogFilePath(index);
+    }
+
+    private static string GetLogFilePath(int index)
+    {
+        return string.Concat(logPathBase, index, ObfuscatedStrings.GetString(1517079438));
+    }
+}
+
+internal sealed class AppInstaller : GameInstallerBase
+{
+    protected override void BindServices()
+    {
+        amvf().Bind<IGuiScreen>().AsSingle<azk>(new azk(GetRegistry()));
+        amvf().Bind<ITargetEventListener>().AsSingle<TooltipNotifier>();
+        amvf().BindSelf<TeamStatsPresenter>();
+        amvf().BindSelf<InventoryService>();
+        amvf().BindSelf<HealAssistBonusHandler>();
+        amvf().Bind<CubeEditService>().AsSingle<kc>();
+        amvf().BindSelf<BattleStatsPresenter>();
+        amvf().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
+        amvf().BindSelf<CharacterInputRelay>();
+        amvf().BindSelf<CharacterInputComponent>();
+        amvf().BindSelf<FloatEventSource>();
+        amvf().BindSelf<PingBroadcaster>();
+        amvf().BindSelf<PingEventSource>();
+        amvf().BindSelf<SynchronizedGameObjectEvent>();
+        amvf().Bind<cst>().AsSingle<OverclockLevelPresenter>();
+        amvf().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
+    }
+
+    protected override void BindExtraServices()
+    {
+        amvf().BindSelf<CubeDamageHandler>();
+    }
+
+    protected override void PostBindings()
+    {
+    }
+
+    protected override void InjectEngines()
+    {
+        MapPingController mapPingController = amvf().Inject<MapPingController>(new MapPingController());
+        amvh().AddEngine(mapPingController);
+        ExpiringObjectsEngine expiringObjectsEngine = amvf().Inject<ExpiringObjectsEngine>(new ExpiringObjectsEngine());
+        amvh().AddEngine(expiringObjectsEngine);
+        amur.Add(expiringObjectsEngine);
+        PingEngine pingEngine = amvf().Inject<PingEngine>(new PingEngine());
+        amvh().AddEngine(pingEngine);
+        amur.Add(pingEngine);
+        MapPingIndicatorEngine mapPingIndicatorEngine = amvf().Inject<MapPingIndicatorEngine>(new MapPingIndicatorEngine());
+        amvh().AddEngine(mapPingIndicatorEngine);
+        PingIndicatorEngine pingIndicatorEngine = amvf().Inject<PingIndicatorEngine>(new PingIndicatorEngine());
+        amvh().AddEngine(pingIndicatorEngine);
+        amur.Add(pingIndicatorEngine);
+        MinimapPingController minimapPingController = amvf().Inject<MinimapPingController>(new MinimapPingController());
+        amvh().AddEngine(minimapPingController);
+        amur.Add(minimapPingController);
+        PingWheelEngine pingWheelEngine = amvf().Inject<PingWheelEngine>(new PingWheelEngine());
+        amvh().AddEngine(pingWheelEngine);
+        amur.Add(pingWheelEngine);
+        PingSelectorController pingSelectorController = amvf().Inject<PingSelectorController>(new PingSelectorController());
+        amvh().AddEngine(pingSelectorController);
+        amur.Add(pingSelectorController);
+        CharacterInputRelay characterInputRelay = amvf().Build<CharacterInputRelay>();
+        amvh().AddComponent(characterInputRelay);
+        CooldownTimer cooldownTimer = amvf().Build<CooldownTimer>();
+        amvh().AddComponent(cooldownTimer);
+    }
+
+    protected override void BuildManagers()
+    {
+        amum.Build(ObfuscatedStrings.GetString(1517030164));
+        amum.Build(ObfuscatedStrings.GetString(1517030150));
+        amum.Build(ObfuscatedStrings.GetString(1517030126));
+    }
+
+    protected override void BuildSingletons()
+    {
+        amvf().Build<InventoryService>();
+        amvf().Build<HealAssistBonusHandler>();
+    }
+}
+
+internal sealed class MachineModelLoader : IWaitForFrameworkInitialization
+{
+    private Dictionary<int, MachineState> models;
+
+    private Action onModelsLoaded;
+
+    private PlayerSpawner machineFactory;
+
+    private CubePrefabProvider modelCollection;
+
+    private ConfigService modelRequestFactory;
+
+    public MachineModelLoader()
+    {
+        this.models = new Dictionary<int, MachineState>();
+        this.onModelsLoaded = delegate
+        {
+        };
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddLoadedListener(Action listener)
+    {
+        this.onModelsLoaded += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveLoadedListener(Action listener)
+    {
+        this.onModelsLoaded -= listener;
+    }
+
+    void IWaitForFrameworkInitialization.OnFrameworkInitialized()
+    {
+        this.RequestModels();
+    }
+
+    [Inject]
+    public PlayerSpawner MachineFactory
+    {
+        protected get
+        {
+            return this.machineFactory;
+        }
+        set
+        {
+            this.machineFactory = value;
+        }
+    }
+
+    [Inject]
+    public CubePrefabProvider ModelCollection
+    {
+        protected get
+        {
+            return this.modelCollection;
+        }
+        set
+        {
+            this.modelCollection = value;
+        }
+    }
+
+    [Inject]
+    public ConfigService ModelRequestFactory
+    {
+        private get
+        {
+            return this.modelRequestFactory;
+        }
+        set
+        {
+            this.modelRequestFactory = value;
+        }
+    }
+
+    public MachineState GetModel(int index)
+    {
+        return this.models[index];
+    }
+
+    private void RequestModels()
+    {
+        bx request = ((IServiceRequestFactory)this.ModelRequestFactory).Create<bx>();
+        request.SetAnswer(new ServiceAnswer<byte[]>(new Action<byte[]>(this.OnModelDataReceived)));
+        request.Execute();
+    }
+
+    private void OnModelDataReceived(byte[] data)
+    {
+        TaskRunner.Instance.Run(this.LoadModels(data));
+    }
+
+    private IEnumerator LoadModels(byte[] data)
+    {
+        for (int index = 0; index < 2; index++)
+        {
+            this.CreateModel(index, data);
+            yield return null;
+        }
+        this.onModelsLoaded();
+    }
+
+    private void CreateModel(int index, byte[] data)
+    {
+        Utility.Console.Log(ObfuscatedStrings.GetString(1517156536) + index);
+        MachineState state = new MachineState();
+        state.Machine = new MachineModel(data);
+        state.LastWeaponIndex = index;
+        this.BuildMachine(index, state);
+        state.Root.SetActive(false);
+        this.models.Add(index, state);
+    }
+
+    private void BuildMachine(int index, MachineState state)
+    {
+        BotControllers controllers;
+        this.MachineFactory.puy(ref state, Vector3.zero, Quaternion.identity, out controllers);
+        state.Root = state.Pieces[0].agne;
+        state.HealthState = controllers.abvf;
+        state.Root.name = ObfuscatedStrings.GetString(1517156513) + index.ToString();
+    }
+}
+
+internal sealed class GraphTraversal
+{
+    public static void BreadthFirstTraverse<NodeType>(NodeType root, Action<NodeType> visit, Action<NodeType, NodeType> onEdge) where NodeType : IGraphNode<NodeType>
+    {
+        Dictionary<NodeType, bool> visited = new Dictionary<NodeType, bool>();
+        Queue<NodeType> pending = new Queue<NodeType>();
+        visited.Add(root, false);
+        pending.Enqueue(root);
+        while (pending.Count > 0)
+        {
+            NodeType current = pending.Dequeue();
+            visit(current);
+            current.VisitNeighbours(delegate (NodeType neighbour)
+            {
+                if (!visited.ContainsKey(neighbour))
+                {
+                    visited.Add(neighbour, false);
+                    onEdge(current, neighbour);
+                    pending.Enqueue(neighbour);
+                }
+            });
+        }
+    }
+}
+
+internal sealed class AltimeterManager : AltimeterTracker
+{
+    protected override int TicksPerUpdate()
+    {
+        return 2;
+    }
+
+    internal void Initialize(Rigidbody rigidbody, Svelto.Ticker.ITicker ticker, float interval, Svelto.Factories.IGameObjectFactory gameObjectFactory, ReadyGate readyGate)
+    {
+        CubeAltimeter[] altimeters = rigidbody.GetComponentsInChildren<CubeAltimeter>();
+        if (altimeters.Length == 0)
+        {
+            return;
+        }
+        base.Initialize(rigidbody, interval, ticker);
+        this.CreateHud(gameObjectFactory, readyGate);
+    }
+
+    private void CreateHud(Svelto.Factories.IGameObjectFactory gameObjectFactory, ReadyGate readyGate)
+    {
+        GameObject hudObject = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517062924));
+        AltimeterHud hud = hudObject.GetComponent<AltimeterHud>();
+        hud.SetAltimeterManager(this, readyGate);
+    }
+}
+
+internal sealed class ClanViewRegistrar : IInjectionListener
+{
+    private GuiComponentFactory registry;
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033367), typeof(Robocraft.GUI.ClanSearchListComponentView), typeof(chw));
+        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033340), typeof(Robocraft.GUI.ClanPlayersListComponentView), typeof(agt));
+        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033321), typeof(Robocraft.GUI.GenericExpandeableListComponentView), typeof(uv));
+    }
+
+    [Inject]
+    internal GuiComponentFactory Registry
+    {
+        get
+        {
+            return this.registry;
+        }
+        private set
+        {
+            this.registry = value;
+        }
+    }
+}
+
+internal sealed class SequenceNumber
+{
+    private long value;
+
+    public SequenceNumber()
+    {
+        this.SetValue(-1L);
+    }
+
+    public SequenceNumber(SequenceNumber other)
+    {
+        this.SetValue(other.GetValue());
+    }
+
+    public long GetValue()
+    {
+        return this.value;
+    }
+
+    public void SetValue(long newValue)
+    {
+        this.value = newValue;
+    }
+}
+
+internal sealed class HealCubesStatRecorder : StatAccumulateCommand
+{
+    protected override void Configure()
+    {
+        SetStatId(InGameStatId.HealCubes);
+    }
+}

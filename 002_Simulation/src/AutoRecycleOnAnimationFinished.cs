@@ -1,0 +1,7 @@
+/*
+ * Declares a component with no behaviour of its own.
+ */
+using UnityEngine;
+
+public class AutoRecycleOnAnimationFinished : MonoBehaviour {
+}

@@ -1,0 +1,45 @@
+internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoRegenHealthSettingsData>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<AutoRegenHealthSettingsData>, AutoRegenSettingsRequest
+{
+    public AutoRegenHealthSettingsRequest2() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517126178), 3)
+    {
+        jxs.SetAlternativeBehaviour(delegate { return; }, ObfuscatedStrings.GetString(1517074627));
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override byte __n9b008ccc12e2470d44a10799() {
+        return 139;
+    }
+
+    public bool isDone
+    {
+        get { return done; }
+    }
+
+    void SetDone(bool v)
+    {
+        done = v;
+    }
+
+    protected override ExitGames.Client.Photon.OperationRequest __n5225dcb109fe254c3013f70e()
+    {
+        return new ExitGames.Client.Photon.OperationRequest()
+               {
+                OperationCode = __n9b008ccc12e2470d44a10799(),
+                Parameters = new System.Collections.Generic.Dictionary<byte, object>()
+               }; 
+    }
+
+    protected override AutoRegenHealthSettingsData __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response)
+    {
+        var data = new AutoRegenHealthSettingsData((byte[]) response.Parameters[160]);
+        SetDone(true);
+        return data;
+    }
+
+    internal void Restart()
+    {
+        sqk();
+    }
+
+    bool done;
+}

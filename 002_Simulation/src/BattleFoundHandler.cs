@@ -1,0 +1,19 @@
+using ExitGames.Client.Photon;
+using LobbyServiceLayer.Photon;
+
+internal sealed class BattleFoundHandler : LobbyEventHandlerBase, IClanEventHandler, IEventListener, tu
+{
+    public BattleFoundHandler()
+    {
+    }
+
+    protected override void HandleEvent(EventData a)
+    {
+        this.InvokeAll();
+    }
+
+    public override LobbyEventCode GetEventCode()
+    {
+        return LobbyEventCode.BattleFound;
+    }
+}

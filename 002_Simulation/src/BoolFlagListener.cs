@@ -1,0 +1,10 @@
+internal sealed class BoolFlagListener : PauseStateService
+{
+    public BoolFlagListener()
+    {
+    }
+
+    public void OnFlagChanged(bool flag)
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+sealed class CallbackHolder
+{
+    public Action onSuccess = DoNothing;
+    public Action<string> onError = (error) => { };
+
+    public CallbackHolder(Action<string> onError, Action onSuccess)
+    {
+        this.onError = onError;
+        this.onSuccess = onSuccess;
+    }
+
+    public CallbackHolder()
+    {
+    }
+
+    static void DoNothing()
+    {
+    }
+}

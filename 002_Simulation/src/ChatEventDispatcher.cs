@@ -1,0 +1,6 @@
+using ChatServiceLayer.Photon;
+
+sealed class ChatEventDispatcher : EventDispatcherBase<ChatEventCode>
+{
+	public ChatEventDispatcher(ChatEventRouter a) : base(a, ChatServiceState.GetInstance().GetReadOnlyBus()) {}
+}

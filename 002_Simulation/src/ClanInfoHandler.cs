@@ -1,0 +1,31 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer;
+using SocialServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEventListener, IEventHandler3<ClanInfo>, ClanAvatarUpdate
+{
+    protected override void HandleEvent(EventData eventData)
+    {
+        var parameters = eventData.Parameters;
+
+        if (parameters.ContainsKey((byte)ParameterCode.ClanDescription))
+        {
+            SocialCache.ClanEnvironment.ClanDescription =
+                (string)parameters[((byte)ParameterCode.ClanDescription)];
+        }
+
+        if (parameters.ContainsKey((byte)ParameterCode.ClanType))
+        {
+            SocialCache.ClanEnvironment.ClanType =
+                ((ClanType)(int)parameters[((byte)ParameterCode.ClanType)]);
+        }
+
+        Broadcast(SocialCache.ClanEnvironment);
+    }
+
+    public override SocialEventCode ConnectionEventCode()
+    {
+        return SocialEventCode.ClanDataChanged;
+    }
+}

@@ -1,0 +1,68 @@
+using Mothership;
+using Mothership.GUI.Clan;
+using Robocraft.GUI;
+using Svelto.IoC;
+using UnityEngine;
+
+internal sealed class ClanInvitationViewBinder : ViewInstaller
+{
+    [Inject]
+    internal IContainer Container
+    {
+        private get
+        {
+            return container;
+        }
+
+        set
+        {
+            container = value;
+        }
+    }
+
+    [Inject]
+    internal GuiComponentFactory ComponentFactory
+    {
+        private get
+        {
+            return componentFactory;
+        }
+
+        set
+        {
+            componentFactory = value;
+        }
+    }
+
+    public void __nef546a6a6badcd13cc0f3dd5(GameObject root)
+    {
+        ClanInvitationView component = root.GetComponent<ClanInvitationView>();
+        ClanInvitationPresenter presenter = Container.Inject<ClanInvitationPresenter>(new ClanInvitationPresenter());
+        component.InjectController(presenter);
+        presenter.SetView(component);
+        ViewReferences viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.inviteClanButton, true);
+        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517038074));
+        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        viewReferences.EntityData.ReparentOnly(component.inviteClanButton.transform.parent);
+        viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.closeClanInvitationButton, true);
+        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517038049));
+        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        viewReferences.EntityData.ReparentOnly(component.closeClanInvitationButton.transform.parent);
+        viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, component.dismissSuccesfulPopupButton, true);
+        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517038017));
+        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        viewReferences.EntityData.ReparentOnly(component.dismissSuccesfulPopupButton.transform.parent);
+        viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextEntry, null, component.playerNameTextField, true);
+        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517030448));
+        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        viewReferences.EntityData.ReparentOnly(component.playerNameTextField.transform.parent);
+        viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextLabel, null, component.errorLabel, true);
+        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037916));
+        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        viewReferences.EntityData.ReparentOnly(root.transform);
+    }
+
+    private Svelto.IoC.IContainer container;
+
+    private GuiComponentFactory componentFactory;
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, ResultEntry[]>, IEventListener, IEventHandler<ResultEntry, ResultEntry[]>, cmz
+{
+    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2()
+    {
+        return SocialEventCode.ClanInviteReceived;
+    }
+
+    protected override void OnClanInviteEvent(EventData photonEvent)
+    {
+        Dictionary<byte, object> eventParameters = photonEvent.Parameters;
+
+        ResultEntry clanInvitation;
+
+        var clanName = (string) eventParameters[1];
+        var inviterName = (string) eventParameters[31];
+        int clanLevel = (int) eventParameters[35];
+        var requestCanceled = (bool) eventParameters[13];
+        var operationErrorCode = (int) eventParameters[14];
+
+        var webServicesInfo = new FeatureToggle(requestCanceled, operationErrorCode);
+        clanInvitation = new ResultEntry(clanName, inviterName, clanLevel, webServicesInfo);
+
+        if (!SocialCache.alwy.ContainsKey(clanInvitation.Description))
+        {
+            SocialCache.alwy.Add(clanInvitation.Description, clanInvitation);
+        }
+
+        aljc(clanInvitation, SocialCache.alwy.Values.ToArray());
+    }
+}

@@ -1,0 +1,109 @@
+using Robocraft.GUI;
+using Svelto.IoC;
+using System;
+using UnityEngine;
+
+internal sealed class ClanSearchViewController
+{
+	public ClanSearchViewController()
+	{
+	}
+
+	[Inject]
+	internal GuiComponentFactory GuiFactory
+	{
+		get
+		{
+			return guiFactory;
+		}
+
+		private set
+		{
+			guiFactory = value;
+		}
+	}
+
+	[Inject]
+	internal GameObjectPool ClanItemPool
+	{
+		private get
+		{
+			return clanItemPool;
+		}
+
+		set
+		{
+			clanItemPool = value;
+		}
+	}
+
+	[Inject]
+	internal IContainer Container
+	{
+		private get
+		{
+			return container;
+		}
+
+		set
+		{
+			container = value;
+		}
+	}
+
+	public void InitializeClanSearchView(Mothership.SearchClansView view, ClanSearchContext context)
+	{
+		ClanSearchViewController.ClanItemFactory factory = new global::ClanSearchViewController.ClanItemFactory();
+		factory.searchView = view;
+		factory.owner = this;
+		factory.searchView.ClanListItemTemplate.name = ObfuscatedStrings.GetString(1517045516);
+		ClanItemPool.Preallocate(factory.searchView.ClanListItemTemplate.name, 200, new System.Func<UnityEngine.GameObject>(factory.CreateClanListItem));
+		this.BuildClanList(factory.searchView, context);
+		this.BuildSearchTextEntry(factory.searchView);
+	}
+
+	private void BuildSearchTextEntry(Mothership.SearchClansView view)
+	{
+		ViewReferences textEntry = GuiFactory.__n10a377eee08851c9e5f0449e(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
+		textEntry.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037608));
+		((IAnchorableUIElement)(textEntry.EntityData)).AnchorThisElementUnder(((UIRect)(view.SearchTextEntryContainerArea.GetComponent<UIWidget>())));
+		textEntry.EntityView.__nca4a16134314bcde2dd2534e();
+	}
+
+	private void BuildClanList(Mothership.SearchClansView view, ClanSearchContext context)
+	{
+		ViewReferences loadMoreButton = GuiFactory.__n10a377eee08851c9e5f0449e(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
+		(loadMoreButton.EntityView as GuiComponent).__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037653));
+		(loadMoreButton.EntityView as GuiComponent).__nca4a16134314bcde2dd2534e();
+		ViewReferences clanList = GuiFactory.__n5b687d7b0737a68de4acd5a0(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
+		clanList.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037625));
+		((Robocraft.GUI.GenericListComponentView)(clanList.EntityData)).SetListItemTemplate(view.ClanListItemTemplate.name, view.ClanListItemTemplate);
+		((Robocraft.GUI.ClanSearchListComponentView)(clanList.EntityData)).SetLoadMoreItemsButton(loadMoreButton.ViewObject);
+		UIRect containerArea = view.ClanListContainerArea.GetComponent<UIWidget>();
+		((IAnchorableUIElement)(clanList.EntityData)).AnchorThisElementUnder(containerArea);
+		((Robocraft.GUI.GenericButtonComponentView)(loadMoreButton.EntityData)).ReparentOnly(clanList.ViewObject.transform);
+		clanList.EntityView.__nca4a16134314bcde2dd2534e();
+	}
+
+	private GuiComponentFactory guiFactory;
+
+	private GameObjectPool clanItemPool;
+
+	private IContainer container;
+
+	private sealed class ClanItemFactory
+	{
+		public ClanItemFactory()
+		{
+		}
+
+		internal UnityEngine.GameObject CreateClanListItem()
+		{
+			return GameObjectPoolExtensions.AddGameObjectWithInjectionInto<Robocraft.GUI.IGenericListEntryView>(owner.ClanItemPool, searchView.ClanListItemTemplate, owner.Container, true, true);
+		}
+
+		internal Mothership.SearchClansView searchView;
+
+		internal ClanSearchViewController owner;
+	}
+}

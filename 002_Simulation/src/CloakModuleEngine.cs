@@ -1,0 +1,91 @@
+using System;
+using Svelto.DataStructures;
+using Svelto.ECS;
+using UnityEngine;
+
+internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeEngine, INodeEngine<INode>
+{
+	private IEngineNodeDB GetNodesDB()
+	{
+		return this.nodesDatabase;
+	}
+
+	public IEngineNodeDB nodesDB
+	{
+		set
+		{
+			this.nodesDatabase = value;
+		}
+	}
+
+	public Type[] AcceptedNodes()
+	{
+		return new Type[]
+		{
+			typeof(ciy),
+			typeof(MachineEntityNode2)
+		};
+	}
+
+	public void Add(INode node)
+	{
+		if (node is ciy)
+		{
+			ciy itemNode = node as ciy;
+			itemNode.acbr.activationConfirmed.subscribers += new Action<StatsState, int>(this.OnActivationConfirmed);
+			return;
+		}
+		if (node is MachineEntityNode2)
+		{
+			MachineEntityNode2 machineNode = node as MachineEntityNode2;
+			machineNode.ownership.__n764e9eee41610a3250f35f7a().subscribers += new Action<FireEventArgs, int>(this.OnWeaponFired);
+		}
+	}
+
+	public void Remove(INode node)
+	{
+		if (node is ciy)
+		{
+			ciy itemNode = node as ciy;
+			itemNode.acbr.activationConfirmed.subscribers -= new Action<StatsState, int>(this.OnActivationConfirmed);
+		}
+	}
+
+	private void OnWeaponFired(FireEventArgs args, int machineId)
+	{
+		FasterReadOnlyListCast<INode, ciy> fasterReadOnlyListCast = this.GetNodesDB().QueryNodes<ciy>();
+		for (int i = 0; i < fasterReadOnlyListCast.Count; i++)
+		{
+			ciy itemNode = fasterReadOnlyListCast[i];
+			if (itemNode.acbm.__n271c675347e872f04ed1e144() == machineId && itemNode.acbn.itemDescriptor.itemCategory == ItemCategory.CloakModule)
+			{
+				this.ActivateCloak(itemNode);
+				break;
+			}
+		}
+	}
+
+	private void OnActivationConfirmed(StatsState state, int nodeId)
+	{
+		ciy itemNode;
+		if (this.GetNodesDB().QueryNode<ciy>(nodeId, out itemNode))
+		{
+			this.ActivateCloak(itemNode);
+		}
+	}
+
+	private void ActivateCloak(ciy itemNode)
+	{
+		int num = itemNode.ID;
+		itemNode.acbq.__naf48c040d3d5724a2b1b2aa4().Dispatch(ref num);
+		ItemDescriptor itemDescriptor = itemNode.acbn.itemDescriptor;
+		int groupID = EntityGroupMapper.mod(itemDescriptor.itemCategory, itemDescriptor.itemSize);
+		LobbyNode lobbyNode;
+		if (this.GetNodesDB().QueryNode<LobbyNode>(groupID, out lobbyNode))
+		{
+			lobbyNode.session.__nb7c857964be167423ac35a9f(Time.time);
+		}
+	}
+
+	private IEngineNodeDB nodesDatabase;
+}

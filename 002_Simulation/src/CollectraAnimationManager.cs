@@ -1,0 +1,26 @@
+using System.Timers;
+using BehaviorTree;
+using Robocraft.GUI;
+using Simulation;
+using Simulation.AI;
+using UnityEngine;
+
+internal sealed class MachineNode3 : Svelto.ECS.NodeWithID
+{
+	public ChunkState PhysicsState;
+
+	public ActivationEvent InputState;
+
+	public ViewState ViewState;
+
+	public ControlState ControlState;
+
+	public StatsState StatsState;
+}
+
+internal sealed class ViewNode2 : Svelto.ECS.NodeWithID
+{
+	public AnimationView AnimationView;
+
+	public AudioView AudioView;
+}

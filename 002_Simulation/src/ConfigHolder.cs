@@ -1,0 +1,4 @@
+internal sealed class ConfigHolder : ComponentNode5
+{
+    public DamageCurve Config;
+}

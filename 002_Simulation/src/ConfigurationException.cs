@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+internal sealed class ConfigurationException : Exception
+{
+    public ConfigurationException(string message) : base(message)
+    {
+    }
+}

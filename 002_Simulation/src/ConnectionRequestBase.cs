@@ -1,0 +1,41 @@
+using ExitGames.Client.Photon;
+using UnityEngine;
+using WebServices;
+
+internal abstract class ConnectionRequestBase<T0> : RequestBase<T0>
+{
+    public ConnectionRequestBase(string a, string b, int c) : base(a, b, c)
+    {
+        ErrorBehaviourRegistry.SetAlternativeBehaviour(new System.Action(Application.Quit), ObfuscatedStrings.GetString(1517062150));
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override short OperationCode()
+    {
+        return 9;
+    }
+
+    public override void Execute()
+    {
+        ServiceHub.GetInstance().Publish(new BusMessage(this));
+    }
+
+    public override void HandleResponse(OperationResponse a)
+    {
+        if (a.ReturnCode == 125)
+        {
+            throw new QuitDueToMaintenanceException(a.DebugMessage);
+        }
+        if (a.ReturnCode == 12)
+        {
+            throw new CodeErrorException(a.DebugMessage);
+        }
+        base.HandleResponse(a);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override byte GetChannel()
+    {
+        return 0;
+    }
+}

@@ -1,0 +1,25 @@
+/*
+ * Places cubes by position, rotation and CubeTypeID. CanPlace gives a yes or no for the same
+ * inputs, GetPlacementError names the InvalidPlacementType, and IsBusy and Cancel expose and stop
+ * the busy state.
+ */
+using UnityEngine;
+
+internal interface CubeLocationService
+{
+    /// <summary>
+    /// The force flag travels with the placement request; its effect is left to the implementer.
+    /// </summary>
+    void Place(Vector3 position, Quaternion rotation,
+                                                                             CubeTypeID cubeType, bool force);
+
+    bool CanPlace(Vector3 position, Quaternion rotation,
+                                                                       CubeTypeID cubeType);
+
+    InvalidPlacementType GetPlacementError(Vector3 position, Quaternion rotation,
+                                                                        CubeTypeID cubeType);
+
+    bool IsBusy();
+
+    void Cancel();
+}

@@ -1,0 +1,427 @@
+internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQueryableNodeEngine, Svelto.Ticker.IPhysicallyTickable, Svelto.Ticker.ITickable, Svelto.Ticker.ITickableBase {
+    private SlopeProjector slopeProjector;
+
+    private CubeDataProvider steeringState;
+
+    private Svelto.ECS.IEngineNodeDB nodesDb;
+
+    private System.Collections.Generic.Dictionary<int, int> sideFaceCounts;
+
+    public CubeMovementEngine() {
+        sideFaceCounts = new System.Collections.Generic.Dictionary<int, int>();
+    }
+
+    void Svelto.Ticker.IPhysicallyTickable.PhysicsTick(float deltaSec) {
+        Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, WeaponNode3> nodes = this.GetNodesDB().QueryNodes<WeaponNode3>();
+        for (int i = 0; i < nodes.Count; i++) {
+            WeaponNode3 inertialMoveNode = nodes[i];
+            MachineStunNode humanDataNode;
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out humanDataNode) && !inertialMoveNode.acsp.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.acsh.rb != null) {
+                if (inertialMoveNode.acse.__n8b995c88f7907b4ef0b39d6e() || inertialMoveNode.acse.__n81487d3761a6f530519c35fa()) {
+                    if (inertialMoveNode.acsl.isEnabled) {
+                        if (this.SteeringState.sxc() && inertialMoveNode.acse.__n8b995c88f7907b4ef0b39d6e()) {
+                            this.ApplyNetworkSupplyForce(inertialMoveNode, deltaSec);
+                        } else {
+                            if (inertialMoveNode.acsm.__n556a732226f9cc5f614298be()) {
+                                this.ApplyLocalPlayerSupplyForce(inertialMoveNode, 1f);
+                            } else {
+                                inertialMoveNode.acst.forceApplied = false;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal SlopeProjector SlopeProjector {
+        private get {
+            return this.slopeProjector;
+        }
+        set {
+            this.slopeProjector = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal CubeDataProvider SteeringState {
+        private get {
+            return this.steeringState;
+        }
+        set {
+            this.steeringState = value;
+        }
+    }
+
+    public void Tick(float deltaSec) {
+        Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, WeaponNode3> nodes = this.GetNodesDB().QueryNodes<WeaponNode3>();
+        this.sideFaceCounts.Clear();
+        for (int i = 0; i < nodes.Count; i++) {
+            WeaponNode3 inertialMoveNode = nodes[i];
+            if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.acse.__n271c675347e872f04ed1e144())) {
+                this.sideFaceCounts.Add(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), 0);
+            }
+            if (!inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
+                int count = this.sideFaceCounts[inertialMoveNode.acse.__n271c675347e872f04ed1e144()];
+                this.sideFaceCounts[inertialMoveNode.acse.__n271c675347e872f04ed1e144()] = count + 1;
+            }
+            MachineStunNode humanDataNode;
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out humanDataNode)) {
+                if (!inertialMoveNode.acsp.offScreen && !humanDataNode.stunComponent.stunned) {
+                    if (!this.SteeringState.sxc()) {
+                        this.EnableInputsAndBoosterForLocalGameMode(inertialMoveNode);
+                    } else {
+                        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
+                    }
+                    this.EnableVisualEffects(inertialMoveNode);
+                } else {
+                    this.DisableVisualEffects(inertialMoveNode);
+                }
+            }
+        }
+    }
+
+    private void ApplyNetworkSupplyForce(WeaponNode3 inertialMoveNode, float deltaSec) {
+        inertialMoveNode.acst.forceApplied = false;
+        UnityEngine.Vector3 additionalForce;
+        additionalForce = UnityEngine.Vector3.zero;
+        CubeInput customCubeInput;
+        customCubeInput = inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed();
+        UnityEngine.Vector3 inputVector;
+        inputVector = UnityEngine.Vector3.zero;
+        if (customCubeInput.Forward) {
+            inputVector.x += 1f;
+        }
+        if (customCubeInput.Back) {
+            inputVector.x += -1f;
+        }
+        if (customCubeInput.Up) {
+            inputVector.y += 1f;
+        }
+        if (customCubeInput.Down) {
+            inputVector.y += -1f;
+        }
+        if (customCubeInput.Right) {
+            inputVector.z += 1f;
+        }
+        if (customCubeInput.Left) {
+            inputVector.z += -1f;
+        }
+
+        UnityEngine.Vector3 chairForward;
+        chairForward = this.SteeringState.sxe();
+
+        UnityEngine.Vector3 chairRight;
+        chairRight = this.SteeringState.sxf();
+
+        float chairAngle;
+        chairAngle = this.SteeringState.swy();
+
+        SteeringNode customCubeInputNode;
+        if (this.GetNodesDB().QueryNode<SteeringNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out customCubeInputNode) && customCubeInputNode.ajdu.customAngleUsed) {
+            chairAngle = customCubeInputNode.ajdu.angleToStraight;
+            float diffAngle;
+            UnityEngine.Quaternion chairDiffRotation;
+            diffAngle = chairAngle - this.SteeringState.swy();
+            chairDiffRotation = UnityEngine.Quaternion.AngleAxis(-diffAngle, inertialMoveNode.acsh.rb.transform.up);
+            chairForward = chairDiffRotation * chairForward;
+            chairRight = chairDiffRotation * chairRight;
+            inputVector.x = customCubeInputNode.ajdv.forwardInput;
+            inputVector.z = customCubeInputNode.ajdv.strafingInput;
+        }
+
+        additionalForce += this.ApplyPrimaryDirectionalForces(inertialMoveNode, inputVector, chairForward, chairRight);
+        additionalForce += this.ApplyTriggerTurnDampingForce(inertialMoveNode, chairAngle);
+
+        if (this.SteeringState.sxd()) {
+            additionalForce += this.ApplyStunDampingForce(inertialMoveNode, deltaSec);
+
+            this.DampenGenericFreefall(inertialMoveNode);
+        }
+
+        this.ApplyAdditionalForceToRB(inertialMoveNode, additionalForce);
+    }
+
+    private void ApplyLocalPlayerSupplyForce(WeaponNode3 inertialMoveNode, float deltaSec) {
+        inertialMoveNode.acst.forceApplied = false;
+
+        UnityEngine.Rigidbody cubeRb;
+        cubeRb = inertialMoveNode.acsh.rb;
+        UnityEngine.Transform cubeTransform;
+        cubeTransform = inertialMoveNode.acsg.T;
+
+        float additionalForceScale;
+        additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.acsu.maxCarryMass / cubeRb.mass) * inertialMoveNode.acsk.__n6ca2799709ca5c8a1835ff62();
+        float forceDiminishingReturn;
+        forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
+
+        UnityEngine.Vector3 force;
+        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a() * forceDiminishingReturn * inertialMoveNode.acso.diminishingReturnsValue[0];
+        force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
+
+        force *= deltaSec;
+
+        UnityEngine.Debug.DrawRay(cubeTransform.position, force * 0.01f, UnityEngine.Color.green);
+        if (force.sqrMagnitude > 0.01f) {
+            inertialMoveNode.acst.forceApplied = true;
+        }
+        cubeRb.AddForceAtPosition(force, cubeTransform.position);
+    }
+
+    private UnityEngine.Vector3 CalculateForceAmount(WeaponNode3 inertialMoveNode, float scale) {
+        UnityEngine.Transform cubeTransform;
+        cubeTransform = inertialMoveNode.acsg.T;
+        UnityEngine.Vector3 force;
+        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a();
+        force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
+        force *= scale;
+        UnityEngine.Debug.DrawRay(cubeTransform.position, force * 0.01f, UnityEngine.Color.green);
+        return force;
+    }
+
+    private void ApplyAdditionalForceToRB(WeaponNode3 inertialMoveNode, UnityEngine.Vector3 force) {
+        UnityEngine.Rigidbody cubeRb = inertialMoveNode.acsh.rb;
+        float maxForce;
+        UnityEngine.Transform cubeTransform = inertialMoveNode.acsg.T;
+        float additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.acsu.maxCarryMass / cubeRb.mass) * inertialMoveNode.acsk.__n6ca2799709ca5c8a1835ff62();
+        float forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
+        UnityEngine.Vector3 force2 = force.normalized;
+        float sqrMagnitude = force.sqrMagnitude;
+        maxForce = inertialMoveNode.heat.__nfa163c29223b9068d460b32a();
+        if (sqrMagnitude > maxForce * maxForce) {
+            force = force2 * maxForce;
+        }
+
+        force *= forceDiminishingReturn * inertialMoveNode.acso.diminishingReturnsValue[0];
+        cubeRb.AddForceAtPosition(force, cubeTransform.position);
+        if (force.sqrMagnitude > 0.01f) {
+            inertialMoveNode.acst.forceApplied = true;
+        }
+    }
+
+    private UnityEngine.Vector3 ApplyPrimaryDirectionalForces(WeaponNode3 inertialMoveNode, UnityEngine.Vector3 inputVector, UnityEngine.Vector3 chairForward, UnityEngine.Vector3 chairRight) {
+        UnityEngine.Vector3 chairAdditionalForce;
+        chairAdditionalForce = UnityEngine.Vector3.zero;
+
+        UnityEngine.Vector3 cubeForward;
+        cubeForward = inertialMoveNode.acsg.T.forward;
+        chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, chairForward, inputVector.x > 0f, inputVector.x < 0f);
+        chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, chairRight, inputVector.z > 0f, inputVector.z < 0f);
+
+        if (this.SteeringState.sxd()) {
+            chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, this.SteeringState.sxg(), inputVector.y > 0f, inputVector.y < 0f);
+        } else {
+            chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, UnityEngine.Vector3.up, inputVector.y > 0f, inputVector.y < 0f);
+        }
+
+        return chairAdditionalForce;
+    }
+
+    private UnityEngine.Vector3 ApplyAdditionalForceAtXAxis(WeaponNode3 cubeNode, UnityEngine.Vector3 cubeForward, UnityEngine.Vector3 chairForwardAngles, bool xDim, bool negXDim) {
+        UnityEngine.Vector3 additionalForce;
+        additionalForce = UnityEngine.Vector3.zero;
+        float dotResult;
+        dotResult = UnityEngine.Vector3.Dot(chairForwardAngles, cubeForward);
+        float absDotResult;
+        absDotResult = UnityEngine.Mathf.Abs(dotResult);
+        if ((xDim && dotResult > 0f) || (negXDim && dotResult < 0f)) {
+            additionalForce += this.CalculateForceAmount(cubeNode, absDotResult);
+        }
+        return additionalForce;
+    }
+
+    private UnityEngine.Vector3 ApplyTriggerTurnDampingForce(WeaponNode3 cubeNode, float chairAngle) {
+        UnityEngine.Vector3 additionalForce;
+        additionalForce = UnityEngine.Vector3.zero;
+        float absAngle;
+        absAngle = UnityEngine.Mathf.Abs(chairAngle);
+
+        if (this.SteeringState.sxq(chairAngle, 1f)) {
+            if (cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right) {
+                float dampingPercentage;
+                dampingPercentage = (absAngle - 5f) / 5f * 5f;
+                dampingPercentage = UnityEngine.Mathf.Clamp01(dampingPercentage);
+                if (chairAngle > 0f && cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left) {
+                    additionalForce += this.CalculateForceAmount(cubeNode, dampingPercentage);
+                } else {
+                    if (chairAngle < 0f && cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right) {
+                        additionalForce += this.CalculateForceAmount(cubeNode, dampingPercentage);
+                    }
+                }
+            }
+        }
+        return additionalForce;
+    }
+
+    private UnityEngine.Vector3 ApplyStunDampingForce(WeaponNode3 cubeNode, float deltaSec) {
+        UnityEngine.Vector3 additionalForce;
+        additionalForce = UnityEngine.Vector3.zero;
+
+        float absTilt = UnityEngine.Mathf.Abs(this.SteeringState.sxa());
+        if (absTilt > 0.085f) {
+            if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down) {
+                UnityEngine.Rigidbody cubeRb;
+                cubeRb = cubeNode.acsh.rb;
+                float tilt = this.SteeringState.sxa();
+                float targetAngularVelocity = -5f * tilt;
+
+                float angularVelX = cubeRb.transform.InverseTransformVector(cubeRb.angularVelocity).x;
+                float torqueScalar = (targetAngularVelocity - angularVelX) / deltaSec;
+                UnityEngine.Vector3 desiredAngularVelocity = cubeRb.transform.right * torqueScalar;
+
+                UnityEngine.Quaternion tensorQuaternion = cubeRb.transform.rotation * cubeRb.inertiaTensorRotation;
+                UnityEngine.Vector3 totalRotationalForce = tensorQuaternion * UnityEngine.Vector3.Scale(cubeRb.inertiaTensor, UnityEngine.Quaternion.Inverse(tensorQuaternion) * desiredAngularVelocity);
+
+                float distanceBetweenCOMandRotCenter = (cubeRb.worldCenterOfMass - cubeNode.acsg.T.position).magnitude;
+                UnityEngine.Vector3 totalForce = totalRotationalForce / distanceBetweenCOMandRotCenter;
+                float forceMagnitude = totalForce.magnitude;
+
+                int upPlayers = cubeNode.acss.__n8802bd5a9ed8599428a996df();
+                int downPlayers = cubeNode.acss.__n854968a411cb4940356c113c();
+                if (tilt > 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up && upPlayers > 0) {
+                    forceMagnitude *= 1f / upPlayers;
+                    float upScale = forceMagnitude / cubeNode.heat.__nfa163c29223b9068d460b32a();
+                    upScale = UnityEngine.Mathf.Clamp01(upScale);
+                    additionalForce += this.CalculateForceAmount(cubeNode, upScale);
+                } else {
+                    if (tilt < 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down && downPlayers > 0) {
+                        forceMagnitude *= 1f / downPlayers;
+                        float downScale = forceMagnitude / cubeNode.heat.__nfa163c29223b9068d460b32a();
+                        downScale = UnityEngine.Mathf.Clamp01(downScale);
+                        additionalForce += this.CalculateForceAmount(cubeNode, downScale);
+                    }
+                }
+            }
+        }
+
+        return additionalForce;
+    }
+
+    private void DampenGenericFreefall(WeaponNode3 cubeNode)
+    {
+        UnityEngine.Rigidbody cubeRb;
+        cubeRb = cubeNode.acsh.rb;
+        float angularVelRight = UnityEngine.Vector3.Dot(cubeRb.angularVelocity, cubeRb.transform.right);
+
+        if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down)
+        {
+            if (UnityEngine.Mathf.Abs(angularVelRight) > 0.01f)
+            {
+                float tilt = this.SteeringState.sxa();
+                float absTilt = UnityEngine.Mathf.Abs(tilt);
+                UnityEngine.Vector3 dampingTorque = UnityEngine.Vector3.zero;
+                int extraPlayers = cubeNode.acss.__n8802bd5a9ed8599428a996df() + cubeNode.acss.__n854968a411cb4940356c113c();
+                float dampingValueInfluenceByExtraPlayers = 0f;
+                if (extraPlayers > 0)
+                {
+                    dampingValueInfluenceByExtraPlayers = 1f / extraPlayers;
+                }
+                if (absTilt < 0.085f)
+                {
+                    dampingTorque = cubeRb.transform.right * angularVelRight * -cubeNode.muzzle.stoppingDampingScale * dampingValueInfluenceByExtraPlayers;
+                }
+                else if (absTilt < 0.17f)
+                {
+                    dampingTorque = cubeRb.transform.right * angularVelRight * -cubeNode.muzzle.slowingDampingScale * dampingValueInfluenceByExtraPlayers;
+                }
+                cubeRb.AddTorque(dampingTorque, UnityEngine.ForceMode.VelocityChange);
+            }
+        }
+    }
+
+    private void EnableInputsAndBoosterForLocalGameMode(WeaponNode3 inertialMoveNode) {
+        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
+        eu strafeInputNode;
+        if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Left) {
+            strafeInputNode = inertialMoveNode.acsm;
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().StrafeLeft);
+        }
+        if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Right) {
+            strafeInputNode = inertialMoveNode.acsm;
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().StrafeRight);
+        }
+    }
+
+    private void EnableInputsAndBoosterForNetworkedDevice(WeaponNode3 inertialMoveNode, CubeFace cubeFace, bool shouldApplyTransform) {
+        CubeFace cubeFace2 = cubeFace;
+        switch (cubeFace2) {
+            case CubeFace.Up: {
+                if (shouldApplyTransform || this.SteeringState.sxd()) {
+                    inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Up);
+                }
+
+                break;
+            }
+            case CubeFace.Down: {
+                if (shouldApplyTransform || this.SteeringState.sxd()) {
+                    inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Down);
+                }
+
+                break;
+            }
+
+            case CubeFace.Front: {
+                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Forward);
+                break;
+            }
+
+            case CubeFace.Back: {
+                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Back);
+                break;
+            }
+
+            case CubeFace.Right: {
+                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Right);
+                break;
+            }
+            case CubeFace.Left: {
+                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Left);
+                break;
+            }
+        }
+    }
+
+    private void EnableVisualEffects(WeaponNode3 inertialMoveNode) {
+        int i;
+        for (i = 0; i < inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0().Length; i++) {
+            UnityEngine.ParticleSystem ps;
+            ps = inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0()[i];
+            if (ps != null) {
+                if (!this.SteeringState.sxc() && !inertialMoveNode.acsm.__n556a732226f9cc5f614298be() || (this.SteeringState.sxc() && !inertialMoveNode.acst.forceApplied || (!inertialMoveNode.acsl.isEnabled || inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699()))) {
+                    if (inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                        ps.Stop();
+                        inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+                    }
+                } else {
+                    if (!inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                        ps.Play();
+                        inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = true;
+                    }
+                }
+            }
+        }
+    }
+
+    private void DisableVisualEffects(WeaponNode3 inertialMoveNode) {
+        int i;
+        for (i = 0; i < inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0().Length; i++) {
+            UnityEngine.ParticleSystem ps;
+            ps = inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0()[i];
+            if (ps != null && inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                ps.Stop();
+                inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+            }
+        }
+    }
+
+    private Svelto.ECS.IEngineNodeDB GetNodesDB() {
+        return this.nodesDb;
+    }
+
+    public Svelto.ECS.IEngineNodeDB nodesDB {
+        set {
+            this.nodesDb = value;
+        }
+    }
+}

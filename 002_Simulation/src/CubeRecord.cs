@@ -1,0 +1,8 @@
+using Simulation;
+
+internal sealed class CubeRecord
+{
+    public uint Revision;
+
+    public CubeTypeID CubeType;
+}

@@ -1,0 +1,5 @@
+internal sealed class CubeStack
+{
+	public CubeTypeID CubeType;
+	public uint Amount;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+internal sealed class CubeTargetInfo
+{
+	public bool hasHit;
+	public bool isValid;
+	public CubeFace face;
+	public bool isConnected;
+	public Vector3 position = Vector3.zero;
+	public Vector3 normal = Vector3.zero;
+	public Vector3 offset = Vector3.zero;
+	public Vector3 size = Vector3.zero;
+}

@@ -1,0 +1,28 @@
+using Svelto.IoC;
+
+internal sealed class CubeVisibilityFilter : CubeFilterBase
+{
+    public CubeVisibilityFilter()
+    {
+    }
+
+    [Inject]
+    internal ConfigProvider CubeRegistry { private get; set; }
+
+    public bool IsCubeFilteredOut(CubeTypeID id, CubeCategory category)
+    {
+        return false;
+    }
+
+    public bool IsCubeAvailable(CubeTypeID id, CubeCategory category)
+    {
+        if (CubeRegistry.GetCube(id).active && CubeRegistry.GetCube(id).cubeData.category == category)
+        {
+            if (CubeRegistry.GetVisibilityForStore(id) == 0 || CubeRegistry.GetVisibilityForStore(id) == BuildVisibility.All)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class DataNode : NodeWithID
+{
+    public yf Data;
+}

@@ -1,0 +1,7 @@
+sealed class DefaultRequest : AltimeterTracker
+{
+    protected override int TicksPerUpdate()
+    {
+        return 10;
+    }
+}

@@ -1,0 +1,22 @@
+internal abstract class DelayedFallbackTask : NetworkTaskBase
+{
+    public DelayedFallbackTask(string layerName, string serviceName, int flags) : base(layerName, serviceName, flags)
+    {
+        serviceBehaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
+    }
+
+    protected override short GetOrder()
+    {
+        return 1;
+    }
+
+    protected override byte GetChannel()
+    {
+        return 0;
+    }
+
+    public override void Execute()
+    {
+        MessageBus.GetInstance().Post(new BusMessage(this));
+    }
+}

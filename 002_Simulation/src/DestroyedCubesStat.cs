@@ -1,0 +1,7 @@
+internal sealed class DestroyedCubesStat : StatAccumulateCommand
+{
+    protected override void Configure()
+    {
+        SetStatId(InGameStatId.DestroyedCubes);
+    }
+}

@@ -1,0 +1,364 @@
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.IoC;
+using System;
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+using UnityEngine;
+
+internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, INodesEngine, INodeEngine<INode>
+{
+    public EffectPresenter()
+    {
+        _createAudioSource = CreateAudioSource;
+        _createGenericImpact = () =>
+        {
+            return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _genericImpact, true, true);
+        };
+        _createDefaultImpact = () =>
+        {
+            return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _defaultImpact, true, true);
+        };
+        _createGroundedImpact = () =>
+        {
+            return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _groundedImpact, true, true);
+        };
+        _createDirectImpact = CreateDirectImpact;
+        _createTowerImpact = () =>
+        {
+            return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _towerImpact, true, true);
+        };
+        _createShieldImpact = CreateShieldImpact;
+    }
+
+    public EffectPresenter(ShotFiredObserver shotFiredObserver) : this()
+    {
+        _shotFiredObserver = shotFiredObserver;
+
+        _shotFiredObserver.AddAction<HitInfo>(OnShotFired);
+    }
+
+    #region interfaces
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        _shotFiredObserver.RemoveAction<HitInfo>(OnShotFired);
+    }
+    #endregion
+
+    [Inject]
+    internal GameObjectPool Pool { get; private set; }
+
+    public Type[] AcceptedNodes()
+    {
+        return new Type[]
+        {
+            typeof(BattleEntityNode)
+        };
+    }
+
+    public void Add(INode node)
+    {
+        BattleEntityNode hitImpactFxEntity = node as BattleEntityNode;
+
+        _nodes[hitImpactFxEntity.view.itemDescriptor] = hitImpactFxEntity;
+
+        if (hitImpactFxEntity.physics.__n89a90f37b6e967ef26a58ee2() ||
+            hitImpactFxEntity.physics.__n81487d3761a6f530519c35fa())
+        {
+            Subscribe(hitImpactFxEntity.stats);
+        }
+
+        PreallocateImpacts(hitImpactFxEntity, hitImpactFxEntity.physics.__nd6f3b3ba886f9a60ba9ab0fd());
+    }
+
+    public void Remove(INode node)
+    {
+        BattleEntityNode hitImpactFxNode = node as BattleEntityNode;
+
+        if (hitImpactFxNode.physics.__n89a90f37b6e967ef26a58ee2() || 
+            hitImpactFxNode.physics.__n81487d3761a6f530519c35fa())
+        {
+            Unsubscribe(hitImpactFxNode.stats);
+        }
+    }
+
+
+    void OnShotFired(ref HitInfo intentStruct)
+    {
+        ItemDescriptor itemDescriptor = intentStruct.Item;
+        BattleEntityNode node;
+        if (_nodes.TryGetValue(itemDescriptor, out node) == true)
+        {
+            switch (intentStruct.TargetKind)
+            {
+                case TargetType.TeamBase:
+                case TargetType.FusionTower:
+                    ShowTowerImpact(null, intentStruct);
+                    ShowGenericImpact(null, intentStruct);
+                    break;
+                case TargetType.FusionShield:
+                    ShowShieldImpact(null, intentStruct);
+                    break;
+                case TargetType.Player:
+                    if (intentStruct.HasImpact == true)
+                    {
+                        ShowDirectImpact(null, intentStruct);
+                    }
+                    else if (intentStruct.IsGrounded == true)
+                    {
+                        ShowGroundedImpact(null, intentStruct);
+                        ShowDefaultImpact(null, intentStruct);
+                    }
+                    else
+                    {
+                        ShowDefaultImpact(null, intentStruct);
+                    }
+                    break;
+                default:
+                    ShowGenericImpact(null, intentStruct);
+                    break;
+            }
+        }
+    }
+
+    void Subscribe(Crew hitImpactCapsuleTarget)
+    {
+        hitImpactCapsuleTarget.__n4736a012be60efb15c5563ae().subscribers += ShowDefaultImpact;
+        hitImpactCapsuleTarget.__n2eb80ea9811e4320f00e5176().subscribers += ShowGroundedImpact;
+        hitImpactCapsuleTarget.__nd5f986b1df91907ac8dcbeb1().subscribers += ShowDirectImpact;
+        hitImpactCapsuleTarget.__n55f233598dcceefd14f4be61().subscribers += ShowGenericImpact;
+
+        hitImpactCapsuleTarget.__n2072e969959b9fd5cdf8b640().subscribers += ShowTowerImpact;
+        hitImpactCapsuleTarget.__n65e9cca3d5e2a1e27b18b664().subscribers += ShowShieldImpact;
+    }
+
+    void Unsubscribe(Crew hitImpactCapsuleTarget)
+    {
+        hitImpactCapsuleTarget.__n4736a012be60efb15c5563ae().subscribers -= ShowDefaultImpact;
+        hitImpactCapsuleTarget.__n2eb80ea9811e4320f00e5176().subscribers -= ShowGroundedImpact;
+        hitImpactCapsuleTarget.__nd5f986b1df91907ac8dcbeb1().subscribers -= ShowDirectImpact;
+        hitImpactCapsuleTarget.__n55f233598dcceefd14f4be61().subscribers -= ShowGenericImpact;
+
+        hitImpactCapsuleTarget.__n2072e969959b9fd5cdf8b640().subscribers -= ShowTowerImpact;
+        hitImpactCapsuleTarget.__n65e9cca3d5e2a1e27b18b664().subscribers -= ShowShieldImpact;
+    }
+
+    void PreallocateImpacts(BattleEntityNode node, bool hasOwner)
+    {
+        GameModeType gameMode = PlatformInfo.GetGameMode();
+        if (gameMode == GameModeType.None || gameMode == GameModeType.Ranked)
+        {
+            _towerImpact = hasOwner ? node.camera.__n31df4a3b487494439f19a15e() : node.camera.__n094b9b1a56a1447f1e5703db();
+
+            Pool.Preallocate(_towerImpact.name, 1, _createTowerImpact);
+        }
+
+        if (hasOwner == true)
+        {
+            _defaultImpact = node.weapons.__n31df4a3b487494439f19a15e();
+            _groundedImpact = node.health.__n31df4a3b487494439f19a15e();
+            _shieldImpact = node.animation.__n31df4a3b487494439f19a15e();
+        }
+        else
+        {
+            _defaultImpact = node.weapons.__n094b9b1a56a1447f1e5703db();
+            _groundedImpact = node.health.__n094b9b1a56a1447f1e5703db();
+            _shieldImpact = node.animation.__n094b9b1a56a1447f1e5703db();
+        }
+
+        _genericImpact = node.audio.__n094b9b1a56a1447f1e5703db();
+        _directImpact = node.effects.__n094b9b1a56a1447f1e5703db();
+
+        Pool.Preallocate(_defaultImpact.name, 1, _createDefaultImpact);
+        Pool.Preallocate(_groundedImpact.name, 1, _createGroundedImpact);
+        Pool.Preallocate(_shieldImpact.name, 1, _createShieldImpact);
+        Pool.Preallocate(_genericImpact.name, 1, _createGenericImpact);
+        Pool.Preallocate(_directImpact.name, 1, _createDirectImpact);
+    }
+
+    void ShowDefaultImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+
+        var isFriendly = intentStruct.HasDamage;
+
+        UnityEngine.GameObject go;
+
+        if (isFriendly)
+            go = capsule.weapons.__n31df4a3b487494439f19a15e();
+        else
+            go = capsule.weapons.__n094b9b1a56a1447f1e5703db();
+
+        PlaceImpact(UseDefaultImpact(go), intentStruct.Position, intentStruct.Direction);
+
+        if (intentStruct.IsPenetrating == true)
+        {
+            PlaySound(capsule.weapons.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+        }
+        else
+        {
+            if (isFriendly == true && intentStruct.IsCritical == true)
+            {
+                PlaySound(capsule.weapons.__nfed1799f890e5794ce662ef1(), intentStruct.Position);
+            }
+            else
+            {
+                PlaySound(capsule.weapons.__n1fb38c31b7110ae87f858437(), intentStruct.Position);
+            }
+        }
+    }
+
+    void ShowGroundedImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+
+        var isFriendly = intentStruct.HasDamage;
+        UnityEngine.GameObject go;
+
+        if (isFriendly)
+            go = capsule.health.__n31df4a3b487494439f19a15e();
+        else
+            go = capsule.health.__n094b9b1a56a1447f1e5703db();
+
+        PlaceImpact(UseGroundedImpact(go), intentStruct.Position, intentStruct.Direction);
+        
+        string sfx;
+        if (isFriendly == true && intentStruct.IsCritical == true)
+            sfx = capsule.health.__nfed1799f890e5794ce662ef1();
+        else
+            sfx = capsule.health.__n11fa7d98509a3c647575a198();
+        
+        string sfxPath = sfx;
+        PlaySound(sfxPath, intentStruct.Position);
+    }
+
+    void ShowDirectImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+
+        UnityEngine.GameObject go = capsule.effects.__n094b9b1a56a1447f1e5703db();
+        PlaceImpact(UseDirectImpact(go), intentStruct.Position, intentStruct.Direction);
+
+        PlaySound(capsule.effects.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+    }
+
+    void ShowGenericImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+
+        UnityEngine.GameObject go = capsule.audio.__n094b9b1a56a1447f1e5703db();
+        PlaceImpact(UseGenericImpact(go), intentStruct.Position, intentStruct.Direction);
+
+        PlaySound(capsule.audio.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+    }
+
+    void ShowTowerImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+
+        var isFriendly = intentStruct.HasDamage;
+
+        UnityEngine.GameObject go;
+
+        if (isFriendly)
+            go = capsule.camera.__n31df4a3b487494439f19a15e();
+        else
+            go = capsule.camera.__n094b9b1a56a1447f1e5703db();
+
+        PlaceImpact(UseTowerImpact(go), intentStruct.Position, intentStruct.Direction);
+
+        PlaySound(capsule.audio.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+    }
+
+    void ShowShieldImpact(Crew target, HitInfo intentStruct)
+    {
+        BattleEntityNode capsule = _nodes[intentStruct.Item];
+        var isFriendly = intentStruct.HasDamage;
+        UnityEngine.GameObject go;
+
+        if (isFriendly)
+            go = capsule.animation.__n31df4a3b487494439f19a15e();
+        else
+            go = capsule.animation.__n094b9b1a56a1447f1e5703db();
+
+        PlaceImpact(UseShieldImpact(go), intentStruct.Position, intentStruct.Direction);
+        PlaySound(capsule.animation.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+    }
+
+    void PlaceImpact(GameObject modelImpactBase, Vector3 position, Vector3 lookDirection)
+    {
+        if (modelImpactBase != null)
+        {
+            modelImpactBase.transform.position = position;
+            modelImpactBase.transform.LookAt(modelImpactBase.transform.position + lookDirection);
+
+            modelImpactBase.SetActive(true);
+        }
+    }
+
+    GameObject UseGroundedImpact(GameObject hitModel)
+    {
+        _groundedImpact = hitModel;
+        return Pool.Use(_groundedImpact.name, _createGroundedImpact);
+    }
+
+    GameObject UseDefaultImpact(GameObject defaultModel)
+    {
+        _defaultImpact = defaultModel;
+        return Pool.Use(_defaultImpact.name, _createDefaultImpact);
+    }
+
+    GameObject UseGenericImpact(GameObject genericModel)
+    {
+        _genericImpact = genericModel;
+        return Pool.Use(_genericImpact.name, _createGenericImpact);
+    }
+
+    GameObject UseDirectImpact(GameObject directModel)
+    {
+        _directImpact = directModel;
+        return Pool.Use(_directImpact.name, _createDirectImpact);
+    }
+
+    GameObject UseTowerImpact(GameObject towerModel)
+    {
+        _towerImpact = towerModel;
+        return Pool.Use(_towerImpact.name, _createTowerImpact);
+    }
+
+    GameObject UseShieldImpact(GameObject shieldModel)
+    {
+        _shieldImpact = shieldModel;
+        return Pool.Use(_shieldImpact.name, _createShieldImpact);
+    }
+
+    GameObject CreateAudioSource()
+    {
+        return GameObjectPoolExtensions.AddRecycleOnDisableForAudio(Pool);
+    }
+
+    void PlaySound(string path, Vector3 position)
+    {
+        var sfx = Pool.Use(1, _createAudioSource);
+        sfx.SetActive(true);
+        sfx.transform.position = position;
+        Fabric.EventManager.Instance.PostEvent(path, Fabric.EventAction.PlaySound, null, sfx);
+    }
+
+    GameObject CreateDirectImpact()
+    {
+        return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _directImpact, true, true);
+    }
+
+    GameObject CreateShieldImpact()
+    {
+        return GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, _shieldImpact, true, true);
+    }
+
+    readonly Func<GameObject> _createAudioSource, _createDefaultImpact, _createGroundedImpact, _createDirectImpact, _createGenericImpact, _createTowerImpact, _createShieldImpact;
+
+    GameObject _defaultImpact, _groundedImpact, _directImpact, _genericImpact, _towerImpact, _shieldImpact;
+    Dictionary<ItemDescriptor, BattleEntityNode> _nodes = new Dictionary<ItemDescriptor, BattleEntityNode>();
+
+    ShotFiredObserver _shotFiredObserver;
+}

@@ -1,0 +1,3 @@
+internal sealed class EventObservable : Svelto.Observer.Observable<EventPayload>
+{
+}

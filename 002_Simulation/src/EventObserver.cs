@@ -1,0 +1,6 @@
+using Svelto.Observer.IntraNamespace;
+
+sealed class EventObserver : Observer<CubeTypeMessage>
+{
+    public EventObserver(CubeTypeMessageObservable a) : base(a) { }
+}

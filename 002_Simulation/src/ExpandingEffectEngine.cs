@@ -1,0 +1,174 @@
+internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INodesEngine, Svelto.ECS.INodeEngine<Svelto.ECS.INode>, Svelto.Ticker.ITickable, Svelto.Ticker.ITickableBase
+{
+    public System.Type[] AcceptedNodes()
+    {
+        return new System.Type[] { typeof(dvu) };
+    }
+
+    public void Add(Svelto.ECS.INode node)
+    {
+        if (node is dvu)
+        {
+            var neo = node as dvu;
+            
+            effectsById.Add(neo.ID, neo);
+
+            neo.amyl.__n2f7aa80968d81762b1be6ce8().subscribers += OnAmmoTriggered;
+        }
+    }
+
+    public void Remove(Svelto.ECS.INode node)
+    {
+        if (node is dvu)
+        {
+            var neo = node as dvu;
+
+            effectsById.Remove(neo.ID);
+
+            neo.amyl.__n2f7aa80968d81762b1be6ce8().subscribers -= OnAmmoTriggered;
+        }
+    }
+
+    public void Tick(float d)
+    {
+        var enumerator = effectsById.GetEnumerator();
+
+        while (enumerator.MoveNext())
+        {
+            dvu effect = enumerator.Current.Value;
+
+            if (effect != null && effect.amyi.T.gameObject.activeInHierarchy)
+            {
+                UpdateInitialPosition(effect);
+                UpdateLength(effect);
+                UpdateDistortion(effect);
+                UpdateRotation(effect, d);
+                UpdateWidth(effect, d);
+                UpdateFade(effect, d);
+            }
+        }
+    }
+
+    void UpdateInitialPosition(dvu node)
+    {
+        if (node.amyj.frameCount == 0)
+        {
+            node.amyj.__n25a98c06ddb1c791a6731e95().time = System.Math.Max(0.1f, node.amyj.__n25a98c06ddb1c791a6731e95().time);
+
+            ProjectileMotion motion = node.amyk;
+            node.amyj.__n25a98c06ddb1c791a6731e95().transform.position = motion.__n3a256c90d96cfb7ed23d427a() + (motion.__n4a2ad98f3c429ccc3980c12e() * 0.2f);
+
+            node.amyj.frameCount++;
+        }
+        else if (node.amyj.frameCount == 1)
+        {
+            node.amyj.__n25a98c06ddb1c791a6731e95().transform.localPosition = UnityEngine.Vector3.zero;
+
+            node.amyj.frameCount++;
+        }
+    }
+
+    static void UpdateLength(dvu node)
+    {
+        cgj effect = node.amyj;
+        UnityEngine.Vector3 scale = effect.__n8f1c22838037977863a770fd().localScale;
+        scale.z = UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position);
+
+        effect.__n8f1c22838037977863a770fd().localScale = scale;
+    }
+
+    static void UpdateRotation(dvu node, float deltaTime)
+    {
+        UnityEngine.Transform transform = node.amyj.__n8f1c22838037977863a770fd();
+        UnityEngine.Quaternion rotation = transform.localRotation;
+        UnityEngine.Vector3 angles = rotation.eulerAngles;
+
+        angles.z += node.amyj.__nbb62368186127dbad437ec2c() * deltaTime;
+
+        rotation.eulerAngles = angles;
+
+        transform.localRotation = rotation;
+    }
+
+    static void UpdateWidth(dvu node, float deltaTime)
+    {
+        cgj effect = node.amyj;
+        UnityEngine.Vector3 scale = effect.__n8f1c22838037977863a770fd().localScale;
+        scale.x += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
+        scale.y += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
+
+        effect.__n8f1c22838037977863a770fd().localScale = scale;
+    }
+
+    void UpdateDistortion(dvu node)
+    {
+        cgj effect = node.amyj;
+        effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
+    }
+
+    void UpdateFade(dvu node, float deltaTime)
+    {
+        cgj effect = node.amyj;
+
+        if (effect.__n8f622c012b53d4954b5346d0())
+        {
+            float elapsed = UnityEngine.Time.timeSinceLevelLoad - node.amym.__nccc147c882975c5e50f3eb2e();
+            
+            if (elapsed > effect.__nd5ce63456f8545125e0e3846())
+            {
+                if (effect.__n4d596bc0564ac18b8c316076() < 1)
+                {
+                    effect.__neabfaa31bdc97a2d43b7922d(effect.__n4d596bc0564ac18b8c316076() + ((effect.__n1c187e07f2b7092a09564b50() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position)));
+
+                    if (effect.__n4d596bc0564ac18b8c316076() > 1)
+                        effect.__neabfaa31bdc97a2d43b7922d(1);
+
+                    effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), effect.__n4d596bc0564ac18b8c316076());
+                }
+                else
+                    ResetEffect(node);
+            }
+        }
+    }
+
+    void OnAmmoTriggered(AmmoComponent packet, int id)
+    {
+        StartEffect(effectsById[id]);
+    }
+
+    static void ResetEffect(dvu node)
+    {
+        node.amyj.__n25a98c06ddb1c791a6731e95().Clear();
+
+        node.amyj.frameCount = 0;
+        node.amyi.T.gameObject.SetActive(false);
+        node.amyj.__nd1a4cc2fd28bf9b20c5a0911().SetActive(true);
+        node.amyj.__n2b19a132e05c0867a4e845dd().SetActive(true);
+        node.amyj.__neabfaa31bdc97a2d43b7922d(0);
+
+        node.amyj.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), 0);
+        node.amyj.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), 0);
+        node.amyj.__neabfaa31bdc97a2d43b7922d(0);
+
+        node.amyj.__n8f1c22838037977863a770fd().localScale = node.amyj.__n6309eecaf282ac0f8f70e517();
+        UnityEngine.Quaternion rotation = node.amyj.__n8f1c22838037977863a770fd().localRotation;
+        UnityEngine.Vector3 angles = rotation.eulerAngles;
+        angles.z = 0;
+        rotation.eulerAngles = angles;
+        node.amyj.__n8f1c22838037977863a770fd().localRotation = rotation;
+
+        node.amyj.__n25a98c06ddb1c791a6731e95().time = node.amyj.__n82219a57eb04a8152b341309();
+    }
+
+    static void StartEffect(dvu node)
+    {
+        cgj effect = node.amyj;
+        effect.__nd1a4cc2fd28bf9b20c5a0911().SetActive(false);
+        effect.__n2b19a132e05c0867a4e845dd().SetActive(false);
+        effect.__ne0ddd06a5c99657c82bc0414(true);
+
+        effect.__n25a98c06ddb1c791a6731e95().time = effect.__n82219a57eb04a8152b341309() * effect.__na833533c4869e8335ce2b52d();
+    }
+
+    private System.Collections.Generic.Dictionary<int, dvu> effectsById = new System.Collections.Generic.Dictionary<int, dvu>();
+}

@@ -1,0 +1,4 @@
+internal sealed class ExtendedNode : ComponentNode5
+{
+    public ExtraData extraData;
+}

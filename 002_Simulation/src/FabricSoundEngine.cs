@@ -1,0 +1,154 @@
+using Svelto.DataStructures;
+using Svelto.ECS;
+using Svelto.Ticker;
+using UnityEngine;
+
+internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngine, IQueryableNodeEngine, ITickable, ITickableBase
+{
+	private IEngineNodeDB nodesDb;
+
+	public IEngineNodeDB nodesDB
+	{
+		set
+		{
+			nodesDb = value;
+		}
+	}
+
+	private IEngineNodeDB GetNodesDB()
+	{
+		return nodesDb;
+	}
+
+	protected override void Add(VehicleNode2 node)
+	{
+		node.acsd.__ne5fa6c1b59b2914adb8ee350().subscribers += StopAllSounds;
+	}
+
+	protected override void Remove(VehicleNode2 node)
+	{
+		node.acsd.__ne5fa6c1b59b2914adb8ee350().subscribers -= StopAllSounds;
+	}
+
+	public void Tick(float deltaTime)
+	{
+		FasterReadOnlyListCast<INode, VehicleNode2> vehicles = GetNodesDB().QueryNodes<VehicleNode2>();
+		FasterReadOnlyListCast<INode, EquipmentNode> equipment = GetNodesDB().QueryNodes<EquipmentNode>();
+		for (int v = 0; v < vehicles.Count; v++)
+		{
+			VehicleNode2 vehicle = vehicles[v];
+			if (vehicle.acry.__n59b9ca2d6baf1c991c095c6c() < 0f)
+			{
+				vehicle.acry.__na09a5bae150cdd666ac9e2d7(0.25f);
+				bool[] activeLevels = new bool[6];
+				for (int i = 0; i < equipment.Count; i++)
+				{
+					EquipmentNode item = equipment[i];
+					if (!item.sound.__n9389e8ef499b28cc36663699() && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.__n271c675347e872f04ed1e144() == vehicle.ID)
+					{
+						int level = item.renderer.level;
+						activeLevels[level - 1] = true;
+					}
+				}
+				bool higherLevelActive = false;
+				SoundEventSet wheels = vehicle.wheels;
+				SoundPlaybackState damage = vehicle.damage;
+				GameObject audioGO = vehicle.acsa.audioGO;
+				for (int index = vehicle.wheels.__n769f13913560ed42c2887f86().Length - 1; index >= 0; index--)
+				{
+					if (!higherLevelActive)
+					{
+						if (damage.__n076f96ed53c4c1d742207bf6()[index])
+						{
+							Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							damage.__n076f96ed53c4c1d742207bf6()[index] = false;
+						}
+					}
+					else if (!damage.__n076f96ed53c4c1d742207bf6()[index])
+					{
+						Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						damage.__n076f96ed53c4c1d742207bf6()[index] = true;
+					}
+					if (activeLevels[index])
+					{
+						if (!damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+						{
+							damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
+							damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = true;
+							Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.StopSound, null, audioGO);
+						}
+						higherLevelActive = true;
+					}
+					else if (damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+					{
+						damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
+						damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = false;
+						Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.PlaySound, null, audioGO);
+					}
+				}
+				UpdateVolumeFades(vehicle);
+			}
+			else
+			{
+				CountdownTimer timer = vehicle.acry;
+				timer.__na09a5bae150cdd666ac9e2d7(timer.__n59b9ca2d6baf1c991c095c6c() - Time.deltaTime);
+			}
+		}
+	}
+
+	public void UpdateVolumeFades(VehicleNode2 vehicle)
+	{
+		for (int i = 0; i < vehicle.wheels.__n769f13913560ed42c2887f86().Length; i++)
+		{
+			SoundPlaybackState damage = vehicle.damage;
+			SoundFadeSettings fadeSettings = vehicle.acsc;
+			float value = 0f;
+			if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+			{
+				value = (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i]) / fadeSettings.__n172cf689ee67480c216d24ca();
+			}
+			else
+			{
+				value = (fadeSettings.__n4b506da94742a863a73ac3ba() - (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i])) / fadeSettings.__n4b506da94742a863a73ac3ba();
+			}
+			value = Mathf.Clamp01(value);
+			if (value != damage.__nd762b1fed70b561bbb7526b1()[i])
+			{
+				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.__n0e66e1e257ccbffde6b297fc()[i], "RTPC_Rotate", value, vehicle.acsa.audioGO);
+				damage.__nd762b1fed70b561bbb7526b1()[i] = value;
+			}
+		}
+	}
+
+	private void StopAllSounds(IntEventSender sender, int vehicleId)
+	{
+		if (GetNodesDB().QueryNode<VehicleNode2>(vehicleId, out var node))
+		{
+			if (Fabric.EventManager.Instance == null)
+			{
+				return;
+			}
+			for (int i = 0; i < 6; i++)
+			{
+				SoundEventSet wheels = node.wheels;
+				SoundPlaybackState damage = node.damage;
+				GameObject audioGO = node.acsa.audioGO;
+				if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+				{
+					damage.__nf389dd7e4b5f1f1a26af0cf3()[i] = false;
+					Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[i], Fabric.EventAction.StopSound, null, audioGO);
+					Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[i], Fabric.EventAction.StopSound, null, audioGO);
+				}
+				Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[i], Fabric.EventAction.StopSound, null, audioGO);
+			}
+		}
+	}
+}

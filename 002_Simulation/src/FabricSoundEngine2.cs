@@ -1,0 +1,117 @@
+using System;
+using Svelto.ECS;
+
+internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNodeEngine, INodeEngine<INode>
+{
+    IEngineNodeDB _db;
+
+    public FabricSoundEngine2()
+    {
+    }
+
+    IEngineNodeDB IQueryableNodeEngine.nodesDB
+    {
+        set
+        {
+            _db = value;
+        }
+    }
+
+    Type[] INodesEngine.AcceptedNodes()
+    {
+        return new Type[] { typeof(MechEntityNode) };
+    }
+
+    void INodeEngine<INode>.Add(INode obj)
+    {
+        if (obj is MechEntityNode)
+        {
+            var node = obj as MechEntityNode;
+            node.SoundEvents.GetTriggerDispatcher().subscribers += OnTrigger;
+            node.SoundEvents.GetStartDispatcher().subscribers += OnStart;
+            node.SoundEvents.GetPlayAltDispatcher().subscribers += OnPlayAlt;
+            node.SoundEvents.GetPlayDispatcher().subscribers += OnPlay;
+            node.SoundEvents.GetStopAltDispatcher().subscribers += OnStopAlt;
+            node.SoundEvents.GetStopDispatcher().subscribers += OnStop;
+            node.SoundEvents.GetParameterDispatcher().subscribers += OnParameterChanged;
+        }
+    }
+
+    void INodeEngine<INode>.Remove(INode obj)
+    {
+        if (obj is MechEntityNode)
+        {
+            var node = obj as MechEntityNode;
+            node.SoundEvents.GetTriggerDispatcher().subscribers -= OnTrigger;
+            node.SoundEvents.GetStartDispatcher().subscribers -= OnStart;
+            node.SoundEvents.GetPlayAltDispatcher().subscribers -= OnPlayAlt;
+            node.SoundEvents.GetPlayDispatcher().subscribers -= OnPlay;
+            node.SoundEvents.GetStopAltDispatcher().subscribers -= OnStopAlt;
+            node.SoundEvents.GetStopDispatcher().subscribers -= OnStop;
+            node.SoundEvents.GetParameterDispatcher().subscribers -= OnParameterChanged;
+        }
+    }
+
+    void OnParameterChanged(FadeEvent a_event, FadeContext a_context)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_context.EntityId, out node))
+        {
+            Fabric.EventManager.Instance.SetParameter(a_event.GetEventName(), a_event.GetParameterName(), a_context.Value, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnStop(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.StopSound, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnStopAlt(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.StopSound, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnPlay(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnPlayAlt(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnStart(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetStartEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+        }
+    }
+
+    void OnTrigger(FadeEvent a_event, int a_id)
+    {
+        MechEntityNode node;
+        if (_db.QueryNode<MechEntityNode>(a_id, out node))
+        {
+            Fabric.EventManager.Instance.PostEvent(a_event.GetTriggerEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Supplies title, description, hint, footer and caption strings, plus seven dispatchers: six are
+ * typed with an int for numbered slots one through six, and one is typed with a FadeContext for
+ * item changes.
+ */
+using UnityEngine.Networking;
+using Svelto.ECS;
+using Svelto.ECS.Legacy;
+
+internal interface FadeEvent
+{
+    string GetTitle();
+    string GetDescription();
+    string GetHint();
+    string GetFooter();
+    string GetCaption();
+    Dispatcher<FadeEvent, int> OnSlot1Changed();
+    Dispatcher<FadeEvent, int> OnSlot2Changed();
+    Dispatcher<FadeEvent, int> OnSlot3Changed();
+    Dispatcher<FadeEvent, int> OnSlot4Changed();
+    Dispatcher<FadeEvent, int> OnSlot5Changed();
+    Dispatcher<FadeEvent, int> OnSlot6Changed();
+    Dispatcher<FadeEvent, FadeContext> OnItemChanged();
+}

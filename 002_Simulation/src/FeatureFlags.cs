@@ -1,0 +1,4 @@
+internal static class FeatureFlags
+{
+	internal static bool enabled = true;
+}

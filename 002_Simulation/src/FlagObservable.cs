@@ -1,0 +1,5 @@
+using Svelto.Observer;
+
+sealed class FlagObservable : Observable<bool>
+{
+}

@@ -1,0 +1,8 @@
+sealed class FloatRelationRegistration : RelationRegistrar
+{
+    public FloatRelationRegistration()
+    {
+        AddRelation<FloatServiceRequest2, FloatServiceRequest, float>();
+    }
+
+}

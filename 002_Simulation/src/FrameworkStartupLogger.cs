@@ -1,0 +1,46 @@
+using Svelto.Context;
+using Svelto.DataStructures;
+using Svelto.IoC;
+
+internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, INodeRegistry
+{
+    float INodeRegistry.__n67c7a00bff8f1a34903e8498(int index)
+    {
+        return 1f;
+    }
+
+    float INodeRegistry.__n0b3b0a847c2ae8479452a2a1(int index)
+    {
+        return 1f;
+    }
+
+    void INodeRegistry.__n3a7c7b6e703967c401674266(int index, ColorRgba color)
+    {
+    }
+
+    void INodeRegistry.__nf7d280dfc98c91c75319a6bb(gm item)
+    {
+    }
+
+    void INodeRegistry.__n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount)
+    {
+    }
+
+    void IWaitForFrameworkInitialization.OnFrameworkInitialized()
+    {
+        FrameworkService.Subscribe(LogFrameworkReady);
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        FrameworkService.Unsubscribe(LogFrameworkReady);
+    }
+
+    [Inject] 
+    public ReadyGate FrameworkService { private get; set; }
+    
+    public void LogFrameworkReady()
+    {
+        Utility.Console.Log (ObfuscatedStrings.GetString(1517052477));
+    }
+}

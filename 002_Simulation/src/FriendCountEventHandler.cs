@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class FriendCountEventHandler : SocialEventRequestBase<int>
+{
+    public override SocialEventCode code
+    {
+        get
+        {
+            return SocialEventCode.FriendCount;
+        }
+    }
+    
+    protected override void HandleEvent(EventData evt)
+    {
+        var friendsOnline = (int)((Dictionary<byte, object>)evt.Parameters)[4];
+        
+        Broadcast(friendsOnline);
+    }
+}

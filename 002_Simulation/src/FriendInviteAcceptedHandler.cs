@@ -1,0 +1,27 @@
+using ExitGames.Client.Photon;
+
+using SocialServiceLayer.Photon;
+
+sealed class FriendInviteAcceptedHandler : SocialEventRequestBase<FriendInviteDeclinedEvent>, IEventListener, IEventHandler3<FriendInviteDeclinedEvent>, IEventSubscriber2
+{
+    public override SocialEventCode GetEventCode()
+    {
+        return SocialEventCode.FriendInviteAccepted;
+    }
+
+    // Accept invitation to friend
+    protected override void OnEvent(EventData eventData)
+    {
+        string friendName      = (string) eventData.Parameters[(byte) SocialParameterCode.UserName];
+        Friend friendViewModel = SocialCache.Friends.Find(f => f.Name == friendName);
+
+        if (friendViewModel != null)
+        {
+            friendViewModel.InviteStatus = FriendInviteStatus.Accepted;
+            friendViewModel.IsOnline = true;
+        }
+
+        FriendInviteDeclinedEvent friendEvent = new FriendInviteDeclinedEvent(friendName, SocialCache.Friends.AsReadOnly());
+        Broadcast(friendEvent);
+    }
+}

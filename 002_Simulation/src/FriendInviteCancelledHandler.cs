@@ -1,0 +1,30 @@
+using Common;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class FriendInviteCancelledHandler : SocialEventRequestBase<FriendInviteDeclinedEvent>, IEventListener, IEventHandler3<FriendInviteDeclinedEvent>, IEventResponder
+{
+	public FriendInviteCancelledHandler()
+	{
+	}
+
+	public override SocialEventCode FriendEventId
+	{
+		get
+		{
+			return SocialEventCode.FriendInviteCancelled;
+		}
+	}
+
+	protected override void HandleEvent(EventData eventData)
+	{
+		string friendUserName = (string)eventData.Parameters[1];
+		Friend friend = SocialCache.Friends.Find((Friend r) => r.Name == friendUserName);
+		if (friend != null)
+		{
+			SocialCache.Friends.Remove(friend);
+		}
+		FriendInviteDeclinedEvent message = new FriendInviteDeclinedEvent(friendUserName, SocialCache.Friends.AsReadOnly());
+		this.Broadcast(message);
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+
+public enum FriendInviteStatus : byte
+{
+	InviteSent,
+	InvitePending,
+	Accepted,
+	None
+}
+
+[Flags]
+public enum PartyPopupMenuItems
+{
+	CancelPendingInvitation = 1,
+	RemoveFromParty = 2,
+	LeaveParty = 4,
+	ChangeAvatar = 8
+}

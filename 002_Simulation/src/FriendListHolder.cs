@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+internal sealed class FriendListHolder
+{
+    public readonly IList<Friend> Friends;
+
+    public FriendListHolder(IList<Friend> friends)
+    {
+        Friends = friends;
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<Friend>>, IEventListener, IEventHandler3<IList<Friend>>, IFriendsResponder {
+    public FriendsOfflineEventHandler() {
+    }
+
+    [SpecialName]
+    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2() {
+        return SocialEventCode.AllFriendsOffline;
+    }
+
+    protected override void OnAllFriendsOffline(EventData eventData) {
+        if (SocialCache.alwp != null) {
+            foreach (Friend friend in SocialCache.alwp) {
+                friend.IsOnline = false;
+            }
+            base.Broadcast(SocialCache.alwp.AsReadOnly());
+        }
+    }
+}

@@ -1,0 +1,5 @@
+internal sealed class FullEntityDescriptor : Svelto.ECS.EntityDescriptor {
+    private static readonly Svelto.ECS.INodeBuilder[] _nodesToBuild = new Svelto.ECS.INodeBuilder[]{new Svelto.ECS.NodeBuilder<ActorViewNode>(), new Svelto.ECS.NodeBuilder<CharacterNode>(), new Svelto.ECS.NodeBuilder<WeaponNode5>(), new Svelto.ECS.NodeBuilder<ComponentNode3>(), new Svelto.ECS.NodeBuilder<DroneNode>(), new Svelto.ECS.NodeBuilder<ActorNode>(), new Svelto.ECS.NodeBuilder<VehicleNode6>(), new Svelto.ECS.NodeBuilder<HealthNode>(), new Svelto.ECS.NodeBuilder<ShieldEmitterNode>(), new Svelto.ECS.NodeBuilder<TargetingNode>(), new Svelto.ECS.NodeBuilder<MechanicalNode>(), new Svelto.ECS.NodeBuilder<ShieldGeneratorNode>(), new Svelto.ECS.NodeBuilder<SpawnNode2>(), new Svelto.ECS.NodeBuilder<ChatNode>(), new Svelto.ECS.NodeBuilder<ShieldNode2>(), new Svelto.ECS.NodeBuilder<VisibilityNode>(), new Svelto.ECS.NodeBuilder<LifetimeNode>()};
+    public FullEntityDescriptor(params object[] implementors) : base(_nodesToBuild, implementors) {
+    }
+}

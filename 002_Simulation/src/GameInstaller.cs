@@ -1,0 +1,84 @@
+internal sealed class GameInstaller : GameInstallerBase
+{
+	protected override void BindServices()
+	{
+		this.GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuComponent2>(new PauseMenuComponent2(this.GetRegistry()));
+		this.GetContainer().Bind<CubeEditService>().AsSingle<BattleCubeEditService>();
+		this.GetContainer().BindSelf<BattleStatsPresenter>();
+		this.GetContainer().Bind<ITargetEventListener>().AsSingle<EmptyFrameworkInitializer>();
+		this.GetContainer().BindSelf<BattleStatsPresenter2>();
+		this.GetContainer().BindSelf<SpectatorHintController>();
+		this.GetContainer().BindSelf<RespawnViewController>();
+		this.GetContainer().BindSelf<BattleSessionObserver>();
+		this.GetContainer().BindSelf<SurrenderVoteController>();
+		this.GetContainer().BindSelf<GameTimerService>();
+		this.GetContainer().BindSelf<InventoryService>();
+		this.GetContainer().BindSelf<HealAssistBonusHandler>();
+		this.GetContainer().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
+		this.GetContainer().BindSelf<CharacterInputRelay>();
+		this.GetContainer().BindSelf<CharacterInputComponent>();
+		this.GetContainer().BindSelf<FloatEventSource>();
+		this.GetContainer().BindSelf<PingBroadcaster>();
+		this.GetContainer().BindSelf<PingEventSource>();
+		this.GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+		this.GetContainer().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
+		this.GetContainer().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
+		this.GetContainer().BindSelf<TeamDeathmatchStatsPresenter>();
+	}
+
+	protected override void BindExtraServices()
+	{
+		this.GetContainer().BindSelf<CubeDamageHandler>();
+	}
+
+	protected override void PostBindings()
+	{
+		this.ManagedObjects.Add(this.GetContainer().Build<BattleSessionObserver>());
+	}
+
+	protected override void InjectEngines()
+	{
+		MapPingController mapPingController = this.GetContainer().Inject(new MapPingController());
+		this.GetEngineRoot().AddEngine(mapPingController);
+		ExpiringObjectsEngine expiringObjectsEngine = this.GetContainer().Inject(new ExpiringObjectsEngine());
+		this.GetEngineRoot().AddEngine(expiringObjectsEngine);
+		this.ManagedObjects.Add(expiringObjectsEngine);
+		PingEngine pingEngine = this.GetContainer().Inject(new PingEngine());
+		this.GetEngineRoot().AddEngine(pingEngine);
+		this.ManagedObjects.Add(pingEngine);
+		MapPingIndicatorEngine mapPingIndicatorEngine = this.GetContainer().Inject(new MapPingIndicatorEngine());
+		this.GetEngineRoot().AddEngine(mapPingIndicatorEngine);
+		PingIndicatorEngine pingIndicatorEngine = this.GetContainer().Inject(new PingIndicatorEngine());
+		this.GetEngineRoot().AddEngine(pingIndicatorEngine);
+		this.ManagedObjects.Add(pingIndicatorEngine);
+		MinimapPingController minimapPingController = this.GetContainer().Inject(new MinimapPingController());
+		this.GetEngineRoot().AddEngine(minimapPingController);
+		this.ManagedObjects.Add(minimapPingController);
+		PingWheelEngine pingWheelEngine = this.GetContainer().Inject(new PingWheelEngine());
+		this.GetEngineRoot().AddEngine(pingWheelEngine);
+		this.ManagedObjects.Add(pingWheelEngine);
+		PingSelectorController pingSelectorController = this.GetContainer().Inject(new PingSelectorController());
+		this.GetEngineRoot().AddEngine(pingSelectorController);
+		this.ManagedObjects.Add(pingSelectorController);
+		SurrenderVoteController surrenderVoteController = this.GetContainer().Build<SurrenderVoteController>();
+		this.GetEngineRoot().AddComponent(surrenderVoteController);
+		this.ManagedObjects.Add(surrenderVoteController);
+		this.GetContainer().Inject(new ErrorCodeProvider());
+		CharacterInputRelay characterInputRelay = this.GetContainer().Build<CharacterInputRelay>();
+		this.GetEngineRoot().AddComponent(characterInputRelay);
+		CooldownTimer cooldownTimer = this.GetContainer().Build<CooldownTimer>();
+		this.GetEngineRoot().AddComponent(cooldownTimer);
+	}
+
+	protected override void BuildManagers()
+	{
+		this.PrefabFactory.Build(ObfuscatedStrings.GetString(1517030106));
+		this.PrefabFactory.Build(ObfuscatedStrings.GetString(1517030164));
+	}
+
+	protected override void BuildSingletons()
+	{
+		this.GetContainer().Build<InventoryService>();
+		this.GetContainer().Build<HealAssistBonusHandler>();
+	}
+}

@@ -1,0 +1,143 @@
+using Svelto.ServiceLayer;
+using UnityEngine;
+
+internal sealed class GameInstaller2 : InstallerBase
+{
+    protected override void OnInstalled()
+    {
+    }
+
+    public override void InstallBindings()
+    {
+        GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuComponent>();
+        GetContainer().Bind<ITargetEventListener>().AsSingle<TargetStateNotifier>();
+        GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
+        GetContainer().Bind<CubeEditService>().AsSingle<CubeEditor>();
+        GetContainer().Bind<LabelBehaviourBase>().AsSingle<TargetLabelPresenter>();
+        GetContainer().Bind<IStartupTask>().AsSingle<StartupCheckBehaviour>();
+        GetContainer().Bind<INodeRegistry>().AsSingle<FrameworkStartupLogger>();
+        GetContainer().Bind<IFsmRegistry>().AsSingle<FsmRegistry>();
+        GetContainer().BindSelf<GameStateObserver>();
+        GetContainer().Bind<InputMaskService>().AsSingle<InputMaskFilter>();
+        GetContainer().BindSelf<ShieldEnergyService>();
+        GetContainer().Bind<IPlayerDataProvider>().AsSingle<PlayerDataProvider>();
+        GetContainer().BindSelf<CubeRewardHandler>();
+        GetContainer().BindSelf<SessionStarter>();
+        GetContainer().BindSelf<SpectatorHintController>();
+        GetContainer().BindSelf<RespawnViewController>();
+        GetContainer().BindSelf<CharacterInputNotifier>();
+        GetContainer().BindSelf<CharacterInputRelay>();
+        GetContainer().BindSelf<CharacterInputComponent>();
+        GetContainer().BindSelf<FloatEventSource>();
+        GetContainer().BindSelf<PingBroadcaster>();
+        GetContainer().BindSelf<PingEventSource>();
+        GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().Bind<SocialChatBase>().AsSingle<LevelStartState>();
+        GetContainer().BindSelf<ChatCommandRegistrar>();
+        GetContainer().Bind<GuiComponentFactory>().AsSingle<DefaultGuiComponentFactory>();
+        GetContainer().BindSelf<BattleStatsObserver>();
+        GetContainer().BindSelf<TwoFloatNotifier>();
+        GetContainer().BindSelf<BattleStatsObserver>();
+        GetContainer().BindSelf<AIBotSpawner>();
+        GetContainer().Bind<PlayerRosterBuilder>().AsSingle<OfflinePlayerRosterBuilder>();
+        GetContainer().BindSelf<SceneComponent>();
+    }
+
+    public override void RegisterTickables()
+    {
+        FrameworkTicker ticker = GetContainer().Inject(new FrameworkTicker());
+        tickables.Add(ticker);
+    }
+
+    public override void InstallSecondaryBindings()
+    {
+        GetContainer().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
+        GetContainer().Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
+        GetContainer().Bind<ISpawnPointProvider>().AsSingle<SpawnPointRotator>();
+        GetContainer().Bind<ITimeSource>().AsSingle<TimeSource>();
+    }
+
+    public override void RegisterEngines()
+    {
+        IActionRegistry actionRegistry = new IActionRegistry(actionMap);
+        EmpStunEngine empStunEngine = GetContainer().Inject(new EmpStunEngine(true, actionRegistry));
+        engineRoot.AddEngine(empStunEngine);
+        contextNotifier.AddFrameworkDestructionListener(empStunEngine);
+    }
+
+    public override void RegisterComponents()
+    {
+        guiScreens.Register(new IGuiScreenView[]
+        {
+            GetContainer().Build<IGuiScreen>() as IGuiScreenView,
+            GetContainer().Build<ITutorialStatus>() as IGuiScreenView
+        });
+
+        MapPingController mapPingController = GetContainer().Inject(new MapPingController());
+        GetComponentRoot().AddEngine(mapPingController);
+
+        ExpiringObjectsEngine expiringObjectsEngine = GetContainer().Inject(new ExpiringObjectsEngine());
+        GetComponentRoot().AddEngine(expiringObjectsEngine);
+        tickables.Add(expiringObjectsEngine);
+
+        PingEngine pingEngine = GetContainer().Inject(new PingEngine());
+        GetComponentRoot().AddEngine(pingEngine);
+        tickables.Add(pingEngine);
+
+        MapPingIndicatorEngine mapPingIndicatorEngine = GetContainer().Inject(new MapPingIndicatorEngine());
+        GetComponentRoot().AddEngine(mapPingIndicatorEngine);
+
+        PingIndicatorEngine pingIndicatorEngine = GetContainer().Inject(new PingIndicatorEngine());
+        GetComponentRoot().AddEngine(pingIndicatorEngine);
+        tickables.Add(pingIndicatorEngine);
+
+        MinimapPingController minimapPingController = GetContainer().Inject(new MinimapPingController());
+        GetComponentRoot().AddEngine(minimapPingController);
+        tickables.Add(minimapPingController);
+
+        PingWheelEngine pingWheelEngine = GetContainer().Inject(new PingWheelEngine());
+        GetComponentRoot().AddEngine(pingWheelEngine);
+        tickables.Add(pingWheelEngine);
+
+        PingSelectorController pingSelectorController = GetContainer().Inject(new PingSelectorController());
+        GetComponentRoot().AddEngine(pingSelectorController);
+        tickables.Add(pingSelectorController);
+
+        StaminaRecoveryEngine staminaRecoveryEngine = GetContainer().Inject(new StaminaRecoveryEngine());
+        GetComponentRoot().AddEngine(staminaRecoveryEngine);
+
+        IModeListener modeListener = GetContainer().Build<IModeListener>();
+        GetComponentRoot().AddComponent(modeListener);
+
+        CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
+        GetComponentRoot().AddComponent(characterInputRelay);
+
+        CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
+        GetComponentRoot().AddComponent(cooldownTimer);
+
+        CharacterInputNotifier characterInputNotifier = GetContainer().Build<CharacterInputNotifier>();
+        GetComponentRoot().AddComponent(characterInputNotifier);
+
+        SceneComponent sceneComponent = GetContainer().Build<SceneComponent>();
+        GetComponentRoot().AddComponent(sceneComponent);
+    }
+
+    public override void InitializeHud()
+    {
+        base.InitializeHud();
+        GameObject hud = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030249)).transform.GetChild(0).gameObject;
+        CanvasSetup canvasSetup = GetContainer().Inject(new CanvasSetup());
+        canvasSetup.Setup(hud);
+    }
+
+    public override void OnContextBuilt()
+    {
+        GetContainer().Build<CubeRewardHandler>();
+        GetContainer().Build<SessionStarter>();
+        GetContainer().Build<IStartupTask>().SetDataReadyCallback(sessionData =>
+        {
+            serviceWiring = new ServiceWiring(GetContainer());
+            serviceWiring.OnStartRequested();
+        });
+    }
+}

@@ -1,0 +1,17 @@
+public enum GameMode
+{
+    Building,
+    Multiplayer,
+    Singleplayer
+}
+
+public enum GameModeType
+{
+    Normal,
+    Ranked,
+    SuddenDeath,
+    Pit,
+    TestMode,
+    PraticeMode,
+    TeamDeathMatch
+}

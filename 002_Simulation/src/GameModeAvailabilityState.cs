@@ -1,0 +1,7 @@
+public enum GameModeAvailabilityState
+{
+    PlatoonLocked,
+    CPUTooLowLocked,
+    PlayerLevelTooLow,
+    Enabled
+}

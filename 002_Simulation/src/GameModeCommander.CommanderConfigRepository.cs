@@ -1,0 +1,9 @@
+internal struct SlotIndex
+{
+    public readonly int value;
+
+    public SlotIndex(int value)
+    {
+        this.value = value;
+    }
+}

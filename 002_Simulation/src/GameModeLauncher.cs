@@ -1,0 +1,96 @@
+internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHandler, IShortcutsHandler, IShortcutMenuHandler, IRankedMatchHandler, IBuildShortcutHandler, ICharacterSelectHandler, INormalGameHandler, ITestModeHandler, ITeamDeathMatchHandler, ISuddenDeathHandler, IPitGameHandler {
+    private GameSessionState sessionState;
+    private PlayerLevelGate rankedAvailability;
+    private CommandBuilder commandBuilder;
+    private SuddenDeathAvailability suddenDeathAvailability;
+    private PitAvailability pitAvailability;
+    private GameModeSelector gameModeSelector;
+    private NormalAvailability normalAvailability;
+    private TeamDeathMatchAvailability teamDeathMatchAvailability;
+
+    public GameModeLauncher(CommandBuilder builder, GameSessionState session, NormalAvailability normal, SuddenDeathAvailability suddenDeath, PitAvailability pit, PlayerLevelGate ranked, TeamDeathMatchAvailability teamDeathMatch, GameModeSelector selector) {
+        this.commandBuilder = builder;
+        this.sessionState = session;
+        this.normalAvailability = normal;
+        this.rankedAvailability = ranked;
+        this.suddenDeathAvailability = suddenDeath;
+        this.pitAvailability = pit;
+        this.teamDeathMatchAvailability = teamDeathMatch;
+        this.gameModeSelector = selector;
+    }
+
+    void IRankedMatchHandler.__ne9a7fedda19320f1f37e46fc() {
+        if (this.IsOnPlanetDialogue() && this.rankedAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
+            this.gameModeSelector.psk(GameModeType.Ranked);
+            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+        }
+    }
+
+    void ITeamDeathMatchHandler.__ne4a902a95645c6fb8da81f18() {
+        if (this.IsOnPlanetDialogue() && this.teamDeathMatchAvailability.abxy() == GameModeAvailabilityState.Enabled) {
+            this.gameModeSelector.psk(GameModeType.TeamDeathMatch);
+            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+        }
+    }
+
+    void IShortcutMenuHandler.__n4b5f1708e9eb9a3a90ad3a8c() {
+        if (this.sessionState.__n390160ac4b93eaebc44f4485()) {
+            if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching) {
+                LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517081315), true);
+                this.commandBuilder.Build<SubmitRequestCommand>().Inject(options).Execute();
+            }
+        }
+    }
+
+    void IBuildShortcutHandler.__ne371e4fb54213ba8a2353866() {
+        if (this.sessionState.__n511e604dad5d7de71f286121() && this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
+            LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517090801), true);
+            this.commandBuilder.Build<BuildShortcutCommand>().Inject(options).Execute();
+        }
+    }
+
+    void IShortcutsHandler.__ne8e6216a691979e41f5033aa() {
+        if (this.IsOnPlanetDialogue()) {
+            this.commandBuilder.Build<JoinBrawlCommand>().Execute();
+        }
+    }
+
+    private bool IsOnPlanetDialogue() {
+        return (this.sessionState.__ncf5a584ca3a0ea8421b5d053() == GuiScreens.EnterPlanetDialogue);
+    }
+
+    public void __n5a63fb09e3e5fd190eb8adee() {
+        if (this.IsOnPlanetDialogue() && this.normalAvailability.amml() == GameModeAvailabilityState.Enabled) {
+            this.gameModeSelector.psk(GameModeType.Normal);
+            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+        }
+    }
+
+    public void OpenTestMode() {
+        if (this.sessionState.__n650548fcb3c4a4d1e4840a8b()) {
+            if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
+                this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.TestMode);
+            }
+        }
+    }
+
+    public void OpenCharacterSelect() {
+        if (this.IsOnPlanetDialogue()) {
+            this.commandBuilder.Build<CharacterSelectCommand>().Execute();
+        }
+    }
+
+    public void StartSuddenDeath() {
+        if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.ijg() == GameModeAvailabilityState.Enabled) {
+            this.gameModeSelector.psk(GameModeType.SuddenDeath);
+            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+        }
+    }
+
+    public void StartPitGame() {
+        if (this.IsOnPlanetDialogue() && this.pitAvailability.zlh() == GameModeAvailabilityState.Enabled) {
+            this.gameModeSelector.psk(GameModeType.Pit);
+            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+        }
+    }
+}

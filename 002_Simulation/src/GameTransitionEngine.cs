@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Svelto.ES.Legacy;
+using Svelto.Tasks;
+using UnityEngine;
+
+internal sealed class GameTransitionEngine : IEngine
+{
+	public GameTransitionEngine(WorldSwitchService worldSwitch)
+	{
+		this.fadeOutCommands = new List<GameTransitionCommand>();
+		this.fadeInCommands = new List<GameTransitionCommand>();
+		this.worldSwitch = worldSwitch;
+		worldSwitch.AddSwitchListener(delegate(WorldSwitchMode mode)
+		{
+			TaskRunner.Instance.Run(this.RunCommands(this.fadeInCommands, mode));
+			this.worldSwitch.GetSwitchTasks().Add(this.RunCommands(this.fadeOutCommands, mode));
+		});
+	}
+
+	public Type[] AcceptedComponents()
+	{
+		return new Type[]
+		{
+			typeof(GameTransitionCommand)
+		};
+	}
+
+	public void Add(IComponent obj)
+	{
+		if (!(obj as GameTransitionCommand).FadeIn)
+		{
+			this.fadeOutCommands.Add(obj as GameTransitionCommand);
+		}
+		else
+		{
+			this.fadeInCommands.Add(obj as GameTransitionCommand);
+		}
+	}
+
+	public void Remove(IComponent obj)
+	{
+		if (!(obj as GameTransitionCommand).FadeIn)
+		{
+			this.fadeOutCommands.Remove(obj as GameTransitionCommand);
+		}
+		else
+		{
+			this.fadeInCommands.Remove(obj as GameTransitionCommand);
+		}
+	}
+
+	private IEnumerator RunCommands(List<GameTransitionCommand> commands, WorldSwitchMode mode)
+	{
+		int minPriority = 0;
+		int maxPriority = 0;
+		if (commands.Count > 0)
+		{
+			minPriority = (maxPriority = commands[0].Priority);
+		}
+		using (List<GameTransitionCommand>.Enumerator enumerator = commands.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				GameTransitionCommand gameTransitionCommand = enumerator.Current;
+				minPriority = Mathf.Min(gameTransitionCommand.Priority, minPriority);
+				maxPriority = Mathf.Max(gameTransitionCommand.Priority, maxPriority);
+			}
+		}
+		int currentPriority = minPriority;
+		float maxDuration;
+		while (currentPriority <= maxPriority)
+		{
+			maxDuration = 0f;
+			using (List<GameTransitionCommand>.Enumerator enumerator2 = commands.GetEnumerator())
+			{
+				while (enumerator2.MoveNext())
+				{
+					GameTransitionCommand gameTransitionCommand2 = enumerator2.Current;
+					if (gameTransitionCommand2.Priority == currentPriority)
+					{
+						maxDuration = Mathf.Max(gameTransitionCommand2.Duration, maxDuration);
+						gameTransitionCommand2.Execute(mode);
+					}
+				}
+			}
+			if (maxDuration > 0f)
+			{
+				yield return new WaitForSecondsEnumerator(maxDuration);
+			}
+			currentPriority++;
+		}
+		yield break;
+	}
+
+	private WorldSwitchService worldSwitch;
+
+	private List<GameTransitionCommand> fadeOutCommands;
+
+	private List<GameTransitionCommand> fadeInCommands;
+}

@@ -1,0 +1,137 @@
+internal sealed class GarageStartup : IInjectionListener
+{
+    public GarageStartup()
+    {
+    }
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        CoroutineRunner.RequestRecord(new System.Action<PersistedRecord>
+        (
+            (PersistedRecord record) =>
+            {
+                Navigator.Initialise(new System.Action(() =>
+                {
+                    UiActions.Refresh(new System.Action(() =>
+                    {
+                        UiActions.Apply();
+                        ScreenManager.ShowScreen(GuiScreens.Garage);
+                        return;
+                    }
+                    ));
+                    return;
+                }
+                ));
+                ModalService.Load(null);
+                LoadingScreen.RequestPremiumStatus(true);
+                return;
+            }
+        ));
+    }
+
+    [Svelto.IoC.Inject]
+    internal CameraRig Navigator
+    {
+        private get
+        {
+            return navigator;
+        }
+
+        set
+        {
+            navigator = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal ICubeStorage ModalService
+    {
+        private get
+        {
+            return modalService;
+        }
+
+        set
+        {
+            modalService = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal PremiumTimeManager LoadingScreen
+    {
+        private get
+        {
+            return loadingScreen;
+        }
+
+        set
+        {
+            loadingScreen = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal GameSessionState ScreenManager
+    {
+        private get
+        {
+            return screenManager;
+        }
+
+        set
+        {
+            screenManager = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal CoroutineRunner CoroutineRunner
+    {
+        private get
+        {
+            return coroutineRunner;
+        }
+
+        set
+        {
+            coroutineRunner = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal LoadingIndicator SoundPlayer
+    {
+        private get
+        {
+            return soundPlayer;
+        }
+
+        set
+        {
+            soundPlayer = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal ProfileStore UiActions
+    {
+        private get
+        {
+            return uiActions;
+        }
+
+        set
+        {
+            uiActions = value;
+        }
+    }
+
+    private CameraRig navigator;
+    private ICubeStorage modalService;
+    private PremiumTimeManager loadingScreen;
+    private GameSessionState screenManager;
+    private CoroutineRunner coroutineRunner;
+    private LoadingIndicator soundPlayer;
+    private ProfileStore uiActions;
+}

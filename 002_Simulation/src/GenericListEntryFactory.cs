@@ -1,0 +1,79 @@
+using System;
+using Robocraft.GUI;
+using Svelto.IoC;
+using Svelto.Pools;
+using UnityEngine;
+using Utility;
+
+internal sealed class GenericListEntryFactory : dkh
+{
+	arb dkh.__n10a377eee08851c9e5f0449e(Type type)
+	{
+		arb list = (Activator.CreateInstance(type)) as arb;
+		this.Injector.Inject<arb>(list);
+		return list;
+	}
+	
+	IComponentView dkh.__n2e9065616edd5ffc0868ab52(Type type, GameObject go)
+	{
+		if (go.GetComponent(type) == null)
+		{
+			go.AddComponent(type);
+		}
+		IComponentView view = (go.GetComponent(type)) as IComponentView;
+		this.Injector.Inject<IComponentView>(view);
+		return view;
+	}
+	
+	GameObject dkh.__n853baf258cb6c49a01c3fc7d(string s, GameObject go)
+	{
+		GameObject gameObject = go;
+		GameObject gameObject2 = this.Pool.Use(s, delegate
+		{
+			return this.Pool.AddGameObjectWithInjectionInto<IGenericListEntryView>(gameObject, this.Injector, true, true);
+		});
+		IGenericListEntryView genericListEntryView = (gameObject2.GetComponent(typeof(IGenericListEntryView))) as IGenericListEntryView;
+		(genericListEntryView as IComponentView).Setup();
+		gameObject2.SetActive(true);
+		return gameObject2;
+	}
+	
+	GameObject dkh.__n59d481352348081f325725a3(string s, GameObject go)
+	{
+		GameObject gameObject = this.Pool.Use(s, () => this.Pool.AddGameObjectWithoutRecycle(go, true, true));
+		IGenericListEntryView genericListEntryView = (gameObject.GetComponent(typeof(IGenericListEntryView))) as IGenericListEntryView;
+		(genericListEntryView as IComponentView).Setup();
+		gameObject.SetActive(true);
+		return gameObject;
+	}
+	
+	[Inject]
+	internal IContainer Injector
+	{
+		private get
+		{
+			return this.injector;
+		}
+		set
+		{
+			this.injector = value;
+		}
+	}
+	
+	[Inject]
+	internal GameObjectPool Pool
+	{
+		private get
+		{
+			return this.pool;
+		}
+		set
+		{
+			this.pool = value;
+		}
+	}
+
+	private IContainer injector;
+	
+	private GameObjectPool pool;
+}

@@ -1,0 +1,52 @@
+using Mothership;
+using Simulation.Hardware.Weapons;
+using Simulation.Util;
+using Svelto.Command;
+using UnityEngine;
+using Valuable.Controllers;
+
+internal sealed class GhostCubePlacementRule : PlacementRuleBase2
+{
+	private CubeLocationService placementValidator;
+
+	[Svelto.IoC.Inject]
+	internal CubeLocationService PlacementValidator
+	{
+		private get
+		{
+			return this.placementValidator;
+		}
+		set
+		{
+			this.placementValidator = value;
+		}
+	}
+
+	public GhostCubePlacementRule(InvalidPlacementObservable a) : base(a)
+	{
+	}
+	public override bool IsValidPlacement(Mothership.GhostCube a)
+	{
+		Vector3 position = a.finalGridPos.ToVector3();
+		CubeTypeID id = a.currentCube;
+		Quaternion finalCubeRotation = a.GetFinalCubeRotation();
+		if (this.PlacementValidator.__nf9a7220f6868efc9c50f7cde(position, finalCubeRotation, id))
+		{
+			return true;
+		}
+		return false;
+	}
+	public override bool CheckPlacement(Mothership.GhostCube a)
+	{
+		Vector3 position = a.finalGridPos.ToVector3();
+		CubeTypeID id = a.currentCube;
+		Quaternion finalCubeRotation = a.GetFinalCubeRotation();
+		if (this.PlacementValidator.__nf9a7220f6868efc9c50f7cde(position, finalCubeRotation, id))
+		{
+			return base.CheckPlacement(a);
+		}
+		InvalidPlacementType argument = this.PlacementValidator.__nb896b4cee433c97c4bba8d18(position, finalCubeRotation, id);
+		InvalidPlacementDispatcher.Dispatch(ref argument);
+		return false;
+	}
+}

@@ -1,0 +1,5 @@
+internal sealed class GridPosition
+{
+    public int X;
+    public int Y;
+}

@@ -1,0 +1,78 @@
+public enum GuiScreens
+{
+	CubeSelector,
+	CubeDepot,
+	NotUsed,
+	PauseMenu,
+	SettingsScreen,
+	Garage,
+	GenericPopUp,
+	ControlsScreen,
+	NOLONGERUSED_BuyPremium,
+	TopBar,
+	EnterPlanetDialogue,
+	BattleCountdown,
+	Undefined,
+	NOLONGERUSED_BuyCrates,
+	DailyPlayBonus,
+	LevelRewards,
+	Clan,
+	Social,
+	Chat,
+	Info,
+	RobotShop,
+	LastBattleScore,
+	EnterCodeScreen,
+	TutorialScreen,
+	BattleStatsScreen,
+	WelcomeScreen,
+	LevelUpScreen,
+	BuildMode,
+	TestMode,
+	NOLONGERUSED_PlayerStatsScreen,
+	LeagueScreen,
+	LeagueRewardsScreen,
+	DebugScreen,
+	LeagueBadgeRewardsScreen,
+	PaintColorSelector,
+	ManageLoadoutScreen,
+	BundleAwardDialog,
+	OpenSalvageCrateScreen,
+	ForgeScreen,
+	RecyclerScreen,
+	PromoCodeItemsAwardedScreen,
+	MothershipTutorialScreen,
+	SimulationTutorialScreen,
+	AvatarSelection,
+	Friends,
+	WorldSwitchLoading,
+	ClanSeasonRewardScreen,
+	BattleExperienceScreen,
+	BrawlDetails
+}
+public enum TopBarStyle
+{
+	Default,
+	OffScreen,
+	FullScreenInterface,
+	TimerHidden,
+	BuildMode,
+	SameAsPrevious
+}
+public enum PopupMessageCategory
+{
+	Warning,
+	Tutorial
+}
+public enum GuiInputType
+{
+	Show,
+	Hide,
+	Toggle
+}
+public enum ScreenType
+{
+	Edit,
+	MainMenu,
+	Count
+}

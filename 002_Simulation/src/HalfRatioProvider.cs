@@ -1,0 +1,7 @@
+internal sealed class HalfRatioProvider : RatioProvider
+{
+    protected override float Ratio()
+    {
+        return 0.5f;
+    }
+}

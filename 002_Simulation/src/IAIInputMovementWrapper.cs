@@ -1,0 +1,6 @@
+public interface IAIInputMovementWrapper
+{
+	float horizontalAxis { get; set; }
+
+	float forwardAxis { get; set; }
+}

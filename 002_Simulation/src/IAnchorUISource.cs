@@ -1,0 +1,4 @@
+public interface IAnchorUISource
+{
+	UIRect GetAnchorSource();
+}

@@ -1,0 +1,9 @@
+/*
+ * Provides a single string label through GetLabel.
+ */
+using UnityEngine;
+
+internal interface IChatMessage
+{
+    string GetLabel();
+}

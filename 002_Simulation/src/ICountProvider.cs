@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns an integer count from the implementing object.
+/// </summary>
+internal interface ICountProvider
+{
+    int GetCount();
+}

@@ -1,0 +1,9 @@
+/*
+ * Read-only contract exposing a single float, forcePointScale, to its consumers.
+ */
+using UnityEngine;
+
+interface IForcePointScalable
+{
+    float forcePointScale { get; }
+}

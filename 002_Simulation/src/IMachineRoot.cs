@@ -1,0 +1,9 @@
+/*
+ * Read-only GameObject exposed as the machine root.
+ */
+using UnityEngine;
+
+internal interface IMachineRoot
+{
+    GameObject machineRoot { get; }
+}

@@ -1,0 +1,10 @@
+/*
+ * Get and set access to a NanoBeamGfxController reference.
+ */
+using Simulation.Hardware.Weapons.Nano;
+
+internal interface INanoBeamHolder
+{
+    NanoBeamGfxController GetGfxController();
+    void SetGfxController(NanoBeamGfxController controller);
+}

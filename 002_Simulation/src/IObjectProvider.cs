@@ -1,0 +1,9 @@
+/*
+ * Returns a root GameObject from the implementing object.
+ */
+using UnityEngine;
+
+internal interface IObjectProvider
+{
+    GameObject GetRootObject();
+}

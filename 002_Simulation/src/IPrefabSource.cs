@@ -1,0 +1,10 @@
+/*
+ * Returns two GameObjects, named first and second.
+ */
+using UnityEngine;
+
+internal interface IPrefabSource
+{
+    GameObject GetFirstObject();
+    GameObject GetSecondObject();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns a float range factor from the implementing object.
+/// </summary>
+internal interface IRangeFactorSource
+{
+    float GetRangeFactor();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A single parameterless Refresh method, returning nothing, for implementers.
+/// </summary>
+interface IRefreshable
+{
+    void Refresh();
+}

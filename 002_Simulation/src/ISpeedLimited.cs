@@ -1,0 +1,7 @@
+/// <summary>
+/// Read-write float holding a maximum speed value.
+/// </summary>
+internal interface ISpeedLimited
+{
+    float maxSpeed { get; set; }
+}

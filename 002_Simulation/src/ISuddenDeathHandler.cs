@@ -1,0 +1,9 @@
+/*
+ * Component and editing handler offering one parameterless Balance call.
+ */
+using Svelto.ES.Legacy;
+
+internal interface ISuddenDeathHandler : IComponent, IEditingHandler
+{
+    void Balance();
+}

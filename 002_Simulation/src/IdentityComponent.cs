@@ -1,0 +1,16 @@
+/*
+ * Reports an integer score and whether the object is alive and visible.
+ */
+using UnityEngine;
+
+using Svelto.ECS;
+using Svelto.ES.Legacy;
+using Svelto.ECS.Legacy;
+using Svelto.Common;
+
+interface IdentityComponent
+{
+    int GetScore();
+    bool IsAlive();
+    bool IsVisible();
+}

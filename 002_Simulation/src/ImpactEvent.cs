@@ -1,0 +1,16 @@
+/*
+ * Four dispatchers for change, enable, disable and reset, each passing the sender and an Int32.
+ */
+using System;
+using Svelto.ECS.Legacy;
+
+internal interface ImpactEvent
+{
+    Dispatcher<ImpactEvent, Int32> GetOnChanged();
+
+    Dispatcher<ImpactEvent, Int32> GetOnEnabled();
+
+    Dispatcher<ImpactEvent, Int32> GetOnDisabled();
+
+    Dispatcher<ImpactEvent, Int32> GetOnReset();
+}

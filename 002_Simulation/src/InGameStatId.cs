@@ -1,0 +1,21 @@
+public enum InGameStatId
+{
+	None,
+	DestroyedCubes,
+	DestroyedCubesInProtection,
+	DestroyedCubesDefendingTheBase,
+	Kill,
+	KillAssist,
+	HealCubes,
+	HealAssist,
+	DestroyedProtoniumCubes,
+	Scout,
+	Spot,
+	BaseCaptureClassicMode,
+	RobotDestroyed,
+	Score,
+	HealthPercentageBonusClassicMode,
+	Points,
+	CurrentKillStreak,
+	BestKillStreak
+}

@@ -1,0 +1,13 @@
+/*
+ * Exposes Rotors.RotorGraphics through a read-only rotorGraphics property.
+ */
+using UnityEngine;
+using Svelto.ECS;
+using Svelto.ES.Legacy;
+using Svelto.ECS.Legacy;
+using Simulation.Hardware.Movement;
+
+interface InputComponent3
+{
+    Rotors.RotorGraphics rotorGraphics { get; }
+}

@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.DataStructures;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using UnityEngine;
+
+internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandler2
+{
+    private event System.Action<bool> _disconnectToggled;
+
+    private event System.Action _suddenDeathRequested;
+
+    private event System.Action _normalGameRequested;
+
+    private event System.Action _characterSelectRequested;
+
+    private event System.Action _testModeRequested;
+
+    private event System.Action _pitGameRequested;
+
+    private event System.Action _rankedMatchRequested;
+
+    private event System.Action _teamDeathMatchRequested;
+
+    private event System.Action _shortcutMenuRequested;
+
+    private event System.Action _buildShortcutRequested;
+
+    private event System.Action _shortcutsRequested;
+
+    public InputDispatcher()
+    {
+        _disconnectToggled = delegate (bool _) { };
+        _suddenDeathRequested = delegate { };
+        _normalGameRequested = delegate { };
+        _characterSelectRequested = delegate { };
+        _testModeRequested = delegate { };
+        _pitGameRequested = delegate { };
+        _rankedMatchRequested = delegate { };
+        _teamDeathMatchRequested = delegate { };
+        _shortcutMenuRequested = delegate { };
+        _buildShortcutRequested = delegate { };
+        _shortcutsRequested = delegate { };
+    }
+
+    [Inject]
+    internal InputMaskService InputService { private get; set; }
+
+    public void RegisterListeners(IEditingHandler handler)
+    {
+        if (handler is IDisconnectable)
+        {
+            _disconnectToggled += (handler as IDisconnectable).__nd39896be2e78638f271d7f0e;
+        }
+        if (handler is INormalGameHandler)
+        {
+            _normalGameRequested += (handler as INormalGameHandler).__n820701200139249aa257af5d;
+        }
+        if (handler is ISuddenDeathHandler)
+        {
+            _suddenDeathRequested += (handler as ISuddenDeathHandler).__nd1b23ffd53683dd2fb834d40;
+        }
+        if (handler is ICharacterSelectHandler)
+        {
+            _characterSelectRequested += (handler as ICharacterSelectHandler).__n5a63fb09e3e5fd190eb8adee;
+        }
+        if (handler is ITestModeHandler)
+        {
+            _testModeRequested += (handler as ITestModeHandler).__n4f9f5e772c24fca8b9c696cb;
+        }
+        if (handler is IPitGameHandler)
+        {
+            _pitGameRequested += (handler as IPitGameHandler).__nd23e915efb1b0be0476491f8;
+        }
+        if (handler is IRankedMatchHandler)
+        {
+            _rankedMatchRequested += (handler as IRankedMatchHandler).__ne9a7fedda19320f1f37e46fc;
+        }
+        if (handler is ITeamDeathMatchHandler)
+        {
+            _teamDeathMatchRequested += (handler as ITeamDeathMatchHandler).__ne4a902a95645c6fb8da81f18;
+        }
+        if (handler is IShortcutMenuHandler)
+        {
+            _shortcutMenuRequested += (handler as IShortcutMenuHandler).__n4b5f1708e9eb9a3a90ad3a8c;
+        }
+        if (handler is IBuildShortcutHandler)
+        {
+            _buildShortcutRequested += (handler as IBuildShortcutHandler).__ne371e4fb54213ba8a2353866;
+        }
+        if (handler is IShortcutsHandler)
+        {
+            _shortcutsRequested += (handler as IShortcutsHandler).__ne8e6216a691979e41f5033aa;
+        }
+    }
+
+    public void UnregisterListeners(IEditingHandler handler)
+    {
+        if (handler is IDisconnectable)
+        {
+            _disconnectToggled -= (handler as IDisconnectable).__nd39896be2e78638f271d7f0e;
+        }
+        if (handler is INormalGameHandler)
+        {
+            _normalGameRequested -= (handler as INormalGameHandler).__n820701200139249aa257af5d;
+        }
+        if (handler is ISuddenDeathHandler)
+        {
+            _suddenDeathRequested -= (handler as ISuddenDeathHandler).__nd1b23ffd53683dd2fb834d40;
+        }
+        if (handler is ICharacterSelectHandler)
+        {
+            _characterSelectRequested -= (handler as ICharacterSelectHandler).__n5a63fb09e3e5fd190eb8adee;
+        }
+        if (handler is ITestModeHandler)
+        {
+            _testModeRequested -= (handler as ITestModeHandler).__n4f9f5e772c24fca8b9c696cb;
+        }
+        if (handler is IPitGameHandler)
+        {
+            _pitGameRequested -= (handler as IPitGameHandler).__nd23e915efb1b0be0476491f8;
+        }
+        if (handler is IRankedMatchHandler)
+        {
+            _rankedMatchRequested -= (handler as IRankedMatchHandler).__ne9a7fedda19320f1f37e46fc;
+        }
+        if (handler is ITeamDeathMatchHandler)
+        {
+            _teamDeathMatchRequested -= (handler as ITeamDeathMatchHandler).__ne4a902a95645c6fb8da81f18;
+        }
+        if (handler is IShortcutMenuHandler)
+        {
+            _shortcutMenuRequested -= (handler as IShortcutMenuHandler).__n4b5f1708e9eb9a3a90ad3a8c;
+        }
+        if (handler is IBuildShortcutHandler)
+        {
+            _buildShortcutRequested -= (handler as IBuildShortcutHandler).__ne371e4fb54213ba8a2353866;
+        }
+        if (handler is IShortcutsHandler)
+        {
+            _shortcutsRequested -= (handler as IShortcutsHandler).__ne8e6216a691979e41f5033aa;
+        }
+    }
+
+    public void ProcessInput()
+    {
+        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086637)))
+        {
+            _disconnectToggled(true);
+        }
+        else if (InputSystem.annf().anni(ObfuscatedStrings.GetString(1517086637)))
+        {
+            _disconnectToggled(false);
+        }
+
+        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086565)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0))
+            {
+                _normalGameRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086580)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1))
+            {
+                _suddenDeathRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086520)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            {
+                _characterSelectRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086507)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            {
+                _rankedMatchRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086545)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            {
+                _teamDeathMatchRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086603)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2))
+            {
+                _shortcutMenuRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086658)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3))
+            {
+                _buildShortcutRequested();
+            }
+        }
+        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086484)))
+        {
+            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            {
+                _shortcutsRequested();
+            }
+        }
+    }
+}
+
+internal sealed class CubePlacementValidator : DefaultPlacementRule
+{
+    [Inject]
+    internal CubeLocationService CubeService { private get; set; }
+
+    public override bool IsValidPlacement(UnityEngine.Vector3 position, Quaternion rotation, CubeTypeID cubeTypeID)
+    {
+        return base.IsValidPlacement(position, rotation, cubeTypeID);
+    }
+}
+
+internal sealed class GetCubeCountsRequest : ConnectionRequestBase<ReadOnlyDictionary<CubeTypeID, uint>>, IServiceRequest, IAnswerOnComplete<ReadOnlyDictionary<CubeTypeID, uint>>, CubeCountsRequest
+{
+    public GetCubeCountsRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517128900), 3)
+    {
+    }
+
+    protected override byte GetOperationCode()
+    {
+        return 108;
+    }
+
+    protected override OperationRequest CreateRequest()
+    {
+        return new OperationRequest
+        {
+            OperationCode = GetOperationCode()
+        };
+    }
+
+    public override void Execute()
+    {
+        if ((GameStaticState.CubeTypeCounts != null))
+        {
+            if ((kda() != null))
+            {
+                if (kda().succeed != null)
+                {
+                    kda().succeed((new ReadOnlyDictionary<CubeTypeID, uint>(GameStaticState.CubeTypeCounts)));
+                }
+            }
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    protected override ReadOnlyDictionary<CubeTypeID, uint> ParseCubeCounts(OperationResponse response)
+    {
+        Dictionary<CubeTypeID, uint> result = new Dictionary<CubeTypeID, uint>();
+
+        foreach (var land in (Dictionary<string, Hashtable>)response.Parameters[(byte)1])
+        {
+            uint those_cube_types;
+            if (!uint.TryParse((land.Key), System.Globalization.NumberStyles.HexNumber, (System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture, out those_cube_types))
+                throw new Exception(ObfuscatedStrings.GetString(1517128867));
+            Hashtable those_lands = land.Value;
+
+            uint spawned = Convert.ToUInt32(those_lands[ObfuscatedStrings.GetString(1517082493)]);
+            uint relinquished;
+            if ((((Dictionary<object, object>)(those_lands)).ContainsKey(ObfuscatedStrings.GetString(1517128814))))
+            {
+                relinquished = Convert.ToUInt32(those_lands[ObfuscatedStrings.GetString(1517128814)]);
+            }
+            else
+            {
+                relinquished = 0;
+            }
+
+            result.Add((CubeTypeID)those_cube_types, spawned - relinquished);
+        }
+
+        GameStaticState.CubeTypeCounts = result;
+
+        return new ReadOnlyDictionary<CubeTypeID, uint>(GameStaticState.CubeTypeCounts);
+    }
+}

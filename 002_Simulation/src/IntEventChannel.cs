@@ -1,0 +1,4 @@
+internal sealed class IntEventChannel : Svelto.Observer.Observable<int> {
+    public IntEventChannel() {
+    }
+}

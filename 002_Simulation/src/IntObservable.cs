@@ -1,0 +1,3 @@
+internal sealed class IntObservable : Svelto.Observer.Observable<int>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.Observer;
+
+internal sealed class IntObservable2 : Svelto.Observer.Observable<int>
+{
+}

@@ -1,0 +1,1 @@
+internal sealed class IntObservable5 : Svelto.Observer.Observable<int> { }

@@ -1,0 +1,8 @@
+internal sealed class ItemCategoryObserver : Svelto.Observer.IntraNamespace.Observer<ItemCategory>
+{
+    public ItemCategoryObserver(
+        ItemCategoryObservable observable
+    ) : base(observable)
+    {
+    }
+}

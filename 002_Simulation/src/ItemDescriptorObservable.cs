@@ -1,0 +1,7 @@
+using Svelto.Observer;
+
+sealed class ItemDescriptorObservable : Observable<ItemDescriptor>
+{
+    public ItemDescriptorObservable()
+    { }
+}

@@ -1,0 +1,6 @@
+internal sealed class ItemDescriptorObserver : Svelto.Observer.IntraNamespace.Observer<ItemDescriptor>
+{
+    public ItemDescriptorObserver(ItemDescriptorObservable observable) : base(observable)
+    {
+    }
+}

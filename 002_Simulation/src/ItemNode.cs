@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class ItemNode : NodeWithID 
+{
+    public ItemDataComponent ItemData;
+}

@@ -1,0 +1,3 @@
+internal sealed class ItemObservable2 : Svelto.Observer.Observable<ItemDescriptor>
+{
+}

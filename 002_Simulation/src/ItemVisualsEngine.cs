@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+
+using Svelto.Context;
+using Svelto.Observer;
+
+using Simulation.Hardware.Weapons;
+using UnityEngine;
+
+internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.ECS.IEngine, Svelto.ECS.INodesEngine, Svelto.ECS.INodeEngine<Svelto.ECS.INode>
+{
+    private readonly Func<GameObject> audioFactory;
+    private readonly Func<GameObject> playerHitFactory;
+    private readonly Func<GameObject> groundHitFactory;
+    private readonly Func<GameObject> impactHitFactory;
+    private readonly Func<GameObject> environmentHitFactory;
+    private readonly Func<GameObject> baseHitFactory;
+    private readonly Func<GameObject> shieldHitFactory;
+
+    private GameObject playerHitPrefab;
+    private GameObject groundHitPrefab;
+    private GameObject impactHitPrefab;
+    private GameObject environmentHitPrefab;
+    private GameObject baseHitPrefab;
+    private GameObject shieldHitPrefab;
+
+    private ShotFiredObserver shotFiredObserver;
+    private Dictionary<ItemDescriptor, PlayerEntityNode2> nodesByItem = new Dictionary<ItemDescriptor, PlayerEntityNode2>();
+
+    public ItemVisualsEngine()
+    {
+        audioFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForAudio(Pool);
+        playerHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, playerHitPrefab, true, true);
+        groundHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, groundHitPrefab, true, true);
+        impactHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, impactHitPrefab, true, true);
+        environmentHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, environmentHitPrefab, true, true);
+        baseHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, baseHitPrefab, true, true);
+        shieldHitFactory = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(Pool, shieldHitPrefab, true, true);
+    }
+
+    public ItemVisualsEngine(ShotFiredObserver observer) : this()
+    {
+        shotFiredObserver = observer;
+        shotFiredObserver.AddAction(new ObserverAction<HitInfo>(OnShotFired));
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        shotFiredObserver.RemoveAction(new ObserverAction<HitInfo>(OnShotFired));
+    }
+
+    [Svelto.IoC.Inject]
+    internal GameObjectPool Pool
+    {
+        get;
+        private set;
+    }
+
+    public Type[] AcceptedNodes()
+    {
+        return new Type[] { typeof(PlayerEntityNode2) };
+    }
+
+    public void Add(Svelto.ECS.INode obj)
+    {
+        PlayerEntityNode2 node = obj as PlayerEntityNode2;
+        nodesByItem[node.inputData.itemDescriptor] = node;
+        PreallocateEffects(node, node.playerData.__nd6f3b3ba886f9a60ba9ab0fd());
+        if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
+        {
+            Crew crew = node.afyn;
+            crew.__n4736a012be60efb15c5563ae().subscribers += OnPlayerHit;
+            crew.__n2eb80ea9811e4320f00e5176().subscribers += OnGroundHit;
+            crew.__nd5f986b1df91907ac8dcbeb1().subscribers += OnImpactHit;
+            crew.__n55f233598dcceefd14f4be61().subscribers += OnEnvironmentHit;
+            crew.__n2072e969959b9fd5cdf8b640().subscribers += OnBaseHit;
+            crew.__n65e9cca3d5e2a1e27b18b664().subscribers += OnShieldHit;
+        }
+    }
+
+    public void Remove(Svelto.ECS.INode obj)
+    {
+        PlayerEntityNode2 node = obj as PlayerEntityNode2;
+        if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
+        {
+            Crew crew = node.afyn;
+            crew.__n4736a012be60efb15c5563ae().subscribers -= OnPlayerHit;
+            crew.__n2eb80ea9811e4320f00e5176().subscribers -= OnGroundHit;
+            crew.__nd5f986b1df91907ac8dcbeb1().subscribers -= OnImpactHit;
+            crew.__n55f233598dcceefd14f4be61().subscribers -= OnEnvironmentHit;
+            crew.__n2072e969959b9fd5cdf8b640().subscribers -= OnBaseHit;
+            crew.__n65e9cca3d5e2a1e27b18b664().subscribers -= OnShieldHit;
+        }
+    }
+
+    private void OnShotFired(ref HitInfo hit)
+    {
+        if (nodesByItem.ContainsKey(hit.Item))
+        {
+            switch (hit.TargetKind)
+            {
+                case TargetType.Player:
+                    if (hit.HasImpact)
+                    {
+                        OnImpactHit(null, hit);
+                    }
+                    else if (hit.IsGrounded)
+                    {
+                        OnGroundHit(null, hit);
+                    }
+                    else
+                    {
+                        OnPlayerHit(null, hit);
+                    }
+                    break;
+                case TargetType.Environment:
+                    OnEnvironmentHit(null, hit);
+                    break;
+                case TargetType.FusionShield:
+                    OnShieldHit(null, hit);
+                    break;
+                case TargetType.TeamBase:
+                case TargetType.FusionTower:
+                    OnBaseHit(null, hit);
+                    break;
+            }
+        }
+    }
+
+    private void PreallocateEffects(PlayerEntityNode2 node, bool alternate)
+    {
+        GameModeType gameMode = PlatformInfo.GetGameMode();
+        if (gameMode == default(GameModeType) || gameMode == GameModeType.Ranked)
+        {
+            baseHitPrefab = alternate ? node.animationData.__n31df4a3b487494439f19a15e() : node.animationData.__n094b9b1a56a1447f1e5703db();
+            Pool.Preallocate(baseHitPrefab.name, 2, baseHitFactory);
+        }
+        if (alternate)
+        {
+            playerHitPrefab = node.afyp.__n31df4a3b487494439f19a15e();
+            groundHitPrefab = node.movementData.__n31df4a3b487494439f19a15e();
+            shieldHitPrefab = node.audioData.__n31df4a3b487494439f19a15e();
+        }
+        else
+        {
+            playerHitPrefab = node.afyp.__n094b9b1a56a1447f1e5703db();
+            groundHitPrefab = node.movementData.__n094b9b1a56a1447f1e5703db();
+            shieldHitPrefab = node.audioData.__n094b9b1a56a1447f1e5703db();
+        }
+        environmentHitPrefab = node.afys.__n094b9b1a56a1447f1e5703db();
+        impactHitPrefab = node.cameraData.__n094b9b1a56a1447f1e5703db();
+        Pool.Preallocate(playerHitPrefab.name, 2, playerHitFactory);
+        Pool.Preallocate(groundHitPrefab.name, 2, groundHitFactory);
+        Pool.Preallocate(shieldHitPrefab.name, 2, shieldHitFactory);
+        Pool.Preallocate(environmentHitPrefab.name, 2, environmentHitFactory);
+        Pool.Preallocate(impactHitPrefab.name, 2, impactHitFactory);
+        Pool.Preallocate(1, 1, audioFactory);
+    }
+
+    private void OnPlayerHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        bool hasDamage = hit.HasDamage;
+        GameObject prefab = hasDamage ? node.afyp.__n31df4a3b487494439f19a15e() : node.afyp.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UsePlayerHitEffect(prefab), hit.Position, hit.Rotation);
+        if (hit.IsVisible)
+        {
+            if (hit.IsPenetrating)
+            {
+                PlayAudio(node.afyp.__n11fa7d98509a3c647575a198(), hit.Position);
+            }
+            else if (hasDamage && hit.IsCritical)
+            {
+                PlayAudio(node.afyp.__nfed1799f890e5794ce662ef1(), hit.Position);
+            }
+            else
+            {
+                PlayAudio(node.afyp.__n1fb38c31b7110ae87f858437(), hit.Position);
+            }
+        }
+    }
+
+    private void OnGroundHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        bool hasDamage = hit.HasDamage;
+        GameObject prefab = hasDamage ? node.movementData.__n31df4a3b487494439f19a15e() : node.movementData.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UseGroundHitEffect(prefab), hit.Position, hit.Rotation);
+        if (hit.IsVisible)
+        {
+            string audioEvent = (hasDamage && hit.IsCritical) ? node.movementData.__nfed1799f890e5794ce662ef1() : node.movementData.__n11fa7d98509a3c647575a198();
+            PlayAudio(audioEvent, hit.Position);
+        }
+    }
+
+    private void OnImpactHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        GameObject prefab = node.cameraData.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UseImpactHitEffect(prefab), hit.Position, hit.Rotation);
+        if (hit.IsVisible)
+        {
+            PlayAudio(node.cameraData.__n11fa7d98509a3c647575a198(), hit.Position);
+        }
+    }
+
+    private void OnEnvironmentHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        GameObject prefab = node.afys.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UseEnvironmentHitEffect(prefab), hit.Position, hit.Rotation);
+        if (hit.IsVisible)
+        {
+            PlayAudio(node.afys.__n11fa7d98509a3c647575a198(), hit.Position);
+        }
+    }
+
+    private void OnBaseHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        GameObject prefab = hit.HasDamage ? node.animationData.__n31df4a3b487494439f19a15e() : node.animationData.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UseBaseHitEffect(prefab), hit.Position, hit.Rotation);
+    }
+
+    private void OnShieldHit(Crew crew, HitInfo hit)
+    {
+        PlayerEntityNode2 node = nodesByItem[hit.Item];
+        GameObject prefab = hit.HasDamage ? node.audioData.__n31df4a3b487494439f19a15e() : node.audioData.__n094b9b1a56a1447f1e5703db();
+        PlaceEffect(UseShieldHitEffect(prefab), hit.Position, hit.Rotation);
+        if (hit.IsVisible)
+        {
+            PlayAudio(node.audioData.__n11fa7d98509a3c647575a198(), hit.Position);
+        }
+    }
+
+    private void PlaceEffect(GameObject effect, Vector3 position, Quaternion rotation)
+    {
+        if (effect != null)
+        {
+            effect.SetActive(true);
+            effect.transform.position = position;
+            effect.transform.rotation = rotation;
+        }
+    }
+
+    private void PlayAudio(string audioEvent, Vector3 position)
+    {
+        if (string.IsNullOrEmpty(audioEvent) == false)
+        {
+            GameObject audioObject = Pool.Use(1, audioFactory);
+            audioObject.SetActive(true);
+            audioObject.transform.position = position;
+            Fabric.EventManager.Instance.PostEvent(audioEvent, Fabric.EventAction.PlaySound, null, audioObject);
+        }
+    }
+
+    private GameObject UseGroundHitEffect(GameObject prefab)
+    {
+        groundHitPrefab = prefab;
+        return Pool.Use(groundHitPrefab.name, groundHitFactory);
+    }
+
+    private GameObject UsePlayerHitEffect(GameObject prefab)
+    {
+        playerHitPrefab = prefab;
+        return Pool.Use(playerHitPrefab.name, playerHitFactory);
+    }
+
+    private GameObject UseEnvironmentHitEffect(GameObject prefab)
+    {
+        environmentHitPrefab = prefab;
+        return Pool.Use(environmentHitPrefab.name, environmentHitFactory);
+    }
+
+    private GameObject UseImpactHitEffect(GameObject prefab)
+    {
+        impactHitPrefab = prefab;
+        return Pool.Use(impactHitPrefab.name, impactHitFactory);
+    }
+
+    private GameObject UseBaseHitEffect(GameObject prefab)
+    {
+        baseHitPrefab = prefab;
+        return Pool.Use(baseHitPrefab.name, baseHitFactory);
+    }
+
+    private GameObject UseShieldHitEffect(GameObject prefab)
+    {
+        shieldHitPrefab = prefab;
+        return Pool.Use(shieldHitPrefab.name, shieldHitFactory);
+    }
+}

@@ -1,0 +1,7 @@
+using Svelto.ECS;
+
+sealed class LoadoutNode : NodeWithID
+{
+    public LoadoutSettings loadout;
+    public MovementData itemData;
+}

@@ -1,0 +1,8 @@
+using LobbyServiceLayer.Photon;
+
+internal sealed class LobbyEventDispatcher : EventDispatcherBase<LobbyEventCode>
+{
+	public LobbyEventDispatcher(LobbyEventListener listener) : base(listener, NetworkSession.GetInstance().GetPeer())
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using LobbyServiceLayer.Photon;
+
+internal abstract class LobbyEventRequestBase<T> : WeakActionBroadcaster<T>
+{
+    public abstract LobbyEventCode GetEventCode();
+
+    public override int GetEventCodeId()
+    {
+        return (byte)this.GetEventCode();
+    }
+}

@@ -1,0 +1,17 @@
+using LobbyServiceLayer;
+
+namespace LobbyServiceLayer.Photon
+{
+	internal enum LobbyEventCode : byte
+	{
+		DuplicateLogin,
+		ErrorJoiningQueue,
+		StartConnectionTest,
+		BattleFound,
+		BattleCancelled,
+		EnterBattle,
+		ErrorJoiningBattle,
+		ErrorInQueue,
+		BrawlVersionOutdated
+	}
+}

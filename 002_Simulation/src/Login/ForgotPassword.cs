@@ -1,0 +1,20 @@
+namespace Login
+{
+    using Svelto.SignalChain;
+    using UnityEngine;
+
+    public class ForgotPassword : MonoBehaviour
+    {
+        private BubbleSignal<Login> _signal;
+
+        private void Start()
+        {
+            this._signal = new BubbleSignal<Login>(this.transform);
+        }
+
+        private void OnClick()
+        {
+            this._signal.TargetedDispatch<string>(AudioKeyNames.LookupKey5);
+        }
+    }
+}

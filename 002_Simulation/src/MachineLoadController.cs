@@ -1,0 +1,80 @@
+using System;
+using System.Runtime.CompilerServices;
+using Svelto.Context;
+using Svelto.Factories;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using UnityEngine;
+
+internal sealed partial class MachineLoadController : IWaitForFrameworkInitialization, IInjectionListener {
+    GameObject loadingScreen;
+    ShortCutMode shortCutModeOnLoad;
+    ColorPalette colorPalette;
+    ServiceBehaviour serviceBehaviour;
+    Action<uint> onTick = tick => { };
+    Action<Vector3, Vector3, Vector3> onPositionChanged = (position, rotation, scale) => { };
+
+    [Inject] internal CubeWorld WorldContext { private get; set; }
+    [Inject] internal ConfigProvider CubeLibrary { private get; set; }
+    [Inject] internal GameConfiguration GameConfig { private get; set; }
+    [Inject] internal CameraRig CubeInventory { private get; set; }
+    [Inject] internal IGameObjectFactory GameObjectFactory { private get; set; }
+    [Inject] internal GameSessionState ShortCutService { private get; set; }
+    [Inject] internal CommandBuilder EventBroker { private get; set; }
+    [Inject] internal MothershipSessionController NavigationService { private get; set; }
+    [Inject] internal IServiceRequestFactory ServiceRequests { private get; set; }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddTickListener(Action<uint> listener) {
+        onTick += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveTickListener(Action<uint> listener) {
+        onTick -= listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddPositionListener(Action<Vector3, Vector3, Vector3> listener) {
+        onPositionChanged += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemovePositionListener(Action<Vector3, Vector3, Vector3> listener) {
+        onPositionChanged -= listener;
+    }
+
+    void IWaitForFrameworkInitialization.OnFrameworkInitialized() {
+        if (serviceBehaviour != null) {
+            if (serviceBehaviour.exceptionThrown != null) {
+                Debug.LogException(serviceBehaviour.exceptionThrown);
+            }
+            else {
+                Debug.LogException(new Exception(ObfuscatedStrings.GetString(1517028834)));
+            }
+
+            ErrorReporter2.ShowServiceError(serviceBehaviour);
+            serviceBehaviour = null;
+        }
+
+        IsLoading(false);
+    }
+
+    void IInjectionListener.OnDependenciesInjected() {
+        ColorPaletteRequest paletteRequest = ServiceRequests.Create<ColorPaletteRequest>();
+        paletteRequest.SetAnswer(new ServiceAnswer<ColorPalette>(
+            palette => colorPalette = palette,
+            behaviour => serviceBehaviour = behaviour
+            ));
+        paletteRequest.Execute();
+    }
+
+    bool isLoading;
+
+    public bool IsLoading() {
+        return isLoading;
+    }
+    void IsLoading(bool isLoading) {
+        this.isLoading = isLoading;
+    }
+}

@@ -1,0 +1,12 @@
+using Svelto.ECS;
+
+internal sealed class MechEntityNode : NodeWithID
+{
+	public MechEntityNode()
+	{
+	}
+
+	public FadeEvent fadeEvent;
+
+	public MechViewComponent view;
+}

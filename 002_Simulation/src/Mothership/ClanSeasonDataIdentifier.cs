@@ -1,0 +1,13 @@
+namespace Mothership
+{
+	public enum ClanSeasonDataIdentifier
+	{
+		SeasonLabel,
+		ClanNameLabel,
+		ClanAvatar,
+		RobitsReward,
+		PersonalSeasonExperience,
+		AverageSeasonExperience,
+		TotalSeasonExperience
+	}
+}

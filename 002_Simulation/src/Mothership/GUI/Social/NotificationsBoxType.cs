@@ -1,0 +1,8 @@
+namespace Mothership.GUI.Social
+{
+	public enum NotificationsBoxType
+	{
+		Clan,
+		Friend
+	}
+}

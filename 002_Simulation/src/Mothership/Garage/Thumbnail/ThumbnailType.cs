@@ -1,0 +1,9 @@
+namespace Mothership.Garage.Thumbnail
+{
+	public enum ThumbnailType
+	{
+		Garage,
+		Shop,
+		Other
+	}
+}

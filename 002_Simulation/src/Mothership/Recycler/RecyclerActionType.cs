@@ -1,0 +1,11 @@
+namespace Mothership.Recycler
+{
+	public enum RecyclerActionType
+	{
+		RemoveAllItemsInitiated,
+		RemoveAllItemsConfirmed,
+		RecycleItemsInitiate,
+		RecycleItemsConfirmed,
+		StartPremiumPurchase
+	}
+}

@@ -1,0 +1,9 @@
+internal sealed class NamedString
+{
+    public string Value;
+
+    public NamedString(string value)
+    {
+        Value = value;
+    }
+}

@@ -1,0 +1,3 @@
+internal sealed class NanoProjectilePool : ObjectPool<Simulation.Hardware.Weapons.Nano.NanoProjectileMonoBehaviour>
+{
+}

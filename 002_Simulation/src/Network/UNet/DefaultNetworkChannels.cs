@@ -1,0 +1,10 @@
+namespace Network.UNet
+{
+	public enum DefaultNetworkChannels
+	{
+		ReliableChannel,
+		UnreliableChannel,
+		MovementChannel,
+		DestructionChannel
+	}
+}

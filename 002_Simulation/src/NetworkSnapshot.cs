@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+internal sealed class NetworkSnapshot
+{
+  private static float lastRealtime = Time.realtimeSinceStartup;
+  private static DateTime lastUtcTime = DateTime.UtcNow;
+  public float Duration;
+  public RigidbodySnapshots.RigidbodySnapshot Pose;
+  public Vector3 Velocity;
+
+  public NetworkSnapshot(Rigidbody rigid, Vector3 aimPt, Vector3 forceVec, float chargeMod)
+  {
+    this.Duration = chargeMod;
+    this.Pose = new RigidbodySnapshots.RigidbodySnapshot(rigid);
+    this.Velocity = forceVec;
+  }
+
+  public NetworkSnapshot(byte[] data)
+  {
+    this.Deserialize(data);
+  }
+
+  public static int Version()
+  {
+    return 46;
+  }
+
+  public byte[] Serialize()
+  {
+    using (MemoryStream output = new MemoryStream())
+    {
+      using (BinaryWriter writer = new BinaryWriter((Stream) output))
+      {
+        NetworkSnapshot.WriteTimestamp(writer);
+        writer.Write(this.Duration);
+        FixedPointCodec.CompressedVector3 velocity = FixedPointCodec.CompressVector3(this.Velocity, FixedPointCodec.CompressionPrecision.Standard);
+        writer.Write(velocity.X);
+        writer.Write(velocity.Y);
+        writer.Write(velocity.Z);
+        FixedPointCodec.CompressedVector3 position = FixedPointCodec.CompressVector3(this.Pose.Position, FixedPointCodec.CompressionPrecision.Standard);
+        writer.Write(position.X);
+        writer.Write(position.Y);
+        writer.Write(position.Z);
+        FixedPointCodec.CompressedQuaternion rotation = FixedPointCodec.CompressQuaternion(this.Pose.Rotation, FixedPointCodec.CompressionPrecision.Quaternion);
+        writer.Write(rotation.A);
+        writer.Write(rotation.B);
+        writer.Write(rotation.C);
+        FixedPointCodec.CompressedVector3 angularVelocity = FixedPointCodec.CompressVector3(this.Pose.AngularVelocity, FixedPointCodec.CompressionPrecision.Standard);
+        writer.Write(angularVelocity.X);
+        writer.Write(angularVelocity.Y);
+        writer.Write(angularVelocity.Z);
+        FixedPointCodec.CompressedVector3 centerOfMass = FixedPointCodec.CompressVector3(this.Pose.CenterOfMass, FixedPointCodec.CompressionPrecision.Fine);
+        writer.Write(centerOfMass.X);
+        writer.Write(centerOfMass.Y);
+        writer.Write(centerOfMass.Z);
+        return output.ToArray();
+      }
+    }
+  }
+
+  public void Deserialize(byte[] data)
+  {
+    using (MemoryStream input = new MemoryStream(data))
+    {
+      using (BinaryReader binaryReader = new BinaryReader((Stream) input))
+      {
+        this.SkipTimestamp(binaryReader);
+        this.Duration = binaryReader.ReadSingle();
+        FixedPointCodec.CompressedVector3 velocity = new FixedPointCodec.CompressedVector3();
+        velocity.X = binaryReader.ReadInt16();
+        velocity.Y = binaryReader.ReadInt16();
+        velocity.Z = binaryReader.ReadInt16();
+        this.Velocity = FixedPointCodec.DecompressVector3(velocity, FixedPointCodec.CompressionPrecision.Standard);
+        this.Pose = new RigidbodySnapshots.RigidbodySnapshot();
+        FixedPointCodec.CompressedVector3 position = new FixedPointCodec.CompressedVector3();
+        position.X = binaryReader.ReadInt16();
+        position.Y = binaryReader.ReadInt16();
+        position.Z = binaryReader.ReadInt16();
+        this.Pose.Position = FixedPointCodec.DecompressVector3(position, FixedPointCodec.CompressionPrecision.Standard);
+        FixedPointCodec.CompressedQuaternion rotation = new FixedPointCodec.CompressedQuaternion();
+        rotation.A = binaryReader.ReadInt16();
+        rotation.B = binaryReader.ReadInt16();
+        rotation.C = binaryReader.ReadInt16();
+        this.Pose.Rotation = FixedPointCodec.DecompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Quaternion);
+        FixedPointCodec.CompressedVector3 angularVelocity = new FixedPointCodec.CompressedVector3();
+        angularVelocity.X = binaryReader.ReadInt16();
+        angularVelocity.Y = binaryReader.ReadInt16();
+        angularVelocity.Z = binaryReader.ReadInt16();
+        this.Pose.AngularVelocity = FixedPointCodec.DecompressVector3(angularVelocity, FixedPointCodec.CompressionPrecision.Standard);
+        FixedPointCodec.CompressedVector3 centerOfMass = new FixedPointCodec.CompressedVector3();
+        centerOfMass.X = binaryReader.ReadInt16();
+        centerOfMass.Y = binaryReader.ReadInt16();
+        centerOfMass.Z = binaryReader.ReadInt16();
+        this.Pose.CenterOfMass = FixedPointCodec.DecompressVector3(centerOfMass, FixedPointCodec.CompressionPrecision.Fine);
+        this.Pose.WorldCenterOfMass = this.Pose.Rotation * this.Pose.CenterOfMass + this.Pose.Position;
+      }
+    }
+  }
+
+  private void SkipTimestamp(BinaryReader reader)
+  {
+    reader.ReadSingle();
+    reader.ReadDouble();
+  }
+
+  internal static void ResetClock()
+  {
+    NetworkSnapshot.lastRealtime = Time.realtimeSinceStartup;
+    NetworkSnapshot.lastUtcTime = DateTime.UtcNow;
+  }
+
+  private static void WriteTimestamp(BinaryWriter writer)
+  {
+    writer.Write(Time.realtimeSinceStartup - NetworkSnapshot.lastRealtime);
+    writer.Write((DateTime.UtcNow - NetworkSnapshot.lastUtcTime).TotalSeconds);
+    NetworkSnapshot.lastRealtime = Time.realtimeSinceStartup;
+    NetworkSnapshot.lastUtcTime = DateTime.UtcNow;
+  }
+}

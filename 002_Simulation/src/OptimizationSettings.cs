@@ -1,0 +1,4 @@
+internal sealed class OptimizationSettings
+{
+	public OptimizationsOnVisibilitySettings VisibilitySettings;
+}

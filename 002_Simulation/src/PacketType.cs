@@ -1,0 +1,4 @@
+internal abstract class PacketType
+{
+    public abstract byte GetPacketId();
+}

@@ -1,0 +1,266 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using Fabric;
+using Svelto.IoC;
+using Svelto.Tasks;
+
+internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScreenView, IGuiScreen
+{
+	private GameEventObservable quitObservable;
+
+	private PauseMenuWidgetSimulation widget;
+
+	private Action onClosed;
+
+	private CommandBuilder commandBuilder;
+
+	private GameStateService2 settingsStore;
+
+	private ScreenNavigator hud;
+
+	private TargetingService player;
+
+	private ActiveTargetChecker targetFinder;
+
+	private Lifecycle weaponState;
+
+	private CubeDamageHandler screenFlow;
+
+	public PauseMenuController3(GameEventObservable gameEventObservable)
+	{
+		this.onClosed = delegate { };
+		this.quitObservable = gameEventObservable;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddClosedListener(Action a)
+	{
+		this.onClosed = (Action)Delegate.Combine(this.onClosed, a);
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveClosedListener(Action a)
+	{
+		this.onClosed = (Action)Delegate.Remove(this.onClosed, a);
+	}
+
+	[Inject]
+	public CommandBuilder CommandBuilder
+	{
+		private get
+		{
+			return this.commandBuilder;
+		}
+		set
+		{
+			this.commandBuilder = value;
+		}
+	}
+
+	[Inject]
+	public GameStateService2 SettingsStore
+	{
+		private get
+		{
+			return this.settingsStore;
+		}
+		set
+		{
+			this.settingsStore = value;
+		}
+	}
+
+	[Inject]
+	public ScreenNavigator Hud
+	{
+		private get
+		{
+			return this.hud;
+		}
+		set
+		{
+			this.hud = value;
+		}
+	}
+
+	[Inject]
+	public TargetingService Player
+	{
+		private get
+		{
+			return this.player;
+		}
+		set
+		{
+			this.player = value;
+		}
+	}
+
+	[Inject]
+	public ActiveTargetChecker TargetFinder
+	{
+		private get
+		{
+			return this.targetFinder;
+		}
+		set
+		{
+			this.targetFinder = value;
+		}
+	}
+
+	[Inject]
+	public Lifecycle WeaponState
+	{
+		private get
+		{
+			return this.weaponState;
+		}
+		set
+		{
+			this.weaponState = value;
+		}
+	}
+
+	[Inject]
+	public CubeDamageHandler ScreenFlow
+	{
+		private get
+		{
+			return this.screenFlow;
+		}
+		set
+		{
+			this.screenFlow = value;
+		}
+	}
+
+	[SpecialName]
+	public bool CanQuitWhilePaused()
+	{
+		return false;
+	}
+
+	public void AssignWidget(PauseMenuWidgetSimulation widget)
+	{
+		this.widget = widget;
+	}
+
+	[SpecialName]
+	public GuiScreens Screen()
+	{
+		return GuiScreens.PauseMenu;
+	}
+
+	[SpecialName]
+	public TopBarStyle BarStyle()
+	{
+		return TopBarStyle.OffScreen;
+	}
+
+	[SpecialName]
+	public ShortCutMode ShortCut()
+	{
+		return ShortCutMode.OnlyEsc;
+	}
+
+	[SpecialName]
+	public bool IsFullScreen()
+	{
+		return true;
+	}
+
+	[SpecialName]
+	public bool IsOverlay()
+	{
+		return false;
+	}
+
+	public void SetVisible(bool visible)
+	{
+	}
+
+	[SpecialName]
+	public ScreenLayer Layer()
+	{
+		return ScreenLayer.Popup;
+	}
+
+	public ScreenOpenResult Show()
+	{
+		if (this.WeaponState.pxa() && this.TargetFinder.wta(Simulation.Hardware.Weapons.TargetType.Player, this.Player.aane()))
+		{
+			this.widget.Show(PauseMenuWidgetSimulation.ecc.None);
+			this.onClosed();
+			return ScreenOpenResult.None;
+		}
+		return ScreenOpenResult.Back;
+	}
+
+	public bool CloseMenu()
+	{
+		this.widget.Hide();
+		return true;
+	}
+
+	public bool IsActive()
+	{
+		return !(this.widget == null) && this.widget.IsActive();
+	}
+
+	public void Bind(IViewBinding binding)
+	{
+		this.AssignWidget(binding as PauseMenuWidgetSimulation);
+	}
+
+	public void OnButtonPressed(ButtonType buttonType)
+	{
+		if (buttonType == ButtonType.Confirm)
+		{
+			this.QuitGame();
+		}
+		else if (buttonType == ButtonType.Cancel)
+		{
+			this.ResumeGame();
+		}
+		else if (buttonType == ButtonType.Teleport)
+		{
+			this.Teleport();
+		}
+	}
+
+	private void ResumeGame()
+	{
+		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+		this.Hud.__n9d3f0417253ce9f7e4c87349();
+	}
+
+	private void QuitGame()
+	{
+		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+		this.CommandBuilder.Build<SetSessionStateCommand>().Inject(true).Execute();
+		this.Hud.__n9d3f0417253ce9f7e4c87349();
+		this.quitObservable.Dispatch();
+		this.ScreenFlow.Stop();
+	}
+
+	private void Teleport()
+	{
+		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+		this.SettingsStore.__ne1c90898486caa2d894e380e();
+		if (this.SettingsStore.__n5774a8d6005d8e0a1c183f84())
+		{
+			TeleportCommand teleportCommand = this.CommandBuilder.Build<TeleportCommand>();
+			teleportCommand.Execute();
+		}
+		this.Hud.__n9d3f0417253ce9f7e4c87349();
+		TaskRunner.Instance.Run(new Func<IEnumerator>(this.DelayedTeleport));
+	}
+
+	private IEnumerator DelayedTeleport()
+	{
+		yield return new Svelto.Tasks.WaitForSecondsEnumerator(2.5f);
+		this.SettingsStore.__n28bfed5e7921c40912978b10();
+	}
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using Fabric;
+using Network.Events;
+using Simulation.Hardware.Weapons;
+using Svelto.Context;
+using Svelto.ES.Legacy;
+using Svelto.IoC;
+using Svelto.Tasks;
+
+sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, IComponent, IInjectionListener, IGuiScreenView, IGuiScreen
+{
+    public PauseMenuSimulationMediator(GameEventObservable selfDestructObservable)
+    {
+        _selfDestructObservable = selfDestructObservable;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddShownListener(Action action)
+    {
+        _onShowAction += action;
+    }
+    
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveShownListener(Action action)
+    {
+        _onShowAction -= action;
+    }
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        readyGate.Subscribe(EnableSelfDestructButtons);
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        readyGate.Unsubscribe(EnableSelfDestructButtons);
+    }
+
+    [Inject]
+    public CommandBuilder commandFactory { private get; set; }
+
+    [Inject]
+    public GameStateService2 gamePlayState { private get; set; }
+
+    [Inject]
+    public ScreenNavigator screenNavigator { private get; set; }
+
+    [Inject]
+    public TargetHandlerRegistry targetHandlerRegistry { private get; set; }
+
+    [Inject]
+    public ActiveTargetChecker activeTargetChecker { private get; set; }
+
+    [Inject]
+    public TargetingService targetingService { private get; set; }
+
+    [Inject]
+    public ReadyGate readyGate { private get; set; }
+
+    [Inject]
+    public IEventDispatcher networkEventSender { private get; set; }
+
+    public void BindPauseMenuWidget(PauseMenuWidgetSimulation pauseMenu)
+    {
+        _pauseMenu = pauseMenu;
+    }
+
+    void EnableSelfDestructButtons()
+    {
+        var items = _pauseMenu.selfDestructClassicButtons;
+        foreach (var item in items)
+        {
+            item.isEnabled = true;
+        }
+    }
+
+    public GuiScreens GetScreenType()
+    {
+        return GuiScreens.PauseMenu;
+    }
+
+    public TopBarStyle GetTopBarStyle()
+    {
+        return TopBarStyle.OffScreen;
+    }
+
+    public ShortCutMode GetShortCutMode()
+    {
+        return ShortCutMode.OnlyEsc;
+    }
+
+    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    {
+        return ScreenLayer.Overlay;
+    }
+
+    public bool __n5a334a07dde07290adfaf436()
+    {
+        return true;
+    }
+
+    public bool __n9d4d3bd0985350aedeeac81e()
+    {
+        return false;
+    }
+
+    public void OnVisibilityChanged(bool visible)
+    {
+    }
+
+    public bool IsAdditive()
+    {
+        return false;
+    }
+
+    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    {
+        if (activeTargetChecker.wta(TargetType.Player, targetingService.aane()))
+        {
+            _pauseMenu.Show(PauseMenuWidgetSimulation.ecc.Classic);
+        }
+        else
+        {
+            _pauseMenu.Show(PauseMenuWidgetSimulation.ecc.ChooseRespawn);
+        }
+
+        _onShowAction();
+        return ScreenOpenResult.Success;
+    }
+
+    public bool OnClose()
+    {
+        _pauseMenu.Hide();
+        return true;
+    }
+
+    public bool __n2a1eaffef232efeaee1f63b5()
+    {
+        if (_pauseMenu == null)
+            return false;
+        return _pauseMenu.IsActive();
+    }
+
+    public void Initialize(IViewBinding view)
+    {
+        BindPauseMenuWidget(view as PauseMenuWidgetSimulation);
+    }
+
+    public void OnButtonPressed(ButtonType type)
+    {
+        if (type == ButtonType.Confirm)
+            ConfirmClick();
+        else if (type == ButtonType.Cancel)
+            CancelClick();
+        else if (type == ButtonType.Teleport)
+            TeleportClick();
+        else if (type == ButtonType.SelfDestructConfirm)
+            SelfDestructConfirmClick();
+    }
+
+    void CancelClick()
+    {
+        EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+
+        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+    }
+
+    void TeleportClick()
+    {
+        _pauseMenu.ShowClassicConfirmSelfDestructDialog(true);
+    }
+
+    void SelfDestructConfirmClick()
+    {
+        EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+
+        gamePlayState.__ne1c90898486caa2d894e380e();
+
+        if (gamePlayState.__n5774a8d6005d8e0a1c183f84())
+        {
+            _selfDestructObservable.Dispatch();
+
+            ClassicModeShutdownCommand shutdownCommand = commandFactory.Build<ClassicModeShutdownCommand>();
+            shutdownCommand.Execute();
+        }
+
+        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+
+        TaskRunner.Instance.Run(SelfDestructCoroutine);
+    }
+
+    IEnumerator SelfDestructCoroutine()
+    {
+        yield return new WaitForSecondsEnumerator(2.5f);
+        gamePlayState.__n28bfed5e7921c40912978b10();
+    }
+
+    void ConfirmClick()
+    {
+        EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
+        commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
+        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        networkEventSender.__nac94fd978c27123f49a3240e(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
+    }
+
+    readonly GameEventObservable _selfDestructObservable;
+    PauseMenuWidgetSimulation _pauseMenu;
+    Action _onShowAction = delegate { };
+}

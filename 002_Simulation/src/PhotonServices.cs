@@ -1,0 +1,79 @@
+using System;
+using ExitGames.Client.Photon;
+using Services.Web.Photon;
+using SocialServiceLayer;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+abstract class PhotonEventCodeBase<T> : WeakActionBroadcaster<T>
+{
+    public abstract WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba();
+
+    protected PhotonEventCodeBase()
+    {
+    }
+
+    public override int ByteEventCode()
+    {
+        return (byte) this.__n2038ec41ebec3c0bb8e4aeba();
+    }
+}
+
+sealed class GetClanInfoRequest2 :
+    ServiceOperationBase<ClanInfo>,
+    IServiceRequest,
+    IAbstractTask,
+    ITask,
+    IAnswerOnComplete<ClanInfo>,
+    ClanInfoRequest6
+{
+    bool _isDone;
+    public bool isDone { get { return this._isDone; } }
+
+    public GetClanInfoRequest2() : base("unity_api", "auth/clanprimary", 0) {}
+
+    void SetDone(bool done) { this._isDone = done; }
+
+    public override void Execute()
+    {
+        if(SocialCache.alwt != null) {
+            this.SetDone(true);
+            if(kda() != null && kda().succeed != null) {
+                kda().succeed(SocialCache.alwt);
+            }
+        } else {
+            base.Execute();
+        }
+    }
+
+    protected override ClanInfo ParseResponse(OperationResponse response)
+    {
+        this.SetDone(true);
+        if(!response.Parameters.ContainsKey(31)) {
+            return null;
+        }
+        string clanName = (string) response.Parameters[31];
+        string clanDescription = (string) response.Parameters[32];
+        ClanType clanType;
+        clanType = (ClanType) (int) response.Parameters[34];
+        SocialCache.alwt = new ClanInfo(clanName, clanDescription, clanType, 1);
+
+        return SocialCache.alwt;
+    }
+
+    protected override void OnError(Exception exception)
+    {
+        this.SetDone(true);
+        base.OnError(exception);
+    }
+
+    protected override byte OperationCode()
+    {
+        return 43;
+    }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        return new OperationRequest();
+    }
+}

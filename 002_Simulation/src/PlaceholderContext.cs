@@ -1,0 +1,6 @@
+internal sealed class PlaceholderContext
+{
+	public PlaceholderContext()
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer;
+using SocialServiceLayer.Photon;
+
+internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPosition>, IPlatoonInviteEventHandler
+{
+    public override SocialEventCode GetSocialEventCode()
+    {
+        return SocialEventCode.PlatoonInviteReceived;
+    }
+
+    protected override void ParseEventData(EventData eventData)
+    {
+        var parameters = eventData.Parameters;
+        var platoonLeaderPlayerName = (string)parameters[(byte) SocialParameterCode.PlayerId];
+        var hasVehicle = (bool)parameters[(byte)SocialParameterCode.HasVehicle];
+        var playerRole = (int)parameters[(byte)SocialParameterCode.PlayerRole];
+        var vehicleWeight = new FeatureToggle(hasVehicle, playerRole);
+        SocialCache.PlatoonInvite = new NamedPosition(platoonLeaderPlayerName, vehicleWeight);
+        Broadcast(SocialCache.PlatoonInvite.Clone());
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PlayMaker
+{
+	public interface IPlaymakerDataprovidedResult
+	{
+		System.Type ReturnType { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace PlayMaker
+{
+	public interface IPlaymakerRequestInputParameters
+	{
+		void Clear();
+	}
+}

@@ -1,0 +1,7 @@
+namespace PlayMaker
+{
+	public interface IPlaymakerRequestReturnResults
+	{
+		void SetDefaultReturnResults();
+	}
+}

@@ -1,0 +1,6 @@
+internal sealed class PlayerCountObserver: global::Svelto.Observer.IntraNamespace.Observer<int>
+{
+	public PlayerCountObserver(IntObservable3 observable) : base(observable)
+	{
+	}
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class PlayerNameRequest2 : SocialRequestBase, IServiceRequest, IAnswerOnComplete, IServiceRequest<string>, IPlayerNameRequest
+{
+	public PlayerNameRequest2() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517150135), 0)
+	{
+	}
+
+	[System.Runtime.CompilerServices.SpecialName]
+	protected override byte OperationCode()
+	{
+		return 14;
+	}
+
+	public void Inject(string userId)
+	{
+		this._userId = userId;
+	}
+
+	protected override void OnOperationResponse(OperationResponse response)
+	{
+		if (SocialCache.Squad.IsGroup() && SocialCache.Squad.HasMember(this._userId))
+		{
+			if (SocialCache.Squad.MemberCount() > 2)
+			{
+				SocialCache.Squad.RemoveMember(this._userId);
+			}
+			else
+			{
+				SocialCache.Squad = new SquadRoster();
+			}
+			GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Squad.Clone());
+		}
+	}
+
+	protected override OperationRequest CreateOperationRequest()
+	{
+		OperationRequest operationRequest = new OperationRequest();
+		operationRequest.OperationCode = this.OperationCode();
+		operationRequest.Parameters = new Dictionary<byte, object>();
+		operationRequest.Parameters[1] = this._userId;
+		return operationRequest;
+	}
+
+	private string _userId;
+}

@@ -1,0 +1,10 @@
+internal sealed class PlayerNode6 : Svelto.ECS.NodeWithID
+{
+    public PlayerNode6()
+    {
+    }
+
+    public ActorInput actorInput;
+
+    public DamageCurve damageCurve;
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+sealed class PlayerNode7 : NodeWithID
+{
+    public ControlState payload;
+}

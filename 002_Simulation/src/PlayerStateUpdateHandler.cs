@@ -1,0 +1,19 @@
+using ChatServiceLayer;
+using ChatServiceLayer.Photon;
+
+internal sealed class PlayerStateUpdateHandler : EventHandlerBase<ResourceRef>, IPlayerStateListener
+{
+    public override ChatServiceLayer.Photon.ChatEventCode GetEventCode()
+	{
+		return ChatEventCode.PlayerStateUpdate;
+	}
+
+    override protected void HandleEvent(ExitGames.Client.Photon.EventData eventData)
+    {
+        string playerName    = (string)eventData.Parameters[(byte)3];
+        string playerStateID = (string)eventData.Parameters[(byte)22];
+        PlayerRole playerRole = (PlayerRole)(int)eventData.Parameters[(byte)23];
+
+        agxe(new ResourceRef(playerName, playerStateID, playerRole));
+    }
+}

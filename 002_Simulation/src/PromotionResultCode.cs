@@ -1,0 +1,11 @@
+public enum PromotionResultCode
+{
+	Success,
+	InvalidBundleId,
+	InvalidPromotionId,
+	Expired,
+	NotStarted,
+	AlreadyAwarded,
+	Consumed,
+	BundleIdAlreadyAwarded
+}

@@ -1,0 +1,11 @@
+using System;
+
+sealed class RateLimitState
+{
+	public int? minimumLevel;
+	public int? maximumLevel;
+	public TimeSpan difference = TimeSpan.MaxValue;
+	public DateTime lastTimeChanged = DateTime.MaxValue;
+	public int? currentLevel;
+	public bool hasProgress;
+}

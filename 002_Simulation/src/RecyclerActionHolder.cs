@@ -1,0 +1,4 @@
+sealed class RecyclerActionHolder
+{
+    public Mothership.Recycler.RecyclerActionType ActionType;
+}

@@ -1,0 +1,7 @@
+internal class RelationRegistrar : RequestRelations
+{
+	public RelationRegistrar()
+	{
+		this.AddRelation<ITaskCompletion, MatchStateRequest>();
+	}
+}

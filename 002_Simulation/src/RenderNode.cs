@@ -1,0 +1,4 @@
+internal sealed class RenderNode : Svelto.ECS.NodeWithID
+{
+    public BlinkEffectView Renderer;
+}

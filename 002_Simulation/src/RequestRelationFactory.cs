@@ -1,0 +1,54 @@
+internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceRequestFactory, Svelto.ServiceLayer.IServiceRequestFactory, ServiceContainer {
+    public RequestRelationFactory() {
+        this.AddRelation<FriendListRequest2, GetFriendsRequest>();
+        this.AddRelation<IFriendRequest2, AddFriendRequest, string>();
+        this.AddRelation<ans, FriendListRequest3, string>();
+        this.AddRelation<IFriendRequest, RemoveFriendRequest, string>();
+        this.AddRelation<dky, dtz, string>();
+        this.AddRelation<FriendLookupRequest, FriendsListRequest, string>();
+        this.AddRelation<cao, PlatoonInfoOperation>();
+        this.AddRelation<dxl, PhotonOperationRequest>();
+        this.AddRelation<ClanInfoRequest4, lj>();
+        this.AddRelation<crd, PlatoonJoinRequest, string>();
+        this.AddRelation<dvd, PlayerNameRequest2, string>();
+        this.AddRelation<dhz, SessionRefreshRequest>();
+        this.AddRelation<IRequestPayload, LoadoutUpdateRequest, LoadoutRequestData>();
+        this.AddRelation<zv, bxy>();
+        this.AddRelation<zm, dhp>();
+        this.AddRelation<ase, CachedDictionaryRequest>();
+        this.AddRelation<IRequestPayload2, UpdatePropertiesRequest, System.Collections.Generic.Dictionary<string, object>>();
+        this.AddRelation<CreateClanRequest, api, SocialServiceLayer.ClanInfo>();
+        this.AddRelation<GetClanListRequest, ClanInfoRequest2, ClanSearchParams>();
+        this.AddRelation<AnotherClanRequest, pl, string>();
+        this.AddRelation<YourClanRequest, dia>();
+        this.AddRelation<ClanInfoRequest5, ClanListRequest, string>();
+        this.AddRelation<ClanInviteRequest, FetchClansRequest, string>();
+        this.AddRelation<IClanInfoRequest2, ClanInfoRequest3, string>();
+        this.AddRelation<dsq, LogoutRequest, string>();
+        this.AddRelation<qu, ClanMemberRoleRequest, ayk>();
+        this.AddRelation<IItemRequest, ItemListRequest>();
+        this.AddRelation<LeaveClanRequest, ResetProfileRequest>();
+        this.AddRelation<IItemsRequest, ItemsRequest2, string>();
+        this.AddRelation<ClanInfoRequest6, GetClanInfoRequest2>();
+        this.AddRelation<bwl, FriendsRefreshRequest>();
+        this.AddRelation<IPlayerNameHolder, PlayerNameRequest, string>();
+        this.AddRelation<IClanResponse, ClanInfoRequest, ClanInfo2>();
+        this.AddRelation<bbi, CredentialsRequest, bvy>();
+        this.AddRelation<dmv, ServerStatusRequest, btn>();
+        this.AddRelation<abv, pm, string>();
+        this.AddRelation<ClanNameRequest, FetchValuesRequest, string>();
+        this.AddRelation<axs, PreviousBattleRequest, string>();
+        this.AddRelation<arh, gw, string>();
+        this.AddRelation<dno, ml, string>();
+        this.AddRelation<cpn, afo, SerializedCounts>();
+        this.AddRelation<dhl, RoomJoinRequest>();
+        this.AddRelation<bpj, GetClanInfoRequest>();
+        this.AddRelation<bpy, bkj, string>();
+        this.AddRelation<anr, PresetAvatarLoadRequest, System.Collections.Generic.IDictionary<string, FeatureToggle>>();
+        this.AddRelation<ProfileRequest, cey>();
+        this.AddRelation<IDataTask, TextureDownloadRequest, string>();
+        this.AddRelation<IClanLogoRequest, dcm, System.Collections.Generic.IDictionary<string, SocialServiceLayer.ClanInfo>>();
+        this.AddRelation<ICachedLogoRequest, dco>();
+        this.AddRelation<ITextureCacheRequest, ClearTextureCacheRequest>();
+    }
+}

@@ -1,0 +1,20 @@
+using Network.Events;
+using Svelto.Command;
+using Svelto.IoC;
+
+internal sealed class RequestRespawnPointCommand : ICommand
+{
+    IEventDispatcher _network;
+
+    [Inject]
+    internal IEventDispatcher Network
+    {
+        private get { return _network; }
+        set { _network = value; }
+    }
+
+    public void Execute()
+    {
+        Network.SendEventToServer(NetworkEvent.RequestRespawnPoint, new SerializableBase());
+    }
+}

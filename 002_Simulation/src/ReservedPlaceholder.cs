@@ -1,0 +1,6 @@
+internal sealed class ReservedPlaceholder
+{
+    public ReservedPlaceholder()
+    {
+    }
+}

@@ -1,0 +1,110 @@
+using Steamworks;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+using UnityEngine;
+
+sealed class ReviewRequestPresenter : IInjectionListener
+{
+    uint reviewRequestLastTargetFrame;
+    bool reviewRequestIsEnabled;
+    Mothership.ReviewRequestView _reviewView;
+    bool _viewIsActive;
+    GameStateService _gameState;
+    IServiceRequestFactory _requestFactory;
+    GameSessionState _popupService;
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        SetupReviewRequestIsEnabled();
+    }
+
+    [Inject]
+    public GameStateService GameState { private get { return _gameState; } set { _gameState = value; } }
+
+    [Inject]
+    internal IServiceRequestFactory RequestFactory { private get { return _requestFactory; } set { _requestFactory = value; } }
+
+    [Inject]
+    internal GameSessionState PopupService { get { return _popupService; } set { _popupService = value; } }
+
+    public bool TryOpenReviewPopup()
+    {
+        if (!IAuthenticationState.ypa().ypb())
+        {
+            return false;
+        }
+
+        if (reviewRequestIsEnabled && GameState.__ndcd88be78a7c608ce6fb2cf9() == reviewRequestLastTargetFrame)
+        {
+            PopupService.__na83f7dfff24a0c77f758aae4(GuiScreens.GenericPopUp);
+            return true;
+        }
+
+        return false;
+    }
+
+    public bool IsShown()
+    {
+        return _viewIsActive;
+    }
+
+    void SetupReviewRequestIsEnabled()
+    {
+        var reviewStateRequest = RequestFactory.Create<RadiusRequest>();
+        reviewStateRequest.SetAnswer(new ServiceAnswer<TimedEventInfo>(HandleReviewStatusResponse));
+
+        var getReviewLinkRequest = RequestFactory.Create<ReviewStatusRequest>();
+        getReviewLinkRequest.SetAnswer(new ServiceAnswer<UserReviewStatus>(
+                                           (UserReviewStatus response) =>
+                                           {
+                                               reviewRequestIsEnabled = response.ubb;
+                                           }));
+
+        getReviewLinkRequest.Execute();
+        reviewStateRequest.Execute();
+    }
+
+    internal void SetView(Mothership.ReviewRequestView view)
+    {
+        _reviewView = view;
+    }
+
+    void HandleYesButtonPressed(ButtonType type)
+    {
+        if (type == ButtonType.Confirm)
+        {
+            if (IAuthenticationState.ypa().ypb() && SteamUtils.IsOverlayEnabled())
+            {
+                SteamFriends.ActivateGameOverlayToWebPage(ObfuscatedStrings.GetString(1517044217));
+            }else{
+                Application.OpenURL(ObfuscatedStrings.GetString(1517044217));
+            }
+            Telemetry.LogFlagOn();
+        }
+        else
+        {
+            Telemetry.LogFlagOff();
+        }
+
+        PopupService.__n3f3bc1906474ab339b640ad8(true);
+    }
+
+    public void ShowReview()
+    {
+        _reviewView.Show();
+        _reviewView.onClick += HandleYesButtonPressed;
+        _viewIsActive = true;
+    }
+
+    public void HideReview()
+    {
+        _reviewView.Hide();
+        _reviewView.onClick -= HandleYesButtonPressed;
+        _viewIsActive = false;
+    }
+
+    void HandleReviewStatusResponse(TimedEventInfo getReviewStateResponse)
+    {
+        reviewRequestLastTargetFrame = getReviewStateResponse.Cost;
+    }
+}

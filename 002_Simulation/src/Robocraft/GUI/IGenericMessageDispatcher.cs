@@ -1,0 +1,7 @@
+namespace Robocraft.GUI
+{
+	public interface IGenericMessageDispatcher
+	{
+		void HandleGenericMessage(GenericComponentMessage message);
+	}
+}

@@ -1,0 +1,3 @@
+internal sealed class RocketLauncherProjectileMonoBehaviourPool : ObjectPool<Simulation.Hardware.Weapons.RocketLauncher.RocketLauncherProjectileMonoBehaviour>
+{
+}

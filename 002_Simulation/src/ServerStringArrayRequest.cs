@@ -1,0 +1,33 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+using UnityEngine;
+
+internal sealed class ServerStringArrayRequest : ArrayRequestBase<string[]>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<string[]>, IStringArrayResponse
+{
+    public ServerStringArrayRequest() : base(ObfuscatedStrings.GetString(1517074532), ObfuscatedStrings.GetString(1517074485), 0)
+    {
+    }
+    public override void Execute()
+    {
+        if (GameStaticState.LevelNames != null)
+        {
+            this.kda().succeed(GameStaticState.LevelNames);
+            return;
+        }
+        base.Execute();
+    }
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override byte GetOperationCode()
+    {
+        return 13;
+    }
+    protected override ExitGames.Client.Photon.OperationRequest CreateOperationRequest()
+    {
+        return new ExitGames.Client.Photon.OperationRequest();
+    }
+    protected override string[] ParseOperationResponse(ExitGames.Client.Photon.OperationResponse a)
+    {
+        GameStaticState.LevelNames = (string[])a.Parameters[20];
+        return GameStaticState.LevelNames;
+    }
+}

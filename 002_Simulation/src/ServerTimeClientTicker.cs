@@ -1,0 +1,13 @@
+using UnityEngine;
+
+internal sealed class ServerTimeClientTicker: MonoBehaviour
+{
+    void Update()
+    {
+        var srvTime = serverTime;
+        srvTime.SetScalar(srvTime.GetScalar() + Time.deltaTime);
+    }
+    
+    [Svelto.IoC.Inject]
+    public ITimeSource serverTime { private get; set; }
+}

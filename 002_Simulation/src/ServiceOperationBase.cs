@@ -1,0 +1,23 @@
+internal abstract class ServiceOperationBase<T> : RequestBase<T>
+{
+    public ServiceOperationBase(string errorTitle, string errorMessage, int code) : base(errorTitle, errorMessage, code)
+    {
+        Svelto.ServiceLayer.ServiceBehaviour behaviour = jxs;
+        behaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
+    }
+
+    protected override short Priority()
+    {
+        return 1;
+    }
+
+    protected override byte __n1bbc0eb04078e155248edce9()
+    {
+        return 0;
+    }
+
+    public override void Execute()
+    {
+        GlobalEventHub.Instance().Register(new BusMessage(this));
+    }
+}

@@ -1,0 +1,86 @@
+using Network.Events;
+using Svelto.Command;
+using Svelto.IoC;
+
+internal sealed class ServiceWiring : IStartable
+{
+	private IContainer ioc;
+
+	public ServiceWiring(IContainer container)
+	{
+		this.ioc = container;
+		this.buildDependencies();
+		this.registerCommands();
+	}
+
+	private void buildDependencies()
+	{
+		this.commandDispatcher = new CommandDispatcher();
+		this.commandBuilder = this.ioc.Build<CommandBuilder>();
+		this.eventDispatcher = this.ioc.Build<NetworkEventDispatcher>();
+		this.networkEvents = (this.ioc.Build<IEventDispatcher>() as INetworkEvents);
+		this.networkEvents.atij = this.eventDispatcher;
+		this.localSource = new byb(this.commandDispatcher, this.eventDispatcher);
+	}
+
+	private void registerCommands()
+	{
+		this.registerLocalCommands(this.commandDispatcher);
+		this.registerNetworkCommands(this.networkEvents);
+	}
+
+	private void registerNetworkCommands(IEventDispatcher dispatcher)
+	{
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.MachineDestroyed, this.commandBuilder.Build<ApplyDataCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<SerializableBase>(NetworkEvent.RequestRespawnPoint, this.commandBuilder.Build<ctg>());
+		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, this.commandBuilder.Build<FreeRespawnPointCommand>());
+		dispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
+		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dfr>(NetworkEvent.TeamDeathMatchState, this.commandBuilder.Build<ApplyStateCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<cxm>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.GameLost, this.commandBuilder.Build<GameLostCommand2>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<InGameStatEntry>(NetworkEvent.UpdateGameStats, this.commandBuilder.Build<ScoreUpdateCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<SpawnDataSerializable>(NetworkEvent.GameModeSettings, this.commandBuilder.Build<ApplyEffectCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<StringNetworkData>(NetworkEvent.RequestSpawnPoint, this.commandBuilder.Build<SpawnPointCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<ShotMessage>(NetworkEvent.FireWeaponAtPlayer, this.commandBuilder.Build<DestroyCubeCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<ShotMessage>(NetworkEvent.DestroyCube, this.commandBuilder.Build<WeaponFireCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<CountAndValueData>(NetworkEvent.AwardedClockCyclesConfirmed, this.commandBuilder.Build<DataCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<ClockAward>(NetworkEvent.AwardClockCyclesRequest, this.commandBuilder.Build<cya>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<OwnerIdMessage>(NetworkEvent.RequestFirstRadarDetection, this.commandBuilder.Build<cch>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<HardwareTargetPacket>(NetworkEvent.HealSelf, this.commandBuilder.Build<SayMessageCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<IntListPayload>(NetworkEvent.AssistBonusRequest, this.commandBuilder.Build<KillAssistCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.DestroyCubesBonusRequest, this.commandBuilder.Build<DestroyedCubesStat>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.ProtectTeamMateBonusRequest, this.commandBuilder.Build<DestroyedCubesStatRecorder>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.HealCubesBonusRequest, this.commandBuilder.Build<HealCubesStatRecorder>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<SmallIntPacket>(NetworkEvent.HeallingAssistBonusRequest, this.commandBuilder.Build<HealAssistCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
+		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
+	}
+
+	private void registerLocalCommands(ConnectionDispatcher dispatcher)
+	{
+		dispatcher.__n2e5de29067ba356603b566a4<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<SpawnedMachineRegistrar>());
+		dispatcher.__n2e5de29067ba356603b566a4<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<MachineSpawnCommand>());
+	}
+
+	public void OnStartRequested()
+	{
+		this.localSource.__n8bab67cb2c9ea05cb4b32715(string.Empty, 0, null);
+	}
+
+	public void OnStopRequested()
+	{
+		this.localSource.__n5f3c341e9665dd2625fa6a3c();
+	}
+
+	private ConnectionDispatcher commandDispatcher;
+
+	private NetworkEventDispatcher eventDispatcher;
+
+	private ni localSource;
+
+	private INetworkEvents networkEvents;
+
+	private CommandBuilder commandBuilder;
+}

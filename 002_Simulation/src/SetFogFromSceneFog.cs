@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal sealed class SetFogFromSceneFog : MonoBehaviour
+{
+    void Start()
+    {        
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using Simulation.Hardware.Weapons;
+using Svelto.ECS;
+using Svelto.IoC;
+using UnityEngine;
+
+internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, IQueryableNodeEngine
+{
+    private GameObject _currentPrefab;
+    private readonly Func<GameObject> _createParticles;
+    private GameObjectPool _shellPool;
+    private IEngineNodeDB _nodesDB;
+
+    public ShellParticlesEngine()
+    {
+        _createParticles = () => GameObjectPoolExtensions.AddRecycleOnDisableForParticles(ShellPool, _currentPrefab, true, true);
+    }
+
+    [Inject]
+    internal GameObjectPool ShellPool
+    {
+        private get { return _shellPool; }
+        set { _shellPool = value; }
+    }
+
+    public IEngineNodeDB GetNodesDatabase()
+    {
+        return _nodesDB;
+    }
+
+    public IEngineNodeDB nodesDB
+    {
+        set { _nodesDB = value; }
+    }
+
+    private void OnWeaponFired(IHealthSource source, int nodeId)
+    {
+        WeaponShellNode node;
+        if (GetNodesDatabase().QueryNode<WeaponShellNode>(nodeId, out node))
+        {
+            SpawnShellParticles(node);
+        }
+    }
+
+    private void SpawnShellParticles(WeaponShellNode node)
+    {
+        IWeaponShellParticlesComponent component = node.aniy;
+        Transform location = component.shellParticlesLocations[component.nextShellLocation];
+        int nextLocation = component.nextShellLocation + 1;
+        component.nextShellLocation = nextLocation;
+        if (nextLocation == component.shellParticlesLocations.Length)
+        {
+            component.nextShellLocation = 0;
+        }
+        _currentPrefab = component.shellParticlesPrefab;
+        GameObject particles = ShellPool.Use(_currentPrefab.name, _createParticles);
+        _currentPrefab = null;
+        Transform particlesTransform = particles.transform;
+        particlesTransform.position = location.position;
+        particlesTransform.rotation = location.rotation;
+        particlesTransform.localScale = location.localScale;
+        particles.SetActive(true);
+    }
+
+    protected override void Add(WeaponShellNode node)
+    {
+        if (node.aniz.__n89a90f37b6e967ef26a58ee2())
+        {
+            node.anja.__n8a513c5f9e561c36c6f6d9f5().subscribers += OnWeaponFired;
+            _currentPrefab = node.aniy.shellParticlesPrefab;
+            ShellPool.Preallocate(_currentPrefab.name, 4, _createParticles);
+            _currentPrefab = null;
+        }
+    }
+
+    protected override void Remove(WeaponShellNode node)
+    {
+        node.anja.__n8a513c5f9e561c36c6f6d9f5().subscribers -= OnWeaponFired;
+    }
+}

@@ -1,0 +1,7 @@
+public enum ShopItemType
+{
+	Crate,
+	Premium,
+	Cube,
+	PremiumForLife
+}

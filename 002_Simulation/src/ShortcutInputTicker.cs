@@ -1,0 +1,83 @@
+using Fabric;
+using Svelto.ECS;
+
+internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
+{
+    [Svelto.IoC.Inject]
+    internal InputMaskService InputMaskService
+    {
+        private get { return inputMaskService; }
+        set { inputMaskService = value; }
+    }
+
+    public ShortcutInputTicker(GameSessionState gameSessionState)
+    {
+        sessionState = gameSessionState;
+    }
+
+    public void Tick(float ats)
+    {
+        ShortCutMode shortCutMode = sessionState.__n558a5cae453ed1e46cc4ffcd();
+        if (shortCutMode != ShortCutMode.NoShortCuts)
+        {
+            if (shortCutMode == ShortCutMode.AnyKeyClear)
+            {
+                if (UnityEngine.Input.anyKeyDown)
+                {
+                    sessionState.__n3f3bc1906474ab339b640ad8(true);
+                    return;
+                }
+            }
+            else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517081059)) && shortCutMode != ShortCutMode.AllExceptEsc && InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 0))
+            {
+                sessionState.__nbf1cb894d03614c85c7c00e8();
+            }
+            if (shortCutMode == ShortCutMode.BuildShortCuts || shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
+            {
+                if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086709)))
+                {
+                    if (InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 1))
+                    {
+                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.CubeSelector);
+                    }
+                }
+                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086693)))
+                {
+                    if (InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 2))
+                    {
+                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RecyclerScreen);
+                    }
+                }
+                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086673)) && InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 3))
+                {
+                    sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.ForgeScreen);
+                }
+            }
+            if (shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
+            {
+                if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086637)))
+                {
+                    if (InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 4))
+                    {
+                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.EnterPlanetDialogue);
+                    }
+                }
+                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086658)))
+                {
+                    if (InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
+                    {
+                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.Garage);
+                    }
+                }
+                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086623)) && InputMaskService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
+                {
+                    sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RobotShop);
+                }
+            }
+        }
+    }
+
+    private GameSessionState sessionState;
+
+    private InputMaskService inputMaskService;
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using Svelto.ECS;
+using Svelto.IoC;
+using UnityEngine;
+
+sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
+{
+    private FloatObservable _timerUpdateSignal;
+    private ProjectileSpawner _impactResolver;
+
+    private Dictionary<int, DroneNode> _structureIdToEntityLookup = new Dictionary<int, DroneNode>();
+
+    public ShotImpactEngine(FloatObservable timerUpdateSignal) {
+        _timerUpdateSignal = timerUpdateSignal;
+    }
+
+    System.Type[] INodesEngine.AcceptedNodes()
+    {
+        return new[] {typeof(DroneNode)};
+    }
+
+    void INodeEngine<INode>.Add(INode node)
+    {
+        var pathwayEntityView = node as DroneNode;
+
+        pathwayEntityView.ldk.__n9115d017272d5bf68c5d72c8().subscribers += OnCollision;
+
+        _structureIdToEntityLookup.Add(pathwayEntityView.ID, pathwayEntityView);
+    }
+
+    void INodeEngine<INode>.Remove(INode node)
+    {
+        var pathwayEntityView = node as DroneNode;
+
+        pathwayEntityView.ldk.__n9115d017272d5bf68c5d72c8().subscribers -= OnCollision;
+
+        _structureIdToEntityLookup.Remove(pathwayEntityView.ID);
+    }
+
+    [Inject]
+    internal ProjectileSpawner ImpactResolver { get { return _impactResolver; } private set { _impactResolver = value; } }
+
+    void OnCollision(HitEventSource targetType, int simulationID)
+    {
+        DroneNode pathwayEntityView;
+
+        if (_structureIdToEntityLookup.TryGetValue(simulationID, out pathwayEntityView))
+        {
+            var groundPos = AimDirectionCalculator.GetTargetPosition(pathwayEntityView.lcv);
+            Vector3 forward = pathwayEntityView.lcw.__n47df38330f428eb6450d93d4().forward;
+
+            ImpactResolver.Spawn(pathwayEntityView, ref groundPos, ref forward);
+            pathwayEntityView.mso.__n617f921d94b9c9d5b3301ccf().Play(ObfuscatedStrings.GetString(1517136386), -1, 0f);
+            pathwayEntityView.ldj.__ncb2f219f3bb756f5b13d4aed().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.__n3e265d7d1463232d8fdcebe9().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.__na94d047e9115d48bad4621ec().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.__n25a7ec6db22981c9aad08a9c().Dispatch(ref simulationID);
+
+            if (pathwayEntityView.lda.__n89a90f37b6e967ef26a58ee2())
+            {
+                float timeLeft = pathwayEntityView.ldg.__n3f9deda0fdc84801eda80964();
+                _timerUpdateSignal.Dispatch(ref timeLeft);
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class SignalObservable : Svelto.Observer.Observable
+{
+    public SignalObservable()
+    {
+    }
+}

@@ -1,0 +1,41 @@
+/*
+ * Creates the fire and zoom dispatchers in Awake and finds the InputState among its children, so
+ * these are all null before Awake runs. The fire dispatcher is built with this component as its
+ * sender. fire1 and fire2 hold values that other code sets.
+ */
+using UnityEngine;
+using Svelto.ECS.Legacy;
+
+namespace Simulation
+{
+	internal class MachineInputMonoBehaviour : MonoBehaviour, IMachineInputSource, IFireListener
+	{
+		Dispatcher<IFireListener, int> _firePressed;
+		Dispatcher<int> _zoomPressed;
+
+		public InputState machineInput { get; set; }
+
+		public float fire1 { get; set; }
+
+		public float fire2 { get; set; }
+
+		public Dispatcher<IFireListener, int> firePressed { get { return _firePressed; } }
+		public Dispatcher<int> zoomPressed { get { return _zoomPressed; } }
+
+		public GameObject machineRoot
+		{
+			get
+			{
+				return gameObject;
+			}
+		}
+
+		void Awake()
+		{
+			_firePressed = new Dispatcher<IFireListener, int>(this);
+			_zoomPressed = new Dispatcher<int>();
+
+			machineInput = gameObject.GetComponentInChildren<InputState>();
+		}
+	}
+}

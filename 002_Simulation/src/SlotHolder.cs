@@ -1,0 +1,4 @@
+internal sealed class SlotHolder
+{
+    public UniqueSlotIdentifier Slot;
+}

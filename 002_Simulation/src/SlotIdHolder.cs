@@ -1,0 +1,13 @@
+internal sealed class SlotIdHolder
+{
+    public uint slotId;
+
+    public SlotIdHolder()
+    {
+    }
+
+    public SlotIdHolder(uint slotId)
+    {
+        this.slotId = slotId;
+    }
+}

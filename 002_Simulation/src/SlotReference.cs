@@ -1,0 +1,9 @@
+internal sealed class SlotReference
+{
+    public UniqueSlotIdentifier slot;
+    public uint index;
+
+    public SlotReference()
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.CompilerServices;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class SocialEventHandler : SocialEventRequestBase<SquadRoster>, IEventListener, IEventHandler3<SquadRoster>, LoadoutChangedEvent
+{
+    protected override void HandleEvent(EventData eventData)
+    {
+        throw new NotImplementedException(ObfuscatedStrings.GetString(1517150021));
+    }
+
+    [SpecialName]
+    public override SocialEventCode GetSocialEventCode()
+    {
+        return SocialEventCode.NotUsed;
+    }
+}

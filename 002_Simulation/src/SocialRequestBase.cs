@@ -1,0 +1,22 @@
+abstract class SocialRequestBase : NetworkTaskBase
+{
+    public SocialRequestBase(string serviceName, string operationName, int flags) : base(serviceName, operationName, flags)
+    {
+        jxs.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
+    }
+
+    protected override short Priority()
+    {
+        return 1;
+    }
+
+    protected override byte __n1bbc0eb04078e155248edce9()
+    {
+        return 0;
+    }
+
+    public override void Execute()
+    {
+        GlobalEventHub.Instance().Register(new BusMessage(this));
+    }
+}

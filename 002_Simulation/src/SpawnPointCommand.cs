@@ -1,0 +1,48 @@
+using Network.Events;
+
+using Svelto.Command;
+using Svelto.IoC;
+
+using UnityEngine;
+
+internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
+{
+    StringNetworkData _data;
+
+    int _spawnIndex;
+
+    [Inject]
+    public ISpawnPointProvider SpawnPoints { private get; set; }
+
+    [Inject]
+    public NetworkEventDispatcher Dispatcher { get; set; }
+
+    [Inject]
+    public PlayerTeamService Lookup { private get; set; }
+
+    public ICommand Inject(object data)
+    {
+        _data = data as StringNetworkData;
+
+        return this;
+    }
+
+    public void Execute()
+    {
+        SendSpawnPoint();
+    }
+
+    protected virtual void DispatchSpawnPoint(int playerId, TransformSnapshot snapshot)
+    {
+        Dispatcher.Dispatch(NetworkEvent.FreeSpawnPoint, playerId, snapshot);
+    }
+
+    void SendSpawnPoint()
+    {
+        SpawningPoint spawningPoint = SpawnPoints.GetSpawnPoint(_spawnIndex);
+
+        TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, _data.playerId);
+
+        DispatchSpawnPoint(_data.playerId, snapshot);
+    }
+}

@@ -1,0 +1,7 @@
+internal sealed class StartupInstaller : LobbyLoadingBootstrapper
+{
+	public override void Install()
+	{
+		this.asti.Build(ObfuscatedStrings.GetString(1517137825));
+	}
+}

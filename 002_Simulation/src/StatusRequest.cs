@@ -1,0 +1,25 @@
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class StatusRequest : BoolOperationBase<bool>, IServiceRequest, IAnswerOnComplete<bool>, IChangeConnectionWithPlugin
+{
+	public StatusRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517126064), 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 129;
+	}
+
+	protected override bool ReadResponse(OperationResponse photonAnswer)
+	{
+		bool value = (bool)photonAnswer.Parameters[149];
+		return value;
+	}
+
+	protected override OperationRequest BuildRequest()
+	{
+		return new OperationRequest();
+	}
+}

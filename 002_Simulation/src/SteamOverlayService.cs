@@ -1,0 +1,125 @@
+using System;
+using Fabric;
+using Steamworks;
+using Svelto.Factories;
+using Svelto.Tasks;
+using UnityEngine;
+
+internal sealed class SteamOverlayService : ConfirmPopup
+{
+    private void ShowLoadingScreen()
+    {
+        this.loadingScreen = LoadingScreenFactory.Build(ObfuscatedStrings.GetString(1517078170));
+        GenericLoadingScreen genericLoadingScreen = this.loadingScreen.GetComponent<GenericLoadingScreen>();
+        genericLoadingScreen.text = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048097));
+        this.loadingScreen.gameObject.SetActive(true);
+    }
+
+    private void HideLoadingScreen()
+    {
+        this.loadingScreen.gameObject.SetActive(false);
+    }
+
+    private Action onClosed = delegate()
+    {
+    };
+
+    public void AddCloseListener(Action listener)
+    {
+        this.onClosed += listener;
+    }
+
+    public void RemoveCloseListener(Action listener)
+    {
+        this.onClosed -= listener;
+    }
+
+    void ConfirmPopup.__n3dfdacb0feea44daec98062e(string address)
+    {
+        if (this.overlayCallback == null)
+        {
+            this.overlayCallback = Callback<GameOverlayActivated_t>.Create(delegate (GameOverlayActivated_t overlay)
+            {
+                Utility.Console.Log(ObfuscatedStrings.GetString(1517048048) + overlay.m_bActive);
+                if (overlay.m_bActive == 0)
+                {
+                    this.OverlayState.wpa(false);
+                    this.onClosed();
+                }
+            });
+        }
+        this.ShowLoadingScreen();
+        this.isOpen = true;
+        bool flag = IAuthenticationState.ypa().ypb();
+        this.requestRoutine = new ServerRequestService().RequestAsync(Authentication.User.Instance().Username, flag, (!flag) ? 0UL : SteamUser.GetSteamID().m_SteamID, Authentication.User.Instance().UserBuildNo, address, delegate(string name, string url)
+        {
+            SteamFriends.ActivateGameOverlayToWebPage(url);
+        }, delegate(Exception exception)
+        {
+            this.onClosed();
+            string content;
+            if (exception.Message != string.Empty)
+            {
+                content = exception.Message;
+            }
+            else
+            {
+                content = ObfuscatedStrings.GetString(1517048179);
+            }
+            string error = content;
+            ErrorReporter2.anme(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048146)), StringTableBase<StringTable>.Instance.GetString(error)), exception.StackTrace, true);
+        });
+    }
+
+    void ConfirmPopup.__nb562a117a93866964fda876b()
+    {
+        this.isOpen = false;
+        this.requestRoutine.Stop();
+        this.HideLoadingScreen();
+    }
+
+    bool ConfirmPopup.__n2a1eaffef232efeaee1f63b5()
+    {
+        return this.isOpen;
+    }
+
+    private Callback<GameOverlayActivated_t> overlayCallback;
+
+    private bool isOpen;
+
+    private GameObject loadingScreen;
+
+    private ITaskRoutine requestRoutine;
+
+    private bnh overlayState;
+
+    private IGameObjectFactory loadingScreenFactory;
+
+    [Svelto.IoC.Inject]
+    public bnh OverlayState
+    {
+        private get
+        {
+            return this.overlayState;
+        }
+
+        set
+        {
+            this.overlayState = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public IGameObjectFactory LoadingScreenFactory
+    {
+        private get
+        {
+            return this.loadingScreenFactory;
+        }
+
+        set
+        {
+            this.loadingScreenFactory = value;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+sealed class StepRange
+{
+    public float minValue;
+    public float maxValue;
+    public int stepCount;
+}

@@ -1,0 +1,29 @@
+using Simulation;
+using Svelto.Command;
+using Svelto.Command.Dispatcher;
+using Svelto.IoC;
+
+sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
+{
+	[Inject] internal NetworkStunnedMachineObservable StunDispatcher { private get; set; }
+
+	public StunnedMachineCommand()
+	{
+	}
+
+	public void Execute()
+	{
+		_o.SetValues(_networkEventData.machineId, _networkEventData.stun);
+
+		StunDispatcher.Dispatch(ref _o);
+	}
+
+	public ICommand Inject(object parameter)
+	{
+    	_networkEventData = parameter as StatusPacket;
+    	return this;
+	}
+
+	StatusPacket _networkEventData;
+	NetworkStunnedMachineData _o = new NetworkStunnedMachineData(0, false);
+}

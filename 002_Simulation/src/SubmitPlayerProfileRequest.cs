@@ -1,0 +1,43 @@
+internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<bool>, Svelto.ServiceLayer.IServiceRequest<MenuEntry>, dhk
+{
+    public SubmitPlayerProfileRequest() : base(ObfuscatedStrings.GetString(1517084299), ObfuscatedStrings.GetString(1517058718), 0) { }
+
+	[System.Runtime.CompilerServices.SpecialName]
+    protected override byte __n9b008ccc12e2470d44a10799() {
+        return 96;
+    }
+
+    public void Inject(MenuEntry tokenProvider) {
+        menuEntry = tokenProvider;
+    }
+
+    protected override ExitGames.Client.Photon.OperationRequest __n5225dcb109fe254c3013f70e() {
+        return new ExitGames.Client.Photon.OperationRequest() {
+            Parameters = new System.Collections.Generic.Dictionary<byte, object>
+            {
+                { 43, menuEntry.GetId() },
+                { 42, menuEntry.GetTitle() },
+                { 101, menuEntry.GetDescription() },
+                { 102, menuEntry.GetIcon().EncodeToPNG() },
+                { 99, LoadResourceText() }
+            },
+            OperationCode = __n9b008ccc12e2470d44a10799()
+        };
+    }
+
+    protected override bool __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response) {
+        return (bool)response.Parameters[(byte)103];
+    }
+
+    string LoadResourceText() {
+        UnityEngine.TextAsset asset = UnityEngine.Resources.Load(ObfuscatedStrings.GetString(1517075505)) as UnityEngine.TextAsset;
+
+        if (asset != null) {
+            return asset.text.Trim();
+        }
+
+        return string.Empty;
+    }
+
+    MenuEntry menuEntry;
+}

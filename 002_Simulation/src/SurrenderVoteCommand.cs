@@ -1,0 +1,40 @@
+using Network.Events;
+using Svelto.Command;
+using Svelto.IoC;
+using UnityEngine;
+
+internal sealed class SurrenderVoteCommand : ICommand, IInjectableCommand<bool>
+{
+	public SurrenderVoteCommand()
+	{
+	}
+
+	[Inject]
+	internal IEventDispatcher EventDispatcher
+	{
+		private get
+		{
+			return this.eventDispatcher;
+		}
+		set
+		{
+			this.eventDispatcher = value;
+		}
+	}
+
+	public ICommand Inject(bool vote)
+	{
+		this.vote = vote;
+		return this;
+	}
+
+	public void Execute()
+	{
+		BoolSerializable value = new BoolSerializable(this.vote);
+		this.EventDispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.SurrenderVoteCast, value);
+	}
+
+	private IEventDispatcher eventDispatcher;
+
+	private bool vote;
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+using Simulation.Hardware.Weapons;
+using Svelto.IoC;
+
+internal sealed class TargetLabelPresenter : LabelBehaviourBase 
+{
+    [Inject] internal TargetRegistry TargetResolver { private get; set; }
+    [Inject] internal NameRegistry DisplayNameProvider { private get; set; }
+    [Inject] internal TargetLinkIndex AmmoCounter { private get; set; }
+    [Inject] internal PlayerTeamService Localizer { private get; set; }
+
+    public IEnumerator UpdateTargetLabel(GameObject targetObject, UILabel targetLabel)
+    {
+        while (!TargetResolver.IsRegistered(TargetType.Player, targetObject))
+        {
+            yield return null;
+        }
+
+        var targetIndex = TargetResolver.GetId(TargetType.Player, targetObject);
+        var ammoCount = AmmoCounter.GetValue(TargetType.Player, targetIndex);
+        var weaponName = DisplayNameProvider.GetName(ammoCount);
+        var localizedName = Localizer.GetRobotName(weaponName);
+
+        targetLabel.text = localizedName;
+    }
+}

@@ -1,0 +1,6 @@
+internal sealed class TargetObserver : Svelto.Observer.Observer
+{
+  public TargetObserver(GenericObservable a) : base(a)
+  {
+  }
+}

@@ -1,0 +1,50 @@
+using Svelto.Command;
+
+internal sealed class TargetRemovalCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
+{
+	public ICommand Inject(object target)
+	{
+		this.request = (target as dtr);
+		return this;
+	}
+	
+	[Svelto.IoC.Inject]
+	internal TargetingService TargetTable
+	{
+		private get
+		{
+			return this.targetTable;
+		}
+		set
+		{
+			this.targetTable = value;
+		}
+	}
+	
+	[Svelto.IoC.Inject]
+	internal TutorialEventHub TargetRemover
+	{
+		private get
+		{
+			return this.targetRemover;
+		}
+		set
+		{
+			this.targetRemover = value;
+		}
+	}
+	
+	public void Execute()
+	{
+		if (this.TargetTable.aani(Simulation.Hardware.Weapons.TargetType.Player, this.request.amfz))
+		{
+			this.TargetRemover.RaiseTierChanged(this.request.amfz);
+		}
+	}
+
+	internal dtr request;
+
+	private TargetingService targetTable;
+	
+	private TutorialEventHub targetRemover;
+}

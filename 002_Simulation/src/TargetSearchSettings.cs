@@ -1,0 +1,13 @@
+internal sealed class TargetSearchSettings
+{
+    public TargetSearchSettings()
+    {
+        minResistanceAdd = float.MaxValue;
+    }
+        
+    public float maxHitPointsAdd;
+    public bool healAllowedAdd;
+    public float percentAdjustAdd;
+    public float minResistanceAdd;
+    public int partLevelAdd;
+}

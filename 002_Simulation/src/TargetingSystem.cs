@@ -1,0 +1,339 @@
+using System;
+using Simulation.Hardware.Weapons;
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.ECS.Extensions.Unity;
+using Svelto.Tasks;
+using Svelto.Tasks.ExecutionOrder;
+using UnityEngine;
+
+internal sealed class TargetNode2 : Svelto.ECS.NodeWithID
+{
+    public ActorInput Owner;
+
+    public ProjectileVelocity Profile;
+
+    public cyi Tracker;
+}
+
+internal sealed class WeaponNode2 : Svelto.ECS.NodeWithID
+{
+    public HealthComponent Body;
+
+    public Crew Events;
+
+    public ActorInput Owner;
+
+    public ProjectileMotion Weapon;
+
+    public DamageStats Ammunition;
+
+    public AudioView Targeting;
+
+    public LaunchTimer Faction;
+
+    public AudioComponent4 Health;
+
+    public AmmoComponent Sensor;
+
+    public WeaponDefinition Aim;
+
+    public EffectsComponent Emitter;
+
+    public TargetingComponent Trigger;
+
+    public AnimationView Launcher;
+}
+
+internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQueryableNodeEngine, IInjectionListener, Svelto.Ticker.ITickable
+{
+    [Svelto.IoC.Inject]
+    internal TargetHandlerRegistry ProjectileLookup
+    {
+        get { return projectileLookup; }
+        private set { projectileLookup = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal RigidbodyLocator RigidbodyProvider
+    {
+        get { return rigidbodyProvider; }
+        private set { rigidbodyProvider = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal TargetRegistry CollisionFilter
+    {
+        get { return collisionFilter; }
+        private set { collisionFilter = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal TargetLinkIndex TargetResolver
+    {
+        get { return targetResolver; }
+        private set { targetResolver = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal TargetingService TeamRelations
+    {
+        get { return teamRelations; }
+        private set { teamRelations = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal CubeSpreader ShotGateway
+    {
+        get { return shotGateway; }
+        private set { shotGateway = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal IPlayerValidator HitBoxResolver
+    {
+        get { return hitBoxResolver; }
+        private set { hitBoxResolver = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal CommandBuilder ObjectBuilder
+    {
+        get { return objectBuilder; }
+        private set { objectBuilder = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal FrameTimer DamageProfile
+    {
+        get { return damageProfile; }
+        private set { damageProfile = value; }
+    }
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        fireMissCommand = ObjectBuilder.Build<FireMissCommand>();
+    }
+
+    Svelto.ECS.IEngineNodeDB GetNodesDB()
+    {
+        return nodesDb;
+    }
+
+    public Svelto.ECS.IEngineNodeDB nodesDB
+    {
+        set { nodesDb = value; }
+    }
+
+    public void Tick(float dt)
+    {
+        Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, PlayerNode5> nodesOfType = GetNodesDB().QueryNodes<PlayerNode5>();
+        for (int i = 0; i < nodesOfType.Count; i++)
+        {
+            ProcessNode(nodesOfType[i]);
+        }
+    }
+
+    private void ProcessNode(PlayerNode5 node)
+    {
+        if (node.afrs.T.gameObject.activeInHierarchy && node.Collision.__nd667c9ae13a57f75ef794a59() && !node.Sound.__n27433e860171f6ef180783a5())
+        {
+            TraceFromNode(node);
+        }
+    }
+
+    private void TraceFromNode(PlayerNode5 node)
+    {
+        NetworkData networkData = node.afse;
+        ApplyTrace(networkData.__n3280713ae299778680c5a334(), networkData.__n3a665a72f01b2e58fedcd692(), node);
+    }
+
+    private void ApplyTrace(Vector3 origin, Vector3 destination, PlayerNode5 node)
+    {
+        HitPoint[] targets;
+        int count;
+        bool valid = TryFindTargets(node, out targets, out count);
+        if (valid)
+        {
+            node.Stats.__n45e6a20febae5b695e6aab7c(targets);
+            node.Stats.__n0bd9297881ee74ff033b5259(count);
+            DispatchTargetsFound(node);
+            HandleHit(node, targets[0]);
+            node.afrs.T.position = targets[0].kgg;
+            node.Sound.__n825d15c1fdb3c0ebffabc3ba(true);
+        }
+    }
+
+    private bool TryFindTargets(PlayerNode5 node, out HitPoint[] targets, out int count)
+    {
+        Vector3 vector = node.afse.__n3280713ae299778680c5a334();
+        Vector3 vector2 = node.afse.__n3a665a72f01b2e58fedcd692();
+        Vector3 direction;
+        float distance;
+        TargetRaycaster.TargetRay bddCylinder = BuildRay(vector, vector2, out direction, out distance);
+        TargetRaycaster.TargetQuery bddEnvironment;
+        bddEnvironment = new TargetRaycaster.TargetQuery();
+        bddEnvironment.IdResolver = CollisionFilter;
+        bddEnvironment.TeamChecker = TeamRelations;
+        bddEnvironment.IdMapper = TargetResolver;
+        bddEnvironment.ItemCatalog = ProjectileLookup;
+        bddEnvironment.Tag = node.Health.__nd6f3b3ba886f9a60ba9ab0fd() ? TargetRaycaster.SecondaryTag : TargetRaycaster.PrimaryTag;
+        bddEnvironment.Team = node.Health.__n6ea50a8090aff2708f4d059d();
+        bddEnvironment.SkipShields = node.Health.__n9bea847788131185a4183c9c();
+        targets = new HitPoint[node.Stats.__n889d1f799d746fa0c67c14a9()];
+        return TargetRaycaster.FindTarget(ref bddCylinder, ref bddEnvironment, targets, out count, node.Stats.__n889d1f799d746fa0c67c14a9());
+    }
+
+    private TargetRaycaster.TargetRay BuildRay(Vector3 start, Vector3 end, out Vector3 direction, out float distance)
+    {
+        direction = end - start;
+        distance = direction.magnitude;
+        direction = direction / distance;
+
+        TargetRaycaster.TargetRay bddCylinder;
+        bddCylinder = new TargetRaycaster.TargetRay();
+        bddCylinder.Origin = start;
+        bddCylinder.Direction = direction;
+        bddCylinder.MaxDistance = distance;
+        return bddCylinder;
+    }
+
+    private void DispatchTargetsFound(PlayerNode5 node)
+    {
+        ShieldData stats = node.Stats;
+        int iD = node.ID;
+        stats.__nf48e941cfca1a2cfd3235ffa().Dispatch(ref iD);
+    }
+
+    private void HandleHit(PlayerNode5 node, HitPoint target)
+    {
+        TargetType targetType;
+        AudioView health = node.Health;
+        if (health.__n40a9190bf12b72eadee5f11f())
+        {
+            targetType = target.kge;
+
+            bool reportMiss = true;
+            if (LayerTargetMapper.hvk(targetType))
+            {
+                Rigidbody rigidbody = RigidbodyProvider.pvt(targetType, target.kgf);
+                if (rigidbody != null)
+                {
+                    int targetId = TargetResolver.GetValue(targetType, target.kgf);
+                    bool targetTeamMatch = TeamRelations.aani(targetType, targetId);
+                    bool ownerTeamMatch = TeamRelations.aani(TargetType.Player, health.__n6ea50a8090aff2708f4d059d());
+                    Quaternion rotation = Quaternion.LookRotation(target.kgh);
+                    if (!target.kgk && !target.kgi && !target.kgj)
+                    {
+                        reportMiss = false;
+                        CubeWorld entityDescriptor = ProjectileLookup.Get(targetType, target.kgf);
+                        Block block = CubeFaceHelper.GetCubeAtPosition(target.kgl.ojz, entityDescriptor);
+                        bool blockAlive = IsBlockAlive(block);
+                        DispatchCubeHit(target.kgg, rotation, blockAlive, target.kgi, targetType, node, targetTeamMatch, ownerTeamMatch);
+                    }
+                    else if (target.kgk)
+                    {
+                        HitInfo hitInfo = new HitInfo(node.Appearance.__nf3bdeaaec3e0cb08f4c35320(), targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        bool isOwned = true;
+                        MachineEntityNode2 machineNode;
+                        if (GetNodesDB().QueryNode<MachineEntityNode2>(target.kgf, out machineNode))
+                        {
+                            isOwned = machineNode.ownership.__nb8d3819a2853da9defb8063e();
+                        }
+                        if (HitBoxResolver.wau(TargetType.Player, target.kgf) && isOwned)
+                        {
+                            node.Effects.__nee14af92905a3c591083382e().Dispatch(ref hitInfo);
+                        }
+                    }
+                }
+            }
+            if (reportMiss)
+            {
+                Quaternion rotation2 = Quaternion.LookRotation(target.kgh);
+                DispatchHitWithoutBeam(ref target, rotation2, targetType, node);
+                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.afrt.itemDescriptor, target.kgg, target.kgh, true, target.kgi || target.kgj || target.kgk, DamageProfile.GetElapsedSeconds(), targetType);
+                fireMissCommand.Inject(shotState).Execute();
+            }
+        }
+    }
+
+    private bool IsBlockAlive(Block block)
+    {
+        return block != null && block.lns > 0;
+    }
+
+    private void DispatchCubeHit(Vector3 position, Quaternion rotation, bool blockAlive, bool dontUseCriticalHitMultiplier, TargetType targetType, PlayerNode5 node, bool targetTeamMatch, bool ownerTeamMatch)
+    {
+        HitInfo hitInfo = new HitInfo(targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, dontUseCriticalHitMultiplier, position, rotation, Vector3.up, blockAlive, targetTeamMatch, ownerTeamMatch, false, null, 0, true, false);
+        Crew effects = node.Effects;
+        switch (targetType)
+        {
+            case TargetType.Player:
+                if (blockAlive)
+                {
+                    effects.__n2eb80ea9811e4320f00e5176().Dispatch(ref hitInfo);
+                }
+                else
+                {
+                    effects.__n4736a012be60efb15c5563ae().Dispatch(ref hitInfo);
+                }
+                break;
+            case TargetType.TeamBase:
+            case TargetType.FusionTower:
+                effects.__n2072e969959b9fd5cdf8b640().Dispatch(ref hitInfo);
+                break;
+        }
+    }
+
+    private void DispatchHitWithoutBeam(ref HitPoint target, Quaternion rotation, TargetType targetType, PlayerNode5 node)
+    {
+        HitInfo hitInfo = new HitInfo(targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
+        Crew effects = node.Effects;
+        switch (targetType)
+        {
+            case TargetType.Player:
+                if (target.kgi || target.kgk || target.kgj)
+                {
+                    effects.__nd5f986b1df91907ac8dcbeb1().Dispatch(ref hitInfo);
+                }
+                break;
+            case TargetType.TeamBase:
+            case TargetType.FusionTower:
+                if (target.kgj)
+                {
+                    effects.__nd5f986b1df91907ac8dcbeb1().Dispatch(ref hitInfo);
+                }
+                break;
+            case TargetType.FusionShield:
+                effects.__n65e9cca3d5e2a1e27b18b664().Dispatch(ref hitInfo);
+                break;
+            case TargetType.Environment:
+                effects.__n55f233598dcceefd14f4be61().Dispatch(ref hitInfo);
+                break;
+        }
+    }
+
+    private FireMissCommand fireMissCommand;
+
+    private WeaponShotState shotState = new WeaponShotState();
+
+    private TargetHandlerRegistry projectileLookup;
+
+    private RigidbodyLocator rigidbodyProvider;
+
+    private TargetRegistry collisionFilter;
+
+    private TargetLinkIndex targetResolver;
+
+    private TargetingService teamRelations;
+
+    private CubeSpreader shotGateway;
+
+    private IPlayerValidator hitBoxResolver;
+
+    private CommandBuilder objectBuilder;
+
+    private FrameTimer damageProfile;
+
+    private Svelto.ECS.IEngineNodeDB nodesDb;
+}

@@ -1,0 +1,101 @@
+using System;
+
+internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
+{
+    private int _buildId;
+    private string _name;
+    private TargetingService mClanService;
+    private SessionData mUserService;
+
+    public TeamBattleViewBase() : base(false)
+    {
+        currentMode = bdl.Battle;
+    }
+
+    [Svelto.IoC.Inject]
+    internal TargetingService ClanService
+    {
+        get { return mClanService; }
+        set { mClanService = value; }
+    }
+
+    [Svelto.IoC.Inject]
+    internal SessionData UserService
+    {
+        get { return mUserService; }
+        set { mUserService = value; }
+    }
+
+    protected override bool ReadMinimizedPreference()
+    {
+        return false;
+    }
+
+    protected override void OnSocialReady()
+    {
+        base.OnSocialReady();
+
+        RequestClanInfo(OnClanInfoReceived);
+    }
+
+    protected string BuildBattleName()
+    {
+        return ObfuscatedStrings.GetString(1517065607) + _name;
+    }
+
+    protected string BuildTeamBattleName()
+    {
+        return BuildBattleName() + ObfuscatedStrings.GetString(1517134559) + _buildId;
+    }
+
+    protected ChatChannel FindBattleChannel()
+    {
+        foreach (ChatChannel channel in ChannelRegistry)
+        {
+            if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Battle)
+            {
+                return channel;
+            }
+        }
+        throw new Exception(ObfuscatedStrings.GetString(1517134546));
+    }
+
+    protected ChatChannel FindBattleTeamChannel()
+    {
+        foreach (ChatChannel channel in ChannelRegistry)
+        {
+            if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.BattleTeam)
+            {
+                return channel;
+            }
+        }
+        throw new Exception(ObfuscatedStrings.GetString(1517134513));
+    }
+
+    internal override void __n3e019f3698ceaf2fb2836120(ChatChannel channel)
+    {
+        SetClanEmblemVisibility(channel);
+        base.__n3e019f3698ceaf2fb2836120(channel);
+    }
+
+    private static void SetClanEmblemVisibility(ChatChannel channel)
+    {
+        if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Custom || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Public || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Clan)
+        {
+            channel.__n9ce3938fcb7414f8e6b56440(true);
+        }
+    }
+
+    private void LoadCurrentBuildThemeData()
+    {
+        _buildId = ClanService.aans();
+        EnsureChannel(BuildBattleName(), ChatColourKey.Battle, null);
+        EnsureChannel(BuildTeamBattleName(), ChatColourKey.BattleTeam, null);
+    }
+
+    private void UnloadCurrentBuildThemeData()
+    {
+        RemoveChannel(BuildBattleName(), ChatColourKey.Battle);
+        RemoveChannel(BuildTeamBattleName(), ChatColourKey.BattleTeam);
+    }
+}

@@ -1,0 +1,6 @@
+using Mothership.Garage.Thumbnail;
+
+internal sealed class ThumbnailRequest {
+    public string Id;
+    public ThumbnailType ThumbnailKind;
+}

@@ -1,0 +1,9 @@
+internal sealed class UIntWrapper
+{
+	public UIntWrapper(uint value)
+	{
+		this.Value = value;
+	}
+
+	public uint Value;
+}

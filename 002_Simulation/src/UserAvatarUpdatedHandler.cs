@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+using ExitGames.Client.Photon;
+
+using SocialServiceLayer.Photon;
+
+sealed class UserAvatarUpdatedHandler : WeakActionBroadcaster<TaggedEntry>, IEventListener, IEventHandler3<TaggedEntry>, IPhotonEventReceiver
+{
+    public override int GetEventCode()
+    {
+        return 14;
+    }
+
+    protected override void OnEvent(EventData eventData)
+    {
+        Dictionary<byte, object> parameters = eventData.Parameters;
+        string userName = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.UserName);
+        bool useCustomAvatar = ParameterDictionaryExtensions.GetParameter<bool>(parameters, SocialParameterCode.UseCustomAvatar);
+        int avatarId = ParameterDictionaryExtensions.GetParameter<int>(parameters, SocialParameterCode.AvatarId);
+
+        if (!SocialCache.Squad.HasMember(userName))
+        {
+            return;
+        }
+
+        LobbyPlayer member = SocialCache.Squad.GetMember(userName);
+        FeatureToggle avatarInfo = new FeatureToggle(useCustomAvatar, avatarId);
+        member.AvatarInfo = avatarInfo;
+
+        Broadcast(new TaggedEntry(userName, avatarInfo));
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Squad.Clone());
+    }
+}

@@ -1,0 +1,11 @@
+using Svelto.ECS;
+
+internal sealed class VehicleNode2:NodeWithID
+{
+    public CountdownTimer timer;
+    public SoundEventSet wheels;
+    public SoundSourceComponent soundSource;
+    public SoundPlaybackState damage;
+    public SoundFadeSettings fade;
+    public IntEventSender intSender;
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+sealed class ViewNode : NodeWithID
+{
+    public ViewComponent thumbnailResultComponent;
+}

@@ -1,0 +1,4 @@
+internal sealed class VisibilityState
+{
+	public bool IsEnabled = true;
+}

@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using Svelto.Context;
+using Svelto.DataStructures;
+using Svelto.ECS;
+using Svelto.IoC;
+using Svelto.Ticker;
+using UnityEngine;
+
+internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INodesEngine, IQueryableNodeEngine, IInjectionListener, INodeEngine<INode>, ITickable
+{
+	private bool isFiring;
+
+	private float fireStartTime;
+
+	private ItemDescriptor selectedItem;
+
+	private PlayerInput playerInput;
+
+	private FasterList<SpawnNode2> selectedNodes = new FasterList<SpawnNode2>(16);
+
+	private Dictionary<ItemDescriptor, Dictionary<int, SpawnNode2>> nodesByItem = new Dictionary<ItemDescriptor, Dictionary<int, SpawnNode2>>(5);
+
+	private IEngineNodeDB nodesDb;
+
+	private InventoryEvents inventoryEvents;
+
+	[Inject]
+	internal InventoryEvents Services
+	{
+		get { return inventoryEvents; }
+		set { inventoryEvents = value; }
+	}
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		Services.AddItemAddedListener(new Action<int, ItemDescriptor>(OnSelectedItemChanged));
+	}
+
+	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+	{
+		Services.RemoveItemAddedListener(new Action<int, ItemDescriptor>(OnSelectedItemChanged));
+	}
+
+	public Type[] AcceptedNodes()
+	{
+		return new Type[]
+		{
+			typeof(SpawnNode2), 
+			typeof(ProfileNode)
+		};
+	}
+
+	public void Add(INode obj)
+	{
+		if (obj is SpawnNode2)
+		{
+			var entityView = obj as SpawnNode2;
+			if (entityView.anag.__n89a90f37b6e967ef26a58ee2() && entityView.amzz.__n744baa13621727080230e58f() != ItemCategory.TeslaRam)
+			{
+				var itemDescriptor = entityView.amzy.itemDescriptor;
+				Dictionary<int, SpawnNode2> dictionary;
+				if (nodesByItem.TryGetValue(itemDescriptor, out dictionary) == false)
+				{
+					dictionary = new Dictionary<int, SpawnNode2>(16);
+					nodesByItem[itemDescriptor] = dictionary;
+				}
+
+				dictionary.Add(entityView.ID, entityView);
+
+				// we may have added this node after the selected item changed
+				if (itemDescriptor.Equals(selectedItem))
+					OnSelectedItemChanged(entityView.anag.__n271c675347e872f04ed1e144(), selectedItem);
+			}
+		}
+		else if (obj is ProfileNode)
+		{
+			var networkEntityView = obj as ProfileNode;
+			if (networkEntityView.ablf.ownedByMe)
+				playerInput = networkEntityView.abld;
+		}
+	}
+
+	public void Remove(INode obj)
+	{
+		if (obj is SpawnNode2)
+		{
+			var entityView = obj as SpawnNode2;
+			var itemDescriptor = entityView.amzy.itemDescriptor;
+			Dictionary<int, SpawnNode2> dictionary;
+			if (nodesByItem.TryGetValue(itemDescriptor, out dictionary))
+			{
+				dictionary.Remove(entityView.ID);
+				if (dictionary.Count == 0)
+					nodesByItem.Remove(itemDescriptor);
+			}
+		}
+		else if (obj is ProfileNode)
+		{
+			var networkEntityView = obj as ProfileNode;
+			if (networkEntityView.ablf.ownedByMe)
+				playerInput = null;
+		}
+	}
+
+	public void Tick(float unitTime)
+	{
+		var controlsInputData = playerInput;
+		for (var i = 0; i < selectedNodes.Count; i++)
+		{
+			var entityView = selectedNodes[i];
+			var fire = controlsInputData.fire1 > 0.0f;
+			UpdateAccuracy(entityView, fire, fireStartTime);
+			UpdateFiringState(fire);
+		}
+	}
+
+	private void UpdateFiringState(bool fire)
+	{
+		if (fire)
+		{
+			if (!isFiring)
+			{
+				fireStartTime = Time.timeSinceLevelLoad;
+				isFiring = true;
+			}
+		}
+		else
+			isFiring = false;
+	}
+
+	protected void UpdateAccuracy(SpawnNode2 node, bool firing, float startTime)
+	{
+		AimStats stats = node.anaa;
+		cbt accuracy = node.anab;
+		this.UpdateVelocities(node.anac, node.anad.T);
+		this.UpdateRepeatFiringModifier(stats, accuracy, node.anaf, firing, startTime);
+		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.__n644de152ef25070efda3e519());
+		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.__n271c675347e872f04ed1e144(), stats);
+		accuracy.totalAccuracy = stats.__nee1bb98c43643fa68a24c482() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.__n04360111997cb68751514cc6();
+		accuracy.crosshairAccuracyModifier = this.ComputeCrosshairModifier(stats, accuracy, movingInaccuracy);
+	}
+
+	private float ComputeCrosshairModifier(AimStats stats, cbt accuracy, float movingInaccuracy)
+	{
+		float total = stats.__n15535bd027ed9b2d8b4d3b31() + stats.__n04360111997cb68751514cc6() + movingInaccuracy;
+		if (total <= 0.0f)
+		{
+			return 0f;
+		}
+		float result = 0f;
+		result += accuracy.repeatFiringModifier * (stats.__n04360111997cb68751514cc6() / total);
+		result += accuracy.movementAccuracyModifier * (stats.__n15535bd027ed9b2d8b4d3b31() / total);
+		return result + movingInaccuracy / total;
+	}
+
+	private void OnSelectedItemChanged(int machineId, ItemDescriptor item)
+	{
+		selectedItem = item;
+		selectedNodes.Clear();
+		if (nodesByItem.ContainsKey(item))
+		{
+			var enumerator = nodesByItem[item].GetEnumerator();
+			while (enumerator.MoveNext())
+			{
+				selectedNodes.Add(enumerator.Current.Value);
+			}
+		}
+	}
+
+	private float GetMovingInaccuracy(int machineId, AimStats stats)
+	{
+		MachineNode2 machineNode;
+		if (this.GetNodesDb().QueryNode<MachineNode2>(machineId, out machineNode) && !machineNode.machine.__naae55da8a55bc9e9aae8ee6a())
+			return stats.__n1368e2230c6a27bf55979ad7();
+		return 0f;
+	}
+
+	private void UpdateRepeatFiringModifier(AimStats stats, cbt accuracy, IHealthSource source, bool firing, float startTime)
+	{
+		float elapsed = Time.timeSinceLevelLoad - source.__n0bc6c0f5d49495edc9847fe8();
+		if (firing || elapsed < stats.__n72eee413516e8bfe220e08e2())
+		{
+			if (accuracy.repeatFiringModifier < 1f && stats.__nf1516f96cf7f209d2199a978() > 0f)
+			{
+				accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + Time.deltaTime / stats.__nf1516f96cf7f209d2199a978());
+			}
+		}
+		else if (Time.timeSinceLevelLoad - startTime > stats.__nce1febedcf473f1615886e6a() && accuracy.repeatFiringModifier > 0f && stats.__n19bdacedb670f6e3813ab6af() > 0f)
+		{
+			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier - Time.deltaTime / stats.__n19bdacedb670f6e3813ab6af());
+		}
+		if (source.__n9a11d14640da19a3cabd94a5() && stats.__n04360111997cb68751514cc6() > 0f)
+		{
+			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.__n34cb8f96bc951f4e3122d2d5() / stats.__n04360111997cb68751514cc6());
+		}
+	}
+
+	private void UpdateMovementModifier(AimStats stats, cbt accuracy, Vector3 velocity, float rotationVelocity, bool shot)
+	{
+		float sqrMagnitude = velocity.sqrMagnitude;
+		float step = 0f;
+		bool increase = false;
+		if (sqrMagnitude > stats.__nc7afea0abd653a8505087576() * stats.__nc7afea0abd653a8505087576())
+		{
+			if (stats.__n05287f0264098711b086a38f() > 0f)
+			{
+				step = Mathf.Max(step, Time.deltaTime / stats.__n05287f0264098711b086a38f());
+				increase = true;
+			}
+			else
+			{
+				step = 0f;
+				increase = false;
+			}
+		}
+		else if (sqrMagnitude > stats.__ne58048192aa06f57b3dcd665() * stats.__ne58048192aa06f57b3dcd665() && stats.__n05287f0264098711b086a38f() > 0f)
+		{
+			float magnitude = velocity.magnitude;
+			float target = (magnitude - stats.__ne58048192aa06f57b3dcd665()) / (stats.__nc7afea0abd653a8505087576() - stats.__ne58048192aa06f57b3dcd665());
+			if (accuracy.movementAccuracyModifier < target)
+			{
+				step = Mathf.Max(step, Time.deltaTime / stats.__n05287f0264098711b086a38f());
+				increase = true;
+			}
+			else
+			{
+				step = 0f;
+				increase = false;
+			}
+		}
+		if (shot)
+		{
+			if (stats.__ned4dce04898dd96187b75cde() > 0f)
+			{
+				step = Mathf.Max(step, Time.deltaTime / stats.__ned4dce04898dd96187b75cde());
+				increase = true;
+			}
+		}
+		else if (rotationVelocity > stats.__ne12c6324b13a277eabe35b2b() * stats.__ne12c6324b13a277eabe35b2b() && stats.__ndffdda55214e0a97c23b18a6() > 0f)
+		{
+			step = Mathf.Max(step, Time.deltaTime / stats.__ndffdda55214e0a97c23b18a6());
+			increase = true;
+		}
+		if (increase)
+		{
+			accuracy.movementAccuracyModifier = Mathf.Clamp01(accuracy.movementAccuracyModifier + step);
+		}
+		else if (stats.__nf35d41f3022ade17ebecf731() > 0f)
+		{
+			accuracy.movementAccuracyModifier = Mathf.Clamp01(accuracy.movementAccuracyModifier - Time.deltaTime / stats.__nf35d41f3022ade17ebecf731());
+		}
+		else
+		{
+			accuracy.movementAccuracyModifier = 0f;
+		}
+	}
+
+	private void UpdateVelocities(dci velocities, Transform transform)
+	{
+		float inverseDelta = 1f / Time.deltaTime;
+		Vector3 positionDelta = transform.position - velocities.__n5deff823c4a2fef8bf0659c2();
+		velocities.__n8f894dc6794dbfb7cf8e07b8(transform.position);
+		Vector3 linearVelocity = positionDelta * inverseDelta;
+		velocities.__ne4c160affe67d7e249f906a1(velocities.__n936bb8738dd8146b07d7c4c4() * 0.5f + linearVelocity * 0.5f);
+		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.__n638b53dd039efbbc09f4fb9f();
+		velocities.__n2b4f335735a8af13db2eb32e(transform.rotation.eulerAngles);
+		for (int i = 0; i < 3; i++)
+		{
+			if (Mathf.Abs(rotationDelta[i]) > 180f)
+			{
+				rotationDelta[i] -= 360f * Mathf.Sign(rotationDelta[i]);
+			}
+		}
+		Vector3 angularVelocity = rotationDelta * inverseDelta;
+		velocities.__n3b48bce1a8f21953cd95e7c7(velocities.__n9f8a11b28140cc7956fbecc2() * 0.5f + angularVelocity * 0.5f);
+	}
+
+	private IEngineNodeDB GetNodesDb()
+	{
+		return nodesDb;
+	}
+
+	public IEngineNodeDB nodesDB
+	{
+		set { nodesDb = value; }
+	}
+}

@@ -1,0 +1,316 @@
+internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDestruction, Svelto.ECS.IEngine, Svelto.ECS.INodesEngine, Svelto.ECS.INodeEngine<Svelto.ECS.INode>
+{
+    public WeaponEffectsEngine() {
+        createAudioSource = CreateAudioSource;
+        createPlayerHit = () => ObjectPool.AddRecycleOnDisableForParticles(playerHitPrefab, true, true);
+        createEnvironmentHit = () => ObjectPool.AddRecycleOnDisableForParticles(environmentHitPrefab, true, true);
+        createTowerHit = () => ObjectPool.AddRecycleOnDisableForParticles(towerHitPrefab, true, true);
+        createGroundedHit = () => ObjectPool.AddRecycleOnDisableForParticles(groundedHitPrefab, true, true);
+    }
+
+    public WeaponEffectsEngine(ShotFiredObserver dispatcher) : this() {
+        shotFiredObserver = dispatcher;
+        shotFiredObserver.AddAction(new Svelto.Observer.ObserverAction<HitInfo>(OnShotFired));
+    }
+
+    void Svelto.Context.IWaitForFrameworkDestruction.OnFrameworkDestroyed() {
+        shotFiredObserver.RemoveAction(new Svelto.Observer.ObserverAction<HitInfo>(OnShotFired));
+    }
+
+    [Svelto.IoC.Inject]
+    internal GameObjectPool ObjectPool {
+        get { return objectPool; }
+        private set { objectPool = value; }
+    }
+
+    public System.Type[] AcceptedNodes() {
+        return new System.Type[] { typeof(cix), typeof(MachineStunNode) };
+    }
+
+    public void Add(Svelto.ECS.INode node) {
+        if (node is cix) {
+            var hasCannon = node as cix;
+
+            cannonsByItem[hasCannon.acbk.itemDescriptor] = hasCannon;
+            PreallocateEffects(hasCannon, (bool)hasCannon.acbc.__nd6f3b3ba886f9a60ba9ab0fd());
+            cannonsById.Add(hasCannon.ID, hasCannon);
+
+            var cannonShootingSound = hasCannon.acba;
+            cannonShootingSound.__n4736a012be60efb15c5563ae().subscribers += OnPlayerHit;
+            cannonShootingSound.__n55f233598dcceefd14f4be61().subscribers += OnEnvironmentHit;
+            cannonShootingSound.__n2072e969959b9fd5cdf8b640().subscribers += OnTowerHit;
+            cannonShootingSound.__n2eb80ea9811e4320f00e5176().subscribers += OnGroundedHit;
+
+            var hasFusionTower = hasCannon.acbb;
+            hasFusionTower.__n15f172843e861eea97aca56f().subscribers += RemoveEnvironmentEffect;
+            hasFusionTower.__n0d3dafa0efc207ab14347df0().subscribers += RemoveEnvironmentEffect;
+            hasFusionTower.__nd1137e59b581e5efbee61d69().subscribers += OnCargoOpened;
+            hasFusionTower.__n44491a10e7f84e27ac9057d6().subscribers += OnCargoClosed;
+
+            if (hasCannon.acaz.__nd667c9ae13a57f75ef794a59())
+                OnCargoOpened(hasCannon.acbb, hasCannon.ID);
+        }
+        else if (node is MachineStunNode) {
+            var bladeEffect = node as MachineStunNode;
+
+            bladeEffect.stunComponent.machineStunned.subscribers += OnMachineStunChanged;
+            bladeEffect.stunComponent.remoteMachineStunned.subscribers += OnMachineStunChanged;
+        }
+    }
+
+    public void Remove(Svelto.ECS.INode node) {
+        if (node is cix) {
+            var hasCannon = node as cix;
+
+            cannonsById.Remove(hasCannon.ID);
+
+            var shootingSound = hasCannon.acba;
+            shootingSound.__n4736a012be60efb15c5563ae().subscribers -= OnPlayerHit;
+            shootingSound.__n55f233598dcceefd14f4be61().subscribers -= OnEnvironmentHit;
+            shootingSound.__n2072e969959b9fd5cdf8b640().subscribers -= OnTowerHit;
+            shootingSound.__n2eb80ea9811e4320f00e5176().subscribers -= OnGroundedHit;
+
+            var hasFusionTower = hasCannon.acbb;
+            hasFusionTower.__n15f172843e861eea97aca56f().subscribers -= RemoveEnvironmentEffect;
+            hasFusionTower.__n0d3dafa0efc207ab14347df0().subscribers -= RemoveEnvironmentEffect;
+            hasFusionTower.__nd1137e59b581e5efbee61d69().subscribers -= OnCargoOpened;
+            hasFusionTower.__n44491a10e7f84e27ac9057d6().subscribers -= OnCargoClosed;
+        }
+        else if (node is MachineStunNode) {
+            var bladeEffect = node as MachineStunNode;
+
+            bladeEffect.stunComponent.machineStunned.subscribers -= OnMachineStunChanged;
+            bladeEffect.stunComponent.remoteMachineStunned.subscribers -= OnMachineStunChanged;
+        }
+    }
+
+    void OnShotFired(ref HitInfo hit)
+    {
+        var itemDescriptor = hit.Item;
+        
+        if (cannonsByItem.ContainsKey(itemDescriptor))
+        {
+            switch (hit.TargetKind)
+            {
+                // Player Target
+                case Simulation.Hardware.Weapons.TargetType.Player:
+                    if (hit.IsGrounded)
+                        OnGroundedHit(null, hit);
+                    else
+                        OnPlayerHit(null, hit);
+                    break;
+                // Environment Target
+                case Simulation.Hardware.Weapons.TargetType.Environment:
+                    OnEnvironmentHit(null, hit);
+                    break;
+                // Team Base Target
+                case Simulation.Hardware.Weapons.TargetType.TeamBase:
+                // Fusion Tower Target
+                case Simulation.Hardware.Weapons.TargetType.FusionTower:
+                    OnTowerHit(null, hit);
+                    break;
+            }
+        }
+    }
+
+    void PreallocateEffects(cix cannon, bool useDamagedVariant) {
+        GameModeType gameMode = PlatformInfo.GetGameMode();
+        if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked || gameMode == GameModeType.TeamDeathMatch) {
+            towerHitPrefab = useDamagedVariant ? cannon.acbg.__n31df4a3b487494439f19a15e() : cannon.acbg.__n094b9b1a56a1447f1e5703db();
+
+            ObjectPool.Preallocate(towerHitPrefab.name, 1, createTowerHit);
+        }
+
+        playerHitPrefab = useDamagedVariant ? cannon.acbf.__n31df4a3b487494439f19a15e() : cannon.acbf.__n094b9b1a56a1447f1e5703db();
+
+        environmentHitPrefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
+        groundedHitPrefab = useDamagedVariant ? cannon.acbh.__n31df4a3b487494439f19a15e() : cannon.acbh.__n094b9b1a56a1447f1e5703db();
+
+        ObjectPool.Preallocate(playerHitPrefab.name, 1, createPlayerHit);
+        ObjectPool.Preallocate(environmentHitPrefab.name, 1, createEnvironmentHit);
+        ObjectPool.Preallocate(groundedHitPrefab.name, 1, createGroundedHit);
+    }
+
+    void OnPlayerHit(Crew sender, HitInfo hit) {
+        var cannon = cannonsByItem[hit.Item];
+
+        var childStatus = hit.HasDamage;
+
+        var vfx = UsePlayerHitEffect(childStatus ? cannon.acbf.__n31df4a3b487494439f19a15e() : cannon.acbf.__n094b9b1a56a1447f1e5703db());
+
+        ShowEffect(vfx, hit.Position, hit.Direction);
+
+        if ((bool)cannon.acbc.__n89a90f37b6e967ef26a58ee2())
+            PlaySoundAt(cannon.acbf.__n11fa7d98509a3c647575a198(), hit.Position);
+        else if (childStatus && hit.IsCritical)
+            PlaySoundAt(cannon.acbf.__nfed1799f890e5794ce662ef1(), hit.Position);
+        else
+            PlaySoundAt(cannon.acbf.__n1fb38c31b7110ae87f858437(), hit.Position);
+    }
+
+    void OnEnvironmentHit(Crew sender, HitInfo hit) {
+        var cannon = cannonsById[hit.Index];
+
+        if (!activeEnvironmentEffects.ContainsKey(hit.Index))
+        {
+            var prefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
+
+            activeEnvironmentEffects[hit.Index] = UseEnvironmentHitEffect(prefab);
+            activeEnvironmentEffects[hit.Index].SetActive(true);
+        }
+
+        activeEnvironmentEffects[hit.Index].transform.position = hit.Position;
+        activeEnvironmentEffects[hit.Index].transform.parent = cannon.acbd.T;
+        PlaySoundAt(cannon.acbe.__n11fa7d98509a3c647575a198(), hit.Position);
+    }
+
+    void OnTowerHit(Crew sender, HitInfo hit) {
+        var cannon = cannonsByItem[hit.Item];
+
+        var hasDamage = hit.HasDamage;
+
+        var effect = UseTowerHitEffect(hasDamage ? cannon.acbg.__n31df4a3b487494439f19a15e() : cannon.acbg.__n094b9b1a56a1447f1e5703db());
+
+        ShowEffect(effect, hit.Position, hit.Direction);
+        PlaySoundAt(cannon.acbe.__n11fa7d98509a3c647575a198(), hit.Position);
+    }
+
+    void OnGroundedHit(Crew sender, HitInfo hit) {
+        var cannon = cannonsByItem[hit.Item];
+
+        var hasDamage = hit.HasDamage;
+
+        var effect = UseGroundedHitEffect(hasDamage ? cannon.acbh.__n31df4a3b487494439f19a15e() : cannon.acbh.__n094b9b1a56a1447f1e5703db());
+
+        ShowEffect(effect, hit.Position, hit.Direction);
+
+        if (hit.IsPenetrating)
+            PlaySoundAt(cannon.acbh.__n11fa7d98509a3c647575a198(), hit.Position);
+        else
+            PlaySoundAt(cannon.acbh.__nfed1799f890e5794ce662ef1(), hit.Position);
+    }
+
+    void OnCargoOpened(Cargo cargo, int id) {
+        var cannon = cannonsById[id];
+        PlayCargoAnimation(cargo, id, cargo.__nd171d02a454419f5787ffec6(), true);
+
+        Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+        Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+        Fabric.EventManager.Instance.PostEvent(cargo.__n0bb15136a545c295ce4a8cd9(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+
+        cargo.__n4afede430cfd3029f9284756(true);
+    }
+
+    void OnCargoClosed(Cargo cargo, int id) {
+        if (cargo.__nd2890f042951e838e5861cd8())
+        {
+            var cannon = cannonsById[id];
+            
+            PlayCargoAnimation(cargo, id, cargo.__nd171d02a454419f5787ffec6(), false);
+
+            Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+            Fabric.EventManager.Instance.PostEvent(cargo.__n0bb15136a545c295ce4a8cd9(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+            Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+
+            cargo.__n4afede430cfd3029f9284756(false);
+        }
+    }
+
+    void OnMachineStunChanged(Simulation.IMachineStunComponent stunComponent, int machineId)
+    {
+        foreach (var cannon in cannonsById)
+        {
+            if (cannon.Value.acbc.__n271c675347e872f04ed1e144() == machineId)
+            {
+                cannon.Value.acbl.teslaBladesParentGameObject.SetActive(!stunComponent.stunned);
+            }
+        }
+    }
+
+    void PlayCargoAnimation(Cargo cargo, int id, UnityEngine.Animation animation, bool forward)
+    {
+        UnityEngine.AnimationState state = animation[ObfuscatedStrings.GetString(1517137046)];
+
+        if (animation.isPlaying)
+            state.speed = forward ? 1 : -1;
+        else
+        {
+            state.speed = forward ? 1 : -1;
+            state.time = forward ? 0 : animation[ObfuscatedStrings.GetString(1517137046)].length;
+
+            animation.Play();
+        }
+    }
+
+    void RemoveEnvironmentEffect(Cargo cargo, int id)
+    {
+        if (activeEnvironmentEffects.ContainsKey(id))
+        {
+            var vfx = activeEnvironmentEffects[id];
+            activeEnvironmentEffects.Remove(id);
+            vfx.SetActive(false);
+        }
+    }
+
+    static void ShowEffect(UnityEngine.GameObject effect, UnityEngine.Vector3 position, UnityEngine.Vector3 direction) {
+        if (effect != null) {
+            effect.transform.position = position;
+            effect.transform.LookAt(effect.transform.position + direction);
+            effect.SetActive(true);
+        }
+    }
+
+    UnityEngine.GameObject UsePlayerHitEffect(UnityEngine.GameObject prefab)
+    {
+        playerHitPrefab = prefab;
+        return ObjectPool.Use(playerHitPrefab.name, createPlayerHit);
+    }
+
+    UnityEngine.GameObject UseEnvironmentHitEffect(UnityEngine.GameObject prefab) {
+        environmentHitPrefab = prefab;
+        return ObjectPool.Use(environmentHitPrefab.name, createEnvironmentHit);
+    }
+
+    UnityEngine.GameObject UseTowerHitEffect(UnityEngine.GameObject prefab)
+    {
+        towerHitPrefab = prefab;
+        return ObjectPool.Use(towerHitPrefab.name, createTowerHit);
+    }
+
+    UnityEngine.GameObject UseGroundedHitEffect(UnityEngine.GameObject prefab)
+    {
+        groundedHitPrefab = prefab;
+        return ObjectPool.Use(groundedHitPrefab.name, createGroundedHit);
+    }
+
+    UnityEngine.GameObject CreateAudioSource() {
+        return ObjectPool.AddRecycleOnDisableForAudio();
+    }
+
+    void PlaySoundAt(string eventName, UnityEngine.Vector3 position)
+    {
+        UnityEngine.GameObject audioSource = ObjectPool.Use(1, createAudioSource);
+        audioSource.SetActive(true);
+        audioSource.transform.position = position;
+        Fabric.EventManager.Instance.PostEvent(eventName, Fabric.EventAction.PlaySound, null, audioSource);
+    }
+
+    private readonly System.Func<UnityEngine.GameObject> createAudioSource;
+    private readonly System.Func<UnityEngine.GameObject> createPlayerHit;
+    private readonly System.Func<UnityEngine.GameObject> createEnvironmentHit;
+    private readonly System.Func<UnityEngine.GameObject> createTowerHit;
+    private readonly System.Func<UnityEngine.GameObject> createGroundedHit;
+
+    private UnityEngine.GameObject playerHitPrefab;
+    private UnityEngine.GameObject environmentHitPrefab;
+    private UnityEngine.GameObject towerHitPrefab;
+    private UnityEngine.GameObject groundedHitPrefab;
+    
+    private ShotFiredObserver shotFiredObserver;
+
+    private GameObjectPool objectPool;
+
+    private System.Collections.Generic.Dictionary<int, UnityEngine.GameObject> activeEnvironmentEffects = new System.Collections.Generic.Dictionary<int, UnityEngine.GameObject>();
+    private System.Collections.Generic.Dictionary<int, cix> cannonsById = new System.Collections.Generic.Dictionary<int, cix>();
+    private System.Collections.Generic.Dictionary<ItemDescriptor, cix> cannonsByItem = new System.Collections.Generic.Dictionary<ItemDescriptor, cix>();
+}

@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using Mothership;
+using Simulation;
+using Simulation.Hardware.Weapons;
+using UnityEngine;
+using Svelto.ECS;
+using Svelto.IoC;
+using Svelto.Observer;
+using Svelto.Context;
+
+/// <summary>
+/// Engine that handles graphical effects for death events.
+/// </summary>
+sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INodesEngine, INodeEngine<INode>
+{
+    [Inject]
+    internal GameObjectPool Pool { get; private set; }
+
+    readonly System.Func<GameObject> audioEffect;
+    readonly System.Func<GameObject> burningEffect;
+    readonly System.Func<GameObject> warpEffect;
+    readonly System.Func<GameObject> blastingEffect;
+    readonly System.Func<GameObject> structureExplosion;
+    readonly System.Func<GameObject> damageEffect;
+    readonly System.Func<GameObject> fusionShieldEffect;
+    readonly System.Func<GameObject> bloodEffect;
+
+    GameObject burningEffectPrefab;
+    GameObject warpEffectPrefab;
+    GameObject blastingEffectPrefab;
+    GameObject explosionPrefab;
+    GameObject damageEffectPrefab;
+    GameObject fusionShieldDamageEffectPrefab;
+    GameObject bloodEffectPrefab;
+
+    ShotFiredObserver _observer;
+
+    Dictionary<ItemDescriptor, ctc> _nodes = new Dictionary<ItemDescriptor, ctc>();
+
+    public WeaponEffectsEngine2()
+    {
+        audioEffect = () => Pool.AddRecycleOnDisableForAudio();
+        structureExplosion = () => Pool.AddRecycleOnDisableForParticles(explosionPrefab, true, true);
+        burningEffect = () => Pool.AddRecycleOnDisableForParticles(burningEffectPrefab, true, true);
+        warpEffect = () => Pool.AddRecycleOnDisableForParticles(warpEffectPrefab, true, true);
+        blastingEffect = () => Pool.AddRecycleOnDisableForParticles(blastingEffectPrefab, true, true);
+        damageEffect = () => Pool.AddRecycleOnDisableForParticles(damageEffectPrefab, true, true);
+        fusionShieldEffect = () => Pool.AddRecycleOnDisableForParticles(fusionShieldDamageEffectPrefab, true, true);
+        bloodEffect = () => Pool.AddRecycleOnDisableForParticles(bloodEffectPrefab, true, true);
+    }
+
+    public WeaponEffectsEngine2(ShotFiredObserver observer) : this ()
+    {
+        _observer = observer;
+        _observer.AddAction(HandleDeath);
+    }
+
+    void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        _observer.RemoveAction(HandleDeath);
+    }
+
+    void HandleDeath(ref HitInfo data)
+    {
+        var key = data.Item;
+        if (_nodes.ContainsKey(key))
+        {
+            switch (data.TargetKind)
+            {
+                case TargetType.Player:
+                    if (data.HasImpact)
+                    {
+                        SpawnBlastingDeath(null, data);
+                    }
+                    else if (data.IsGrounded)
+                    {
+                        SpawnWarpInDeath(null, data);
+                    }
+                    else
+                    {
+                        SpawnBurningDeath(null, data);
+                    }
+                    break;
+                case TargetType.Environment:
+                    SpawnStructureDeath(null, data);
+                    break;
+                case TargetType.FusionShield:
+                    SpawnFusionShieldDeath(null, data);
+                    break;
+                case TargetType.TeamBase:
+                case TargetType.FusionTower:
+                    SpawnTowerOrBaseDeath(null, data);
+                    break;
+            }
+        }
+    }
+
+    public System.Type[] AcceptedNodes()
+    {
+        return new[] { typeof(ctc) };
+    }
+
+    public void Add(INode node)
+    {
+        var onDeathNode = node as ctc;
+
+        _nodes[onDeathNode.aexj.itemDescriptor] = onDeathNode;
+
+        var isBlue = onDeathNode.aexh.__nd6f3b3ba886f9a60ba9ab0fd();
+
+        PrepareObjectPoolFor(onDeathNode, isBlue);
+
+        if (onDeathNode.aexh.__n89a90f37b6e967ef26a58ee2() || onDeathNode.aexh.__n81487d3761a6f530519c35fa())
+        {
+            var eventSender = onDeathNode.aexi;
+
+            eventSender.__n4736a012be60efb15c5563ae().subscribers += SpawnBurningDeath;
+            eventSender.__n2eb80ea9811e4320f00e5176().subscribers += SpawnWarpInDeath;
+            eventSender.__nd5f986b1df91907ac8dcbeb1().subscribers += SpawnBlastingDeath;
+            eventSender.__n55f233598dcceefd14f4be61().subscribers += SpawnStructureDeath;
+            eventSender.__n2072e969959b9fd5cdf8b640().subscribers += SpawnTowerOrBaseDeath;
+            eventSender.__n65e9cca3d5e2a1e27b18b664().subscribers += SpawnFusionShieldDeath;
+        }
+    }
+
+    public void Remove(INode node)
+    {
+        var onDeathNode = node as ctc;
+
+        if (onDeathNode.aexh.__n89a90f37b6e967ef26a58ee2() || onDeathNode.aexh.__n81487d3761a6f530519c35fa())
+        {
+            var eventSender = onDeathNode.aexi;
+
+            eventSender.__n4736a012be60efb15c5563ae().subscribers -= SpawnBurningDeath;
+            eventSender.__n2eb80ea9811e4320f00e5176().subscribers -= SpawnWarpInDeath;
+            eventSender.__nd5f986b1df91907ac8dcbeb1().subscribers -= SpawnBlastingDeath;
+            eventSender.__n55f233598dcceefd14f4be61().subscribers -= SpawnStructureDeath;
+            eventSender.__n2072e969959b9fd5cdf8b640().subscribers -= SpawnTowerOrBaseDeath;
+            eventSender.__n65e9cca3d5e2a1e27b18b664().subscribers -= SpawnFusionShieldDeath;
+        }
+    }
+
+    void PrepareObjectPoolFor(ctc node, bool isBlue)
+    {
+        var mode = PlatformInfo.GetGameMode();
+
+        if (mode == GameModeType.FREE_MODE || mode == GameModeType.Ranked)
+        {
+            damageEffectPrefab = isBlue ? node.aexo.__n31df4a3b487494439f19a15e() : node.aexo.__n094b9b1a56a1447f1e5703db();
+
+            Pool.Preallocate(damageEffectPrefab.name, 2, damageEffect);
+        }
+
+        if (isBlue)
+        {
+            burningEffectPrefab = node.aexk.__n31df4a3b487494439f19a15e();
+            warpEffectPrefab = node.aexl.__n31df4a3b487494439f19a15e();
+            fusionShieldDamageEffectPrefab = node.aexp.__n31df4a3b487494439f19a15e();
+            bloodEffectPrefab = node.aexq.__n31df4a3b487494439f19a15e();
+        }
+        else
+        {
+            burningEffectPrefab = node.aexk.__n094b9b1a56a1447f1e5703db();
+            warpEffectPrefab = node.aexl.__n094b9b1a56a1447f1e5703db();
+            fusionShieldDamageEffectPrefab = node.aexp.__n094b9b1a56a1447f1e5703db();
+            bloodEffectPrefab = node.aexq.__n094b9b1a56a1447f1e5703db();
+        }
+
+        explosionPrefab = node.aexn.__n094b9b1a56a1447f1e5703db();
+        blastingEffectPrefab = node.aexm.__n094b9b1a56a1447f1e5703db();
+
+        Pool.Preallocate(burningEffectPrefab.name, 20, burningEffect);
+        Pool.Preallocate(warpEffectPrefab.name, 20, warpEffect);
+        Pool.Preallocate(fusionShieldDamageEffectPrefab.name, 20, fusionShieldEffect);
+        Pool.Preallocate(explosionPrefab.name, 20, structureExplosion);
+        Pool.Preallocate(blastingEffectPrefab.name, 20, blastingEffect);
+        Pool.Preallocate(bloodEffectPrefab.name, 20, bloodEffect);
+
+        Pool.Preallocate(1, 20, audioEffect);
+    }
+
+    void SpawnBlastingDeath(Crew sender, HitInfo data)
+    {
+        var node = _nodes[data.Item];
+
+        var go = node.aexm.__n094b9b1a56a1447f1e5703db();
+        var blood = node.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var go1 = UseBlastingEffect(go);
+        var go2 = UseBloodEffect(blood);
+
+        PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
+
+        if (data.IsVisible) SpawnDeathAudio(node.aexm.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+    }
+
+    void SpawnStructureDeath(Crew sender, HitInfo data)
+    {
+        var node = _nodes[data.Item];
+        var hasDamage = data.HasDamage;
+
+        var useExplosion = node.aexn.__n094b9b1a56a1447f1e5703db();
+        var blood = hasDamage
+            ? node.aexq.__n31df4a3b487494439f19a15e()
+            : node.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var go1 = UseStructureExplosion(useExplosion);
+        var go2 = UseBloodEffect(blood);
+
+        PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
+
+        if (data.IsVisible) SpawnDeathAudio(node.aexn.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+    }
+
+    void SpawnFusionShieldDeath(Crew sender, HitInfo data)
+    {
+        var components = _nodes[data.Item];
+        var hasDamage = data.HasDamage;
+
+        var shieldEffect = hasDamage
+            ? components.aexp.__n31df4a3b487494439f19a15e()
+            : components.aexp.__n094b9b1a56a1447f1e5703db();
+
+        var blood = hasDamage
+            ? components.aexq.__n31df4a3b487494439f19a15e()
+            : components.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var go1 = UseFusionShieldEffect(shieldEffect);
+        var go2 = UseBloodEffect(blood);
+
+        PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
+
+        if (data.IsVisible) SpawnDeathAudio(components.aexp.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+    }
+
+    void SpawnTowerOrBaseDeath(Crew sender, HitInfo data)
+    {
+        var node = _nodes[data.Item];
+        var hasDamage = data.HasDamage;
+
+        var useExplosion = hasDamage
+            ? node.aexo.__n31df4a3b487494439f19a15e()
+            : node.aexo.__n094b9b1a56a1447f1e5703db();
+
+        var blood = hasDamage
+            ? node.aexq.__n31df4a3b487494439f19a15e()
+            : node.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var go1 = UseDamageEffect(useExplosion);
+        var go2 = UseBloodEffect(blood);
+
+        PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
+    }
+
+    void SpawnWarpInDeath(Crew sender, HitInfo data)
+    {
+        var node = _nodes[data.Item];
+        var hasDamage = data.HasDamage;
+
+        var warpChargeEffect = hasDamage
+            ? node.aexl.__n31df4a3b487494439f19a15e()
+            : node.aexl.__n094b9b1a56a1447f1e5703db();
+
+        var blood = hasDamage
+            ? node.aexq.__n31df4a3b487494439f19a15e()
+            : node.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var gameObject = UseWarpEffect(warpChargeEffect);
+        var go = UseBloodEffect(blood);
+
+        PositionAndActivateTwoGameObjects(gameObject, go, data.Position, data.Rotation);
+
+        if (data.IsVisible)
+        {
+            var audioEvent = hasDamage && data.IsCritical
+                ? node.aexl.__nfed1799f890e5794ce662ef1()
+                : node.aexl.__n11fa7d98509a3c647575a198();
+
+            SpawnDeathAudio(audioEvent, data.Position);
+        }
+    }
+
+    void SpawnBurningDeath(Crew sender, HitInfo data)
+    {
+        var node = _nodes[data.Item];
+        var hasDamage = data.HasDamage;
+
+        var go1 = hasDamage
+            ? node.aexk.__n31df4a3b487494439f19a15e()
+            : node.aexk.__n094b9b1a56a1447f1e5703db();
+
+        var go2 = hasDamage
+            ? node.aexq.__n31df4a3b487494439f19a15e()
+            : node.aexq.__n094b9b1a56a1447f1e5703db();
+
+        var burning = UseBurningEffect(go1);
+        var go = UseBloodEffect(go2);
+
+        PositionAndActivateTwoGameObjects(burning, go, data.Position, data.Rotation);
+
+        if (data.IsVisible)
+        {
+            if (data.IsPenetrating)
+                SpawnDeathAudio(node.aexk.__n11fa7d98509a3c647575a198(), data.Position);
+            else if (hasDamage && data.IsCritical)
+                SpawnDeathAudio(node.aexk.__nfed1799f890e5794ce662ef1(), data.Position);
+            else
+                SpawnDeathAudio(node.aexk.__n1fb38c31b7110ae87f858437(), data.Position);
+        }
+    }
+
+    void SpawnDeathAudio(string audioEvent, Vector3 position)
+    {
+        if (!string.IsNullOrEmpty(audioEvent))
+        {
+            var go = Pool.Use(1, audioEffect);
+
+            go.SetActive(true);
+            go.transform.position = position;
+
+            Fabric.EventManager.Instance.PostEvent(audioEvent, Fabric.EventAction.PlaySound, null, go);
+        }
+    }
+
+    void PositionAndActivateTwoGameObjects(GameObject go, GameObject go2, Vector3 position, Quaternion rotation)
+    {
+        if (go != null)
+        {
+            go.SetActive(true);
+            go.transform.position = position;
+            go.transform.rotation = rotation;
+        }
+
+        if (go2 != null)
+        {
+            go2.SetActive(true);
+            go2.transform.position = position;
+            go2.transform.rotation = rotation;
+        }
+    }
+
+    GameObject UseWarpEffect(GameObject prefab)
+    {
+        warpEffectPrefab = prefab;
+
+        return Pool.Use(warpEffectPrefab.name, warpEffect);
+    }
+
+    GameObject UseBurningEffect(GameObject prefab)
+    {
+        burningEffectPrefab = prefab;
+
+        return Pool.Use(burningEffectPrefab.name, burningEffect);
+    }
+
+    GameObject UseStructureExplosion(GameObject prefab)
+    {
+        explosionPrefab = prefab;
+
+        return Pool.Use(explosionPrefab.name, structureExplosion);
+    }
+
+    GameObject UseBlastingEffect(GameObject prefab)
+    {
+        blastingEffectPrefab = prefab;
+
+        return Pool.Use(blastingEffectPrefab.name, blastingEffect);
+    }
+
+    GameObject UseDamageEffect(GameObject prefab)
+    {
+        damageEffectPrefab = prefab;
+
+        return Pool.Use(damageEffectPrefab.name, damageEffect);
+    }
+
+    GameObject UseFusionShieldEffect(GameObject prefab)
+    {
+        fusionShieldDamageEffectPrefab = prefab;
+
+        return Pool.Use(fusionShieldDamageEffectPrefab.name, fusionShieldEffect);
+    }
+
+    GameObject UseBloodEffect(GameObject prefab)
+    {
+        bloodEffectPrefab = prefab;
+
+        return Pool.Use(bloodEffectPrefab.name, bloodEffect);
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Single getter that returns TargetSearchSettings as its output.
+ */
+using Svelto.ECS;
+
+interface WeaponStatsData2
+{
+    TargetSearchSettings GetOutput();
+}

@@ -1,0 +1,125 @@
+using Svelto.ECS;
+
+internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodesEngine, IQueryableNodeEngine, INodeEngine<INode>
+{
+    IEngineNodeDB _enginesNodeDB;
+
+    public WeaponStatsSyncEngine()
+    {
+    }
+
+    public IEngineNodeDB GetNodeDatabase()
+    {
+        return _enginesNodeDB;
+    }
+
+    public IEngineNodeDB nodesDB 
+    {
+		set { _enginesNodeDB = value; }
+    }
+
+    public System.Type[] AcceptedNodes()
+    {
+        return new System.Type[] { typeof(CharacterNode) };
+    }
+
+    public void Add(INode node)
+    {
+        CharacterNode enginesEntity = node as CharacterNode;
+
+        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(enginesEntity.weaponPrefab.itemDescriptor)];
+
+        SetStatsData(enginesEntity, statsData);
+    }
+
+    public void Remove(INode node)
+    {
+    }
+
+    private void SetStatsData(CharacterNode enginesNode, WeaponStatsData statsData)
+    {
+        ItemDescriptor itemDescriptor = enginesNode.weaponPrefab.itemDescriptor;
+
+        SetWeaponStats(enginesNode, statsData);
+
+        AttachmentData resourceStatsComponent = enginesNode.resourceStatsComponent;
+        SetResourceStats(resourceStatsComponent, statsData);
+
+        ActorStats fireInterval = enginesNode.fireIntervalStateComponent;
+        SetInstantCalls(fireInterval, statsData, itemDescriptor);
+
+        enginesNode.smartRotationComponent.SetSmartRotationCooldown(statsData.smartRotationCooldown);
+        enginesNode.smartRotationComponent.SetSmartRotationExtraCooldownTime(statsData.smartRotationExtraCooldownTime);
+        enginesNode.smartRotationComponent.SetSmartRotationMaxStacks(statsData.smartRotationMaxStacks);
+    }
+
+    private void SetWeaponStats(CharacterNode enginesNode, WeaponStatsData statsData)
+    {
+        AimStats statDependentMovementInaccuracy = enginesNode.statDependentInaccuracy;
+        ProjectileStats projectileStats = enginesNode.projectileStatsComponent;
+        AudioComponent4 maxRange = enginesNode.maxRangeComponent;
+        DamageStats damageInflictor = enginesNode.projectileDamageInflictorComponent;
+
+        SetInaccuracyStats(statDependentMovementInaccuracy, statsData);
+        SetProjectileStats(projectileStats, statsData);
+        SetMaxRangeStats(maxRange, statsData);
+        SetDamageStats(damageInflictor, statsData);
+    }
+
+    private void SetInaccuracyStats(
+        AimStats stats, 
+        WeaponStatsData statsData)
+    {
+        stats.SetBaseInaccuracy(statsData.baseInaccuracy);
+        stats.SetBaseAirInaccuracy(statsData.baseAirIncaauracy);
+        stats.SetMovementInaccuracy(statsData.movementInaccuracy);
+        stats.SetMovementMaxThresholdSpeed(statsData.movementMaxThresholdSpeed);
+        stats.SetGunRotationThresholdSlow(statsData.gunRotationThresholdSlow);
+        stats.SetMovementInaccuracyDecayTime(statsData.movementInaccuracyDecayTime);
+        stats.SetSlowRotationInaccuracyDecayTime(statsData.slowRotationInaccuracyDecayTime);
+        stats.SetQuickRotationInaccuracyDecayTime(statsData.quickRotationInaccuracyDecayTime);
+        stats.SetMovementInaccuracyRecoveryTime(statsData.movementInaccuracyRecoveryTime);
+        stats.SetRepeatFireInaccuracyTotalDegrees(statsData.repeatFireInaccuracyTotalDegrees);
+        stats.SetRepeatFireInaccuracyDecayTime(statsData.repeatFireInaccuracyDecayTime);
+        stats.SetRepeatFireInaccuracyRecoveryTime(statsData.repeatFireInaccuracyRecoveryTime);
+        stats.SetFireInstantAccuracyDecayDegrees(statsData.fireInstantAccuracyDecayDegrees);
+        stats.SetAccuracyNonRecoverTime(statsData.accuracyNonRecoverTime);
+        stats.SetAccuracyDecayTime(statsData.accuracyDecayTime);
+    }
+
+    private void SetProjectileStats(ProjectileStats stats, WeaponStatsData statsData)
+    {
+        stats.SetProjectileSpeed(statsData.projectileSpeed);
+    }
+
+    private void SetMaxRangeStats(AudioComponent4 stats, WeaponStatsData statsData)
+    {
+        stats.maxRange = statsData.projectileRange;
+    }
+
+    private void SetDamageStats(DamageStats stats, WeaponStatsData statsData)
+    {
+        stats.SetDamageInflicted(statsData.damageInflicted);
+        stats.SetProtoniumDamageScale(statsData.protoniumDamageScale);
+        stats.SetBaseProtoniumDamageScale(statsData.protoniumDamageScale);
+        stats.SetShieldDamageScale(statsData.shieldDamageScale);
+        stats.SetDamageMultiplier(1f);
+        stats.SetDamageBoost(1f);
+    }
+
+    private void SetResourceStats(AttachmentData stats, WeaponStatsData statsData)
+    {
+        stats.SetManaCost(statsData.manaCost);
+    }
+
+    private void SetInstantCalls(
+        ActorStats fireInterval, 
+        WeaponStatsData statsData, 
+        ItemDescriptor itemDescriptor)
+    {
+        fireInterval.SetCooldownBetweenShots(statsData.cooldownBetweenShots);
+        fireInterval.SetGroupFireScales(statsData.groupFireScales);
+
+        fireInterval.ItemDescriptorObservable().Dispatch(ref itemDescriptor);
+    }
+}

@@ -1,0 +1,385 @@
+using System;
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+using Svelto.DataStructures;
+using Svelto.ECS;
+using Svelto.IoC;
+using Svelto.Observer;
+using UnityEngine;
+
+internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInjectionListener
+{
+#pragma warning disable 0169
+
+    Dictionary<int, SpawnNode> spawnNodes = new Dictionary<int, SpawnNode>(50);
+
+    FasterList<HitPoint> enemyHits = new FasterList<HitPoint>(20);
+
+    public FasterList<Vector3> HitPoints = new FasterList<Vector3>(20);
+
+    public FasterList<Vector3> HitNormals = new FasterList<Vector3>(20);
+
+    public FasterList<bool> HitFlags = new FasterList<bool>(20);
+
+    public FasterList<bool> HitVisible = new FasterList<bool>(20);
+
+    public FasterList<TargetType> HitTargetTypes = new FasterList<TargetType>(20);
+
+    bool secondaryEffectPlayed;
+
+    SendMultipleFireMissesCommand sendMissesCommand;
+
+    HashSet<int> hitTargets = new HashSet<int>();
+
+    TargetRegistry targetIdResolver;
+
+    TargetLinkIndex targetIdMapper;
+
+    TargetingService teamChecker;
+
+    TargetHandlerRegistry itemCatalog;
+
+    CommandBuilder commandBuilder;
+
+    FrameTimer statsProvider;
+
+    ShipBlueprint blueprint = new ShipBlueprint();
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        sendMissesCommand = this.CommandBuilder.Build<SendMultipleFireMissesCommand>();
+    }
+
+    [Inject]
+    internal TargetRegistry TargetIdResolver
+    {
+        private get { return targetIdResolver; }
+
+        set { targetIdResolver = value; }
+    }
+
+    [Inject]
+    internal TargetLinkIndex TargetIdMapper
+    {
+        private get { return targetIdMapper; }
+
+        set { targetIdMapper = value; }
+    }
+
+    [Inject]
+    internal TargetingService TeamChecker
+    {
+        private get { return teamChecker; }
+
+        set { teamChecker = value; }
+    }
+
+    [Inject]
+    internal TargetHandlerRegistry ItemCatalog
+    {
+        private get { return itemCatalog; }
+
+        set { itemCatalog = value; }
+    }
+
+    [Inject]
+    internal CommandBuilder CommandBuilder
+    {
+        get { return commandBuilder; }
+        private set { commandBuilder = value; }
+    }
+
+    [Inject]
+    internal FrameTimer StatsProvider
+    {
+        get { return statsProvider; }
+        private set { statsProvider = value; }
+    }
+
+    protected override void Add(SpawnNode node)
+    {
+        spawnNodes.Add(node.ID, node);
+
+        node.FireComponent.FireEvent().subscribers += OnFire;
+    }
+
+    protected override void Remove(SpawnNode node)
+    {
+        spawnNodes.Remove(node.ID);
+
+        node.FireComponent.FireEvent().subscribers -= OnFire;
+    }
+
+    void OnFire(FireSource source, int nodeId)
+    {
+        SpawnNode node;
+
+        if (spawnNodes.TryGetValue(nodeId, out node) && node.Health.IsActive())
+        {
+            ProcessShot(node);
+
+            hitTargets.Clear();
+
+            secondaryEffectPlayed = false;
+        }
+    }
+
+    void ProcessShot(SpawnNode node)
+    {
+        int i;
+
+        var id = node.ID;
+
+        var maxRange = node.Targeting.maxRange;
+
+        var origin = node.TransformComponent.T.position;
+
+        HitPoint hit = new HitPoint();
+
+        var ray = new TargetRaycaster.TargetRay()
+        {
+            Origin = origin,
+            MaxDistance = maxRange
+        };
+
+        var query = new TargetRaycaster.TargetQuery()
+        {
+            ItemCatalog = ItemCatalog,
+            IdResolver = TargetIdResolver,
+            IdMapper = TargetIdMapper,
+            TeamChecker = TeamChecker,
+            Team = TeamChecker.GetLocalPlayerId(),
+            SkipShields = false,
+            Tag = TargetRaycaster.PrimaryTag
+        };
+
+        var directions = node.FireComponent.GetFireDirections();
+
+        int hitsRecorded = 0;
+
+        for (i = 0; i < directions.Count; i++)
+        {
+            ray.Direction = directions[i];
+
+            var hasHit = (TargetRaycaster.FindTarget(ref ray, ref query, ref hit));
+
+            if (hasHit)
+            {
+                bool playEffect = hitsRecorded++ < 4;
+
+                ProcessHit(node, hit, playEffect);
+            }
+        }
+
+        if (enemyHits.Count > 0)
+        {
+            var stats = node.Stats;
+
+            stats.SetHits(enemyHits.ToArray());
+            stats.SetHitCount(enemyHits.Count);
+
+            stats.HitsChanged().Dispatch(ref id);
+
+            enemyHits.Clear();
+        }
+
+        SendHits(node);
+        ClearHits();
+    }
+
+    void ProcessHit(SpawnNode node, HitPoint hit, bool playEffect)
+    {
+        bool recordHit = true;
+
+        var quatAfterCollision = Quaternion.LookRotation(hit.Normal);
+
+        var targetType = hit.TargetType;
+
+        if (LayerTargetMapper.IsDamageable(targetType))
+        {
+            bool firstHitOnTarget = true;
+
+            int targetId = hit.TargetId;
+
+            if (hitTargets.Contains(targetId))
+            {
+                firstHitOnTarget = false;
+            }
+            else
+            {
+                hitTargets.Add(targetId);
+            }
+
+            int mappedId = TargetIdMapper.GetValue(targetType, hit.TargetId);
+
+            var targetIsAlly = TeamChecker.IsAlly(targetType, mappedId);
+
+            bool shooterIsAlly = TeamChecker.IsAlly(TargetType.Player, node.Health.GetOwnerId());
+
+            if (!hit.HitsAlly && !hit.HitsSelf && !hit.HitsAllyStructure)
+            {
+                recordHit = false;
+
+                Block block = null;
+
+                var cubeWorld = ItemCatalog.Get(targetType, hit.TargetId);
+
+                block = CubeFaceHelper.GetCubeAtPosition(hit.Cube.GridPosition, cubeWorld);
+
+                bool cubeAlive = IsCubeAlive(block);
+
+                PlayHitEffect(hit.Point, quatAfterCollision, cubeAlive, hit.HitsSelf, targetType, node, targetIsAlly, shooterIsAlly, firstHitOnTarget);
+
+                if (node.Health.IsLocallyOwned())
+                {
+                    enemyHits.Add(hit);
+                }
+            }
+
+            if (recordHit)
+            {
+                PlayImpactEffect(ref hit, quatAfterCollision, targetType, node, firstHitOnTarget);
+
+                RecordHit(hit, targetType);
+            }
+        }
+        else
+        {
+            if (targetType == TargetType.Environment)
+            {
+                PlayImpactEffect(ref hit, quatAfterCollision, targetType, node, playEffect);
+            }
+            else
+            {
+                PlayImpactEffect(ref hit, quatAfterCollision, targetType, node, !secondaryEffectPlayed);
+
+                secondaryEffectPlayed = true;
+            }
+
+            RecordHit(hit, targetType);
+        }
+    }
+
+    void RecordHit(HitPoint hit, TargetType targetType)
+    {
+        HitPoints.Add(hit.Point);
+
+        HitNormals.Add(hit.Normal);
+
+        HitVisible.Add(true);
+
+        HitFlags.Add(hit.HitsSelf || hit.HitsAllyStructure || hit.HitsAlly);
+
+        HitTargetTypes.Add(targetType);
+    }
+
+    void ClearHits()
+    {
+        HitPoints.Clear();
+
+        HitNormals.Clear();
+
+        HitVisible.Clear();
+
+        HitFlags.Clear();
+
+        HitTargetTypes.Clear();
+    }
+
+    void SendHits(SpawnNode node)
+    {
+        blueprint.Initialize(HitPoints.Count, node.Health.GetWeaponId(), node.ItemComponent.itemDescriptor, HitPoints, HitNormals, HitFlags, HitVisible,
+                StatsProvider.GetElapsedSeconds(), HitTargetTypes);
+
+        sendMissesCommand.Inject(blueprint).Execute();
+    }
+
+    bool IsCubeAlive(Block block)
+    {
+        if (block != null && block.CurrentHealth > 0)
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    void PlayHitEffect(Vector3 point, Quaternion rotation, bool cubeAlive, bool hitsSelf, TargetType targetType, PlayerNode5 node, bool targetIsAlly, bool shooterIsAlly, bool firstHitOnTarget)
+    {
+        HitInfo hitInfo = new HitInfo(targetType, node.ItemComponent.itemDescriptor, node.Health.GetFiringPlayerId(), true, hitsSelf, point, rotation, Vector3.up, cubeAlive, targetIsAlly,
+                       shooterIsAlly, false, null, 0, firstHitOnTarget, false);
+
+        Crew effects = node.Effects;
+
+        switch (targetType)
+        {
+            case TargetType.Player:
+                {
+                    if (cubeAlive)
+                    {
+                        effects.PlayerHitEffect().Dispatch(ref hitInfo);
+                    }
+                    else
+                    {
+                        effects.PlayerGhostHitEffect().Dispatch(ref hitInfo);
+                    }
+
+                    break;
+                }
+
+            case TargetType.TeamBase:
+            case TargetType.FusionTower:
+                {
+                    effects.StructureHitEffect().Dispatch(ref hitInfo);
+                    break;
+                }
+        }
+    }
+
+    void PlayImpactEffect(ref HitPoint hit, Quaternion rotation, TargetType targetType, PlayerNode5 node, bool playEffect)
+    {
+        HitInfo hitInfo = new HitInfo(targetType, node.ItemComponent.itemDescriptor, node.Health.GetFiringPlayerId(), true, false, hit.Point, rotation,
+                      Vector3.up, false, false, false, false, null, 0, playEffect, false);
+
+        Crew effects = node.Effects;
+
+        switch (targetType)
+        {
+            case TargetType.Player:
+                {
+                    if (hit.HitsSelf || hit.HitsAlly || hit.HitsAllyStructure)
+                    {
+                        effects.AllyHitEffect().Dispatch(ref hitInfo);
+                    }
+
+                    break;
+                }
+
+            case TargetType.TeamBase:
+            case TargetType.FusionTower:
+                {
+                    if (hit.HitsAllyStructure)
+                    {
+                        effects.AllyHitEffect().Dispatch(ref hitInfo);
+                    }
+
+                    break;
+                }
+
+            case TargetType.FusionShield:
+                {
+                    effects.ShieldHitEffect().Dispatch(ref hitInfo);
+
+                    break;
+                }
+
+            case TargetType.Environment:
+                {
+                    effects.EnvironmentHitEffect().Dispatch(ref hitInfo);
+
+                    break;
+                }
+        }
+    }
+#pragma warning restore 0169
+}

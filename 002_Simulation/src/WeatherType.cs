@@ -1,0 +1,12 @@
+public enum WeatherType
+{
+	none,
+	snow
+}
+
+internal enum typeUpdater
+{
+	Size,
+	Alpha,
+	MaxParticles
+}

@@ -1,0 +1,9 @@
+internal sealed class WidgetHolder
+{
+    public UIWidget widget;
+
+    public WidgetHolder(UIWidget widget)
+    {
+        this.widget = widget;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+internal sealed class WwwLoadException : Exception
+{
+    public WwwLoadException(WWW www)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+internal sealed class UintPair
+{
+    public uint First;
+    public uint Second;
+}

@@ -1,0 +1,34 @@
+internal sealed class SendGetPingsCommand : Svelto.Command.ICommand, Svelto.Command.Dispatcher.IInjectableCommand, Svelto.Command.IInjectableCommand<object>
+{
+    private WeaponSpinData _pingData;
+
+    private IEventDispatcher _eventDispatcher;
+
+    public SendGetPingsCommand()
+    {
+    }
+
+    [Svelto.IoC.Inject]
+    public IEventDispatcher eventDispatcher
+    {
+        private get
+        {
+            return this._eventDispatcher;
+        }
+        set
+        {
+            this._eventDispatcher = value;
+        }
+    }
+
+    public void Execute()
+    {
+        this.eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.GetClientPings, this._pingData);
+    }
+
+    public Svelto.Command.ICommand Inject(object payload)
+    {
+        this._pingData = (payload as WeaponSpinData);
+        return this;
+    }
+}

@@ -4,7 +4,7 @@ using UnityEngine;
 
 internal sealed class AddFriendViewBuilder : ViewInstaller
 {
-	public void __nef546a6a6badcd13cc0f3dd5(GameObject view)
+	public void Install(GameObject view)
 	{
 		Mothership.AddFriendView component = view.GetComponent<Mothership.AddFriendView>();
 		bye controller = Container.Inject<bye>(new bye());

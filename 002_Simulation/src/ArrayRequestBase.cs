@@ -1,6 +1,6 @@
 using Svelto.ServiceLayer;
 
-internal abstract class ArrayRequestBase<T> : RequestBase<T>
+internal abstract class ArrayRequestBase<T> : ParsedRequestBase<T>
 {
 	public ArrayRequestBase(string requestName, string errorText, int options) : base(requestName, errorText, options)
 	{

@@ -4,7 +4,7 @@ internal sealed class ChatChannelMessage : MessageBase, IChatLine {
     public ChatChannelMessage(string body, string author, ChatColourKey sender) : base(body, author) {
         SetSender(sender);
     }
-    public ChatColourKey GetSender() {
+    public ChatColourKey GetResultSource() {
         return _sender;
     }
     private void SetSender(ChatColourKey sender) {
@@ -15,9 +15,9 @@ internal sealed class ChatChannelMessage : MessageBase, IChatLine {
     }
     public override string ToString() {
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-        builder.Append(ChatColours.GetColourTag(GetSender()));
+        builder.Append(ChatColours.GetColourTag(GetResultSource()));
         builder.Append(ObfuscatedStrings.GetString(1517071663));
-        builder.Append(ChatTextFormatter.Colourise(GetBody(), GetSender()));
+        builder.Append(ChatTextFormatter.Colourise(GetBody(), GetResultSource()));
         builder.Append(ObfuscatedStrings.GetString(1517071646));
         builder.Append(GetAuthor());
         builder.Append(ObfuscatedStrings.GetString(1517071639));

@@ -287,12 +287,12 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
         }
     }
 
-    internal SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetStatusEvent()
+    public SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetStatusEvent()
     {
         return this.agch();
     }
 
-    internal SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetReceivedEvent()
+    public SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetReceivedEvent()
     {
         return this.agcf();
     }

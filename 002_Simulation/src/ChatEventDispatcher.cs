@@ -2,5 +2,5 @@ using ChatServiceLayer.Photon;
 
 sealed class ChatEventDispatcher : EventDispatcherBase<ChatEventCode>
 {
-	public ChatEventDispatcher(ChatEventRouter a) : base(a, ChatServiceState.GetInstance().GetReadOnlyBus()) {}
+	public ChatEventDispatcher(ChatEventRouter a) : base(a, CacheHub.Instance().GetCache()) {}
 }

@@ -12,7 +12,7 @@ sealed class ChatLine : MessageBase, IChatMessage, IChatLine
         return _info.text;
     }
 
-    public ChatColourKey Visibility()
+    public ChatColourKey GetResultSource()
     {
         return ChatColourKey.Private;
     }

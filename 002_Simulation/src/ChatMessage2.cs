@@ -17,7 +17,7 @@ internal sealed class ChatMessage2 : MessageBase, IChatLine
 		return false;
 	}
 
-	public ChatColourKey GetVisibility()
+	public ChatColourKey GetResultSource()
 	{
 		return ChatColourKey.Private;
 	}

@@ -6,7 +6,7 @@ internal sealed class ClanButtonInjector : ViewInstaller
     [Inject]
     internal IContainer Container { private get; set; }
 
-    public void InstallView(GameObject view)
+    public void Install(GameObject view)
     {
         Mothership.GUI.Clan.ButtonView buttonView = view.GetComponent<Mothership.GUI.Clan.ButtonView>();
         ClanButtonController controller = Container.Inject<ClanButtonController>(new ClanButtonController());

@@ -42,7 +42,7 @@ internal sealed class ClanEmblemProvider : ClanSearchContext
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public int GetEmblemState()
+	public int GetPriority()
 	{
 		return this.emblem != null ? 1 : 0;
 	}
@@ -70,7 +70,7 @@ internal sealed class ClanEmblemProvider : ClanSearchContext
 		this.clanName = name;
 	}
 
-	public T GetEmblemAs<T>(int index)
+	public T ConvertKeyToType<T>(int index)
 	{
 		T t;
 		t = default(T);
@@ -92,7 +92,7 @@ internal sealed class ClanEmblemProvider : ClanSearchContext
 		return t;
 	}
 
-	public void RequestClanEmblem(System.Action success, System.Action<ServiceBehaviour> failure)
+	public void LoadHeaders(System.Action success, System.Action<ServiceBehaviour> failure)
 	{
 		this.emblem = null;
 		if (this.viewMode == ClanViewMode.YourClan)
@@ -124,10 +124,10 @@ internal sealed class ClanEmblemProvider : ClanSearchContext
 		}
 	}
 
-	public IEnumerator RequestClanEmblem()
+	public IEnumerator LoadHeadersRoutine()
 	{
 		var finished = false;
-		this.RequestClanEmblem(delegate
+		this.LoadHeaders(delegate
 		{
 			finished = true;
 		}, delegate (ServiceBehaviour b)

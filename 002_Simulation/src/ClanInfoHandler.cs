@@ -1,3 +1,4 @@
+using ParameterCode = SocialServiceLayer.Photon.SocialParameterCode;
 using ExitGames.Client.Photon;
 using SocialServiceLayer;
 using SocialServiceLayer.Photon;

@@ -34,7 +34,7 @@ internal sealed class ClanInvitationViewBinder : ViewInstaller
         }
     }
 
-    public void __nef546a6a6badcd13cc0f3dd5(GameObject root)
+    public void Install(GameObject root)
     {
         ClanInvitationView component = root.GetComponent<ClanInvitationView>();
         ClanInvitationPresenter presenter = Container.Inject<ClanInvitationPresenter>(new ClanInvitationPresenter());

@@ -4,12 +4,12 @@ using SocialServiceLayer.Photon;
 
 sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, ResultEntry[]>, IEventListener, IEventHandler<ResultEntry, ResultEntry[]>, cmz
 {
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2()
+    public override SocialEventCode GetSocialEventCode()
     {
         return SocialEventCode.ClanInviteReceived;
     }
 
-    protected override void OnClanInviteEvent(EventData photonEvent)
+    protected override void HandleEvent(EventData photonEvent)
     {
         Dictionary<byte, object> eventParameters = photonEvent.Parameters;
 

@@ -89,7 +89,7 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 			{
 				UploadText joinData = new UploadText(inviteData.agnr, inviteData.agnq);
 				CommandBuilder.Build<dsh>().Inject(joinData).Execute();
-				SocialEventRouter.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
+				SocialEventRouter.BubbleMessage(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
 			}
 			if (inviteData.agns == cyt.cyv.Decline)
 			{
@@ -104,8 +104,8 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 		this.RefreshLists();
 		if (invites.Length == 0)
 		{
-			SocialMessageBus.adeq(new SocialMessage(SocialMessageType.SingleTabOnTopBackClicked, string.Empty, null));
-			SocialMessageBus.adeq(new SocialMessage(SocialMessageType.AllInvitationsDealtWith, string.Empty, null));
+			SocialMessageBus.SendClanMessage(new SocialMessage(SocialMessageType.SingleTabOnTopBackClicked, string.Empty, null));
+			SocialMessageBus.SendClanMessage(new SocialMessage(SocialMessageType.AllInvitationsDealtWith, string.Empty, null));
 		}
 	}
 

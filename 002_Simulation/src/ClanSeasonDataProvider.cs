@@ -42,7 +42,7 @@ sealed class ClanSeasonDataProvider : ClanSearchContext, IClanViewModel
         _onAvatarChanged -= listener;
     }
 
-    public int HasRobitsReward()
+    public int GetPriority()
     {
         if (_seasonOver > 0)
         {
@@ -52,7 +52,7 @@ sealed class ClanSeasonDataProvider : ClanSearchContext, IClanViewModel
         return 0;
     }
 
-    public T GetDisplayValue<T>(int identifier)
+    public T ConvertKeyToType<T>(int identifier)
     {
         ClanSeasonDataIdentifier dataIdentifier = (ClanSeasonDataIdentifier)identifier;
         if (typeof(T) == typeof(string))
@@ -112,11 +112,11 @@ sealed class ClanSeasonDataProvider : ClanSearchContext, IClanViewModel
         return s + a - 10;
     }
 
-    public IEnumerator LoadSeasonDataEnumerator()
+    public IEnumerator LoadHeadersRoutine()
     {
         bool isCompleted = false;
 
-        RequestSeasonData(() =>
+        LoadHeaders(() =>
         {
             isCompleted = true;
         }, serviceBehaviour =>
@@ -170,7 +170,7 @@ sealed class ClanSeasonDataProvider : ClanSearchContext, IClanViewModel
         }
     }
 
-    public void RequestSeasonData(Action onComplete, Action<ServiceBehaviour> obse)
+    public void LoadHeaders(Action onComplete, Action<ServiceBehaviour> obse)
     {
         var request = ((IServiceRequestFactory)_serviceRequestFactory).Create<GetClanSeasonStatsRequest>();
         request.Inject(new GetClanSeasonStats(Authentication.User.Instance().Username));

@@ -339,7 +339,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
 		loadTasks.Add(this.mClanDataModel.__n1b67ef2b6b6faa983f7b1a50());
-		loadTasks.Add(this.mClanEmblemProvider.RequestClanEmblem());
+		loadTasks.Add(this.mClanEmblemProvider.LoadHeadersRoutine());
 		yield return loadTasks;
 		this.LoadingScreen.amgn(ObfuscatedStrings.GetString(1517030655));
 		this.ProcessYourClanHandling(null);
@@ -353,7 +353,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
 		loadTasks.Add(this.mClanDataModel.__n1b67ef2b6b6faa983f7b1a50());
-		loadTasks.Add(this.mClanEmblemProvider.RequestClanEmblem());
+		loadTasks.Add(this.mClanEmblemProvider.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanViewModel.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanInviteModel.__n1b67ef2b6b6faa983f7b1a50());
 		yield return loadTasks;

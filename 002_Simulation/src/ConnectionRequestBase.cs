@@ -2,7 +2,7 @@ using ExitGames.Client.Photon;
 using UnityEngine;
 using WebServices;
 
-internal abstract class ConnectionRequestBase<T0> : RequestBase<T0>
+internal abstract class ConnectionRequestBase<T0> : ParsedRequestBase<T0>
 {
     public ConnectionRequestBase(string a, string b, int c) : base(a, b, c)
     {
@@ -10,7 +10,7 @@ internal abstract class ConnectionRequestBase<T0> : RequestBase<T0>
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override short OperationCode()
+    protected override short Priority()
     {
         return 9;
     }

@@ -198,13 +198,13 @@ internal sealed class CreateClanPresenter : ClanViewBase
 	private void OnClanCreated()
 	{
 		SocialMessage configureMessage = new SocialMessage(SocialMessageType.ConfigureYourClanData, string.Empty, null);
-		SocialMessageBus.SendSocialMessage(configureMessage);
+		SocialMessageBus.SendClanMessage(configureMessage);
 
 		SocialMessage changeTabMessage = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan));
-		SocialMessageBus.SendSocialMessage(changeTabMessage);
+		SocialMessageBus.SendClanMessage(changeTabMessage);
 
-		SocialEventRouter.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanCreated, string.Empty, null));
-		SocialMessageBus.Publish(new ClanCreatedMessage(null));
+		SocialEventRouter.BubbleMessage(new SocialMessage(SocialMessageType.ClanCreated, string.Empty, null));
+		SocialMessageBus.DispatchSignal(new ClanCreatedMessage(null));
 
 		ObjectFactory.Build<ClanJoinFlow>().Inject(_clanName).Execute();
 

@@ -35,13 +35,13 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     {
         _shotFiredObserver = shotFiredObserver;
 
-        _shotFiredObserver.AddAction<HitInfo>(OnShotFired);
+        _shotFiredObserver.AddAction(OnShotFired);
     }
 
     #region interfaces
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        _shotFiredObserver.RemoveAction<HitInfo>(OnShotFired);
+        _shotFiredObserver.RemoveAction(OnShotFired);
     }
     #endregion
 

@@ -12,7 +12,7 @@ internal abstract class ExitAwareOperation : NetworkTaskBase
 		}), ObfuscatedStrings.GetString(1517062150));
 	}
 	
-	protected override short OperationCode()
+	protected override short Priority()
 	{
 		return 9;
 	}

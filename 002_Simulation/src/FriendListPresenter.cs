@@ -123,7 +123,7 @@ internal class FriendListPresenter : RequestHandlerBase
         {
             OnFriendsLoaded(resp.Friends, a);
         }, b));
-        request.Execute();
+        ((Svelto.ServiceLayer.IServiceRequest)request).Execute();
     }
 
     private void OnFriendsLoaded(IList<Friend> a, System.Action b)

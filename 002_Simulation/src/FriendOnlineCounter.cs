@@ -13,12 +13,12 @@ internal sealed class FriendOnlineCounter : ClanSearchContext
 		_serviceFactory = serviceFactory;
 	}
 
-	public int Priority()
+	public int GetPriority()
 	{
 		return 1;
 	}
 
-	public T GetValue<T>(int index)
+	public T ConvertKeyToType<T>(int index)
 	{
 		T value = default(T);
 		if (typeof(T) == typeof(string))
@@ -28,11 +28,11 @@ internal sealed class FriendOnlineCounter : ClanSearchContext
 		return value;
 	}
 
-	public IEnumerator GetEnumerator()
+	public IEnumerator LoadHeadersRoutine()
 	{
 		bool answered = false;
 
-		RequestFriends(() => answered = true, behaviour =>
+		LoadHeaders(() => answered = true, behaviour =>
 		{
 			Utility.Console.Log(ObfuscatedStrings.GetString(1517034436) + GetType().Name);
 			answered = true;
@@ -42,7 +42,7 @@ internal sealed class FriendOnlineCounter : ClanSearchContext
 			yield return null;
 	}
 
-	public void RequestFriends(Action onSuccess, Action<ServiceBehaviour> onFailure)
+	public void LoadHeaders(Action onSuccess, Action<ServiceBehaviour> onFailure)
 	{
 		FriendListRequest2 request = ((IServiceRequestFactory)_serviceFactory).Create<FriendListRequest2>();
 		request.SetAnswer(new ServiceAnswer<FriendListHolder>(

@@ -9,7 +9,7 @@ internal sealed class FriendSectionInstaller : ViewInstaller
     [Inject] internal IGameObjectFactory GameObjectFactory { private get; set; }
     [Inject] internal IContainer Container { private get; set; }
 
-    public void Setup(GameObject guiElement)
+    public void Install(GameObject guiElement)
     {
         var controller = Container.Inject(new FriendListPresenter2()) as IFriendSectionController;
         var friendSectionView = GameObjectFactory.Build(ObfuscatedStrings.GetString(1517036341)).GetComponent<FriendSectionViewBase>();

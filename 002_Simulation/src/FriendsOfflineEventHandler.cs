@@ -12,7 +12,7 @@ internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<
         return SocialEventCode.AllFriendsOffline;
     }
 
-    protected override void OnAllFriendsOffline(EventData eventData) {
+    protected override void OnEvent(EventData eventData) {
         if (SocialCache.alwp != null) {
             foreach (Friend friend in SocialCache.alwp) {
                 friend.IsOnline = false;

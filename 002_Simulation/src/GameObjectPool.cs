@@ -11,7 +11,7 @@ public class GameObjectPool : ObjectPool<GameObject>
 
 	public static GameObject CreateGameObjectFromPrefab(GameObject prefab)
 	{
-		GameObject gameObject = Instantiate(prefab) as GameObject;
+		GameObject gameObject = Object.Instantiate(prefab) as GameObject;
 		// Instantiate appends "(Clone)" to the name, so the prefab name is restored for name-keyed
 		// recycling.
 		gameObject.name = prefab.name;

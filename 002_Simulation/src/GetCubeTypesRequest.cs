@@ -6,7 +6,7 @@ internal sealed class GetCubeTypesRequest : ArrayRequestBase<IEnumerable<cik>>, 
     {
     }
 
-    protected override byte OperationCode
+    protected override byte RequestCode
     {
         get
         {

@@ -5,5 +5,5 @@ using UnityEngine;
 
 internal interface IChatMessage
 {
-    string GetLabel();
+    string DisplayName();
 }

@@ -119,7 +119,7 @@ internal sealed class LegMovementCalculator
 		return Interpolate(_lightLegMovement.maxWorkingSpeed, _heavyLegMovement.maxWorkingSpeed);
 	}
 
-	private FaceTransitionState _legData;
+	private CubeLeg.LegData _legData;
 
 	private Simulation.LegMovementData _lightLegMovement;
 

@@ -22,7 +22,7 @@ internal sealed class LoadoutUpdateRequest
         this._data = data;
     }
 
-    protected override void ProcessResponse(OperationResponse response)
+    public override void ProcessResponse(OperationResponse response)
     {
         SocialCache.Squad.SetMemberRole(this._data.memberName, this._data.role);
         GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster) SocialCache.Squad.Clone());

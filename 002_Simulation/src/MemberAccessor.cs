@@ -45,7 +45,7 @@ internal sealed class MemberAccessor : MemberDescriptorBase
     public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         this.SetValueType(other.GetValueType());
-        int kind = other.GetKind();
+        int kind = other.GetIndex();
         if (kind == 19)
         {
             MemberAccessor source = (MemberAccessor)other;

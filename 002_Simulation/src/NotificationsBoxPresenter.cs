@@ -39,7 +39,7 @@ internal sealed class NotificationsBoxPresenter : ViewInstaller
 		}
 	}
 
-	public void __nef546a6a6badcd13cc0f3dd5(GameObject viewObject)
+	public void Install(GameObject viewObject)
 	{
 		NotificationsBoxView component = viewObject.GetComponent<NotificationsBoxView>();
 		NotificationsBoxType notificationsBoxType = component.notificationsBoxType;

@@ -5,7 +5,7 @@ internal abstract class PhotonEventRouter<TEventCode> : PhotonEventRouterBase
 {
     protected PhotonEventRouter(BindingModuleBase2 bindings)
     {
-        System.Collections.Generic.Dictionary<System.Type, IEventListener> boundListeners = bindings.GetListeners();
+        System.Collections.Generic.Dictionary<System.Type, IEventListener> boundListeners = bindings.CreateInstances();
         foreach (System.Collections.Generic.KeyValuePair<System.Type, IEventListener> pair in boundListeners)
         {
             WeakEventDispatcher dispatcher = (object)pair.Value as WeakEventDispatcher;

@@ -4,7 +4,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class PlatoonMemberAddedHandler : SocialEventBase, IClanEventHandler, IEventListener, ISocialEvent
 {
-    public override SocialEventCode GetRequestMessageId()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.PlatoonMemberAdded;
     }

@@ -19,7 +19,7 @@ internal sealed class PlayerNameRequest2 : SocialRequestBase, IServiceRequest, I
 		this._userId = userId;
 	}
 
-	protected override void OnOperationResponse(OperationResponse response)
+	public override void OnOperationResponse(OperationResponse response)
 	{
 		if (SocialCache.Squad.IsGroup() && SocialCache.Squad.HasMember(this._userId))
 		{

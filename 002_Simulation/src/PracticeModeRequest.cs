@@ -4,7 +4,7 @@ class PracticeModeRequest : BoolOperationBase<CampaignRobotList>, IPracticeModeS
 {
     public PracticeModeRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517127857), 3) { }
 
-    protected override byte GetOperationCode
+    protected override byte RequestCode
     {
         get { return 117; }
     }

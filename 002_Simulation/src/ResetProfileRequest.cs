@@ -22,7 +22,7 @@ internal sealed class ResetProfileRequest : SocialRequestBase, IServiceRequest, 
         };
     }
 
-    public override void HandleResponse(OperationResponse response)
+    protected override void HandleResponse(OperationResponse response)
     {
         SocialCache.currentClan = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();

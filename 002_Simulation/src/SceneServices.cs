@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ClanRemovalEventHandler : SocialEventBase, IClanEventHandler, IEventListener, IClanEventSource
 {
-    protected override void ResetSocialState(ExitGames.Client.Photon.EventData eventData)
+    protected override void OnEvent(ExitGames.Client.Photon.EventData eventData)
     {
         SocialCache.alwt = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();
@@ -13,7 +13,7 @@ internal sealed class ClanRemovalEventHandler : SocialEventBase, IClanEventHandl
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.RemovedFromClan;
     }

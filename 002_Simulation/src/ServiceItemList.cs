@@ -12,7 +12,7 @@ sealed class ServiceItemList : RequestHandlerBase
         this.container = container;
     }
 
-    public override int GetPriority
+    public override int GetPriority() { return ItemCount; } int ItemCount
     {
         get
         {

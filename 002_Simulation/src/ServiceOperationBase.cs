@@ -1,4 +1,4 @@
-internal abstract class ServiceOperationBase<T> : RequestBase<T>
+internal abstract class ServiceOperationBase<T> : ParsedRequestBase<T>
 {
     public ServiceOperationBase(string errorTitle, string errorMessage, int code) : base(errorTitle, errorMessage, code)
     {

@@ -747,12 +747,12 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal void ShowStatus(string text)
 	{
-		MessageLog.GetInstance().Record(new FeedbackChatMessage(text));
+		MessageLog.GetInstance().Record(new ColouredMessage(text));
 	}
 
 	internal void ShowStatusMessage(string text)
 	{
-		MessageLog.GetInstance().Record(new GlobalNarrativeChatMessage(text));
+		MessageLog.GetInstance().Record(new AnsiChatText(text));
 	}
 
 	internal void ShowChannelMessage(string text, string channelName, ChatColourKey colourKey)
@@ -863,7 +863,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		}
 		((IServiceRequestFactory)this.RequestFactory).Create<ClanInfoRequest6>().SetAnswer(new ServiceAnswer<ClanInfo>(new Action<ClanInfo>(this.OnClanInfoLoaded), delegate(ServiceBehaviour behaviour)
 		{
-			CommonError commonError = (CommonError)behaviour.errorCode;
+			SocialErrorCode commonError = (SocialErrorCode)behaviour.errorCode;
 			Utility.Console.LogError("Could not get ClanInfo from platoon chat: " + StringTableBase<StringTable>.Instance.GetString(commonError.ToString()), true);
 		})).Execute();
 	}
@@ -1017,7 +1017,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	private void OnBanCheckFailed(ServiceBehaviour behaviour)
 	{
-		CommonError commonError = (CommonError)behaviour.errorCode;
+		SocialErrorCode commonError = (SocialErrorCode)behaviour.errorCode;
 		Utility.Console.LogError("Could not check if platoon was banned: " + StringTableBase<StringTable>.Instance.GetString(commonError.ToString()), true);
 	}
 

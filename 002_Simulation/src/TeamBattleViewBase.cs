@@ -9,7 +9,7 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
 
     public TeamBattleViewBase() : base(false)
     {
-        currentMode = bdl.Battle;
+        currentMode = ChatScreenMode.InBattle;
     }
 
     [Svelto.IoC.Inject]
@@ -72,10 +72,10 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
         throw new Exception(ObfuscatedStrings.GetString(1517134513));
     }
 
-    internal override void __n3e019f3698ceaf2fb2836120(ChatChannel channel)
+    internal override void OnChannelRemoved(ChatChannel channel)
     {
         SetClanEmblemVisibility(channel);
-        base.__n3e019f3698ceaf2fb2836120(channel);
+        base.OnChannelRemoved(channel);
     }
 
     private static void SetClanEmblemVisibility(ChatChannel channel)
@@ -86,14 +86,14 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
         }
     }
 
-    private void LoadCurrentBuildThemeData()
+    public override void OnViewReady()
     {
         _buildId = ClanService.aans();
         EnsureChannel(BuildBattleName(), ChatColourKey.Battle, null);
         EnsureChannel(BuildTeamBattleName(), ChatColourKey.BattleTeam, null);
     }
 
-    private void UnloadCurrentBuildThemeData()
+    public override void OnViewDestroyed()
     {
         RemoveChannel(BuildBattleName(), ChatColourKey.Battle);
         RemoveChannel(BuildTeamBattleName(), ChatColourKey.BattleTeam);

@@ -366,7 +366,7 @@ internal sealed class IdentifierWrapper {
 internal sealed class PlatoonMemberLeftHandler : SocialEventMessageBase<string, LobbyPlayer.PlayerReadyState>, IEventListener, IEventHandler<string, LobbyPlayer.PlayerReadyState>, IPhotonHandler {
     public PlatoonMemberLeftHandler() {
     }
-    public override SocialServiceLayer.Photon.SocialEventCode GetEventCode() {
+    public override SocialServiceLayer.Photon.SocialEventCode GetSocialEventCode() {
         return SocialServiceLayer.Photon.SocialEventCode.PlatoonMemberLeft;
     }
     protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData) {
@@ -387,7 +387,7 @@ internal sealed class PlatoonMemberLeftHandler : SocialEventMessageBase<string, 
         } else {
             SocialCache.Platoon = new SquadRoster();
         }
-        Dispatch(memberName, readyState);
+        RaiseEvent(memberName, readyState);
         GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
     }
 }

@@ -25,7 +25,7 @@ namespace Mothership
         /// Presenter must already be set when this callback runs, so registration depends on
         /// injection finishing before it.
         /// </summary>
-        void IDependenciesInjectedListener.OnDependenciesInjected() { Presenter.RegisterView(this); }
+        void IInjectionListener.OnDependenciesInjected() { Presenter.RegisterView(this); }
         void Svelto.SignalChain.IChainListener.Listen(object message) { Presenter.OnSignal(message); }
     }
 }

@@ -35,7 +35,7 @@ namespace Mothership
         bool _waitingForBuildToFinish;
         Vector3 _machineOffset = new Vector3 (0, 0, 0);
 
-        void IDependenciesInjectedListener.OnDependenciesInjected()
+        void IInjectionListener.OnDependenciesInjected()
         {
             garage.AddStartBuildingListener(OnStartBuildingRobot);
             garage.AddFinishedBuildingListener(OnFinishedBuildingRobot);

@@ -60,7 +60,7 @@ namespace Mothership
         /// Must run before any Activate, Deactivate or Is call, because the _active fields stay
         /// null until it does.
         /// </summary>
-        void IDependenciesInjectedListener.OnDependenciesInjected()
+        void IInjectionListener.OnDependenciesInjected()
         {
             _activeMothershipProp   = mothershipProp;
             _activeGarageProp       = garageProp;

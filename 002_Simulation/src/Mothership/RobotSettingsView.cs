@@ -16,7 +16,7 @@ namespace Mothership
 {
     internal sealed class RobotSettingsView : MonoBehaviour, IDependenciesInjectedListener, IChainListener
     {
-        void IDependenciesInjectedListener.OnDependenciesInjected()
+        void IInjectionListener.OnDependenciesInjected()
         {
             robotSettingsPresenter.SetSettingsView(this);
         }

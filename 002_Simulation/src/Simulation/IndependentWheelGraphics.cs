@@ -82,10 +82,10 @@ namespace Simulation
 
 		// Injected
 		[Inject]
-		internal RigidbodyRegistry rigidbodyContainer { private get; set; }
+		internal RigidbodyLocator rigidbodyContainer { private get; set; }
 
 		[Inject]
-		internal MachineRootRegistry machineRootContainer { private get; set; }
+		internal TargetRegistry machineRootContainer { private get; set; }
 
 		// GFX wheels implement IWheelColliderListener so the wheel collider has enough info to position them
 		void IWheelColliderListener.SetWheelColliderInfo(WheelColliderData wheelData)
@@ -117,7 +117,7 @@ namespace Simulation
 		private void Start()
 		{
 			// Cache references
-			GameObject myRoot = MachineGameObjectLocator.GetRootObject(transform);
+			GameObject myRoot = ObjectUtilities.GetRootObject(transform);
 			int ownerId = machineRootContainer.GetId(TargetType.Player, myRoot);
 
 			_rigidBody = rigidbodyContainer.GetRigidbody(TargetType.Player, ownerId);
@@ -131,7 +131,7 @@ namespace Simulation
 			// Need to work out if we are in the driving seat on the left or right.
 			_oppositeDrivingSeat = Vector3.Dot(transform.up, _rbTransform.right) < 0.0f;
 
-			_raycastLayer = PhysicsLayers.ArmorConnectorMask;
+			_raycastLayer = LayerMasks.ArmorConnectorMask;
 
 			// Add necessary scripts to wheel GFX
 			SuspensionLookAt newLook = null;

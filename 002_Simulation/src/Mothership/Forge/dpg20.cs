@@ -113,7 +113,7 @@ namespace Mothership.Forge
 		}
 	}
 
-	internal sealed partial class CubeForgeLayout : UnityEngine.MonoBehaviour, Svelto.Context.IWaitForFrameworkDestruction, IDependenciesInjectedListener, Svelto.SignalChain.IChainListener
+	internal sealed partial class CubeForgeLayout : UnityEngine.MonoBehaviour, Svelto.Context.IWaitForFrameworkDestruction, IInjectionListener, Svelto.SignalChain.IChainListener
 	{
 		private const float MIN_SCREEN_HEIGHT = 600f;
 
@@ -199,7 +199,7 @@ namespace Mothership.Forge
 		/// _panel is fetched before the category is assigned because OnSelectedNewCubeCategory
 		/// reads _panel.
 		/// </summary>
-		void IDependenciesInjectedListener.OnDependenciesInjected()
+		void IInjectionListener.OnDependenciesInjected()
 		{
 			currentCategory.OnNewCategorySelected += OnSelectedNewCubeCategory;
 

@@ -92,6 +92,8 @@ namespace Simulation.Hardware.Movement.TankTracks
 			updateRequired = true;
 		}
 
+		Rigidbody IRigidbodyHolder.rb { get { return _rb; } }
+
 		public Rigidbody Body
 		{
 			get

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+
+internal sealed class ActiveTargetChecker
+{
+    readonly Dictionary<TargetType, List<int>> _active = new Dictionary<TargetType, List<int>>();
+
+    List<int> Targets(TargetType targetType)
+    {
+        List<int> targets;
+        if (!_active.TryGetValue(targetType, out targets))
+        {
+            targets = new List<int>();
+            _active[targetType] = targets;
+        }
+        return targets;
+    }
+
+    public void Add(TargetType targetType, int id)
+    {
+        List<int> targets = Targets(targetType);
+        if (!targets.Contains(id))
+            targets.Add(id);
+    }
+
+    public void AddTarget(TargetType targetType, int id)
+    {
+        Add(targetType, id);
+    }
+
+    public void MarkActive(TargetType targetType, int id)
+    {
+        Add(targetType, id);
+    }
+
+    public void wsy(TargetType targetType, int id)
+    {
+        Add(targetType, id);
+    }
+
+    public void RemoveHitPoints(TargetType targetType, int id)
+    {
+        Targets(targetType).Remove(id);
+    }
+
+    public void wsz(TargetType targetType, int id)
+    {
+        Targets(targetType).Remove(id);
+    }
+
+    public bool IsActive(TargetType targetType, int id)
+    {
+        return Targets(targetType).Contains(id);
+    }
+
+    public bool IsTargetActive(TargetType targetType, int id)
+    {
+        return IsActive(targetType, id);
+    }
+
+    public bool Contain(TargetType targetType, int id)
+    {
+        return IsActive(targetType, id);
+    }
+
+    public bool IsValidIndex(TargetType targetType, int id)
+    {
+        return IsActive(targetType, id);
+    }
+
+    public bool CurrentTargetType(TargetType targetType, int id)
+    {
+        return IsActive(targetType, id);
+    }
+
+    public bool wta(TargetType targetType, int id)
+    {
+        return IsActive(targetType, id);
+    }
+
+    public IList<int> GetLivePlayerIds(TargetType targetType)
+    {
+        return Targets(targetType).AsReadOnly();
+    }
+
+    public IList<int> GetLocalShooterAgentIDs(TargetType targetType)
+    {
+        return GetLivePlayerIds(targetType);
+    }
+
+    public IList<int> wtc(TargetType targetType)
+    {
+        return GetLivePlayerIds(targetType);
+    }
+}

@@ -1,0 +1,4 @@
+internal interface ActorInput
+{
+    ItemDescriptor itemDescriptor { get; }
+}

@@ -1,0 +1,174 @@
+internal sealed class AimStats
+{
+    float _baseInaccuracy;
+    float _baseAirInaccuracy;
+    float _movementInaccuracy;
+    float _movementMaxThresholdSpeed;
+    float _gunRotationThresholdSlow;
+    float _movementInaccuracyDecayTime;
+    float _slowRotationInaccuracyDecayTime;
+    float _quickRotationInaccuracyDecayTime;
+    float _movementInaccuracyRecoveryTime;
+    float _repeatFireInaccuracyTotalDegrees;
+    float _repeatFireInaccuracyDecayTime;
+    float _repeatFireInaccuracyRecoveryTime;
+    float _fireInstantAccuracyDecayDegrees;
+    float _accuracyNonRecoverTime;
+    float _accuracyDecayTime;
+    float _movementMinThresholdSpeed;
+
+    public void SetBaseInaccuracy(float value)
+    {
+        _baseInaccuracy = value;
+    }
+
+    public float __nee1bb98c43643fa68a24c482()
+    {
+        return _baseInaccuracy;
+    }
+
+    public void SetBaseAirInaccuracy(float value)
+    {
+        _baseAirInaccuracy = value;
+    }
+
+    public float __n1368e2230c6a27bf55979ad7()
+    {
+        return _baseAirInaccuracy;
+    }
+
+    public void SetMovementInaccuracy(float value)
+    {
+        _movementInaccuracy = value;
+    }
+
+    public float __n15535bd027ed9b2d8b4d3b31()
+    {
+        return _movementInaccuracy;
+    }
+
+    public void SetMovementMaxThresholdSpeed(float value)
+    {
+        _movementMaxThresholdSpeed = value;
+    }
+
+    public float __nc7afea0abd653a8505087576()
+    {
+        return _movementMaxThresholdSpeed;
+    }
+
+    public void SetGunRotationThresholdSlow(float value)
+    {
+        _gunRotationThresholdSlow = value;
+    }
+
+    public float __ne12c6324b13a277eabe35b2b()
+    {
+        return _gunRotationThresholdSlow;
+    }
+
+    public void SetMovementInaccuracyDecayTime(float value)
+    {
+        _movementInaccuracyDecayTime = value;
+    }
+
+    public float __n05287f0264098711b086a38f()
+    {
+        return _movementInaccuracyDecayTime;
+    }
+
+    public void SetSlowRotationInaccuracyDecayTime(float value)
+    {
+        _slowRotationInaccuracyDecayTime = value;
+    }
+
+    public float __ndffdda55214e0a97c23b18a6()
+    {
+        return _slowRotationInaccuracyDecayTime;
+    }
+
+    public void SetQuickRotationInaccuracyDecayTime(float value)
+    {
+        _quickRotationInaccuracyDecayTime = value;
+    }
+
+    public float __ned4dce04898dd96187b75cde()
+    {
+        return _quickRotationInaccuracyDecayTime;
+    }
+
+    public void SetMovementInaccuracyRecoveryTime(float value)
+    {
+        _movementInaccuracyRecoveryTime = value;
+    }
+
+    public float __nf35d41f3022ade17ebecf731()
+    {
+        return _movementInaccuracyRecoveryTime;
+    }
+
+    public void SetRepeatFireInaccuracyTotalDegrees(float value)
+    {
+        _repeatFireInaccuracyTotalDegrees = value;
+    }
+
+    public float __n04360111997cb68751514cc6()
+    {
+        return _repeatFireInaccuracyTotalDegrees;
+    }
+
+    public void SetRepeatFireInaccuracyDecayTime(float value)
+    {
+        _repeatFireInaccuracyDecayTime = value;
+    }
+
+    public float __nf1516f96cf7f209d2199a978()
+    {
+        return _repeatFireInaccuracyDecayTime;
+    }
+
+    public void SetRepeatFireInaccuracyRecoveryTime(float value)
+    {
+        _repeatFireInaccuracyRecoveryTime = value;
+    }
+
+    public float __n19bdacedb670f6e3813ab6af()
+    {
+        return _repeatFireInaccuracyRecoveryTime;
+    }
+
+    public void SetFireInstantAccuracyDecayDegrees(float value)
+    {
+        _fireInstantAccuracyDecayDegrees = value;
+    }
+
+    public float __n34cb8f96bc951f4e3122d2d5()
+    {
+        return _fireInstantAccuracyDecayDegrees;
+    }
+
+    public void SetAccuracyNonRecoverTime(float value)
+    {
+        _accuracyNonRecoverTime = value;
+    }
+
+    public float __n72eee413516e8bfe220e08e2()
+    {
+        return _accuracyNonRecoverTime;
+    }
+
+    public void SetAccuracyDecayTime(float value)
+    {
+        _accuracyDecayTime = value;
+    }
+
+    public float __nce1febedcf473f1615886e6a()
+    {
+        return _accuracyDecayTime;
+    }
+
+    public float __ne58048192aa06f57b3dcd665()
+    {
+        return _movementMinThresholdSpeed;
+    }
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface AnotherClanRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<ClanMemberSnapshot>
+{
+}

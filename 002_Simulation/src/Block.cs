@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+internal sealed class Block
+{
+    public int id;
+    public int health;
+    public int maxHealth;
+    public int minHealth;
+    public int bonusHealth;
+    public int pendingDamage;
+    public int damageTaken;
+    public int shield;
+    public int capacity;
+    public int bonusCapacity;
+    public int quantity;
+    public int spreadLinks;
+    public int cpuLoad;
+    public float mass;
+    public bool isDisabled;
+    public int colorIndex;
+    public int previousColourIndex;
+    public int originalColorIndex;
+    public CubeColor colour;
+    public CubeColor previousColour;
+    public Color color;
+
+    public float lnl;
+    public float lnm;
+    public float lnn;
+    public float lno;
+    public int lnr;
+    public int lns;
+    public int lnt;
+    public int lnx;
+    public int lny;
+    public bool loa;
+    public Vector3 lob;
+    public bool log;
+    public int loh;
+    public ColliderInfo[] loi;
+    public int loj;
+    public Int3 neighbourOffset;
+    public readonly List<Byte3> OccupiedCells = new List<Byte3>();
+
+    PersistentCubeData _data;
+    GraphNode _node;
+    CubeInstance _instance;
+    Byte3 _position;
+    int _orientation;
+
+    public Block(GraphNode node, PersistentCubeData data, Byte3 position, int orientation)
+    {
+        _node = node;
+        _data = data;
+        _position = position;
+        _orientation = orientation;
+        health = data.health;
+        maxHealth = data.health;
+        shield = data.shields;
+        cpuLoad = (int)data.cpuRating;
+    }
+
+    public Block(CubeInstance instance, GraphNode node, PersistentCubeData data, Byte3 position, int orientation) : this(node, data, position, orientation)
+    {
+        _instance = instance;
+    }
+
+    public Byte3 GridPosition { get { return _position; } }
+    public Byte3 gridPosition { get { return _position; } }
+    public Byte3 gridLocation { get { return _position; } }
+    public Byte3 position { get { return _position; } }
+    public Byte3 index { get { return _position; } }
+    public Byte3 lnz { get { return _position; } }
+
+    public int Orientation { get { return _orientation; } }
+    public int orientation { get { return _orientation; } }
+    public int RotationIndex { get { return _orientation; } }
+    public int lod { get { return _orientation; } }
+
+    public int Id { get { return id; } }
+    public List<Byte3> loc { get { return OccupiedCells; } }
+    public int rotationIndex { get { return _orientation; } }
+    public int damage { get { return damageTaken; } }
+    public int wearout { get { return health; } set { health = value; } }
+    public int maxWearout { get { return maxHealth; } set { maxHealth = value; } }
+
+    public int CurrentHealth { get { return health; } }
+    public int lnp { get { return health; } set { health = value; } }
+    public int lnq { get { return maxHealth; } set { maxHealth = value; } }
+
+    public int colourIndex { get { return colorIndex; } set { colorIndex = value; } }
+    public int lok { get { return colorIndex; } set { colorIndex = value; } }
+    public Color lof { get { return color; } set { color = value; } }
+
+    public CubeTypeID type { get { return _data.cubeType; } }
+
+    public PersistentCubeData GetCubeData() { return _data; }
+    public PersistentCubeData GetPersistentCubeData() { return _data; }
+    public PersistentCubeData GetPersistentData() { return _data; }
+    public PersistentCubeData GetCubeInfo() { return _data; }
+    public PersistentCubeData GetCubeType() { return _data; }
+    public PersistentCubeData GetDefinition() { return _data; }
+    public PersistentCubeData GetCube() { return _data; }
+    public PersistentCubeData loq() { return _data; }
+
+    public GraphNode GetGraphNode() { return _node; }
+    public GraphNode GetNode() { return _node; }
+    public GraphNode los() { return _node; }
+
+    public void lou(CubeInstance instance)
+    {
+        _instance = instance;
+    }
+
+    public bool IsDestroyed()
+    {
+        return health <= 0;
+    }
+
+    public bool lop()
+    {
+        return IsDestroyed();
+    }
+
+    public bool IsDisabled()
+    {
+        return isDisabled;
+    }
+
+    public bool HasConnectionPoint(Quaternion rotation, Vector3 direction, Vector3 offset)
+    {
+        return _data.HasConnectionPointFacing(rotation * CubeCellState.GetOrientation(_orientation), direction, offset);
+    }
+
+    public bool lox(Quaternion rotation, Vector3 direction, Vector3 offset)
+    {
+        return HasConnectionPoint(rotation, direction, offset);
+    }
+}

@@ -1,0 +1,20 @@
+internal sealed class BotControllers
+{
+    public GraphNode abve;
+    public PhysicsProxyBuilder abvf;
+    public ProximityTrigger abvg;
+
+    public PhysicsProxyBuilder HealthHandler { get { return abvf; } }
+    public PhysicsProxyBuilder HealthState { get { return abvf; } }
+    public ProximityTrigger MovementState { get { return abvg; } }
+
+    public static void ConnectNodes(GraphNode from, GraphNode to, ConnectionPoint connectionPoint)
+    {
+        from.AddOutput(to, connectionPoint);
+    }
+
+    public static void abvh(GraphNode from, GraphNode to, ConnectionPoint connectionPoint)
+    {
+        ConnectNodes(from, to, connectionPoint);
+    }
+}

@@ -1,0 +1,4 @@
+internal interface CaptureEventBroker
+{
+	BrawlModel CreateClient();
+}

@@ -1,0 +1,3 @@
+internal interface CapturingCurrencyEvents : IEventListener, IEventHandler3<ResourceEntry>
+{
+}

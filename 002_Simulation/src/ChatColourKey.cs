@@ -1,0 +1,11 @@
+public enum ChatColourKey
+{
+	None,
+	Private,
+	Public,
+	Battle,
+	BattleTeam,
+	Platoon,
+	Custom,
+	Clan
+}

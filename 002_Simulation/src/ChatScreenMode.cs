@@ -1,0 +1,8 @@
+internal enum ChatScreenMode
+{
+	Garage,
+	BuildMode,
+	BattleQueue,
+	InBattle,
+	EndBattle
+}

@@ -1,0 +1,52 @@
+internal interface ChunkState
+{
+    bool isEnemy { get { return false; } }
+    int machineId { get { return -1; } }
+    bool ownedByAi { get { return false; } }
+    int ownerId { get { return -1; } }
+    int ownerTeam { get { return -1; } }
+    bool weaponOwnedByMe { get { return false; } }
+    bool isActive { get { return machineId >= 0; } }
+
+    int ID { get { return machineId; } }
+    int MachineId { get { return machineId; } }
+    int PlayerId { get { return ownerId; } }
+    ItemSize ItemSize { get { return default(ItemSize); } }
+
+    int GetMachineId() { return machineId; }
+    int GetOwnerId() { return ownerId; }
+    int GetPlayerId() { return ownerId; }
+    int GetTeam() { return ownerTeam; }
+    int __n271c675347e872f04ed1e144() { return machineId; }
+    bool IsEnemy() { return isEnemy; }
+    bool IsHostile() { return isEnemy; }
+    bool IsLocalPlayer() { return weaponOwnedByMe; }
+    bool IsLocal() { return weaponOwnedByMe; }
+    bool GetIsLocal() { return weaponOwnedByMe; }
+    bool IsAuthoritative() { return weaponOwnedByMe; }
+    bool IsBot() { return ownedByAi; }
+    bool IsPlayer() { return !ownedByAi; }
+    bool __n89a90f37b6e967ef26a58ee2() { return weaponOwnedByMe; }
+    bool __n81487d3761a6f530519c35fa() { return ownedByAi; }
+    bool __nd6f3b3ba886f9a60ba9ab0fd() { return ownerId >= 0; }
+
+    int GetShotCount() { return 0; }
+    int GetSlotIndex() { return 0; }
+    int GetTargetId() { return -1; }
+    bool IsUnassigned() { return GetTargetId() < 0; }
+    int GetWeaponId() { return 0; }
+    int GetWeaponSlot() { return 0; }
+    bool GetSkipShields() { return false; }
+    bool HasAlternateShield() { return false; }
+    bool HasTeamFriendlyFire() { return false; }
+    bool IsActive() { return false; }
+    bool IsAlternate() { return false; }
+    bool IsCharging() { return false; }
+    bool IsDeployable() { return false; }
+    bool IsFiring() { return false; }
+    bool IsFirstPerson() { return false; }
+    bool IsSelected() { return false; }
+    bool ShouldShake() { return false; }
+    bool UseAlternatePrefab() { return false; }
+    bool UsesAlternateEffects() { return false; }
+}

@@ -1,0 +1,3 @@
+internal interface ClanAvatarUpdate : IEventListener, IEventHandler3<SocialServiceLayer.ClanInfo>
+{
+}

@@ -1,0 +1,3 @@
+internal interface ClanBan : IEventListener, IEventHandler3<SocialPlayerBanStatusResult>
+{
+}

@@ -1,0 +1,7 @@
+internal static class ClanHelpers
+{
+	public static string getEncapsulatingTag()
+	{
+		return SocialCache.clanInfo != null ? SocialCache.clanInfo.ClanName : string.Empty;
+	}
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+
+internal interface ClanInfoRequest4 : IServiceRequest, IAnswerOnComplete<SquadRoster>
+{
+	void ClearCache();
+}

@@ -1,0 +1,3 @@
+internal interface ClanInfoRequest5 : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IServiceRequest<string>, Svelto.ServiceLayer.IAnswerOnComplete<ClanMemberSnapshot>
+{
+}

@@ -1,0 +1,4 @@
+internal static class ClanMembershipStatus
+{
+	public const lk Member = lk.Accepted;
+}

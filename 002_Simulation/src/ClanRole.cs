@@ -1,0 +1,6 @@
+public enum ClanRole
+{
+	Member,
+	Officer,
+	Leader
+}

@@ -1,0 +1,145 @@
+using Mothership;
+using Robocraft.GUI;
+using Svelto.IoC;
+
+internal abstract class ClanViewBase : IClanSectionController, IInjectionListener
+{
+	private ClanSectionViewBase _view;
+
+	[Inject]
+	internal ClanScreenPresenter SocialMessageBus { get; set; }
+
+	protected ClanScreenPresenter SocialEventRouter
+	{
+		get { return SocialMessageBus; }
+	}
+
+	public virtual void OnDependenciesInjected()
+	{
+		Initialize();
+	}
+
+	public virtual void Initialize()
+	{
+		InitializeModels();
+	}
+
+	public virtual void InitializeModels()
+	{
+	}
+
+	public virtual ClanSectionType SectionType()
+	{
+		return GetSectionType();
+	}
+
+	public virtual ClanSectionType GetSectionType()
+	{
+		return SectionType();
+	}
+
+	void IClanSectionController.SetView(ClanSectionViewBase view)
+	{
+		_view = view;
+		_view.SetController(this);
+		SetView(view);
+	}
+
+	public virtual void SetView(ClanSectionViewBase view)
+	{
+		OnViewAttached(view);
+	}
+
+	public virtual void OnViewAttached(ClanSectionViewBase view)
+	{
+		BindView(view);
+	}
+
+	public virtual void BindView(ClanSectionViewBase view)
+	{
+	}
+
+	public void HandleClanMessage(SocialMessage message)
+	{
+		HandleSocialMessage(message);
+	}
+
+	public virtual void HandleSocialMessage(SocialMessage message)
+	{
+		OnSocialMessage(message);
+	}
+
+	public virtual void OnSocialMessage(SocialMessage message)
+	{
+	}
+
+	public abstract void HandleGenericMessage(GenericComponentMessage message);
+
+	public virtual void HandleMessage(object message)
+	{
+	}
+
+	public void Show()
+	{
+		if (_view != null)
+		{
+			_view.Show();
+		}
+		RestoreState();
+		OnShow();
+	}
+
+	public void Hide()
+	{
+		SaveState();
+		OnHide();
+		OnRemoved();
+		if (_view != null)
+		{
+			_view.Hide();
+		}
+	}
+
+	public virtual void OnShow()
+	{
+	}
+
+	public virtual void OnHide()
+	{
+	}
+
+	public virtual void OnRemoved()
+	{
+	}
+
+	public virtual void SaveState()
+	{
+	}
+
+	public virtual void RestoreState()
+	{
+	}
+
+	public void DispatchGenericMessage(GenericComponentMessage message)
+	{
+		if (_view != null)
+		{
+			_view.DispatchGenericMessage(message);
+		}
+	}
+
+	protected void SendClanMessage(SocialMessage message)
+	{
+		SocialMessageBus.SendClanMessage(message);
+	}
+
+	protected void BubbleSocialMessageUp(SocialMessage message)
+	{
+		SocialMessageBus.BubbleMessage(message);
+	}
+
+	protected void DispatchSignal<M>(M message)
+	{
+		SocialMessageBus.DispatchSignal(message);
+	}
+}

@@ -1,0 +1,4 @@
+internal interface ConnectionData
+{
+    ItemCategory GetItemCategory();
+}

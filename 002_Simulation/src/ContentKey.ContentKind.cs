@@ -1,0 +1,33 @@
+internal partial struct ContentKey
+{
+	internal enum ContentKind
+	{
+		CHAT_SUBMIT,
+		CHAT_SELECT_CHANNEL,
+		CHAT_OPENED,
+		CHAT_FORWARDED,
+		FORWARD_CHAT_INTERACTION,
+		CHAT_TOGGLE_MAXIMIZE,
+		CHAT_MINIMIZE,
+		CHAT_FOCUS_ENABLE,
+		CHAT_FOCUS_DISABLE,
+		CHAT_RAW_DATA,
+		CHAT_RESET,
+		CHAT_CURRENT_RECENT_ACTIVITY,
+		CHAT_RECENTS_ACTIVITY_CLEARED,
+		CHAT_RECENTS_CLEARED,
+		ChannelChanged,
+		ChatChannel,
+		ClearText,
+		CloseFriendCodeInput,
+		CloseSocial,
+		Deselect,
+		EmptyMessage,
+		InputStarted,
+		Message,
+		PlayerWantsToFire,
+		Select,
+		SetText,
+		TabPressed
+	}
+}

@@ -1,0 +1,6 @@
+using SocialServiceLayer;
+using Svelto.ServiceLayer;
+
+internal interface CreateClanRequest : IServiceRequest, IServiceRequest<ClanInfo>, IAnswerOnComplete
+{
+}

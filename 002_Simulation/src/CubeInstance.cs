@@ -1,0 +1,13 @@
+using UnityEngine;
+
+internal sealed class CubeInstance : MonoBehaviour
+{
+    public GameObject editorCube;
+    public GameObject simulationCube;
+
+    public void Init(CubeInstance template)
+    {
+        editorCube = template.editorCube;
+        simulationCube = template.simulationCube;
+    }
+}

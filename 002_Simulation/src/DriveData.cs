@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal interface DriveData
+{
+    Rigidbody rb { get; }
+}

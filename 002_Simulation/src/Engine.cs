@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal interface Engine
+{
+    Byte3 GetGridPosition();
+    Vector3 GetPosition();
+}

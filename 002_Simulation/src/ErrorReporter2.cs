@@ -1,0 +1,118 @@
+using System;
+using Svelto.Factories;
+using Svelto.ServiceLayer;
+
+internal static class ErrorReporter2
+{
+	private static IGameObjectFactory _gameObjectFactory;
+
+	internal static void Initialise(IGameObjectFactory gameObjectFactory)
+	{
+		_gameObjectFactory = gameObjectFactory;
+	}
+
+	internal static void Release()
+	{
+		_gameObjectFactory = null;
+	}
+
+	internal static void ShowDialog(ErrorDialogData data, string details, bool blocking)
+	{
+		Utility.Console.LogError(data.GetTitle() + " " + data.GetMessage() + (details != null ? " " + details : string.Empty), blocking);
+	}
+
+	internal static void ShowError(ServiceBehaviour behaviour, Action onClosed)
+	{
+		Action mainAction = behaviour.MainBehaviour;
+		if (onClosed != null)
+		{
+			mainAction = (Action)Delegate.Combine(mainAction, onClosed);
+		}
+		ShowDialog(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, mainAction, behaviour.Alternative), null, true);
+	}
+
+	internal static void ShowError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour, null);
+	}
+
+	internal static void ShowError(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, blocking);
+	}
+
+	internal static void anme(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, blocking);
+	}
+
+	internal static void ShowNonBlockingMessage(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, false);
+	}
+
+	internal static void ShowAsPopupErrorMessage(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, blocking);
+	}
+
+	internal static void ShowErrorDialog(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, blocking);
+	}
+
+	internal static void ReportError(ErrorDialogData data, string details, bool blocking)
+	{
+		ShowDialog(data, details, blocking);
+	}
+
+	internal static void ShowRequestError(ServiceBehaviour behaviour, Action onClosed)
+	{
+		ShowError(behaviour, onClosed);
+	}
+
+	internal static void anmd(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void ShowServiceError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void ShowBlockingMessage(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void ShowServerError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void OnServiceError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void AssertDev(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void Report(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void ReportError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+
+	internal static void HandleError(ServiceBehaviour behaviour)
+	{
+		ShowError(behaviour);
+	}
+}

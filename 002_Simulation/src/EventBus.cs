@@ -1,0 +1,8 @@
+using ExitGames.Client.Photon;
+
+internal sealed class EventBus : IEventBus
+{
+    public EventBus() : base(ConnectionProtocol.Tcp, true)
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class FriendEventHandler : SocialEventRequestBase<FriendInviteDeclinedEvent>, IFriendEventListener
+{
+	public override SocialEventCode GetEventCode()
+	{
+		return SocialEventCode.FriendInviteReceived;
+	}
+
+	protected override void OnEvent(EventData eventData)
+	{
+		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
+		Friend friend = SocialCache.Friends.Find(f => f.Name == friendName);
+		if (friend == null)
+		{
+			friend = new Friend(friendName, FriendInviteStatus.InvitePending);
+			SocialCache.Friends.Add(friend);
+		}
+		else
+		{
+			friend.InviteStatus = FriendInviteStatus.InvitePending;
+		}
+		Broadcast(new FriendInviteDeclinedEvent(friendName, SocialCache.Friends.AsReadOnly()));
+	}
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using System.Collections.Generic;
+
+internal interface FriendLookupRequest : IServiceRequest, IAnswerOnComplete<IList<Friend>>, IServiceRequest<string>
+{
+}

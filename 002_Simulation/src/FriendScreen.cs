@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal sealed class FriendScreen : MonoBehaviour
+{
+	public GameObject FriendMainContainer;
+}

@@ -1,0 +1,7 @@
+internal sealed class FriendSectionBinder
+{
+	public void Bind(FriendListView view, FriendListPresenter friendList, CoreDetailsPresenter coreDetails)
+	{
+		view.SetDataSources(friendList, coreDetails);
+	}
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class FriendStatusEventHandler : SocialEventMessageBase<Friend, IList<Friend>>, IFriendStatusListener
+{
+	public override SocialEventCode GetSocialEventCode()
+	{
+		return SocialEventCode.FriendStatusChanged;
+	}
+
+	protected override void HandleEvent(EventData eventData)
+	{
+		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
+		bool isOnline = (bool)eventData.Parameters[(byte)SocialParameterCode.IsOnline];
+		Friend friend = SocialCache.Friends.Find(f => f.Name == friendName);
+		if (friend == null)
+		{
+			return;
+		}
+		friend.IsOnline = isOnline;
+		RaiseEvent(friend, SocialCache.Friends.AsReadOnly());
+	}
+}

@@ -1,0 +1,6 @@
+using SocialServiceLayer;
+using Svelto.ServiceLayer;
+
+internal interface GetClanListRequest : IServiceRequest, IServiceRequest<ClanSearchParams>, IAnswerOnComplete<ClanInfo[]>
+{
+}

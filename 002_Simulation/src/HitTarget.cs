@@ -1,0 +1,31 @@
+internal struct HitTarget
+{
+    public int targetId;
+    public int targetID;
+    public int shooterId;
+    public int damage;
+    public int amount;
+    public bool isLethal;
+    public int cellIndex;
+    public Byte3 gridLocation;
+    public Byte3 gridPosition;
+    public Byte3 gunBarrelConvertedOffset;
+
+    public int axis;
+    public Byte3 cell;
+    public bool flipped;
+
+    public Byte3 position;
+    public int rotation;
+    public bool isFlipped;
+    public int materialId;
+
+    public int slotIndex;
+    public CubeTypeID blockType;
+    public int remainingCount;
+    public bool isFull;
+
+    public int vkm;
+    public Byte3 vkn;
+    public int vko;
+}

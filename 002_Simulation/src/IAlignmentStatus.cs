@@ -1,0 +1,4 @@
+internal interface IAlignmentStatus
+{
+    bool alignmentRectifing { get; }
+}

@@ -1,0 +1,3 @@
+internal interface IAvatarListener : IEventListener, IEventHandler3<TaggedEntry>
+{
+}

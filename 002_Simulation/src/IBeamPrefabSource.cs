@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal interface IBeamPrefabSource
+{
+    GameObject GetBeamPrefab();
+    GameObject GetBeamPrefabEnemy();
+}

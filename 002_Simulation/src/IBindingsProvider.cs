@@ -1,0 +1,3 @@
+internal interface IBindingsProvider : BindingModuleBase2
+{
+}

@@ -1,0 +1,3 @@
+internal interface IClanDataListener : IEventListener, IEventHandler3<ResultEntry[]>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IClanEventListener : IEventListener, IEventHandler3<bvy>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IClanInfoRequest2 : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<ClanMemberSnapshot>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IClanInviteListener : IEventListener, IEventHandler<ResultEntry, ResultEntry[]>
+{
+}

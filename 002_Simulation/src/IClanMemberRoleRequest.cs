@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IClanMemberRoleRequest : IServiceRequest, IAnswerOnComplete<ClanMemberEntry[]>, IServiceRequest<ClanMemberRoleDependency>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IClanRenameListener : IEventListener, IEventHandler3<ClanRenameData>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IClanResponse : IServiceRequest, IAnswerOnComplete, IServiceRequest<ClanInfo2>
+{
+}

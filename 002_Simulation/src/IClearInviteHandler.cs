@@ -1,0 +1,3 @@
+internal interface IClearInviteHandler : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<bool>, Svelto.ServiceLayer.IServiceRequest<NamedString>
+{
+}

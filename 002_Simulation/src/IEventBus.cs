@@ -1,0 +1,479 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.Tasks;
+
+internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
+{
+    public static string ServerAddress = "localhost:4530";
+
+    private readonly PhotonPeer _peer;
+
+    private readonly bool _sendReliable;
+
+    private readonly Queue<NetworkTaskBase> _pendingRequests = new Queue<NetworkTaskBase>();
+
+    private readonly Dictionary<byte, Queue<NetworkTaskBase>> _requestsInFlight = new Dictionary<byte, Queue<NetworkTaskBase>>();
+
+    private readonly List<PhotonEventRouterBase> _eventRouters = new List<PhotonEventRouterBase>();
+
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _statusChanged = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _eventReceived = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+
+    private bool _typesRegistered;
+
+    private bool _connecting;
+
+    private bool _connected;
+
+    private bool _servicing;
+
+    private bool _pumping;
+
+    protected IEventBus(ConnectionProtocol protocol, bool sendReliable)
+    {
+        _peer = new PhotonPeer(this, protocol);
+        _sendReliable = sendReliable;
+    }
+
+    public bool IsActive()
+    {
+        return _connected;
+    }
+
+    public void __n0fd420852c5ebe28d3922bc0(PhotonEventRouterBase router)
+    {
+        if (!_eventRouters.Contains(router))
+        {
+            _eventRouters.Add(router);
+        }
+    }
+
+    public void RegisterEventBroadcastListener(PhotonEventRouterBase router)
+    {
+        __n0fd420852c5ebe28d3922bc0(router);
+    }
+
+    public void AddListener(BusMessage message)
+    {
+        agcb(message);
+    }
+
+    public void Add(BusMessage message)
+    {
+        agcb(message);
+    }
+
+    public void agcb(BusMessage message)
+    {
+        NetworkTaskBase request = message.Request;
+        if (_pendingRequests.Count >= GetMaxQueuedMessages())
+        {
+            request.OnSendFailed(new Exception(GetAppName() + ": too many requests are waiting to be sent"));
+            return;
+        }
+        _pendingRequests.Enqueue(request);
+        agcn();
+    }
+
+    public void agcn()
+    {
+        if (!_connected && !_connecting)
+        {
+            agcp();
+        }
+        Service();
+    }
+
+    public void agcp()
+    {
+        if (_connected || _connecting)
+        {
+            return;
+        }
+        if (!_typesRegistered)
+        {
+            _typesRegistered = true;
+            RegisterSerializableTypes();
+        }
+        _peer.DisconnectTimeout = GetTimeoutMilliseconds();
+        _peer.TimePingInterval = GetPingIntervalMilliseconds();
+        _peer.ChannelCount = (byte)Math.Max(1, GetChannelCount());
+        _connecting = _peer.Connect(ServerAddress, GetAppName());
+        if (!_connecting)
+        {
+            FailAll(new Exception(GetAppName() + ": could not connect to " + ServerAddress));
+        }
+    }
+
+    public void Clear()
+    {
+        agcm();
+    }
+
+    public void agcm()
+    {
+        _pendingRequests.Clear();
+        _requestsInFlight.Clear();
+        if (_connected || _connecting)
+        {
+            _peer.Disconnect();
+            Service();
+        }
+    }
+
+    public bool agce()
+    {
+        return _connected;
+    }
+
+    public bool __nc565a4e8adb5f290b5789a2c()
+    {
+        return _connected || _connecting;
+    }
+
+    public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agch()
+    {
+        return _statusChanged;
+    }
+
+    public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agcf()
+    {
+        return _eventReceived;
+    }
+
+    public bool agca(OperationRequest request, bool encrypt)
+    {
+        if (!_connected)
+        {
+            return false;
+        }
+        bool sent = _peer.OpCustom(request, _sendReliable, DefaultChannel(), encrypt);
+        Service();
+        return sent;
+    }
+
+    public void Dispatch<TEventListener, TEventData>(TEventData eventData)
+    {
+        for (int i = 0; i < _eventRouters.Count; i++)
+        {
+            if (_eventRouters[i].HasListener(typeof(TEventListener)))
+            {
+                _eventRouters[i].DispatchToListener<TEventListener, TEventData>(eventData);
+                return;
+            }
+        }
+        throw new Exception(GetAppName() + ": no event listener registered for " + typeof(TEventListener));
+    }
+
+    public void Service()
+    {
+        if (_servicing)
+        {
+            return;
+        }
+        _servicing = true;
+        try
+        {
+            do
+            {
+                _peer.Service();
+            }
+            while (_peer.QueuedIncomingCommands > 0 || _peer.QueuedOutgoingCommands > 0);
+        }
+        finally
+        {
+            _servicing = false;
+        }
+    }
+
+    public virtual void DebugReturn(DebugLevel level, string message)
+    {
+        if (level == DebugLevel.ERROR)
+        {
+            Utility.Console.LogError(message, false);
+        }
+        else if (level == DebugLevel.WARNING)
+        {
+            Utility.Console.LogWarning(message);
+        }
+        else
+        {
+            Utility.Console.Log(message);
+        }
+    }
+
+    public virtual void OnStatusChanged(StatusCode statusCode)
+    {
+        if (statusCode == StatusCode.Connect)
+        {
+            _connecting = false;
+            _connected = true;
+            OnStartup();
+            StartPump();
+            _statusChanged.Raise(this, EventArgs.Empty);
+            SendPendingRequests();
+            return;
+        }
+        if (statusCode == StatusCode.Disconnect || statusCode == StatusCode.DisconnectByServer || statusCode == StatusCode.DisconnectByServerLogic || statusCode == StatusCode.DisconnectByServerUserLimit || statusCode == StatusCode.TimeoutDisconnect || statusCode == StatusCode.ExceptionOnConnect || statusCode == StatusCode.Exception)
+        {
+            bool wasOnline = _connected || _connecting;
+            _connecting = false;
+            _connected = false;
+            FailAll(new Exception(GetAppName() + ": connection closed (" + statusCode + ")"));
+            if (wasOnline)
+            {
+                _statusChanged.Raise(this, EventArgs.Empty);
+            }
+            return;
+        }
+        DebugReturn(DebugLevel.WARNING, GetAppName() + ": " + statusCode);
+    }
+
+    public virtual void OnOperationResponse(OperationResponse operationResponse)
+    {
+        Queue<NetworkTaskBase> requests;
+        if (!_requestsInFlight.TryGetValue(operationResponse.OperationCode, out requests) || requests.Count == 0)
+        {
+            DebugReturn(DebugLevel.WARNING, GetAppName() + ": no request is waiting for the response to operation " + operationResponse.OperationCode);
+            return;
+        }
+        NetworkTaskBase request = requests.Dequeue();
+        try
+        {
+            request.OnOperationResponse(operationResponse);
+        }
+        catch (Exception exception)
+        {
+            request.OnSendFailed(exception);
+        }
+    }
+
+    public virtual void OnEvent(EventData eventData)
+    {
+        _eventReceived.Raise(this, EventArgs.Empty);
+        for (int i = 0; i < _eventRouters.Count; i++)
+        {
+            try
+            {
+                if (_eventRouters[i].RouteEvent(eventData))
+                {
+                    return;
+                }
+            }
+            catch (Exception exception)
+            {
+                Utility.Console.LogException(exception);
+                return;
+            }
+        }
+        DebugReturn(DebugLevel.WARNING, GetAppName() + ": no handler for event " + eventData.Code);
+    }
+
+    protected virtual void RegisterSerializableTypes()
+    {
+    }
+
+    protected virtual void OnStartup()
+    {
+    }
+
+    protected virtual string GetAppId()
+    {
+        return ChannelPrefix();
+    }
+
+    protected virtual string GetAppName()
+    {
+        return ServiceName();
+    }
+
+    protected virtual string GetAppVersion()
+    {
+        return __ndfb2f32a504834cedcdd6f46();
+    }
+
+    protected virtual string GetRegion()
+    {
+        return ServiceDescription();
+    }
+
+    protected virtual int GetMaxQueuedMessages()
+    {
+        return MaxMessagesPerSecond();
+    }
+
+    protected virtual int GetMessageBufferSize()
+    {
+        return MaxHistorySize();
+    }
+
+    protected virtual int GetTimeoutMilliseconds()
+    {
+        return RequestTimeoutMs();
+    }
+
+    protected virtual int GetMaxSendAttempts()
+    {
+        return __n1a42d8f5ab08ed50ddec9af2();
+    }
+
+    protected virtual int GetChannelCount()
+    {
+        return ProtocolVersion();
+    }
+
+    protected virtual float GetDefaultDelay()
+    {
+        return RetryIntervalSeconds();
+    }
+
+    protected virtual byte GetPriorityLevel()
+    {
+        return DefaultChannel();
+    }
+
+    protected virtual byte GetMaxPriority()
+    {
+        return MaxBatchSize();
+    }
+
+    protected virtual int GetPingIntervalMilliseconds()
+    {
+        return ReconnectDelayMs();
+    }
+
+    protected virtual string ChannelPrefix()
+    {
+        return string.Empty;
+    }
+
+    protected virtual string ServiceName()
+    {
+        return GetType().Name;
+    }
+
+    protected virtual string __ndfb2f32a504834cedcdd6f46()
+    {
+        return string.Empty;
+    }
+
+    protected virtual string ServiceDescription()
+    {
+        return string.Empty;
+    }
+
+    protected virtual int MaxMessagesPerSecond()
+    {
+        return 100;
+    }
+
+    protected virtual int MaxHistorySize()
+    {
+        return 200;
+    }
+
+    protected virtual int RequestTimeoutMs()
+    {
+        return 30000;
+    }
+
+    protected virtual int __n1a42d8f5ab08ed50ddec9af2()
+    {
+        return 1;
+    }
+
+    protected virtual int ProtocolVersion()
+    {
+        return 1;
+    }
+
+    protected virtual float RetryIntervalSeconds()
+    {
+        return 0f;
+    }
+
+    protected virtual byte DefaultChannel()
+    {
+        return 0;
+    }
+
+    protected virtual byte MaxBatchSize()
+    {
+        return 1;
+    }
+
+    protected virtual int ReconnectDelayMs()
+    {
+        return 10000;
+    }
+
+    private void SendPendingRequests()
+    {
+        while (_connected && _pendingRequests.Count > 0)
+        {
+            NetworkTaskBase request = _pendingRequests.Dequeue();
+            OperationRequest operation;
+            try
+            {
+                operation = request.GetOperationRequest();
+            }
+            catch (Exception exception)
+            {
+                request.OnSendFailed(exception);
+                continue;
+            }
+            byte channel = (byte)Math.Min(request.GetRequestChannel(), _peer.ChannelCount - 1);
+            if (!_peer.OpCustom(operation, _sendReliable, channel, false))
+            {
+                request.OnSendFailed(new Exception(GetAppName() + ": operation " + operation.OperationCode + " could not be sent"));
+                continue;
+            }
+            Queue<NetworkTaskBase> requests;
+            if (!_requestsInFlight.TryGetValue(operation.OperationCode, out requests))
+            {
+                requests = new Queue<NetworkTaskBase>();
+                _requestsInFlight.Add(operation.OperationCode, requests);
+            }
+            requests.Enqueue(request);
+            request.OnSent();
+        }
+    }
+
+    private void FailAll(Exception exception)
+    {
+        List<NetworkTaskBase> failed = new List<NetworkTaskBase>(_pendingRequests);
+        foreach (Queue<NetworkTaskBase> requests in _requestsInFlight.Values)
+        {
+            failed.AddRange(requests);
+        }
+        _pendingRequests.Clear();
+        _requestsInFlight.Clear();
+        for (int i = 0; i < failed.Count; i++)
+        {
+            failed[i].OnSendFailed(exception);
+        }
+    }
+
+    private void StartPump()
+    {
+        if (_pumping)
+        {
+            return;
+        }
+        _pumping = true;
+        TaskRunner.Instance.Run(Pump());
+    }
+
+    private IEnumerator Pump()
+    {
+        while (_connected || _connecting)
+        {
+            Service();
+            yield return null;
+        }
+        _pumping = false;
+    }
+}

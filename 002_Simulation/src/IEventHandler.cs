@@ -1,0 +1,3 @@
+internal interface IEventHandler<TData1, TData2>
+{
+}

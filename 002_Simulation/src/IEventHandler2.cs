@@ -1,0 +1,3 @@
+internal interface IEventHandler2 : IEventListener, IClanEventHandler
+{
+}

@@ -1,0 +1,3 @@
+internal interface IEventHandler3<TData> : IEventListener
+{
+}

@@ -1,0 +1,3 @@
+internal interface IEventResponder : IEventListener, IEventHandler3<FriendInviteDeclinedEvent>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IEventSubscriber2 : IEventListener, IEventHandler3<FriendInviteDeclinedEvent>
+{
+}

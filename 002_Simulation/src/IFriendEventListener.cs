@@ -1,0 +1,3 @@
+internal interface IFriendEventListener : IEventListener, IEventHandler3<FriendInviteDeclinedEvent>
+{
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+internal interface IFriendStatusListener : IEventListener, IEventHandler<Friend, IList<Friend>>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IFriendsListener : IEventListener, IEventHandler3<FriendInviteDeclinedEvent>
+{
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+internal interface IFriendsResponder : IEventListener, IEventHandler3<IList<Friend>>
+{
+}

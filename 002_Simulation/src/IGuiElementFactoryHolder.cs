@@ -1,0 +1,6 @@
+using System;
+
+internal interface IGuiElementFactoryHolder
+{
+	Type guiElementFactoryType { get; }
+}

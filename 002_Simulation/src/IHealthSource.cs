@@ -1,0 +1,30 @@
+using Svelto.ECS.Legacy;
+
+internal interface IHealthSource
+{
+    bool GetIsReadyToFire() { return IsPowerOn(); }
+    bool IsPowerOn() { return GetPowerOn(); }
+    bool GetPowerOn() { return GetIsReadyToFire(); }
+    void SetIsReadyToFire(bool value) { SetPowerOn(value); }
+    void SetPowerOn(bool value) { SetIsReadyToFire(value); }
+
+    float GetReadyDelay() { return GetPowerLevel(); }
+    float GetPowerLevel() { return GetReadyDelay(); }
+    void SetReadyDelay(float value) { SetPowerLevel(value); }
+    void SetPowerLevel(float value) { SetReadyDelay(value); }
+
+    Dispatcher<IHealthSource, int> GetShotIsReadyToFire() { return PowerChanged(); }
+    Dispatcher<IHealthSource, int> PowerChanged() { return GetShotIsReadyToFire(); }
+    Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired() { return PowerStateChanged(); }
+    Dispatcher<IHealthSource, int> PowerStateChanged() { return GetShotIsGoingToBeFired(); }
+
+    Dispatcher<IHealthSource, int> GetFireEvent() { return GetShotIsGoingToBeFired(); }
+    Dispatcher<IHealthSource, int> GetDamageObserver() { return GetShotIsReadyToFire(); }
+    Dispatcher<IHealthSource, int> GetHealthChangedDispatcher() { return GetShotIsReadyToFire(); }
+    Dispatcher<IHealthSource, int> GetMovementState() { return GetShotIsReadyToFire(); }
+    Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher() { return GetShotIsReadyToFire(); }
+    Dispatcher<IHealthSource, int> HealthEvents { get { return GetShotIsReadyToFire(); } }
+
+    bool __n9a11d14640da19a3cabd94a5() { return GetIsReadyToFire(); }
+    float __n0bc6c0f5d49495edc9847fe8() { return GetReadyDelay(); }
+}

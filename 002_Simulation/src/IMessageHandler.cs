@@ -1,0 +1,4 @@
+internal interface IMessageHandler
+{
+	void HandleMessage(object message);
+}

@@ -1,0 +1,63 @@
+using System;
+
+internal interface IMessageRegistry
+{
+	void RegisterListener(IMessageListener listener);
+
+	void UnregisterListener(IMessageListener listener);
+
+	bool IsOnline();
+
+	bool HasActiveSession();
+
+	void SubscribeStatusChanged(EventHandler events);
+
+	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetStatusEvent();
+
+	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetReceivedEvent();
+
+	void AddListener(IMessageListener listener)
+	{
+		RegisterListener(listener);
+	}
+
+	void RemoveListener(IMessageListener listener)
+	{
+		UnregisterListener(listener);
+	}
+
+	bool IsConnected()
+	{
+		return IsOnline();
+	}
+
+	bool __n0e54b30825a970c9f8040225()
+	{
+		return IsOnline();
+	}
+
+	bool IsLoggedIn()
+	{
+		return HasActiveSession();
+	}
+
+	void Connect(EventHandler onStatusChanged)
+	{
+		SubscribeStatusChanged(onStatusChanged);
+	}
+
+	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetConnectedHandlers()
+	{
+		return GetStatusEvent();
+	}
+
+	SmartWeakEvent.FastSmartWeakEvent<EventHandler> __n5d476f5ab06a5ce18f2c04c5()
+	{
+		return GetStatusEvent();
+	}
+
+	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetDisconnectedHandlers()
+	{
+		return GetReceivedEvent();
+	}
+}

@@ -1,0 +1,6 @@
+internal interface IMovementOwner
+{
+    bool IsOwnedByAi();
+    bool IsOwnedByMe();
+    int GetMachineId();
+}

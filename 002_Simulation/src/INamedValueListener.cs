@@ -1,0 +1,3 @@
+internal interface INamedValueListener : IEventListener, IEventHandler3<NamedValue>
+{
+}

@@ -1,0 +1,7 @@
+using Svelto.ECS.Legacy;
+
+internal interface IPartDestroyable
+{
+    bool IsDestroyed();
+    Dispatcher<IPartDestroyable, int> GetPartDestroyedDispatcher();
+}

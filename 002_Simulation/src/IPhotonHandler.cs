@@ -1,0 +1,3 @@
+internal interface IPhotonHandler : IEventListener, IEventHandler<string, LobbyPlayer.PlayerReadyState>
+{
+}

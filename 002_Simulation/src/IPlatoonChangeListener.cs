@@ -1,0 +1,3 @@
+internal interface IPlatoonChangeListener : IEventListener, IEventHandler<string, cuu>
+{
+}

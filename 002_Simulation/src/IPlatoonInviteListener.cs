@@ -1,0 +1,3 @@
+internal interface IPlatoonInviteListener : IEventListener, IEventHandler3<NamedPosition>
+{
+}

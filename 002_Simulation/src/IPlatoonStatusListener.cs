@@ -1,0 +1,3 @@
+internal interface IPlatoonStatusListener : IEventListener, IEventHandler<string, UserClanData>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IPlatoonUpdateListener : IEventListener, IEventHandler3<string>
+{
+}

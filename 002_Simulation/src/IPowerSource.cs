@@ -1,0 +1,4 @@
+internal interface IPowerSource
+{
+    void LevelUp(OverclockerLevelData levelData);
+}

@@ -1,0 +1,4 @@
+internal interface IRecoilSource
+{
+    float GetRecoilForce();
+}

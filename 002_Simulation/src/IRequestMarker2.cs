@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRequestMarker2 : IServiceRequest, IAnswerOnComplete<StatusMessage>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRequestMarker3 : IServiceRequest, IAnswerOnComplete<bool>
+{
+}

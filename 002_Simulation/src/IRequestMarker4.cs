@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRequestMarker4 : IServiceRequest, IAnswerOnComplete<bool>, IServiceRequest<SlotIndex>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRequestMarker5 : IServiceRequest, IAnswerOnComplete<PhotonResult>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IStringArrayResponse : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<string[]>
+{
+}

@@ -1,0 +1,10 @@
+internal interface IWeaponAudioSource
+{
+    string GetLaserStartAudio();
+    string GetLaserLoopAudio();
+    string GetLaserEndAudio();
+    string GetDisruptorStartAudio();
+    string GetDisruptorLoopAudio();
+    string GetDisruptorEndAudio();
+    string GetHitGroundAudio();
+}

@@ -1,0 +1,9 @@
+internal static class InputAssignmentButton
+{
+	internal enum InputDevice
+	{
+		Keyboard,
+		Mouse,
+		Joystick
+	}
+}

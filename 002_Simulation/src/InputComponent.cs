@@ -1,0 +1,5 @@
+internal interface InputComponent
+{
+    bool inRange { get; }
+    bool offScreen { get; }
+}

@@ -1,0 +1,12 @@
+internal sealed class JoinedChatChannel : ChatChannel
+{
+	public JoinedChatChannel(string name, ChatColourKey colourKey, string password)
+		: base(name, colourKey, password)
+	{
+	}
+
+	public string GetChannelName()
+	{
+		return GetName();
+	}
+}

@@ -1,0 +1,3 @@
+internal sealed class LaserProjectilePool : ObjectPool<Simulation.Hardware.Weapons.Laser.LaserProjectileMonoBehaviour>
+{
+}

@@ -1,0 +1,10 @@
+internal sealed partial class LeagueRewardStar
+{
+	internal enum StarAnimationState
+	{
+		Enter,
+		Awarded,
+		Lost,
+		Exit
+	}
+}

@@ -1,0 +1,11 @@
+internal sealed partial class LeagueRewardsScreen
+{
+	public enum EloTrend
+	{
+		NoChange,
+		Small,
+		NSmall,
+		Big,
+		NBig
+	}
+}

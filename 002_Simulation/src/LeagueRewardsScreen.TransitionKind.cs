@@ -1,0 +1,9 @@
+internal sealed partial class LeagueRewardsScreen
+{
+	public enum TransitionKind
+	{
+		NoChange,
+		Promotion,
+		Demotion
+	}
+}

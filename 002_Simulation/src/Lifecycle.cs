@@ -1,0 +1,35 @@
+using System;
+
+internal sealed class Lifecycle
+{
+    public event Action OnStarted = delegate { };
+
+    bool _started;
+    float _remaining;
+
+    public void pxe(float remaining)
+    {
+        _remaining = remaining;
+        if (!_started && remaining > 0f)
+        {
+            _started = true;
+            OnStarted();
+        }
+    }
+
+    public bool IsActive()
+    {
+        return _started && _remaining > 0f;
+    }
+
+    public bool pxa()
+    {
+        return IsActive();
+    }
+
+    public void Restart()
+    {
+        _started = false;
+        _remaining = 0f;
+    }
+}

@@ -1,0 +1,3 @@
+internal interface LoadoutChangedEvent : IEventListener, IEventHandler3<SquadRoster>
+{
+}

@@ -1,0 +1,8 @@
+using ExitGames.Client.Photon;
+
+internal sealed class LobbyConnection : IEventBus
+{
+    public LobbyConnection() : base(ConnectionProtocol.Tcp, true)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+internal enum MemberMenuMode
+{
+	None,
+	LeaderSelf,
+	LeaderToLeader,
+	LeaderToOfficer,
+	LeaderToMember,
+	OfficerSelf,
+	OfficerToLeader,
+	OfficerToOfficer,
+	OfficerToMember
+}

@@ -1,0 +1,3 @@
+internal interface MemberStatusRequest : IEventListener, IEventHandler3<NameIndexPair>
+{
+}

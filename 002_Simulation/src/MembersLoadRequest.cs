@@ -1,0 +1,3 @@
+internal interface MembersLoadRequest : IEventListener, IEventHandler<ClanMemberEntry[], ClanMemberEntry>
+{
+}

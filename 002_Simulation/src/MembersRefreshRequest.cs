@@ -1,0 +1,3 @@
+internal interface MembersRefreshRequest : IEventListener, IEventHandler<ClanMemberEntry[], ClanMemberEntry>
+{
+}

@@ -1,0 +1,3 @@
+internal interface MembersSortedMessage : IEventListener, IEventHandler<ClanMemberEntry[], AuthResult>
+{
+}

@@ -1,0 +1,17 @@
+internal sealed class MessageBusFactory
+{
+	public IMessageRegistry Build()
+	{
+		return CacheHub.Instance().GetConcreteCache();
+	}
+
+	public IMessageRegistry GetRegistry()
+	{
+		return Build();
+	}
+
+	public IMessageRegistry ajjj()
+	{
+		return Build();
+	}
+}

@@ -1,0 +1,6 @@
+internal interface MovementData
+{
+    bool ownedByAi { get; }
+    bool ownedByMe { get; set; }
+    int ownerId { get; set; }
+}

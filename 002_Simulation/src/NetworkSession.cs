@@ -1,0 +1,69 @@
+internal sealed class NetworkSession
+{
+    private static NetworkSession _instance;
+
+    private readonly LobbyConnection _connection;
+
+    private SquadRoster _room;
+
+    private NetworkSession()
+    {
+        _connection = new LobbyConnection();
+    }
+
+    public static NetworkSession GetInstance()
+    {
+        if (_instance == null)
+        {
+            _instance = new NetworkSession();
+        }
+
+        return _instance;
+    }
+
+    public static NetworkSession Instance()
+    {
+        return GetInstance();
+    }
+
+    public static NetworkSession pkb()
+    {
+        return GetInstance();
+    }
+
+    public void pkc(BusMessage message)
+    {
+        _connection.agcb(message);
+    }
+
+    public void pkf()
+    {
+        _connection.agcm();
+    }
+
+    public void SetRoom(SquadRoster room)
+    {
+        _room = room;
+    }
+
+    public void Register(SquadRoster room)
+    {
+        _room = room;
+    }
+
+    public IReadOnlyBus GetPeer()
+    {
+        return _connection;
+    }
+
+    public IEventBus GetEventDispatcher()
+    {
+        return _connection;
+    }
+
+    internal static void Reset()
+    {
+        GetInstance()._room = null;
+        GetInstance()._connection.agcm();
+    }
+}

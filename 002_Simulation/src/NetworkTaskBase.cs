@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
+{
+    private readonly ServiceBehaviour _behaviour;
+
+    private readonly int _requestFlags;
+
+    private bool _isSending;
+
+    protected NetworkTaskBase(string errorTitle, string errorBody, int requestFlags)
+    {
+        _behaviour = new ServiceBehaviour(errorTitle, errorBody);
+        _requestFlags = requestFlags;
+    }
+
+    protected object FailedAnswer { get; set; }
+
+    protected ServiceBehaviour jxs
+    {
+        get { return _behaviour; }
+    }
+
+    protected ServiceBehaviour serviceBehaviour
+    {
+        get { return _behaviour; }
+    }
+
+    protected ServiceBehaviour behaviour
+    {
+        get { return _behaviour; }
+    }
+
+    protected ServiceBehaviour Behaviour
+    {
+        get { return _behaviour; }
+    }
+
+    protected ServiceBehaviour ErrorBehaviourRegistry
+    {
+        get { return _behaviour; }
+    }
+
+    public bool IsSending
+    {
+        get { return _isSending; }
+    }
+
+    public int RequestFlags
+    {
+        get { return _requestFlags; }
+    }
+
+    public IServiceRequest SetAnswer(IServiceAnswer answer)
+    {
+        FailedAnswer = answer;
+
+        return this;
+    }
+
+    public virtual void Execute()
+    {
+        GlobalEventHub.Instance().Register(new BusMessage(this));
+    }
+
+    internal short GetRequestPriority()
+    {
+        return Priority();
+    }
+
+    internal byte GetRequestChannel()
+    {
+        return __n1bbc0eb04078e155248edce9();
+    }
+
+    internal byte GetRequestOperationCode()
+    {
+        return GetOperationCode();
+    }
+
+    internal OperationRequest GetOperationRequest()
+    {
+        OperationRequest request = BuildRequest();
+        if (request.Parameters == null)
+        {
+            request.Parameters = new Dictionary<byte, object>();
+        }
+        return request;
+    }
+
+    internal void OnSent()
+    {
+        _isSending = true;
+    }
+
+    internal void OnSendFailed(Exception exception)
+    {
+        _isSending = false;
+        OnFailed(exception);
+    }
+
+    protected virtual short Priority()
+    {
+        return GetSortOrder();
+    }
+
+    protected virtual short GetSortOrder()
+    {
+        return GetOrder();
+    }
+
+    protected virtual short GetOrder()
+    {
+        return 0;
+    }
+
+    protected virtual byte __n1bbc0eb04078e155248edce9()
+    {
+        return GetChannel();
+    }
+
+    protected virtual byte GetChannel()
+    {
+        return GetPriority();
+    }
+
+    protected virtual byte GetPriority()
+    {
+        return 0;
+    }
+
+    protected virtual byte GetOperationCode()
+    {
+        return OperationCode();
+    }
+
+    protected virtual byte OperationCode()
+    {
+        return __n9b008ccc12e2470d44a10799();
+    }
+
+    protected virtual byte __n9b008ccc12e2470d44a10799()
+    {
+        return GetRequestCode();
+    }
+
+    protected virtual byte GetRequestCode()
+    {
+        return GetOpCode();
+    }
+
+    protected virtual byte GetOpCode()
+    {
+        return OperationCode2();
+    }
+
+    protected virtual byte OperationCode2()
+    {
+        return OperationCode3();
+    }
+
+    protected virtual byte OperationCode3()
+    {
+        return OperationCode4();
+    }
+
+    protected virtual byte OperationCode4()
+    {
+        return OperationCode5();
+    }
+
+    protected virtual byte OperationCode5()
+    {
+        return OperationCode6();
+    }
+
+    protected virtual byte OperationCode6()
+    {
+        return GetPlatoonOperationCode();
+    }
+
+    protected virtual byte GetPlatoonOperationCode()
+    {
+        return RequestCode;
+    }
+
+    protected virtual byte RequestCode
+    {
+        get { throw new InvalidOperationException(GetType() + " names no operation code"); }
+    }
+
+    protected virtual OperationRequest BuildRequest()
+    {
+        return CreateOperationRequest();
+    }
+
+    protected virtual OperationRequest CreateOperationRequest()
+    {
+        return CreateRequest();
+    }
+
+    protected virtual OperationRequest CreateRequest()
+    {
+        return BuildOperationRequest();
+    }
+
+    protected virtual OperationRequest BuildOperationRequest()
+    {
+        return __n5225dcb109fe254c3013f70e();
+    }
+
+    protected virtual OperationRequest __n5225dcb109fe254c3013f70e()
+    {
+        return BuildOpRequest();
+    }
+
+    protected virtual OperationRequest BuildOpRequest()
+    {
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
+    }
+
+    public virtual void OnOperationResponse(OperationResponse response)
+    {
+        HandleResponse(response);
+    }
+
+    protected virtual void HandleResponse(OperationResponse response)
+    {
+        ProcessResponse(response);
+    }
+
+    public virtual void ProcessResponse(OperationResponse response)
+    {
+        if (ReadReturnCode(response) == 0)
+        {
+            _complete(response);
+        }
+        else
+        {
+            _OnAnswerError(response);
+        }
+    }
+
+    protected virtual int ReadReturnCode(OperationResponse response)
+    {
+        return response.ReturnCode;
+    }
+
+    protected virtual void _complete(OperationResponse response)
+    {
+        try
+        {
+            OnResponse(response);
+            OnFinished();
+        }
+        catch (Exception exception)
+        {
+            OnFailed(exception);
+            return;
+        }
+
+        IServiceAnswer answer = FailedAnswer as IServiceAnswer;
+        if (answer != null && answer.succeed != null)
+        {
+            answer.succeed();
+        }
+    }
+
+    protected virtual void OnResponse(OperationResponse response)
+    {
+        OnResponseReceived(response);
+    }
+
+    protected virtual void OnResponseReceived(OperationResponse response)
+    {
+        HandleOperationResponse(response);
+    }
+
+    protected virtual void HandleOperationResponse(OperationResponse response)
+    {
+        ReadResponse(response);
+    }
+
+    protected virtual void ReadResponse(OperationResponse response)
+    {
+    }
+
+    protected virtual void _OnAnswerError(OperationResponse response)
+    {
+        _behaviour.errorCode = ReadReturnCode(response);
+        _behaviour.serverReason = response.DebugMessage;
+        OnFailed(new Exception(string.Format("{0} (operation {1}) failed with return code {2}: {3}", GetType().Name, response.OperationCode, _behaviour.errorCode, response.DebugMessage)));
+    }
+
+    protected void OnFinished()
+    {
+        _isSending = false;
+        OnCompleted();
+    }
+
+    protected virtual void OnCompleted()
+    {
+    }
+
+    protected virtual void OnFailed(Exception exception)
+    {
+        OnError(exception);
+    }
+
+    protected virtual void OnError(Exception exception)
+    {
+        HandleError(exception);
+    }
+
+    protected virtual void HandleError(Exception exception)
+    {
+        HandleFailure(exception);
+    }
+
+    protected virtual void HandleFailure(Exception exception)
+    {
+        __na23bb4b0745c2a3919e15fc4(exception);
+    }
+
+    protected virtual void __na23bb4b0745c2a3919e15fc4(Exception exception)
+    {
+        _isSending = false;
+        _behaviour.exceptionThrown = exception;
+        IServiceAnswerBase answer = FailedAnswer as IServiceAnswerBase;
+        if (answer != null && answer.failed != null)
+        {
+            answer.failed(_behaviour);
+        }
+        else
+        {
+            Utility.Console.LogException(exception);
+        }
+    }
+}

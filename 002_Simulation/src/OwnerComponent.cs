@@ -1,0 +1,4 @@
+internal interface OwnerComponent
+{
+    CubeVisual inputWrapper { get; }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+internal sealed class PartyAlertBarView : MonoBehaviour
+{
+	public UILabel label;
+
+	public GameObject greenBar;
+
+	public GameObject redBar;
+
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+
+	public void SetStateGreen(string text)
+	{
+		SetState(text, true);
+	}
+
+	public void SetStateRed(string text)
+	{
+		SetState(text, false);
+	}
+
+	private void SetState(string text, bool green)
+	{
+		gameObject.SetActive(true);
+		if (label != null)
+		{
+			label.text = text;
+		}
+		if (greenBar != null)
+		{
+			greenBar.SetActive(green);
+		}
+		if (redBar != null)
+		{
+			redBar.SetActive(!green);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+internal enum PartyAlertState
+{
+	Hidden,
+	ReadyForCountdown,
+	MembersNotReady,
+	MoreInQueue,
+	InviteAcceptedNoCountdown,
+	InviteAcceptedReadyForCountdown,
+	InviteAcceptedMembersNotReady
+}

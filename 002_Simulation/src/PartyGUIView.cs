@@ -1,0 +1,10 @@
+using Svelto.SignalChain;
+using UnityEngine;
+
+internal sealed class PartyGUIView : MonoBehaviour, IChainRoot
+{
+	public void Listen(object message)
+	{
+		new SignalChain(transform).DeepBroadcast(message);
+	}
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher where TAction : class
+{
+    private readonly Dictionary<BrawlModel, List<TAction>> _subscribers = new Dictionary<BrawlModel, List<TAction>>();
+
+    public override int GetPriority()
+    {
+        return GetCode();
+    }
+
+    public virtual int GetCode()
+    {
+        return GetEventId();
+    }
+
+    public virtual int GetEventId()
+    {
+        return GetEventCodeId();
+    }
+
+    public virtual int GetEventCodeId()
+    {
+        return ByteEventCode();
+    }
+
+    public virtual int ByteEventCode()
+    {
+        return EventCodeValue();
+    }
+
+    public virtual int EventCodeValue()
+    {
+        return GetEventCode();
+    }
+
+    public virtual int GetEventCode()
+    {
+        throw new InvalidOperationException(GetType() + " names no event code");
+    }
+
+    public override void OnAttached(BrawlModel model)
+    {
+        _subscribers.Remove(model);
+        RemoveHandler(model);
+    }
+
+    public override IEnumerable<BrawlModel> GetModels()
+    {
+        return new List<BrawlModel>(_subscribers.Keys);
+    }
+
+    protected override void OnEventReceived(EventData eventData)
+    {
+        HandleEvent(eventData);
+    }
+
+    protected virtual void HandleEvent(EventData eventData)
+    {
+        OnEvent(eventData);
+    }
+
+    protected virtual void OnEvent(EventData eventData)
+    {
+        __na077d1be4804ac9227947a37(eventData);
+    }
+
+    protected virtual void __na077d1be4804ac9227947a37(EventData eventData)
+    {
+        ParseEventData(eventData);
+    }
+
+    protected virtual void ParseEventData(EventData eventData)
+    {
+        OnPhotonEvent(eventData);
+    }
+
+    protected virtual void OnPhotonEvent(EventData eventData)
+    {
+        HandleEventData(eventData);
+    }
+
+    protected virtual void HandleEventData(EventData eventData)
+    {
+        throw new InvalidOperationException(GetType() + " does not read event " + eventData.Code);
+    }
+
+    protected void AddSubscriber(BrawlModel model, TAction action, Action<Exception> onError)
+    {
+        List<TAction> actions;
+        if (!_subscribers.TryGetValue(model, out actions))
+        {
+            actions = new List<TAction>();
+            _subscribers.Add(model, actions);
+        }
+        actions.Add(action);
+        AddHandler(model, onError);
+    }
+
+    protected IEnumerable<TAction> GetSubscribers()
+    {
+        List<TAction> all = new List<TAction>();
+        foreach (List<TAction> actions in _subscribers.Values)
+        {
+            all.AddRange(actions);
+        }
+        return all;
+    }
+}

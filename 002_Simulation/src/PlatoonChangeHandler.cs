@@ -1,0 +1,22 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class PlatoonChangeHandler : SocialEventMessageBase<string, cuu>, IPlatoonChangeListener
+{
+	public override SocialEventCode GetSocialEventCode()
+	{
+		return SocialEventCode.PlatoonInviteResponse;
+	}
+
+	protected override void HandleEvent(EventData eventData)
+	{
+		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
+		LobbyPlayer.PlayerReadyState state = (LobbyPlayer.PlayerReadyState)(int)eventData.Parameters[(byte)SocialParameterCode.Status];
+		if (SocialCache.Platoon.HasMember(playerName))
+		{
+			SocialCache.Platoon.SetMemberRole(playerName, state);
+		}
+		RaiseEvent(playerName, new cuu(InviteResponse.InviteResponseReceived, state));
+		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+	}
+}

@@ -1,0 +1,17 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+internal sealed class PlatoonUpdateHandler : SocialEventRequestBase<string>, IPlatoonUpdateListener
+{
+	public override SocialEventCode GetEventCode()
+	{
+		return SocialEventCode.PlatoonInviteCancelled;
+	}
+
+	protected override void OnEvent(EventData eventData)
+	{
+		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
+		SocialCache.PlatoonInvite = null;
+		Broadcast(playerName);
+	}
+}

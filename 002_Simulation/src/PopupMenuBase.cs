@@ -1,0 +1,97 @@
+using Robocraft.GUI;
+using UnityEngine;
+
+internal abstract class PopupMenuBase
+{
+	protected GenericPopupMenuView popupView;
+
+	protected GenericPopupMenuView View
+	{
+		get { return popupView; }
+	}
+
+	internal void AttachView(GenericPopupMenuView view)
+	{
+		popupView = view;
+		view.SetMenu(this);
+		OnViewCreated(view);
+	}
+
+	internal virtual void OnViewCreated(GenericPopupMenuView view)
+	{
+		OnViewAssigned(view);
+	}
+
+	internal virtual void OnViewAssigned(GenericPopupMenuView view)
+	{
+	}
+
+	internal void OnMessage(object message)
+	{
+		if (message is GenericComponentMessage)
+		{
+			OnGenericMessage((GenericComponentMessage)message);
+		}
+		else
+		{
+			OnPayloadReceived(message);
+		}
+	}
+
+	internal virtual void OnGenericMessage(GenericComponentMessage message)
+	{
+		OnComponentMessage(message);
+	}
+
+	internal virtual void OnComponentMessage(GenericComponentMessage message)
+	{
+	}
+
+	internal virtual void OnPayloadReceived(object payload)
+	{
+	}
+
+	internal virtual void OnBackPressed()
+	{
+	}
+
+	protected void SetPosition(Vector3 position)
+	{
+		popupView.SetPosition(position);
+	}
+
+	protected void AddItem(string label, string itemName)
+	{
+		popupView.AddItem(label, itemName);
+	}
+
+	protected void AddMenuItem(string label, string itemName)
+	{
+		AddItem(label, itemName);
+	}
+
+	protected void ClearItems()
+	{
+		popupView.ClearItems();
+	}
+
+	protected void ClearMenuItems()
+	{
+		ClearItems();
+	}
+
+	protected virtual void Show()
+	{
+		popupView.Show();
+	}
+
+	protected void ShowMenu()
+	{
+		Show();
+	}
+
+	public virtual void Hide()
+	{
+		popupView.Hide();
+	}
+}

@@ -1,0 +1,9 @@
+internal interface ProjectileStats
+{
+
+    float GetCooldownTime() { return GetValue(); }
+    float GetValue() { return GetCooldownTime(); }
+    void SetCooldownTime(float value) { SetValue(value); }
+    void SetValue(float value) { SetCooldownTime(value); }
+    void SetProjectileSpeed(float value) { SetValue(value); }
+}

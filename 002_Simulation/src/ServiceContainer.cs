@@ -1,0 +1,3 @@
+internal interface ServiceContainer : Svelto.ServiceLayer.IServiceRequestFactory
+{
+}

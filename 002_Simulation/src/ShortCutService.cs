@@ -1,0 +1,67 @@
+using System;
+
+internal interface ShortCutService
+{
+	ShortCutMode mode { get; set; }
+
+	GuiScreens GetCurrentScreen();
+
+	IGuiScreenView GetScreen(GuiScreens screen);
+
+	void OpenScreen(GuiScreens screen);
+
+	void ShowImmediately(GuiScreens screen);
+
+	void SetLocked(bool locked);
+
+	void AddScreenChangedListener(Action listener);
+
+	void RemoveScreenChangedListener(Action listener);
+
+	void PushShortCutMode(ShortCutMode shortCutMode);
+
+	void PopShortCutMode();
+
+	void CancelRotationTouch();
+
+	bool InCursorMode();
+
+	bool IsEnabled();
+
+	void AddLegalEntityRequirementCheck(Action onChecked);
+
+	ShortCutMode GetShortCutMode()
+	{
+		return mode;
+	}
+
+	void SetShortCutMode(ShortCutMode shortCutMode)
+	{
+		mode = shortCutMode;
+	}
+
+	ShortCutMode __n558a5cae453ed1e46cc4ffcd()
+	{
+		return mode;
+	}
+
+	void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
+	{
+		mode = shortCutMode;
+	}
+
+	GuiScreens GetActiveScreen()
+	{
+		return GetCurrentScreen();
+	}
+
+	GuiScreens __ncf5a584ca3a0ea8421b5d053()
+	{
+		return GetCurrentScreen();
+	}
+
+	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
+	{
+		OpenScreen(screen);
+	}
+}

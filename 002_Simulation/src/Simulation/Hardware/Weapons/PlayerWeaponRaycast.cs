@@ -1,0 +1,6 @@
+namespace Simulation.Hardware.Weapons
+{
+    public sealed class PlayerWeaponRaycast : WeaponRaycast
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Simulation
+{
+	internal interface IGroundedState
+	{
+		bool GetToggle();
+		void SetToggle(bool value);
+	}
+}

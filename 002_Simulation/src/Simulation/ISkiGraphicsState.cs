@@ -1,0 +1,6 @@
+namespace Simulation
+{
+	internal interface ISkiGraphicsState
+	{
+	}
+}

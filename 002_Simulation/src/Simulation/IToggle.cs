@@ -1,0 +1,8 @@
+namespace Simulation
+{
+	internal interface IToggle
+	{
+		bool IsEnabled();
+		void SetEnabled(bool value);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Simulation
+{
+	internal interface IWheelColliderListener
+	{
+		void SetWheelColliderInfo(WheelColliderData info);
+		void WheelColliderActivated();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Simulation
+{
+	internal class InputState : MonoBehaviour
+	{
+		public float forwardAxis;
+		public float horizontalAxis;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Simulation
+{
+	internal enum OverclockerAnimationState
+	{
+		Ready,
+		LevelUp,
+		LevelUpReset
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Simulation
+{
+	internal sealed class WheelColliderData
+	{
+		public Transform wheelObj;
+		public Transform wheelColliderTransform;
+		public WheelCollider wheelCollider;
+		public float radius;
+		public float suspensionDistance;
+
+		public Transform aqxr { get { return wheelColliderTransform; } }
+		public WheelCollider aqxt { get { return wheelCollider; } }
+	}
+}

@@ -1,0 +1,9 @@
+internal sealed class SocialReceivedPartyInviteMessage
+{
+	public readonly bool pendingInvite;
+
+	public SocialReceivedPartyInviteMessage(bool pendingInvite)
+	{
+		this.pendingInvite = pendingInvite;
+	}
+}

@@ -1,0 +1,33 @@
+namespace SocialServiceLayer.Photon
+{
+	public enum SocialEventCode : byte
+	{
+		NotUsed,
+		FriendInviteAccepted,
+		FriendInviteDeclined,
+		FriendInviteCancelled,
+		FriendRemoved,
+		FriendCount,
+		AllFriendsOffline,
+		PlatoonInviteReceived,
+		PlatoonMemberAdded,
+		PlatoonMemberLeft,
+		KickedFromPlatoon,
+		ClanInviteReceived,
+		ClanMemberJoined,
+		ClanMemberXPChanged,
+		ClanDataChanged,
+		ClanRenamed,
+		RemovedFromClan,
+		FriendInviteReceived,
+		FriendStatusChanged,
+		PlatoonDisbanded,
+		PlatoonInviteResponse,
+		PlatoonInviteCancelled,
+		PlatoonMemberStatusChanged,
+		ClanJoinRequestAccepted,
+		ClanInvitesChanged,
+		ClanMemberLeft,
+		ClanMemberRankChanged
+	}
+}

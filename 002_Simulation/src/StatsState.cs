@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface StatsState
+{
+    Dispatcher<StatsState, int> activationConfirmed { get; }
+}

@@ -1,0 +1,6 @@
+namespace Svelto.Command.Dispatcher
+{
+	public interface IInjectableCommand : IInjectableCommand<object>
+	{
+	}
+}

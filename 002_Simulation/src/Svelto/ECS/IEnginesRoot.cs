@@ -1,0 +1,7 @@
+namespace Svelto.ECS
+{
+	public interface IEnginesRoot
+	{
+		void AddEngine(IEngine engine);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ECS
+{
+	public interface IEntityDescriptorHolder
+	{
+		EntityDescriptor BuildDescriptorType(params object[] implementors);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ECS
+{
+	public interface IEntityFactory
+	{
+		void BuildEntity(int ID, EntityDescriptor descriptor);
+	}
+}

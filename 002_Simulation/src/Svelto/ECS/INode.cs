@@ -1,0 +1,6 @@
+namespace Svelto.ECS
+{
+	public interface INode
+	{
+	}
+}

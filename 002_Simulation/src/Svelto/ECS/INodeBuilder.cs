@@ -1,0 +1,11 @@
+using System;
+
+namespace Svelto.ECS
+{
+	public interface INodeBuilder
+	{
+		INode Build(int ID);
+
+		Type GetNodeType();
+	}
+}

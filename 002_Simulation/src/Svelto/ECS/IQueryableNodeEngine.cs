@@ -1,0 +1,7 @@
+namespace Svelto.ECS
+{
+	public interface IQueryableNodeEngine : IEngine
+	{
+		IEngineNodeDB nodesDB { set; }
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Svelto.ECS
+{
+	public interface IRemoveEntityComponent
+	{
+		Action removeEntity { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Svelto.ES.Legacy
+{
+	public interface IEntitySystemContext
+	{
+		void AddComponent(IComponent component);
+
+		void RemoveComponent(IComponent component);
+	}
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface IGraphNode<T>
+{
+	void VisitNeighbours(Action<T> onVisiting);
+}

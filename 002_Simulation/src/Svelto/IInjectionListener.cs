@@ -1,0 +1,4 @@
+public interface IInjectionListener
+{
+	void OnDependenciesInjected();
+}

@@ -1,0 +1,7 @@
+namespace Svelto.IoC
+{
+	interface IBinding
+	{
+		object GetInstance();
+	}
+}

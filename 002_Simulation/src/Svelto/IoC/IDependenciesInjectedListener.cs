@@ -1,0 +1,6 @@
+namespace Svelto.IoC
+{
+	public interface IDependenciesInjectedListener : IInjectionListener
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.IoC
+{
+	public interface IProvider<T> where T : class
+	{
+		T Create();
+	}
+}

@@ -1,0 +1,4 @@
+namespace Svelto.Observer
+{
+	public delegate void ObserverAction<DispatchType>(ref DispatchType parameter);
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ServiceLayer
+{
+	public interface IAnswerOnComplete
+	{
+		IServiceRequest SetAnswer(IServiceAnswer answer);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ServiceLayer
+{
+	public interface IAnswerOnComplete<TAnswer>
+	{
+		IServiceRequest SetAnswer(IServiceAnswer<TAnswer> answer);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Svelto.ServiceLayer
+{
+	public interface IServiceAnswer : IServiceAnswerBase
+	{
+		Action succeed { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Svelto.ServiceLayer
+{
+	public interface IServiceAnswerBase
+	{
+		Action<ServiceBehaviour> failed { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ServiceLayer
+{
+	public interface IServiceRequest
+	{
+		void Execute();
+	}
+}

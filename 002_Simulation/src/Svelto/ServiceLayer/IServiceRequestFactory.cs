@@ -1,0 +1,9 @@
+namespace Svelto.ServiceLayer
+{
+	public interface IServiceRequestFactory
+	{
+		TRequest Create<TRequest>();
+
+		TRequest Create<TRequest, TParameter>(TParameter parameter);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.ServiceLayer
+{
+	public interface IServiceRequest<in TDependency> : IServiceRequest
+	{
+		void Inject(TDependency registerData);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.SignalChain
+{
+	public interface IChainListener
+	{
+		void Listen(object message);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Svelto.SignalChain
+{
+	public interface IChainRoot : IChainListener
+	{
+	}
+}

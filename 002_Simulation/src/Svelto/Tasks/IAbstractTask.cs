@@ -1,0 +1,7 @@
+namespace Svelto.Tasks
+{
+	public interface IAbstractTask
+	{
+		bool isDone { get; }
+	}
+}

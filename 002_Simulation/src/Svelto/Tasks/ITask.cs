@@ -1,0 +1,7 @@
+namespace Svelto.Tasks
+{
+	public interface ITask : IAbstractTask
+	{
+		void Execute();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.Ticker
+{
+	public interface IEndOfFrameTickable : ITickableBase
+	{
+		void EndOfFrameTick(float deltaSec);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Svelto.Ticker
+{
+	public interface IIntervaledTickable : ITickableBase
+	{
+		float interval { get; }
+
+		void IntervaledTick();
+	}
+}

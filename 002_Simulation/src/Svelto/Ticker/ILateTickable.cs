@@ -1,0 +1,7 @@
+namespace Svelto.Ticker
+{
+	public interface ILateTickable : ITickableBase
+	{
+		void LateTick(float deltaSec);
+	}
+}

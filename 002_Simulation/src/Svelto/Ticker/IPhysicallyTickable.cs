@@ -1,0 +1,7 @@
+namespace Svelto.Ticker
+{
+	public interface IPhysicallyTickable : ITickableBase
+	{
+		void PhysicsTick(float deltaSec);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Svelto.Ticker
+{
+	public interface ITickable : ITickableBase
+	{
+		void Tick(float deltaSec);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Svelto.Ticker
+{
+	public interface ITickableBase
+	{
+	}
+}

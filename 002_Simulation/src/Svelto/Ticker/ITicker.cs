@@ -1,0 +1,9 @@
+namespace Svelto.Ticker
+{
+	public interface ITicker
+	{
+		void Add(ITickableBase tickable);
+
+		void Remove(ITickableBase tickable);
+	}
+}

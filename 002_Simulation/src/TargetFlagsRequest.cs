@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface TargetFlagsRequest : IServiceRequest, IAnswerOnComplete<TargetFlags>
+{
+}

@@ -1,0 +1,3 @@
+internal interface TeamComponent : IEventListener, IEventHandler<int, bool>
+{
+}

@@ -1,0 +1,3 @@
+internal interface UserUpdateCommand : IEventListener, IEventHandler3<FriendInviteDeclinedEvent>
+{
+}

@@ -1,0 +1,6 @@
+internal interface ViewState
+{
+    float timer { get; set; }
+
+    float GetPlacementRange() { return timer; }
+}

@@ -1,0 +1,4 @@
+internal interface VisibilityComponent
+{
+    bool updateRequired { get; set; }
+}

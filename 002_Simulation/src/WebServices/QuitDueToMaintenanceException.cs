@@ -1,0 +1,11 @@
+using System;
+
+namespace WebServices
+{
+    internal sealed class QuitDueToMaintenanceException : Exception
+    {
+        public QuitDueToMaintenanceException(string message) : base(message)
+        {
+        }
+    }
+}

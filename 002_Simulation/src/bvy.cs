@@ -1,0 +1,9 @@
+internal sealed class bvy
+{
+	public readonly string yvg;
+
+	public bvy(string yvg)
+	{
+		this.yvg = yvg;
+	}
+}

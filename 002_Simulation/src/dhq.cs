@@ -1,0 +1,14 @@
+internal class dhq
+{
+	private readonly string _text;
+
+	public dhq(string text)
+	{
+		_text = text;
+	}
+
+	public string GetAuthor()
+	{
+		return _text;
+	}
+}

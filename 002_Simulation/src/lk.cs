@@ -1,0 +1,5 @@
+public enum lk
+{
+	Invited,
+	Accepted
+}

@@ -1,0 +1,56 @@
+// The host's part: loads the "scene" by creating the context MonoBehaviour named on the command line,
+// runs the stand-in engine's player loop for some frames, destroys it, and runs the library's example.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+    public const int Frames = 10;
+
+    public static int Main(string[] args)
+    {
+        if (args.Length > 0 && args[0] == "--library")
+        {
+            LibraryExample.Run();
+            return 0;
+        }
+        string[] names = args.Length > 0 ? args : new[] { "EditorContext" };
+        return RunScene(names, Frames);
+    }
+
+    public static Type FindBehaviour(string name)
+    {
+        return typeof(UnityContext).Assembly.GetTypes()
+            .FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+    }
+
+    public static int RunScene(string[] names, int frames)
+    {
+        var objects = new GameObject[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            Type type = FindBehaviour(names[i]);
+            if (type == null)
+            {
+                Console.WriteLine("Host: no MonoBehaviour named " + names[i] + " is in the build");
+                return 1;
+            }
+            Console.WriteLine("Host: loading " + type.Name);
+            objects[i] = new GameObject(type.Name);
+            objects[i].AddComponent(type);
+        }
+        for (int frame = 0; frame < frames; frame++)
+        {
+            EngineLoop.RunFrame();
+        }
+        Console.WriteLine("Host: ran " + frames + " frames");
+        foreach (GameObject go in objects)
+        {
+            UnityEngine.Object.Destroy(go);
+        }
+        EngineLoop.RunFrame();
+        Console.WriteLine("Host: destroyed the scene");
+        return 0;
+    }
+}

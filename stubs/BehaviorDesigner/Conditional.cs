@@ -1,0 +1,7 @@
+// Stand-in for BehaviorDesigner's Conditional.
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    public abstract class Conditional : Task
+    {
+    }
+}

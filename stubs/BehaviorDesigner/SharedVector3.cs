@@ -1,0 +1,15 @@
+// Stand-in for BehaviorDesigner's SharedVector3.
+using System;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime
+{
+    [Serializable]
+    public class SharedVector3 : SharedVariable<Vector3>
+    {
+        public static implicit operator SharedVector3(Vector3 value)
+        {
+            return new SharedVector3 { mValue = value };
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for DOTween's DOGetter<T>.
+namespace DG.Tweening.Core
+{
+    public delegate T DOGetter<out T>();
+}

@@ -1,0 +1,9 @@
+// Stand-in for EasyAntiCheat's LoadResult.
+namespace EasyAntiCheat.Client
+{
+    public enum LoadResult
+    {
+        Success,
+        Failed
+    }
+}

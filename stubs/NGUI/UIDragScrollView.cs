@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UIDragScrollView.
+using UnityEngine;
+
+public class UIDragScrollView : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for NGUI's UISlider.
+public class UISlider : UIProgressBar
+{
+}

@@ -1,0 +1,5 @@
+// Stand-in for the Photon client's SerializeMethod delegate.
+namespace ExitGames.Client.Photon
+{
+    public delegate byte[] SerializeMethod(object customObject);
+}

@@ -1,0 +1,9 @@
+// Stand-in for Rewired's ControllerElementType.
+namespace Rewired
+{
+    public enum ControllerElementType
+    {
+        Axis,
+        Button
+    }
+}

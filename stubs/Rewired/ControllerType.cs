@@ -1,0 +1,11 @@
+// Stand-in for Rewired's ControllerType.
+namespace Rewired
+{
+    public enum ControllerType
+    {
+        Keyboard,
+        Mouse,
+        Joystick,
+        Custom
+    }
+}

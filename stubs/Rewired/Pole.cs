@@ -1,0 +1,9 @@
+// Stand-in for Rewired's Pole.
+namespace Rewired
+{
+    public enum Pole
+    {
+        Positive,
+        Negative
+    }
+}

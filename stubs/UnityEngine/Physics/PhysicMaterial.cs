@@ -1,0 +1,22 @@
+// Stand-in for the Unity engine's PhysicMaterial.
+namespace UnityEngine
+{
+    public class PhysicMaterial : Object
+    {
+        public float dynamicFriction { get; set; } = 0.6f;
+
+        public float staticFriction { get; set; } = 0.6f;
+
+        public float bounciness { get; set; }
+
+        public PhysicMaterial()
+        {
+            name = "";
+        }
+
+        public PhysicMaterial(string name)
+        {
+            this.name = name;
+        }
+    }
+}

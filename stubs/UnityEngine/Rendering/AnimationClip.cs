@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine's AnimationClip.
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
+
+        public float frameRate { get; set; } = 60f;
+
+        public WrapMode wrapMode { get; set; }
+
+        public bool legacy { get; set; } = true;
+
+        public AnimationClip()
+        {
+            name = "";
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine's DynamicGI.
+namespace UnityEngine
+{
+    public sealed class DynamicGI
+    {
+        public static float indirectScale { get; set; } = 1f;
+
+        public static void UpdateMaterials(Renderer renderer)
+        {
+        }
+    }
+}

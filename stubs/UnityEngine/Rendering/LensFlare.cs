@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine's LensFlare.
+namespace UnityEngine
+{
+    public sealed class LensFlare : Behaviour
+    {
+        public float brightness { get; set; } = 1f;
+
+        public float fadeSpeed { get; set; } = 3f;
+
+        public Color color { get; set; } = Color.white;
+    }
+}

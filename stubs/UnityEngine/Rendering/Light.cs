@@ -1,0 +1,20 @@
+// Stand-in for the Unity engine's Light.
+namespace UnityEngine
+{
+    public class Light : Behaviour
+    {
+        public LightType type { get; set; } = LightType.Point;
+
+        public Color color { get; set; } = Color.white;
+
+        public float intensity { get; set; } = 1f;
+
+        public float range { get; set; } = 10f;
+
+        public float spotAngle { get; set; } = 30f;
+
+        public float shadowStrength { get; set; } = 1f;
+
+        public int cullingMask { get; set; } = -1;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine's SkinnedMeshRenderer.
+namespace UnityEngine
+{
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh { get; set; }
+
+        public Transform[] bones { get; set; } = new Transform[0];
+
+        public Transform rootBone { get; set; }
+
+        public bool updateWhenOffscreen { get; set; }
+    }
+}

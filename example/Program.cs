@@ -19,10 +19,14 @@ public static class Program
         return RunScene(names, Frames);
     }
 
+    // A scene's script by its name; a composition root by its name is started the way a scene's context starts it.
     public static Type FindBehaviour(string name)
     {
-        return typeof(UnityContext).Assembly.GetTypes()
-            .FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+        Type[] types = typeof(UnityContext).Assembly.GetTypes();
+        Type behaviour = types.FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+        Type root = types.FirstOrDefault(t => t.Name == name && typeof(Svelto.Context.ICompositionRoot).IsAssignableFrom(t)
+            && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+        return behaviour ?? (root == null ? null : typeof(UnityContext<>).MakeGenericType(root));
     }
 
     public static int RunScene(string[] names, int frames)
@@ -36,8 +40,8 @@ public static class Program
                 Console.WriteLine("Host: no MonoBehaviour named " + names[i] + " is in the build");
                 return 1;
             }
-            Console.WriteLine("Host: loading " + type.Name);
-            objects[i] = new GameObject(type.Name);
+            Console.WriteLine("Host: loading " + names[i]);
+            objects[i] = new GameObject(names[i]);
             objects[i].AddComponent(type);
         }
         for (int frame = 0; frame < frames; frame++)

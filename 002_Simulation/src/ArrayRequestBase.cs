@@ -22,6 +22,6 @@ internal abstract class ArrayRequestBase<T> : ParsedRequestBase<T>
 
 	public override void Execute()
 	{
-		MessageBus.GetInstance().Publish(new BusMessage(this));
+		GlobalEventHub.Instance().Register(new BusMessage(this));
 	}
 }

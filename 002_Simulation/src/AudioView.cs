@@ -13,6 +13,8 @@ internal interface AudioView
     int GetWeaponId() { return shooterId; }
     int GetTeam() { return ownerTeam; }
     int __n6ea50a8090aff2708f4d059d() { return ownerTeam; }
+    int GetIgnoredLayer() { return ownerTeam; }
+    int __n7e30c543d2c204051380d29a() { return ownerTeam; }
     bool IsLocallyOwned() { return isLocal; }
     bool IsOnSecondaryTeam() { return isLocal; }
     bool IsPredicted() { return isLocal; }

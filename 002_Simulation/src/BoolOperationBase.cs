@@ -1,11 +1,33 @@
+using System;
+
 internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
 {
+    private bool _isDone;
+
     protected BoolOperationBase(string errorTitle, string errorBody, int requestFlags) : base(errorTitle, errorBody, requestFlags)
     {
     }
 
+    public bool isDone
+    {
+        get { return _isDone; }
+    }
+
     public override void Execute()
     {
+        _isDone = false;
         ServiceHub.GetInstance().Publish(new BusMessage(this));
+    }
+
+    protected override void OnCompleted()
+    {
+        _isDone = true;
+        base.OnCompleted();
+    }
+
+    protected override void __na23bb4b0745c2a3919e15fc4(Exception exception)
+    {
+        _isDone = true;
+        base.__na23bb4b0745c2a3919e15fc4(exception);
     }
 }

@@ -1,3 +1,4 @@
+using Services.Web.Photon;
 using Svelto.ServiceLayer;
 
 internal interface BrawlRequest : IServiceRequest, IAnswerOnComplete<GetBrawlRequestResult>

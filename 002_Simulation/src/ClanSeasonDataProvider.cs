@@ -19,25 +19,25 @@ sealed class ClanSeasonDataProvider : ClanSearchContext, IClanViewModel
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddDataChangedListener(Action listener)
+    public void AddRefreshListener(Action listener)
     {
         _onDataChanged += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveDataChangedListener(Action listener)
+    public void RemoveRefreshListener(Action listener)
     {
         _onDataChanged -= listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddAvatarChangedListener(Action<int> listener)
+    public void AddValueChangedListener(Action<int> listener)
     {
         _onAvatarChanged += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveAvatarChangedListener(Action<int> listener)
+    public void RemoveValueChangedListener(Action<int> listener)
     {
         _onAvatarChanged -= listener;
     }

@@ -29,25 +29,25 @@ internal sealed class ClanViewModel : RequestHandlerBase, IClanViewModel
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void SubscribeChanged(System.Action listener)
+    public void AddRefreshListener(System.Action listener)
     {
         onChanged += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void UnsubscribeChanged(System.Action listener)
+    public void RemoveRefreshListener(System.Action listener)
     {
         onChanged -= listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void SubscribeMemberChanged(System.Action<int> listener)
+    public void AddValueChangedListener(System.Action<int> listener)
     {
         onMemberChanged += listener;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void UnsubscribeMemberChanged(System.Action<int> listener)
+    public void RemoveValueChangedListener(System.Action<int> listener)
     {
         onMemberChanged -= listener;
     }
@@ -433,12 +433,12 @@ internal sealed class GenericInfoPresenter
         dialogue.graphicHolder.SetActive(true);
         SetShowing(true);
         dialogue.title.text = ObfuscatedStrings.GetString(1517084273) + data.GetTitle();
-        dialogue.bodyText.text = data.GetBody();
-        dialogue.okButtonText.text = data.GetOkText();
+        dialogue.bodyText.text = data.GetMessage();
+        dialogue.okButtonText.text = data.GetButtonText();
         centeredPosition = okButtonPosition;
         centeredPosition.x = 0f;
         bool hasCancel = true;
-        if (data.GetCancelText() == null || data.GetCancelText().CompareTo(string.Empty) == 0)
+        if (data.GetSecondButtonText() == null || data.GetSecondButtonText().CompareTo(string.Empty) == 0)
         {
             dialogue.okButton.transform.localPosition = centeredPosition;
             dialogue.okButtonHighlight.rightAnchor.Set(1f, 0f);
@@ -447,13 +447,13 @@ internal sealed class GenericInfoPresenter
         else
         {
             dialogue.okButton.transform.localPosition = okButtonPosition;
-            dialogue.cancelButtonText.text = data.GetCancelText();
+            dialogue.cancelButtonText.text = data.GetSecondButtonText();
             dialogue.okButtonHighlight.rightAnchor.Set(1f, highlightOffset);
         }
         dialogue.cancelButton.enabled = hasCancel;
         dialogue.cancelButton.gameObject.SetActive(hasCancel);
-        dialogue.okButton.onClicked = data.GetOkAction();
-        dialogue.cancelButton.onClicked = data.GetCancelAction();
+        dialogue.okButton.onClicked = data.GetButtonAction();
+        dialogue.cancelButton.onClicked = data.GetSecondButtonAction();
     }
 
     public void Hide()

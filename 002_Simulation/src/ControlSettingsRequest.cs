@@ -1,7 +1,7 @@
 using System;
 using Svelto.ServiceLayer;
 
-internal sealed class ControlSettingsRequest : IServiceRequest, IAnswerOnComplete<ControlSettings>, IChangeControlSettings
+internal sealed class ControlSettingsRequest : IServiceRequest, IAnswerOnComplete<ControlSettings>, IChangeControlSettings, mf
 {
 	void IServiceRequest.Execute()
 	{

@@ -7,7 +7,6 @@ using Simulation.Hardware;
 using Simulation.Hardware.Physics;
 using Simulation.Hardware.Weapons;
 using UnityEngine;
-using UnityEngine.Events;
 using Utility;
 using Svelto.DataStructures;
 using Svelto.ServiceLayer;

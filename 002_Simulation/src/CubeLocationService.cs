@@ -10,16 +10,16 @@ internal interface CubeLocationService
     /// <summary>
     /// The force flag travels with the placement request; its effect is left to the implementer.
     /// </summary>
-    void Place(Vector3 position, Quaternion rotation,
+    void AddLocationToValidCubesList(Vector3 position, Quaternion rotation,
                                                                              CubeTypeID cubeType, bool force);
 
-    bool CanPlace(Vector3 position, Quaternion rotation,
+    bool __nf9a7220f6868efc9c50f7cde(Vector3 position, Quaternion rotation,
                                                                        CubeTypeID cubeType);
 
-    InvalidPlacementType GetPlacementError(Vector3 position, Quaternion rotation,
+    InvalidPlacementType __nb896b4cee433c97c4bba8d18(Vector3 position, Quaternion rotation,
                                                                         CubeTypeID cubeType);
 
-    bool IsBusy();
+    bool HasFilledAllListedCubeLocations();
 
-    void Cancel();
+    void ResetGridSpotCubeNumberList();
 }

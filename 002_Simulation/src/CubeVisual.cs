@@ -1,4 +1,4 @@
-internal class CubeVisual : Simulation.InputState
+public class CubeVisual : Simulation.InputState
 {
     public bool moveUpwards;
     public bool moveDown;

@@ -17,6 +17,6 @@ internal abstract class DelayedFallbackTask : NetworkTaskBase
 
     public override void Execute()
     {
-        MessageBus.GetInstance().Post(new BusMessage(this));
+        GlobalEventHub.Instance().Register(new BusMessage(this));
     }
 }

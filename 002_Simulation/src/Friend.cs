@@ -72,4 +72,23 @@ public class Friend
 
         return friend;
     }
+
+    public static readonly byte typeCode = (byte)'F';
+
+    public static byte[] Serialize(object customObject)
+    {
+        Friend friend = (Friend)customObject;
+        byte[] name = Encoding.UTF8.GetBytes(friend.Name ?? string.Empty);
+        byte[] clan = Encoding.UTF8.GetBytes(friend.ClanName ?? string.Empty);
+        int nameLength = Math.Min(name.Length, byte.MaxValue);
+        int clanLength = Math.Min(clan.Length, byte.MaxValue);
+        byte[] bytes = new byte[4 + nameLength + clanLength];
+        bytes[0] = (byte)friend.InviteStatus;
+        bytes[1] = Convert.ToByte(friend.IsOnline);
+        bytes[2] = (byte)nameLength;
+        bytes[3] = (byte)clanLength;
+        Array.Copy(name, 0, bytes, 4, nameLength);
+        Array.Copy(clan, 0, bytes, 4 + nameLength, clanLength);
+        return bytes;
+    }
 }

@@ -39,9 +39,9 @@ internal class FriendListPresenter : RequestHandlerBase
             Friend friend = friends[a];
             viewData.friend = friend;
             viewData.name = friend.Name;
-            viewData.avatarInfo = friend.GetAvatarInfo();
+            viewData.avatarInfo = friend.GetExtraData();
             viewData.clanName = friend.ClanName;
-            if (friend.InviteStatus == FriendInviteStatus.Reject)
+            if (friend.InviteStatus == FriendInviteStatus.InviteSent)
             {
                 viewData.statusText = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036184));
                 viewData.statusIndex = 2;
@@ -88,7 +88,7 @@ internal class FriendListPresenter : RequestHandlerBase
             {
                 viewData.primaryAction = ComponentViewData.ItemStatus.None;
             }
-            if (viewData.friend.InviteStatus == FriendInviteStatus.Reject)
+            if (viewData.friend.InviteStatus == FriendInviteStatus.InviteSent)
             {
                 viewData.secondaryAction = ComponentViewData.ItemStatus.Decline;
             }
@@ -205,7 +205,7 @@ internal class FriendListPresenter : RequestHandlerBase
         {
             num = 2000;
         }
-        if (a.InviteStatus == FriendInviteStatus.Reject)
+        if (a.InviteStatus == FriendInviteStatus.InviteSent)
         {
             num = 3000;
         }
@@ -236,7 +236,7 @@ internal class FriendListPresenter : RequestHandlerBase
                 listHeaders.Add(new ExpandeableListHeaderData(i, true, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517083084)), 2));
                 flag2 = true;
             }
-            if (!flag3 && friend.InviteStatus == FriendInviteStatus.Reject)
+            if (!flag3 && friend.InviteStatus == FriendInviteStatus.InviteSent)
             {
                 listHeaders.Add(new ExpandeableListHeaderData(i, true, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036083)), 1));
                 flag3 = true;

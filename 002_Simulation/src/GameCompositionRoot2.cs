@@ -267,7 +267,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Build<StartupResetter>();
         GetContainer().Build<StatsReporter>();
         GetContainer().Build<MatchStatsCollector>();
-        GetContainer().Build<IStartupTask>().Start(new Action<SessionData>((SessionData sessionData) =>
+        GetContainer().Build<IStartupTask>().SetDataReadyCallback(new Action<SessionData>((SessionData sessionData) =>
         {
             serviceWiring = new ServiceWiring(GetContainer());
             serviceWiring.OnStartRequested();

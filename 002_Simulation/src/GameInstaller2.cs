@@ -67,7 +67,7 @@ internal sealed class GameInstaller2 : InstallerBase
 
     public override void RegisterComponents()
     {
-        guiScreens.Register(new IGuiScreenView[]
+        guiScreens.RegisterScreens(new IGuiScreenView[]
         {
             GetContainer().Build<IGuiScreen>() as IGuiScreenView,
             GetContainer().Build<ITutorialStatus>() as IGuiScreenView

@@ -77,7 +77,7 @@ internal abstract class GameInstallerBase : InstallerBase
 	public sealed override void BindSecondaryServices ()
 	{
 		GetInjector().Bind<IEventDispatcher>().AsSingle<EventDispatcher>();
-		GetInjector().Bind<ITimeSource>().AsSingle<UnityTimeSource>();
+		GetInjector().Bind<ITimeSource>().AsSingle<TimeSource>();
 		GetInjector().Bind<LobbyViewBase>().AsSingle<LobbyView>();
 
 		BindExtraServices();
@@ -114,7 +114,7 @@ internal abstract class GameInstallerBase : InstallerBase
 		_machineControllerEngines = GetInjector().Build<BattleStatsPresenter>();
 		GetEnginesRoot().AddComponent(_machineControllerEngines);
 
-		guiManager.RegisterViews(new IGuiScreenView[] { GetInjector().Build<IGuiScreen>() as IGuiScreenView, _machineControllerEngines });
+		guiManager.RegisterScreens(new IGuiScreenView[] { GetInjector().Build<IGuiScreen>() as IGuiScreenView, _machineControllerEngines });
 
 		InjectEngines();
 
@@ -157,7 +157,7 @@ internal abstract class GameInstallerBase : InstallerBase
 
 		GameObject canvasRoot = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030249)).transform.GetChild(0).gameObject;
 		CanvasSetup canvasSetup = GetInjector().Inject<CanvasSetup>(new CanvasSetup());
-		canvasSetup.Initialise(canvasRoot);
+		canvasSetup.Setup(canvasRoot);
 	}
 
 	public sealed override void BuildStartupObjects()
@@ -169,7 +169,7 @@ internal abstract class GameInstallerBase : InstallerBase
 		GetInjector().Build<StartupResetter>();
 		GetInjector().Build<StatsReporter>();
 		GetInjector().Build<SessionMonitor>();
-		GetInjector().Build<IStartupTask>().Execute((SessionData sessionData) =>
+		GetInjector().Build<IStartupTask>().SetDataReadyCallback((SessionData sessionData) =>
 		{
 			gameLauncher = GetInjector().Inject<GameLauncher>(new GameLauncher(this, sessionData));
 			gameLauncher.Launch();

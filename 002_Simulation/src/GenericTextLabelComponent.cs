@@ -59,7 +59,7 @@ internal sealed class GenericTextLabelComponent : ScreenComponentBase
             SetText(GetPresenter().ConvertKeyToType<String>(_dataIndex));
     }
 
-	override protected void __n1cb1f0b9dadc069cd12a4170()
+	override protected void OnRefresh()
 	{
 		OnValueChanged(_dataIndex);
 	}

@@ -12,4 +12,6 @@ internal interface HitEventSource
     void SetItemType(ItemCategory itemType);
     Dispatcher<HitEventSource, int> GetHitDispatcher();
     Dispatcher<HitEventSource, int> GetFireObserver();
+
+    Dispatcher<HitEventSource, int> onHit { get { return GetHitDispatcher(); } }
 }

@@ -84,6 +84,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         {
             agcp();
         }
+        SendPendingRequests();
         Service();
     }
 
@@ -105,7 +106,9 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         if (!_connecting)
         {
             FailAll(new Exception(GetAppName() + ": could not connect to " + ServerAddress));
+            return;
         }
+        StartPump();
     }
 
     public void Clear()
@@ -212,7 +215,6 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             _connecting = false;
             _connected = true;
             OnStartup();
-            StartPump();
             _statusChanged.Raise(this, EventArgs.Empty);
             SendPendingRequests();
             return;

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class LoadStageRequest : BoolOperationBase<StageResult>, IServiceRequest, IAnswerOnComplete<StageResult>, GetStageRequest
 {
-	void GetStageRequest.ClearCache()
+	void GetStageRequest.Refresh()
 	{
 		GameStaticState.RetryCount = default(int?);
 	}

@@ -58,4 +58,14 @@ internal sealed class LoadingIndicator
 	{
 		Hide(key);
 	}
+
+	public void Begin(string key, bool keepShortCuts)
+	{
+		Show(key, keepShortCuts);
+	}
+
+	public void End(string key)
+	{
+		Hide(key);
+	}
 }

@@ -638,7 +638,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             return false;
         }
 
-        block = cubes.__n000a31492b7578ee053fc5cc(hitPoints[0].kgl.ojz).sqb();
+        block = cubes.__n000a31492b7578ee053fc5cc(hitPoints[0].kgl.Coordinates).sqb();
         return true;
     }
 

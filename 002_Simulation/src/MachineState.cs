@@ -35,4 +35,14 @@ internal sealed class MachineState
     public Svelto.DataStructures.FasterList<UnityEngine.Renderer> Renderers;
 
 	public Services.Simulation.WeaponOrderSimulation WeaponOrder;
+
+	public List<BotHandle> gmr { get { return Pieces; } }
+
+	public UnityEngine.GameObject gmt { get { return Root; } }
+
+	public List<MachineInputWrapperRemoteClient> gmu { get { return RemoteInputs; } }
+
+	public TargetPlacement gmy { get { return Cooldown; } }
+
+	public Svelto.DataStructures.FasterList<UnityEngine.Renderer> gmz { get { return Renderers; } }
 }

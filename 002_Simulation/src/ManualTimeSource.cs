@@ -2,12 +2,12 @@ sealed class ManualTimeSource : ITimeSource
 {
     float _value;
 
-    public float GetValue()
+    public float GetTime()
     {
         return _value;
     }
 
-    public void SetValue(float value)
+    public void SetTime(float value)
     {
         _value = value;
     }

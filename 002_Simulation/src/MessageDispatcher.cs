@@ -11,7 +11,7 @@ internal sealed class MessageDispatcher
 
    public void Subscribe(ITutorialNodeRegistrar a_messageSystemSequence)
     {
-        a_messageSystemSequence.RegisterNodeSteps(
+        a_messageSystemSequence.RegisterNodes(
             (Action<PlayMakerCommandContext> handler, Type nodeType) =>
             {
                 m_handleSequenceSteps[nodeType] = handler;
@@ -29,4 +29,8 @@ internal sealed class MessageDispatcher
         
         a_onSequenceCompletedCallback();
     }
+
+    public void ExecuteCommand(Action a_onSequenceCompletedCallback, PlayMakerCommandContext a_sequenceData) { Dispatch(a_onSequenceCompletedCallback, a_sequenceData); }
+
+    public void PerformCommand(Action a_onSequenceCompletedCallback, PlayMakerCommandContext a_sequenceData) { Dispatch(a_onSequenceCompletedCallback, a_sequenceData); }
 }

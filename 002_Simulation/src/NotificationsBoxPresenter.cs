@@ -48,7 +48,7 @@ internal sealed class NotificationsBoxPresenter : ViewInstaller
 		case NotificationsBoxType.Clan:
 		{
 			component.SetViewName(ObfuscatedStrings.GetString(1517030643));
-			agq clanController = this.Container.Inject<agq>(new agq());
+			ClanNotificationsPresenter clanController = this.Container.Inject<ClanNotificationsPresenter>(new ClanNotificationsPresenter());
 			this.ContextNotifier.AddFrameworkDestructionListener(clanController);
 			component.InjectController(clanController);
 			clanController.SetView(component);

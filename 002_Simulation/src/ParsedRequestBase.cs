@@ -1,10 +1,16 @@
 using System;
 using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
 
 internal abstract class ParsedRequestBase<T> : RequestBase<T>
 {
     protected ParsedRequestBase(string errorTitle, string errorBody, int requestFlags) : base(errorTitle, errorBody, requestFlags)
     {
+    }
+
+    protected IServiceAnswer<T> kda()
+    {
+        return GetAnswer();
     }
 
     protected override T ParseResponse(OperationResponse response)

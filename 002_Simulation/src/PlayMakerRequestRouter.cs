@@ -12,7 +12,7 @@ internal sealed class PlayMakerRequestRouter
     {
         _service = plugin;
         
-        _service.RegisterServiceResponseCallable((type, del) =>
+        _service.RegisterRequests((type, del) =>
         {
             _delegateDictionary[type] = del;
         });
@@ -27,4 +27,8 @@ internal sealed class PlayMakerRequestRouter
             _delegateDictionary[type](evt);
         }
     }
+
+    public void Request(IPlayMakerDataRequest evt) { Route(evt); }
+
+    public void ExecuteRequest(IPlayMakerDataRequest evt) { Route(evt); }
 }

@@ -976,7 +976,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		}
 	}
 
-	public void SetOnSessionReady(System.Action<SessionData> callback)
+	public void SetDataReadyCallback(System.Action<SessionData> callback)
 	{
 		onSessionReady = callback;
 	}

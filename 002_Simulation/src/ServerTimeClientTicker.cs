@@ -5,7 +5,7 @@ internal sealed class ServerTimeClientTicker: MonoBehaviour
     void Update()
     {
         var srvTime = serverTime;
-        srvTime.SetScalar(srvTime.GetScalar() + Time.deltaTime);
+        srvTime.SetTime(srvTime.GetTime() + Time.deltaTime);
     }
     
     [Svelto.IoC.Inject]

@@ -16,6 +16,6 @@ internal sealed class ServiceRelationRegistry : ServiceRequestFactory, IServiceR
 		base.AddRelation<tl, dmo, cev>();
 		base.AddRelation<IStringArrayResponse, ServerStringArrayRequest>();
 		base.AddRelation<ICubeTypesQuery, GetCubeTypesRequest>();
-		base.AddRelation<dik, ChatUserNameRequest, string>();
+		base.AddRelation<IChatUserNameRequest, ChatUserNameRequest, string>();
 	}
 }

@@ -141,7 +141,7 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
                 Vector3 centerOfMass = machine.Pieces[0].rigidBody.worldCenterOfMass;
                 TransformSnapshot2 snapshot = new TransformSnapshot2(100, player.TeamId, spawningPoint.transform.position, spawningPoint.transform.rotation, player.PlayerName, 0, centerOfMass);
                 SpawnAiMachineCommand command = UiRoot.Build<SpawnAiMachineCommand>();
-                command.Setup(snapshot.MachineId, snapshot.TeamId, player.PlayerName, machine, spawningPoint);
+                command.Setup(snapshot.vehicleId, snapshot.respawnId, player.PlayerName, machine, spawningPoint);
                 command.Execute();
             }
         }

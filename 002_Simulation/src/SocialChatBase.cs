@@ -6,7 +6,6 @@ using Svelto.Context;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 using UnityEngine;
-using UnityEngine.UI;
 using Utility;
 
 internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageListener

@@ -181,7 +181,7 @@ internal sealed class SpawnAiMachineCommand : Svelto.Command.ICommand {
         _machine.LastWeaponIndex = machineId;
         RegisterMachine(machineId);
         Targeting.SetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, _playerId, machineId);
-        Labels.RegisterName(_playerId, _playerName);
+        Labels.Register(_playerId, _playerName);
         Ammo.Register(_playerId, _playerName);
         Aiming.Add(_playerId, 0);
         Collisions.RegisterTeam(Simulation.Hardware.Weapons.TargetType.Player, _playerId, _team);

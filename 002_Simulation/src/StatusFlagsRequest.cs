@@ -8,7 +8,7 @@ internal sealed class StatusFlagsRequest : BoolOperationBase<ServiceStatusEvent>
     {
     }
 
-    void SettingsRequest.ClearCache()
+    void SettingsRequest.Refresh()
     {
         GameStaticState.IsTrainingMode = null;
         GameStaticState.IsOfflineMode = null;

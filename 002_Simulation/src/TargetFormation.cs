@@ -1206,6 +1206,6 @@ internal sealed class GameServiceFactory : ServiceRequestFactory, IServiceReques
 	{
 		AddRelation<IAntiCheatRequest, AntiCheatTokenRequest, TokenData>();
 		AddRelation<brv, btb, js>();
-		AddRelation<bfo, PlayerDataRequest>();
+		AddRelation<IPlayerDataRequest, PlayerDataRequest>();
 	}
 }

@@ -10,7 +10,7 @@ internal sealed class TargetLabelPresenter : LabelBehaviourBase
     [Inject] internal TargetLinkIndex AmmoCounter { private get; set; }
     [Inject] internal PlayerTeamService Localizer { private get; set; }
 
-    public IEnumerator UpdateTargetLabel(GameObject targetObject, UILabel targetLabel)
+    public override IEnumerator CalculateOverallRobotScore(GameObject targetObject, UILabel targetLabel)
     {
         while (!TargetResolver.IsRegistered(TargetType.Player, targetObject))
         {

@@ -227,7 +227,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                     {
                         reportMiss = false;
                         CubeWorld entityDescriptor = ProjectileLookup.Get(targetType, target.kgf);
-                        Block block = CubeFaceHelper.GetCubeAtPosition(target.kgl.ojz, entityDescriptor);
+                        Block block = CubeFaceHelper.GetCubeAtPosition(target.kgl.Coordinates, entityDescriptor);
                         bool blockAlive = IsBlockAlive(block);
                         DispatchCubeHit(target.kgg, rotation, blockAlive, target.kgi, targetType, node, targetTeamMatch, ownerTeamMatch);
                     }

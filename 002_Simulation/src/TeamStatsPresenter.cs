@@ -223,7 +223,7 @@ sealed class MechLegEffectsController
     public void PlayExhaustEffect(CubeMechLeg mechLeg, Vector3 footPosition)
     {
         MechLegEffects legEffects = mechLeg.legEffects;
-        TargetingState legGraphics = mechLeg.legGraphics;
+        CubeLeg.LegGraphics legGraphics = mechLeg.legGraphics;
 
         if (legEffects.isFootPrintEffectNeeded)
         {

@@ -12,7 +12,7 @@ sealed class TutorialCubeVerify : CubeLocationService
     [Inject]
     internal CubeWorld GridServiceInjected { get; set; }
 
-    public bool __n583853947f20d38db0c4eced()
+    public bool HasFilledAllListedCubeLocations()
     {
         foreach (var hit in _wasHit)
         {
@@ -80,12 +80,12 @@ sealed class TutorialCubeVerify : CubeLocationService
 
     }
 
-    public void __n2112ec8b9fc5b2d11ebca101()
+    public void ResetGridSpotCubeNumberList()
     {
         _wasHit.Clear();
     }
 
-    public void __nd4732c8cd5e0c7047ca6ad97(Vector3 blockedPosition, Quaternion rotation, CubeTypeID targetTypeId, bool hitSelf)
+    public void AddLocationToValidCubesList(Vector3 blockedPosition, Quaternion rotation, CubeTypeID targetTypeId, bool hitSelf)
     {
         var newHit = new HitData(blockedPosition, rotation, targetTypeId, hitSelf);
         _wasHit.Add(newHit);

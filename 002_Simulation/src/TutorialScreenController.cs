@@ -1,4 +1,5 @@
 using Mothership;
+using Mothership.Inventory;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -125,7 +126,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
 
     public void OnDependenciesInjected()
     {
-        GhostCubes.AddFinalisedListener(ghostCube =>
+        GhostCubes.AddGhostCubeListener(ghostCube =>
         {
             _ghostCube = ghostCube;
         });
@@ -413,7 +414,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         Tasks.End(ObfuscatedStrings.GetString(1517041325));
     }
 
-    public override bool IsScreenDisplayingDetails()
+    public override bool IsActive()
     {
         return _mothershipTutorialScreen.IsActive();
     }

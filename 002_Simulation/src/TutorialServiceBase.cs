@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using PlayMaker;
+using Tutorial = PlayMaker.Tutorial;
 using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
@@ -33,7 +34,7 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
 
     public abstract void OnShutdown();
 
-    public abstract bool CreateRobotGameObjects();
+    public abstract bool IsActive();
 
     public abstract void PrepareRequest();
 
@@ -48,7 +49,7 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
         _dispatcher = dispatcher;
     }
 
-    void ITutorialNodeRegistrar.RegisterFunctionalityNodes(Action<Action<PlayMakerCommandContext>, Type> builds)
+    void ITutorialNodeRegistrar.RegisterNodes(Action<Action<PlayMakerCommandContext>, Type> builds)
     {
         builds(RegisterTutorialDialogScreen, typeof(ShowTutorialDialogCommandParameters));
         builds(UnregisterTutorialDialogScreen, typeof(HideTutorialDialogCommandParameters));
@@ -188,7 +189,7 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
         RegisterNodes(builds);
     }
 
-    void IPlayMakerRegistrar.RegisterDataRequests(Action<Type, Action<IPlayMakerDataRequest>> builds)
+    void IPlayMakerRegistrar.RegisterRequests(Action<Type, Action<IPlayMakerDataRequest>> builds)
     {
         builds(typeof(GetTutorialStagePlaymakerRequest), FetchTutorialStage);
         builds(typeof(SaveTutorialStagePlaymakerRequest), SaveTutorialStage);

@@ -482,7 +482,7 @@ internal sealed class PlayerLabelUpdater  : LabelBehaviourBase {
 		}
 	}
 	
-	public  System.Collections.IEnumerator UpdateLabelRoutine (UnityEngine.GameObject targetObject, UILabel label) {
+	public override System.Collections.IEnumerator CalculateOverallRobotScore (UnityEngine.GameObject targetObject, UILabel label) {
 		while (!PlayerLookupService.whc(TargetType.Player, targetObject)) {
 			yield return null;
 		}

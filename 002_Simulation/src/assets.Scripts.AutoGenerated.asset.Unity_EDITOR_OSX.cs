@@ -56,7 +56,7 @@ internal sealed class FsmRegistry : Svelto.Context.IWaitForFrameworkDestruction,
         }
     }
 
-    public void __n68b6932cd5ffbac651bead8b(string variableName, bool value)
+    public void setBoolVariableValue(string variableName, bool value)
     {
         for (int i = 0; i < _fsmInfo.Count; ++i)
         {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.SinglePlayer;
+using AlignmentRectifier = Simulation.SinglePlayer.AlignmentRectifier;
 using Svelto.DataStructures;
 using Svelto.ServiceLayer;
 using UnityEngine;

@@ -181,7 +181,7 @@ namespace ExitGames.Client.Photon
                 {
                     PeerState = PeerStateValue.Connected;
                 }
-                else if (status == StatusCode.Disconnect)
+                else if (status == StatusCode.Disconnect || status == StatusCode.DisconnectByServer || status == StatusCode.DisconnectByServerLogic || status == StatusCode.DisconnectByServerUserLimit || status == StatusCode.TimeoutDisconnect)
                 {
                     PeerState = PeerStateValue.Disconnected;
                 }

@@ -43,7 +43,7 @@ namespace Mothership
         [Inject]
         internal ProfileStore                   garage {private get; set;}
         [Inject]
-        internal RobotShopController2           robotShop { private get; set; }
+        internal RobotShopController            robotShop { private get; set; }
         [Inject]
         internal BuildController                build { private get; set; }
         [Inject]
@@ -72,7 +72,7 @@ namespace Mothership
             garage.subscribe(this);
             //Just creates this once here instead of every time it's needed
             _bayStringFormat = "d" + numberDigits.ToString();
-            robotShop.subscribe(this);
+            robotShop.SetPropActivator(this);
             build.subscribe(this);
         }
 

@@ -6,7 +6,7 @@ namespace Simulation
 	{
 		public MechLegEffects legEffects = new MechLegEffects();
 
-		public readonly TargetingState legGraphics = new TargetingState();
+		public readonly CubeLeg.LegGraphics legGraphics = new CubeLeg.LegGraphics();
 		public readonly CubeLeg.LegData legData = new CubeLeg.LegData();
 
 		public Transform T;

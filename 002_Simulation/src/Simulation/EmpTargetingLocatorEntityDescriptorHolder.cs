@@ -3,7 +3,6 @@
  * not from the passed implementors.
  */
 using Svelto.ECS;
-using UnityEngine.Assertions;
 using UnityEngine;
 
 namespace Simulation

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Simulation
 {
-	internal class InputState : MonoBehaviour
+	public class InputState : MonoBehaviour
 	{
 		public float forwardAxis;
 		public float horizontalAxis;

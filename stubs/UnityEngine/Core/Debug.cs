@@ -56,11 +56,6 @@ namespace UnityEngine
             Write(LogType.Log, Text(message), Environment.StackTrace);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args), Environment.StackTrace);
-        }
-
         public static void LogWarning(object message)
         {
             Write(LogType.Warning, Text(message), Environment.StackTrace);
@@ -69,11 +64,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context)
         {
             Write(LogType.Warning, Text(message), Environment.StackTrace);
-        }
-
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            Write(LogType.Warning, string.Format(format, args), Environment.StackTrace);
         }
 
         public static void LogError(object message)
@@ -86,11 +76,6 @@ namespace UnityEngine
             Write(LogType.Error, Text(message), Environment.StackTrace);
         }
 
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write(LogType.Error, string.Format(format, args), Environment.StackTrace);
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception == null ? "Null" : exception.ToString(), exception == null ? string.Empty : exception.StackTrace ?? string.Empty);
@@ -99,26 +84,6 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context)
         {
             LogException(exception);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, "Assertion failed", Environment.StackTrace);
-            }
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, Text(message), Environment.StackTrace);
-            }
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
         }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
@@ -133,23 +98,11 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
         {
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
-        {
-        }
-
-        public static void Break()
         {
         }
     }

@@ -179,7 +179,6 @@ namespace UnityEngine
                 float frameTime = Time.time + scaled;
                 Time.time = frameTime;
                 Time.deltaTime = scaled;
-                Time.smoothDeltaTime = scaled;
                 Time.timeSinceLevelLoad = Time.time - Time.levelLoadTime;
 
                 CallStarts();

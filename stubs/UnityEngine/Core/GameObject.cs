@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's GameObject.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,6 +14,7 @@ namespace UnityEngine
         private string m_Tag = "Untagged";
         private int m_Layer;
         private bool m_Destroying;
+        private bool m_IsAsset;
 
         public GameObject()
             : this("New Game Object")
@@ -48,6 +48,15 @@ namespace UnityEngine
             hideFlags = source.hideFlags;
         }
 
+        internal static GameObject CreateAsset(string name)
+        {
+            GameObject asset = new GameObject(name);
+            asset.m_IsAsset = true;
+            asset.m_LastActive = false;
+            asset.m_DontDestroyOnLoad = true;
+            return asset;
+        }
+
         public Transform transform
         {
             get { return m_Transform; }
@@ -79,19 +88,13 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_ActiveSelf || isDestroyed)
+                if (!m_ActiveSelf || m_IsAsset || isDestroyed)
                 {
                     return false;
                 }
                 Transform parent = (object)m_Transform != null ? m_Transform.parent : null;
                 return (object)parent == null || parent.gameObject.activeInHierarchy;
             }
-        }
-
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
         }
 
         public bool CompareTag(string tag)
@@ -205,15 +208,10 @@ namespace UnityEngine
 
         private void AddRequiredComponents(Type componentType)
         {
-            foreach (object attribute in componentType.GetCustomAttributes(true))
+            foreach (RequireComponent attribute in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (attribute.GetType().Name != "RequireComponent")
+                foreach (Type required in new Type[] { attribute.m_Type0, attribute.m_Type1, attribute.m_Type2 })
                 {
-                    continue;
-                }
-                foreach (FieldInfo field in attribute.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    Type required = field.FieldType == typeof(Type) ? (Type)field.GetValue(attribute) : null;
                     if (required != null && GetComponent(required) == null)
                     {
                         AddComponent(required);
@@ -549,36 +547,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in ActiveObjects())
-            {
-                if (go.m_Tag == tag)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> result = new List<GameObject>();
-            foreach (GameObject go in ActiveObjects())
-            {
-                if (go.m_Tag == tag)
-                {
-                    result.Add(go);
-                }
-            }
-            return result.ToArray();
         }
     }
 }

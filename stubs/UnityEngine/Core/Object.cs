@@ -358,18 +358,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (field.IsPublic)
-            {
-                return true;
-            }
-            foreach (object attribute in field.GetCustomAttributes(false))
-            {
-                if (attribute.GetType().Name == "SerializeField")
-                {
-                    return true;
-                }
-            }
-            return false;
+            return field.IsPublic || field.IsDefined(typeof(SerializeField), false);
         }
 
         private static object RemapValue(object value, Dictionary<Object, Object> map)

@@ -9,10 +9,9 @@ namespace UnityEngine
 
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
+        internal static float unscaledTime { get; set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedTime { get; internal set; }
-        public static float smoothDeltaTime { get; internal set; }
+        internal static float fixedTime { get; set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; internal set; }
         internal static float levelLoadTime { get; set; }
@@ -34,7 +33,7 @@ namespace UnityEngine
             set { s_FixedDeltaTime = value; }
         }
 
-        public static float maximumDeltaTime
+        internal static float maximumDeltaTime
         {
             get { return s_MaximumDeltaTime; }
             set { s_MaximumDeltaTime = value; }
@@ -50,7 +49,6 @@ namespace UnityEngine
             unscaledTime = 0f;
             unscaledDeltaTime = 0f;
             fixedTime = 0f;
-            smoothDeltaTime = 0f;
             timeSinceLevelLoad = 0f;
             levelLoadTime = 0f;
             frameCount = 0;

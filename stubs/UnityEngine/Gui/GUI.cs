@@ -7,7 +7,6 @@ namespace UnityEngine
         public static Color backgroundColor = Color.white;
         public static Color contentColor = Color.white;
         public static bool enabled = true;
-        public static bool changed;
 
         public static void Label(Rect position, string text)
         {
@@ -16,11 +15,6 @@ namespace UnityEngine
 
         public static void Label(Rect position, GUIContent content)
         {
-        }
-
-        public static bool Button(Rect position, string text)
-        {
-            return GUILayout.TakeClick(text);
         }
     }
 }

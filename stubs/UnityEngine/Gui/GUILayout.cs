@@ -18,7 +18,7 @@ namespace UnityEngine
             s_queuedClicks.Clear();
         }
 
-        internal static bool TakeClick(string label)
+        private static bool TakeClick(string label)
         {
             if (!GUI.enabled)
             {
@@ -30,7 +30,6 @@ namespace UnityEngine
                 return false;
             }
             s_queuedClicks.RemoveAt(index);
-            GUI.changed = true;
             return true;
         }
 
@@ -118,16 +117,6 @@ namespace UnityEngine
         public static GUILayoutOption Height(float height)
         {
             return new GUILayoutOption(GUILayoutOption.Type.fixedHeight, height);
-        }
-
-        public static GUILayoutOption ExpandWidth(bool expand)
-        {
-            return new GUILayoutOption(GUILayoutOption.Type.stretchWidth, expand ? 1 : 0);
-        }
-
-        public static GUILayoutOption ExpandHeight(bool expand)
-        {
-            return new GUILayoutOption(GUILayoutOption.Type.stretchHeight, expand ? 1 : 0);
         }
     }
 }

@@ -6,9 +6,7 @@ namespace UnityEngine
         internal enum Type
         {
             fixedWidth,
-            fixedHeight,
-            stretchWidth,
-            stretchHeight
+            fixedHeight
         }
 
         internal readonly Type type;

@@ -3,17 +3,15 @@ namespace UnityEngine.Networking
 {
     public class NetworkConnection
     {
-        public int connectionId { get; internal set; } = -1;
+        private float m_MaxDelay = 0.01f;
 
         public string address { get; internal set; } = "";
 
         public bool isConnected { get; internal set; }
 
-        public float maxDelay { get; private set; } = 0.01f;
-
         public void SetMaxDelay(float seconds)
         {
-            maxDelay = seconds;
+            m_MaxDelay = seconds;
         }
     }
 }

@@ -3,13 +3,9 @@ namespace UnityEngine
 {
     public class Collision
     {
-        public Vector3 relativeVelocity { get; set; }
-
         public Collider collider { get; set; }
 
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
-
-        public Vector3 impulse { get; set; }
 
         public Rigidbody rigidbody
         {

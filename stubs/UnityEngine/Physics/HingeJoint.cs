@@ -5,12 +5,6 @@ namespace UnityEngine
     {
         public JointSpring spring { get; set; }
 
-        public bool useSpring { get; set; }
-
-        public bool useLimits { get; set; }
-
-        public bool useMotor { get; set; }
-
         public float angle { get; private set; }
 
         public float velocity { get; private set; }

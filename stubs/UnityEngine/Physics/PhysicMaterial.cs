@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public float dynamicFriction { get; set; } = 0.6f;
 
-        public float staticFriction { get; set; } = 0.6f;
-
-        public float bounciness { get; set; }
-
         public PhysicMaterial()
         {
             name = "";

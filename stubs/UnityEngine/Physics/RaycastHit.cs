@@ -11,10 +11,6 @@ namespace UnityEngine
 
         public float distance { get; set; }
 
-        public Vector2 textureCoord { get; set; }
-
-        public int triangleIndex { get; set; }
-
         public Collider collider
         {
             get { return m_Collider; }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         private float m_Mass = 1f;
         private Vector3 m_CenterOfMass;
-        private bool m_Sleeping;
 
         public Vector3 velocity { get; set; }
 
@@ -17,29 +16,15 @@ namespace UnityEngine
 
         public float maxAngularVelocity { get; set; } = 7f;
 
-        public float maxDepenetrationVelocity { get; set; } = float.PositiveInfinity;
-
         public bool isKinematic { get; set; }
 
         public bool useGravity { get; set; } = true;
 
         public bool detectCollisions { get; set; } = true;
 
-        public bool freezeRotation
-        {
-            get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-            set { constraints = value ? (constraints | RigidbodyConstraints.FreezeRotation) : (constraints & ~RigidbodyConstraints.FreezeRotation); }
-        }
-
         public RigidbodyConstraints constraints { get; set; }
 
         public CollisionDetectionMode collisionDetectionMode { get; set; }
-
-        public RigidbodyInterpolation interpolation { get; set; }
-
-        public int solverIterations { get; set; } = 6;
-
-        public float sleepThreshold { get; set; } = 0.005f;
 
         public Vector3 inertiaTensor { get; set; } = Vector3.one;
 
@@ -74,17 +59,6 @@ namespace UnityEngine
             set { transform.rotation = value; }
         }
 
-        public void ResetCenterOfMass()
-        {
-            m_CenterOfMass = Vector3.zero;
-        }
-
-        public void ResetInertiaTensor()
-        {
-            inertiaTensor = Vector3.one;
-            inertiaTensorRotation = Quaternion.identity;
-        }
-
         public void MovePosition(Vector3 position)
         {
             transform.position = position;
@@ -107,17 +81,11 @@ namespace UnityEngine
                 return;
             }
             velocity += VelocityChange(force, mode, m_Mass);
-            m_Sleeping = false;
         }
 
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
         {
             AddForce(new Vector3(x, y, z), mode);
-        }
-
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            AddForce(transform.TransformDirection(force), mode);
         }
 
         public void AddTorque(Vector3 torque)
@@ -138,12 +106,6 @@ namespace UnityEngine
                 change = new Vector3(DivideSafe(change.x, tensor.x), DivideSafe(change.y, tensor.y), DivideSafe(change.z, tensor.z));
             }
             angularVelocity = Vector3.ClampMagnitude(angularVelocity + change, maxAngularVelocity);
-            m_Sleeping = false;
-        }
-
-        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-        {
-            AddTorque(transform.TransformDirection(torque), mode);
         }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position)
@@ -157,45 +119,10 @@ namespace UnityEngine
             AddTorque(Vector3.Cross(position - worldCenterOfMass, force), mode);
         }
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 center = worldCenterOfMass;
-            Vector3 offset = center - (explosionPosition - Vector3.up * upwardsModifier);
-            float distance = offset.magnitude;
-            if (explosionRadius > 0f && distance > explosionRadius)
-            {
-                return;
-            }
-            float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
-            Vector3 direction = distance > 0f ? offset / distance : Vector3.up;
-            AddForce(direction * explosionForce * falloff, mode);
-        }
-
-        public Vector3 GetPointVelocity(Vector3 worldPoint)
-        {
-            return velocity + Vector3.Cross(angularVelocity, worldPoint - worldCenterOfMass);
-        }
-
-        public Vector3 GetRelativePointVelocity(Vector3 relativePoint)
-        {
-            return GetPointVelocity(transform.TransformPoint(relativePoint));
-        }
-
         public void Sleep()
         {
             velocity = Vector3.zero;
             angularVelocity = Vector3.zero;
-            m_Sleeping = true;
-        }
-
-        public void WakeUp()
-        {
-            m_Sleeping = false;
-        }
-
-        public bool IsSleeping()
-        {
-            return m_Sleeping;
         }
 
         private static Vector3 VelocityChange(Vector3 amount, ForceMode mode, float mass)

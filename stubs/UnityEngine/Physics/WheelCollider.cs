@@ -11,11 +11,7 @@ namespace UnityEngine
 
         public JointSpring suspensionSpring { get; set; }
 
-        public float forceAppPointDistance { get; set; }
-
         public float mass { get; set; } = 1f;
-
-        public float wheelDampingRate { get; set; } = 0.25f;
 
         public WheelFrictionCurve forwardFriction { get; set; }
 
@@ -38,12 +34,6 @@ namespace UnityEngine
         {
             hit = default(WheelHit);
             return false;
-        }
-
-        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
-        {
-            pos = transform.TransformPoint(center - Vector3.up * suspensionDistance);
-            quat = transform.rotation * Quaternion.Euler(0f, steerAngle, 0f);
         }
     }
 }

@@ -9,14 +9,6 @@ namespace UnityEngine
 
         public Vector3 normal { get; set; }
 
-        public Vector3 forwardDir { get; set; }
-
-        public Vector3 sidewaysDir { get; set; }
-
         public float force { get; set; }
-
-        public float forwardSlip { get; set; }
-
-        public float sidewaysSlip { get; set; }
     }
 }

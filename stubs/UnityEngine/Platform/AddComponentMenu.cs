@@ -12,10 +12,5 @@ namespace UnityEngine
         {
             m_AddComponentMenu = menuName;
         }
-
-        public string componentMenu
-        {
-            get { return m_AddComponentMenu; }
-        }
     }
 }

@@ -15,24 +15,13 @@ namespace UnityEngine
         private static LogCallback s_logMessageReceivedThreaded;
         private static bool s_hooked;
 
-        public static string version = "1.0";
-
         public static string absoluteURL = "";
-
-        public static int targetFrameRate = -1;
-
-        public static bool runInBackground;
 
         public static bool QuitRequested { get; private set; }
 
         public static bool isPlaying
         {
             get { return true; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
         }
 
         public static bool isWebPlayer
@@ -59,11 +48,6 @@ namespace UnityEngine
         public static string dataPath
         {
             get { return Folder("Data"); }
-        }
-
-        public static string persistentDataPath
-        {
-            get { return Folder("PersistentData"); }
         }
 
         public static IList<string> openedUrls

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         private readonly int m_DoneFrame;
-        private bool m_AllowSceneActivation = true;
         private bool m_Completed;
         private System.Action m_OnDone;
 
@@ -12,14 +11,6 @@ namespace UnityEngine
         {
             m_DoneFrame = EngineLoop.EndOfFrameTarget();
             m_OnDone = onDone;
-        }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation
-        {
-            get { return m_AllowSceneActivation; }
-            set { m_AllowSceneActivation = value; }
         }
 
         public bool isDone
@@ -30,7 +21,7 @@ namespace UnityEngine
                 {
                     return true;
                 }
-                if (!m_AllowSceneActivation || Time.frameCount < m_DoneFrame)
+                if (Time.frameCount < m_DoneFrame)
                 {
                     return false;
                 }

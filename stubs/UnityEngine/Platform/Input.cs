@@ -13,28 +13,12 @@ namespace UnityEngine
         }
 
         private static readonly Dictionary<KeyCode, PressState> s_keys = new Dictionary<KeyCode, PressState>();
-        private static readonly Dictionary<string, PressState> s_buttons = new Dictionary<string, PressState>();
         private static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         private static Vector3 s_mousePosition;
 
         public static Vector3 mousePosition
         {
             get { return s_mousePosition; }
-        }
-
-        public static bool anyKey
-        {
-            get
-            {
-                foreach (PressState state in s_keys.Values)
-                {
-                    if (state.held)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
         }
 
         public static bool anyKeyDown
@@ -67,16 +51,6 @@ namespace UnityEngine
             SetKey(KeyCode.Mouse0 + button, pressed);
         }
 
-        public static void SetButton(string buttonName, bool pressed)
-        {
-            PressState state;
-            if (!s_buttons.TryGetValue(buttonName, out state))
-            {
-                state = Released();
-            }
-            s_buttons[buttonName] = Change(state, pressed);
-        }
-
         public static void SetAxis(string axisName, float value)
         {
             s_axes[axisName] = value;
@@ -90,7 +64,6 @@ namespace UnityEngine
         public static void ResetInputState()
         {
             s_keys.Clear();
-            s_buttons.Clear();
             s_axes.Clear();
             s_mousePosition = Vector3.zero;
         }
@@ -128,34 +101,11 @@ namespace UnityEngine
             return GetKeyUp(KeyCode.Mouse0 + button);
         }
 
-        public static bool GetButton(string buttonName)
-        {
-            PressState state;
-            return s_buttons.TryGetValue(buttonName, out state) && state.held;
-        }
-
-        public static bool GetButtonDown(string buttonName)
-        {
-            PressState state;
-            return s_buttons.TryGetValue(buttonName, out state) && IsDown(state);
-        }
-
-        public static bool GetButtonUp(string buttonName)
-        {
-            PressState state;
-            return s_buttons.TryGetValue(buttonName, out state) && IsUp(state);
-        }
-
         public static float GetAxis(string axisName)
         {
             float value;
             s_axes.TryGetValue(axisName, out value);
             return value;
-        }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
         }
 
         private static PressState Released()

@@ -27,7 +27,7 @@ namespace UnityEngine
             {
                 return asset;
             }
-            return Load(path, typeof(GameObject));
+            return Load(path, UntypedAssetType(path));
         }
 
         public static T Load<T>(string path) where T : Object
@@ -55,22 +55,32 @@ namespace UnityEngine
             return asset;
         }
 
+        private static Type UntypedAssetType(string path)
+        {
+            string assetName = path.Substring(path.LastIndexOf('/') + 1);
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(assetName, false);
+                if (type != null && !type.IsAbstract && typeof(ScriptableObject).IsAssignableFrom(type))
+                {
+                    return type;
+                }
+            }
+            return typeof(GameObject);
+        }
+
         private static Object Placeholder(string path, Type type)
         {
             string assetName = path;
             Object asset;
             if (type == typeof(GameObject) || type == typeof(Object))
             {
-                GameObject template = new GameObject(assetName);
-                template.SetActive(false);
-                Object.DontDestroyOnLoad(template);
+                GameObject template = GameObject.CreateAsset(assetName);
                 asset = template;
             }
             else if (typeof(Component).IsAssignableFrom(type))
             {
-                GameObject template = new GameObject(assetName);
-                template.SetActive(false);
-                Object.DontDestroyOnLoad(template);
+                GameObject template = GameObject.CreateAsset(assetName);
                 asset = type == typeof(Transform) ? template.transform : template.AddComponent(type);
             }
             else if (type == typeof(Texture2D) || type == typeof(Texture))

@@ -1,20 +1,15 @@
 // Stand-in for the Unity engine's Animation.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         private List<AnimationState> m_States = new List<AnimationState>();
 
         public AnimationClip clip { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
         public WrapMode wrapMode { get; set; }
-
-        public bool animatePhysics { get; set; }
 
         public AnimationState this[string name]
         {
@@ -36,34 +31,16 @@ namespace UnityEngine
             }
         }
 
-        public int GetClipCount()
-        {
-            return m_States.Count;
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state = Find(name);
-            return state != null ? state.clip : null;
-        }
-
         public void AddClip(AnimationClip clip, string newName)
         {
-            RemoveClip(newName);
             List<AnimationState> states = new List<AnimationState>(m_States);
+            states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState(newName, clip, wrapMode));
             m_States = states;
             if (this.clip == null)
             {
                 this.clip = clip;
             }
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            List<AnimationState> states = new List<AnimationState>(m_States);
-            states.RemoveAll(s => s.name == clipName);
-            m_States = states;
         }
 
         public bool IsPlaying(string name)
@@ -100,14 +77,18 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
+        public void Blend(string animation, float targetWeight, float fadeLength)
         {
-            Play(animation);
-        }
-
-        public void CrossFade(string animation, float fadeLength)
-        {
-            Play(animation);
+            AnimationState state = Find(animation);
+            if (state == null)
+            {
+                return;
+            }
+            state.weight = targetWeight;
+            if (!state.enabled)
+            {
+                state.Play();
+            }
         }
 
         public void Stop()
@@ -144,13 +125,14 @@ namespace UnityEngine
             }
         }
 
-        public void Sample()
+        internal override void OnCloned()
         {
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_States.GetEnumerator();
+            List<AnimationState> states = new List<AnimationState>();
+            foreach (AnimationState state in m_States)
+            {
+                states.Add(new AnimationState(state.name, state.clip, state.wrapMode));
+            }
+            m_States = states;
         }
 
         private string ClipStateName(AnimationClip animationClip)

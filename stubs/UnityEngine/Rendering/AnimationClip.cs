@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public float length { get; set; }
 
-        public float frameRate { get; set; } = 60f;
-
         public WrapMode wrapMode { get; set; }
 
         public bool legacy { get; set; } = true;
@@ -14,6 +12,10 @@ namespace UnityEngine
         public AnimationClip()
         {
             name = "";
+        }
+
+        public void SampleAnimation(GameObject go, float time)
+        {
         }
     }
 }

@@ -80,12 +80,6 @@ namespace UnityEngine
             set { Restart(value); }
         }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
         internal bool isPlaying
         {
             get

@@ -5,13 +5,10 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
-        private readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
-        private readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
+        private Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
+        private Dictionary<int, float> m_Floats = new Dictionary<int, float>();
 
         public float speed { get; set; } = 1f;
-
-        public bool applyRootMotion { get; set; }
 
         public static int StringToHash(string name)
         {
@@ -24,6 +21,12 @@ namespace UnityEngine
                 }
                 return hash;
             }
+        }
+
+        internal override void OnCloned()
+        {
+            m_Bools = new Dictionary<int, bool>(m_Bools);
+            m_Floats = new Dictionary<int, float>(m_Floats);
         }
 
         public bool GetBool(string name)
@@ -58,28 +61,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value)
         {
             m_Floats[StringToHash(name)] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            m_Ints.TryGetValue(StringToHash(name), out value);
-            return value;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            m_Ints[StringToHash(name)] = value;
-        }
-
-        public void SetTrigger(string name)
-        {
-            m_Bools[StringToHash(name)] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            m_Bools[StringToHash(name)] = false;
         }
     }
 }

@@ -20,15 +20,7 @@ namespace UnityEngine
 
         public float depth { get; set; }
 
-        public int cullingMask { get; set; } = -1;
-
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-
-        public static Camera current { get; internal set; }
 
         public static Camera main
         {
@@ -45,7 +37,7 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras
+        private static Camera[] allCameras
         {
             get
             {
@@ -84,16 +76,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth
-        {
-            get { return (int)pixelRect.width; }
-        }
-
-        public int pixelHeight
-        {
-            get { return (int)pixelRect.height; }
-        }
-
         public float aspect
         {
             get
@@ -106,11 +88,6 @@ namespace UnityEngine
                 return r.height > 0f ? r.width / r.height : 1f;
             }
             set { m_Aspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
         }
 
         public Vector3 WorldToViewportPoint(Vector3 position)
@@ -140,11 +117,6 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            return ViewportToScreenPoint(WorldToViewportPoint(position));
-        }
-
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return ViewportToWorldPoint(ScreenToViewportPoint(position));
@@ -154,12 +126,6 @@ namespace UnityEngine
         {
             Rect r = pixelRect;
             return new Vector3(r.width > 0f ? (position.x - r.x) / r.width : 0f, r.height > 0f ? (position.y - r.y) / r.height : 0f, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            Rect r = pixelRect;
-            return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
         }
 
         public Ray ViewportPointToRay(Vector3 position)

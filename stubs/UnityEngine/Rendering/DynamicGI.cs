@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public sealed class DynamicGI
     {
-        public static float indirectScale { get; set; } = 1f;
-
         public static void UpdateMaterials(Renderer renderer)
         {
         }

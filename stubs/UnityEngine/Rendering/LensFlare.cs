@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public float brightness { get; set; } = 1f;
 
-        public float fadeSpeed { get; set; } = 3f;
-
         public Color color { get; set; } = Color.white;
     }
 }

@@ -10,11 +10,5 @@ namespace UnityEngine
         public float intensity { get; set; } = 1f;
 
         public float range { get; set; } = 10f;
-
-        public float spotAngle { get; set; } = 30f;
-
-        public float shadowStrength { get; set; } = 1f;
-
-        public int cullingMask { get; set; } = -1;
     }
 }

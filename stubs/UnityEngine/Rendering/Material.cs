@@ -8,15 +8,13 @@ namespace UnityEngine
         private readonly Dictionary<int, Color> m_Colors = new Dictionary<int, Color>();
         private readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
         private readonly Dictionary<int, Texture> m_Textures = new Dictionary<int, Texture>();
-        private readonly Dictionary<int, Vector4> m_Vectors = new Dictionary<int, Vector4>();
-        private readonly HashSet<string> m_Keywords = new HashSet<string>();
+        private readonly Dictionary<int, Vector2> m_TextureOffsets = new Dictionary<int, Vector2>();
+        private readonly Dictionary<int, Vector2> m_TextureScales = new Dictionary<int, Vector2>();
 
         private static readonly int s_colorId = Shader.PropertyToID("_Color");
         private static readonly int s_mainTexId = Shader.PropertyToID("_MainTex");
 
         public Shader shader { get; set; }
-
-        public int renderQueue { get; set; } = -1;
 
         public Material(Shader shader)
         {
@@ -43,17 +41,16 @@ namespace UnityEngine
             set { SetTexture(s_mainTexId, value); }
         }
 
-        public string[] shaderKeywords
+        public Vector2 mainTextureOffset
         {
-            get { return new List<string>(m_Keywords).ToArray(); }
-            set
-            {
-                m_Keywords.Clear();
-                foreach (string keyword in value)
-                {
-                    m_Keywords.Add(keyword);
-                }
-            }
+            get { return GetTextureOffset("_MainTex"); }
+            set { SetTextureOffset("_MainTex", value); }
+        }
+
+        public Vector2 mainTextureScale
+        {
+            get { return GetTextureScale("_MainTex"); }
+            set { SetTextureScale("_MainTex", value); }
         }
 
         public bool HasProperty(string propertyName)
@@ -63,7 +60,7 @@ namespace UnityEngine
 
         public bool HasProperty(int nameID)
         {
-            return m_Colors.ContainsKey(nameID) || m_Floats.ContainsKey(nameID) || m_Textures.ContainsKey(nameID) || m_Vectors.ContainsKey(nameID);
+            return m_Colors.ContainsKey(nameID) || m_Floats.ContainsKey(nameID) || m_Textures.ContainsKey(nameID) || m_TextureOffsets.ContainsKey(nameID) || m_TextureScales.ContainsKey(nameID);
         }
 
         public void SetColor(string propertyName, Color value)
@@ -87,11 +84,6 @@ namespace UnityEngine
             if (m_Colors.TryGetValue(nameID, out value))
             {
                 return value;
-            }
-            Vector4 vector;
-            if (m_Vectors.TryGetValue(nameID, out vector))
-            {
-                return vector;
             }
             return new Color(0f, 0f, 0f, 0f);
         }
@@ -150,60 +142,40 @@ namespace UnityEngine
             return value;
         }
 
-        public void SetVector(string propertyName, Vector4 value)
+        public void SetTextureOffset(string propertyName, Vector2 value)
         {
-            SetVector(Shader.PropertyToID(propertyName), value);
+            m_TextureOffsets[Shader.PropertyToID(propertyName)] = value;
         }
 
-        public void SetVector(int nameID, Vector4 value)
+        public Vector2 GetTextureOffset(string propertyName)
         {
-            m_Vectors[nameID] = value;
+            Vector2 value;
+            m_TextureOffsets.TryGetValue(Shader.PropertyToID(propertyName), out value);
+            return value;
         }
 
-        public Vector4 GetVector(string propertyName)
+        public void SetTextureScale(string propertyName, Vector2 value)
         {
-            return GetVector(Shader.PropertyToID(propertyName));
+            m_TextureScales[Shader.PropertyToID(propertyName)] = value;
         }
 
-        public Vector4 GetVector(int nameID)
+        public Vector2 GetTextureScale(string propertyName)
         {
-            Vector4 value;
-            if (m_Vectors.TryGetValue(nameID, out value))
+            Vector2 value;
+            if (m_TextureScales.TryGetValue(Shader.PropertyToID(propertyName), out value))
             {
                 return value;
             }
-            Color color;
-            if (m_Colors.TryGetValue(nameID, out color))
-            {
-                return color;
-            }
-            return Vector4.zero;
+            return Vector2.one;
         }
 
-        public void EnableKeyword(string keyword)
-        {
-            m_Keywords.Add(keyword);
-        }
-
-        public void DisableKeyword(string keyword)
-        {
-            m_Keywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return m_Keywords.Contains(keyword);
-        }
-
-        public void CopyPropertiesFromMaterial(Material mat)
+        private void CopyPropertiesFromMaterial(Material mat)
         {
             Copy(mat.m_Colors, m_Colors);
             Copy(mat.m_Floats, m_Floats);
             Copy(mat.m_Textures, m_Textures);
-            Copy(mat.m_Vectors, m_Vectors);
-            m_Keywords.Clear();
-            m_Keywords.UnionWith(mat.m_Keywords);
-            renderQueue = mat.renderQueue;
+            Copy(mat.m_TextureOffsets, m_TextureOffsets);
+            Copy(mat.m_TextureScales, m_TextureScales);
         }
 
         private static void Copy<T>(Dictionary<int, T> from, Dictionary<int, T> to)

@@ -27,7 +27,11 @@ namespace UnityEngine
         public Vector3[] vertices
         {
             get { return (Vector3[])m_Vertices.Clone(); }
-            set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
+            set
+            {
+                m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0];
+                RecalculateBounds();
+            }
         }
 
         public Vector3[] normals
@@ -140,7 +144,7 @@ namespace UnityEngine
             m_SubMeshes[submesh] = (int[])triangles.Clone();
         }
 
-        public void RecalculateBounds()
+        private void RecalculateBounds()
         {
             if (m_Vertices.Length == 0)
             {

@@ -16,6 +16,14 @@ namespace UnityEngine
             }
         }
 
+        internal override void OnCloned()
+        {
+            if (m_Instanced && m_Mesh != null)
+            {
+                m_Mesh = m_Mesh.Copy();
+            }
+        }
+
         public Mesh mesh
         {
             get

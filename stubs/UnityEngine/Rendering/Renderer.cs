@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public bool receiveShadows { get; set; } = true;
 
-        public int sortingOrder { get; set; }
-
         public bool isVisible
         {
             get { return false; }
@@ -35,13 +33,18 @@ namespace UnityEngine
                 Material[] materials = m_Materials.Length > 0 ? (Material[])m_Materials.Clone() : new Material[1];
                 materials[0] = value;
                 m_Materials = materials;
+                m_Instanced = false;
             }
         }
 
         public Material[] sharedMaterials
         {
             get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; }
+            set
+            {
+                m_Materials = value != null ? (Material[])value.Clone() : new Material[0];
+                m_Instanced = false;
+            }
         }
 
         public Material material
@@ -83,14 +86,9 @@ namespace UnityEngine
             properties.CopyTo(m_PropertyBlock);
         }
 
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
+        internal override void OnCloned()
         {
-            if (m_PropertyBlock == null)
-            {
-                dest.Clear();
-                return;
-            }
-            m_PropertyBlock.CopyTo(dest);
+            m_Instanced = false;
         }
 
         private void InstanceMaterials()

@@ -49,10 +49,5 @@ namespace UnityEngine
         {
             s_globalKeywords.Remove(keyword);
         }
-
-        public static bool IsKeywordEnabled(string keyword)
-        {
-            return s_globalKeywords.Contains(keyword);
-        }
     }
 }

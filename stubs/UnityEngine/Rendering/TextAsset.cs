@@ -18,12 +18,6 @@ namespace UnityEngine
             name = "";
         }
 
-        internal TextAsset(byte[] bytes)
-        {
-            m_Bytes = (byte[])bytes.Clone();
-            name = "";
-        }
-
         public string text
         {
             get { return Encoding.UTF8.GetString(m_Bytes); }

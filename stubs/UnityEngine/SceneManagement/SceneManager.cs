@@ -18,11 +18,6 @@ namespace UnityEngine.SceneManagement
             get { return s_loadedScenes.AsReadOnly(); }
         }
 
-        public static void LoadScene(string sceneName)
-        {
-            Activate(sceneName);
-        }
-
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             return new AsyncOperation(() => Activate(sceneName));

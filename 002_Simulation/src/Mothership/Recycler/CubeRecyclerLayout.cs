@@ -36,7 +36,7 @@ namespace Mothership.Recycler
         internal CurrentCubeCategory currentCategory { private get; set; }
 
         [Inject]
-        internal RecyclerCart recyclerCart { private get; set; }
+        internal CubeInventory3 recyclerCart { private get; set; }
 
         [Inject]
         internal CubeVisibilityChecker cubeVisibilityChecker { private get; set; }

@@ -17,7 +17,7 @@ namespace Mothership.Recycler
     {
         #region DependencyInjection
         [Inject]
-        internal RecyclerCart recyclerCart { private get; set; }
+        internal CubeInventory3 recyclerCart { private get; set; }
 
         [Inject]
         internal CubeCatalog cubeList { private get; set; }

@@ -19,7 +19,7 @@ namespace Mothership.Recycler
 
         #region DependencyInjection
         [Inject]
-        internal RecyclerCart recycleCart { private get; set; }
+        internal CubeInventory3 recycleCart { private get; set; }
 
         [Inject]
         internal RobitsTracker robitsTracker { private get; set; }
@@ -76,7 +76,7 @@ namespace Mothership.Recycler
 
                 // Emptying takes two steps. RemoveAllItems only asks the cart, and
                 // RemoveAllItemsConfirmed clears it, refreshes the totals and closes the dialog.
-                if (messageData.ActionType == RecyclerActionType.RemoveAllItems)
+                if (messageData.ActionType == RecyclerActionType.RemoveAllItemsInitiated)
                 {
                     recycleCart.RequestEmpty();
                 }

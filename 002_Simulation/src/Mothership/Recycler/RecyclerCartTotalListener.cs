@@ -13,7 +13,7 @@ namespace Mothership.Recycler
     {
         #region Dependency Injection
         [Inject]
-        internal RecyclerCart recyclerCart { private get; set; }
+        internal CubeInventory3 recyclerCart { private get; set; }
         #endregion
 
         private RecyclerCartTotalWidget _cartTotalWidget;

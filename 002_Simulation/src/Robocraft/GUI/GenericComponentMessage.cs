@@ -10,6 +10,8 @@ namespace Robocraft.GUI
 
 		public IGenericComponentDataContainer Data;
 
+		private bool _consumed;
+
 		public GenericComponentMessage(MessageType message, string target, string originator)
 		{
 			Message = message;
@@ -21,6 +23,11 @@ namespace Robocraft.GUI
 			: this(message, target, originator)
 		{
 			Data = data;
+		}
+
+		public void Consume()
+		{
+			_consumed = true;
 		}
 	}
 }

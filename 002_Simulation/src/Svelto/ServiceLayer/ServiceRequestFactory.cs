@@ -23,12 +23,12 @@ namespace Svelto.ServiceLayer
 			return (TRequest)request;
 		}
 
-		protected void AddRelation<TRequest, TRequestClass>() where TRequestClass : class, TRequest
+		protected void AddRelation<TRequest, TRequestClass>() where TRequestClass : class
 		{
 			_requestMap[typeof(TRequest)] = typeof(TRequestClass);
 		}
 
-		protected void AddRelation<TRequest, TRequestClass, TParameter>() where TRequestClass : class, TRequest
+		protected void AddRelation<TRequest, TRequestClass, TParameter>() where TRequestClass : class
 		{
 			_requestMap[typeof(TRequest)] = typeof(TRequestClass);
 		}

@@ -26,6 +26,14 @@ namespace Svelto.Tasks
 			return this;
 		}
 
+		public ParallelTaskCollection Add(IEnumerable enumerable)
+		{
+			if (enumerable != null)
+				Add(enumerable.GetEnumerator());
+
+			return this;
+		}
+
 		public ParallelTaskCollection Add(ITask task)
 		{
 			if (task != null)

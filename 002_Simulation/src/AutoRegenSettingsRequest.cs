@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface AutoRegenSettingsRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<AutoRegenHealthSettingsData>
+{
+}

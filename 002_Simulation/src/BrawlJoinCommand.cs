@@ -1,0 +1,29 @@
+using Svelto.Command;
+using Svelto.IoC;
+
+internal sealed class BrawlJoinCommand : ICommand
+{
+	private GameModeType _gameMode;
+
+	[Inject]
+	internal GameModeSelector ModeSelector { private get; set; }
+
+	[Inject]
+	internal ShortCutService Screens { private get; set; }
+
+	public void SetGameMode(GameModeType gameMode)
+	{
+		_gameMode = gameMode;
+	}
+
+	public void Configure(GameModeType gameMode)
+	{
+		SetGameMode(gameMode);
+	}
+
+	public void Execute()
+	{
+		ModeSelector.psk(_gameMode);
+		Screens.OpenScreen(GuiScreens.BattleCountdown);
+	}
+}

@@ -1,0 +1,14 @@
+internal interface BrawlModelProvider
+{
+	BrawlModel CreateHandler();
+
+	BrawlModel GetModel()
+	{
+		return CreateHandler();
+	}
+
+	BrawlModel CreateModel()
+	{
+		return CreateHandler();
+	}
+}

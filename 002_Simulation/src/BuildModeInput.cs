@@ -1,0 +1,6 @@
+public enum BuildModeInput
+{
+	PlacePartHoldAxis = (int)InputMask.BuildModeInputActions.PlaceCubeAction,
+	DeleteCubeHoldAxis = (int)InputMask.BuildModeInputActions.RemoveCubeAction,
+	CancelInput = (int)InputMask.BuildModeInputActions.MiddleClickSelectAction
+}

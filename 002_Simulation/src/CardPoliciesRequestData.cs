@@ -1,0 +1,7 @@
+using ProtoBuf;
+
+[ProtoContract]
+internal sealed class CardPoliciesRequestData
+{
+    public static readonly byte typeCode = (byte)'P';
+}

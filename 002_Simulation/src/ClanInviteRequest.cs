@@ -1,0 +1,3 @@
+internal interface ClanInviteRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IServiceRequest<string>, Svelto.ServiceLayer.IAnswerOnComplete<ClanMemberEntry[]>
+{
+}

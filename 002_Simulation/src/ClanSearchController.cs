@@ -1,0 +1,59 @@
+using System;
+using Mothership;
+using Robocraft.GUI;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+
+internal sealed class ClanSearchController : ClanViewBase
+{
+	private ClanListProvider _clanList;
+
+	[Inject]
+	internal ServiceContainer RequestFactory { private get; set; }
+
+	[Inject]
+	internal ClanSearchViewController SearchViewController { private get; set; }
+
+	public override void Initialize()
+	{
+		_clanList = new ClanListProvider(RequestFactory);
+	}
+
+	public override ClanSectionType SectionType()
+	{
+		return ClanSectionType.SearchClan;
+	}
+
+	public override void SetView(ClanSectionViewBase view)
+	{
+		SearchViewController.InitializeClanSearchView(view as SearchClansView, _clanList);
+		RefreshList();
+	}
+
+	public override void OnShow()
+	{
+		RefreshList();
+	}
+
+	public override void HandleGenericMessage(GenericComponentMessage message)
+	{
+		if (message.Message == MessageType.TextEntrySubmitted)
+		{
+			_clanList.SetSearchFilter(message.Data.UnpackData<string>(), false);
+			RefreshList();
+		}
+		else if (message.Message == MessageType.ButtonClicked)
+		{
+			_clanList.IncreasePageSize();
+			RefreshList();
+		}
+	}
+
+	private void RefreshList()
+	{
+		_clanList.LoadHeaders(delegate
+		{
+			DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, string.Empty, string.Empty));
+		}, ErrorReporter2.ShowServiceError);
+	}
+}

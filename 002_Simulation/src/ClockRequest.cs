@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using System;
+
+internal interface ClockRequest : IServiceRequest, IAnswerOnComplete<DateTime>
+{
+}

@@ -1,0 +1,6 @@
+public class ControlSettings
+{
+	public ControlType controlType;
+
+	public bool verticalStrafing;
+}

@@ -1,0 +1,7 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface CubeInfoRequest : IServiceRequest, ITask, IAnswerOnComplete<ReadOnlyDictionary<CubeTypeID, BuildableItemData>>
+{
+}

@@ -1,0 +1,5 @@
+internal interface GameData
+{
+    int GetTeamId();
+    SpawningPoint[] GetSpawnPoints();
+}

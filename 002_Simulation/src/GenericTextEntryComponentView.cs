@@ -1,0 +1,41 @@
+using Robocraft.GUI;
+using Svelto.SignalChain;
+using UnityEngine;
+
+internal sealed class GenericTextEntryComponentView : MonoBehaviour, IComponentView
+{
+	public UIInput textInput;
+
+	public void Setup()
+	{
+		if (textInput == null)
+		{
+			textInput = GetComponentInChildren<UIInput>();
+		}
+	}
+
+	public void Show()
+	{
+		base.gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		base.gameObject.SetActive(false);
+	}
+
+	public void SetTextEntryStartValue(string startValue)
+	{
+		textInput.value = startValue;
+	}
+
+	public void ChangeTextEntryFocus(bool focused)
+	{
+		textInput.isSelected = focused;
+	}
+
+	public void BubbleMessageUp(GenericComponentMessage message)
+	{
+		new BubbleSignal<IChainRoot>(base.transform).Dispatch(message);
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+internal sealed class GenericTextLabelComponentView : MonoBehaviour, IComponentView
+{
+	public UILabel textLabel;
+
+	public void Setup()
+	{
+		if (textLabel == null)
+		{
+			textLabel = GetComponentInChildren<UILabel>();
+		}
+	}
+
+	public void Show()
+	{
+		base.gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		base.gameObject.SetActive(false);
+	}
+
+	public void SetTextLabel(string text)
+	{
+		textLabel.text = text;
+	}
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface GetOverclockerConfigRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<OverclockerConfig>
+{
+}

@@ -1,0 +1,10 @@
+using Svelto.ECS;
+
+internal sealed class HealthNode : NodeWithID
+{
+    public ISupportParentProvider supportParentComponent;
+    public IParentProvider regularParentComponent;
+    public IDoorComponent doorComponent;
+    public FaceChangeEvent visibilityComponent;
+    public HealthComponent gameObjectComponent;
+}

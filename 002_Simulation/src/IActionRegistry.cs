@@ -1,0 +1,8 @@
+using Svelto.Observer.IntraNamespace;
+
+internal sealed class IActionRegistry : Observer<NetworkStunnedMachineData>
+{
+	public IActionRegistry(StunnedMachineObservable observable) : base(observable)
+	{
+	}
+}

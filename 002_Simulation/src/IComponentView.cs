@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public interface IComponentView
+{
+	GameObject gameObject { get; }
+
+	void Setup();
+
+	void Show();
+
+	void Hide();
+}

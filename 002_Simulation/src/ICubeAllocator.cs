@@ -1,0 +1,6 @@
+using Simulation.Hardware.Weapons;
+
+internal interface ICubeAllocator
+{
+    void aaoq(TargetType targetType, int targetId, CubeCounter.CubeTypeCounts counts);
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+internal interface ICubeTypesQuery : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<IEnumerable<cik>>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IDataRequest : IServiceRequest, IAnswerOnComplete<IdListHolder>, IServiceRequest<IdListHolder>
+{
+}

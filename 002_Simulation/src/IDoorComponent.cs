@@ -1,0 +1,4 @@
+interface IDoorComponent
+{
+    int GetDoorID();
+}

@@ -1,0 +1,8 @@
+internal interface IFsmRegistry
+{
+    void Register(PlayMakerFSM fsm, PlayMaker.PlayMakerFSMConfig config);
+
+    void Unregister(PlayMakerFSM fsm);
+
+    void setBoolVariableValue(string variableName, bool value);
+}

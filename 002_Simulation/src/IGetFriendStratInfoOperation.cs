@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface IGetFriendStratInfoOperation : IServiceRequest, IAnswerOnComplete, IAbstractTask, ITask, IServiceRequest<StratUserData>
+{
+}

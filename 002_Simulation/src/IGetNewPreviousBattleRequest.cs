@@ -1,0 +1,6 @@
+using SocialServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+internal interface IGetNewPreviousBattleRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<GetNewPreviousBattleRequestData>
+{
+}

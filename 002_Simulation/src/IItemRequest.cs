@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface IItemRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<ResultEntry[]>
+{
+}

@@ -1,0 +1,6 @@
+using Simulation;
+using Svelto.ServiceLayer;
+
+internal interface IMapStartRequest : IServiceRequest
+{
+}

@@ -1,0 +1,7 @@
+using System;
+using PlayMaker;
+
+internal interface IPlayMakerRegistrar
+{
+    void RegisterRequests(Action<Type, Action<IPlayMakerDataRequest>> register);
+}

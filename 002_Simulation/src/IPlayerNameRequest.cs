@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IPlayerNameRequest : IServiceRequest, IAnswerOnComplete, IServiceRequest<string>
+{
+}

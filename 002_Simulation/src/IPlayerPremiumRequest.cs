@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface IPlayerPremiumRequest : IServiceRequest, ITask, IAnswerOnComplete<ScaleFactorData>
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+internal interface IRailStateGraphics
+{
+    GameObject GetLocalMarkerPrefab();
+    GameObject GetAllyMarkerPrefab();
+    GameObject GetEnemyMarkerPrefab();
+    float GetFadeDistance();
+}

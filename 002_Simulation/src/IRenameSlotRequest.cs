@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRenameSlotRequest : IServiceRequest<IdNamePair>, IAnswerOnComplete<string>
+{
+}

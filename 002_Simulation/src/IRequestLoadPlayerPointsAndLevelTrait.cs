@@ -1,0 +1,6 @@
+using Services.Web.Photon.Responses;
+using Svelto.ServiceLayer;
+
+internal interface IRequestLoadPlayerPointsAndLevelTrait : IServiceRequest, IAnswerOnComplete<PointsAndLevel>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRequestPayload : IServiceRequest, IAnswerOnComplete, IServiceRequest<LoadoutRequestData>
+{
+}

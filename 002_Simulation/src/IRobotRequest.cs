@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IRobotRequest : IServiceRequest, IServiceRequest<RobotDataRequest>, IAnswerOnComplete<RobotDataResponse>
+{
+}

@@ -1,0 +1,8 @@
+internal interface IRouteHandler
+{
+    Block zja();
+
+    void zjh();
+
+    void zjm(Block block, CubeSpreader.SpreadContext context);
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface ISendMemberCodePacketOperation : IServiceRequest, IAnswerOnComplete, IServiceRequest<MemberCodePacket>
+{
+}

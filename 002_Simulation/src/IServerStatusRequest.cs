@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IServerStatusRequest : IServiceRequest, IServiceRequest<ServerStatusDependency>, IAnswerOnComplete<ServerStatusData>
+{
+}

@@ -1,0 +1,3 @@
+internal interface IServiceRequestMarker : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<AccountData>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface ISlotIdentifierLoader : IServiceRequest, IAnswerOnComplete<uint>, IServiceRequest<SlotHolder>
+{
+}

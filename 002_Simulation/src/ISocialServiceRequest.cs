@@ -1,0 +1,8 @@
+using Network.Events;
+using Simulation.SinglePlayer;
+using Simulation;
+using Svelto.ServiceLayer;
+
+internal interface ISocialServiceRequest : IServiceRequest, IAnswerOnComplete
+{
+}

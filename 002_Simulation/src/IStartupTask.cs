@@ -1,0 +1,6 @@
+using System;
+
+internal interface IStartupTask
+{
+	void SetDataReadyCallback(Action<SessionData> callback);
+}

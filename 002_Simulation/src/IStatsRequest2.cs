@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IStatsRequest2 : IServiceRequest, IServiceRequest<int>, IAnswerOnComplete<GridPosition>
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+interface ISupportParentProvider
+{
+    GameObject supportParent { get; }
+}

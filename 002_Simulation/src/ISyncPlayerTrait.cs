@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface ISyncPlayerTrait : IServiceRequest, IAnswerOnComplete, IAbstractTask, ITask, IServiceRequest<StateFlag>
+{
+}

@@ -1,0 +1,6 @@
+internal interface ITimeSource
+{
+	float GetTime();
+
+	void SetTime(float time);
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IToggleFlagRequest : IServiceRequest, IAnswerOnComplete, IServiceRequest<bool>
+{
+}

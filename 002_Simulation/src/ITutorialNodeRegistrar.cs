@@ -1,0 +1,6 @@
+using System;
+
+internal interface ITutorialNodeRegistrar
+{
+    void RegisterNodes(Action<Action<PlayMakerCommandContext>, Type> register);
+}

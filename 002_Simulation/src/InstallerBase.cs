@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using Svelto.Context;
+using Svelto.Context.Legacy;
+using Svelto.ES.Legacy;
+using Svelto.Factories;
+using Svelto.IoC;
+using Svelto.IoC.Extensions.Context;
+using Svelto.Ticker;
+using UnityEngine;
+
+internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchyChangedListener, IEntitySystemContext
+{
+	protected readonly List<object> tickables = new List<object>();
+	protected readonly Svelto.ECS.EnginesRoot enginesRoot = new Svelto.ECS.EnginesRoot();
+	protected readonly IContextNotifer contextNotifier = new ContextNotifier();
+	protected readonly StunnedMachineObservable nodeRegistry = new StunnedMachineObservable();
+	protected IGameObjectFactory gameObjectFactory;
+	protected GameSessionState guiManager;
+	protected GameLauncher gameLauncher;
+	protected ServiceWiring serviceWiring;
+
+	IContainer _container;
+	IEnginesRoot _guiEnginesRoot;
+	ITicker _ticker;
+	UnityContext _context;
+	bool _viewsAdded;
+
+	protected InstallerBase()
+	{
+		_container = new ContextContainer(contextNotifier);
+		_guiEnginesRoot = new EnginesRoot();
+		_ticker = new TickerProxy();
+		gameObjectFactory = new GameObjectFactory(this);
+
+		_container.Bind<IEntitySystemContext>().AsSingle<InstallerBase>(this);
+		_container.Bind<IMonoBehaviourFactory>().AsSingle<MonoBehaviourFactory>(new MonoBehaviourFactory(this));
+		_container.Bind<IGameObjectFactory>().AsSingle<IGameObjectFactory>(gameObjectFactory);
+		_container.Bind<ITicker>().AsSingle<ITicker>(_ticker);
+		_container.Bind<IContextNotifer>().AsSingle<IContextNotifer>(contextNotifier);
+		_container.Bind<IEnginesRoot>().AsSingle<IEnginesRoot>(_guiEnginesRoot);
+		_container.Bind<Svelto.ECS.IEnginesRoot>().AsSingle<Svelto.ECS.EnginesRoot>(enginesRoot);
+		_container.Bind<Svelto.ECS.IEntityFactory>().AsSingle<Svelto.ECS.EnginesRoot>(enginesRoot);
+		_container.Bind<StunnedMachineObservable>().AsSingle<StunnedMachineObservable>(nodeRegistry);
+		_container.Bind<GameSessionState>().AsSingle<ScreenStateManager>();
+	}
+
+	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)
+	{
+		_context = contextHolder;
+		guiManager = _container.Build<GameSessionState>();
+
+		StartInstall();
+	}
+
+	void ICompositionRoot.OnContextInitialized()
+	{
+		contextNotifier.NotifyFrameworkInitialized();
+	}
+
+	void ICompositionRoot.OnContextDestroyed()
+	{
+		OnTeardown();
+
+		contextNotifier.NotifyFrameworkDeinitialized();
+
+		for (int i = 0; i < tickables.Count; i++)
+		{
+			if (tickables[i] is ITickableBase)
+				_ticker.Remove(tickables[i] as ITickableBase);
+		}
+	}
+
+	void IUnityContextHierarchyChangedListener.OnMonobehaviourAdded(MonoBehaviour behaviour)
+	{
+		if (behaviour is IComponent)
+			((IEntitySystemContext) this).AddComponent(behaviour as IComponent);
+		else
+			_container.Inject<MonoBehaviour>(behaviour);
+	}
+
+	void IUnityContextHierarchyChangedListener.OnMonobehaviourRemoved(MonoBehaviour behaviour)
+	{
+		if (behaviour is IComponent)
+			((IEntitySystemContext) this).RemoveComponent(behaviour as IComponent);
+	}
+
+	void IEntitySystemContext.AddComponent(IComponent component)
+	{
+		_container.Inject<IComponent>(component);
+		_guiEnginesRoot.AddComponent(component);
+	}
+
+	void IEntitySystemContext.RemoveComponent(IComponent component)
+	{
+		_guiEnginesRoot.RemoveComponent(component);
+	}
+
+	protected virtual void StartInstall()
+	{
+		try
+		{
+			Step(Bind);
+			Step(BindServices);
+			Step(InstallBindings);
+			Step(BindSecondaryServices);
+			Step(BindDomainServices);
+			Step(InstallSecondaryBindings);
+			Step(AddFrameworkObjects);
+			Step(RegisterLifecycles);
+			Step(RegisterTickables);
+			Step(AddEngines);
+			Step(SetupComponents);
+			Step(RegisterSceneEngines);
+			Step(RegisterEngines);
+			Step(RegisterComponents);
+			Step(SetupViews);
+			Step(BuildStartupObjects);
+			Step(BuildServices);
+			Step(OnContextBuilt);
+
+			for (int i = 0; i < tickables.Count; i++)
+			{
+				if (tickables[i] is ITickableBase)
+					_ticker.Add(tickables[i] as ITickableBase);
+			}
+
+			Step(OnInstallComplete);
+			Step(OnInstalled);
+		}
+		catch (Exception ex)
+		{
+			Utility.Console.LogError(string.Concat(GetType().Name, " ", ex), true);
+		}
+	}
+
+	void Step(Action step)
+	{
+		Utility.Console.Log(string.Concat(GetType().Name, ": ", step.Method.Name));
+
+		step();
+	}
+
+	public virtual void Bind() { }
+	public virtual void BindServices() { }
+	public virtual void InstallBindings() { }
+
+	public virtual void BindSecondaryServices() { }
+	public virtual void BindDomainServices() { }
+	public virtual void InstallSecondaryBindings() { }
+
+	public virtual void AddFrameworkObjects() { }
+	public virtual void RegisterLifecycles() { }
+	public virtual void RegisterTickables() { }
+
+	public virtual void AddEngines() { }
+	public virtual void RegisterEngines() { }
+
+	public virtual void SetupComponents() { }
+	public virtual void RegisterSceneEngines() { }
+	public virtual void RegisterComponents() { }
+
+	public virtual void SetupViews()
+	{
+		InitializeScene();
+	}
+
+	public virtual void InitializeScene()
+	{
+		InitializeHud();
+	}
+
+	public virtual void InitializeHud()
+	{
+		if (_viewsAdded || _context == null)
+			return;
+
+		_viewsAdded = true;
+
+		foreach (MonoBehaviour behaviour in _context.transform.GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			if (behaviour != null && behaviour != _context)
+				((IUnityContextHierarchyChangedListener) this).OnMonobehaviourAdded(behaviour);
+		}
+	}
+
+	public virtual void BuildStartupObjects() { }
+	public virtual void BuildServices() { }
+	public virtual void OnContextBuilt() { }
+
+	protected virtual void OnInstallComplete() { }
+	protected virtual void OnInstalled() { }
+	protected virtual void OnTeardown() { }
+
+	public IContainer GetContainer()
+	{
+		return _container;
+	}
+
+	public IContainer GetInjector()
+	{
+		return _container;
+	}
+
+	protected IContainer amvf()
+	{
+		return _container;
+	}
+
+	public IEnginesRoot GetEnginesRoot()
+	{
+		return _guiEnginesRoot;
+	}
+
+	public IEnginesRoot GetEngineRoot()
+	{
+		return _guiEnginesRoot;
+	}
+
+	public IEnginesRoot GetGuiEnginesRoot()
+	{
+		return _guiEnginesRoot;
+	}
+
+	public IEnginesRoot GetComponentRoot()
+	{
+		return _guiEnginesRoot;
+	}
+
+	protected IEnginesRoot amvh()
+	{
+		return _guiEnginesRoot;
+	}
+
+	protected List<object> frameworkObjects { get { return tickables; } }
+	protected List<object> ManagedObjects { get { return tickables; } }
+	protected List<object> _factories { get { return tickables; } }
+	protected List<object> amur { get { return tickables; } }
+
+	protected Svelto.ECS.EnginesRoot engineRoot { get { return enginesRoot; } }
+	protected Svelto.ECS.EnginesRoot _secondaryEnginesRoot { get { return enginesRoot; } }
+
+	protected IContextNotifer _frameworkEvents { get { return contextNotifier; } }
+
+	protected StunnedMachineObservable engineActions { get { return nodeRegistry; } }
+	protected StunnedMachineObservable actionMap { get { return nodeRegistry; } }
+
+	protected IGameObjectFactory _gameObjectFactory { get { return gameObjectFactory; } }
+	protected IGameObjectFactory PrefabFactory { get { return gameObjectFactory; } }
+	protected IGameObjectFactory amum { get { return gameObjectFactory; } }
+
+	protected GameSessionState guiScreenRegistry { get { return guiManager; } }
+	protected GameSessionState guiScreens { get { return guiManager; } }
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface LoadoutSettings
+{
+    Dispatcher<LoadoutData, int> LoadoutChanged();
+}

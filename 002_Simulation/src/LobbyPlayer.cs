@@ -1,0 +1,43 @@
+internal sealed class LobbyPlayer
+{
+    public enum PlayerReadyState
+    {
+        None,
+        NotReady,
+        Ready,
+        Invited,
+        InQueue
+    }
+
+    public string playerName;
+
+    public PlayerReadyState readyState;
+
+    public FeatureToggle playerInfo;
+
+    public long playerFlags;
+
+    public LobbyPlayer(string playerName, PlayerReadyState readyState, FeatureToggle playerInfo, long playerFlags)
+    {
+        this.playerName = playerName;
+        this.readyState = readyState;
+        this.playerInfo = playerInfo;
+        this.playerFlags = playerFlags;
+    }
+
+    public string Name
+    {
+        get { return playerName; }
+    }
+
+    public PlayerReadyState ReadyState
+    {
+        get { return readyState; }
+    }
+
+    public FeatureToggle AvatarInfo
+    {
+        get { return playerInfo; }
+        set { playerInfo = value; }
+    }
+}

@@ -1,0 +1,6 @@
+internal enum MachineSide
+{
+    Left,
+    Centre,
+    Right
+}

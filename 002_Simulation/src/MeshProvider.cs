@@ -1,0 +1,6 @@
+internal interface MeshProvider
+{
+    float cameraDelay { get; }
+    float cameraTime { get; }
+    float teleportTime { get; }
+}

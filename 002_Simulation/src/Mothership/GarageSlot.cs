@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace Mothership
+{
+	internal sealed class GarageSlot : MonoBehaviour
+	{
+		public UIButtonBroadcasterInt buttonBroadcaster;
+
+		public UIToggleButtonBroadcaster toggleButtonBroadcaster;
+
+		public UIInput robotNameInput;
+
+		public UILabel robotNameLabel;
+
+		public GameObject selectedHighlight;
+
+		public GameObject lockedOverlay;
+
+		public void SetData(ItemSlotData slotData, bool active, int index)
+		{
+			buttonBroadcaster.sendValue = index;
+			if (robotNameLabel != null)
+			{
+				robotNameLabel.text = slotData.displayName;
+			}
+			if (robotNameInput != null)
+			{
+				robotNameInput.value = slotData.displayName;
+				robotNameInput.gameObject.SetActive(active);
+			}
+			if (selectedHighlight != null)
+			{
+				selectedHighlight.SetActive(active);
+			}
+			if (lockedOverlay != null)
+			{
+				lockedOverlay.SetActive(slotData.isLocked);
+			}
+		}
+	}
+}

@@ -1,0 +1,112 @@
+using Svelto.IoC;
+using UnityEngine;
+
+namespace Mothership
+{
+	internal sealed class GarageView : MonoBehaviour, IInjectionListener
+	{
+		public GameObject garageSlotPrefab;
+
+		public Transform garageSlotParent;
+
+		public Transform garageSlotPosition;
+
+		public UIWidget garageSlotWidthSpriteHelper;
+
+		public UISprite arrowSprite;
+
+		public int Margin;
+
+		public UISlider slider;
+
+		public UIButton leftArrowButton;
+
+		public UIButton rightArrowButton;
+
+		public GameObject buySlotButton;
+
+		public UILabel slotLimitLabel;
+
+		internal GaragePurchasePresenter garagePurchase;
+
+		private float _scrollSpeed;
+
+		[Inject]
+		internal GarageSlotsLogic garageSlotsLogic { private get; set; }
+
+		[Inject]
+		internal IContainer container { private get; set; }
+
+		void IInjectionListener.OnDependenciesInjected()
+		{
+			new GaragePurchasePresenter(this, container);
+			garageSlotsLogic.SetView(this);
+		}
+
+		public void OnBuySlotClicked()
+		{
+			garagePurchase.TryPurchase();
+		}
+
+		public void SetSliderOnChangeCallback(EventDelegate callback)
+		{
+			slider.onChange.Clear();
+			slider.onChange.Add(callback);
+		}
+
+		public void SetArrowButtonCallbacks(EventDelegate onLeft, EventDelegate onRight)
+		{
+			leftArrowButton.onClick.Clear();
+			leftArrowButton.onClick.Add(onLeft);
+			rightArrowButton.onClick.Clear();
+			rightArrowButton.onClick.Add(onRight);
+		}
+
+		public void SetScrollSpeed(float speed)
+		{
+			_scrollSpeed = speed;
+		}
+
+		private void OnScroll(float delta)
+		{
+			slider.value = slider.value - delta * _scrollSpeed;
+		}
+
+		public void ForceUpdateSliderValue(float value)
+		{
+			slider.value = value;
+		}
+
+		public void SetSlotLimitReached(bool limitReached, uint maxSlots)
+		{
+			if (buySlotButton != null)
+			{
+				buySlotButton.SetActive(!limitReached);
+			}
+			if (slotLimitLabel != null)
+			{
+				slotLimitLabel.gameObject.SetActive(limitReached);
+				slotLimitLabel.text = maxSlots.ToString();
+			}
+		}
+
+		public void SetLeftArrowActive(Vector3 position, bool active)
+		{
+			leftArrowButton.transform.localPosition = position;
+			leftArrowButton.gameObject.SetActive(true);
+			leftArrowButton.isEnabled = active;
+		}
+
+		public void SetRightArrowActive(Vector3 position)
+		{
+			rightArrowButton.transform.localPosition = position;
+			rightArrowButton.gameObject.SetActive(true);
+		}
+
+		public void HideArrows()
+		{
+			leftArrowButton.gameObject.SetActive(false);
+			rightArrowButton.gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Mothership
+{
+	internal enum ItemAction
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mothership.Recycler
+{
+	internal sealed class AddCubesToCartRequest
+	{
+		public CubeTypeID CubeType;
+
+		public uint quantity;
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding
+{
+	public enum eca
+	{
+		ncu,
+		ncw
+	}
+
+	public GameObject menuPanel;
+
+	public GameObject onlineButtons;
+
+	public GameObject offlineButtons;
+
+	public GameObject confirmQuitDialog;
+
+	public void Show(eca mode)
+	{
+		base.gameObject.SetActive(true);
+		SetActive(menuPanel, true);
+		SetActive(onlineButtons, mode == eca.ncw);
+		SetActive(offlineButtons, mode == eca.ncu);
+	}
+
+	public void Hide()
+	{
+		ShowConfirmQuitDialog(false);
+		SetActive(menuPanel, false);
+		base.gameObject.SetActive(false);
+	}
+
+	public bool IsActive()
+	{
+		return base.gameObject.activeSelf;
+	}
+
+	public void ShowConfirmQuitDialog(bool show)
+	{
+		SetActive(confirmQuitDialog, show);
+	}
+
+	private static void SetActive(GameObject target, bool active)
+	{
+		if (target != null)
+		{
+			target.SetActive(active);
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+
+internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding
+{
+	public enum ecc
+	{
+		None,
+		Normal,
+		Classic,
+		ChooseRespawn,
+		Tutorial
+	}
+
+	public enum Visibility
+	{
+		Full,
+		NoCloseButton
+	}
+
+	public enum PauseMenuState
+	{
+		Options
+	}
+
+	public GameObject menuPanel;
+
+	public GameObject closeButton;
+
+	public GameObject respawnButton;
+
+	public GameObject tutorialButtons;
+
+	public GameObject optionsPanel;
+
+	public GameObject confirmQuitDialog;
+
+	public void Show(ecc mode)
+	{
+		SetActive(respawnButton, mode == ecc.ChooseRespawn);
+		SetActive(tutorialButtons, mode == ecc.Tutorial);
+		SetActive(closeButton, true);
+		Show();
+	}
+
+	public void Show(Visibility visibility)
+	{
+		SetActive(closeButton, visibility == Visibility.Full);
+		Show();
+	}
+
+	public void Show(PauseMenuState state)
+	{
+		SetActive(optionsPanel, state == PauseMenuState.Options);
+		Show();
+	}
+
+	public void Hide()
+	{
+		ShowConfirmQuitDialog(false);
+		SetActive(menuPanel, false);
+		base.gameObject.SetActive(false);
+	}
+
+	public bool IsActive()
+	{
+		return base.gameObject.activeSelf;
+	}
+
+	public void ShowConfirmQuitDialog(bool show)
+	{
+		SetActive(confirmQuitDialog, show);
+	}
+
+	private void Show()
+	{
+		base.gameObject.SetActive(true);
+		SetActive(menuPanel, true);
+	}
+
+	private static void SetActive(GameObject target, bool active)
+	{
+		if (target != null)
+		{
+			target.SetActive(active);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace PlayMaker
+{
+	public interface CommandParametersBase : PlayMakerCommandContext
+	{
+	}
+}

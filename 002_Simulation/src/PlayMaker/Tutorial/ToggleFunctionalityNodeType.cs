@@ -1,0 +1,20 @@
+namespace PlayMaker.Tutorial
+{
+	public enum ToggleFunctionalityNodeType
+	{
+		RejectKeyboardInputByDefault,
+		CanUseMirrorModeWithKeyboard,
+		CanShiftRobotPositionWithKeyboard,
+		CanShowAdvancedBuildInfo,
+		CanDeleteCubesWithRMB,
+		CanPlaceCubesWithLMB,
+		CanAccessForgeAndRecyclerWithKeyboard,
+		CanOpenInventoryWithKeyboard,
+		CanCloseAnythingWithTheEscapeKey,
+		CanGoToTestZoneWithKeyboard,
+		CanGoToPracticeModeWithKeyboard,
+		CanGoToAnyMultiplayerGameWithKeyboard,
+		CanUseTheGarageSocialOrRobotShopGUIShortcutKeys,
+		FiringDisabledInTestMode
+	}
+}

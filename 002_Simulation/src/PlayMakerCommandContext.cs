@@ -1,0 +1,4 @@
+public interface PlayMakerCommandContext
+{
+	T GetInputParameters<T>();
+}

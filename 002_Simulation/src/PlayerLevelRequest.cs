@@ -1,0 +1,6 @@
+using LobbyServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+internal interface PlayerLevelRequest : IServiceRequest, IAnswerOnComplete<uint[]>
+{
+}

@@ -1,0 +1,6 @@
+internal enum PromptState
+{
+	Idle,
+	Pending,
+	Shown
+}

@@ -1,0 +1,9 @@
+internal sealed class ResetRobotInput
+{
+    public readonly int abzm;
+
+    public ResetRobotInput(int tutorialStage)
+    {
+        abzm = tutorialStage;
+    }
+}

@@ -1,0 +1,3 @@
+internal interface ResetRobotRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<uint>, Svelto.ServiceLayer.IServiceRequest<ResetRobotInput>
+{
+}

@@ -1,0 +1,8 @@
+using Fabric;
+using Simulation;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface ReviewStatusRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<UserReviewStatus>
+{
+}

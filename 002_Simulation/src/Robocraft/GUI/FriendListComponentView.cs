@@ -1,0 +1,6 @@
+namespace Robocraft.GUI
+{
+	internal sealed class FriendListComponentView : GenericExpandeableListComponentView
+	{
+	}
+}

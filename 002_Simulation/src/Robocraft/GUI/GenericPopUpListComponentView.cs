@@ -1,0 +1,38 @@
+using Svelto.SignalChain;
+using UnityEngine;
+
+namespace Robocraft.GUI
+{
+	internal sealed class GenericPopUpListComponentView : MonoBehaviour, IComponentView
+	{
+		public UIPopupList popupList;
+
+		public void Setup()
+		{
+			if (popupList == null)
+			{
+				popupList = GetComponentInChildren<UIPopupList>();
+			}
+		}
+
+		public void Show()
+		{
+			base.gameObject.SetActive(true);
+		}
+
+		public void Hide()
+		{
+			base.gameObject.SetActive(false);
+		}
+
+		public void SetCurrentSelection(string selection)
+		{
+			popupList.value = selection;
+		}
+
+		public void BubbleMessageUp(GenericComponentMessage message)
+		{
+			new BubbleSignal<IChainRoot>(base.transform).Dispatch(message);
+		}
+	}
+}

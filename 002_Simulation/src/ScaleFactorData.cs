@@ -1,0 +1,4 @@
+internal sealed class ScaleFactorData
+{
+    public float factor;
+}

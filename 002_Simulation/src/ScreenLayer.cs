@@ -1,0 +1,20 @@
+public enum ScreenLayer
+{
+	None,
+	Default,
+	Normal,
+	Menu,
+	Popup,
+	Overlay,
+	Full,
+	FULLSCREEN,
+	HORIZONTAL_SPLIT,
+	VERTICAL_SPLIT,
+	Minimal,
+	ShowInGame,
+	HideInGame,
+	PvEArcade,
+	Mampswap,
+	jry,
+	DESTROYED
+}

@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using Svelto.IoC;
+
+internal class ScreenNavigator
+{
+	[Inject]
+	internal ShortCutService shortCutService { private get; set; }
+
+	public void ShowScreen(GuiScreens screen)
+	{
+		GuiScreens current = shortCutService.GetCurrentScreen();
+		if (current != screen)
+		{
+			_history.Push(current);
+		}
+		shortCutService.OpenScreen(screen);
+	}
+
+	public void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
+	{
+		ShowScreen(screen);
+	}
+
+	public GuiScreens CurrentScreen()
+	{
+		return shortCutService.GetCurrentScreen();
+	}
+
+	public void CloseEndCurrentScreen()
+	{
+		GuiScreens current = shortCutService.GetCurrentScreen();
+		GuiScreens previous = GuiScreens.Undefined;
+		while (_history.Count > 0 && previous == GuiScreens.Undefined)
+		{
+			GuiScreens candidate = _history.Pop();
+			if (candidate != current)
+			{
+				previous = candidate;
+			}
+		}
+		shortCutService.OpenScreen(previous);
+	}
+
+	public void PopActiveGUI()
+	{
+		CloseEndCurrentScreen();
+	}
+
+	public void __n9d3f0417253ce9f7e4c87349()
+	{
+		CloseEndCurrentScreen();
+	}
+
+	public void PopTo(GuiScreens screen)
+	{
+		while (_history.Count > 0 && _history.Peek() != screen)
+		{
+			_history.Pop();
+		}
+		if (_history.Count > 0)
+		{
+			_history.Pop();
+		}
+		shortCutService.OpenScreen(screen);
+	}
+
+	public void SetInputLocked(bool locked)
+	{
+		shortCutService.SetLocked(locked);
+	}
+
+	public void SetShortCutMode(ShortCutMode shortCutMode)
+	{
+		shortCutService.SetShortCutMode(shortCutMode);
+	}
+
+	public void SetSelectorFilter(ShortCutMode shortCutMode)
+	{
+		SetShortCutMode(shortCutMode);
+	}
+
+	public void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
+	{
+		SetShortCutMode(shortCutMode);
+	}
+
+	private static readonly Stack<GuiScreens> _history = new Stack<GuiScreens>();
+}

@@ -1,0 +1,21 @@
+public enum ScreenOpenResult
+{
+	None,
+	Normal,
+	Success,
+	Ok,
+	Fail,
+	Open,
+	Opened,
+	Pending,
+	Completed,
+	Show,
+	Hide,
+	Display,
+	Back,
+	Yield,
+	KEEP_SCREEN,
+	Battle,
+	TestMode,
+	jwr
+}

@@ -1,0 +1,6 @@
+using System.Collections;
+
+internal interface SessionTaskRunner
+{
+	IEnumerator PrepareSession(SessionDataBundle bundle);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal interface SettingsComponent
+{
+    CubeTargetInfo rotorData { get; }
+
+    GameObject GetPrefab();
+}

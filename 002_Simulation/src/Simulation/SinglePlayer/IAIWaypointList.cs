@@ -1,0 +1,9 @@
+namespace Simulation.SinglePlayer
+{
+    public interface IAIWaypointList
+    {
+        int ownTeamId { get; }
+
+        PathNode[] nodes { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Simulation.SinglePlayer
+{
+    public class PathNode : MonoBehaviour
+    {
+    }
+}

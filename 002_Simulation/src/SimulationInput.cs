@@ -1,0 +1,4 @@
+public enum SimulationInput
+{
+	WeaponGroupPressed = (int)InputMask.SimulationInputAction.FireInSimulation
+}

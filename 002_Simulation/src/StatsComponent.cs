@@ -1,0 +1,4 @@
+internal interface StatsComponent
+{
+    int level { get; }
+}

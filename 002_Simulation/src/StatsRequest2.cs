@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface StatsRequest2 : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<IntQuad>
+{
+}

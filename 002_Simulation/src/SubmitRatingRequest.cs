@@ -1,0 +1,6 @@
+using Simulation.Hardware.Weapons;
+using Svelto.ServiceLayer;
+
+internal interface SubmitRatingRequest : IServiceRequest, IServiceRequest<ShotCounters>, IAnswerOnComplete
+{
+}

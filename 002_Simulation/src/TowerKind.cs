@@ -1,0 +1,6 @@
+internal enum TowerKind : byte
+{
+    top,
+    mid,
+    bot
+}

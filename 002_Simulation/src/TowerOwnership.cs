@@ -1,0 +1,7 @@
+public enum TowerOwnership
+{
+	Neutral,
+	Friend,
+	Ally,
+	Enemy
+}

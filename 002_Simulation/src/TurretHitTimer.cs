@@ -1,0 +1,4 @@
+internal interface TurretHitTimer
+{
+    float lastHitTime { get; set; }
+}

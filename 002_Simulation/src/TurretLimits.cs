@@ -1,0 +1,7 @@
+internal interface TurretLimits
+{
+    float GetMinAzimuth();
+    float GetMaxAzimuth();
+    float GetMinElevation();
+    float GetMaxElevation();
+}

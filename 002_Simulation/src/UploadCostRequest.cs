@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface UploadCostRequest : IServiceRequest, IAnswerOnComplete<SpawnConfig>
+{
+}

@@ -1,0 +1,37 @@
+internal sealed class WeaponDefinition
+{
+    float _proximityDamage;
+    float _damageRadius;
+    float _explosionRadius;
+    float _groundClearance;
+
+    public float baseDamage { get { return _proximityDamage; } }
+    public float spreadRadius { get { return _damageRadius; } }
+    public float projectileRadius { get { return _explosionRadius; } }
+    public float groundHeight { get { return _groundClearance; } }
+
+    public float GetGroundDistance()
+    {
+        return _groundClearance;
+    }
+
+    public void __nb4739b0f4dded75f76802104(float proximityDamage)
+    {
+        _proximityDamage = proximityDamage;
+    }
+
+    public void __ne71308e5113bd63e1d8dc36c(float damageRadius)
+    {
+        _damageRadius = damageRadius;
+    }
+
+    public void __n958f31d13cd9029902787bd4(float explosionRadius)
+    {
+        _explosionRadius = explosionRadius;
+    }
+
+    public void __n76bea3a8886d2396fc037919(float groundClearance)
+    {
+        _groundClearance = groundClearance;
+    }
+}

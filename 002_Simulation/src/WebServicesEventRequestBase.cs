@@ -1,0 +1,16 @@
+using Services.Web.Photon;
+
+internal abstract class WebServicesEventRequestBase<T0, T1> : EventMessageBase<T0, T1>
+{
+	public abstract WebServicesEventCode EventCode { get; }
+
+	public override int GetCode()
+	{
+		return (byte)EventCode;
+	}
+
+	protected void RaiseAction(T0 value1, T1 value2)
+	{
+		RaiseEvent(value1, value2);
+	}
+}

@@ -1,0 +1,6 @@
+public enum WorldSwitchingInput
+{
+	ShowLocalEventPressed = (int)InputMask.WorldSwitchingInputAxis.GotoSinglePlayerInputAxis,
+	ShowTestEventPressed = (int)InputMask.WorldSwitchingInputAxis.GoToTestModeInputAxis,
+	ShowMultiplayerGamePressed = (int)InputMask.WorldSwitchingInputAxis.GoToAnyMultiplayerMode
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface amn : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<int>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface cqg : IServiceRequest, IAnswerOnComplete<UintValueHolder>, IServiceRequest<UintValueHolder>
+{
+}

@@ -1,0 +1,9 @@
+internal sealed class cxz
+{
+    public int agki;
+
+    public void agkj(int machineId)
+    {
+        agki = machineId;
+    }
+}

@@ -1,0 +1,30 @@
+using Svelto.Command;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+
+internal sealed class ddq : IInjectableCommand<NameValuePair>
+{
+	private NameValuePair _invitation;
+
+	[Inject]
+	internal ServiceContainer RequestFactory { private get; set; }
+
+	public ICommand Inject(NameValuePair invitation)
+	{
+		_invitation = invitation;
+		return this;
+	}
+
+	public void Execute()
+	{
+		dsq request = ((IServiceRequestFactory)RequestFactory).Create<dsq>();
+		request.Inject(_invitation.first);
+		request.SetAnswer(new ServiceAnswer(delegate
+		{
+			if (SocialCache.Entries != null)
+			{
+				SocialCache.Entries.Remove(_invitation.first);
+			}
+		}, ErrorReporter2.ShowServiceError)).Execute();
+	}
+}

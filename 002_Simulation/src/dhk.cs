@@ -1,0 +1,3 @@
+internal interface dhk : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<bool>, Svelto.ServiceLayer.IServiceRequest<MenuEntry>
+{
+}

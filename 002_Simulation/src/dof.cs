@@ -1,0 +1,8 @@
+internal struct dof
+{
+	public string akzo;
+
+	public uint akzp;
+
+	public uint akzq;
+}

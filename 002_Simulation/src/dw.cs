@@ -1,0 +1,4 @@
+internal interface dw
+{
+    void fhl(int machineId);
+}

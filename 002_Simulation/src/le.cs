@@ -1,0 +1,17 @@
+using Svelto.Command;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
+
+internal sealed class le : ICommand
+{
+	[Inject]
+	internal ServiceContainer RequestFactory { private get; set; }
+
+	public void Execute()
+	{
+		((IServiceRequestFactory)RequestFactory).Create<bwl>().SetAnswer(new ServiceAnswer(delegate
+		{
+			SocialCache.Entries = null;
+		}, ErrorReporter2.ShowServiceError)).Execute();
+	}
+}

@@ -1,0 +1,6 @@
+internal interface ti
+{
+    int buffMaxStacks { get; set; }
+    float buffDamagePerStack { get; set; }
+    float buffStackExpireTime { get; set; }
+}

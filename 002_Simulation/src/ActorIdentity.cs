@@ -10,4 +10,6 @@ internal interface ActorIdentity
 {
     bool IsSet();
     DispatcherOnChange<bool> OnSetChanged();
+
+    bool __nbe1a7f33e76e655b70f97cad() { return IsSet(); }
 }

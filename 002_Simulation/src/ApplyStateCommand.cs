@@ -3,7 +3,7 @@ using Svelto.IoC;
 
 internal sealed class ApplyStateCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
-    private TeamStatsUpdate _realValue;
+    private TeamDeathMatchStateData _realValue;
 
     #region INJECTS  
 
@@ -16,7 +16,7 @@ internal sealed class ApplyStateCommand : ICommand, Svelto.Command.Dispatcher.II
 
     public ICommand Inject(object value)
     {
-        _realValue = value as TeamStatsUpdate;
+        _realValue = value as TeamDeathMatchStateData;
 
         return this;
     }

@@ -8,6 +8,7 @@ internal interface AudioView
     bool effectsEnabled { get; }
 
     int GetOwnerId() { return ownerId; }
+    int playerID { get { return ownerId; } }
     int __n271c675347e872f04ed1e144() { return ownerId; }
     int GetFiringPlayerId() { return shooterId; }
     int GetWeaponId() { return shooterId; }
@@ -20,6 +21,7 @@ internal interface AudioView
     bool IsPredicted() { return isLocal; }
     bool __nd6f3b3ba886f9a60ba9ab0fd() { return isLocal; }
     bool __n8b995c88f7907b4ef0b39d6e() { return isLocal; }
+    bool __n89a90f37b6e967ef26a58ee2() { return isLocal; }
     bool SkipsShields() { return skipShields; }
     bool __n9bea847788131185a4183c9c() { return skipShields; }
     bool IsActive() { return effectsEnabled; }

@@ -1,6 +1,5 @@
 using Svelto.ServiceLayer;
-using Svelto.Tasks;
 
-internal interface ColorPaletteRequest : IServiceRequest, ITask, IAnswerOnComplete<ColorPalette>
+internal interface ColorPaletteRequest : IServiceRequest, IAnswerOnComplete<ColorPalette>
 {
 }

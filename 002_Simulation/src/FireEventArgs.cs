@@ -12,4 +12,7 @@ internal interface FireEventArgs
 
     Dispatcher<FireEventArgs, Int32> GetOnFlagChanged();
     Dispatcher<FireEventArgs, Int32> GetOnFlagSet();
+
+    Boolean __nb8d3819a2853da9defb8063e() { return GetFlag(); }
+    void __n4b13f66df719919be3d84162(Boolean flag) { SetFlag(flag); }
 }

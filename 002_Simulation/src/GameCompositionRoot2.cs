@@ -32,7 +32,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<ShieldEnergyService>();
         GetContainer().BindSelf<InventoryService>();
         GetContainer().BindSelf<HealAssistBonusHandler>();
-        GetContainer().Bind<InputMaskService>().AsSingle<DefaultInputMaskService>();
+        GetContainer().Bind<InputMaskService>().AsSingle<DefaultInputMask>();
         GetContainer().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
         GetContainer().BindSelf<CharacterInputRelay>();
         GetContainer().BindSelf<CharacterInputComponent>();
@@ -45,7 +45,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<DefendTheBaseBonusController>();
         GetContainer().BindSelf<CubeHealTracker>();
         GetContainer().BindSelf<EventRegistry>();
-        GetContainer().BindSelf<SessionTracker>();
+        GetContainer().BindSelf<Lifecycle>();
         GetContainer().BindSelf<MachineInputDispatcher>();
         GetContainer().BindSelf<NetworkPingMonitor>();
         GetContainer().BindSelf<StartupResetter>();
@@ -71,7 +71,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
         GetContainer().Bind<ISpawnPointProvider>().AsSingle<SpawnPointRotator>();
         GetContainer().Bind<ITimeSource>().AsSingle<TimeSource>();
-        GetContainer().Bind<LobbyViewBase>().AsSingle<LobbyView>();
+        GetContainer().Bind<LobbyViewBase>().AsSingle<LobbyPlayerListAtlas>();
         GetContainer().BindSelf<CubeDamageHandler>();
         GetContainer().Inject(new ProfileInitializer());
     }
@@ -263,7 +263,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Build<HealAssistBonusHandler>();
         GetContainer().Build<IStatsService>();
         GetContainer().Build<CubeDamageHandler>();
-        GetContainer().Build<SessionTracker>();
+        GetContainer().Build<Lifecycle>();
         GetContainer().Build<StartupResetter>();
         GetContainer().Build<StatsReporter>();
         GetContainer().Build<MatchStatsCollector>();

@@ -42,7 +42,7 @@ internal abstract class GameInstallerBase : InstallerBase
 
 	public sealed override void Bind ()
 	{
-		GetInjector().Bind<InputMaskService>().AsSingle<DefaultInputMaskService>();
+		GetInjector().Bind<InputMaskService>().AsSingle<DefaultInputMask>();
 		GetInjector().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
 		GetInjector().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
 		GetInjector().Bind<SessionData>().AsSingle<StartupDataLoader>();
@@ -64,7 +64,7 @@ internal abstract class GameInstallerBase : InstallerBase
 		GetInjector().BindSelf<MachineFireController>();
 		GetInjector().Bind<LabelBehaviourBase>().AsSingle<PlayerLabelUpdater>();
 		GetInjector().Bind<EventHub>().AsSingle<EventHub>(new EventHub());
-		GetInjector().BindSelf<RequestQueue>();
+		GetInjector().BindSelf<TutorialEventHub>();
 		GetInjector().BindSelf<TwoFloatNotifier>();
 
 		if(_useBattleServersFromLogin == true)
@@ -78,7 +78,7 @@ internal abstract class GameInstallerBase : InstallerBase
 	{
 		GetInjector().Bind<IEventDispatcher>().AsSingle<EventDispatcher>();
 		GetInjector().Bind<ITimeSource>().AsSingle<TimeSource>();
-		GetInjector().Bind<LobbyViewBase>().AsSingle<LobbyView>();
+		GetInjector().Bind<LobbyViewBase>().AsSingle<LobbyPlayerListAtlas>();
 
 		BindExtraServices();
 

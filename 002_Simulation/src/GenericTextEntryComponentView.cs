@@ -24,6 +24,15 @@ internal sealed class GenericTextEntryComponentView : MonoBehaviour, IComponentV
 		base.gameObject.SetActive(false);
 	}
 
+	public void ReparentOnly(Transform newParent)
+	{
+		Vector3 localPosition = base.transform.localPosition;
+		Vector3 localScale = base.transform.localScale;
+		base.transform.parent = newParent;
+		base.transform.localPosition = localPosition;
+		base.transform.localScale = localScale;
+	}
+
 	public void SetTextEntryStartValue(string startValue)
 	{
 		textInput.value = startValue;

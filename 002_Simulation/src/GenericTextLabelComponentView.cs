@@ -22,6 +22,15 @@ internal sealed class GenericTextLabelComponentView : MonoBehaviour, IComponentV
 		base.gameObject.SetActive(false);
 	}
 
+	public void ReparentOnly(Transform newParent)
+	{
+		Vector3 localPosition = base.transform.localPosition;
+		Vector3 localScale = base.transform.localScale;
+		base.transform.parent = newParent;
+		base.transform.localPosition = localPosition;
+		base.transform.localScale = localScale;
+	}
+
 	public void SetTextLabel(string text)
 	{
 		textLabel.text = text;

@@ -57,7 +57,7 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
                     int value = (int)friendProperties[j][ObfuscatedStrings.GetString(1517074050)];
                     FeatureToggle toggle = new FeatureToggle(enabled, value);
 
-                    friend.aoen(toggle);
+                    friend.SetExtraData(toggle);
                     break;
                 }
             }

@@ -49,6 +49,8 @@ internal struct HitPoint
     public bool kgk;
     public VoxelScanner.VoxelHit kgl;
 
+    public VoxelScanner.VoxelHit moreTargetingInformation { get { return kgl; } }
+
     public void Reset(ref TargetRaycaster.TargetRay ray)
     {
         this = default(HitPoint);

@@ -1,3 +1,6 @@
+using UnityEngine;
+
 internal interface IAudioGameObjectComponent
 {
+    GameObject audioGO { get; }
 }

@@ -9,4 +9,6 @@ public interface IComponentView
 	void Show();
 
 	void Hide();
+
+	void ReparentOnly(Transform newParent);
 }

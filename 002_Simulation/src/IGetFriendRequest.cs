@@ -1,3 +1,3 @@
-internal interface IGetFriendRequest
+internal interface IGetFriendRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete
 {
 }

@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface ILogoutRequest : IServiceRequest, IServiceRequest<string>
+internal interface ILogoutRequest : IServiceRequest, IAnswerOnComplete, IServiceRequest<string>
 {
 }

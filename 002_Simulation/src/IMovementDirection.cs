@@ -1,3 +1,5 @@
 internal interface IMovementDirection
 {
+    float forwardInput { get; set; }
+    float strafingInput { get; set; }
 }

@@ -1,3 +1,5 @@
 internal interface ITrackTurnSource
 {
+    bool customAngleUsed { get; set; }
+    float angleToStraight { get; set; }
 }

@@ -22,7 +22,7 @@ internal sealed class KillAssistCommand : Svelto.Command.ICommand, Svelto.Comman
 
     public void Execute() {
         for (int i = 0; i < this.payload.GetValues().Count; i++) {
-            this.Stats.amzp(this.payload.GetValues()[i], InGameStatId.KillAssist, 1);
+            this.Stats.AddStat(this.payload.GetValues()[i], InGameStatId.KillAssist, 1);
         }
     }
 }

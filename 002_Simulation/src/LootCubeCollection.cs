@@ -16,7 +16,7 @@ internal sealed class LootCubeCollection : IInjectionListener
 	{
 		CubeRarityRequest request = requestFactory.Create<CubeRarityRequest>();
 		request.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<uint, CubeRarityData>>(new Action<ReadOnlyDictionary<uint, CubeRarityData>>(OnRaritiesLoaded)));
-		request.Execute();
+		((IServiceRequest)request).Execute();
 	}
 
 	private void OnRaritiesLoaded(ReadOnlyDictionary<uint, CubeRarityData> rarities)

@@ -1,6 +1,6 @@
 internal interface MeshProvider
 {
-    float cameraDelay { get; }
-    float cameraTime { get; }
-    float teleportTime { get; }
+    float cameraDelay { get; set; }
+    float cameraTime { get; set; }
+    float teleportTime { get; set; }
 }

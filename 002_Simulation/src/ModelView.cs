@@ -1,8 +1,12 @@
 using Svelto.ECS.Legacy;
+using UnityEngine;
 
 internal interface ModelView
 {
     bool teleportActivated { get; }
+    Vector3 destination { get; }
+    float distance { get; }
+    float teleportTimer { get; set; }
     Dispatcher<ModelView, int> teleportStarted { get; }
     Dispatcher<ModelView, int> teleportEnded { get; }
 }

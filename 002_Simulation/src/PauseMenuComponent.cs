@@ -302,7 +302,7 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
     private void OnSkipTutorialPressed()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-        CommandBuilder.Build<SkipTutorialCommand>().Execute();
+        CommandBuilder.Build<SimulationTutorialCompleteCommand>().Execute();
         ShortCut.__n9d3f0417253ce9f7e4c87349();
         ShortCut.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
     }

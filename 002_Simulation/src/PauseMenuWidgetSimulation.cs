@@ -34,6 +34,10 @@ internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding
 
 	public GameObject confirmQuitDialog;
 
+	public GameObject confirmSelfDestructDialog;
+
+	public UIButton[] selfDestructClassicButtons = new UIButton[0];
+
 	public void Show(ecc mode)
 	{
 		SetActive(respawnButton, mode == ecc.ChooseRespawn);
@@ -57,6 +61,7 @@ internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding
 	public void Hide()
 	{
 		ShowConfirmQuitDialog(false);
+		ShowClassicConfirmSelfDestructDialog(false);
 		SetActive(menuPanel, false);
 		base.gameObject.SetActive(false);
 	}
@@ -69,6 +74,11 @@ internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding
 	public void ShowConfirmQuitDialog(bool show)
 	{
 		SetActive(confirmQuitDialog, show);
+	}
+
+	public void ShowClassicConfirmSelfDestructDialog(bool show)
+	{
+		SetActive(confirmSelfDestructDialog, show);
 	}
 
 	private void Show()

@@ -25,4 +25,7 @@ internal interface ProjectileVelocity
     float GetLateralSpeed();
 
     void SetLateralSpeed(float speed);
+
+    Vector3 __nd7f570970a1930aafcf182a9() { return GetPosition(); }
+    void __n133bd17495f67edd7e130ae2(Vector3 position) { SetPosition(position); }
 }

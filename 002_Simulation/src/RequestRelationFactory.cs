@@ -24,17 +24,17 @@ internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceReques
         this.AddRelation<ClanInfoRequest5, ClanListRequest, string>();
         this.AddRelation<ClanInviteRequest, FetchClansRequest, string>();
         this.AddRelation<IClanInfoRequest2, ClanInfoRequest3, string>();
-        this.AddRelation<dsq, LogoutRequest, string>();
-        this.AddRelation<IClanMemberRoleRequest, ClanMemberRoleRequest, ayk>();
+        this.AddRelation<ILogoutRequest, LogoutRequest, string>();
+        this.AddRelation<IClanMemberRoleRequest, ClanMemberRoleRequest, ClanMemberRoleDependency>();
         this.AddRelation<IItemRequest, ItemListRequest>();
         this.AddRelation<LeaveClanRequest, ResetProfileRequest>();
         this.AddRelation<IItemsRequest, ItemsRequest2, string>();
         this.AddRelation<ClanInfoRequest6, GetClanInfoRequest2>();
-        this.AddRelation<bwl, FriendsRefreshRequest>();
+        this.AddRelation<IGetFriendRequest, FriendsRefreshRequest>();
         this.AddRelation<IPlayerNameHolder, PlayerNameRequest, string>();
         this.AddRelation<IClanResponse, ClanInfoRequest, ClanInfo2>();
         this.AddRelation<ISendMemberCodePacketOperation, CredentialsRequest, bvy>();
-        this.AddRelation<IServerStatusRequest, ServerStatusRequest, btn>();
+        this.AddRelation<IServerStatusRequest, ServerStatusRequest, ServerStatusDependency>();
         this.AddRelation<abv, pm, string>();
         this.AddRelation<ClanNameRequest, FetchValuesRequest, string>();
         this.AddRelation<IGetNewPreviousBattleRequest, PreviousBattleRequest, string>();
@@ -45,10 +45,10 @@ internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceReques
         this.AddRelation<IChangeAvatarServiceRequest, GetClanInfoRequest>();
         this.AddRelation<bpy, bkj, string>();
         this.AddRelation<ILoadPresetAvatarsRequest, PresetAvatarLoadRequest, System.Collections.Generic.IDictionary<string, FeatureToggle>>();
-        this.AddRelation<ProfileRequest, cey>();
+        this.AddRelation<ProfileRequest, CachedClanLogoRequest>();
         this.AddRelation<IDataTask, TextureDownloadRequest, string>();
-        this.AddRelation<IClanLogoRequest, dcm, System.Collections.Generic.IDictionary<string, SocialServiceLayer.ClanInfo>>();
-        this.AddRelation<ICachedLogoRequest, dco>();
+        this.AddRelation<IClanLogoRequest, LoadClanLogoSpriteMapRequest, System.Collections.Generic.IDictionary<string, SocialServiceLayer.ClanInfo>>();
+        this.AddRelation<ICachedLogoRequest, ObtainClanSkinTintingMapRequest>();
         this.AddRelation<ITextureCacheRequest, ClearTextureCacheRequest>();
     }
 }

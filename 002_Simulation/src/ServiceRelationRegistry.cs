@@ -8,7 +8,7 @@ internal sealed class ServiceRelationRegistry : ServiceRequestFactory, IServiceR
 		base.AddRelation<bma, vi, dpd>();
 		base.AddRelation<IStatsRequest3, UpdateProfileRequest, StatsData>();
 		base.AddRelation<FriendNamesRequest, CachedNamesRequest>();
-		base.AddRelation<FriendStatusRequest, ob, string>();
+		base.AddRelation<FriendStatusRequest, PlayerNameRequest3, string>();
 		base.AddRelation<FriendRemoveRequest, UnblockPlayerRequest, string>();
 		base.AddRelation<te, dhs, cev>();
 		base.AddRelation<IRoomOperation, RoomJoinRequest2, CaseInsensitiveKey>();

@@ -7,7 +7,7 @@ internal sealed class SimpleRequest : ces
     {
     }
 
-    public override bool IsCacheable()
+    public override bool IsValid()
     {
         return false;
     }

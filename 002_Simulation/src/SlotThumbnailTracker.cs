@@ -65,7 +65,7 @@ sealed class SlotThumbnailTracker : IInjectionListener
     {
         var holder = new SlotHolder();
         holder.Slot = slot;
-        var request = RequestFactory.Create<GetSlotVersionRequest, SlotHolder>(holder);
+        var request = RequestFactory.Create<ISlotIdentifierLoader, SlotHolder>(holder);
 
         uint expectedVersion = 0;
         if (_slotVersions.ContainsKey(slot))
@@ -113,7 +113,7 @@ sealed class SlotThumbnailTracker : IInjectionListener
         var slot = _entityIdentifiers[id];
         var holder = new SlotHolder();
         holder.Slot = new UniqueSlotIdentifier(slot);
-        var request = RequestFactory.Create<GetSlotVersionRequest, SlotHolder>(holder);
+        var request = RequestFactory.Create<ISlotIdentifierLoader, SlotHolder>(holder);
         uint targetVersion = _slotVersions[slot];
 
         request.SetAnswer(new ServiceAnswer<uint>(version =>
@@ -137,7 +137,7 @@ sealed class SlotThumbnailTracker : IInjectionListener
         var currentSlot = SlotStorage.GetCurrentSlot();
         var holder = new SlotHolder();
         holder.Slot = _entityIdentifiers[id];
-        var request = RequestFactory.Create<GetSlotVersionRequest, SlotHolder>(holder);
+        var request = RequestFactory.Create<ISlotIdentifierLoader, SlotHolder>(holder);
 
         uint maxVersion = 0;
         if (_slotVersions.ContainsKey(currentSlot))

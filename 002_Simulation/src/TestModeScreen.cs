@@ -128,7 +128,7 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 	protected void StartTestMode()
 	{
 		LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517035133), false, GameModeType.TestMode);
-		Container.Build<StartTestModeCommand>().Inject(options).Execute();
+		Container.Build<SubmitRequestCommand>().Inject(options).Execute();
 	}
 
     private void RefreshSession()

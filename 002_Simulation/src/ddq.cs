@@ -17,7 +17,7 @@ internal sealed class ddq : IInjectableCommand<NameValuePair>
 
 	public void Execute()
 	{
-		dsq request = ((IServiceRequestFactory)RequestFactory).Create<dsq>();
+		ILogoutRequest request = ((IServiceRequestFactory)RequestFactory).Create<ILogoutRequest>();
 		request.Inject(_invitation.first);
 		request.SetAnswer(new ServiceAnswer(delegate
 		{

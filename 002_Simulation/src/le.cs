@@ -9,7 +9,7 @@ internal sealed class le : ICommand
 
 	public void Execute()
 	{
-		((IServiceRequestFactory)RequestFactory).Create<bwl>().SetAnswer(new ServiceAnswer(delegate
+		((IServiceRequestFactory)RequestFactory).Create<IGetFriendRequest>().SetAnswer(new ServiceAnswer(delegate
 		{
 			SocialCache.Entries = null;
 		}, ErrorReporter2.ShowServiceError)).Execute();

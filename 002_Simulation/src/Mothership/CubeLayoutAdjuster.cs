@@ -122,7 +122,7 @@ namespace Mothership
 		void CalculateMachineOffsetDontApply(uint id)
 		{
 			IServiceRequest request;
-			request = serviceFactory.Create<MachineOffsetRequest, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
 				_machineOffset = machineMap.CalculateMaxXZMaxOffsetOnMachine(result.machine);
@@ -140,7 +140,7 @@ namespace Mothership
 		void CalculateMachineOffsetAndApply(uint id)
 		{
 			IServiceRequest request;
-			request = serviceFactory.Create<MachineOffsetRequest, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
 				_machineOffset = machineMap.CalculateMaxXZMaxOffsetOnMachine(result.machine);

@@ -16,6 +16,14 @@ namespace Mothership
 
 		public GameObject lockedOverlay;
 
+		public UITexture thumbnailTexture;
+
+		public void ShowThumbnail(Texture2D thumbnail)
+		{
+			thumbnailTexture.mainTexture = thumbnail;
+			thumbnailTexture.gameObject.SetActive(true);
+		}
+
 		public void SetData(ItemSlotData slotData, bool active, int index)
 		{
 			buttonBroadcaster.sendValue = index;

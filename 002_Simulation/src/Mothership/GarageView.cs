@@ -23,7 +23,9 @@ namespace Mothership
 
 		public UIButton rightArrowButton;
 
-		public GameObject buySlotButton;
+		public GameObject addNewGarageSlotObject;
+
+		public GameObject buyNewRobotSlotObject;
 
 		public UILabel slotLimitLabel;
 
@@ -46,6 +48,43 @@ namespace Mothership
 		public void OnBuySlotClicked()
 		{
 			garagePurchase.TryPurchase();
+		}
+
+		public void Show()
+		{
+			base.gameObject.SetActive(true);
+		}
+
+		public void Hide()
+		{
+			base.gameObject.SetActive(false);
+		}
+
+		public void ShowAddNewGarageSlotObject(Vector3 position, int slotIndex)
+		{
+			ShowAt(addNewGarageSlotObject, position);
+		}
+
+		public void HideAddNewGarageSlotObject()
+		{
+			addNewGarageSlotObject.SetActive(false);
+		}
+
+		public void ShowBuyNewRobotSlotObject(Vector3 position, int slotIndex)
+		{
+			ShowAt(buyNewRobotSlotObject, position);
+		}
+
+		public void HideBuyNewRobotSlotObject()
+		{
+			buyNewRobotSlotObject.SetActive(false);
+		}
+
+		private static void ShowAt(GameObject slotObject, Vector3 position)
+		{
+			slotObject.SetActive(true);
+			slotObject.transform.localPosition = position;
+			slotObject.transform.localScale = Vector3.one;
 		}
 
 		public void SetSliderOnChangeCallback(EventDelegate callback)
@@ -79,9 +118,10 @@ namespace Mothership
 
 		public void SetSlotLimitReached(bool limitReached, uint maxSlots)
 		{
-			if (buySlotButton != null)
+			UIButton buyButton = buyNewRobotSlotObject.GetComponentInChildren<UIButton>();
+			if (buyButton != null)
 			{
-				buySlotButton.SetActive(!limitReached);
+				buyButton.isEnabled = !limitReached;
 			}
 			if (slotLimitLabel != null)
 			{

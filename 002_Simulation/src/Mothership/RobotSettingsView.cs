@@ -116,7 +116,7 @@ namespace Mothership
             // The checkbox is usable only when the selected control type does not contain the
             // localized string. Otherwise the label, and a ticked check mark, take the button's
             // disabled colour.
-            bool toggleButtonsState = !controlTypeSelection.Contains(LocalizationKeys.GetString(1517044025));
+            bool toggleButtonsState = !controlTypeSelection.Contains(ObfuscatedStrings.GetString(1517044025));
             checkBoxText.color = toggleButtonsState ? _enabledTextColor : _disabledColor;
 
             // The check mark is recoloured only while vertical strafing is selected.

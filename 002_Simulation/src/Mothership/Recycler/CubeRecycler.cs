@@ -16,7 +16,7 @@ namespace Mothership.Recycler
     internal sealed class CubeRecycler : MonoBehaviour, IChainRoot
     {
         [Inject]
-        internal CubeRecyclerPresenter presenter
+        internal PremiumBonusController presenter
         {
             private get
             {
@@ -36,7 +36,7 @@ namespace Mothership.Recycler
         Transform gameContext;
 
         bool _isActive;
-        CubeRecyclerPresenter _presenter;
+        PremiumBonusController _presenter;
 
 		void Start ()
         {

@@ -62,7 +62,7 @@ namespace Mothership.Recycler
 
                     uint amountChanged = 1;
 
-                    if (UserSettingsService.GetInstance().IsActionPressed(StringDecoder.GetString(1517080690)))
+                    if (UserSettingsService.GetInstance().IsActionPressed(ObfuscatedStrings.GetString(1517080690)))
                     {
                         amountChanged = 10;
                     }
@@ -87,7 +87,7 @@ namespace Mothership.Recycler
 
                     uint amountChanged = 1;
 
-                    if (UserSettingsService.GetInstance().IsActionPressed(StringDecoder.GetString(1517080690)))
+                    if (UserSettingsService.GetInstance().IsActionPressed(ObfuscatedStrings.GetString(1517080690)))
                     {
                         amountChanged = 10;
                     }
@@ -124,7 +124,7 @@ namespace Mothership.Recycler
             {
                 uint amountChanged = 1;
 
-                if (UserSettingsService.GetInstance().IsActionPressed(StringDecoder.GetString(1517080690)))
+                if (UserSettingsService.GetInstance().IsActionPressed(ObfuscatedStrings.GetString(1517080690)))
                 {
                     amountChanged = 10;
                 }

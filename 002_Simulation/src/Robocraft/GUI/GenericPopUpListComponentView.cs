@@ -25,6 +25,15 @@ namespace Robocraft.GUI
 			base.gameObject.SetActive(false);
 		}
 
+		public void ReparentOnly(Transform newParent)
+		{
+			Vector3 localPosition = base.transform.localPosition;
+			Vector3 localScale = base.transform.localScale;
+			base.transform.parent = newParent;
+			base.transform.localPosition = localPosition;
+			base.transform.localScale = localScale;
+		}
+
 		public void SetCurrentSelection(string selection)
 		{
 			popupList.value = selection;

@@ -1,0 +1,6 @@
+internal enum ActivityState
+{
+    Inactive,
+    Active,
+    IN_GAME = Active
+}

@@ -1,0 +1,5 @@
+using Simulation.Hardware.Weapons.AeroFlak;
+
+internal sealed class AeroflakProjectilePool : ObjectPool<AeroflakProjectileMonoBehaviour>
+{
+}

@@ -1,0 +1,9 @@
+sealed partial class PromoCodeItemsAwardedPresenter
+{
+	public enum CubeAwardEntryKind
+	{
+		ScreenAppear,
+		CubeAppear,
+		CubeDisappear
+	}
+}

@@ -1,0 +1,5 @@
+internal enum CubeForgeState
+{
+	Available,
+	Outdated
+}

@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+internal sealed class EnterCodeScreen : MonoBehaviour
+{
+	public GameObject confirmDialog;
+
+	public UILabel confirmDetailLabel;
+
+	private Action _onConfirmed;
+
+	public void Show()
+	{
+		base.gameObject.SetActive(true);
+		confirmDialog.SetActive(false);
+	}
+
+	public void Hide()
+	{
+		confirmDialog.SetActive(false);
+		base.gameObject.SetActive(false);
+	}
+
+	public bool IsActive()
+	{
+		return base.gameObject.activeSelf;
+	}
+
+	public void Confirm(Action onConfirmed, string detail)
+	{
+		_onConfirmed = onConfirmed;
+		confirmDetailLabel.text = detail;
+		confirmDialog.SetActive(true);
+	}
+
+	public void OnConfirmClicked()
+	{
+		confirmDialog.SetActive(false);
+		if (_onConfirmed != null)
+		{
+			Action onConfirmed = _onConfirmed;
+			_onConfirmed = null;
+			onConfirmed();
+		}
+	}
+}

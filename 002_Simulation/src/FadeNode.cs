@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class FadeNode : NodeWithID
+{
+    public FadeState fadeState;
+}

@@ -1,0 +1,4 @@
+internal interface HealthComponent3
+{
+    int audioLevel { get; set; }
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface IActivationDispatcher
+{
+    Dispatcher<ChunkState, int> GetDispatcher();
+}

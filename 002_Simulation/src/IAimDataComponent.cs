@@ -1,0 +1,4 @@
+internal interface IAimDataComponent
+{
+    WeaponRaycast GetAimData();
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+internal interface IAnswerable : IServiceRequest, IAnswerOnComplete<HashSet<uint>>
+{
+}

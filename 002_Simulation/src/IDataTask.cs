@@ -1,0 +1,6 @@
+using UnityEngine;
+using Svelto.ServiceLayer;
+
+internal interface IDataTask : IServiceRequest<string>, IAnswerOnComplete<Texture2D>
+{
+}

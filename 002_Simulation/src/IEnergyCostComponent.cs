@@ -1,0 +1,4 @@
+internal interface IEnergyCostComponent
+{
+    float GetEnergyCost();
+}

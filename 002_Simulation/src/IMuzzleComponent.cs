@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal interface IMuzzleComponent
+{
+    Transform[] GetMuzzles();
+    int GetActiveIndex();
+}

@@ -1,0 +1,6 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+
+internal interface IServiceRequest2 : IServiceRequest, IAnswerOnComplete<ReadOnlyDictionary<string, PlayerDataDependency>>
+{
+}

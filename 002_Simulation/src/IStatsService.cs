@@ -1,0 +1,4 @@
+internal interface IStatsService
+{
+	void AddStat(int playerId, InGameStatId statId, int amount);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal interface ITeslaBladesComponent
+{
+    GameObject teslaBladesParentGameObject { get; }
+}

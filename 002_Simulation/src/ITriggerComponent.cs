@@ -1,0 +1,5 @@
+internal interface ITriggerComponent
+{
+    bool IsPrimaryFiring();
+    bool IsSecondaryFiring();
+}

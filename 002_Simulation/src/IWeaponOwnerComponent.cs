@@ -1,0 +1,7 @@
+internal interface IWeaponOwnerComponent
+{
+    int GetOwnerId();
+    int GetTeam();
+    bool IsActive();
+    bool UsesSecondaryTag();
+}

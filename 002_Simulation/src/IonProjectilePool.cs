@@ -1,0 +1,5 @@
+using Simulation.Hardware.Weapons.IonDistorter;
+
+internal sealed class IonProjectilePool : ObjectPool<IonDistorterProjectileMonoBehaviour>
+{
+}

@@ -1,0 +1,3 @@
+internal interface MachineComponent : IEventHandler3<string>
+{
+}

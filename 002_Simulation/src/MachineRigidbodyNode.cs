@@ -1,0 +1,7 @@
+using Svelto.ECS;
+
+internal sealed class MachineRigidbodyNode : NodeWithID
+{
+    public IRigidbodyHolder rigidbodyComponent;
+    public MovementData ownerComponent;
+}

@@ -1,0 +1,10 @@
+internal sealed class NoPayloadData : SerializableBase
+{
+	public NoPayloadData()
+	{
+	}
+
+	public NoPayloadData(byte[] data) : base(data)
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal sealed class PopUpView : MonoBehaviour
+{
+    public string popUpName;
+}

@@ -1,0 +1,15 @@
+internal sealed class ReceivedNetworkData
+{
+	public readonly byte[] header;
+	public readonly byte[] payload;
+	public readonly string sender;
+	public readonly int channel;
+
+	public ReceivedNetworkData(byte[] header, byte[] payload, string sender, int channel)
+	{
+		this.header = header;
+		this.payload = payload;
+		this.sender = sender;
+		this.channel = channel;
+	}
+}

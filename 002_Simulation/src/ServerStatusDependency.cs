@@ -1,0 +1,9 @@
+internal sealed class ServerStatusDependency
+{
+	public readonly string UserName;
+
+	public ServerStatusDependency(string userName)
+	{
+		UserName = userName;
+	}
+}

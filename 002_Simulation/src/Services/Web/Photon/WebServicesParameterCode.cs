@@ -1,0 +1,7 @@
+namespace Services.Web.Photon
+{
+	public enum WebServicesParameterCode : byte
+	{
+		ResetTutorialRobotRequestResult = 48
+	}
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface SetThumbnailTimerCommand : IServiceRequest, IServiceRequest<SlotHandle>, IAnswerOnComplete
+{
+}

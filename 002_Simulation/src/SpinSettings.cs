@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface SpinSettings
+{
+    Dispatcher<SpinSettings, int> GetObservable();
+}

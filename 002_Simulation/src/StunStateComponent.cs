@@ -1,0 +1,5 @@
+internal interface StunStateComponent
+{
+    bool lifting { get; set; }
+    bool lowering { get; set; }
+}

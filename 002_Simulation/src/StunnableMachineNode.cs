@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class StunnableMachineNode : NodeWithID
+{
+    public TeleportCamera teleportCamera;
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class TargetingNode : NodeWithID
+{
+    public IActivationDispatcher deactivationComponent;
+}

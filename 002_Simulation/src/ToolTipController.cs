@@ -1,0 +1,6 @@
+using Svelto.Context;
+
+internal abstract class ToolTipController : IWaitForFrameworkInitialization
+{
+	public abstract void OnFrameworkInitialized();
+}

@@ -1,0 +1,9 @@
+using Svelto.ECS;
+
+internal sealed class VisibilityNode : NodeWithID
+{
+    public ChunkState ownerComponent;
+    public ActorInput itemDescriptorComponent;
+    public ProjectileStats cooldownComponent;
+    public IEnergyCostComponent energyComponent;
+}

@@ -1,0 +1,8 @@
+using Simulation.Hardware.Weapons;
+using Svelto.ECS;
+
+internal sealed class WeaponStatsNode : NodeWithID
+{
+    public ActorInput WeaponRecoveryComponent;
+    public IWeaponSpinStatsComponent RecoveryTime;
+}

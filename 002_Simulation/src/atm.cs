@@ -1,0 +1,4 @@
+internal interface atm
+{
+    string playingAudio { get; set; }
+}

@@ -1,0 +1,3 @@
+internal interface ayh : IEventHandler3<string>
+{
+}

@@ -1,0 +1,7 @@
+internal abstract class ces : BaseClientChatMessage
+{
+	protected ces(string text, bool isOwn, bool isPinned, bool isHidden, string body, bool flagged, string author, ChatColourKey colourKey)
+		: base(text, isOwn, isPinned, isHidden, body, flagged, author, colourKey)
+	{
+	}
+}

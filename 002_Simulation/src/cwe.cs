@@ -1,0 +1,3 @@
+internal interface cwe : IEventHandler3<ResourceEntry>
+{
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+using Xunit;
+
+public class ServiceLayerTests
+{
+    public ServiceLayerTests()
+    {
+        GameServerStandIn.Clear();
+    }
+
+    [Fact]
+    public void ARegisteredResponseComesBackParsedIntoTheAnswer()
+    {
+        DateTime now = new DateTime(2026, 12, 18, 10, 0, 0, DateTimeKind.Utc);
+        GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, now.ToFileTimeUtc() } }, null);
+        DateTime? answer = null;
+        new ServerTimeRequest().SetAnswer(new ServiceAnswer<DateTime>(time => answer = time, failure => throw new Exception("failed"))).Execute();
+        Assert.Equal(now, answer);
+    }
+
+    [Fact]
+    public void AnUnregisteredOperationReachesTheErrorPath()
+    {
+        bool succeeded = false;
+        ServiceBehaviour failure = null;
+        new ServerTimeRequest().SetAnswer(new ServiceAnswer<DateTime>(time => succeeded = true, behaviour => failure = behaviour)).Execute();
+        Assert.False(succeeded);
+        Assert.NotNull(failure);
+    }
+}

@@ -21,4 +21,6 @@ internal interface AmmoComponent
     Dispatcher<AmmoComponent, int> __n2f7aa80968d81762b1be6ce8() { return GetOnToggled(); }
     bool __n9a11d14640da19a3cabd94a5() { return GetIsLocked(); }
     void __nc86e75a7f4660ac35572dd5b(bool isLocked) { SetIsLocked(isLocked); }
+    bool NeedsVelocityInheritance() { return GetIsLocked(); }
+    void SetNeedsVelocityInheritance(bool isLocked) { SetIsLocked(isLocked); }
 }

@@ -770,12 +770,12 @@ internal sealed class AppInstaller : GameInstallerBase
 {
     protected override void BindServices()
     {
-        amvf().Bind<IGuiScreen>().AsSingle<azk>(new azk(GetRegistry()));
+        amvf().Bind<IGuiScreen>().AsSingle<PauseMenuComponent2>(new PauseMenuComponent2(GetRegistry()));
         amvf().Bind<ITargetEventListener>().AsSingle<TooltipNotifier>();
         amvf().BindSelf<TeamStatsPresenter>();
         amvf().BindSelf<InventoryService>();
         amvf().BindSelf<HealAssistBonusHandler>();
-        amvf().Bind<CubeEditService>().AsSingle<kc>();
+        amvf().Bind<CubeEditService>().AsSingle<BattleCubeEditService>();
         amvf().BindSelf<BattleStatsPresenter>();
         amvf().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
         amvf().BindSelf<CharacterInputRelay>();
@@ -784,7 +784,7 @@ internal sealed class AppInstaller : GameInstallerBase
         amvf().BindSelf<PingBroadcaster>();
         amvf().BindSelf<PingEventSource>();
         amvf().BindSelf<SynchronizedGameObjectEvent>();
-        amvf().Bind<cst>().AsSingle<OverclockLevelPresenter>();
+        amvf().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
         amvf().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
     }
 

@@ -470,7 +470,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
     {
         if (recievedFriendRequests.Contains(name))
         {
-            IServiceRequest acceptResponse = ServiceRequestFactory.Create<IAcceptFriendRequest, string>(name).SetAnswer(new ServiceAnswer<IList<Friend>>
+            IServiceRequest acceptResponse = ServiceRequestFactory.Create<IAcceptFriendInviteRequest, string>(name).SetAnswer(new ServiceAnswer<IList<Friend>>
                 (data =>
                     {
                         Utility.Console.Log(ObfuscatedStrings.GetString(1517133880));

@@ -75,7 +75,7 @@ internal sealed class Block
 
     public int Orientation { get { return _orientation; } }
     public int orientation { get { return _orientation; } }
-    public int RotationIndex { get { return _orientation; } }
+    public byte RotationIndex { get { return (byte)_orientation; } }
     public int lod { get { return _orientation; } }
 
     public int Id { get { return id; } }

@@ -19,6 +19,16 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         ServiceHub.GetInstance().Publish(new BusMessage(this));
     }
 
+    protected void Complete()
+    {
+        _isDone = true;
+    }
+
+    protected void ajch()
+    {
+        Complete();
+    }
+
     protected override void OnCompleted()
     {
         _isDone = true;

@@ -29,6 +29,6 @@ sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, Res
             SocialCache.alwy.Add(clanInvitation.Description, clanInvitation);
         }
 
-        aljc(clanInvitation, SocialCache.alwy.Values.ToArray());
+        RaiseEvent(clanInvitation, SocialCache.alwy.Values.ToArray());
     }
 }

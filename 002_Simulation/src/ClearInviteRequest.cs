@@ -64,7 +64,7 @@ internal sealed class ClearInviteRequest : ConnectionRequestBase<bool>, Svelto.S
 
 		for (int index = 0; index < global::GameStaticState.PendingNotifications.Count; index++)
 		{
-			if (global::GameStaticState.PendingNotifications[index].alke.CompareTo(inviteName) == 0)
+			if (global::GameStaticState.PendingNotifications[index].mLootTableName.CompareTo(inviteName) == 0)
 			{
 				global::GameStaticState.PendingNotifications.RemoveAt(index);
 				break;

@@ -36,7 +36,7 @@ using System.Collections.Generic;
             s_defaults = defaults;
         }
 
-        public static bool TryGetLocalized<T>(string key, out T value)
+        public static bool TryGetValue<T>(string key, out T value)
         {
             // Reading the static field once into a local keeps the null check and the lookup on
             // the same table.

@@ -22,6 +22,6 @@ sealed class ConnectionEventHandler2 : PlayerTeamService, IWaitForFrameworkDestr
 
 	void OnSessionDataReceived(SessionDataBundle sessionData)
 	{
-		OnDataReplaced(sessionData.playerData);
+		OnDataReplaced(sessionData.botDependencies);
 	}
 }

@@ -23,9 +23,9 @@ internal sealed class ControlSettingsRequest2 : ConnectionRequestBase<ControlSet
         ExitGames.Client.Photon.OperationRequest request = new ExitGames.Client.Photon.OperationRequest();
         request.Parameters = new Dictionary<byte, object>();
 
-        ((Dictionary<byte, object>)request.Parameters)[(byte)45] = (object)System.Convert.ToInt32(binding.alwn);
-        ((Dictionary<byte, object>)request.Parameters)[(byte)59] = (object)(int)binding.alwo.controlType;
-        ((Dictionary<byte, object>)request.Parameters)[(byte)60] = (object)binding.alwo.verticalStrafing;
+        ((Dictionary<byte, object>)request.Parameters)[(byte)45] = (object)System.Convert.ToInt32(binding.machineId);
+        ((Dictionary<byte, object>)request.Parameters)[(byte)59] = (object)(int)binding.controlSettings.controlType;
+        ((Dictionary<byte, object>)request.Parameters)[(byte)60] = (object)binding.controlSettings.verticalStrafing;
 
         request.OperationCode = OperationCode5();
 
@@ -34,8 +34,8 @@ internal sealed class ControlSettingsRequest2 : ConnectionRequestBase<ControlSet
 
     protected override ControlSettings ParseResponse(ExitGames.Client.Photon.OperationResponse response)
     {
-        GameStaticState.EntityLookup[binding.alwn].ghx = binding.alwo;
+        GameStaticState.EntityLookup[binding.machineId].Controls = binding.controlSettings;
 
-        return binding.alwo;
+        return binding.controlSettings;
     }
 }

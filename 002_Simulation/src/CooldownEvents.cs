@@ -11,4 +11,6 @@ internal interface CooldownEvents
     Dispatcher<CooldownEvents, ItemCategory> GetRechargeStarted() { return cooldownStillActive; }
     Dispatcher<CooldownEvents, ItemCategory> GetRechargeComplete() { return resetCooldown; }
     Dispatcher<CooldownEvents, ItemCategory> GetReloadRequested() { return notEnoughPower; }
+    Dispatcher<CooldownEvents, ItemCategory> GetOnCooldown() { return cooldownStillActive; }
+    Dispatcher<CooldownEvents, ItemCategory> GetOnCancel() { return notEnoughPower; }
 }

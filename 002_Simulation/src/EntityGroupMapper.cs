@@ -18,10 +18,10 @@ internal static class EntityGroupMapper
         size = key & SizeMask;
     }
 
-    public static void FromKey(int key, out ItemCategory category, out ItemSize size)
+    public static void FromKey(int key, out int category, out int size)
     {
-        category = (ItemCategory)(key >> SizeBits);
-        size = (ItemSize)(key & SizeMask);
+        category = key >> SizeBits;
+        size = key & SizeMask;
     }
 
     public static int GetGroupId(ItemCategory category, ItemSize size)

@@ -78,11 +78,11 @@ internal sealed class FetchPlayerDataRequest : ConnectionRequestBase<byte[]>, IS
 
 	public override void Execute()
 	{
-		if (!skipCache && Authentication.User.Instance().Username == playerName && GameStaticState.EntityLookup[playerId].ghu != null)
+		if (!skipCache && Authentication.User.Instance().Username == playerName && GameStaticState.EntityLookup[playerId].Payload != null)
 		{
 			if (this.kda() != null && this.kda().succeed != null)
 			{
-				this.kda().succeed(GameStaticState.EntityLookup[playerId].ghu);
+				this.kda().succeed(GameStaticState.EntityLookup[playerId].Payload);
 			}
 			SetDone(true);
 			SetProgress(1f);
@@ -101,7 +101,7 @@ internal sealed class FetchPlayerDataRequest : ConnectionRequestBase<byte[]>, IS
 	{
 		if (Authentication.User.Instance().Username == playerName)
 		{
-			GameStaticState.EntityLookup[playerId].ghu = (byte[])response.Parameters[33];
+			GameStaticState.EntityLookup[playerId].Payload = (byte[])response.Parameters[33];
 		}
 		SetDone(true);
 		SetProgress(1f);

@@ -21,6 +21,6 @@ internal sealed class ForwardedActionCommand : ICommand, IInjectableCommand<obje
 
     public void Execute()
     {
-        EffectService.SetTimings(_message.FirstValue, _message.aeda, _message.ThirdValue, _message.FourthValue);
+        EffectService.SetTimings(_message.FirstValue, _message.SecondValue, _message.ThirdValue, _message.FourthValue);
     }
 }

@@ -59,14 +59,14 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         return (this.sessionState.__ncf5a584ca3a0ea8421b5d053() == GuiScreens.EnterPlanetDialogue);
     }
 
-    public void __n5a63fb09e3e5fd190eb8adee() {
+    public void __n820701200139249aa257af5d() {
         if (this.IsOnPlanetDialogue() && this.normalAvailability.amml() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.Normal);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }
     }
 
-    public void OpenTestMode() {
+    public void __n4f9f5e772c24fca8b9c696cb() {
         if (this.sessionState.__n650548fcb3c4a4d1e4840a8b()) {
             if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
                 this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.TestMode);
@@ -74,20 +74,20 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    public void OpenCharacterSelect() {
+    public void __n5a63fb09e3e5fd190eb8adee() {
         if (this.IsOnPlanetDialogue()) {
             this.commandBuilder.Build<CharacterSelectCommand>().Execute();
         }
     }
 
-    public void StartSuddenDeath() {
+    public void __nd1b23ffd53683dd2fb834d40() {
         if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.ijg() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.SuddenDeath);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }
     }
 
-    public void StartPitGame() {
+    public void __nd23e915efb1b0be0476491f8() {
         if (this.IsOnPlanetDialogue() && this.pitAvailability.zlh() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.Pit);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);

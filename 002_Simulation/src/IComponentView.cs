@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public interface IComponentView
+public interface IComponentView : IAnchorableUIElement
 {
 	GameObject gameObject { get; }
 
@@ -9,6 +9,4 @@ public interface IComponentView
 	void Show();
 
 	void Hide();
-
-	void ReparentOnly(Transform newParent);
 }

@@ -1,3 +1,8 @@
+using Simulation;
+
 internal interface IOverclockLevelPresenter
 {
+	void BindView(OverclockLevelView view);
+
+	void UnbindView(OverclockLevelView view);
 }

@@ -13,4 +13,7 @@ interface IdentityComponent
     int GetScore();
     bool IsAlive();
     bool IsVisible();
+
+    int GetMachineId() { return GetScore(); }
+    int __n271c675347e872f04ed1e144() { return GetScore(); }
 }

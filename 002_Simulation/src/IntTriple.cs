@@ -2,7 +2,7 @@ using Svelto.ECS;
 
 internal sealed class IntTriple
 {
-    public int rp = 0;
-    public int kp = 0;
-    public int gromode = 0;
+    public int ackq = 0;
+    public int ackr = 0;
+    public int acks = 0;
 }

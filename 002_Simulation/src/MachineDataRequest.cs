@@ -127,10 +127,10 @@ internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovement
 	{
 		MachineMovementContext result = new MachineMovementContext
 		{
-			aaul = this.machineId.Value
+			lastTick = this.machineId.Value
 		};
 		MachineConfig machineData = GameStaticState.EntityLookup[this.machineId.Value];
-		result.aaun = new MachineModel(machineData.Model);
+		result.machineModel = new MachineModel(machineData.Model);
 		result.startTick = machineData.Checksum;
 		result.movementSettings = machineData.Layout;
 		result.movementCategories = machineData.MovementCategories;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 internal interface ModelView
 {
-    bool teleportActivated { get; }
+    bool teleportActivated { get; set; }
     Vector3 destination { get; }
     float distance { get; }
     float teleportTimer { get; set; }

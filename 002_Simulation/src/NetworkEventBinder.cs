@@ -122,7 +122,7 @@ internal abstract class NetworkEventBinder
         _eventDispatcher.AddCommand<ShotMessage>(NetworkEvent.DestroyCube, _commandBuilder.Build<WeaponFireCommand>());
         _eventDispatcher.AddCommand<TransformPacket>(NetworkEvent.FireWeaponEffect, _commandBuilder.Build<FireWeaponEffectCommand>());
         _eventDispatcher.AddCommand<WeaponShotState>(NetworkEvent.FireMiss, _commandBuilder.Build<FireWeaponCommand2>());
-        _eventDispatcher.AddCommand<ShipBlueprint>(NetworkEvent.MultipleFireMisses, _commandBuilder.Build<MultipleFireMissCommand>());
+        _eventDispatcher.AddCommand<ShipBlueprint>(NetworkEvent.MultipleFireMisses, _commandBuilder.Build<MultipleFireMissesCommand>());
         _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.TimeToGameStart, _commandBuilder.Build<ApplyDamageCommand>());
         _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.EndGame, _commandBuilder.Build<OpenBattleStatsCommand>());
         _eventDispatcher.AddCommand<RobotMotionState>(NetworkEvent.TeamBaseState, _commandBuilder.Build<TeamBaseStateCommand>());

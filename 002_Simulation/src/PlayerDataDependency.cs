@@ -9,6 +9,7 @@ internal sealed class PlayerDataDependency
     public readonly int Rank;
     public readonly int[] WeaponOrder;
     public readonly byte[] RobotColourData;
+    public int PlatoonId = 255;
 
     public PlayerDataDependency(string playerName, string robotName, byte[] robotData, uint teamId, bool isBot, string country, int rank, int[] weaponOrder, byte[] robotColourData)
     {

@@ -18,7 +18,7 @@ class PracticeModeRequest : BoolOperationBase<CampaignRobotList>, IPracticeModeS
 
         operationRequest.Parameters[136] = GameModeType.PraticeMode;
 
-        operationRequest.OperationCode = GetOperationCode;
+        operationRequest.OperationCode = GetOperationCode();
 
         return operationRequest;
     }

@@ -23,11 +23,11 @@ internal sealed class ProfileUpdateRequest : ExitAwareOperation, IServiceRequest
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new Dictionary<byte, object>();
 		operationRequest.Parameters[45] = (int)this.state.GetTimestamp();
-		operationRequest.Parameters[104] = this.state.anai;
-		operationRequest.Parameters[105] = this.state.anaj;
-		operationRequest.Parameters[106] = this.state.anak;
-		operationRequest.Parameters[107] = this.state.anal;
-		operationRequest.Parameters[108] = this.state.anam;
+		operationRequest.Parameters[104] = this.state._shotCountInit;
+		operationRequest.Parameters[105] = this.state._ammoOnceInit;
+		operationRequest.Parameters[106] = this.state._ammoConsumedInit;
+		operationRequest.Parameters[107] = this.state._ammoElapsedTimeInit;
+		operationRequest.Parameters[108] = this.state._ammoPerMinInit;
 		operationRequest.OperationCode = this.GetOperationCode();
 		return operationRequest;
 	}

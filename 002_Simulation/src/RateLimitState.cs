@@ -6,6 +6,6 @@ sealed class RateLimitState
 	public int? maximumLevel;
 	public TimeSpan difference = TimeSpan.MaxValue;
 	public DateTime lastTimeChanged = DateTime.MaxValue;
-	public int? currentLevel;
+	public int? alwl;
 	public bool hasProgress;
 }

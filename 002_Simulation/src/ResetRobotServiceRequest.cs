@@ -42,10 +42,10 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
     {
         System.Convert.ToBoolean(Services.Web.Photon.WebServicesParameterCode.ResetTutorialRobotRequestResult);
         uint result = (uint)System.Convert.ToInt32(response.Parameters[48]);
-        GameStaticState.EntityLookup[result].ghr = null;
-        GameStaticState.EntityLookup[result].ghu = null;
-        GameStaticState.EntityLookup[result].ghw = null;
-        GameStaticState.EntityLookup[result].ghs = null;
+        GameStaticState.EntityLookup[result].Model = null;
+        GameStaticState.EntityLookup[result].Payload = null;
+        GameStaticState.EntityLookup[result].Layout = null;
+        GameStaticState.EntityLookup[result].MovementCategories = null;
         return result;
     }
 }

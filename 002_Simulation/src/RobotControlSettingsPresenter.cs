@@ -108,7 +108,7 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 	private void SelectRobot(uint robotId)
 	{
 		this.currentRobotId = robotId;
-		if (!this.settingsByRobot.TryGetValue(robotId, out this.currentSettings) || (this.currentSettings.controlType != ControlType.KeyboardControl && this.currentSettings.controlType != ControlType.AxesControl))
+		if (!this.settingsByRobot.TryGetValue(robotId, out this.currentSettings) || (this.currentSettings.controlType != ControlType.KeyboardControl && this.currentSettings.controlType != ControlType.CameraControl))
 		{
 			this.CreateDefaultSettings();
 		}
@@ -117,7 +117,7 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 	private void CreateDefaultSettings()
 	{
 		ControlSettings controlSettings = new ControlSettings();
-		controlSettings.controlType = ((!this.InputDetector.IsLegacyPlayer()) ? ControlType.AxesControl : ControlType.KeyboardControl);
+		controlSettings.controlType = ((!this.InputDetector.IsLegacyPlayer()) ? ControlType.CameraControl : ControlType.KeyboardControl);
 		controlSettings.verticalStrafing = false;
 		this.settingsByRobot[this.currentRobotId] = controlSettings;
 		this.currentSettings = controlSettings;

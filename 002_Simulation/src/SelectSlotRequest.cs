@@ -24,14 +24,14 @@ internal sealed class SelectSlotRequest : BoolOperationBase<bool>, IServiceReque
 		OperationRequest request = new OperationRequest();
 		request.OperationCode = GetOperationCode();
 		Dictionary<byte, object> parameters = new Dictionary<byte, object>();
-		parameters.Add((byte)143, Convert.ToInt32(this._slot.Value));
+		parameters.Add((byte)143, Convert.ToInt32(this._slot.value));
 		request.Parameters = parameters;
 		return request;
 	}
 
 	protected override bool ParseResponse(OperationResponse response)
 	{
-		GameStaticState.RetryCount = (int?)this._slot.Value;
+		GameStaticState.RetryCount = (int?)this._slot.value;
 		return true;
 	}
 

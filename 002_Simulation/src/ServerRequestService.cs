@@ -32,7 +32,7 @@ internal sealed class ServerRequestService {
  public IEnumerator<WWWEnumerator> SendRequest(string endpoint, Dictionary<string, object> postData, Action<WWW> onComplete)
  {
   string baseUrl;
-  if (!ConfigValues.ijk(ObfuscatedStrings.GetString(1517076715), out baseUrl)) {
+  if (!ConfigValues.TryGetValue(ObfuscatedStrings.GetString(1517076715), out baseUrl)) {
    ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517042435), (string) null, (Dictionary<string, string>) null);
    yield break;
   }

@@ -66,7 +66,7 @@ internal sealed class SyncPlayerRequest : ExitAwareOperation, IServiceRequest, I
 		{
 			throw new Exception(ObfuscatedStrings.GetString(1517132649));
 		}
-		GameStaticState.ActiveSession.isActive = this._flag.IsActive;
+		GameStaticState.ActiveSession.isEnabled = this._flag.IsActive;
 	}
 	private void Complete()
 	{

@@ -19,7 +19,7 @@ internal sealed class TextEntryComponent : ScreenComponentBase
 
 	public override void HandleMessage(GenericComponentMessage message)
     {
-		if (message.Message == MessageType.RequestInitialise) {
+		if (message.Message == MessageType.RefreshData) {
 			if (GetPresenter() != null) {
 				if (GetPresenter().GetDataCount() != 0) {
 					string startValue = GetPresenter().QueryData<string>(_componentIndex);

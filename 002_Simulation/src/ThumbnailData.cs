@@ -5,5 +5,5 @@ sealed class ThumbnailData
 {
     public Texture2D Thumbnail;
     public string Name;
-    public Mothership.Garage.Thumbnail.ThumbnailType thumbnailType;
+    public Mothership.Garage.Thumbnail.ThumbnailType Type;
 }

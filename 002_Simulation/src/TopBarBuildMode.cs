@@ -2,6 +2,10 @@ using UnityEngine;
 
 internal sealed class TopBarBuildMode : MonoBehaviour
 {
+	public UIButton recyclerButton;
+
+	public UIButton forgeButton;
+
 	public void Show()
 	{
 		base.gameObject.SetActive(true);
@@ -10,5 +14,11 @@ internal sealed class TopBarBuildMode : MonoBehaviour
 	public void Hide()
 	{
 		base.gameObject.SetActive(false);
+	}
+
+	public void DisableRecyclerAndForge()
+	{
+		recyclerButton.isEnabled = false;
+		forgeButton.isEnabled = false;
 	}
 }

@@ -1,4 +1,5 @@
 // Stand-in for the Photon client's Hashtable: a dictionary of objects whose indexer gives null for a missing key.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon
@@ -30,11 +31,19 @@ namespace ExitGames.Client.Photon
         public object Clone()
         {
             Hashtable clone = new Hashtable(Count);
-            foreach (KeyValuePair<object, object> pair in this)
+            foreach (DictionaryEntry entry in this)
             {
-                clone.Add(pair.Key, pair.Value);
+                clone.Add(entry.Key, entry.Value);
             }
             return clone;
+        }
+
+        public new IEnumerator<DictionaryEntry> GetEnumerator()
+        {
+            foreach (KeyValuePair<object, object> pair in (Dictionary<object, object>)this)
+            {
+                yield return new DictionaryEntry(pair.Key, pair.Value);
+            }
         }
     }
 }

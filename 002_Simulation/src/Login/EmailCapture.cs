@@ -38,7 +38,7 @@ namespace Login
             string line2;
             _onFinished = onFinished;
 
-            ConfigValues.TryGetLocalized("CurrentTestCase", out line2);
+            ConfigValues.TryGetValue("CurrentTestCase", out line2);
             // With the never-again flag or the matching test-case config value, no capture or
             // reminder dialog is shown; only the reward dialog may appear before finishing.
             if (GetNeverAgain()

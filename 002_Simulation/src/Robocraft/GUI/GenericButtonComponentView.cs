@@ -24,6 +24,26 @@ namespace Robocraft.GUI
 			base.gameObject.SetActive(false);
 		}
 
+		public void AnchorThisElementUnder(IAnchorUISource fillWithParent)
+		{
+			AnchorThisElementUnder(fillWithParent.GetAnchorSource());
+		}
+
+		public void AnchorThisElementUnder(UIRect fillWithParent)
+		{
+			base.transform.parent = fillWithParent.transform;
+			base.transform.localPosition = Vector3.zero;
+			base.transform.localScale = Vector3.one;
+			UIRect rect = GetComponent<UIRect>();
+			if (rect != null)
+			{
+				rect.leftAnchor.target = fillWithParent.transform;
+				rect.rightAnchor.target = fillWithParent.transform;
+				rect.bottomAnchor.target = fillWithParent.transform;
+				rect.topAnchor.target = fillWithParent.transform;
+			}
+		}
+
 		public void ReparentOnly(Transform newParent)
 		{
 			Vector3 localPosition = base.transform.localPosition;

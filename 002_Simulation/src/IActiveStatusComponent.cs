@@ -1,0 +1,4 @@
+internal interface IActiveStatusComponent
+{
+    bool IsActive();
+}

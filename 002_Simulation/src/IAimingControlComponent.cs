@@ -1,0 +1,4 @@
+internal interface IAimingControlComponent
+{
+    bool IsAimingDisabled();
+}

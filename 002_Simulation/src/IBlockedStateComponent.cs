@@ -1,0 +1,4 @@
+internal interface IBlockedStateComponent
+{
+    bool IsBlocked();
+}

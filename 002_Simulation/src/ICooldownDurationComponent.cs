@@ -1,0 +1,4 @@
+internal interface ICooldownDurationComponent
+{
+    float GetDuration();
+}

@@ -1,0 +1,4 @@
+internal interface IHasTargetComponent
+{
+    bool HasTarget();
+}

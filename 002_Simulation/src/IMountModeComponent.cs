@@ -1,0 +1,6 @@
+using Simulation.Hardware.Weapons;
+
+internal interface IMountModeComponent
+{
+    MountMode GetMountMode();
+}

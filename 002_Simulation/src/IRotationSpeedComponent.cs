@@ -1,0 +1,4 @@
+internal interface IRotationSpeedComponent
+{
+    float GetRotationSpeed();
+}

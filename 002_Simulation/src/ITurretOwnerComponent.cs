@@ -1,0 +1,5 @@
+internal interface ITurretOwnerComponent
+{
+    int GetMachineId();
+    bool IsVisible();
+}

@@ -1,0 +1,4 @@
+internal interface IWeaponRaycastComponent
+{
+    WeaponRaycast GetWeaponRaycast();
+}

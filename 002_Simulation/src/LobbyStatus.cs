@@ -1,0 +1,7 @@
+internal enum LobbyStatus : short
+{
+    VersionOutdated,
+    HostIsMasterClient,
+    WrongPassword,
+    PasswordIsEmpty
+}

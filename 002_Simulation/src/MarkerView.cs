@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal sealed class MarkerView
+{
+    public Transform Marker;
+    public Material Material;
+}

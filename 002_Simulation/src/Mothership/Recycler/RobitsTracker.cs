@@ -1,0 +1,6 @@
+namespace Mothership.Recycler
+{
+	internal sealed class RobitsTracker
+	{
+	}
+}

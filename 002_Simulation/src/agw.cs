@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal sealed class agw
+{
+    public Vector3[] Points;
+    public bool IsVisible;
+}

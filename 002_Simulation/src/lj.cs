@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class lj : ServiceOperationBase<SquadRoster>, IServiceRequest, IAnswerOnComplete<SquadRoster>, ClanInfoRequest4
+{
+    public lj() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517147917), 0)
+    {
+    }
+
+    public void ClearCache()
+    {
+        SocialCache.Platoon = null;
+    }
+
+    public override void Execute()
+    {
+        if (SocialCache.Platoon != null)
+        {
+            if (GetAnswer() != null && GetAnswer().succeed != null)
+            {
+                GetAnswer().succeed((SquadRoster)SocialCache.Platoon.Clone());
+            }
+            return;
+        }
+        base.Execute();
+    }
+
+    protected override byte GetPlatoonOperationCode()
+    {
+        return (byte)SocialOperationCode.GetPlatoonData;
+    }
+
+    protected override OperationRequest CreateRequest()
+    {
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
+    }
+
+    protected override SquadRoster ParseResponse(OperationResponse response)
+    {
+        Dictionary<byte, object> parameters = response.Parameters;
+        string platoonId = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonId);
+        string leader = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonLeader);
+        LobbyPlayer[] members = ParameterDictionaryExtensions.GetParameter<LobbyPlayer[]>(parameters, SocialParameterCode.UserList);
+        SocialCache.Platoon = new SquadRoster(platoonId, leader);
+        for (int i = 0; i < members.Length; i++)
+        {
+            SocialCache.Platoon.AddMember(members[i]);
+        }
+        return (SquadRoster)SocialCache.Platoon.Clone();
+    }
+}

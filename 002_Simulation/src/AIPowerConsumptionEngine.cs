@@ -28,7 +28,7 @@ using Simulation.SinglePlayer.PowerConsumption;
 
             IRequestCompletion requestCpuCallback = RequestFactory.Create<IRequestCompletion>();
             requestCpuCallback.SetAnswer(new ServiceAnswer<PowerCurve>(OnGetCpu));
-            requestCpuCallback.Execute();
+            ((IServiceRequest)requestCpuCallback).Execute();
         }
 
         public Type[] AcceptedNodes()

@@ -23,4 +23,7 @@ internal interface AmmoComponent
     void __nc86e75a7f4660ac35572dd5b(bool isLocked) { SetIsLocked(isLocked); }
     bool NeedsVelocityInheritance() { return GetIsLocked(); }
     void SetNeedsVelocityInheritance(bool isLocked) { SetIsLocked(isLocked); }
+    bool justLaunched { get { return GetIsLocked(); } set { SetIsLocked(value); } }
+    bool isActive { get { return GetIsOn(); } set { SetIsOn(value); } }
+    Dispatcher<AmmoComponent, int> onDeactivated { get { return GetOnToggled(); } }
 }

@@ -7,6 +7,7 @@ internal interface AttachmentData
     void SetFactor(float factor);
 
     float GetRotationCost() { return GetFactor(); }
+    float GetPowerConsumption() { return GetFactor(); }
     float __n3f9deda0fdc84801eda80964() { return GetFactor(); }
     void __n2984db09c269e7b7c71fe143(float factor) { SetFactor(factor); }
 }

@@ -28,6 +28,7 @@ internal interface AudioView
     bool __n40a9190bf12b72eadee5f11f() { return effectsEnabled; }
     bool CanFire() { return effectsEnabled; }
     bool reload() { return !effectsEnabled; }
+    bool IsReloading() { return reload(); }
     float GetDispersionMultiplier() { return 1f; }
     float GetTargetOffsetMultiplier() { return 1f; }
 }

@@ -732,6 +732,52 @@ internal sealed partial class InputBindingBuilder
         return new ControllerBinding(inputAction.id, inputAction.descriptiveName, Rewired.Pole.Positive, elementMaps, controllerMap, inputAction.type, isEditable);
     }
 
+    private ControllerBinding CreateAxisBinding(Rewired.ControllerMap controllerMap, Rewired.InputAction inputAction, Rewired.Pole axisDirection)
+    {
+        IEnumerable<Rewired.ActionElementMap> elementMaps = null;
+        if (controllerMap != null)
+        {
+            elementMaps = controllerMap.GetElementMapsWithAction(inputAction.id);
+        }
+        return new ControllerBinding(inputAction.id, inputAction.descriptiveName, axisDirection, elementMaps, controllerMap, inputAction.type, true);
+    }
+
+    public Dictionary<int, PlayerSlotData> GetPlayerBindings()
+    {
+        Dictionary<int, PlayerSlotData> bindings = new Dictionary<int, PlayerSlotData>();
+        foreach (Rewired.InputMapCategory category in ReInput.mapping.MapCategories)
+        {
+            if (!category.userAssignable)
+            {
+                continue;
+            }
+            PlayerSlotData slotData = new PlayerSlotData();
+            slotData.Id = category.id;
+            slotData.Name = category.name;
+            Rewired.ControllerMap keyboardMap = GetFirstMap(Rewired.ControllerType.Keyboard, category.name);
+            Rewired.ControllerMap mouseMap = GetFirstMap(Rewired.ControllerType.Mouse, category.name);
+            Rewired.ControllerMap joystickMap = GetFirstMap(Rewired.ControllerType.Joystick, category.name);
+            foreach (Rewired.InputAction inputAction in ReInput.mapping.Actions)
+            {
+                if (inputAction.categoryId != category.id)
+                {
+                    continue;
+                }
+                if (inputAction.type == Rewired.InputActionType.Axis)
+                {
+                    AddAxisBindings(ref slotData, keyboardMap, mouseMap, joystickMap, inputAction, Rewired.Pole.Positive);
+                    AddAxisBindings(ref slotData, keyboardMap, mouseMap, joystickMap, inputAction, Rewired.Pole.Negative);
+                }
+                else
+                {
+                    AddButtonBindings(ref slotData, keyboardMap, mouseMap, joystickMap, inputAction, inputAction.userAssignable);
+                }
+            }
+            bindings.Add(category.id, slotData);
+        }
+        return bindings;
+    }
+
     public static Rewired.ControllerType ToControllerType(InputAssignmentButton.InputDevice type)
     {
         switch (type)

@@ -40,6 +40,19 @@ internal sealed class ControllerBinding
         return _controllerMap != null;
     }
 
+    public void ClearBinding()
+    {
+        if (_controllerMap == null)
+            return;
+
+        var elementMaps = _controllerMap.GetElementMapsWithAction(_actionId);
+        for (int i = 0; i < elementMaps.Length; i++)
+        {
+            if (elementMaps[i].axisContribution == _axisContribution)
+                _controllerMap.DeleteElementMap(elementMaps[i].id);
+        }
+    }
+
     public void AssignElement(CapturedInput data)
     {
         var newElementMap = CreateElementAssignmentFromData(data.GetPollingInfo(), data.GetModifierKeys());

@@ -1,3 +1,4 @@
-internal interface CubeRecycleState
+internal enum CubeRecycleState
 {
+    Normal
 }

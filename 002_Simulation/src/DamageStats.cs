@@ -28,6 +28,9 @@ interface DamageStats
     int GetDamage() { return GetLevel(); }
     float GetDamageMultiplier() { return GetTuningD(); }
     float GetDamageBoost() { return GetTuningE(); }
+    int damage { get { return GetLevel(); } }
+    float damageMultiplier { get { return GetTuningD(); } }
+    float damageBoost { get { return GetTuningE(); } }
     void __ne990cd554b25d303016eb086(int p0) { SetLevel(p0); }
     void __n93ee2a242606314a23582226(float p0) { SetTuningA(p0); }
     void __neae8ab16dabd908b38abf816(float p0) { SetTuningB(p0); }

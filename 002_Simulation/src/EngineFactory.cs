@@ -37,7 +37,6 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new MachineStunEngine());
 		Add(new NanoBeamTargetingEngine());
 		Add(new NodeDeactivationEngine());
-		Add(new NodeRegistryEngine());
 		Add(new OverclockerDamageEngine());
 		Add(new ParentSwitchEngine());
 		Add(new ParticleBurstEngine());

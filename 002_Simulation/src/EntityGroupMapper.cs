@@ -24,6 +24,11 @@ internal static class EntityGroupMapper
         size = key & SizeMask;
     }
 
+    public static void GetItemCategoryAndItemSize(int key, out int category, out int size)
+    {
+        FromKey(key, out category, out size);
+    }
+
     public static int GetGroupId(ItemCategory category, ItemSize size)
     {
         return mod(category, size);

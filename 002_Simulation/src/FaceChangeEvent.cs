@@ -6,8 +6,6 @@ internal interface FaceChangeEvent
     Dispatcher<FaceChangeEvent, int> GetFaceChanged();
 
     bool IsRemoved() { return value; }
-    bool IsVisible() { return value; }
-    Dispatcher<FaceChangeEvent, int> GetVisibilityChanged() { return GetFaceChanged(); }
     bool __n9389e8ef499b28cc36663699() { return value; }
     Dispatcher<FaceChangeEvent, int> __n151c485630d9e06e29c56591() { return GetFaceChanged(); }
 }

@@ -40,7 +40,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<PingBroadcaster>();
         GetContainer().BindSelf<PingEventSource>();
         GetContainer().BindSelf<SynchronizedGameObjectEvent>();
-        GetContainer().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
+        GetContainer().Bind<IOverclockLevelView>().AsSingle<OverclockLevelPresenter>();
         GetContainer().BindSelf<ProtectTeamMateBonusTracker>();
         GetContainer().BindSelf<DefendTheBaseBonusController>();
         GetContainer().BindSelf<CubeHealTracker>();

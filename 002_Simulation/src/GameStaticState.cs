@@ -125,15 +125,15 @@ internal sealed class WorldSwitchCoordinator:CubeDamageHandler , Svelto.Context.
  {
   WorldSwitch.__nd0247fbf859aeaca94dcdc72 ( OnWorldSwitching );
   commandBatch=CreateCommandBatch ();
-  HitEvents.weg ( OnHit );
-  ArmorEvents.lka ( OnArmorEvent );
+  HitEvents.AddOnShotFired ( OnHit );
+  ArmorEvents.AddStepStartedListener ( OnArmorEvent );
  }
  public override void OnFrameworkDestroyed ()
  {
   WorldSwitch.__na1a2f40f3f1dec0d62902d69 ( OnWorldSwitching );
   commandBatch = null;
-  HitEvents.weh ( OnHit );
-  ArmorEvents.lkb ( OnArmorEvent );
+  HitEvents.RemoveOnShotFired ( OnHit );
+  ArmorEvents.RemoveStepStartedListener ( OnArmorEvent );
  }
  void OnWorldSwitching ( WorldSwitchMode mode )
  {
@@ -151,7 +151,7 @@ internal sealed class WorldSwitchCoordinator:CubeDamageHandler , Svelto.Context.
    uint absorbed=ShieldEnergy.zck ( state.primaryIndex,state.primaryHits );
    if ( absorbed > 0 )
    {
-    commandBatch.uvw ( state.primaryIndex,state.secondaryIndex,absorbed,CategoryKind.Shield );
+    commandBatch.SetAwardData ( state.primaryIndex,state.secondaryIndex,absorbed,CategoryKind.Shield );
     commandBatch.Execute ();
    }
    if ( state.isLocked == true )

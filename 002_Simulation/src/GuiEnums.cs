@@ -57,7 +57,8 @@ public enum TopBarStyle
 	FullScreenInterface,
 	TimerHidden,
 	BuildMode,
-	SameAsPrevious
+	SameAsPrevious,
+	Library
 }
 public enum PopupMessageCategory
 {
@@ -74,5 +75,7 @@ public enum ScreenType
 {
 	Edit,
 	MainMenu,
-	Count
+	Count,
+	LibraryStandard = Edit,
+	LibraryPrestige = MainMenu
 }

@@ -5,6 +5,6 @@ internal sealed class HealthNode : NodeWithID
     public ISupportParentProvider supportParentComponent;
     public IParentProvider regularParentComponent;
     public IDoorComponent doorComponent;
-    public FaceChangeEvent visibilityComponent;
+    public IVisibilityComponent visibilityComponent;
     public HealthComponent gameObjectComponent;
 }

@@ -18,7 +18,7 @@ internal struct HitPoint
     public TargetType targetType;
     public int targetId;
     public int targetID;
-    public int hitId;
+    public int hitId { get { return TargetId; } set { TargetId = value; } }
     public int vehicleInstanceID;
     public Block cube;
     public Block cubeHit;
@@ -50,6 +50,16 @@ internal struct HitPoint
     public VoxelScanner.VoxelHit kgl;
 
     public VoxelScanner.VoxelHit moreTargetingInformation { get { return kgl; } }
+
+    public RaySphereTestStatus status
+    {
+        get
+        {
+            if (TargetType != TargetType.Player)
+                return RaySphereTestStatus.OtherHit;
+            return TargetId >= 0 ? RaySphereTestStatus.PlayerHit : RaySphereTestStatus.NoHit;
+        }
+    }
 
     public void Reset(ref TargetRaycaster.TargetRay ray)
     {

@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface ICreateMatchRequest : IServiceRequest, IServiceRequest<MatchSetup>
+internal interface ICreateMatchRequest : IServiceRequest, IServiceRequest<MatchSetup>, IAnswerOnComplete<int>
 {
 }

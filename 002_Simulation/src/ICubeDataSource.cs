@@ -2,7 +2,6 @@
  * Looks up recycle state, cost, sell price, rarity and level by CubeTypeID, reports whether any
  * cubes exist and accepts a change callback.
  */
-using simulation.unity.mono.entity.traits;
 
 internal interface ICubeDataSource
 {
@@ -16,4 +15,10 @@ internal interface ICubeDataSource
     bool HasCubes();
 
     void SubscribeChanged(System.Action callback);
+
+    void Refresh(System.Action callback) { SubscribeChanged(callback); }
+    Loot.CubeRarity __n1533f3cdad0f213899662e82(CubeTypeID cubeType) { return GetCubeRarity(cubeType); }
+    long __nc90e8022c68df5e069801865(CubeTypeID cubeType) { return GetCubeCost(cubeType); }
+    long __n481d7dd690dec535672145cf(CubeTypeID cubeType) { return GetCubeSellPrice(cubeType); }
+    int __nd565ccc8efa72e9706f73393(CubeTypeID cubeType) { return GetCubeLevel(cubeType); }
 }

@@ -132,7 +132,7 @@ internal sealed class INetworkEvents : IEventDispatcher
 		}
 		if (_localDispatcher != null)
 		{
-			_localDispatcher.OnRawEvent(networkEvent, data, data);
+			_localDispatcher.DispatchEvent(networkEvent, data, data);
 		}
 	}
 

@@ -28,5 +28,7 @@ public enum ShortCutMode
 	AllShortCuts,
 	AnyKeyClear,
 	BuildShortCuts,
-	AllExceptEsc
+	AllExceptEsc,
+	MenuOnly,
+	LibraryOnly
 }

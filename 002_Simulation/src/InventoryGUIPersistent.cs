@@ -42,7 +42,7 @@ internal sealed class OrderedSelection
     }
 
     [Svelto.IoC.Inject]
-    public dkb Storage
+    public GarageSlotsLogic Storage
     {
         private get
         {
@@ -71,7 +71,7 @@ internal sealed class OrderedSelection
         this.items.Clear();
         this.items.AddRange(sourceCubes.Values);
         this.ApplyOrder(this.items);
-        this.Storage.ajrk(this.items, targetWeaponSlot, weaponType);
+        this.Storage.SetLoadouts(this.items, targetWeaponSlot, weaponType);
     }
 
     public void Deselect(uint targetCube)
@@ -197,7 +197,7 @@ internal sealed class OrderedSelection
 
     private void CommitOrder(uint targetCube)
     {
-        this.Storage.ajsd(this.items, targetCube);
+        this.Storage.UpdateLoadouts(this.items, targetCube);
         this.onChanged();
     }
 
@@ -207,5 +207,5 @@ internal sealed class OrderedSelection
 
     private OrderedSelection.ItemOrderComparer comparer = new OrderedSelection.ItemOrderComparer();
 
-    private dkb storage;
+    private GarageSlotsLogic storage;
 }

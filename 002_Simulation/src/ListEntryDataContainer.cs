@@ -12,6 +12,8 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 		internal IGenericListEntryView View;
 
 		internal string Description;
+
+		internal IGenericListEntryView ButtonObject { get { return View; } }
 	}
 
 	public ListEntryDataContainer(ListEntryData data)

@@ -336,7 +336,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			{
 				if (a.CanEdit())
 				{
-					((IServiceRequestFactory)this.LobbyRequestFactory).Create<aim, SquadRoster>(a).Execute();
+					((IServiceRequestFactory)this.LobbyRequestFactory).Create<IPhotonRequest, SquadRoster>(a).Execute();
 				}
 			}
 			else
@@ -433,7 +433,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	{
 		MatchSetup parameters = new MatchSetup(this.squad, this.GetTeamSize(), this.GetGameMode(), this.GetRequestedPlayers(), this.squad.CanEdit(), a.BrawlParameters.VersionNumber);
 		IServiceRequest serviceRequest = 
-			((IServiceRequestFactory)this.LobbyRequestFactory).Create<bpr, MatchSetup>(parameters).SetAnswer(new ServiceAnswer<int>(new Action<int>(this.OnLobbyGroupUpdated), new Action<ServiceBehaviour>(this.OnServiceFailed)));
+			((IServiceRequestFactory)this.LobbyRequestFactory).Create<ICreateMatchRequest, MatchSetup>(parameters).SetAnswer(new ServiceAnswer<int>(new Action<int>(this.OnLobbyGroupUpdated), new Action<ServiceBehaviour>(this.OnServiceFailed)));
         serviceRequest.Execute();
 	}
 	

@@ -136,10 +136,10 @@ internal abstract class NetworkEventBinder
         _eventDispatcher.AddCommand<WeaponSpinData>(NetworkEvent.SetClientPing, _commandBuilder.Build<TimedEffectCommand>());
         _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.OnClientExitWorld, _commandBuilder.Build<RemoveUnassignedPlayerCommand>());
         _eventDispatcher.AddCommand<ErrorResponse>(NetworkEvent.WarnPlayer, _commandBuilder.Build<ShowErrorCommand>());
-        _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.AlignmentRectifierStarted, _commandBuilder.Build<ItemCommand>());
+        _eventDispatcher.AddCommand<AlignmentEffectData>(NetworkEvent.AlignmentRectifierStarted, _commandBuilder.Build<ItemCommand>());
         _eventDispatcher.AddCommand<CountAndValueData>(NetworkEvent.AwardedClockCyclesConfirmed, _commandBuilder.Build<DataCommand>());
-        _eventDispatcher.AddCommand<SpottingConfirmData>(NetworkEvent.ConfirmFirstRadarDetection, _commandBuilder.Build<LaunchCommand>());
-        _eventDispatcher.AddCommand<SpottingConfirmData>(NetworkEvent.ConfirmFirstSpotting, _commandBuilder.Build<SpottingCommand>());
+        _eventDispatcher.AddCommand<PermissionResult>(NetworkEvent.ConfirmFirstRadarDetection, _commandBuilder.Build<LaunchCommand>());
+        _eventDispatcher.AddCommand<PermissionResult>(NetworkEvent.ConfirmFirstSpotting, _commandBuilder.Build<SpottingCommand>());
         _eventDispatcher.AddCommand<ActionData>(NetworkEvent.MapPingEvent, _commandBuilder.Build<PlayerActionCommand>());
         _eventDispatcher.AddCommand<HardwareTargetPacket>(NetworkEvent.HealSelfResponse, _commandBuilder.Build<SayMessageCommand>());
         _eventDispatcher.AddCommand<IdentifierMessage>(NetworkEvent.DestroyHealCubesPointsAwarded, _commandBuilder.Build<HealCubesPointsCommand>());

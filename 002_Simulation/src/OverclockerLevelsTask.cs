@@ -89,8 +89,8 @@ sealed class OverclockerLevelsTask : ConnectionRequestBase<ReadOnlyDictionary<ui
     {
         if (GameStaticState.OverclockerLevels != null)
         {
-            if (GetReservedParameters() != null && GetReservedParameters().succeed != null)
-                GetReservedParameters().succeed(new ReadOnlyDictionary<uint, OverclockerLevelData>(GameStaticState.OverclockerLevels));
+            if (GetAnswer() != null && GetAnswer().succeed != null)
+                GetAnswer().succeed(new ReadOnlyDictionary<uint, OverclockerLevelData>(GameStaticState.OverclockerLevels));
             sourceLoaded();
         }
         else // do the loading stuff

@@ -21,6 +21,6 @@ internal sealed class PayloadServiceCommand : ICommand, Svelto.Command.Dispatche
 
     public void Execute()
     {
-        Service.InvokePause(_payload.pauseId);
+        Service.InvokePause(_payload.playerId);
     }
 }

@@ -40,9 +40,9 @@ sealed class PlayerProfileRequest : ConnectionRequestBase<OverclockerConfig>, IS
     {
         if (GameStaticState.SceneRegistry != null)
         {
-            if (GetServiceAnswer() != null && GetServiceAnswer().succeed != null)
+            if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                GetServiceAnswer().succeed(new OverclockerConfig(GameStaticState.SceneRegistry));
+                GetAnswer().succeed(new OverclockerConfig(GameStaticState.SceneRegistry));
             }
 
             p_SetStatus();

@@ -25,4 +25,7 @@ internal interface ProjectileMotion {
     Vector3 GetStartPosition() { return GetTargetPosition(); }
     void SetStartPosition(Vector3 position) { SetTargetPosition(position); }
     Vector3 GetStartVelocity() { return GetVelocity(); }
+    Vector3 launchPosition { get { return GetTargetPosition(); } set { SetTargetPosition(value); } }
+    Vector3 launchVelocity { get { return GetVelocity(); } }
+    float speed { get { return GetSpeed(); } }
 }

@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-internal sealed class QuitterInfoRequest : ServiceRequestBase2<LobbyServiceLayer.QuitterInfo>
+internal sealed class QuitterInfoRequest : ServiceRequestBase2<LobbyServiceLayer.QuitterInfo>, aai
 {
     public QuitterInfoRequest() : 
         base(ObfuscatedStrings.GetString(1517089068), 

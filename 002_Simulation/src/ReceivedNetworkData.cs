@@ -12,4 +12,24 @@ internal sealed class ReceivedNetworkData
 		this.sender = sender;
 		this.channel = channel;
 	}
+
+	public byte[] hpw()
+	{
+		return header;
+	}
+
+	public byte[] hqa()
+	{
+		return payload;
+	}
+
+	public string hqc()
+	{
+		return sender;
+	}
+
+	public long hqe()
+	{
+		return channel;
+	}
 }

@@ -94,7 +94,7 @@ internal sealed class RemoteFlag {
     private void Save() {
         StateFlag flag = new StateFlag();
         flag.IsActive = _enabled;
-        IServiceRequest request = RequestFactory.Create<ISaveSettingRequest, StateFlag>(flag).SetAnswer(new ServiceAnswer(OnSaveSucceeded, OnSaveFailed));
+        IServiceRequest request = RequestFactory.Create<ISyncPlayerTrait, StateFlag>(flag).SetAnswer(new ServiceAnswer(OnSaveSucceeded, OnSaveFailed));
         request.Execute();
     }
 

@@ -80,7 +80,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<CrateThresholdsRequest, CrateListRequest>();
         this.AddRelation<dsw, dqa>();
         this.AddRelation<ISlotRequest, LoadSlotRequest>();
-        this.AddRelation<IPlayerDataRequest, LoginTokenRequest, string>();
+        this.AddRelation<IPlayerDataRequest, PlayerDataRequest, string>();
         this.AddRelation<IUserIdsRequest, GetUserIdsRequest>();
         this.AddRelation<ISyncPlayerTrait, SyncPlayerRequest, StateFlag>();
         this.AddRelation<cka, czl>();

@@ -5,6 +5,10 @@ sealed class RigidbodySnapshots : IRangedItem
 {
     public List<RigidbodySnapshot> Snapshots;
     public PhysicsBodyState BodyState;
+    public float Timestamp = -1f;
+
+    public float fba { get { return Timestamp; } }
+    public List<RigidbodySnapshot> amew { get { return Snapshots; } }
 
     public RigidbodySnapshots()
     {
@@ -44,6 +48,10 @@ sealed class RigidbodySnapshots : IRangedItem
         public Quaternion Rotation;
         public Vector3 CenterOfMass;
         public Vector3 AngularVelocity;
+
+        public Vector3 amez { get { return Position; } }
+        public Quaternion amfa { get { return Rotation; } }
+        public Vector3 amfc { get { return AngularVelocity; } }
 
         public RigidbodySnapshot()
         {

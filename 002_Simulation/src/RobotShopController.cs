@@ -120,7 +120,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         return true;
     }
 
-    private void OnEnterRobotShopSignalReceived(ky robotData)
+    private void OnEnterRobotShopSignalReceived(ReceivedNetworkData robotData)
     {
         Blocks.__ne755fa32d12a1d86faf9ddf4();
 

@@ -159,6 +159,17 @@ internal sealed partial class SalvageCrateCollectListDisplay : MonoBehaviour, II
         _panelMover.OnValueChange();
     }
 
+    void EmptyList()
+    {
+        for (int index = 0; index < _sortedCollectedItemsList.Count; index++)
+        {
+            Destroy(_sortedCollectedItemsList[index].gameObject);
+        }
+
+        _sortedCollectedItemsList.Clear();
+        _itemInfo.Clear();
+    }
+
     /// <summary>
     /// Re-sorts and re-lays out the rows, then records the resolution so that one change triggers
     /// only one rebuild.

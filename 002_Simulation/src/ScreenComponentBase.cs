@@ -1,7 +1,7 @@
 using System;
 using Robocraft.GUI;
 
-internal abstract class ScreenComponentBase : GuiComponentBase
+internal abstract class ScreenComponentBase : GuiComponentBase, GuiComponent
 {
     string _name;
     ClanSearchContext _presenter;

@@ -62,11 +62,11 @@ sealed class ServiceLoadingFlow
                                 .SetAnswer(new ServiceAnswer<ColorPalette>(null, preinstallError)) as ITask);
         set1Tasks.Add(factory.Create<RadiusRequest>()
                                 .SetAnswer(new ServiceAnswer<TimedEventInfo>(null, preinstallError)) as ITask);
-        set1Tasks.Add(factory.Create<GetCubeWallRequest>()
+        set1Tasks.Add(factory.Create<IGetMatchConfigRequest>()
             .SetAnswer(new ServiceAnswer<SpawnConfig>(null, preinstallError)) as ITask);
         set1Tasks.Add(factory.Create<CubeRarityRequest>()
             .SetAnswer(new ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<uint, CubeRarityData>>(null, preinstallError)) as ITask);
-        set1Tasks.Add(factory.Create<GetFusionTowersRequest>()
+        set1Tasks.Add(factory.Create<bqf>()
             .SetAnswer(new ServiceAnswer<FusionTowersData>(null, preinstallError)) as ITask);
         set1Tasks.Add(factory.Create<GetOverclockerLevelsRequest>()
                                 .SetAnswer(new ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<uint, OverclockerLevelData>>(null, preinstallError)) as ITask);
@@ -87,7 +87,7 @@ sealed class ServiceLoadingFlow
         set2Tasks.Add(factory.Create<IGetMapDataRequest>()
             .SetAnswer(new ServiceAnswer<System.Collections.Generic.Dictionary<uint, uint>>(null, preinstallError)) as ITask);
 
-        set2Tasks.Add(factory.Create<GetFlagBadgeRequirement>()
+        set2Tasks.Add(factory.Create<jw>()
                 .SetAnswer(new ServiceAnswer<System.Collections.Generic.IDictionary<uint, uint>>(null, preinstallError)) as ITask);
         set2Tasks.Add(factory.Create<GetCheckSum>()
                 .SetAnswer(new ServiceAnswer<long>(null, preinstallError)) as ITask);

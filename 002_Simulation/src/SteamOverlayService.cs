@@ -34,7 +34,7 @@ internal sealed class SteamOverlayService : ConfirmPopup
         this.onClosed -= listener;
     }
 
-    void ConfirmPopup.__n3dfdacb0feea44daec98062e(string address)
+    void ConfirmPopup.Open(string address)
     {
         if (this.overlayCallback == null)
         {
@@ -71,14 +71,14 @@ internal sealed class SteamOverlayService : ConfirmPopup
         });
     }
 
-    void ConfirmPopup.__nb562a117a93866964fda876b()
+    void ConfirmPopup.Close()
     {
         this.isOpen = false;
         this.requestRoutine.Stop();
         this.HideLoadingScreen();
     }
 
-    bool ConfirmPopup.__n2a1eaffef232efeaee1f63b5()
+    bool ConfirmPopup.IsOpen()
     {
         return this.isOpen;
     }

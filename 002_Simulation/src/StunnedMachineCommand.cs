@@ -5,7 +5,7 @@ using Svelto.IoC;
 
 sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
-	[Inject] internal NetworkStunnedMachineObservable StunDispatcher { private get; set; }
+	[Inject] internal StunnedMachineObservable StunDispatcher { private get; set; }
 
 	public StunnedMachineCommand()
 	{

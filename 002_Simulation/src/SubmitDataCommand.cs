@@ -25,6 +25,6 @@ internal sealed class SubmitDataCommand : Svelto.Command.ICommand, Svelto.Comman
 
     public void Execute()
     {
-        Submitter.InvokeResume(_state.Id);
+        Submitter.InvokeResume(_state.playerId);
     }
 }

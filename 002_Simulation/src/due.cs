@@ -1,42 +1,71 @@
 using System;
 using System.Collections.Generic;
-using ExitGames.Client.Photon;
-using Services.Web.Photon;
+using System.IO;
 using Svelto.ServiceLayer;
 
-internal sealed class due : ServiceRequestBase<uint>, IServiceRequest, IServiceRequest<SlotReference>, IAnswerOnComplete<uint>, SaveSlotVersionRequest
+internal sealed class due : IServiceRequest, IServiceRequest<SlotReference>, IAnswerOnComplete<uint>, SaveSlotVersionRequest
 {
-    private SlotReference _slotReference;
+    SlotReference _slotReference;
+    IServiceAnswer<uint> _answer;
+    ServiceBehaviour _serviceBehaviour;
 
-    public due() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517128164), 3)
+    public due()
     {
+        _serviceBehaviour = new ServiceBehaviour(ObfuscatedStrings.GetString(1517084299), ObfuscatedStrings.GetString(1517058718));
     }
 
-    public void Inject(SlotReference slotReference)
+    public void Inject(SlotReference dependency)
     {
-        _slotReference = slotReference;
+        _slotReference = dependency;
     }
 
-    protected override byte GetOperationCode()
+    public IServiceRequest SetAnswer(IServiceAnswer<uint> answer)
     {
-        return (byte)WebServicesOperationCode.UpdateThumbnailVersionRequest;
+        _answer = answer;
+        return this;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    public void Execute()
     {
-        Dictionary<byte, object> parameters = new Dictionary<byte, object>();
-        parameters[1] = _slotReference.slot.ToString();
-        parameters[2] = _slotReference.index;
-        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = parameters };
-    }
-
-    protected override uint ParseResponse(OperationResponse response)
-    {
-        object version;
-        if (response.Parameters != null && response.Parameters.TryGetValue(2, out version))
+        string filePath = DataPathHelper.BuildUserTag();
+        try
         {
-            return Convert.ToUInt32(version);
+            if (UiResourceCache.SlotIndexMap.Count == 0 && File.Exists(filePath))
+            {
+                string[] lines = File.ReadAllLines(filePath);
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    string[] entry = lines[i].Split(':');
+                    uint slotIndex;
+                    if (entry.Length == 2 && uint.TryParse(entry[1], out slotIndex))
+                    {
+                        UiResourceCache.SlotIndexMap[new UniqueSlotIdentifier(entry[0])] = slotIndex;
+                    }
+                }
+            }
+
+            UiResourceCache.SlotIndexMap[_slotReference.slot] = _slotReference.index;
+
+            List<string> output = new List<string>();
+            foreach (KeyValuePair<UniqueSlotIdentifier, uint> pair in UiResourceCache.SlotIndexMap)
+            {
+                output.Add(pair.Key + ":" + pair.Value);
+            }
+            File.WriteAllLines(filePath, output.ToArray());
         }
-        return _slotReference.index;
+        catch (Exception e)
+        {
+            _serviceBehaviour.exceptionThrown = e;
+            if (_answer != null && _answer.failed != null)
+            {
+                _answer.failed(_serviceBehaviour);
+            }
+            return;
+        }
+
+        if (_answer != null && _answer.succeed != null)
+        {
+            _answer.succeed(_slotReference.index);
+        }
     }
 }

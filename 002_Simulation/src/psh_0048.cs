@@ -17,7 +17,7 @@ internal sealed class ForwardDataCommand : Svelto.Command.ICommand, Svelto.Comma
         return this;
     }
     public void Execute() {
-        ForwardingService.InvokeStop(data.Id);
+        ForwardingService.InvokeStop(data.playerId);
     }
 }
 internal sealed class CubeTypeMessageObservable : Svelto.Observer.Observable<CubeTypeMessage> {

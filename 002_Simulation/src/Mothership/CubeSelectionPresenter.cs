@@ -17,6 +17,13 @@ namespace Mothership
 			_selectors[screenType] = selector;
 		}
 
+		internal CubeSelector GetCubeSelector(ScreenType screenType)
+		{
+			CubeSelector selector;
+			_selectors.TryGetValue(screenType, out selector);
+			return selector;
+		}
+
 		public void AddChangedListener(Action<object> listener)
 		{
 			_onChanged = (Action<object>)Delegate.Combine(_onChanged, listener);

@@ -10,6 +10,13 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
+        public string playingState { get; private set; }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            playingState = stateName;
+        }
+
         public static int StringToHash(string name)
         {
             unchecked

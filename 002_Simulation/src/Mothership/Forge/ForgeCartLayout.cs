@@ -200,6 +200,17 @@ namespace Mothership.Forge
             TaskRunner.Instance.Run(this.UpdateSlider);
         }
 
+        private void ClearCartButtons()
+        {
+            foreach (ForgeCartCubeWidget cartCubeWidget in panel.GetComponentsInChildren<ForgeCartCubeWidget>(true))
+            {
+                if (cartCubeWidget.gameObject != cartWidget)
+                {
+                    Destroy(cartCubeWidget.gameObject);
+                }
+            }
+        }
+
         private IEnumerator UpdateSlider()
         {
             // The slider refresh is deferred until after the frame in which the rows and panel

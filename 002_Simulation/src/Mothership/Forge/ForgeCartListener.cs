@@ -67,7 +67,7 @@ namespace Mothership.Forge
                             _bubbleSignal.Dispatch(message2);
                         });
                         break;
-                    case ForgeActionType.RemoveAllItems:
+                    case ForgeActionType.RemoveAllItemsInitiated:
                         forgeCart.CommitOrFail();
                         break;
                     case ForgeActionType.RemoveAllItemsConfirmed:

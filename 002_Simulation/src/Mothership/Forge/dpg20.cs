@@ -452,6 +452,33 @@ namespace Mothership.Forge
 				UpdateCubeButtons();
 			}
 		}
+
+		private void ClearCubeButtons()
+		{
+			foreach ( CubeCellWidget cubeWidgetDataController in panel.GetComponentsInChildren<CubeCellWidget>( true ) )
+			{
+				if ( cubeWidgetDataController.gameObject != cubeWidget )
+				{
+					Destroy( cubeWidgetDataController.gameObject );
+				}
+			}
+		}
+
+		private void UpdateWidgetsOnTotalChanged()
+		{
+			foreach ( CubeCellWidget cubeWidgetDataController in panel.GetComponentsInChildren<CubeCellWidget>() )
+			{
+				uint numOwned = 0;
+				if ( cubeInventory.HasCube( cubeWidgetDataController.type ) )
+				{
+					numOwned = cubeInventory.GetNumCubesOwned ( cubeWidgetDataController.type );
+				}
+				uint numCubesInCart = forgeCart.GetCount( cubeWidgetDataController.type );
+				cubeWidgetDataController.UpdateCountOwnedLabel( numOwned, ( int )numCubesInCart );
+				cubeWidgetDataController.subtractButton.SetActive( numCubesInCart > 0 );
+				cubeWidgetDataController.disabledSubtractButton.SetActive( numCubesInCart == 0 );
+			}
+		}
 	}
 
 	/// <summary>

@@ -27,7 +27,7 @@ namespace Mothership.Recycler
         internal CubeInventory cubeInventory { private get; set; }
 
         [Inject]
-        internal CubeRecyclerData cubeRecyclerData { private get; set; }
+        internal ICubeDataSource cubeRecyclerData { private get; set; }
 
         [Inject]
         internal IGameObjectFactory gameObjectFactory { private get; set; }
@@ -155,14 +155,14 @@ namespace Mothership.Recycler
                 if (cubeVisibilityChecker.ShowInRecyclingTab(cubeID, currentCategory.selectedCategory)
                     && cubeRecyclerData.GetCubeRarity(cubeID) != Loot.CubeRarity.Undefined)
                 {
-                    CubeRecycleStatus recycleStatus = cubeRecyclerData.GetCubeInfo(cubeID);
+                    CubeRecycleState recycleStatus = cubeRecyclerData.GetCubeInfo(cubeID);
                     uint countOfCubes = 0;
-                    if (cubeInventory.HasCube(cubeID))
+                    if (cubeInventory.IsOwned(cubeID))
                     {
-                        countOfCubes = cubeInventory.GetNumberOfCubesOwned(cubeID);
+                        countOfCubes = cubeInventory.GetOwnedCount(cubeID);
                     }
 
-                    if (recycleStatus == CubeRecycleStatus.Normal && countOfCubes > 0)
+                    if (recycleStatus == CubeRecycleState.Normal && countOfCubes > 0)
                     {
                         i++;
                         // With 7 per row, the 8th eligible cube lands at column 0, row -1.
@@ -240,9 +240,9 @@ namespace Mothership.Recycler
                 uint countOfCraftableCubesInCart = recyclerCart.GetCubeCount(cubeID);
 
                 uint countOfCubesOwned = 0;
-                if (cubeInventory.HasCube(cubeID))
+                if (cubeInventory.IsOwned(cubeID))
                 {
-                    countOfCubesOwned = cubeInventory.GetNumberOfCubesOwned(cubeID);
+                    countOfCubesOwned = cubeInventory.GetOwnedCount(cubeID);
                 }
 
                 cubeCellWidget.countOfCubesOwnedLabel.text = countOfCubesOwned.ToString("#,##0", CultureInfo.InvariantCulture);
@@ -263,7 +263,7 @@ namespace Mothership.Recycler
                     cubeCellWidget.disabledSubtractButton.SetActive(true);
                 }
 
-                if (cubeInventory.GetNewlyAddedCubes().Contains(cubeID.ID))
+                if (cubeInventory.GetNewCubeIds().Contains(cubeID.ID))
                 {
                     cubeCellWidget.newCubeSpriteGobj.SetActive(true);
                 }
@@ -305,6 +305,34 @@ namespace Mothership.Recycler
             if (_panel.gameObject.activeInHierarchy)
             {
                 UpdateCubeButtons();
+            }
+        }
+
+        private void ClearCubeButtons()
+        {
+            foreach (CubeCellWidget cubeCellWidget in panel.GetComponentsInChildren<CubeCellWidget>(true))
+            {
+                if (cubeCellWidget.gameObject != cubeWidget)
+                {
+                    Destroy(cubeCellWidget.gameObject);
+                }
+            }
+        }
+
+        private void UpdateWidgetsOnTotalChanged()
+        {
+            foreach (CubeCellWidget cubeCellWidget in panel.GetComponentsInChildren<CubeCellWidget>())
+            {
+                uint countOfCubesOwned = 0;
+                if (cubeInventory.IsOwned(cubeCellWidget.type))
+                {
+                    countOfCubesOwned = cubeInventory.GetOwnedCount(cubeCellWidget.type);
+                }
+
+                uint countOfCubesInCart = recyclerCart.GetCubeCount(cubeCellWidget.type);
+                cubeCellWidget.UpdateCountOwnedLabel(countOfCubesOwned, -(int)countOfCubesInCart);
+                cubeCellWidget.subtractButton.SetActive(countOfCubesInCart > 0);
+                cubeCellWidget.disabledSubtractButton.SetActive(countOfCubesInCart == 0);
             }
         }
     }

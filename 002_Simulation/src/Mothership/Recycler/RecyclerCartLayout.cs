@@ -26,7 +26,7 @@ namespace Mothership.Recycler
         internal IGameObjectFactory gameObjectFactory { private get; set; }
 
         [Inject]
-        internal CubeRecyclerData cubeRecyclerData { private get; set; }
+        internal ICubeDataSource cubeRecyclerData { private get; set; }
         #endregion
 
         #region IInjectionListener

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Robocraft.GUI
 {
-	internal class GenericListComponentView : MonoBehaviour, IComponentView
+	internal class GenericListComponentView : GenericComponentViewBase, IComponentView
 	{
 		public Transform listRoot;
 
@@ -135,6 +135,17 @@ namespace Robocraft.GUI
 		public bool IsThisGameObjectOneOfMine(GameObject candidate)
 		{
 			return GetIndexOfGameObjectInList(candidate) != -1;
+		}
+
+		public bool IsThisGameObjectOneOfMine(IGenericListEntryView candidate)
+		{
+			return GetIndexOfGameObjectInList(candidate) != -1;
+		}
+
+		public int GetIndexOfGameObjectInList(IGenericListEntryView candidate)
+		{
+			Component component = candidate as Component;
+			return GetIndexOfGameObjectInList(component != null ? component.gameObject : null);
 		}
 
 		public int GetIndexOfGameObjectInList(GameObject candidate)

@@ -1,0 +1,19 @@
+using ExitGames.Client.Photon;
+using LobbyServiceLayer.Photon;
+
+internal sealed class BattleCancelledHandler : LobbyEventHandlerBase, IClanEventHandler, IEventListener, rq
+{
+    public BattleCancelledHandler()
+    {
+    }
+
+    protected override void HandleEvent(EventData a)
+    {
+        this.InvokeAll();
+    }
+
+    public override LobbyEventCode GetEventCode()
+    {
+        return LobbyEventCode.BattleCancelled;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+internal interface BlockPool
+{
+    void AddCubeAddedListener(Action<Block> listener);
+    void RemoveCubeAddedListener(Action<Block> listener);
+    void AddCubeRemovedListener(Action<Block> listener);
+    void RemoveCubeRemovedListener(Action<Block> listener);
+    void DestroyCube(Block cubeInstance);
+
+    void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
+    void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
+    void RemoveBlockAddedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
+    void RemoveBlockPlacedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
+    void AddBlockRemovedListener(Action<Block> listener) { AddCubeRemovedListener(listener); }
+    void RemoveBlockRemovedListener(Action<Block> listener) { RemoveCubeRemovedListener(listener); }
+    void ReleaseBlock(Block block) { DestroyCube(block); }
+    void RemoveBlock(Block block) { DestroyCube(block); }
+    void __n78a421c89d55ea9968ae2358(Block block) { DestroyCube(block); }
+}

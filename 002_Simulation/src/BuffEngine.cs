@@ -1,0 +1,3 @@
+internal sealed class BuffEngine : Svelto.ECS.IEngine
+{
+}

@@ -1,0 +1,4 @@
+internal static class CBSTags
+{
+    public const string ANALYTICS = "[ANALYTICS] ";
+}

@@ -1,0 +1,3 @@
+internal interface ClanComponent : IEventHandler3<string>
+{
+}

@@ -1,0 +1,3 @@
+internal sealed class CollisionDamageEngine : Svelto.ECS.IEngine
+{
+}

@@ -1,0 +1,9 @@
+internal partial class CrosshairController
+{
+    internal enum CrosshairState
+    {
+        Normal,
+        Hit,
+        Destroyed
+    }
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface DevMessageRequest : IServiceRequest, IAnswerOnComplete<string>
+{
+}

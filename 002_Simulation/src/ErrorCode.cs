@@ -1,0 +1,4 @@
+internal enum ErrorCode
+{
+    STR_ERR_CUSTOM_STRING
+}

@@ -1,0 +1,25 @@
+using System;
+using ChatServiceLayer.Photon;
+
+internal abstract class EventHandlerBase<T> : WeakActionBroadcaster<T>
+{
+    public virtual ChatEventCode GetEventCode()
+    {
+        return EventCode();
+    }
+
+    public virtual ChatEventCode EventCode()
+    {
+        throw new InvalidOperationException(GetType() + " names no chat event code");
+    }
+
+    public override int GetEventCodeId()
+    {
+        return (byte)GetEventCode();
+    }
+
+    protected void agxe(T data)
+    {
+        Broadcast(data);
+    }
+}

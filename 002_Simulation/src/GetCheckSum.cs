@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface GetCheckSum : IServiceRequest, IAnswerOnComplete<long>
+{
+}

@@ -1,0 +1,39 @@
+using Steamworks;
+
+internal sealed class IAuthenticationState
+{
+    private static IAuthenticationState _instance;
+
+    private IAuthenticationState()
+    {
+    }
+
+    public static IAuthenticationState GetInstance()
+    {
+        if (_instance == null)
+        {
+            _instance = new IAuthenticationState();
+        }
+        return _instance;
+    }
+
+    public static IAuthenticationState ypa()
+    {
+        return GetInstance();
+    }
+
+    public bool IsSteamSession()
+    {
+        return SteamAPI.IsInitialized;
+    }
+
+    public bool IsSteamLogin()
+    {
+        return IsSteamSession();
+    }
+
+    public bool ypb()
+    {
+        return IsSteamLogin();
+    }
+}

@@ -1,0 +1,3 @@
+internal interface IDisposableHandler : IEventHandler3<LobbyStatus>
+{
+}

@@ -1,0 +1,4 @@
+internal interface IHitCostComponent
+{
+    float hitCost { get; }
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IPairingAnswer : IServiceRequest, IAnswerOnComplete<int[]>
+{
+}

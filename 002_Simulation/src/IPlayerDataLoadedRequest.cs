@@ -1,0 +1,6 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+
+internal interface IPlayerDataLoadedRequest : IServiceRequest<ReadOnlyDictionary<string, PlayerDataDependency>>
+{
+}

@@ -1,0 +1,4 @@
+internal interface IRangedItem
+{
+    float fba { get; }
+}

@@ -1,0 +1,6 @@
+using Svelto.DataStructures;
+using Svelto.ServiceLayer;
+
+internal interface IServiceAnswerSource : IServiceRequest, IAnswerOnComplete<ReadOnlyDictionary<string, FeatureToggle>>
+{
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+internal interface IUintMapRequest : IServiceRequest, IAnswerOnComplete<IDictionary<uint, uint>>
+{
+}

@@ -1,0 +1,7 @@
+using Svelto.ECS.Legacy;
+
+internal interface IVisibilityComponent
+{
+    bool IsVisible();
+    Dispatcher<FaceChangeEvent, int> GetVisibilityChanged();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal interface LoadingDisplay
+{
+    void egi(GameObject loadingScreen);
+}

@@ -1,0 +1,7 @@
+namespace LobbyServiceLayer.Photon
+{
+	internal enum LobbyOperationCode : byte
+	{
+		RequestPlayerData
+	}
+}

@@ -1,0 +1,8 @@
+namespace LobbyServiceLayer.Photon
+{
+	internal enum LobbyParameterCode : byte
+	{
+		UserToken,
+		PlayerDataResponse
+	}
+}

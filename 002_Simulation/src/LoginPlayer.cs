@@ -1,0 +1,7 @@
+internal static class LoginPlayer
+{
+    internal enum LoginPlayerOperations : byte
+    {
+        USER_TOKEN_KEY
+    }
+}

@@ -1,0 +1,16 @@
+using Svelto.IoC;
+
+namespace Mothership.Recycler
+{
+    internal sealed class CubeVisibilityChecker
+    {
+        [Inject]
+        internal ConfigProvider cubeList { private get; set; }
+
+        public bool ShowInRecyclingTab(CubeTypeID cubeID, CubeCategory category)
+        {
+            CubeTypeData cube = cubeList.GetCube(cubeID);
+            return cube != null && cube.cubeData.category == category;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+internal interface MuzzleComponent
+{
+    float stoppingDampingScale { get; }
+    float slowingDampingScale { get; }
+}

@@ -1,0 +1,9 @@
+namespace Network.Util
+{
+	public sealed class NetworkMessage : UnityEngine.Networking.MessageBase
+	{
+		public byte type;
+
+		public byte[] data;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Network.Util
+{
+	public static class NetworkMsgType
+	{
+		public const short RobotMotion = 100;
+	}
+}

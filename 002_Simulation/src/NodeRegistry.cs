@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using Svelto.DataStructures;
+using UnityEngine;
+
+internal sealed class NodeRegistry : INodeRegistry
+{
+    private readonly Dictionary<int, ColorRgba> _colors = new Dictionary<int, ColorRgba>();
+
+    private readonly List<gm> _items = new List<gm>();
+
+    float INodeRegistry.__n67c7a00bff8f1a34903e8498(int index)
+    {
+        return GetColor(index).Alpha;
+    }
+
+    float INodeRegistry.__n0b3b0a847c2ae8479452a2a1(int index)
+    {
+        ColorRgba color = GetColor(index);
+        return Mathf.Max(color.Red, Mathf.Max(color.Green, color.Blue));
+    }
+
+    void INodeRegistry.__n3a7c7b6e703967c401674266(int index, ColorRgba color)
+    {
+        _colors[index] = color;
+    }
+
+    void INodeRegistry.__nf7d280dfc98c91c75319a6bb(gm item)
+    {
+        _items.Add(item);
+    }
+
+    void INodeRegistry.__n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount)
+    {
+        for (int i = 0; i < listCount; i++)
+        {
+            Block block = list[i];
+            ColorRgba color;
+            if (_colors.TryGetValue(block.colorIndex, out color))
+                block.color = new Color(color.Red, color.Green, color.Blue, color.Alpha);
+        }
+    }
+
+    private ColorRgba GetColor(int index)
+    {
+        ColorRgba color;
+        if (_colors.TryGetValue(index, out color) == false)
+            color.ResetToOne();
+        return color;
+    }
+}

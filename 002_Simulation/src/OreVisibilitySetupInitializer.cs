@@ -1,0 +1,12 @@
+using Svelto.Context;
+
+internal sealed class OreVisibilitySetupInitializer : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization
+{
+	void IWaitForFrameworkInitialization.OnFrameworkInitialized()
+	{
+	}
+
+	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+	{
+	}
+}

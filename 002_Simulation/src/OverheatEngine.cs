@@ -1,0 +1,3 @@
+internal sealed class OverheatEngine : Svelto.ECS.IEngine
+{
+}

@@ -1,0 +1,6 @@
+internal enum RaySphereTestStatus
+{
+    NoHit,
+    PlayerHit,
+    OtherHit
+}

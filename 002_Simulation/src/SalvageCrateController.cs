@@ -1,0 +1,6 @@
+using System;
+
+internal sealed class SalvageCrateController
+{
+    public event Action<string, uint, Loot.CubeRarity> OnCrateItemCollected;
+}

@@ -1,0 +1,9 @@
+using Svelto.ES.Legacy;
+
+internal class SceneComponent : IComponent
+{
+	public virtual bool IsHost()
+	{
+		return true;
+	}
+}

@@ -1,0 +1,11 @@
+namespace SocialServiceLayer
+{
+	internal interface IClanMemberListSortingData
+	{
+		bool OnlineStatus { get; }
+
+		bool IsInvited { get; }
+
+		int SeasonXP { get; }
+	}
+}

@@ -1,0 +1,4 @@
+internal interface StateComponent
+{
+    float maxCarryMass { get; }
+}

@@ -1,0 +1,4 @@
+internal interface TransformComponent
+{
+    bool isEnabled { get; }
+}

@@ -1,0 +1,6 @@
+using LobbyServiceLayer;
+using Svelto.ServiceLayer;
+
+internal interface aai : IServiceRequest, IAnswerOnComplete<QuitterInfo>
+{
+}

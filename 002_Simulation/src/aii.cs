@@ -1,0 +1,3 @@
+internal interface aii : IEventHandler3<LobbyStatus>
+{
+}

@@ -1,0 +1,3 @@
+internal interface bko : IEventHandler3<LobbyStatus>
+{
+}

@@ -1,0 +1,3 @@
+internal interface cju : IEventHandler3<LobbyStatus>
+{
+}

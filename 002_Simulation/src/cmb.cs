@@ -1,0 +1,3 @@
+internal interface cmb : IEventHandler3<SessionDataBundle>
+{
+}

@@ -1,0 +1,3 @@
+internal interface wp : IEventListener, IEventHandler<LobbyServiceLayer.Host, NetworkConfig>
+{
+}

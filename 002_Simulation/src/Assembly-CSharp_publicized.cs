@@ -420,15 +420,15 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         this.StartExitAnimation();
         if (this.leagueRewardsSummary.CurrentLeague > this.leagueRewardsSummary.PreviousLeague)
         {
-            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.Promotion, new Action(this.ExitAnimationDone));
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.TransitionKind.Promotion, new Action(this.ExitAnimationDone));
         }
         else if (this.leagueRewardsSummary.CurrentLeague < this.leagueRewardsSummary.PreviousLeague)
         {
-            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.Demotion, new Action(this.ExitAnimationDone));
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.TransitionKind.Demotion, new Action(this.ExitAnimationDone));
         }
         else
         {
-            this.Screen.PlayExitAnimation(LeagueRewardsScreen.AnimationPath.NoChange, new Action(this.ExitAnimationDone));
+            this.Screen.PlayExitAnimation(LeagueRewardsScreen.TransitionKind.NoChange, new Action(this.ExitAnimationDone));
         }
         return false;
     }
@@ -568,7 +568,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         switch (_animation.Kind)
         {
             case LeagueRewardsPresenter.AnimationKind.Entry:
-                this.Screen.PlayEntryAnimation((LeagueRewardsScreen.AnimationPath)_animation.Index, new Action(this.RunNextAnimation));
+                this.Screen.PlayEntryAnimation((LeagueRewardsScreen.TransitionKind)_animation.Index, new Action(this.RunNextAnimation));
                 break;
             case LeagueRewardsPresenter.AnimationKind.PreviousLeagueIn:
                 this.Screen.PlayAnimationPreviousLeagueIn(_animation.Index, new Action(this.RunNextAnimation));
@@ -586,13 +586,13 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
                 this.Screen.PlayAnimationNextLeagueInBad(_animation.Index, new Action(this.RunNextAnimation));
                 break;
             case LeagueRewardsPresenter.AnimationKind.StarExisting:
-                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Existing);
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.StarAnimationState.Enter);
                 break;
             case LeagueRewardsPresenter.AnimationKind.StarGained:
-                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Gained);
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.StarAnimationState.Awarded);
                 break;
             case LeagueRewardsPresenter.AnimationKind.StarLost:
-                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.State.Lost);
+                this.Screen.PlayStarAnimation(_animation.Index, new Action(this.RunNextAnimation), LeagueRewardStar.StarAnimationState.Lost);
                 break;
             case LeagueRewardsPresenter.AnimationKind.Trend:
                 this.Screen.showTrend((float)this.leagueRewardsSummary.RatingChange, new Action(this.RunNextAnimation));
@@ -605,26 +605,26 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
     {
         if (Math.Abs(this.leagueRewardsSummary.RatingChange) < 9.99999974737875E-06)
         {
-            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Neutral);
+            this.Screen.SetTrendText(LeagueRewardsScreen.EloTrend.NoChange);
         }
         else if (this.leagueRewardsSummary.RatingChange > 0.0)
         {
             if (this.leagueRewardsSummary.PreviousLeague != this.leagueRewardsSummary.CurrentLeague || this.leagueRewardsSummary.PreviousStars != this.leagueRewardsSummary.CurrentStars)
             {
-                this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Positive);
+                this.Screen.SetTrendText(LeagueRewardsScreen.EloTrend.Big);
             }
             else
             {
-                this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.PositiveNoChange);
+                this.Screen.SetTrendText(LeagueRewardsScreen.EloTrend.Small);
             }
         }
         else if (this.leagueRewardsSummary.PreviousLeague != this.leagueRewardsSummary.CurrentLeague || this.leagueRewardsSummary.PreviousStars != this.leagueRewardsSummary.CurrentStars)
         {
-            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.Negative);
+            this.Screen.SetTrendText(LeagueRewardsScreen.EloTrend.NBig);
         }
         else
         {
-            this.Screen.SetTrendText(LeagueRewardsScreen.TrendTextType.NegativeNoChange);
+            this.Screen.SetTrendText(LeagueRewardsScreen.EloTrend.NSmall);
         }
     }
 

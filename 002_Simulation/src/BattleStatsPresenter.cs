@@ -644,6 +644,26 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
         ApplyFriendList(friendList.Friends);
     }
 
+    private void ApplyFriendList(IList<Friend> friends)
+    {
+        for (int i = 0; i < friends.Count; i++)
+        {
+            switch (friends[i].InviteStatus)
+            {
+                case FriendInviteStatus.Accepted:
+                    friendNames.Add(friends[i].Name);
+                    MarkAccepted(friends[i].Name);
+                    break;
+                case FriendInviteStatus.InvitePending:
+                    MarkPending(friends[i].Name);
+                    break;
+                case FriendInviteStatus.InviteSent:
+                    MarkRequested(friends[i].Name);
+                    break;
+            }
+        }
+    }
+
     void _onCompleted(ReadOnlyDictionary<string, PlayerDataDependency> result)
     {
         foreach (var kvp in result)

@@ -1,6 +1,5 @@
 using System;
 using Simulation;
-using Simulation.Component.Terrain;
 using Simulation.Hardware.Weapons;
 
 internal sealed class BattleStatsPresenter2 : IInjectionListener, IStatsListener

@@ -251,7 +251,7 @@ sealed class CubeGrid : CubeWorld {
                 cubeData.Offset = value.GetPosition();
                 cubeData.Face = (byte)CubeCellState.FindOrientationIndex(cubeObject.transform.rotation);
                 cubeData.RotationIndex = block.RotationIndex;
-                machineModel.GetCubeList().Add(cubeData);
+                machineModel.GetCubeList().TryAdd(cubeData);
             }
         }
 
@@ -351,7 +351,7 @@ sealed class CubeGrid : CubeWorld {
         var lowestKey = new Byte3(255, 255, 255);
         var highestKey = new Byte3(0, 0, 0);
 
-        foreach (CubeCellState cubeData in model.GetCubeList().GetList()) {
+        foreach (CubeCellState cubeData in model.GetCubeList().AsReadOnly()) {
             if (cubeData.Offset.x < lowestKey.x)
                 lowestKey.x = cubeData.Offset.x;
 

@@ -337,12 +337,12 @@ sealed class CubeManager : BlockPool
 
     public void RemoveInvalidCubes(MachineModel currentMachineModel)
     {
-        for (int i = 0; i < currentMachineModel.GetCurrentMachineData().GetCubeCount(); i++)
+        for (int i = 0; i < currentMachineModel.GetCurrentMachineData().GetCount(); i++)
         {
             CubeCellState instanceData = currentMachineModel.GetCurrentMachineData() [i];
             if (CubeTypes.CubeCanFunction((CubeTypeID)instanceData.Sequence) == false)
             {
-                currentMachineModel.GetCurrentMachineData().RemoveCubeAt(i--);
+                currentMachineModel.GetCurrentMachineData().RemoveAt(i--);
             }
         }
     }

@@ -1,6 +1,6 @@
 internal static class EntityGroupMapper
 {
-    const int SizeBits = 8;
+    const int SizeBits = 16;
     const int SizeMask = (1 << SizeBits) - 1;
 
     public static int mod(ItemCategory category, ItemSize size)

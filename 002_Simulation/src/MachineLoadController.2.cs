@@ -125,5 +125,70 @@ partial class MachineLoadController {
         public void Reset() {
             throw new NotSupportedException();
         }
+
+        public bool MoveNext() {
+            switch (State) {
+                case 0:
+                    State = -1;
+                    Owner.IsLoading(true);
+                    Owner.ShowLoadingScreen();
+                    WasTriggered = false;
+                    Index = 0;
+                    CubeEnumerator = Machine.AsReadOnly().GetEnumerator();
+                    State = 1;
+                    break;
+                case 1:
+                    break;
+                default:
+                    return false;
+            }
+
+            while (CubeEnumerator.MoveNext()) {
+                CurrentCube = CubeEnumerator.Current;
+                CubeTypeId = CurrentCube.Sequence;
+                CubeTypeData cubeType = Owner.CubeLibrary.GetCube((CubeTypeID)CubeTypeId);
+                if (cubeType == null) {
+                    continue;
+                }
+
+                CubeSearch = new GraphNode();
+                SpawnSource = new Block(CubeSearch, cubeType.cubeData, CurrentCube.Offset, CurrentCube.Face);
+                CubeSearch.SetNodeData(SpawnSource);
+                HitObject = Owner.GameObjectFactory.Build(cubeType.prefab);
+                HitObject.transform.position = GridConversion.ByteToWorldPosition(CurrentCube.Offset, Simulation.Hardware.Weapons.TargetType.Player);
+                HitObject.transform.rotation = CubeCellState.GetOrientation(CurrentCube.Face);
+                Context.AddCube(CurrentCube.Offset, SpawnSource, HitObject);
+
+                PreviousColliders = Colliders;
+                Colliders = HitObject.GetComponentsInChildren<Collider>();
+                for (ColliderIndex = 0; ColliderIndex < Colliders.Length; ColliderIndex++) {
+                    Collider = Colliders[ColliderIndex];
+                    if (WasTriggered) {
+                        Bounds.Encapsulate(Collider.bounds);
+                    }
+                    else {
+                        Bounds = Collider.bounds;
+                        WasTriggered = true;
+                    }
+                }
+
+                Index++;
+                if (Index % CubesPerStep == 0) {
+                    Current = null;
+                    return true;
+                }
+            }
+
+            State = -1;
+            ((IDisposable)CubeEnumerator).Dispose();
+            Owner.HideLoadingScreen();
+            Owner.IsLoading(false);
+            if (OnComplete != null) {
+                OnComplete();
+            }
+            return false;
+        }
+
+        const int CubesPerStep = 50;
     }
 }

@@ -308,7 +308,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		GameObject gameObject = playerMachine.Pieces[0].agnd.gameObject;
 		this.BuildMachine(gameId, num2, playerMachine, gameObject, num);
 		this.EnergyController.SetSecondaryValue(TargetType.Player, gameId, num2);
-		int machineValue = playerMachine.Machine.aooe().adjx();
+		int machineValue = playerMachine.Machine.aooe().GetCount();
 		Telemetry.LogIntFlag(machineValue, PlatformInfo.ahvx());
 		Telemetry.LogBoolPing(PlatformInfo.ahvx());
 		this.PlaceMachine(gameId, num, playerMachine);

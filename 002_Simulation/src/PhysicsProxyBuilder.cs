@@ -119,7 +119,7 @@ internal sealed class PhysicsProxyBuilder
                 if (group.GetFirstPart().CanMerge() || group.GetSecondPart().CanMerge())
                     group.SetMass(float.MaxValue);
                 else
-                    group.SetMass(ComputeWeight(group.Box, group.GetPerimeter(), group.MaxPerimeter, group.SurfaceArea));
+                    group.SetMass(ComputeWeight(group.boundsHolder, group.GetPerimeter(), group.length, group.weight));
             }
 
             group.Index = frame;

@@ -60,6 +60,11 @@ internal abstract class PopupMenuBase
 		popupView.SetPosition(position);
 	}
 
+	protected void SetMenuPosition(Vector3 position)
+	{
+		SetPosition(position);
+	}
+
 	protected void AddItem(string label, string itemName)
 	{
 		popupView.AddItem(label, itemName);
@@ -86,6 +91,11 @@ internal abstract class PopupMenuBase
 	}
 
 	protected void ShowMenu()
+	{
+		Show();
+	}
+
+	protected void ShowPopupMenu()
 	{
 		Show();
 	}

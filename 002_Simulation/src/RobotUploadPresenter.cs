@@ -11,7 +11,6 @@ using Svelto.IoC;
 using Svelto.ServiceLayer;
 using UnityEngine;
 using Utility;
-using Utility.Tally;
 
 internal sealed class RobotUploadPresenter : IInjectionListener
 {

@@ -443,7 +443,7 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 
 	public void SetVisible(bool visible)
 	{
-		Services.__n1c1278dd4ca5acd27dca26be(visible);
+		Services.SetRoboshopActive(visible);
 	}
 
 	public bool IsPersistent()
@@ -458,7 +458,7 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 
 	public ScreenOpenResult __n3dfdacb0feea44daec98062e()
 	{
-		ScreenOpenResult result = Services.__n3dfdacb0feea44daec98062e();
+		ScreenOpenResult result = Services.ShowShop();
 		if (result == default(ScreenOpenResult))
 		{
 			onOpened();
@@ -468,7 +468,7 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 
 	public bool Close()
 	{
-		bool result = Services.__nb562a117a93866964fda876b();
+		bool result = Services.HideShop();
 		return result;
 	}
 
@@ -478,7 +478,7 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		{
 			return false;
 		}
-		return Services.__n2a1eaffef232efeaee1f63b5();
+		return Services.IsShopViewActive();
 	}
 }
 

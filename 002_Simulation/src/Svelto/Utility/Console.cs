@@ -10,6 +10,18 @@ namespace Utility
 			Debug.Log(txt);
 		}
 
+		public static void Log(string txt, string stack, System.Collections.Generic.Dictionary<string, string> extraData)
+		{
+			if (stack != null)
+				txt = txt + Environment.NewLine + stack;
+			if (extraData != null)
+			{
+				foreach (System.Collections.Generic.KeyValuePair<string, string> entry in extraData)
+					txt = txt + Environment.NewLine + entry.Key + ": " + entry.Value;
+			}
+			Debug.Log(txt);
+		}
+
 		public static void LogWarning(string txt)
 		{
 			Debug.LogWarning(txt);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal sealed class BoundsHolder
+{
+    public Bounds Bounds;
+}

@@ -1,0 +1,4 @@
+internal interface ICharacterInputListener
+{
+	void HandleCharacterInput(CharacterInputArgs input);
+}

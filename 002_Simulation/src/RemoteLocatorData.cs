@@ -1,0 +1,7 @@
+using UnityEngine;
+
+internal struct RemoteLocatorData
+{
+    public int ownerId;
+    public Vector3 position;
+}

@@ -1,0 +1,5 @@
+internal struct TypeModifier
+{
+	public int olv;
+	public int olw;
+}

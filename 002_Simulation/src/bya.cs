@@ -1,0 +1,5 @@
+using Svelto.Observer;
+
+internal sealed class bya : Observable<RemoteLocatorData>
+{
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+internal interface dkh
+{
+	arb __n10a377eee08851c9e5f0449e(Type type);
+
+	IComponentView __n2e9065616edd5ffc0868ab52(Type type, GameObject go);
+
+	GameObject __n853baf258cb6c49a01c3fc7d(string s, GameObject go);
+
+	GameObject __n59d481352348081f325725a3(string s, GameObject go);
+}

@@ -177,7 +177,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         BuildModeShortcutHintsObserveable shortcutHintsObservable = new BuildModeShortcutHintsObserveable();
         container.Bind<ITutorialStatus>().AsSingle<TutorialScreenController>(new TutorialScreenController(tutorialObservable, shortcutHintsObservable));
         container.Bind<CubeLocationService>().AsSingle<CubeLocationProvider>();
-        SocialEventObservable socialEventObservable = new SocialEventObservable();
+        SocialEventBindings socialEventObservable = new SocialEventBindings();
         SocialEventListener socialEventListener = new SocialEventListener(socialEventObservable);
         container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(socialEventListener));
         container.Bind<ServiceContainer>().AsSingle<RequestRelationFactory>();
@@ -194,7 +194,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         SignalObserver signalObserver = new SignalObserver(signalObservable);
         container.Bind<ISignalHandler>().AsSingle<SignalHandler>(new SignalHandler(signalObserver));
         container.Bind<ServiceDispatcher>().AsSingle<ServiceRelationRegistry>();
-        container.Bind<IRobotShop>().AsSingle<RobotShopController>();
+        container.Bind<cvl>().AsSingle<RobotShopController>();
         container.Bind<SocialChatBase>().AsSingle<FreeModeOnStart>();
         container.BindSelf<ChatCommandRegistrar>();
         container.BindSelf<ChatService>();
@@ -203,7 +203,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<PopupMessagePresenter>().AsSingle<PopupMessagePresenter>(new PopupMessagePresenter(invalidPlacementObserver, new TutorialMessageObserver(tutorialObservable)));
         container.Bind<BuildModeShortcutHintsPresenter>().AsSingle<BuildModeShortcutHintsPresenter>(new BuildModeShortcutHintsPresenter(new BuildModeShortcutHintsObserver(shortcutHintsObservable)));
         container.BindSelf<CubeHighlightService>();
-        container.Bind<IRobotShop>().AsSingle<RobotShopController>();
+        container.Bind<cvl>().AsSingle<RobotShopController>();
         container.Bind<GameSessionState>().AsSingle<ScreenStateManager>();
         container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
         container.Bind<SessionData>().AsSingle<SessionDataStore>();
@@ -502,7 +502,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
     private void ResetStaticState()
     {
         ServiceHub.ResetAll();
-        SharedStateCache.Clear();
+        CacheHub.ClearCache();
         GlobalEventHub.ResetBus();
         GameServices.Shutdown();
         NetworkSession.Reset();

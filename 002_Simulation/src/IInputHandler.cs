@@ -6,6 +6,6 @@ using Svelto.ES.Legacy;
 
 internal interface IInputHandler : IComponent, ICharacterInputListener, IEditingHandler
 {
-    void AddListener(Action<CharacterInputArgs> listener);
-    void RemoveListener(Action<CharacterInputArgs> listener);
+    void AddCharacterInputCallback(Action<CharacterInputArgs> listener);
+    void RemoveCharacterInputCallback(Action<CharacterInputArgs> listener);
 }

@@ -36,7 +36,7 @@ sealed class ItemDescriptorEngine : IEngine, INodesEngine, INodeEngine<INode>
             _partHealthUpdaterData.AddInstance(partHealthUpdateNode.akos.itemDescriptor, partHealthUpdateNode.ID, partHealthUpdateNode);
             _entityHashMap.Add(partHealthUpdateNode.ID, partHealthUpdateNode);
 
-            partHealthUpdateNode.akoq.__nf1debc42f52e9382b4762b7e().NotifyOnDataChange(EntityInInventoryChanged);
+            partHealthUpdateNode.akoq.OnSetChanged().NotifyOnDataChange(EntityInInventoryChanged);
         }
     }
 
@@ -49,7 +49,7 @@ sealed class ItemDescriptorEngine : IEngine, INodesEngine, INodeEngine<INode>
             _partHealthUpdaterData.RemoveInstance(partHealthUpdateNode.akos.itemDescriptor, partHealthUpdateNode.ID);
             _entityHashMap.Remove(partHealthUpdateNode.ID);
 
-            partHealthUpdateNode.akoq.__nf1debc42f52e9382b4762b7e().StopNotifyOnDataChange(EntityInInventoryChanged);
+            partHealthUpdateNode.akoq.OnSetChanged().StopNotifyOnDataChange(EntityInInventoryChanged);
         }
     }
 

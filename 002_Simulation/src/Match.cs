@@ -40,13 +40,13 @@ sealed class CharacterInputComponent : Svelto.ES.Legacy.IComponent, ICharacterIn
     private Action<CharacterInputArgs> _handleCharacterInput;
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddCharacterInputHandler(Action<CharacterInputArgs> handler)
+    public void AddInputListener(Action<CharacterInputArgs> handler)
     {
         _handleCharacterInput += handler;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveCharacterInputHandler(Action<CharacterInputArgs> handler)
+    public void RemoveInputListener(Action<CharacterInputArgs> handler)
     {
         _handleCharacterInput -= handler;
     }

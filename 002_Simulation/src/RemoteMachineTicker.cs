@@ -7,6 +7,6 @@ internal sealed class RemoteMachineTicker : MonoBehaviour
     void Update()
     {
         if (updater != null)
-            updater.__n5fd42fc411976e47418a4497(Time.deltaTime);
+            updater.Tick(Time.deltaTime);
     }
 }

@@ -62,7 +62,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         elapsedTime = 0f;
     }
 
-    public void __n21164b2d7cb35a505434d432(float throttle)
+    public void SetSpeed(float throttle)
     {
         this.throttle = throttle * throttleScale;
         this.throttle = UnityEngine.Mathf.Min(this.throttle, 1f);
@@ -102,7 +102,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
     {
     }
 
-    public void __n5fd42fc411976e47418a4497(float dt)
+    public void Tick(float dt)
     {
         if (resetPending)
         {

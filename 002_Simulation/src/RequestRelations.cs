@@ -874,13 +874,13 @@ internal sealed class CharacterInputRelay : Svelto.ES.Legacy.IComponent, ICharac
     {
     }
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddCharacterInputListener(Action<CharacterInputArgs> handler)
+    public void AddInputListener(Action<CharacterInputArgs> handler)
     {
         this.characterInputHandlers = (Action<CharacterInputArgs>) Delegate.Combine(this.characterInputHandlers, handler);
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveCharacterInputListener(Action<CharacterInputArgs> handler)
+    public void RemoveInputListener(Action<CharacterInputArgs> handler)
     {
         this.characterInputHandlers = (Action<CharacterInputArgs>) Delegate.Remove(this.characterInputHandlers, handler);
     }

@@ -1,4 +1,4 @@
-internal sealed class SoundEffectPlayer : SoundPlayerBase {
+internal sealed class SoundEffectPlayer : ISoundEffectPlayer {
     public System.Collections.IEnumerator DelayedSoundRoutine(float delay, bool playFinal, int count, UnityEngine.GameObject target) {
         yield return new Svelto.Tasks.WaitForSecondsEnumerator(delay);
         if (playFinal) {

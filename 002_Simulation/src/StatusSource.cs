@@ -8,6 +8,6 @@ using Svelto.ECS.Legacy;
 
 
 interface StatusSource : IComponent, ICharacterInputListener, IEditingHandler {
-    void SubscribeDamage(System.Action<CharacterInputArgs> p0);
-    void UnsubscribeDamage(System.Action<CharacterInputArgs> p0);
+    void AddInputListener(System.Action<CharacterInputArgs> p0);
+    void RemoveInputListener(System.Action<CharacterInputArgs> p0);
 }

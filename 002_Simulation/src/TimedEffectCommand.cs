@@ -23,7 +23,7 @@ internal sealed class TimedEffectCommand : ICommand, IInjectableCommand, IInject
 
             var controller = EffectRegistry.Get(_userHitData.Tier);
 
-            controller.__n21164b2d7cb35a505434d432(timeOver2);
+            controller.SetSpeed(timeOver2);
         }
     }
 

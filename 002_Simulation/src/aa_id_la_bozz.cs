@@ -519,7 +519,7 @@ internal sealed class SpawnDataSerializable  : SerializableBase {
 		
 	}
 	
-	public override byte[] SerializeData () {
+	public override byte[] Serialize () {
 		using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream()) {
 			using (System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(memoryStream)) {
 				binaryWriter.Write(Data.aido);
@@ -531,7 +531,7 @@ internal sealed class SpawnDataSerializable  : SerializableBase {
 		}
 	}
 	
-	public override void DeserializeData (byte[] serializedData) {
+	public override void Deserialize (byte[] serializedData) {
 		using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(serializedData)) {
 			using (System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(memoryStream)) {
 				int machineHp;

@@ -91,7 +91,7 @@ internal sealed class AIBotSpawner : IInjectionListener
 
         bot.agnd.isKinematic = false;
 
-        controllers.abvf.zvl(LayerMasks.ChassisLayerIndex, 4.0F, bot.agnd.transform);
+        controllers.abvf.Rebuild(LayerMasks.ChassisLayerIndex, 4.0F, bot.agnd.transform);
         
         controllers.abvg.agxt(bot.agnd.transform, LayerMasks.ChassisLayerIndex, controllers.abvf, machineState.Cooldown.BoundsCenter);
 

@@ -22,6 +22,16 @@ namespace Svelto.ECS
 			}
 		}
 
+		public void NotifyOnDataChange(System.Action<int, T> action)
+		{
+			subscribers += action;
+		}
+
+		public void StopNotifyOnDataChange(System.Action<int, T> action)
+		{
+			subscribers -= action;
+		}
+
 		T _value;
 	}
 }

@@ -11,7 +11,12 @@ namespace Svelto.Tasks
 			_timeOut = timeOut;
 		}
 
-		public object Current
+		public WWW Current
+		{
+			get { return _www; }
+		}
+
+		object IEnumerator.Current
 		{
 			get { return null; }
 		}

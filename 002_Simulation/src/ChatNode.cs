@@ -1,0 +1,6 @@
+internal sealed class ChatNode : Svelto.ECS.NodeWithID
+{
+    public ChunkState akor;
+    public ActorInput akos;
+    public ActorIdentity akoq;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal sealed class EffectPrefabCatalog
+{
+    public GameObject defaultPrefab;
+}

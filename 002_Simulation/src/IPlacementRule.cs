@@ -1,0 +1,6 @@
+internal interface IPlacementRule
+{
+	bool IsValidPlacement(Mothership.GhostCube a);
+
+	bool CheckPlacement(Mothership.GhostCube a);
+}

@@ -1,0 +1,5 @@
+internal struct MoveRuleResult
+{
+    public Int3 firstOffset;
+    public Int3 secondOffset;
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface ThumbnailServiceRequest : IServiceRequest, IServiceRequest<ThumbnailRequest>, IAnswerOnComplete<UnityEngine.Texture2D>
+{
+}

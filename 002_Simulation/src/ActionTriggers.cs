@@ -17,8 +17,8 @@ internal sealed class ActionTriggers
 
 	public void TriggerActionE()
 	{
-		this.deviceIdentity.SendMessage(DeviceIdentity.acje);
-		this.LogTrigger(DeviceIdentity.acje);
+		this.deviceIdentity.SendMessage(DeviceIdentity.ConfigValue2);
+		this.LogTrigger(DeviceIdentity.ConfigValue2);
 	}
 
 	public void TriggerActionL()

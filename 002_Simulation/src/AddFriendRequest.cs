@@ -64,7 +64,7 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
             }
 
             Hashtable displayStateHashtable = (Hashtable)response.Parameters[DisplayStateParameter];
-            SocialCache.FriendList[currentFriendIndex].SetDisplayState(new FeatureToggle((bool)displayStateHashtable[ObfuscatedStrings.GetString(1517074101)], (int)displayStateHashtable[ObfuscatedStrings.GetString(1517074050)]));
+            SocialCache.FriendList[currentFriendIndex].SetExtraData(new FeatureToggle((bool)displayStateHashtable[ObfuscatedStrings.GetString(1517074101)], (int)displayStateHashtable[ObfuscatedStrings.GetString(1517074050)]));
             return SocialCache.FriendList.AsReadOnly();
         }
         else

@@ -12,10 +12,10 @@ internal sealed class AeroflakCrosshair : CrosshairController
 	internal override void UpdateHitState()
 	{
 		base.UpdateHitState();
-		float num = UnityEngine.Time.time - (this.alex + (this.stacksDuration - this.alew));
+		float num = UnityEngine.Time.time - (this.hitEndTime + (this.stacksDuration - this.hitDuration));
 		if (this.stackCount > 0 && num > 0f)
 		{
-			float t = UnityEngine.Mathf.Clamp01(num / this.alew);
+			float t = UnityEngine.Mathf.Clamp01(num / this.hitDuration);
 			float num2 = UnityEngine.Mathf.Lerp(0f, (float)this.stackCount, 1f - t);
 			this.OnFire((int)num2);
 		}

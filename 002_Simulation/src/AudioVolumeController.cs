@@ -18,13 +18,13 @@ internal sealed class AudioVolumeController : IWaitForFrameworkInitialization, I
 		RetrieveAudioSettingsData();
 	}
 
-	public void SetGroups(GroupComponent normalGC, GroupComponent sfxGC, GroupComponent voiceGC)
+	public void Bind(GroupComponent normalGC, GroupComponent sfxGC, GroupComponent voiceGC)
 	{
 		normalAudioGroup = normalGC;
 		sfxAudioGroup = sfxGC;
 	}
 
-	public void Release()
+	public void Unbind()
 	{
 		if(AudioSettings != null)
 		{

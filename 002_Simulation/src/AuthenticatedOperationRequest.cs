@@ -31,7 +31,7 @@ internal sealed class AuthenticatedOperationRequest : ServiceRequestBase2<int>, 
         string roomName = string.Empty;
         if (_setup.room != null)
         {
-            roomName = _setup.room.GetName();
+            roomName = _setup.room.GroupName();
         }
 
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();

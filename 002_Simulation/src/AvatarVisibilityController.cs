@@ -12,7 +12,7 @@ sealed class AvatarVisibilityController : IInjectionListener
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        AvatarService.RequestGhostObjects((ghostObject, helperObject) =>
+        AvatarService.AddGameObjectListener((ghostObject, helperObject) =>
         {
             m_ghostObject = ghostObject;
             m_helperObject = helperObject;

@@ -69,7 +69,7 @@ internal sealed class Block
     public Byte3 GridPosition { get { return _position; } }
     public Byte3 gridPosition { get { return _position; } }
     public Byte3 gridLocation { get { return _position; } }
-    public Byte3 position { get { return _position; } }
+    public Byte3 position { get { return _position; } set { _position = value; } }
     public Byte3 index { get { return _position; } }
     public Byte3 lnz { get { return _position; } }
 

@@ -27,7 +27,7 @@ internal sealed class BoxedValueData : TypedValueBase
     public override void SetValue(object value) { SetValue3(value); }
     public override int GetIndex() { return 16; }
 
-    public override TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase other)
+    public override TypedValueBase Merge(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue3(other.GetValue());

@@ -6,7 +6,7 @@ internal static class BuildModeGuard
 	{
 		if (shortCutService.__ncf5a584ca3a0ea8421b5d053() == GuiScreens.BuildMode && (hitObject == null || hitObject == UICamera.fallThrough))
 		{
-			purchaseFlow.__nf6d3bf40231c914a2fde937f();
+			purchaseFlow.Reset();
 		}
 	}
 }

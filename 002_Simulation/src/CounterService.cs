@@ -57,19 +57,24 @@ internal sealed class CounterService : IInjectionListener, PlaybackService
         }
     }
 
-    public void AddValueChanged(Action<uint> value)
+    public void AddCapacityListener(Action<uint> value)
     {
         this.valueChangedEvent = (Action<uint>)Delegate.Combine(this.valueChangedEvent, value);
     }
 
-    public void SetValue(uint value)
+    public void RemoveCapacityListener(Action<uint> value)
+    {
+        this.valueChangedEvent = (Action<uint>)Delegate.Remove(this.valueChangedEvent, value);
+    }
+
+    public void SetCapacity(uint value)
     {
         this.values = new uint[1];
         this.values[0] = value;
         this.valueChangedEvent(this.values[0]);
     }
 
-    public void AddToValue(int value)
+    public void SetLevel(int value)
     {
         if (this.values != null)
         {
@@ -91,7 +96,7 @@ internal sealed class CounterService : IInjectionListener, PlaybackService
         {
             this.values = slotIds;
             this.valueReadyEvent(this.values[0]);
-            this.AddToValue(0);
+            this.SetLevel(0);
         }
     }
 

@@ -106,11 +106,11 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 	private void OnMachineLoaded(SlotData slotData)
 	{
 		int id = slotData.id;
-		FasterList<Block> cubes = slotData.icon.cubes;
+		FasterList<Block> cubes = slotData.icon.Parts;
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCubeValue(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
 		}
 		this._currentValues[id] = num;
 		this._totalValues[id] = num;
@@ -170,7 +170,7 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCubeValue(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
 		}
 		this._currentValues[machineId] += num;
 	}
@@ -221,7 +221,7 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCubeValue(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
 		}
 		this._currentValues[machineId] -= num;
 	}

@@ -15,7 +15,7 @@ internal sealed class DestroyCubeCommand : ICommand, IInjectableCommand, IInject
     {
         if (CubeDestroyService.IsHost())
         {
-            NetworkDispatcher.SendCommand(NetworkEvent.DestroyCube, message);
+            NetworkDispatcher.SendPayload(NetworkEvent.DestroyCube, message);
         }
     }
 

@@ -30,7 +30,7 @@ sealed class DisableOnGUIOpen : MonoBehaviour
         {
             if(comp is ILifecycleControl)
             {
-                if(mode == Mode.LookAround)
+                if(mode == Mode.Lock)
                     (comp as ILifecycleControl).Close();
                 else
                     (comp as ILifecycleControl).Open();

@@ -20,7 +20,7 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 		}
 	}
 
-	public void RegisterComponent(IEditingHandler handler)
+	public void AddComponent(IEditingHandler handler)
 	{
 		if (handler is IEditingInputHandler)
 		{
@@ -28,7 +28,7 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 		}
 	}
 
-	public void UnregisterComponent(IEditingHandler handler)
+	public void RemoveComponent(IEditingHandler handler)
 	{
 		if (handler is IEditingInputHandler)
 		{
@@ -58,7 +58,7 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 		this.axisBindings.Add(ObfuscatedStrings.GetString(1517080914), 14);
 	}
 
-	public void PublishAxes()
+	public void ProcessMouseInput()
 	{
 		this.inputState.ResetAxes();
 		this.ReadEditingAxes();

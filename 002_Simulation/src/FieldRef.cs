@@ -32,7 +32,7 @@ sealed class FieldRef : ValueSlotBase
         return 21;
     }
 
-    public override TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase other)
+    public override TypedValueBase Merge(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         int index = other.GetIndex();

@@ -47,10 +47,10 @@ internal sealed class FireInputEngine : IWaitForFrameworkDestruction, IEngine, I
             {
                 var scout = scouts[i];
 
-                if (_globalPaused && scout.scoutOwned.ownedByMe)
+                if (_globalPaused && scout.movementData.ownedByMe)
                     continue;
 
-                UpdateInput(scout.input, scout.ID);
+                UpdateInput(scout.playerInput, scout.ID);
             }
         }
     }

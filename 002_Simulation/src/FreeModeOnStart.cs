@@ -49,7 +49,7 @@ internal sealed class FreeModeOnStart : SocialChatBase, IInjectionListener
     {
         if (this.ModeService.GetMode() != Mode.Free)
         {
-            this.ModeService.ResetMode();
+            this.ModeService.Reset();
         }
     }
 

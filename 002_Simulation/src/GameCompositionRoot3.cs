@@ -434,9 +434,9 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             screenTicker,
             container.Build<BrawlDetailsScreen>()
         });
-        KeyboardInputHandler keyboardHandler = container.Inject(new KeyboardInputHandler());
+        KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());
-        PurchaseInputHandler purchaseHandler = container.Inject(new PurchaseInputHandler(purchaseFlow));
+        EditingInputComponent purchaseHandler = container.Inject(new EditingInputComponent());
         ComponentDispatchEngine dispatchEngine = new ComponentDispatchEngine(container.Build<VisibilityState>(), new IInputHandler2[] { purchaseHandler, new MouseInputHandler(), inputDispatcher, keyboardHandler });
         this.GetEnginesRoot().AddEngine(dispatchEngine);
         this.m_ticker.Add(dispatchEngine);

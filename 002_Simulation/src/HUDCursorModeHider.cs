@@ -14,7 +14,7 @@ internal sealed class HUDCursorModeHider : MonoBehaviour
 	{
         // The handler keeps running after the object is deactivated, so it can turn the object
         // back on.
-        inputController.anyKey += OnScreenChange;
+        inputController.AddScreenChangedListener(OnScreenChange);
         // Sets the starting state without waiting for a key.
         OnScreenChange();
 	}
@@ -32,6 +32,6 @@ internal sealed class HUDCursorModeHider : MonoBehaviour
 
     void OnDestroy()
     {
-        inputController.anyKey -= OnScreenChange;
+        inputController.RemoveScreenChangedListener(OnScreenChange);
     }
 }

@@ -273,7 +273,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
                 healthByTarget.Add(request.target, new Dictionary<int, HealthEntry>());
             }
 
-            health = request.owner.gmp.Count * request.tuning.aacr;
+            health = request.owner.Parts.Count * request.tuning.aacr;
             max = health;
             reset = health;
             if (request.target == TargetType.FusionTower)

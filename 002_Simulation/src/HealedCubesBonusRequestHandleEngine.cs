@@ -65,9 +65,9 @@ sealed class HealedCubesBonusRequestHandleEngine : TimedActionQueue, IWaitForFra
         if (hitPlayerId != _playerTargetID && hitPlayerId != sourceId)
         {
             var hitHealedCubesBonusRequest = queuedByKey[hitPlayerId];
-            var modifiedCachedDestroyedCubes = hitHealedCubesBonusRequest.ykr();
+            var modifiedCachedDestroyedCubes = hitHealedCubesBonusRequest.GetWeights();
             CountCubeTypes(sourceId, cube, modifiedCachedDestroyedCubes);
-            if (hitHealedCubesBonusRequest.ykt() < 0f)
+            if (hitHealedCubesBonusRequest.GetTotalWeight() < 0f)
                 EnqueueItem(hitHealedCubesBonusRequest);
         }
     }

@@ -1,6 +1,6 @@
 using Simulation;
 using Svelto.ServiceLayer;
 
-internal interface IMapStartRequest : IServiceRequest
+internal interface IMapStartRequest : IServiceRequest, IAnswerOnComplete<string>
 {
 }

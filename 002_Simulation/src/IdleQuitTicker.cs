@@ -34,7 +34,7 @@ internal sealed class IdleQuitTicker : ITickable, ITickableBase
 
     bool IsIdle()
     {
-        return Registry.abaa().Count == 0;
+        return Registry.GetIds().Count == 0;
     }
 
     bool IsQuitRequested()

@@ -48,7 +48,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
     [Inject]
     internal InputMaskService InputService { private get; set; }
 
-    public void RegisterListeners(IEditingHandler handler)
+    public void AddComponent(IEditingHandler handler)
     {
         if (handler is IDisconnectable)
         {
@@ -96,7 +96,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
     }
 
-    public void UnregisterListeners(IEditingHandler handler)
+    public void RemoveComponent(IEditingHandler handler)
     {
         if (handler is IDisconnectable)
         {
@@ -144,7 +144,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
     }
 
-    public void ProcessInput()
+    public void ProcessMouseInput()
     {
         if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086637)))
         {

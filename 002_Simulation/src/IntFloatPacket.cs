@@ -12,7 +12,7 @@ internal sealed class IntFloatPacket : SerializableBase
     {
     }
 
-    public override byte[] SerializeToBytes()
+    public override byte[] Serialize()
     {
         using (MemoryStream memoryStream = new MemoryStream())
         {
@@ -25,7 +25,7 @@ internal sealed class IntFloatPacket : SerializableBase
         }
     }
 
-    public override void DeserializeFromBytes(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream memoryStream = new MemoryStream(data))
         {

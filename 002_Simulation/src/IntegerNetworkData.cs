@@ -10,7 +10,7 @@ internal sealed class IntegerNetworkData : SerializableBase
 	
 	public IntegerNetworkData(byte[] data) : base(data) { }
 	
-	public override byte[] ToBytes()
+	public override byte[] Serialize()
 	{
 		byte[] result;
 		using (MemoryStream memoryStream = new MemoryStream())
@@ -24,7 +24,7 @@ internal sealed class IntegerNetworkData : SerializableBase
 		return result;
 	}
 	
-	public override void FromBytes(byte[] bytesToDeserialize)
+	public override void Deserialize(byte[] bytesToDeserialize)
 	{
 		using (MemoryStream memoryStream = new MemoryStream(bytesToDeserialize))
 		{

@@ -126,7 +126,7 @@ internal sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, IEngine
             CooldownService
                 .SetReady(itemCategory2, false);
 
-            var rechargeTime = node.Input.GetRechargeTime();
+            var rechargeTime = node.Input.GetScale();
 
             CooldownService
                 .SetCooldownTime(itemCategory2, rechargeTime);
@@ -168,7 +168,7 @@ internal sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, IEngine
             if (!QueryNodes().QueryNode(value.NodeId, out node))
                 continue;
 
-            var cooldown = node.Inventory.GetCooldown();
+            var cooldown = node.Inventory.GetFactor();
             var inRange = cooldown <= 0f && m_RechargeTuning.GetProgress() < 1f ||
                      cooldown > 0f && cooldown <= m_RechargeTuning.GetThreshold();
             var ready = inRange && value.IsEnabled && Time.time > value.ReadyTime;

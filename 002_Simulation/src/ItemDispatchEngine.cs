@@ -51,14 +51,14 @@ sealed class ItemDispatchEngine : IEngine, INodesEngine, INodeEngine<INode>
 
             TargetScanner.Spawn(node, ref position, ref direction);
 
-            node.loot.GetImpactParticleEvent().Dispatch(ref weaponID);
-            node.loot.GetImpactGroundEvent().Dispatch(ref weaponID);
-            node.loot.GetImpactWaterEvent().Dispatch(ref weaponID);
-            node.loot.GetImpactLightEvent().Dispatch(ref weaponID);
+            node.loot.GetOnChanged().Dispatch(ref weaponID);
+            node.loot.GetOnEnabled().Dispatch(ref weaponID);
+            node.loot.GetOnDisabled().Dispatch(ref weaponID);
+            node.loot.GetOnReset().Dispatch(ref weaponID);
 
             if (node.cooldown.IsLocal())
             {
-                float fireValue = node.visibility.GetFireValue();
+                float fireValue = node.visibility.GetFactor();
 
                 if (node.ammo.GetItemCategory() == ItemCategory.Chaingun)
                 {

@@ -16,7 +16,7 @@ sealed class KeyPressNotifier : IComponent, IInputHandler2
         keyCodes = Enum.GetValues(typeof(KeyCode));
     }
 
-    public void Register(IEditingHandler aHandler)
+    public void AddComponent(IEditingHandler aHandler)
     {
         if (aHandler is KeyStateObserver)
         {
@@ -24,7 +24,7 @@ sealed class KeyPressNotifier : IComponent, IInputHandler2
         }
     }
 
-    public void Unregister(IEditingHandler aHandler)
+    public void RemoveComponent(IEditingHandler aHandler)
     {
         if (aHandler is KeyStateObserver)
         {
@@ -32,7 +32,7 @@ sealed class KeyPressNotifier : IComponent, IInputHandler2
         }
     }
 
-    public void Poll()
+    public void ProcessMouseInput()
     {
         updatedInput.Clear();
 

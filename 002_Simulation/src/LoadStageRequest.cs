@@ -21,7 +21,7 @@ internal sealed class LoadStageRequest : BoolOperationBase<StageResult>, IServic
 				StageResult argument = new StageResult(cachedCount.Value);
 				base.GetAnswer().succeed(argument);
 			}
-			this.ClearRequest();
+			this.Complete();
 		}
 		else
 		{
@@ -46,7 +46,7 @@ internal sealed class LoadStageRequest : BoolOperationBase<StageResult>, IServic
 
 	protected override void OnFailed(Exception exception)
 	{
-		this.ClearRequest();
+		this.Complete();
 		base.OnFailed(exception);
 	}
 

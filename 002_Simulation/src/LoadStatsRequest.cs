@@ -84,7 +84,7 @@ internal sealed class LoadStatsRequest : ServiceRequestBase<IntQuad>, IServiceRe
 
 	internal void Complete()
 	{
-		this.CompleteRequest();
+		this.FinishTask();
 	}
 
 	private int firstStat;

@@ -8,7 +8,7 @@ partial class MachineLoadController {
     public void StartMachineRoutine(MachineModel model, Action OnSave, uint blueprintID) {
         RemoveSpecialCubesFromModel(model);
 
-        WorldContext.embedRecordAttachmentInfo(true);
+        WorldContext.SetGridActive(true);
         TaskRunner.Instance.Run(Coroutine_ValidateBlueprint(model.MachineModelAssets(), WorldContext, OnSave, blueprintID));
     }
     void RemoveSpecialCubesFromModel(MachineModel model) {

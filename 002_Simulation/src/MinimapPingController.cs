@@ -100,8 +100,8 @@ sealed class MinimapPingController : IEngine, IInjectionListener, ITickable
                 if (!_isGridPingActive)
                 {
                     _minimapComponent.SetCanPing(true);
-                    _hierarchyComponent.ToggleMinimap(MMode.ShowMap);
-                    purchaseFlow.EnterPingMode();
+                    _hierarchyComponent.SetMode(MMode.ShowMap);
+                    purchaseFlow.Enter();
                     Cursor.SetCursor(_minimapComponent.GetPingMouseCursor(), Vector2.zero, CursorMode.Auto);
                     _isGridPingActive = true;
                 }
@@ -118,8 +118,8 @@ sealed class MinimapPingController : IEngine, IInjectionListener, ITickable
                 if (_isGridPingActive)
                 {
                     _minimapComponent.SetCanPing(false);
-                    _hierarchyComponent.ToggleMinimap(MMode.HideMap);
-                    purchaseFlow.ExitPingMode();
+                    _hierarchyComponent.SetMode(MMode.HideMap);
+                    purchaseFlow.Exit();
                     Cursor.SetCursor(_minimapComponent.GetDefaultMouseCursor(), Vector2.zero, CursorMode.Auto);
                     _isGridPingActive = false;
                 }
@@ -163,8 +163,8 @@ sealed class MinimapPingController : IEngine, IInjectionListener, ITickable
             _gameCanPing = false;
             if (_isGridPingActive) {
                 _minimapComponent.SetCanPing(false);
-                _hierarchyComponent.ToggleMinimap(MMode.HideMap);
-                purchaseFlow.ExitPingMode();
+                _hierarchyComponent.SetMode(MMode.HideMap);
+                purchaseFlow.Exit();
                 _isGridPingActive = false;
             }
         }
@@ -175,8 +175,8 @@ sealed class MinimapPingController : IEngine, IInjectionListener, ITickable
         _gameCanPing = false;
         if (_isGridPingActive) {
             _minimapComponent.SetCanPing(false);
-            _hierarchyComponent.ToggleMinimap(MMode.HideMap);
-            purchaseFlow.ExitPingMode();
+            _hierarchyComponent.SetMode(MMode.HideMap);
+            purchaseFlow.Exit();
             Cursor.SetCursor(_minimapComponent.GetDefaultMouseCursor(), Vector2.zero, CursorMode.Auto);
             _isGridPingActive = false;
         }

@@ -19,12 +19,12 @@ internal sealed class NodeDeactivationEngine : Svelto.ECS.SingleNodeEngine<Playe
 
     protected override void Add(PlayerNode4 node)
     {
-        node.Position.GetDepletedEvent().subscribers += new System.Action<AmmoComponent, int>(OnAmmoDepleted);
+        node.Position.GetOnToggled().subscribers += new System.Action<AmmoComponent, int>(OnAmmoDepleted);
     }
 
     protected override void Remove(PlayerNode4 node)
     {
-        node.Position.GetDepletedEvent().subscribers -= new System.Action<AmmoComponent, int>(OnAmmoDepleted);
+        node.Position.GetOnToggled().subscribers -= new System.Action<AmmoComponent, int>(OnAmmoDepleted);
     }
 
     private void OnAmmoDepleted(AmmoComponent ammo, int nodeId)

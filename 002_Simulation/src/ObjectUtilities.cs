@@ -226,7 +226,7 @@ internal static partial class ObjectUtilities
         {
             return true;
         }
-        Vector3 machineSize = machine.Cooldown.size;
+        Vector3 machineSize = machine.Cooldown.BoundsSize;
         float dist = distanceToGround + machineSize.y * .5f;
         fallback = Physics.Raycast(targetRigidbody.worldCenterOfMass, Vector3.down, dist, LayerMasks.BlockArmorMask);
         if (!fallback)

@@ -157,7 +157,7 @@ internal sealed class PartyAlertPresenter : IWaitForFrameworkDestruction, IWaitF
             {
                 if (roster.Members()[i].ReadyState == LobbyPlayer.PlayerReadyState.InQueue)
                 {
-                    if (roster.Members()[i].PlayerName.Equals(User.Instance().Username, StringComparison.CurrentCultureIgnoreCase))
+                    if (roster.Members()[i].Name.Equals(User.Instance().Username, StringComparison.CurrentCultureIgnoreCase))
                     {
                         localPlayerInQueue = true;
                     }

@@ -12,9 +12,9 @@ internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPo
     protected override void ParseEventData(EventData eventData)
     {
         var parameters = eventData.Parameters;
-        var platoonLeaderPlayerName = (string)parameters[(byte) SocialParameterCode.PlayerId];
-        var hasVehicle = (bool)parameters[(byte)SocialParameterCode.HasVehicle];
-        var playerRole = (int)parameters[(byte)SocialParameterCode.PlayerRole];
+        var platoonLeaderPlayerName = (string)parameters[(byte) SocialParameterCode.InviterName];
+        var hasVehicle = (bool)parameters[(byte)SocialParameterCode.UseCustomAvatar];
+        var playerRole = (int)parameters[(byte)SocialParameterCode.AvatarId];
         var vehicleWeight = new FeatureToggle(hasVehicle, playerRole);
         SocialCache.PlatoonInvite = new NamedPosition(platoonLeaderPlayerName, vehicleWeight);
         Broadcast(SocialCache.PlatoonInvite.Clone());

@@ -23,11 +23,11 @@ sealed class PlayerRobotsRequest : ConnectionRequestBase<RobotDataResponse>, ISe
             if (data.ContainsKey(_localPlayerData.PlayerName))
             {
                   Utility.Console.LogWarning(ObfuscatedStrings.GetString(1517129456));
-                  GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].MiscData = data[_localPlayerData.PlayerName];
+                  GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].Payload = data[_localPlayerData.PlayerName];
             }
             else
             {
-                  data[_localPlayerData.PlayerName] = GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].MiscData;
+                  data[_localPlayerData.PlayerName] = GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].Payload;
             }
             return new RobotDataResponse() { LoadoutDictionary = data};
       }
@@ -38,7 +38,7 @@ sealed class PlayerRobotsRequest : ConnectionRequestBase<RobotDataResponse>, ISe
             request.OperationCode = GetOperationCode();
 
             Dictionary<string, string> dictionary = new Dictionary<string, string>(_robotDictionaryWithoutEmptyMiscLoadouts);
-            if (GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].MiscData != null)
+            if (GameStaticState.EntityLookup[GameStaticState.HashKeys[0]].Payload != null)
                   dictionary.Remove(User.Instance().Username);
            
             request.Parameters = new Dictionary<byte, object>() { {(byte)38, dictionary} };
@@ -52,7 +52,7 @@ sealed class PlayerRobotsRequest : ConnectionRequestBase<RobotDataResponse>, ISe
             foreach (var playerData in command.playersData)
             {
                   string key = playerData.Value.PlayerName;
-                  _robotDictionaryWithoutEmptyMiscLoadouts[key] = playerData.Value.RobotId;
+                  _robotDictionaryWithoutEmptyMiscLoadouts[key] = playerData.Value.RobotName;
             }
          
             _localPlayerData = command.playersData[User.Instance().Username.ToUpper()];

@@ -21,7 +21,7 @@ internal sealed class ProjectileTrailEngine : IEngine, INodesEngine, INodeEngine
 		{
 			WeaponNode weaponNode = node as WeaponNode;
 			this.activeNodes.Add(weaponNode.ID, weaponNode);
-			weaponNode.Ammo.GetImpactObservable().subscribers += new Action<AmmoComponent, int>(this.OnProjectileHit);
+			weaponNode.Ammo.GetOnToggled().subscribers += new Action<AmmoComponent, int>(this.OnProjectileHit);
 			weaponNode.Health.StartTrail(true);
 		}
 	}
@@ -32,7 +32,7 @@ internal sealed class ProjectileTrailEngine : IEngine, INodesEngine, INodeEngine
 		{
 			WeaponNode weaponNode = node as WeaponNode;
 			this.activeNodes.Remove(weaponNode.ID);
-			weaponNode.Ammo.GetImpactObservable().subscribers -= new Action<AmmoComponent, int>(this.OnProjectileHit);
+			weaponNode.Ammo.GetOnToggled().subscribers -= new Action<AmmoComponent, int>(this.OnProjectileHit);
 		}
 	}
 
@@ -68,7 +68,7 @@ internal sealed class ProjectileTrailEngine : IEngine, INodesEngine, INodeEngine
 			{
 				node.Health.GetTrailRenderer().time = Math.Max(0.1f, node.Health.GetTrailRenderer().time);
 				ProjectileMotion motion = node.Target;
-				node.Health.GetTrailRenderer().transform.position = motion.GetPosition() + motion.GetDirection() * 0.2f;
+				node.Health.GetTrailRenderer().transform.position = motion.GetTargetPosition() + motion.GetTargetRotation() * 0.2f;
 				node.Health.frameCount++;
 			}
 			else if (node.Health.frameCount == 1)

@@ -17,7 +17,7 @@ internal sealed class RobotValidationRequest : ServiceRequestBase<ValidateRobotF
 
 	internal void Complete()
 	{
-		this.sqk();
+		this.OnFinished();
 	}
 
 	public bool isDone

@@ -34,7 +34,7 @@ sealed class ServiceItemList : RequestHandlerBase
             throw new ConfigurationException2(key, GetType().Name);
         }
 
-        if (key >= GetPriority)
+        if (key >= GetPriority())
         {
             if (items == null)
             {

@@ -44,7 +44,7 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     private void SpawnShellParticles(WeaponShellNode node)
     {
-        IWeaponShellParticlesComponent component = node.aniy;
+        IWeaponShellParticlesComponent component = node.shellParticlesComponent;
         Transform location = component.shellParticlesLocations[component.nextShellLocation];
         int nextLocation = component.nextShellLocation + 1;
         component.nextShellLocation = nextLocation;
@@ -64,10 +64,10 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     protected override void Add(WeaponShellNode node)
     {
-        if (node.aniz.__n89a90f37b6e967ef26a58ee2())
+        if (node.position.__n89a90f37b6e967ef26a58ee2())
         {
-            node.anja.__n8a513c5f9e561c36c6f6d9f5().subscribers += OnWeaponFired;
-            _currentPrefab = node.aniy.shellParticlesPrefab;
+            node.healthSource.GetFireEvent().subscribers += OnWeaponFired;
+            _currentPrefab = node.shellParticlesComponent.shellParticlesPrefab;
             ShellPool.Preallocate(_currentPrefab.name, 4, _createParticles);
             _currentPrefab = null;
         }
@@ -75,6 +75,6 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     protected override void Remove(WeaponShellNode node)
     {
-        node.anja.__n8a513c5f9e561c36c6f6d9f5().subscribers -= OnWeaponFired;
+        node.healthSource.GetFireEvent().subscribers -= OnWeaponFired;
     }
 }

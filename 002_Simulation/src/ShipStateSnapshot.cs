@@ -14,7 +14,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
     {
     }
 
-    public override byte[] SerializeState()
+    public override byte[] Serialize()
     {
         using (MemoryStream stream = new MemoryStream())
         using (BinaryWriter writer = new BinaryWriter(stream))
@@ -44,7 +44,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
         }
     }
 
-    public override void DeserializeState(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream stream = new MemoryStream(data))
         using (BinaryReader reader = new BinaryReader(stream))

@@ -45,7 +45,7 @@ sealed class SnapshotInterpolator : TimedEffect
 
         RigidbodySnapshots from = snapshots.Get(currentIndex);
         RigidbodySnapshots to = snapshots.Get(nextIndex);
-        float duration = to.timestamp - from.timestamp;
+        float duration = to.Timestamp - from.Timestamp;
         int bodyIndex = 0;
 
         foreach (BotHandle bot in bots)
@@ -55,8 +55,8 @@ sealed class SnapshotInterpolator : TimedEffect
                 continue;
             }
 
-            Vector3 position = Vector3.Lerp(from.bodies[bodyIndex].position, to.bodies[bodyIndex].position, elapsed / duration);
-            Quaternion rotation = Quaternion.Slerp(from.bodies[bodyIndex].rotation, to.bodies[bodyIndex].rotation, elapsed / duration);
+            Vector3 position = Vector3.Lerp(from.Snapshots[bodyIndex].Position, to.Snapshots[bodyIndex].Position, elapsed / duration);
+            Quaternion rotation = Quaternion.Slerp(from.Snapshots[bodyIndex].Rotation, to.Snapshots[bodyIndex].Rotation, elapsed / duration);
             bot.body.MovePosition(position);
             bot.body.MoveRotation(rotation);
             bodyIndex++;

@@ -34,7 +34,7 @@ internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectab
 
     protected virtual void DispatchSpawnPoint(int playerId, TransformSnapshot snapshot)
     {
-        Dispatcher.Dispatch(NetworkEvent.FreeSpawnPoint, playerId, snapshot);
+        Dispatcher.SendIndexed(NetworkEvent.FreeSpawnPoint, playerId, snapshot);
     }
 
     void SendSpawnPoint()

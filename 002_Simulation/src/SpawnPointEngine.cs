@@ -89,7 +89,7 @@ internal sealed class SpawnPointEngine : IWaitForFrameworkDestruction, IEngine, 
 		GameData gameData = this.FindGameData(num);
 		SpawningPoint spawningPoint = this.ChooseSpawnPoint(gameData);
 		TransformSnapshot value = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, num);
-		this.NetworkEventSender.Send(NetworkEvent.FreeRespawnPoint, num, value);
+		this.NetworkEventSender.SendIndexed(NetworkEvent.FreeRespawnPoint, num, value);
 	}
 	private GameData FindGameData(int teamId)
 	{

@@ -47,7 +47,7 @@ internal sealed class StaminaRecoveryEngine : IEngine
 	{
 		if (component is IInputHandler)
 		{
-			(component as IInputHandler).__n291e626ea6c14790f1008d56(OnInput);
+			(component as IInputHandler).AddCharacterInputCallback(OnInput);
 		}
 	}
 
@@ -55,7 +55,7 @@ internal sealed class StaminaRecoveryEngine : IEngine
 	{
 		if (component is IInputHandler)
 		{
-			(component as IInputHandler).__ne7367b7917583244144caeb1(OnInput);
+			(component as IInputHandler).RemoveCharacterInputCallback(OnInput);
 		}
 	}
 

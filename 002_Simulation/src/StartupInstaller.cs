@@ -2,6 +2,6 @@ internal sealed class StartupInstaller : LobbyLoadingBootstrapper
 {
 	public override void Install()
 	{
-		this.asti.Build(ObfuscatedStrings.GetString(1517137825));
+		this.GameObjectFactory.Build(ObfuscatedStrings.GetString(1517137825));
 	}
 }

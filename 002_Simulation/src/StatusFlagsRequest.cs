@@ -34,7 +34,7 @@ internal sealed class StatusFlagsRequest : BoolOperationBase<ServiceStatusEvent>
                         var obj = new ServiceStatusEvent(GameStaticState.IsBetaBuild.Value, GameStaticState.IsOfflineMode.Value, GameStaticState.IsTrainingMode.Value);
                         this.GetAnswer().succeed(obj);
                     }
-                    this.FinishRequest();
+                    this.Complete();
                     return;
                 }
             }
@@ -65,7 +65,7 @@ internal sealed class StatusFlagsRequest : BoolOperationBase<ServiceStatusEvent>
 
     protected override void HandleFailure(System.Exception ex)
     {
-        this.FinishRequest();
+        this.Complete();
         base.HandleFailure(ex);
     }
 }

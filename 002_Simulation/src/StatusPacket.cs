@@ -17,7 +17,7 @@ internal sealed class StatusPacket : SerializableBase
         this.Slot = cpuEarned;
     }
 
-    public override byte[] SerializeToBytes()
+    public override byte[] Serialize()
     {
         using (MemoryStream memoryStream = new MemoryStream())
         {
@@ -31,7 +31,7 @@ internal sealed class StatusPacket : SerializableBase
         }
     }
 
-    public override void DeserializeFromBytes(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream memoryStream = new MemoryStream(data))
         {

@@ -12,7 +12,7 @@ internal sealed class TargetLabelPresenter : LabelBehaviourBase
 
     public override IEnumerator CalculateOverallRobotScore(GameObject targetObject, UILabel targetLabel)
     {
-        while (!TargetResolver.IsRegistered(TargetType.Player, targetObject))
+        while (!TargetResolver.Contains(TargetType.Player, targetObject))
         {
             yield return null;
         }

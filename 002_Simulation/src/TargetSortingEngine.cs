@@ -72,7 +72,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         else if (obj is ChatNode)
         {
             ChatNode chatNode = obj as ChatNode;
-            chatNode.State.GetActiveFlag().NotifyOnDataChange(OnActiveChanged);
+            chatNode.akoq.OnSetChanged().NotifyOnDataChange(OnActiveChanged);
         }
     }
 
@@ -112,7 +112,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         else if (obj is ChatNode)
         {
             ChatNode chatNode = obj as ChatNode;
-            chatNode.State.GetActiveFlag().StopNotifyOnDataChange(OnActiveChanged);
+            chatNode.akoq.OnSetChanged().StopNotifyOnDataChange(OnActiveChanged);
         }
     }
 
@@ -228,7 +228,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
 
     private void SortTargets(TargetGroupState a_group, int a_ownerId)
     {
-        if (!TargetLookup.HasObject(TargetType.Player, a_ownerId))
+        if (!TargetLookup.Contains(TargetType.Player, a_ownerId))
         {
             return;
         }

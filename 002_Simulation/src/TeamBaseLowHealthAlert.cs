@@ -49,7 +49,7 @@ sealed class TeamBaseLowHealthAlert : IWaitForFrameworkDestruction, IInjectionLi
     {
         if (data.target == TargetType.TeamBase)
         {
-            SetLowHealthThreshold(data.tuning.aacu);
+            SetLowHealthThreshold(data.tuning.volume);
         }
     }
 

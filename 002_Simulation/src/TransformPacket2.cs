@@ -14,7 +14,7 @@ internal sealed class TransformPacket2 : SerializableBase
         this.kind = aCommand;
     }
 
-    public override byte[] SerializeToBytes()
+    public override byte[] Serialize()
     {
         using (MemoryStream memoryStream = new MemoryStream())
         {
@@ -34,7 +34,7 @@ internal sealed class TransformPacket2 : SerializableBase
         }
     }
 
-    public override void DeserializeFromBytes(byte[] data)
+    public override void Deserialize(byte[] data)
     {
         using (MemoryStream memoryStream = new MemoryStream(data))
         {

@@ -16,7 +16,7 @@ sealed class TutorialCubeVerify : CubeLocationService
     {
         foreach (var hit in _wasHit)
         {
-            if (GridServiceInjected.__n12bcdf027e9954e23bd88f00(hit.cubeCoordinates) == false)
+            if (GridServiceInjected.HasCube(hit.cubeCoordinates) == false)
             {
                 return false;
             }

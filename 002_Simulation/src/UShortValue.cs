@@ -73,7 +73,7 @@ internal sealed class UShortValue : TypedValueBase
 		return 18;
 	}
 
-	public override TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase source)
+	public override TypedValueBase Merge(TypedValueBase source)
 	{
 		this.SetValueType(source.GetValueType());
 		switch (source.GetIndex())
@@ -85,7 +85,7 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue((ushort)(int)((global::IntPtrValue)source).acdm());
 			break;
 		case 3:
-			this.SetValue((ushort)(uint)((global::CodeValue)source).aayz());
+			this.SetValue((ushort)(uint)((global::CodeValue)source).GetValue7());
 			break;
 		case 4:
 			this.SetValue((ushort)((global::IntegerValue)source).GetValue5());

@@ -18,7 +18,7 @@ internal sealed class ValidateGameGuidRequest : BoolOperationBase<bool>, IServic
 
     protected override void OnError(Exception exception)
     {
-        HandleFailure();
+        Complete();
         base.OnError(exception);
     }
 

@@ -16,7 +16,7 @@ internal sealed class VolumeController : IWaitForFrameworkInitialization, IFrame
 	[Inject]
 	internal FloatEventBroadcaster VolumeSettings { private get; set; }
 
-	public void SetGroups(GroupComponent a, GroupComponent b, GroupComponent c)
+	public void Bind(GroupComponent a, GroupComponent b, GroupComponent c)
 	{
 		this.master = a;
 		this.music = b;
@@ -41,7 +41,7 @@ internal sealed class VolumeController : IWaitForFrameworkInitialization, IFrame
 		}
 	}
 
-	public void SaveVolumes()
+	public void Unbind()
 	{
 		if (this.VolumeSettingsSource != null)
 		{

@@ -76,8 +76,8 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		else if (obj is ProfileNode)
 		{
 			var networkEntityView = obj as ProfileNode;
-			if (networkEntityView.ablf.ownedByMe)
-				playerInput = networkEntityView.abld;
+			if (networkEntityView.movementData.ownedByMe)
+				playerInput = networkEntityView.playerInput;
 		}
 	}
 
@@ -98,7 +98,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		else if (obj is ProfileNode)
 		{
 			var networkEntityView = obj as ProfileNode;
-			if (networkEntityView.ablf.ownedByMe)
+			if (networkEntityView.movementData.ownedByMe)
 				playerInput = null;
 		}
 	}

@@ -137,7 +137,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 				_weaponsAmmoNodes.Add(ammoDescriptor, weaponAmmoEntityView);
 			}
 
-			var slotCallbackManager = weaponAmmoEntityView.Identity.GetNotifier();
+			var slotCallbackManager = weaponAmmoEntityView.Identity.OnSetChanged();
 			slotCallbackManager.NotifyOnDataChange(OnSlotDataChanged);
 
 			var cooldownCallbackManager = weaponAmmoEntityView.Stats;
@@ -159,7 +159,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 		if (node is ActorNode)
 		{
 			var weaponAmmoEntityView = node as ActorNode;
-			var slotDataAsINotifyPropertyChanged = weaponAmmoEntityView.Identity.GetNotifier();
+			var slotDataAsINotifyPropertyChanged = weaponAmmoEntityView.Identity.OnSetChanged();
 			slotDataAsINotifyPropertyChanged.StopNotifyOnDataChange(OnSlotDataChanged);
 
 			var cooldownData = weaponAmmoEntityView.Stats;
@@ -332,7 +332,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 
 	bool HasEnoughEnergy(ActorNode ammoEntityView, ItemCooldownTracker group)
 	{
-		float energyCost = ammoEntityView.Effects.GetEnergyCost();
+		float energyCost = ammoEntityView.Effects.GetPowerConsumption();
 
 		if (group.IsEnabled())
 		{
@@ -422,7 +422,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 			FasterList<ActorNode> slotNodes = ammoGroup.itemEntries [itemDescriptor];
 			for(int i = 0; i < slotNodes.Count; i++)
 			{
-				slotNodes[i].Owner.SetCooldown(baseFullCooldown);
+				slotNodes[i].Owner.SetScale(baseFullCooldown);
 			}
 		}
 	}

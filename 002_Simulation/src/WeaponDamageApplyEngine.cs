@@ -15,7 +15,7 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
     {
         PlayerNode6 enginesEntity = node as PlayerNode6;
 
-        ItemDescriptor itemDescriptor = enginesEntity.bulletPrefab.itemDescriptor;
+        ItemDescriptor itemDescriptor = enginesEntity.actorInput.itemDescriptor;
         WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(itemDescriptor)];
         SetDamageData(enginesEntity, statsData);
     }
@@ -28,7 +28,7 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
       PlayerNode6 enginesNode,
       WeaponStatsData statsData)
     {
-        DamageCurve inflictor = enginesNode.plasmaBulletDamageInfliction;
+        DamageCurve inflictor = enginesNode.damageCurve;
 
         SetDamageCurve(inflictor, statsData);
     }

@@ -32,7 +32,7 @@ internal sealed class WeaponSpinStats : IImplementor,
    }
    public ItemDescriptor itemDescriptor { get { return _itemDescriptor; } }
 
-   public TargetSearchSettings GetSpinState()
+   public TargetSearchSettings GetOutput()
    {
        return _spinState;
    }
@@ -85,7 +85,7 @@ internal sealed class WeaponSpinStats : IImplementor,
        return _canOverheat;
    }
 
-   public ItemDescriptor itemDescriptor
+   ItemDescriptor ActorInput.itemDescriptor
    {
        get { return _itemDescriptor; }
    }

@@ -10,7 +10,7 @@ internal class WeaponStatsLoader : IInjectionListener
 		{
 			this.weaponStats = weaponStatsData;
 		}));
-		thisRequest.Execute();
+		((IServiceRequest)thisRequest).Execute();
 	}
 
     [Svelto.IoC.Inject]

@@ -290,7 +290,7 @@ internal sealed class ScoreUpdateCommand : Svelto.Command.ICommand, Svelto.Comma
                 xp = (uint)Math.Round((float)_availableAmmo.GetStatTicks() * multiplier);
             }
 
-            DamageReceiver.__n5ae148a42f1884746f9c6552(xp);
+            DamageReceiver.AddScore(xp);
         }
     }
 

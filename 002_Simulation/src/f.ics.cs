@@ -57,7 +57,7 @@ internal sealed class AutoAimEngine :
 		if (obj is ProfileNode)
 		{
 			ProfileNode node = obj as ProfileNode;
-            node.abld.zoomPressed.subscribers += OnZoomPressed;
+            node.playerInput.zoomPressed.subscribers += OnZoomPressed;
 		}
 	}
 	
@@ -75,7 +75,7 @@ internal sealed class AutoAimEngine :
 		if (obj is ProfileNode)
 		{
 			ProfileNode node = obj as ProfileNode;
-            node.abld.zoomPressed.subscribers -= OnZoomPressed;
+            node.playerInput.zoomPressed.subscribers -= OnZoomPressed;
         }
     }
 
@@ -93,7 +93,7 @@ internal sealed class AutoAimEngine :
 		PlayerNode2 node;
         Rigidbody hit;
 
-        bool isZooming = GetNodesDb().QueryNode<ProfileNode>(playerId).abld.fire2 > 0.0F;
+        bool isZooming = GetNodesDb().QueryNode<ProfileNode>(playerId).playerInput.fire2 > 0.0F;
 
         raycastExecuted = false;
 

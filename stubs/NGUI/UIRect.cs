@@ -13,6 +13,16 @@ public abstract class UIRect : MonoBehaviour
     public class AnchorPoint
     {
         public Transform target;
+
+        public float relative;
+
+        public int absolute;
+
+        public void Set(float relative, float absolute)
+        {
+            this.relative = relative;
+            this.absolute = Mathf.FloorToInt(absolute + 0.5f);
+        }
     }
 
     public AnchorUpdate updateAnchors = AnchorUpdate.OnUpdate;

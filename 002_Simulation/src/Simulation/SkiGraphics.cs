@@ -101,7 +101,7 @@ namespace Simulation
         {
             if (steeringNode != null) {
                 if (isRemotePlayer == false) {
-                    steerAngle = _ski.PhysicsState.steeringAngle;
+                    steerAngle = _ski.PhysicsState.steerAngle;
                 }
                 
                 steeringNode.localRotation = Quaternion.AngleAxis(steerAngle, Vector3.up);

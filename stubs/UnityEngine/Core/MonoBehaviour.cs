@@ -73,6 +73,17 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public Coroutine StartCoroutine(string methodName)
+        {
+            IEnumerator routine = EngineMessages.Send(this, methodName) as IEnumerator;
+            if (routine == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            return StartCoroutine(routine);
+        }
+
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine coroutine in m_Coroutines.ToArray())

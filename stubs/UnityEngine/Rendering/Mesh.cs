@@ -144,6 +144,11 @@ namespace UnityEngine
             m_SubMeshes[submesh] = (int[])triangles.Clone();
         }
 
+        public void SetTriangles(List<int> triangles, int submesh)
+        {
+            SetTriangles(triangles.ToArray(), submesh);
+        }
+
         private void RecalculateBounds()
         {
             if (m_Vertices.Length == 0)

@@ -54,6 +54,15 @@ namespace UnityEngine
             return (Color[])m_Pixels.Clone();
         }
 
+        public Color[] GetPixels(int miplevel)
+        {
+            if (miplevel != 0)
+            {
+                throw new ArgumentException("Only mip level 0 is stored.");
+            }
+            return GetPixels();
+        }
+
         public Color32[] GetPixels32()
         {
             Color32[] colors = new Color32[m_Pixels.Length];

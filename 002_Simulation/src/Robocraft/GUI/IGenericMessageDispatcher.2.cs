@@ -3,7 +3,7 @@
  */
 namespace Robocraft.GUI
 {
-	public interface IGenericMessageDispatcher
+	public partial interface IGenericMessageDispatcher
 	{
 		void DispatchGenericMessage(GenericComponentMessage message);
 	}

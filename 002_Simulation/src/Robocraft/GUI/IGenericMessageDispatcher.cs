@@ -1,6 +1,6 @@
 namespace Robocraft.GUI
 {
-	public interface IGenericMessageDispatcher
+	public partial interface IGenericMessageDispatcher
 	{
 		void HandleGenericMessage(GenericComponentMessage message);
 	}

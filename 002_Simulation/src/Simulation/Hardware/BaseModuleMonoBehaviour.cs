@@ -108,7 +108,7 @@ namespace Simulation.Hardware
         /// either has run.
         /// </summary>
         bool ActorIdentity.IsSet() { return _isDestroyed; }
-        DispatcherOnChange<bool> ActorIdentity.weaponEnabled { get { return _weaponEnabled; } }
+        DispatcherOnChange<bool> ActorIdentity.OnSetChanged() { return _weaponEnabled; }
         Dispatcher<CooldownEvents, int> CooldownEvents.startCooldown { get { return _startCooldown; } }
         Dispatcher<CooldownEvents, ItemCategory> CooldownEvents.resetCooldown { get { return _resetCooldown; } }
         Dispatcher<CooldownEvents, ItemCategory> CooldownEvents.notEnoughPower { get { return _notEnoughPower; } }

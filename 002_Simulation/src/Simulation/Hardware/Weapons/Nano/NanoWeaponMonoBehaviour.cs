@@ -119,17 +119,17 @@ namespace Simulation.Hardware.Weapons.Nano
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
         }
 
-        GameObject AnimationComponent2.GetImpactSuccessfulPrefab()
+        GameObject AnimationComponent2.GetFirstObject()
         {
             return impactSuccessfulPrefab;
         }
 
-        GameObject AnimationComponent2.GetImpactSuccessfulPrefabEnemy()
+        GameObject AnimationComponent2.GetSecondObject()
         {
             return impactSuccessfulPrefab_E;
         }
 
-        string AnimationComponent2.GetHitAudioEvent()
+        string AnimationComponent2.GetName()
         {
             return hitAudioEvent;
         }
@@ -139,7 +139,7 @@ namespace Simulation.Hardware.Weapons.Nano
             return enemyHasHitPlayerAudioEvent;
         }
 
-        string AnimationComponent2.GetEnemyHasHitOtherAudioEvent()
+        string AnimationComponent2.GetFooterText()
         {
             return enemyHasHitOtherAudioEvent;
         }
@@ -294,12 +294,12 @@ namespace Simulation.Hardware.Weapons.Nano
             return _hitSecondaryImpact;
         }
 
-        string INamedEntity.GetFiringAudio()
+        string INamedEntity.GetDisplayName()
         {
             return firingAudio;
         }
 
-        string ILabelProvider.GetNoFireAudio()
+        string ILabelProvider.GetLabel()
         {
             return noFireAudio;
         }

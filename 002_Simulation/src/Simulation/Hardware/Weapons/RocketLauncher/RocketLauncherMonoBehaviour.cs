@@ -150,9 +150,9 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
 
         void ProjectileVelocity.SetPosition(Vector3 value) { _position = value; }
 
-        float ProjectileVelocity.GetMagnitude() { return _magnitude; }
+        float ProjectileVelocity.GetAngularSpeed() { return _magnitude; }
 
-        void ProjectileVelocity.SetMagnitude(float value) { _magnitude = value; }
+        void ProjectileVelocity.SetAngularSpeed(float value) { _magnitude = value; }
 
         float ProjectileVelocity.GetVerticalSpeed() { return _verticalSpeed; }
 

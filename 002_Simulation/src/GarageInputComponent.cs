@@ -1,0 +1,5 @@
+using Svelto.ES.Legacy;
+
+internal sealed class GarageInputComponent : IComponent
+{
+}

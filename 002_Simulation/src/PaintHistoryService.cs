@@ -1,0 +1,66 @@
+internal sealed class PaintHistoryService : IGuiScreenView
+{
+    bool _active;
+
+    public void RegisterColorChange()
+    {
+        if (_active)
+            Hide();
+    }
+
+    GuiScreens IGuiScreenView.GetScreenType()
+    {
+        return GuiScreens.PaintColorSelector;
+    }
+
+    TopBarStyle IGuiScreenView.GetTopBarStyle()
+    {
+        return TopBarStyle.SameAsPrevious;
+    }
+
+    ShortCutMode IGuiScreenView.GetShortCutMode()
+    {
+        return ShortCutMode.OnlyEsc;
+    }
+
+    bool IGuiScreenView.IsFullScreen()
+    {
+        return false;
+    }
+
+    bool IGuiScreenView.HasBackground()
+    {
+        return false;
+    }
+
+    ScreenOpenResult IGuiScreenView.Show()
+    {
+        _active = true;
+        return ScreenOpenResult.Normal;
+    }
+
+    public bool IsLocked()
+    {
+        return false;
+    }
+
+    public ScreenLayer GetLayer()
+    {
+        return ScreenLayer.Default;
+    }
+
+    public bool Hide()
+    {
+        _active = false;
+        return true;
+    }
+
+    public void SetInteractable(bool interactable)
+    {
+    }
+
+    public bool IsActive()
+    {
+        return _active;
+    }
+}

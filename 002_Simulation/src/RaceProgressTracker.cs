@@ -1,0 +1,33 @@
+using System;
+using System.Runtime.CompilerServices;
+
+internal sealed class RaceProgressTracker : IDamageReceiver
+{
+    Action<float> _turnChanged = delegate { };
+    uint _progress;
+
+    public event Action<float> updatedValue = delegate { };
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void SubscribeTurnChanged(Action<float> listener)
+    {
+        _turnChanged += listener;
+    }
+
+    public void AddCurrency(uint amount)
+    {
+        Advance(amount);
+    }
+
+    public void AddScore(uint score)
+    {
+        Advance(score);
+    }
+
+    void Advance(uint amount)
+    {
+        _progress += amount;
+        updatedValue(_progress);
+        _turnChanged(_progress);
+    }
+}

@@ -22,12 +22,12 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 
 	protected override void Add(VehicleNode2 node)
 	{
-		node.acsd.__ne5fa6c1b59b2914adb8ee350().subscribers += StopAllSounds;
+		node.intSender.GetDispatcher().subscribers += StopAllSounds;
 	}
 
 	protected override void Remove(VehicleNode2 node)
 	{
-		node.acsd.__ne5fa6c1b59b2914adb8ee350().subscribers -= StopAllSounds;
+		node.intSender.GetDispatcher().subscribers -= StopAllSounds;
 	}
 
 	public void Tick(float deltaTime)
@@ -37,9 +37,9 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 		for (int v = 0; v < vehicles.Count; v++)
 		{
 			VehicleNode2 vehicle = vehicles[v];
-			if (vehicle.acry.__n59b9ca2d6baf1c991c095c6c() < 0f)
+			if (vehicle.timer.__n59b9ca2d6baf1c991c095c6c() < 0f)
 			{
-				vehicle.acry.__na09a5bae150cdd666ac9e2d7(0.25f);
+				vehicle.timer.__na09a5bae150cdd666ac9e2d7(0.25f);
 				bool[] activeLevels = new bool[6];
 				for (int i = 0; i < equipment.Count; i++)
 				{
@@ -53,7 +53,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				bool higherLevelActive = false;
 				SoundEventSet wheels = vehicle.wheels;
 				SoundPlaybackState damage = vehicle.damage;
-				GameObject audioGO = vehicle.acsa.audioGO;
+				GameObject audioGO = vehicle.soundSource.audioGO;
 				for (int index = vehicle.wheels.__n769f13913560ed42c2887f86().Length - 1; index >= 0; index--)
 				{
 					if (!higherLevelActive)
@@ -98,7 +98,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			}
 			else
 			{
-				CountdownTimer timer = vehicle.acry;
+				CountdownTimer timer = vehicle.timer;
 				timer.__na09a5bae150cdd666ac9e2d7(timer.__n59b9ca2d6baf1c991c095c6c() - Time.deltaTime);
 			}
 		}
@@ -109,7 +109,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 		for (int i = 0; i < vehicle.wheels.__n769f13913560ed42c2887f86().Length; i++)
 		{
 			SoundPlaybackState damage = vehicle.damage;
-			SoundFadeSettings fadeSettings = vehicle.acsc;
+			SoundFadeSettings fadeSettings = vehicle.fade;
 			float value = 0f;
 			if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
 			{
@@ -122,7 +122,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			value = Mathf.Clamp01(value);
 			if (value != damage.__nd762b1fed70b561bbb7526b1()[i])
 			{
-				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.__n0e66e1e257ccbffde6b297fc()[i], "RTPC_Rotate", value, vehicle.acsa.audioGO);
+				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.__n0e66e1e257ccbffde6b297fc()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
 				damage.__nd762b1fed70b561bbb7526b1()[i] = value;
 			}
 		}
@@ -140,7 +140,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			{
 				SoundEventSet wheels = node.wheels;
 				SoundPlaybackState damage = node.damage;
-				GameObject audioGO = node.acsa.audioGO;
+				GameObject audioGO = node.soundSource.audioGO;
 				if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
 				{
 					damage.__nf389dd7e4b5f1f1a26af0cf3()[i] = false;

@@ -46,4 +46,25 @@ internal interface FadeState
     Dispatcher<FadeState, int> GetOnHealthChanged();
 
     Dispatcher<FadeState, int> GetOnShieldChanged();
+
+    Dispatcher<FadeState, int> GetFadeInEvent() { return GetOnSpeedChanged(); }
+    Dispatcher<FadeState, int> GetHighlightEvent() { return GetOnHealthChanged(); }
+    Dispatcher<FadeState, int> GetFadeOutEvent() { return GetOnShieldChanged(); }
+    Renderer GetOverlayRenderer() { return GetBodyRenderer(); }
+    Renderer GetIconRenderer() { return GetTurretRenderer(); }
+    float GetFadeInElapsed() { return GetSpeed(); }
+    void SetFadeInElapsed(float elapsed) { SetSpeed(elapsed); }
+    float GetFadeInDuration() { return GetMaxSpeed(); }
+    float GetHighlightElapsed() { return GetAcceleration(); }
+    void SetHighlightElapsed(float elapsed) { SetAcceleration(elapsed); }
+    float GetHighlightOffset() { return GetTurnRate(); }
+    float GetHoldElapsed() { return GetHealth(); }
+    void SetHoldElapsed(float elapsed) { SetHealth(elapsed); }
+    float GetHoldDuration() { return GetMaxHealth(); }
+    float GetHideElapsed() { return GetShield(); }
+    void SetHideElapsed(float elapsed) { SetShield(elapsed); }
+    float GetHideDuration() { return GetMaxShield(); }
+    float GetFadeOutElapsed() { return GetEnergy(); }
+    void SetFadeOutElapsed(float elapsed) { SetEnergy(elapsed); }
+    float GetFadeOutDuration() { return GetMaxEnergy(); }
 }

@@ -273,13 +273,13 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
                 healthByTarget.Add(request.target, new Dictionary<int, HealthEntry>());
             }
 
-            health = request.owner.Parts.Count * request.tuning.aacr;
+            health = request.owner.Parts.Count * request.tuning.count;
             max = health;
             reset = health;
             if (request.target == TargetType.FusionTower)
             {
-                reset = Mathf.CeilToInt((float)health * request.tuning.aact);
-                max = ((request.range != -1) ? reset : Mathf.CeilToInt((float)health * request.tuning.aacs));
+                reset = Mathf.CeilToInt((float)health * request.tuning.multiplier);
+                max = ((request.range != -1) ? reset : Mathf.CeilToInt((float)health * request.tuning.scale));
             }
 
             entry = new HealthEntry();

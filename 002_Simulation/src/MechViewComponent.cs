@@ -1,3 +1,4 @@
 internal interface MechViewComponent
 {
+    UnityEngine.Component GetView();
 }

@@ -134,7 +134,7 @@ sealed class SlotThumbnailTracker : IInjectionListener
 
     void OnMothershipChanged(uint id)
     {
-        var currentSlot = SlotStorage.GetCurrentSlot();
+        var currentSlot = _entityIdentifiers[SlotStorage.GetCurrentSlot()];
         var holder = new SlotHolder();
         holder.Slot = _entityIdentifiers[id];
         var request = RequestFactory.Create<ISlotIdentifierLoader, SlotHolder>(holder);

@@ -1,3 +1,4 @@
 internal interface SoundSourceComponent
 {
+    UnityEngine.GameObject audioGO { get; }
 }

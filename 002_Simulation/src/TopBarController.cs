@@ -3,7 +3,7 @@ using System;
 using Mothership;
 
 
-internal class TopBarController : IComponent, IGuiScreenView, IRoboGuiComponent
+internal class TopBarController : IComponent, IGuiScreenView, IRoboGuiComponent, ITopBar
 {
     protected TopBar topBar;
     protected TopBarBuildMode buildModeBar;

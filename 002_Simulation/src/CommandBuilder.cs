@@ -1,0 +1,6 @@
+using Svelto.Command;
+
+internal interface CommandBuilder
+{
+	TCommand Build<TCommand>() where TCommand : ICommand, new();
+}

@@ -70,7 +70,7 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
         else
         {
             Utility.Console.LogWarning(ObfuscatedStrings.GetString(1517149335));
-            new GetFriendsRequest().SetAnswer(GetAnswer()).Execute();
+            new GetFriendsRequest().SetAnswer(new ServiceAnswer<FriendListHolder>(holder => GetAnswer().succeed(holder.Friends), GetAnswer().failed)).Execute();
             return null;
         }
     }

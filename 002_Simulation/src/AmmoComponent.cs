@@ -26,4 +26,5 @@ internal interface AmmoComponent
     bool justLaunched { get { return GetIsLocked(); } set { SetIsLocked(value); } }
     bool isActive { get { return GetIsOn(); } set { SetIsOn(value); } }
     Dispatcher<AmmoComponent, int> onDeactivated { get { return GetOnToggled(); } }
+    Dispatcher<AmmoComponent, int> ImpactPointWritten() { return GetOnToggled(); }
 }

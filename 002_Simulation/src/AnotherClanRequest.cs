@@ -1,5 +1,6 @@
 using Svelto.ServiceLayer;
+using Svelto.Tasks;
 
-internal interface AnotherClanRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<ClanMemberSnapshot>
+internal interface AnotherClanRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<ClanMemberSnapshot>, ITask
 {
 }

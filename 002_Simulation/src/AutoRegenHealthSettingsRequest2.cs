@@ -38,7 +38,7 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
 
     internal void Restart()
     {
-        sqk();
+        OnFinished();
     }
 
     bool done;

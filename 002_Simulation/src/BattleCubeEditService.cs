@@ -1,3 +1,3 @@
-internal sealed class BattleCubeEditService : CubeEditService
+internal sealed class BattleCubeEditService : EntityController
 {
 }

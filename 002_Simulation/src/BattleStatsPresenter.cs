@@ -244,6 +244,14 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
 
     public ScreenLayer menuType { get; private set; }
 
+    GuiScreens IGuiScreenView.GetScreenType() { return ScreenType; }
+    TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBarStyle; }
+    ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutMode; }
+    ScreenLayer IGuiScreenView.GetLayer() { return menuType; }
+    ScreenOpenResult IGuiScreenView.Show() { return Enable(); }
+    bool IGuiScreenView.Hide() { return TryHide(); }
+    bool IGuiScreenView.IsActive() { return IsShowing(); }
+
     #endregion
 
     #region View Implementation

@@ -4,7 +4,7 @@ internal sealed class BoolFlagListener : PauseStateService
     {
     }
 
-    public void OnFlagChanged(bool flag)
+    public void SetPaused(bool flag)
     {
     }
 }

@@ -48,6 +48,6 @@ internal sealed class BrawlOverrideLanguageStringsRequest : ServiceRequestBase<S
     }
     internal void HandleCompletion()
     {
-        sqk();
+        OnFinished();
     }
 }

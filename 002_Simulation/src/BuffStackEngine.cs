@@ -1,4 +1,3 @@
-using Simulation.Buffs;
 using Svelto.ECS;
 using System;
 using UnityEngine;

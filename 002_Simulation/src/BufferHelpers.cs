@@ -6,6 +6,25 @@ internal static partial class BufferHelpers {
         return CreatePreferredBuffer() ?? new ByteBuffer2();
     }
 
+    static ByteBuffer CreatePreferredBuffer() {
+        ByteBuffer buffer = null;
+        try {
+            buffer = new ByteBuffer2();
+            if (VerifyBuffer(buffer)) {
+                return buffer;
+            }
+        } catch (Exception exception) {
+            if (IsThreadTermination(exception)) {
+                throw;
+            }
+        }
+        IDisposable disposable = buffer as IDisposable;
+        if (disposable != null) {
+            disposable.Dispose();
+        }
+        return null;
+    }
+
     static bool IsThreadTermination(Exception exception) {
         return exception is ThreadAbortException || exception is ThreadInterruptedException;
     }

@@ -79,6 +79,21 @@ internal sealed class BuildModeComponent : Svelto.ES.Legacy.IComponent, IGuiScre
         return PremiumService.OpenScreen();
     }
 
+    GuiScreens IGuiScreenView.GetScreenType()
+    {
+        return GetScreen();
+    }
+
+    ScreenOpenResult IGuiScreenView.Show()
+    {
+        return OpenScreen();
+    }
+
+    bool IGuiScreenView.Hide()
+    {
+        return PremiumService.CloseScreen();
+    }
+
     public bool IsPremium()
     {
         return PremiumService.IsPremium();

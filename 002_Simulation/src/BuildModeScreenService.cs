@@ -23,4 +23,10 @@ internal sealed class BuildModeScreenService
     {
         return _isActive;
     }
+
+    public bool CloseScreen()
+    {
+        _isActive = false;
+        return true;
+    }
 }

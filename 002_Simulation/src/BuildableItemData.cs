@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Api.Utils;
 
 internal sealed class BuildableItemData
 {

@@ -98,5 +98,6 @@ public enum ButtonType
     MoveGarageSlotRight = 76,
     Reset = 77,
     SkipTutorial = 78,
-    SelfDestructConfirm = 79
+    SelfDestructConfirm = 79,
+    Collect = 80
 }

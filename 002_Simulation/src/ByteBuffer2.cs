@@ -5,6 +5,8 @@ internal sealed partial class ByteBuffer2 : ByteBuffer, IDisposable
 {
 	private List<byte> bytes = new List<byte>();
 
+	private readonly byte key = (byte)new Random().Next(1, 256);
+
 	public int Count()
 	{
 		return bytes.Count;
@@ -51,5 +53,15 @@ internal sealed partial class ByteBuffer2 : ByteBuffer, IDisposable
 			bytes.Add(Encode(default(byte), count));
 			count++;
 		}
+	}
+
+	private byte Encode(byte b, int index)
+	{
+		return (byte)(b ^ (byte)(key + index * 31));
+	}
+
+	private byte Decode(byte b, int index)
+	{
+		return (byte)(b ^ (byte)(key + index * 31));
 	}
 }

@@ -22,6 +22,14 @@ internal interface Cargo
 
     Dispatcher<Cargo, Int32> GetOnFinished();
 
+    Dispatcher<Cargo, Int32> GetCollisionExited();
+
+    Dispatcher<Cargo, Int32> GetTriggerExited();
+
+    Dispatcher<Cargo, Int32> WeaponSelected { get; }
+
+    Dispatcher<Cargo, Int32> WeaponDeselected { get; }
+
     bool __nd2890f042951e838e5861cd8() { return IsActive(); }
     void __n4afede430cfd3029f9284756(bool active) { SetActive(active); }
     Animation __nd171d02a454419f5787ffec6() { return GetAnimation(); }

@@ -1,8 +1,6 @@
 using System.Timers;
-using BehaviorTree;
 using Robocraft.GUI;
 using Simulation;
-using Simulation.AI;
 using UnityEngine;
 
 internal sealed class MachineNode3 : Svelto.ECS.NodeWithID

@@ -9,4 +9,6 @@ internal sealed class ComponentNode3 : NodeWithID
 	public Thrusters thrusters;
 
 	public ahk config;
+
+	public Thrusters aedy { get { return thrusters; } }
 }

@@ -15,6 +15,11 @@ using Svelto.IoC;
             return CubeDataProvider.IsCubeUnlocked(cubeType);
         }
 
+        bool CubeFilterBase.CanDisplay(CubeTypeID cubeType, CubeCategory category)
+        {
+            return IsCubeBuildable(cubeType, category);
+        }
+
         public bool IsCubeBuildable(CubeTypeID cubeType, CubeCategory category)
         {
             // Active and category must both hold before visibility is checked; any failure falls

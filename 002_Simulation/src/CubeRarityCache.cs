@@ -3,7 +3,7 @@ using Svelto.DataStructures;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 
-internal sealed class CubeRarityCache : IInjectionListener, ICubeRarityProvider {
+internal sealed class CubeRarityCache : IInjectionListener, ICubeRarityCache {
     private Dictionary<CubeTypeID, RarityEntry> _rarities;
     private bool _cubesLoaded;
     private bool _raritiesLoaded;

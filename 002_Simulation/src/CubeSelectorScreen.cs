@@ -80,4 +80,8 @@ internal sealed class CubeSelectorScreen : IComponent, IGuiScreenView
 	{
 		return this.ScreenNavigator != null && this.ScreenNavigator.IsShown();
 	}
+
+	GuiScreens IGuiScreenView.GetScreenType() { return GetScreenId(); }
+	ScreenOpenResult IGuiScreenView.Show() { return Activate(); }
+	bool IGuiScreenView.Hide() { return Deactivate(); }
 }

@@ -14,6 +14,11 @@ internal sealed class CubeVisibilityFilter : CubeFilterBase
         return false;
     }
 
+    bool CubeFilterBase.CanDisplay(CubeTypeID id, CubeCategory category)
+    {
+        return IsCubeAvailable(id, category);
+    }
+
     public bool IsCubeAvailable(CubeTypeID id, CubeCategory category)
     {
         if (CubeRegistry.GetCube(id).active && CubeRegistry.GetCube(id).cubeData.category == category)

@@ -25,6 +25,9 @@ internal interface CubeWorld
     void RemovePendingCube(Block hull);
     int GetActiveCount();
     HashSet<Block> GetActiveBlocks();
+    CubeCell GetCubeEntry(Byte3 position);
+    MachineModel ExportModel();
+    Vector3 ComputeModelOffset(MachineModel model);
 
     HashSet<Block> Cubes { get { return GetActiveBlocks(); } }
 
@@ -62,4 +65,12 @@ internal interface CubeWorld
     void RegisterCubeAddedListener(Action<Byte3, CubeCell> listener) { CubeAddedHandler += listener; }
     void RegisterCubeRemovedListener(Action<Byte3, CubeCell> listener) { CubeRemovedHandler += listener; }
     void AddCubeRemovedListener(Action<Byte3, CubeCell> listener) { CubeRemovedHandler += listener; }
+    HashSet<Block> Robots() { return GetActiveBlocks(); }
+    CubeCell LookupRobot(Byte3 position) { return GetCubeEntry(position); }
+    bool IsTipAttachmentLocation(Int3 position) { return HasCube(position); }
+    Byte3 __n53c9b4464ed4a1c6ad980eb4() { return GetGridSize(); }
+    void __na9581e985f808cfad7a8053b(Byte3 position, Block block, GameObject cubeObject) { AddCubeSilently(position, block, cubeObject); }
+    MachineModel GetMachineModel() { return ExportModel(); }
+    Vector3 GetMachineOffset(MachineModel model) { return ComputeModelOffset(model); }
+    Vector3 CalculateMaxXZMaxOffsetOnMachine(MachineModel model) { return ComputeModelOffset(model); }
 }

@@ -29,6 +29,8 @@ interface DamageStats
     float GetDamageMultiplier() { return GetTuningD(); }
     float GetDamageBoost() { return GetTuningE(); }
     int damage { get { return GetLevel(); } }
+    int Damage { get { return GetLevel(); } }
+    int projectileCount() { return GetLevel(); }
     float damageMultiplier { get { return GetTuningD(); } }
     float damageBoost { get { return GetTuningE(); } }
     void __ne990cd554b25d303016eb086(int p0) { SetLevel(p0); }

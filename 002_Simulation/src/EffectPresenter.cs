@@ -146,7 +146,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     void PreallocateImpacts(BattleEntityNode node, bool hasOwner)
     {
         GameModeType gameMode = PlatformInfo.GetGameMode();
-        if (gameMode == GameModeType.None || gameMode == GameModeType.Ranked)
+        if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked)
         {
             _towerImpact = hasOwner ? node.camera.__n31df4a3b487494439f19a15e() : node.camera.__n094b9b1a56a1447f1e5703db();
 

@@ -132,6 +132,9 @@ internal sealed class EnterCodeScreenController : IComponent, IGuiScreenView
         return true;
     }
 
+    GuiScreens IGuiScreenView.GetScreenType() { return GetScreenId(); }
+    bool IGuiScreenView.Hide() { return Close(); }
+
     public bool IsActive()
     {
         if (Screen == null) {

@@ -80,6 +80,8 @@ internal sealed class EnterPlanetDialoguePresenter : Svelto.ES.Legacy.IComponent
     #endregion
 
     public GuiScreens GetScreen() { return GuiScreens.EnterPlanetDialogue; }
+    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
+    bool IGuiScreenView.IsActive() { return CanShow(); }
     public TopBarStyle GetTopBarStyle() { return TopBarStyle.FullScreenInterface; }
     public ShortCutMode GetShortCutMode() { return ShortCutMode.AllShortCuts; }
     public bool UsesTopBar() { return true; }

@@ -51,6 +51,6 @@ internal sealed class FetchDataRequest : ServiceRequestBase<PowerCurve>, IReques
 
     internal void Complete()
     {
-        sqk();
+        OnFinished();
     }
 }

@@ -15,4 +15,6 @@ internal interface FireEventArgs
 
     Boolean __nb8d3819a2853da9defb8063e() { return GetFlag(); }
     void __n4b13f66df719919be3d84162(Boolean flag) { SetFlag(flag); }
+    Boolean IsAlive() { return GetFlag(); }
+    Boolean isAlive { get { return GetFlag(); } }
 }

@@ -1,4 +1,3 @@
-using Common;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 

@@ -25,6 +25,19 @@ public sealed partial class FusionTowerData: MonoBehaviour, IComponent
 		OnReady(this);
 	}
 
+	void AssignPositions()
+	{
+		Transform[] towers = new Transform[transform.childCount];
+		for (int i = 0; i < towers.Length; i++)
+		{
+			towers[i] = transform.GetChild(i);
+		}
+		Array.Sort(towers, CompareByDepthDescending);
+		topTower = towers[0];
+		midTower = towers[1];
+		botTower = towers[2];
+	}
+
 	static int CompareByDepthDescending(Transform a, Transform b)
 	{
 		return b.position.z.CompareTo(a.position.z);

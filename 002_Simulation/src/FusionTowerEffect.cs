@@ -5,7 +5,6 @@
  * isSwitchingteams. particles needs at least eight entries and teamColors needs two.
  */
 using UnityEngine;
-using CodeControl;
 using System.Collections;
 using System;
 using Svelto.Tasks;

@@ -16,7 +16,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
     public override void BindServices()
     {
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
-        GetContainer().Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
+        GetContainer().Bind<dmb>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
         GetContainer().Bind<SessionData>().AsSingle<PracticeModeStarter>();
         GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuController2>();
@@ -32,7 +32,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<ShieldEnergyService>();
         GetContainer().BindSelf<InventoryService>();
         GetContainer().BindSelf<HealAssistBonusHandler>();
-        GetContainer().Bind<InputMaskService>().AsSingle<DefaultInputMask>();
+        GetContainer().Bind<InputMaskService>().AsSingle<InputMaskFilter>();
         GetContainer().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
         GetContainer().BindSelf<CharacterInputRelay>();
         GetContainer().BindSelf<CharacterInputComponent>();

@@ -176,7 +176,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         InvalidPlacementObservable invalidPlacementObservable = new InvalidPlacementObservable();
         BuildModeShortcutHintsObserveable shortcutHintsObservable = new BuildModeShortcutHintsObserveable();
         container.Bind<ITutorialStatus>().AsSingle<TutorialScreenController>(new TutorialScreenController(tutorialObservable, shortcutHintsObservable));
-        container.Bind<CubeLocationService>().AsSingle<CubeLocationProvider>();
+        container.Bind<CubeLocationService>().AsSingle<TutorialCubeVerify>();
         SocialEventBindings socialEventObservable = new SocialEventBindings();
         SocialEventListener socialEventListener = new SocialEventListener(socialEventObservable);
         container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(socialEventListener));
@@ -189,7 +189,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         IServiceContext serviceContext = new IServiceContext(registrationModule);
         container.Bind<BrawlModelProvider>().AsSingle<HandlerFactory>(new HandlerFactory(serviceContext));
         container.Bind<ServiceFactory>().AsSingle<DefaultServiceFactory>();
-        container.Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
+        container.Bind<dmb>().AsSingle<GameServiceFactory>();
         SignalObservable signalObservable = new SignalObservable();
         SignalObserver signalObserver = new SignalObserver(signalObservable);
         container.Bind<ISignalHandler>().AsSingle<SignalHandler>(new SignalHandler(signalObserver));
@@ -369,7 +369,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<BrawlDetailsScreen>();
         this.BindPlacementServices(invalidPlacementObservable);
         container.BindSelf<ConnectionStateService>();
-        container.Bind<IEventDispatcher>().AsSingle<EventDispatcher>();
+        container.Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
         container.BindSelf<NetworkConnection>();
         container.BindSelf<ConnectionMonitor>();
     }
@@ -380,10 +380,10 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<IPlacementRule>().AsSingle<PlacementRuleBase2>(new PlacementRuleBase2(invalidPlacementObservable));
         container.BindSelf<PlacementValidator>();
         container.Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
-        container.Bind<IGuiScreen>().AsSingle<PauseMenuController>();
+        container.Bind<IGuiScreen>().AsSingle<PauseMenuScreen>();
         container.Bind<PlacementRuleBase>().AsSingle<DefaultPlacementRule>();
         container.Bind<CubeFilterBase>().AsSingle<CubeVisibilityFilter>();
-        container.Bind<InputMaskService>().AsSingle<DefaultInputMask>();
+        container.Bind<InputMaskService>().AsSingle<InputMaskFilter>();
         container.Bind<ITopBar>().AsSingle<TopBarController>(new TopBarController());
         container.Bind<IScreenBehaviour>().AsSingle<TestModeScreen>(new TestModeScreen());
     }

@@ -42,7 +42,7 @@ internal abstract class GameInstallerBase : InstallerBase
 
 	public sealed override void Bind ()
 	{
-		GetInjector().Bind<InputMaskService>().AsSingle<DefaultInputMask>();
+		GetInjector().Bind<InputMaskService>().AsSingle<InputMaskFilter>();
 		GetInjector().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
 		GetInjector().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
 		GetInjector().Bind<SessionData>().AsSingle<StartupDataLoader>();
@@ -76,7 +76,7 @@ internal abstract class GameInstallerBase : InstallerBase
 
 	public sealed override void BindSecondaryServices ()
 	{
-		GetInjector().Bind<IEventDispatcher>().AsSingle<EventDispatcher>();
+		GetInjector().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
 		GetInjector().Bind<ITimeSource>().AsSingle<TimeSource>();
 		GetInjector().Bind<LobbyViewBase>().AsSingle<LobbyPlayerListAtlas>();
 

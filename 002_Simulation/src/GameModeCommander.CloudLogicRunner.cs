@@ -30,7 +30,7 @@ internal sealed class SpinLoopAudioEngine : SingleNodeEngine<WeaponSpinNode2>, I
         {
             vehicle = nodes[i];
             config = configNodes[vehicle.ID] as SpinConfigNode;
-            gap = config.timer.powerLevel.gap;
+            gap = config.weaponData.GetSpinState().spinAmount;
 
             if (gap > 0f)
             {

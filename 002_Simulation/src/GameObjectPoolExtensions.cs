@@ -23,6 +23,16 @@ internal static class GameObjectPoolExtensions
         return AddRecycleOnDisableForGameObject(pool, prefab, recycleOnDisable, keepPrefabName);
     }
 
+    public static GameObject AddRecycleOnDisableForLoopParticles(this GameObjectPool pool, GameObject prefab, float lifetime, bool recycleOnDisable = true, bool keepPrefabName = true)
+    {
+        GameObject gameObject = AddRecycleOnDisableForGameObject(pool, prefab, recycleOnDisable, keepPrefabName);
+        DisableAfterTime timer = gameObject.AddComponent<DisableAfterTime>();
+        timer.life = lifetime;
+        timer.enabled = false;
+        timer.enabled = true;
+        return gameObject;
+    }
+
     public static GameObject AddRecycleOnDisableForAudio(this GameObjectPool pool)
     {
         GameObject gameObject = new GameObject(typeof(AudioSource).Name);

@@ -124,4 +124,14 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
     {
         return this.profileStore != null && this.profileStore.fsr();
     }
+
+    GuiScreens IGuiScreenView.GetScreenType() { return __n2860d2376d879c65f2143adc(); }
+    TopBarStyle IGuiScreenView.GetTopBarStyle() { return __n846da924eda2ad31b234bcc0(); }
+    ShortCutMode IGuiScreenView.GetShortCutMode() { return __n6f1c2c374555324581645cba(); }
+    bool IGuiScreenView.IsFullScreen() { return __n5a334a07dde07290adfaf436(); }
+    bool IGuiScreenView.HasBackground() { return __n9d4d3bd0985350aedeeac81e(); }
+    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
+    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
+    bool IGuiScreenView.Hide() { return __nb562a117a93866964fda876b(); }
+    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

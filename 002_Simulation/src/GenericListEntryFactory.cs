@@ -5,7 +5,7 @@ using Svelto.Pools;
 using UnityEngine;
 using Utility;
 
-internal sealed class GenericListEntryFactory : dkh
+internal sealed class GenericListEntryFactory : IGenericListEntryFactory
 {
 	arb dkh.__n10a377eee08851c9e5f0449e(Type type)
 	{

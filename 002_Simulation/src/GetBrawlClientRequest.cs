@@ -49,6 +49,6 @@ internal sealed class GetBrawlClientRequest : ServiceRequestBase<GetBrawlRequest
 
     internal void CompleteRequest()
     {
-        CompleteTask();
+        OnFinished();
     }
 }

@@ -97,4 +97,16 @@ static class GridConversion
             ScaleVectorByCellSize(Vector3.one * 0.5f, targetType) +
             t.position;
     }
+
+    public static Vector3[] urj(System.Collections.Generic.IEnumerable<CubeCellState> cells, TargetType targetType)
+    {
+        Byte3 min = new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue);
+        Byte3 max = Byte3.zero;
+        foreach (CubeCellState cell in cells)
+        {
+            min = new Byte3((byte)Mathf.Min(min.x, cell.Offset.x), (byte)Mathf.Min(min.y, cell.Offset.y), (byte)Mathf.Min(min.z, cell.Offset.z));
+            max = new Byte3((byte)Mathf.Max(max.x, cell.Offset.x), (byte)Mathf.Max(max.y, cell.Offset.y), (byte)Mathf.Max(max.z, cell.Offset.z));
+        }
+        return new Vector3[] { ByteToWorldPosition(min, targetType), ByteToWorldPosition(max + new Byte3(1, 1, 1), targetType) };
+    }
 }

@@ -9,5 +9,5 @@ using Simulation.Hardware.Movement;
 
 interface InputComponent3
 {
-    Rotors.RotorGraphics rotorGraphics { get; }
+    Simulation.Hardware.Movement.Rotors.RotorGraphics rotorGraphics { get; }
 }

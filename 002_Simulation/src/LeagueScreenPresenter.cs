@@ -100,4 +100,11 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 			Telemetry.LogPairCount((int)m_CurrentLeague, (int)m_CurrentStars);
 		}
 	}
+
+	GuiScreens IGuiScreenView.GetScreenType() { return ScreenType; }
+	TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBarStyle; }
+	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutModeWhileOpen; }
+	ScreenLayer IGuiScreenView.GetLayer() { return Layer; }
+	bool IGuiScreenView.Hide() { return CloseScreen(); }
+	bool IGuiScreenView.IsActive() { return m_View != null && m_View.IsActive(); }
 }

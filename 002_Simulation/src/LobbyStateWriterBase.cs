@@ -189,7 +189,7 @@ internal abstract class LobbyStateWriterBase : IWaitForFrameworkDestruction
     {
         if (pingResponse.IsGroup())
         {
-            return pingResponse.Members().Select(p => p.PlayerName).ToArray();
+            return pingResponse.Members().Select(p => p.Name).ToArray();
         }
         
         if (PlayerNames != null)

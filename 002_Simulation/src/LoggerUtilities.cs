@@ -4,7 +4,6 @@
  */
 using Authentication;
 using Login;
-using Startup.Core;
 using Svelto.ECS;
 using System;
 using System.Collections.Generic;

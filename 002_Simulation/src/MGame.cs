@@ -303,6 +303,10 @@ internal sealed class GenericPopUpScreen : Svelto.ES.Legacy.IComponent, IGuiScre
         return true;
     }
 
+    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
+
+    bool IGuiScreenView.Hide() { return TryClose(); }
+
     public bool IsActive()
     {
         if (PopUpController == null)

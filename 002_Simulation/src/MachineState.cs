@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Game.Weapons;
 using Robocraft.GUI;
 using Services;
-using Simulation.AI;
-using Simulation.SFX.ParticleSystems;
 using UnityEngine;
 
 internal sealed class MachineState

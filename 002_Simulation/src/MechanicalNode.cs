@@ -1,6 +1,5 @@
 using Simulation;
 using Simulation.Hardware.Weapons;
-using Simulation.Hardware.Weapons.Chaingun;
 using Svelto.ECS;
 
 internal sealed class MechanicalNode : Svelto.ECS.NodeWithID

@@ -5,6 +5,7 @@ internal sealed class MemberAccessor : MemberDescriptorBase
     // Fields
     private Array _target;
     private long _index;
+    private Type _member;
 
     // Methods
     public Array GetTarget()
@@ -25,6 +26,16 @@ internal sealed class MemberAccessor : MemberDescriptorBase
     public void SetIndex(long index)
     {
         this._index = index;
+    }
+
+    public Type GetMember()
+    {
+        return this._member;
+    }
+
+    public void SetMember(Type member)
+    {
+        this._member = member;
     }
 
     public override object GetValue()

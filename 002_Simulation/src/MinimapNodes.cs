@@ -16,4 +16,6 @@ internal sealed class MinimapNode : NodeWithID
 {
     public MinimapRendererComponent Renderer;
     public CombatEntity             Entity;
+
+    public CombatEntity DiminishingReturns { get { return Entity; } }
 }

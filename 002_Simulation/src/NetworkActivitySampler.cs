@@ -65,7 +65,7 @@ sealed class NetworkActivitySampler : IInjectionListener, ITickable
 
     void HandleSimulationSwitchChanged(WorldSwitchMode simulationType)
     {
-        if (simulationType == WorldSwitchMode.BuildingGameMode)
+        if (simulationType == WorldSwitchMode.BuildMode)
         {
             _currentGameMode = GameMode.Building;
             _currentGameModeType = null;

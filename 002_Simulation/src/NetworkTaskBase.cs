@@ -44,6 +44,8 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
         get { return _behaviour; }
     }
 
+    public bool isDone { get; private set; }
+
     public bool IsSending
     {
         get { return _isSending; }
@@ -298,6 +300,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     protected void OnFinished()
     {
         _isSending = false;
+        isDone = true;
         OnCompleted();
     }
 
@@ -307,6 +310,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     protected virtual void OnFailed(Exception exception)
     {
+        isDone = true;
         OnError(exception);
     }
 

@@ -23,11 +23,38 @@ internal static partial class ObjectUtilities
         return FindChild(child, parentName, false);
     }
 
+    public static GameObject FindChild(GameObject child, string parentName, bool includeInactive)
+    {
+        if (child == null) return null;
+
+        var allChildren = child.GetComponentsInChildren<Transform>(includeInactive);
+        for (var i = 0; i < allChildren.Length; i++)
+        {
+            if (allChildren[i].name == parentName)
+            {
+                return allChildren[i].gameObject;
+            }
+        }
+        return null;
+    }
+
     static public T[] GetComponentsInHierarchy<T>(GameObject go) where T : Component
     {
         List<T> list = new List<T>();
         GetComponentsInHierarchy(go, ref list);
         return list.ToArray();
+    }
+
+    static public void GetComponentsInHierarchy<T>(GameObject go, ref List<T> list) where T : Component
+    {
+        if (go == null) return;
+
+        list.AddRange(go.GetComponents<T>());
+        Transform trans = go.transform;
+        for (int i = 0; i < trans.childCount; i++)
+        {
+            GetComponentsInHierarchy(trans.GetChild(i).gameObject, ref list);
+        }
     }
 
     static public T FindComponentInParents<T>(Transform trans) where T : Component

@@ -1,3 +1,5 @@
+using Simulation;
+
 internal sealed class OptimizationSettings
 {
 	public OptimizationsOnVisibilitySettings VisibilitySettings;

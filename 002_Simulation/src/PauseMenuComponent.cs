@@ -246,6 +246,10 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
         return true;
     }
 
+    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
+
+    bool IGuiScreenView.Hide() { return Exit(); }
+
     public bool IsActive()
     {
         if (widget == null)

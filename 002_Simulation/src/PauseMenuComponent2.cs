@@ -145,6 +145,14 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
         _widget.Hide();
         return true;
     }
+
+    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
+
+    ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
+
+    ScreenOpenResult IGuiScreenView.Show() { return OnGuiActivationPriority(); }
+
+    bool IGuiScreenView.Hide() { return ExitState(); }
     
     public bool IsActive()
     {

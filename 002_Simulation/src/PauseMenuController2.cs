@@ -227,6 +227,10 @@ internal sealed class PauseMenuController2
         return true;
     }
 
+    ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
+
+    bool IGuiScreenView.Hide() { return TryClose(); }
+
     public bool IsActive()
     {
         if (this._widget == null)

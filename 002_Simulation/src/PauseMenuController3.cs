@@ -204,6 +204,16 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 		return true;
 	}
 
+	GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
+
+	TopBarStyle IGuiScreenView.GetTopBarStyle() { return BarStyle(); }
+
+	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortCut(); }
+
+	ScreenLayer IGuiScreenView.GetLayer() { return Layer(); }
+
+	bool IGuiScreenView.Hide() { return CloseMenu(); }
+
 	public bool IsActive()
 	{
 		return !(this.widget == null) && this.widget.IsActive();

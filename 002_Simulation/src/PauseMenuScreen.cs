@@ -188,6 +188,12 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 		return true;
 	}
 
+	GuiScreens IGuiScreenView.GetScreenType() { return GetCurrentScreen(); }
+
+	ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
+
+	bool IGuiScreenView.Hide() { return IsPartyOpen(); }
+
 	public bool IsActive()
 	{
 		// Unity's overloaded null comparison also treats a destroyed widget as missing.

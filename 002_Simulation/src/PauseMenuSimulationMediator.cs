@@ -208,4 +208,9 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     readonly GameEventObservable _selfDestructObservable;
     PauseMenuWidgetSimulation _pauseMenu;
     Action _onShowAction = delegate { };
+
+    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
+    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
+    bool IGuiScreenView.Hide() { return OnClose(); }
+    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

@@ -18,7 +18,7 @@ internal sealed class PlatoonMemberSection : LobbyStateWriterBase
         PlayerNames = new List<string>();
     }
 
-    protected override void OnSaveCompleted()
+    protected override void OnSaveStopped()
     {
         PlatoonEvents.RemoveStepStartedListener(OnStepStarted);
         RequestState(OnRosterReceived);

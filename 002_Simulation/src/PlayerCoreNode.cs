@@ -21,4 +21,6 @@ internal sealed class PlayerCoreNode : NodeWithID
     public Modules model;
 
     public Crew ownership;
+
+    public Cargo CollisionSource { get { return cargo; } }
 }

@@ -139,7 +139,7 @@ internal partial class PlayerRosterBuilder : IWaitForFrameworkInitialization
         robotSnapshot.Machine = new MachineModel(aRobotInformation.RobotData);
         robotSnapshot.Machine.LoadRobotColorData(aRobotInformation.RobotColourData);
         
-        robotSnapshot.WeaponOrder = aRobotInformation.WeaponOrder;
+        robotSnapshot.WeaponOrder = new Services.Simulation.WeaponOrderSimulation(aRobotInformation.WeaponOrder);
 
         AddRobotPassOne(robotName, robotSnapshot, true);
         
@@ -197,6 +197,18 @@ internal partial class PlayerRosterBuilder : IWaitForFrameworkInitialization
         PlayerSpawner.CreateRemoteTrackingForPlayer_DependentOnServerInfo(ref aRobotSnapshot, Vector3.zero, Quaternion.identity, out basicSimulation, out playerComponents);
 
         return aRobotSnapshot;
+    }
+
+    IEnumerator AddVisibilityToggles(List<BotHandle> pieces)
+    {
+        for (int i = 0; i < pieces.Count; i++)
+        {
+            GameObject pieceObject = pieces[i].agnd.gameObject;
+            Simulation.ToggleKinematicOnVisibility toggle = MonoBehaviourFactory.Build<Simulation.ToggleKinematicOnVisibility>(() => pieceObject.AddComponent<Simulation.ToggleKinematicOnVisibility>());
+            toggle.InitialiseKinematicOnVisibilitySettings(new Simulation.KinematicOnVisibilitySettings());
+
+            yield return null;
+        }
     }
 
     WeaponRaycast AddRaycastRobotProperties(Transform aPlayerObject)

@@ -1,6 +1,5 @@
 using System;
 using Mothership;
-using Robocraft.Messages;
 using Svelto.Context;
 
 internal sealed class PracticeModeStarter : SessionData, IInjectionListener

@@ -64,6 +64,26 @@ internal sealed partial class PresetAvatarLoadRequest : IServiceRequest, ITask, 
         return this;
     }
 
+    private IEnumerator DoDownload(string key, FeatureToggle toggle, string url)
+    {
+        if (toggle == null || !toggle.Enabled)
+        {
+            this.mTextures[key] = this.mSlotTexture;
+            yield break;
+        }
+        WWW www = new WWW(url + key);
+        yield return new WWWEnumerator(www, -1f);
+        if (www.error != null)
+        {
+            Utility.Console.LogWarning(string.Format("preset download failed {0}: {1}", key, www.error));
+            this.mTextures[key] = this.mSlotTexture;
+        }
+        else
+        {
+            this.mTextures[key] = www.texture;
+        }
+    }
+
     private void TasksFinished()
     {
         ReadOnlyDictionary<string, Rect> array;

@@ -28,4 +28,7 @@ internal interface ProjectileMotion {
     Vector3 launchPosition { get { return GetTargetPosition(); } set { SetTargetPosition(value); } }
     Vector3 launchVelocity { get { return GetVelocity(); } }
     float speed { get { return GetSpeed(); } }
+    Vector3 GetLastOutputPointPosition() { return GetTargetPosition(); }
+    Vector3 GetLastMovementDirection() { return GetTargetRotation(); }
+    Vector3 GetLastImpactPointPosition() { return GetAimPoint(); }
 }

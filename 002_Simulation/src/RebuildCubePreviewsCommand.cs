@@ -12,7 +12,7 @@ sealed class RebuildCubePreviewsCommand : ICommand, IInjectableCommand<SlotUpdat
     internal CommandBuilder ObjectFactory { private get; set; }
 
     [Inject]
-    internal CubePreviewFactory CubeFactory { private get; set; }
+    internal CubeFactory CubeFactory { private get; set; }
 
     public void Execute()
     {
@@ -37,7 +37,7 @@ sealed class RebuildCubePreviewsCommand : ICommand, IInjectableCommand<SlotUpdat
         {
             CubeTypeID cubeTypeId = new CubeTypeID();
             cubeTypeId.ID = _slotUpdate.pendingIds[j];
-            cube = CubeFactory.BuildCube(cubeTypeId, false);
+            cube = CubeFactory.CreateGhostCube(cubeTypeId, false);
             _slotUpdate.itemData.SetPreview(j, cube);
             cube.layer = layer;
 

@@ -12,9 +12,9 @@ internal sealed class RecentLoginCheckCommand : TestModeScreen
 		set { _serviceRequestFactory = value; }
 	}
 
-	public override ScreenOpenResult Open()
+	public override ScreenOpenResult __n3dfdacb0feea44daec98062e()
 	{
-		if (ModeChecker.IsEnabled())
+		if (ModeChecker.CanStart())
 		{
 			RequestRecentLogin();
 

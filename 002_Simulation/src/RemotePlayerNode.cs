@@ -18,15 +18,15 @@ internal sealed class RemotePlayerNode : NodeWithID
 
     public TurretTransforms chat;
 
-    public EmotesComponent emotes;
+    public INanoBeamHolder emotes;
 
     public ClanComponent clan;
 
     public AudioComponent4 voice;
 
-    public PingComponent ping;
+    public IBeamPrefabSource ping;
 
-    public RankComponent rank;
+    public IAimDataComponent rank;
 
     public AnimationComponent2 avatar;
 

@@ -1,4 +1,3 @@
-using Robocraft.Diagnostics;
 using Robocraft.GUI;
 using Svelto.IoC;
 using Svelto.Ticker;

@@ -121,13 +121,13 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 			}
 			else
 			{
-				PreGameValidator.CubeCountError cubeCountError = this.ReadinessChecker.GetStartState();
+				PreGameValidator.StartState cubeCountError = this.ReadinessChecker.GetStartState();
 				switch (cubeCountError)
 				{
-				case PreGameValidator.CubeCountError.TOO_FEW_CUBES:
+				case PreGameValidator.StartState.Blocked:
 					this._triggerUploadView.ShowUploadError(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517045682)));
 					return;
-				case PreGameValidator.CubeCountError.TOO_MANY_CUBES:
+				case PreGameValidator.StartState.Skipped:
 					this._triggerUploadView.ShowUploadError(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517045647)));
 					return;
 				default:

@@ -4,7 +4,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using RoboCraft.MiniJSON;
-using RoboCraft.Telemetry;
 using Steamworks;
 using Svelto.Tasks;
 using UnityEngine;

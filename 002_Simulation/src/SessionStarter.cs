@@ -8,7 +8,7 @@ using Svelto.Tasks;
 
 internal class SessionStarter : Svelto.Context.IWaitForFrameworkDestruction, IInjectionListener
 {
-	private RespawnPointEventForwarder eventForwarder;
+	private SpawnPointCommand eventForwarder;
 
 	private Svelto.Tasks.ITaskRoutine countdownRoutine;
 
@@ -23,7 +23,7 @@ internal class SessionStarter : Svelto.Context.IWaitForFrameworkDestruction, IIn
 	void IInjectionListener.OnDependenciesInjected()
 	{
 		this.EventBus.AddProgressChangedListener(new System.Action<int, int>(this.OnProgressChanged));
-		this.eventForwarder = this.Container.Build<RespawnPointEventForwarder>();
+		this.eventForwarder = this.Container.Build<SpawnPointCommand>();
 	}
 
 	[Inject]

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Svelto.IoC;
 using Svelto.SignalChain;
-using Services.Purchasing;
 
 internal sealed class SetCurrentCubeTypeCommand : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Simulation.Utils.Tags;
 using Svelto.Context;
 using Svelto.ES.Legacy;
 

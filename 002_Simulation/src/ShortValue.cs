@@ -74,7 +74,7 @@ sealed class ShortValue : TypedValueBase
         return 15;
     }
 
-    public override TypedValueBase Combine (TypedValueBase combiningSource)
+    public override TypedValueBase Merge (TypedValueBase combiningSource)
     {
         SetValueType(combiningSource.GetValueType());
         switch (combiningSource.GetIndex())
@@ -98,7 +98,7 @@ sealed class ShortValue : TypedValueBase
                 WriteShort((short)((Int64Value) combiningSource).GetValue6());
                 break;
             case 23:
-                WriteShort(Convert.ToInt16((object)((BoxedValue2) combiningSource).GetValue2()));
+                WriteShort(Convert.ToInt16((object)((BoxedValue2) combiningSource).GetBoxedValue()));
                 break;
             case 18:
                 WriteShort((short)((UShortValue) combiningSource).GetValue3());

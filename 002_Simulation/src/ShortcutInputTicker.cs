@@ -18,7 +18,7 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
     public void Tick(float ats)
     {
         ShortCutMode shortCutMode = sessionState.__n558a5cae453ed1e46cc4ffcd();
-        if (shortCutMode != ShortCutMode.NoShortCuts)
+        if (shortCutMode != ShortCutMode.NoKeyboardInputAllowed)
         {
             if (shortCutMode == ShortCutMode.AnyKeyClear)
             {

@@ -1,6 +1,5 @@
 using System;
 using Mothership;
-using Services.Web.Photon.Messages;
 using Svelto.Command;
 using Svelto.Command.Dispatcher;
 using Svelto.IoC;

@@ -165,13 +165,28 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
 
     public override void OnShutdown()
     {
-        Stage.AddDependency(GuiScreens.SimulationTutorialScreen);
+        Stage.UnregisterScreen(GuiScreens.SimulationTutorialScreen);
     }
 
     public override void OnSetup()
     {
-        Stage.RemoveDependency(GuiScreens.SimulationTutorialScreen);
+        Stage.RegisterScreen(GuiScreens.SimulationTutorialScreen);
         m_simTutorialScreen.HideScreen();
+    }
+
+    ScreenLayer IGuiScreenView.GetLayer()
+    {
+        return GetScreenLayer();
+    }
+
+    ScreenOpenResult IGuiScreenView.Show()
+    {
+        return OpenScreen();
+    }
+
+    bool IGuiScreenView.Hide()
+    {
+        return CloseScreen();
     }
 
     public ScreenOpenResult OpenScreen()

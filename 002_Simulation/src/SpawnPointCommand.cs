@@ -41,8 +41,8 @@ internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectab
     {
         SpawningPoint spawningPoint = SpawnPoints.GetSpawnPoint(_spawnIndex);
 
-        TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, _data.playerId);
+        TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, _data.senderId);
 
-        DispatchSpawnPoint(_data.playerId, snapshot);
+        DispatchSpawnPoint(_data.senderId, snapshot);
     }
 }

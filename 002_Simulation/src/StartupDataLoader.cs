@@ -1,6 +1,5 @@
 using System;
 using Services.Web.Photon;
-using Services.Web.Photon.Messages;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 

@@ -15,7 +15,7 @@ internal sealed class StatUpdateCommand : ICommand, IInjectableCommandWithStruct
     public void Execute()
     {
         this.SecondaryService.UpdateValue(this.mFirstValue);
-        this.PrimaryService.UpdateValue(this.mSecondValue);
+        this.PrimaryService.SetCapacity(this.mSecondValue);
     }
 
     public ICommand Inject(ref StatUpdateDependency dependency)

@@ -49,4 +49,8 @@ internal sealed class StatusPacket : SerializableBase
     public bool isWinner;
 
     public int Slot;
+
+    public int machineId { get { return cubesUsed; } }
+
+    public bool stun { get { return isWinner; } }
 }

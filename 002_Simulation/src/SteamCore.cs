@@ -2,7 +2,6 @@
  * Pumps Steamworks callbacks on every physics step while this object exists and shuts the Steam
  * API down when the object is destroyed.
  */
-using Platform.Singletons;
 using Steamworks;
 using UnityEngine;
 

@@ -5,6 +5,8 @@ internal sealed class StringNetworkData : SerializableBase
 {
     public string Text;
 
+    public int senderId;
+
     public StringNetworkData(byte[] data) : base(data)
     {
     }

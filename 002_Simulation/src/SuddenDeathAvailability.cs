@@ -8,12 +8,17 @@ using Svelto.IoC;
     {
         public GameModeAvailabilityState GetAvailability()
         {
-            if (ProfileProvider.GetProgress().level >= 5u)
+            if (ProfileProvider.GetCurrentPlayerLevelInfo().First >= 5u)
             {
-                return GameModeAvailabilityState.Available;
+                return GameModeAvailabilityState.Enabled;
             }
 
-            return GameModeAvailabilityState.Locked;
+            return GameModeAvailabilityState.PlayerLevelTooLow;
+        }
+
+        public GameModeAvailabilityState ijg()
+        {
+            return GetAvailability();
         }
 
         [Inject]

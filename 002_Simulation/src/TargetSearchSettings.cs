@@ -10,4 +10,7 @@ internal sealed class TargetSearchSettings
     public float percentAdjustAdd;
     public float minResistanceAdd;
     public int partLevelAdd;
+    public float spinAmount;
+    public float value { get { return spinAmount; } }
+    public float percent { get { return spinAmount; } }
 }

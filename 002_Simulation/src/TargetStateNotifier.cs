@@ -58,11 +58,11 @@ internal sealed class TargetStateNotifier : Svelto.Context.IWaitForFrameworkDest
         }
     }
 
-    public void AddTargetListener(Action<int, bool> listener) {
+    public void AddStateListener(Action<int, bool> listener) {
         this.targetListeners += listener;
     }
 
-    public void RemoveTargetListener(Action<int, bool> listener) {
+    public void RemoveStateListener(Action<int, bool> listener) {
         this.targetListeners -= listener;
     }
 

@@ -135,4 +135,10 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
     {
         this.TopBarService.__n3f3bc1906474ab339b640ad8(true);
     }
+
+	GuiScreens IGuiScreenView.GetScreenType() { return GetDefaultScreen(); }
+	ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
+	ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
+	bool IGuiScreenView.Hide() { return CanBeClosed(); }
+	bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

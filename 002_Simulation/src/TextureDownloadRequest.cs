@@ -77,4 +77,19 @@ internal sealed partial class TextureDownloadRequest : IServiceRequest<string>, 
 
 		SetDone(true);
 	}
+
+	System.Collections.IEnumerator DownloadTexture (string uri)
+	{
+		SetRunning (true);
+		WWW www = new WWW (uri);
+		yield return new WWWEnumerator (www, -1f);
+		SetRunning (false);
+		if (www.error != null) {
+			SetFailed (www.error);
+		} else {
+			Texture2D icon = www.texture;
+			SocialCache.pendingIconCache [uri] = icon;
+			BubbleSuccessfullyRetrievedData (icon);
+		}
+	}
 }

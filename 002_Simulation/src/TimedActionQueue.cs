@@ -24,7 +24,7 @@ internal abstract class TimedActionQueue
 
     protected void RegisterObserver()
     {
-        observer = new dvy(EntityRepository);
+        observer = new IntEventAdapter(EntityRepository);
 
         observer.AddAction(new Svelto.Observer.ObserverAction<int>(DrainQueue));
     }
@@ -92,6 +92,6 @@ internal abstract class TimedActionQueue
     protected System.Collections.Generic.LinkedList<WeightedSpawnData> pendingQueue = new System.Collections.Generic.LinkedList<WeightedSpawnData>();
     float elapsedTime;
 
-    dvy observer;
+    IntEventAdapter observer;
     IntEventObservable entityRepository;
 }

@@ -33,11 +33,11 @@ internal sealed class TooltipNotifier : Svelto.Context.IWaitForFrameworkDestruct
 		private get;
 		set;
 	}
-	public void AddListener(Action<int, bool> ui)
+	public void AddStateListener(Action<int, bool> ui)
 	{
 		_onUpdateHit += ui;
 	}
-	public void RemoveListener(Action<int, bool> ui)
+	public void RemoveStateListener(Action<int, bool> ui)
 	{
 		_onUpdateHit -= ui;
 	}

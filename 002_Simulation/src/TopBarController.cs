@@ -46,6 +46,21 @@ internal class TopBarController : IComponent, IGuiScreenView, IRoboGuiComponent,
         return TopBarStyle.Default;
     }
 
+    GuiScreens IGuiScreenView.GetScreenType()
+    {
+        return GetScreen();
+    }
+
+    TopBarStyle IGuiScreenView.GetTopBarStyle()
+    {
+        return GetStyle();
+    }
+
+    bool IGuiScreenView.Hide()
+    {
+        return HideTopBar();
+    }
+
     public ShortCutMode GetShortCutMode()
     {
         return ShortCutMode.AllShortCuts;

@@ -95,13 +95,13 @@ internal sealed class TrailFadeEngine : SingleNodeEngine<WeaponNode4>, IQueryabl
 
 	void EnableDelayTimer(WeaponNode4 node)
 	{
-		bulletTrail bulletTrail = node.AmmoData;
+		AmmoDataComponent bulletTrail = node.AmmoData;
 		bulletTrail.disableCountdown = 0.25f;
 	}
 
 	void DisableTimer(WeaponNode4 node, float deltaSec)
 	{
-		bulletTrail bulletTrail = node.AmmoData;
+		AmmoDataComponent bulletTrail = node.AmmoData;
 		if (bulletTrail.disableCountdown > 0f)
 		{
 			bulletTrail.disableCountdown -= deltaSec;

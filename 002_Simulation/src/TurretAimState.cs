@@ -22,4 +22,7 @@ internal interface TurretAimState
     void SetItemType(ItemCategory itemType);
     void SetItemSize(ItemSize itemSize);
     Vector3 __ne7d57ad80688119194702ba2();
+    bool IsRotationAvoidingCollision();
+    Vector3 GetAvoidingTargetPos();
+    void SetLastKnownTargetPos(Vector3 position);
 }

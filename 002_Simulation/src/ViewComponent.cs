@@ -1,3 +1,8 @@
+using UnityEngine;
+
 internal interface ViewComponent
 {
+    bool enableEffectsScripts { get; set; }
+
+    GameObject cameraStunSoundObject { get; }
 }

@@ -1,10 +1,8 @@
 using System;
-using Outfitting;
 using Svelto.Command;
 using Svelto.Command.Dispatcher;
 using Svelto.ECS;
 using UnityEngine;
-using Network.Room;
 
 internal sealed class FriendListEntryDataContainer : Robocraft.GUI.IGenericComponentDataContainer
 {

@@ -145,7 +145,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
     {
         var mode = PlatformInfo.GetGameMode();
 
-        if (mode == GameModeType.FREE_MODE || mode == GameModeType.Ranked)
+        if (mode == GameModeType.Normal || mode == GameModeType.Ranked)
         {
             damageEffectPrefab = isBlue ? node.aexo.__n31df4a3b487494439f19a15e() : node.aexo.__n094b9b1a56a1447f1e5703db();
 

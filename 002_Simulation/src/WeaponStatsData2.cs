@@ -6,4 +6,6 @@ using Svelto.ECS;
 interface WeaponStatsData2
 {
     TargetSearchSettings GetOutput();
+    TargetSearchSettings GetSpinState() { return GetOutput(); }
+    TargetSearchSettings GetSettings() { return GetOutput(); }
 }

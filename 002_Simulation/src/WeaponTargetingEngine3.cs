@@ -27,7 +27,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     bool secondaryEffectPlayed;
 
-    SendMultipleFireMissesCommand sendMissesCommand;
+    MultipleFireMissesCommand sendMissesCommand;
 
     HashSet<int> hitTargets = new HashSet<int>();
 
@@ -47,7 +47,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        sendMissesCommand = this.CommandBuilder.Build<SendMultipleFireMissesCommand>();
+        sendMissesCommand = this.CommandBuilder.Build<MultipleFireMissesCommand>();
     }
 
     [Inject]

@@ -26,6 +26,21 @@ internal sealed class WeightedSpawnData
 		totalWeight = value;
 	}
 
+	public Dictionary<int, Dictionary<uint, uint>> ykr()
+	{
+		return GetWeights();
+	}
+
+	public float ykt()
+	{
+		return GetTotalWeight();
+	}
+
+	public void yku(float value)
+	{
+		SetTotalWeight(value);
+	}
+
 	public WeightedSpawnData(Dictionary<int, Dictionary<uint, uint>> weights, float totalWeight)
 	{
 		SetWeights(weights);

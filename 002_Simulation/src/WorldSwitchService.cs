@@ -142,6 +142,11 @@ internal class WorldSwitchService
 		return _exitTasks;
 	}
 
+	public WorldSwitchMode GetWorldSwitchMode()
+	{
+		return _currentMode;
+	}
+
 	public bool IsSwitching()
 	{
 		return _isSwitching;

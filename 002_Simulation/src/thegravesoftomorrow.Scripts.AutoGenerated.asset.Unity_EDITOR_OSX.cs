@@ -186,6 +186,14 @@ internal sealed class SettingsScreenPresenter : Svelto.ES.Legacy.IComponent, IGu
 
         return settingsScreen.IsActive();
     }
+
+    GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
+    TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBar(); }
+    ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortCuts(); }
+    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
+    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
+    bool IGuiScreenView.Hide() { return ExitScreen(); }
+    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }
 
 internal sealed class ConfigEntityDescriptor : Svelto.ECS.EntityDescriptor

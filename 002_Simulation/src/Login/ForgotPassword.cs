@@ -5,11 +5,11 @@ namespace Login
 
     public class ForgotPassword : MonoBehaviour
     {
-        private BubbleSignal<Login> _signal;
+        private BubbleSignal<IChainRoot> _signal;
 
         private void Start()
         {
-            this._signal = new BubbleSignal<Login>(this.transform);
+            this._signal = new BubbleSignal<IChainRoot>(this.transform);
         }
 
         private void OnClick()

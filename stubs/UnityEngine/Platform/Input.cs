@@ -68,6 +68,12 @@ namespace UnityEngine
             s_mousePosition = Vector3.zero;
         }
 
+        public static void ResetInputAxes()
+        {
+            s_keys.Clear();
+            s_axes.Clear();
+        }
+
         public static bool GetKey(KeyCode key)
         {
             PressState state;

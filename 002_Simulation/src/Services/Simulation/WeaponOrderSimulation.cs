@@ -1,4 +1,3 @@
-using Services.Purchasing;
 
 namespace Services.Simulation
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Simulation.SinglePlayer
 {
-    public class AIWaypointListComponent : MonoBehaviour, IAIWaypointList
+    public class AIWaypointListComponent : MonoBehaviour, IAIWaypointList, yf
     {
         [SerializeField]
         int          _ownTeamId;
@@ -30,6 +30,16 @@ namespace Simulation.SinglePlayer
 
                 return _nodes;
             }
+        }
+
+        int yf.__nee689f5a36c14757c61ef8a1()
+        {
+            return _ownTeamId;
+        }
+
+        PathNode[] yf.__n75217a532eb392d562b40670()
+        {
+            return ((IAIWaypointList)this).nodes;
         }
     }
 }

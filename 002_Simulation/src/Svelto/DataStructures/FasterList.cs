@@ -62,6 +62,21 @@ namespace Svelto.DataStructures
 				Add(item);
 		}
 
+		public void AddRange(IEnumerable<T> items, int count)
+		{
+			if (_count + count > _buffer.Length)
+				AllocateMore(_count + count);
+
+			int added = 0;
+			foreach (T item in items)
+			{
+				if (added == count)
+					break;
+				Add(item);
+				added++;
+			}
+		}
+
 		public FasterReadOnlyList<T> AsReadOnly()
 		{
 			return new FasterReadOnlyList<T>(this);

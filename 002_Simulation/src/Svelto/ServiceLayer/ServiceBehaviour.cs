@@ -40,6 +40,15 @@ namespace Svelto.ServiceLayer
 			alternativeText = text;
 		}
 
+		public void Failed(Exception exception, IServiceAnswerBase answer, bool showError)
+		{
+			exceptionThrown = exception;
+			if (showError)
+				Utility.Console.LogError(errorTitle + ": " + exception.Message, false);
+			if (answer != null && answer.failed != null)
+				answer.failed(this);
+		}
+
 		Action _mainBehaviour;
 		Action _alternativeBehaviour;
 	}

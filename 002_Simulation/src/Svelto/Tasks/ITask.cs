@@ -1,7 +1,6 @@
 namespace Svelto.Tasks
 {
-	public interface ITask : IAbstractTask
+	public interface ITask : IAbstractTask, Svelto.ServiceLayer.IServiceRequest
 	{
-		void Execute();
 	}
 }

@@ -2,6 +2,9 @@ namespace Services.Web.Photon
 {
 	public enum WebServicesParameterCode : byte
 	{
-		ResetTutorialRobotRequestResult = 48
+		ResetTutorialRobotRequestResult = 48,
+		PromoCode,
+		PromotionResultCode,
+		PromotionDetail
 	}
 }

@@ -14,7 +14,7 @@ namespace Simulation.Hardware.Modules
         EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(object[] args)
         {
             var monoBehaviours = gameObject.GetComponents<MonoBehaviour>();
-            return new TeleportModuleEntityDescriptor(monoBehaviours);
+            return new ItemEntityDescriptor(monoBehaviours);
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Simulation.Hardware.Weapons
 	public enum MountMode
 	{
 		MountVertical,
-		MountHorizontal
+		MountHorizontal,
+		None
 	}
 }

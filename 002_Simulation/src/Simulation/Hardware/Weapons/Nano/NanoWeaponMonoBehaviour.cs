@@ -16,7 +16,7 @@ namespace Simulation.Hardware.Weapons.Nano
     /// Every interface member is a direct field read or write, with no validation and no side
     /// effects.
     /// </summary>
-    sealed class NanoWeaponMonoBehaviour : MonoBehaviour, AudioComponent4, Crew, AnimationComponent2, InventoryComponent2, INamedObject, IRecoilSource, IHealthSource, ActorStats, INamedEntity, ILabelProvider, ProjectileStats, INanoBeamHolder, IBeamPrefabSource, IWeaponAudioSource, IWeightedValue
+    sealed class NanoWeaponMonoBehaviour : MonoBehaviour, AudioComponent4, Crew, AnimationComponent2, InventoryComponent2, INamedObject, IRecoilSource, IHealthSource, ActorStats, INamedEntity, ILabelProvider, ProjectileStats, INanoBeamHolder, IBeamPrefabSource, IWeaponAudioSource, IWeightedValue, FootprintComponent
     {
         /// <summary>
         /// The default of 10 applies only until Unity deserializes the object, because a value
@@ -81,6 +81,8 @@ namespace Simulation.Hardware.Weapons.Nano
         /// This is null until it is assigned through INanoBeamHolder.SetGfxController.
         /// </summary>
         NanoBeamGfxController _gfxController;
+
+        float _nextShotTime;
 
         /// <summary>
         /// Unity does not serialize these private fields, so they start at zero or false on every
@@ -312,6 +314,16 @@ namespace Simulation.Hardware.Weapons.Nano
         void INanoBeamHolder.SetGfxController(NanoBeamGfxController value)
         {
             _gfxController = value;
+        }
+
+        float FootprintComponent.GetNextShotTime()
+        {
+            return _nextShotTime;
+        }
+
+        void FootprintComponent.SetNextShotTime(float value)
+        {
+            _nextShotTime = value;
         }
 
         GameObject IBeamPrefabSource.GetBeamPrefab()

@@ -1,0 +1,4 @@
+internal interface BalanceComponent
+{
+    bool IsEffectDisabled();
+}

@@ -1,0 +1,4 @@
+internal interface CubeFilterBase
+{
+    bool CanDisplay(CubeTypeID id, CubeCategory category);
+}

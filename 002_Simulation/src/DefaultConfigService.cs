@@ -1,0 +1,9 @@
+using Svelto.ServiceLayer;
+
+internal sealed class DefaultConfigService : ServiceRequestFactory, IServiceRequestFactory, ConfigService
+{
+    public DefaultConfigService()
+    {
+        base.AddRelation<IClanInfoRequest, ClanInfoRequest7>();
+    }
+}

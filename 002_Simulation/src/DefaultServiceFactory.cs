@@ -1,0 +1,9 @@
+using Svelto.ServiceLayer;
+
+internal sealed class DefaultServiceFactory : ServiceRequestFactory, IServiceRequestFactory, ServiceFactory
+{
+	public DefaultServiceFactory()
+	{
+		base.AddRelation<IRequestMarker2, GetLoginStatusRequest>();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+internal interface EngineComponent2
+{
+    GameObject GetPrefab();
+    GameObject GetAlternatePrefab();
+    string GetSoundEvent();
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+
+internal class EntityController : CubeEditService
+{
+    private Action<int, uint> onIntUIntEvent = delegate { };
+
+    private Action<int> onEntityReleased = delegate { };
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddIntUIntEventListener(Action<int, uint> listener)
+    {
+        onIntUIntEvent += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveIntUIntEventListener(Action<int, uint> listener)
+    {
+        onIntUIntEvent -= listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddEntityReleasedListener(Action<int> listener)
+    {
+        onEntityReleased += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveEntityReleasedListener(Action<int> listener)
+    {
+        onEntityReleased -= listener;
+    }
+
+    public void RaiseIntUIntEvent(int id, uint value)
+    {
+        onIntUIntEvent(id, value);
+    }
+
+    public void __n1c0075a2306b03e2a44ee458(int id)
+    {
+        onEntityReleased(id);
+    }
+}

@@ -1,0 +1,5 @@
+internal interface FootprintComponent
+{
+    float GetNextShotTime();
+    void SetNextShotTime(float value);
+}

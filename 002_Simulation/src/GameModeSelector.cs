@@ -1,0 +1,24 @@
+internal sealed class GameModeSelector
+{
+    GameModeType _gameMode = GameModeType.Normal;
+
+    public void SetGameMode(GameModeType gameMode)
+    {
+        _gameMode = gameMode;
+    }
+
+    public GameModeType GetGameMode()
+    {
+        return _gameMode;
+    }
+
+    public void psk(GameModeType gameMode)
+    {
+        SetGameMode(gameMode);
+    }
+
+    public GameModeType psl()
+    {
+        return GetGameMode();
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+
+internal interface GameStateService
+{
+	void AddChangedListener(Action<uint> listener);
+
+	void RemoveChangedListener(Action<uint> listener);
+
+	void AddSetListener(Action<uint> listener);
+
+	void RemoveSetListener(Action<uint> listener);
+
+	uint GetValue();
+
+	void SetValue(uint value);
+
+	event Action<uint> updatedValue
+	{
+		add { AddChangedListener(value); }
+		remove { RemoveChangedListener(value); }
+	}
+
+	void SubscribeIdChanged(Action<uint> listener)
+	{
+		AddChangedListener(listener);
+	}
+
+	void AddPendingClanListener(Action<uint> listener)
+	{
+		AddChangedListener(listener);
+	}
+
+	void RemovePendingClanListener(Action<uint> listener)
+	{
+		RemoveChangedListener(listener);
+	}
+
+	void UpdateValue(uint value)
+	{
+		SetValue(value);
+	}
+
+	uint __ndcd88be78a7c608ce6fb2cf9()
+	{
+		return GetValue();
+	}
+}

@@ -1,0 +1,6 @@
+internal interface IFloatValueComponent
+{
+    float GetFloatValue();
+
+    void SetFloatValue(float value);
+}

@@ -1,0 +1,4 @@
+internal interface IRadiusProvider
+{
+	float GetRadiusMultiplier();
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+
+internal interface ITutorialStatus
+{
+    bool IsTutorialComplete();
+    bool IsActive();
+    void OnSetup();
+    IEnumerator LoadClockAndSettings();
+
+    bool IsReady() { return !IsTutorialComplete(); }
+    void Begin() { OnSetup(); }
+    IEnumerator WaitUntilReady() { return LoadClockAndSettings(); }
+    bool __n68c27d4163f68f90fec9ead8() { return IsActive(); }
+}

@@ -1,0 +1,10 @@
+internal interface IWorldSwitchListener
+{
+	bool FadeIn { get; }
+
+	int Priority { get; }
+
+	float Duration { get; }
+
+	void Execute(WorldSwitchMode worldSwitchMode);
+}

@@ -1,0 +1,5 @@
+internal enum ImageFormat
+{
+	Jpg,
+	Png
+}

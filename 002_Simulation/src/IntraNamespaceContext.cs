@@ -1,0 +1,5 @@
+using Svelto.Observer;
+
+internal sealed class IntraNamespaceContext : Observable<int>
+{
+}

@@ -1,0 +1,4 @@
+internal interface ItemDataComponent
+{
+    void SetShieldLifetime(float lifetime);
+}

@@ -1,0 +1,4 @@
+internal interface MinimapRendererComponent
+{
+    WeaponStats[] parameters { get; }
+}

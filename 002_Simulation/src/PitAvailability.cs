@@ -1,0 +1,20 @@
+using Svelto.IoC;
+
+internal sealed class PitAvailability
+{
+    [Inject]
+    internal IConfigProvider RobotCpu { private get; set; }
+
+    public GameModeAvailabilityState GetAvailability()
+    {
+        if (RobotCpu.GetValue() == 0)
+            return GameModeAvailabilityState.CPUTooLowLocked;
+
+        return GameModeAvailabilityState.Enabled;
+    }
+
+    public GameModeAvailabilityState zlh()
+    {
+        return GetAvailability();
+    }
+}

@@ -1,0 +1,4 @@
+internal interface SimulationStatus
+{
+    void SetMaxValue(float value);
+}

@@ -1,0 +1,4 @@
+internal interface SpinTargetComponent2
+{
+    string spinLoopAudioEvent { get; }
+}

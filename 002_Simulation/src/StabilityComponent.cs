@@ -1,0 +1,4 @@
+internal interface StabilityComponent
+{
+    string GetAudioEventName();
+}

@@ -1,0 +1,6 @@
+internal struct StatUpdateDependency
+{
+    public uint firstValue;
+
+    public uint secondValue;
+}

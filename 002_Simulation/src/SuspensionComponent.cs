@@ -1,0 +1,4 @@
+internal interface SuspensionComponent
+{
+    float GetRecoilForce();
+}

@@ -1,0 +1,4 @@
+internal interface ajc
+{
+	float avgCeilingHeightModifier { get; }
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface cfk
+{
+	Dispatcher<cfk, int> GetActiveTargetDispatcher();
+}

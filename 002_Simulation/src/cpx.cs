@@ -1,0 +1,6 @@
+using Svelto.ECS.Legacy;
+
+internal interface cpx
+{
+	Dispatcher<LoadoutState, int> GetLoadoutChangedDispatcher();
+}

@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal interface drs
+{
+    DispatcherOnChange<bool> GetReady();
+}

@@ -8,6 +8,7 @@ internal sealed class CubeTypeData
     public PersistentCubeData cubeData = new PersistentCubeData();
     public string nameStrKey;
     public string spriteName;
+    public bool active = true;
 
     public CubeTypeData()
     {

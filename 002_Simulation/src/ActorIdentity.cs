@@ -12,4 +12,5 @@ internal interface ActorIdentity
     DispatcherOnChange<bool> OnSetChanged();
 
     bool __nbe1a7f33e76e655b70f97cad() { return IsSet(); }
+    DispatcherOnChange<bool> GetOverheatState() { return OnSetChanged(); }
 }

@@ -20,4 +20,6 @@ internal interface AnimationComponent2
     string __n11fa7d98509a3c647575a198() { return GetName(); }
     string __nfed1799f890e5794ce662ef1() { return GetEnemyHasHitPlayerAudioEvent(); }
     string __n1fb38c31b7110ae87f858437() { return GetFooterText(); }
+    GameObject GetAlternatePrefab() { return GetFirstObject(); }
+    GameObject GetPrefab() { return GetSecondObject(); }
 }

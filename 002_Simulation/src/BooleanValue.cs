@@ -9,6 +9,11 @@ internal sealed class BooleanValue : TypedValueBase
         return _value;
     }
 
+    public sbyte gbi()
+    {
+        return GetRawValue();
+    }
+
     public void SetRawValue(sbyte value)
     {
         _value = value;

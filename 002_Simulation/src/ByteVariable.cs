@@ -77,8 +77,13 @@ internal sealed class ByteVariable : TypedValueBase
         return 1;
     }
 
+    public override TypedValueBase Merge(TypedValueBase target)
+    {
+        return __n096eeed7f8f42c517092399a(target);
+    }
+
     //copy the properties of sourceObj to this object.
-    public override TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase target)
+    public TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase target)
     {
         SetValueType(target.GetValueType());
 

@@ -9,6 +9,11 @@ internal sealed class CharBox : TypedValueBase
         return _value;
     }
 
+    public char fav()
+    {
+        return GetChar();
+    }
+
     public void SetChar(char value)
     {
         _value = value;

@@ -19,6 +19,11 @@ internal sealed class CodeValue : TypedValueBase
 		return this.value;
 	}
 
+	public UIntPtr aayz()
+	{
+		return this.GetValue7();
+	}
+
 	public void SetValue(UIntPtr a)
 	{
 		this.value = a;
@@ -51,7 +56,12 @@ internal sealed class CodeValue : TypedValueBase
 		return 3;
 	}
 
-	public override TypedValueBase CopyFrom(TypedValueBase a)
+	public override TypedValueBase Merge(TypedValueBase a)
+	{
+		return this.CopyFrom(a);
+	}
+
+	public TypedValueBase CopyFrom(TypedValueBase a)
 	{
 		// The type tag is copied before the switch, so an unsupported index throws after the tag
 		// has already changed.

@@ -6,6 +6,7 @@ internal sealed class CubeTargetInfo
 	public bool isValid;
 	public CubeFace face;
 	public bool isConnected;
+	public bool isVertical;
 	public Vector3 position = Vector3.zero;
 	public Vector3 normal = Vector3.zero;
 	public Vector3 offset = Vector3.zero;

@@ -9,6 +9,11 @@ internal sealed class DoubleValue : TypedValueBase
         return _value;
     }
 
+    public double gde()
+    {
+        return GetDouble();
+    }
+
     public void SetDouble(double value)
     {
         _value = value;

@@ -1,9 +1,7 @@
 using Mothership;
 using Simulation.Hardware.Weapons;
-using Simulation.Util;
 using Svelto.Command;
 using UnityEngine;
-using Valuable.Controllers;
 
 internal sealed class GhostCubePlacementRule : PlacementRuleBase2
 {

@@ -109,4 +109,17 @@ static class GridConversion
         }
         return new Vector3[] { ByteToWorldPosition(min, targetType), ByteToWorldPosition(max + new Byte3(1, 1, 1), targetType) };
     }
+
+    public static Vector3[] urj(System.Collections.Generic.IEnumerable<Block> blocks, TargetType targetType)
+    {
+        Byte3 min = new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue);
+        Byte3 max = Byte3.zero;
+        foreach (Block block in blocks)
+        {
+            Byte3 position = block.gridPosition;
+            min = new Byte3((byte)Mathf.Min(min.x, position.x), (byte)Mathf.Min(min.y, position.y), (byte)Mathf.Min(min.z, position.z));
+            max = new Byte3((byte)Mathf.Max(max.x, position.x), (byte)Mathf.Max(max.y, position.y), (byte)Mathf.Max(max.z, position.z));
+        }
+        return new Vector3[] { ByteToWorldPosition(min, targetType), ByteToWorldPosition(max + new Byte3(1, 1, 1), targetType) };
+    }
 }

@@ -1,4 +1,6 @@
 internal interface IAimDataComponent
 {
     WeaponRaycast GetAimData();
+
+    WeaponRaycast GetAimAssist() { return GetAimData(); }
 }

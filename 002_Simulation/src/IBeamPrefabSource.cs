@@ -4,4 +4,7 @@ internal interface IBeamPrefabSource
 {
     GameObject GetBeamPrefab();
     GameObject GetBeamPrefabEnemy();
+
+    GameObject GetLaserPrefabMe() { return GetBeamPrefab(); }
+    GameObject GetLaserPrefab() { return GetBeamPrefabEnemy(); }
 }

@@ -22,6 +22,17 @@ internal sealed class ITaskRegistry
 		this.names[b] = false;
 	}
 
+	public void aazx(int a, string b)
+	{
+		this.Register(a, b);
+	}
+
+	public event Action<int> aazt
+	{
+		add { this.RemovedListener += value; }
+		remove { this.RemovedListener -= value; }
+	}
+
 	public void Unregister(int a, string b)
 	{
 		this.ids.Remove(a);

@@ -1,3 +1,6 @@
 internal interface ITopBar
 {
+	void SetTopBar(TopBar topBar);
+
+	void SetBuildMode(TopBarBuildMode buildModeBar);
 }

@@ -9,6 +9,11 @@ internal sealed class IntPtrValue : TypedValueBase
         return _value;
     }
 
+    public IntPtr acdm()
+    {
+        return GetPointer();
+    }
+
     public void SetPointer(IntPtr value)
     {
         _value = value;

@@ -345,15 +345,15 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         entry.emotes.GetGfxController().MuzzleFlashAttack = newObjectResult;
 
         //sound
-        entry.emotes.GetGfxController().LaserStart = entry.clan.GetLaserStart();
-        entry.emotes.GetGfxController().LaserEnd = entry.clan.GetLaserEnd();
-        entry.emotes.GetGfxController().LaserLoop = entry.clan.GetLaserLoop();
+        entry.emotes.GetGfxController().LaserStart = entry.clan.GetLaserStartAudio();
+        entry.emotes.GetGfxController().LaserEnd = entry.clan.GetLaserEndAudio();
+        entry.emotes.GetGfxController().LaserLoop = entry.clan.GetLaserLoopAudio();
 
-        entry.emotes.GetGfxController().DisruptorStart = entry.clan.GetDisruptorStart();
-        entry.emotes.GetGfxController().DisruptorEnd = entry.clan.GetDisruptorEnd();
-        entry.emotes.GetGfxController().DisruptorLoop = entry.clan.GetDisruptorLoop();
+        entry.emotes.GetGfxController().DisruptorStart = entry.clan.GetDisruptorStartAudio();
+        entry.emotes.GetGfxController().DisruptorEnd = entry.clan.GetDisruptorEndAudio();
+        entry.emotes.GetGfxController().DisruptorLoop = entry.clan.GetDisruptorLoopAudio();
 
-        entry.emotes.GetGfxController().AudioHitGround = entry.clan.GetAudioHitGround();
+        entry.emotes.GetGfxController().AudioHitGround = entry.clan.GetHitGroundAudio();
 
         entry.emotes.GetGfxController().InitialiseBeamEffects();
     }

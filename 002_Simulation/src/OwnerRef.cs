@@ -7,4 +7,6 @@ interface OwnerRef
 {
     float GetScale();
     void SetScale(float p0);
+
+    float GetShotInterval() { return GetScale(); }
 }

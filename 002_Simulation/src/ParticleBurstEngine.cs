@@ -59,24 +59,24 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 
 	private void UpdateBurst(SpawnNode node)
 	{
-		Transform transform = node.afrs.T;
-		LaunchTimer launchTimer = node.afsa;
-		AmmoComponent ammo = node.afsc;
+		Transform transform = node.HealthData.T;
+		LaunchTimer launchTimer = node.Equipment;
+		AmmoComponent ammo = node.Collision;
 		if (transform.gameObject.activeInHierarchy && ammo.__nd667c9ae13a57f75ef794a59())
 		{
-			if (node.afsc.__n9a11d14640da19a3cabd94a5())
+			if (node.Collision.__n9a11d14640da19a3cabd94a5())
 			{
-				transform.position = node.afrx.__n3a256c90d96cfb7ed23d427a();
-				transform.rotation = Quaternion.LookRotation(node.afrx.__n4a2ad98f3c429ccc3980c12e());
+				transform.position = node.Ownership.__n3a256c90d96cfb7ed23d427a();
+				transform.rotation = Quaternion.LookRotation(node.Ownership.__n4a2ad98f3c429ccc3980c12e());
 				AimParticles(node);
 				int id = node.ID;
-				node.abgh.__ne09df1c33c80a57e919599a4().Dispatch(ref id);
-				node.afsc.__nc86e75a7f4660ac35572dd5b(false);
+				node.spawnStateComponent.__ne09df1c33c80a57e919599a4().Dispatch(ref id);
+				node.Collision.__nc86e75a7f4660ac35572dd5b(false);
 			}
 			float timeSinceLevelLoad = Time.timeSinceLevelLoad;
 			float launchTime = launchTimer.__nccc147c882975c5e50f3eb2e();
 			float elapsed = timeSinceLevelLoad - launchTime;
-			if (elapsed > 2.5f || node.afsd.__n27433e860171f6ef180783a5())
+			if (elapsed > 2.5f || node.Sound.__n27433e860171f6ef180783a5())
 			{
 				ScheduleDeactivation(node);
 			}
@@ -85,12 +85,12 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 
 	private void AimParticles(SpawnNode node)
 	{
-		node.abgh.__n9577c4941f290f3699557573().Clear();
-		float spreadAngle = node.abgg.__n6148cea57cb6dfcc6f9db9be();
-		float maxRange = node.afsb.maxRange;
-		Transform transform = node.afrs.T;
-		int particleCount = node.abgg.__n1877429e43b5b4a2cfe0ff5d();
-		int ringCount = node.abgg.__ne11205a566a43a2ad3afa48e();
+		node.spawnStateComponent.__n9577c4941f290f3699557573().Clear();
+		float spreadAngle = node.spawnPointComponent.__n6148cea57cb6dfcc6f9db9be();
+		float maxRange = node.Targeting.maxRange;
+		Transform transform = node.HealthData.T;
+		int particleCount = node.spawnPointComponent.__n1877429e43b5b4a2cfe0ff5d();
+		int ringCount = node.spawnPointComponent.__ne11205a566a43a2ad3afa48e();
 		int ringWeightSum = 0;
 		for (int i = 1; i <= ringCount; i++)
 		{
@@ -98,10 +98,10 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 		}
 		int perRingStep = Mathf.CeilToInt(((float)particleCount - 1f) / (float)ringWeightSum);
 		int perRing = perRingStep;
-		ParticleSystem particleSystem = node.abgg.__nc4575a121513a5d4c62e8d38()[0];
+		ParticleSystem particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[0];
 		particleSystem.transform.forward = transform.forward;
 		particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
-		node.abgh.__n9577c4941f290f3699557573().Add(transform.forward);
+		node.spawnStateComponent.__n9577c4941f290f3699557573().Add(transform.forward);
 		int remaining = particleCount - 1;
 		for (int ring = 1; ring <= ringCount; ring++)
 		{
@@ -112,10 +112,10 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 				rollAngle *= k;
 				vector = Quaternion.AngleAxis((float)rollAngle, transform.forward) * vector;
 				int index = particleCount - remaining + k;
-				particleSystem = node.abgg.__nc4575a121513a5d4c62e8d38()[index];
+				particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[index];
 				particleSystem.transform.forward = vector;
 				particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
-				node.abgh.__n9577c4941f290f3699557573().Add(vector);
+				node.spawnStateComponent.__n9577c4941f290f3699557573().Add(vector);
 			}
 			remaining -= perRing;
 			if (remaining >= perRing + perRingStep)
@@ -141,7 +141,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 			for (int i = pendingDeactivation.Count - 1; i >= 0; i--)
 			{
 				SpawnNode node = pendingDeactivation[i];
-				GameObject gameObject = node.afrs.T.gameObject;
+				GameObject gameObject = node.HealthData.T.gameObject;
 				if (gameObject.activeInHierarchy)
 				{
 					gameObject.SetActive(false);

@@ -34,7 +34,7 @@ sealed class PeerCommandBinder
                   ICommand behaviour;
 
                   if (peer.GetBehaviour(type, out behaviour))
-                        _dispatcher.Subscribe(type, behaviour);
+                        _dispatcher.Add(type, behaviour);
                   else
                         throw new Exception(ObfuscatedStrings.GetString(1517153295) + peer._ownerName + ObfuscatedStrings.GetString(1517154297) + type.ToString());
             }
@@ -49,7 +49,7 @@ sealed class PeerCommandBinder
                   ICommand behaviour;
 
                   if (peer.GetBehaviour(type, out behaviour))
-                        _dispatcher.Unsubscribe(type, behaviour);
+                        _dispatcher.Remove(type, behaviour);
                   else
                         throw new Exception(ObfuscatedStrings.GetString(1517153295) + peer._ownerName + ObfuscatedStrings.GetString(1517154297) + type.ToString());
             }
@@ -112,7 +112,7 @@ sealed class PeerCommandBinder
             else
                   key = type.GetType();
 
-            _dispatcher.NotifyOnDispatcher(key, values);
+            _dispatcher.Dispatch(key, values);
       }
       #endregion
 

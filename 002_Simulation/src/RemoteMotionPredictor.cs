@@ -171,9 +171,9 @@ internal sealed class RemoteMotionPredictor : TimedEffect
                 num++;
             }
         }
-        if (weaponRaycast != null && recentSnapshots[0] != null && recentSnapshots[0].amex != null)
+        if (weaponRaycast != null && recentSnapshots[0] != null && recentSnapshots[0].BodyState != null)
         {
-            weaponRaycast.aimPoint = UnityEngine.Vector3.Lerp(weaponRaycast.aimPoint, recentSnapshots[0].amex.akdc, aimLerpFactor);
+            weaponRaycast.aimPoint = UnityEngine.Vector3.Lerp(weaponRaycast.aimPoint, recentSnapshots[0].BodyState.Velocity, aimLerpFactor);
         }
     }
 

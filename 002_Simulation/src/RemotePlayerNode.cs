@@ -20,7 +20,7 @@ internal sealed class RemotePlayerNode : NodeWithID
 
     public INanoBeamHolder emotes;
 
-    public ClanComponent clan;
+    public IWeaponAudioSource clan;
 
     public AudioComponent4 voice;
 

@@ -89,7 +89,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
         rotorData = rotor.Settings.rotorData;
         graphics = rotor.Input.rotorGraphics;
         pivot = rotor.Physics.tiltPivot;
-        if (pivot != null && rotorData.neg)
+        if (pivot != null && rotorData.isVertical)
         {
             axis = Vector3.zero;
             InputComponent4 inputs;
@@ -104,7 +104,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
                 axis = axis + Vector3.left;
             }
 
-            if (machine.Body.ownedByMe && RotorService.sxc())
+            if (machine.Body.ownedByMe && RotorService.IsFollowingTarget())
             {
                 axis = axis + GetLocalSteerTilt(machine, rotorData);
             }
@@ -171,9 +171,9 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
             tilt = tilt + Vector3.forward;
         }
 
-        if (RotorService.sxp(1f))
+        if (RotorService.IsYRotationAboveThreshold(1f))
         {
-            if (RotorService.swy() > 0f)
+            if (RotorService.GetYAxisRotation() > 0f)
             {
                 if (rotorData.isConnected)
                 {
@@ -184,7 +184,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
                     tilt = tilt + Vector3.forward;
                 }
             }
-            else if (RotorService.swy() < 0f)
+            else if (RotorService.GetYAxisRotation() < 0f)
             {
                 if (rotorData.isConnected)
                 {

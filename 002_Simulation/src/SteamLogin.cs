@@ -6,13 +6,11 @@
  * account to Steam. That offer can be silenced through PlayerPrefs and needs a second confirmation
  * when a Steam account already exists. Every outcome is reported back through LoginScript.
  */
-using Platform;
 using Steamworks;
 using Svelto.Tasks;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UIEnums;
 using UnityEngine;
 using Utility;
 
@@ -79,11 +77,11 @@ internal class SteamLogin : MonoBehaviour
                     // Registration String
                     DisplayNameDialog.Input.value,
                     // Success Action
-                    callback: assetbundleservers => { LoginScript.OnSteamLoginSuccess(assetbundleservers); },
+                    success: assetbundleservers => { LoginScript.OnSteamLoginSuccess(assetbundleservers); },
                     // Error Action (Full Debug Exception)
-                    errorMessageCallback: errorMessage => { LoginScript.OnLoginError(new Exception(errorMessage)); },
+                    validationError: errorMessage => { LoginScript.OnLoginError(new Exception(errorMessage)); },
                     // Error Action (Log Exception)
-                    errorCallback: ex => LoginScript.OnLoginError(ex)
+                    wsError: ex => LoginScript.OnLoginError(ex)
                 );
             },
             // Cancel Action
@@ -115,7 +113,7 @@ internal class SteamLogin : MonoBehaviour
                     // Account Not Found Action
                     RegisterSteamPlayer,
                     // Error Action
-                    errorCallback: ex => LoginScript.OnLoginError(ex)
+                    wsFailure: ex => LoginScript.OnLoginError(ex)
                 );
         });
     }
@@ -127,11 +125,11 @@ internal class SteamLogin : MonoBehaviour
         // registration path end in OnSteamLoginSuccess.
         RoboAuthService.ValidateSteamUser(
                 // Success Action
-                callback: assetbundleservers => { LoginScript.OnSteamLoginSuccess(assetbundleservers); },
+                success: assetbundleservers => { LoginScript.OnSteamLoginSuccess(assetbundleservers); },
                 // Steam Validation Failed Action
-                errorMessageCallback: () => LoginScript.OnLoginError(new Exception("Steam Validation Failed. You're Steam Account is likely already connected to another Robo Account.")),
+                fail: () => LoginScript.OnLoginError(new Exception("Steam Validation Failed. You're Steam Account is likely already connected to another Robo Account.")),
                 // Error Action
-                errorCallback: ex => { LoginScript.OnLoginError(ex); }
+                wsFailure: ex => { LoginScript.OnLoginError(ex); }
             );
     }
 

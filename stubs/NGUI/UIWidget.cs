@@ -11,6 +11,10 @@ public class UIWidget : UIRect
 
     protected int mDepth;
 
+    protected bool mIsVisibleByAlpha = true;
+
+    protected bool mIsVisibleByPanel = true;
+
     public Color color
     {
         get { return mColor; }
@@ -43,7 +47,18 @@ public class UIWidget : UIRect
 
     public bool isVisible
     {
-        get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; }
+        get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f && mIsVisibleByAlpha && mIsVisibleByPanel; }
+    }
+
+    public bool UpdateVisibility(bool visibleByAlpha, bool visibleByPanel)
+    {
+        if (mIsVisibleByAlpha == visibleByAlpha && mIsVisibleByPanel == visibleByPanel)
+        {
+            return false;
+        }
+        mIsVisibleByAlpha = visibleByAlpha;
+        mIsVisibleByPanel = visibleByPanel;
+        return true;
     }
 
     public Vector3[] worldCorners

@@ -1,0 +1,4 @@
+internal interface CollisionData
+{
+    bool forceApplied { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Svelto.PeersLinker
+{
+	public interface IPeer
+	{
+	}
+}

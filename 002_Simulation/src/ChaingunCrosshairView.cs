@@ -20,7 +20,7 @@ sealed class ChaingunCrosshairView : CrosshairController
 
     private void updateDinamicCrosshair()
     {
-        float weaponSpinDifference = LocalWeaponStateManager.SpreadMultiplier;
+        float weaponSpinDifference = weaponStateController.SpreadMultiplier;
         _chaingunCrosshairInfo.rotatingPart.Rotate(new Vector3(0f, 0f, weaponSpinDifference * _chaingunCrosshairInfo.rotationSpeed * Time.deltaTime));
 
         Color blurredSpriteColor = _chaingunCrosshairInfo.blurredSprite.color;

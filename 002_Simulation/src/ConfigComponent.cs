@@ -9,4 +9,6 @@ interface ConfigComponent
     void SetCount(int p0);
     int GetIndex();
     void SetIndex(int p0);
+    void __nb7a20b5ffc232c4bf0985b56(int p0) { SetCount(p0); }
+    void __n9b6a9ff22c56a21f86dd32cf(int p0) { SetIndex(p0); }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
-using UI;
 
 internal partial class CrosshairController
 {

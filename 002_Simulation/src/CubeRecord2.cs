@@ -1,4 +1,3 @@
-using Common;
 using System.Runtime.CompilerServices;
 using Simulation.Hardware.Weapons;
 using UnityEngine;

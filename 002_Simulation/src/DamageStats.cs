@@ -28,6 +28,10 @@ interface DamageStats
     int GetDamage() { return GetLevel(); }
     float GetDamageMultiplier() { return GetTuningD(); }
     float GetDamageBoost() { return GetTuningE(); }
+    float GetSpreadFactor() { return GetTuningD(); }
+    float GetSpreadMultiplier() { return GetTuningE(); }
+    float GetProtoniumModifier() { return GetTuningA(); }
+    float GetBonusModifier() { return GetTuningC(); }
     int damage { get { return GetLevel(); } }
     int Damage { get { return GetLevel(); } }
     int projectileCount() { return GetLevel(); }

@@ -15,6 +15,7 @@ internal interface FireEventArgs
 
     Boolean __nb8d3819a2853da9defb8063e() { return GetFlag(); }
     void __n4b13f66df719919be3d84162(Boolean flag) { SetFlag(flag); }
+    Dispatcher<FireEventArgs, Int32> __n764e9eee41610a3250f35f7a() { return GetOnFlagChanged(); }
     Boolean IsAlive() { return GetFlag(); }
     Boolean isAlive { get { return GetFlag(); } }
 }

@@ -13,7 +13,9 @@ interface IdentityComponent
     int GetScore();
     bool IsAlive();
     bool IsVisible();
+    bool IsLocal();
 
     int GetMachineId() { return GetScore(); }
     int __n271c675347e872f04ed1e144() { return GetScore(); }
+    bool __n8b995c88f7907b4ef0b39d6e() { return IsLocal(); }
 }

@@ -42,4 +42,6 @@ internal sealed class MachineState
 	public TargetPlacement gmy { get { return Cooldown; } }
 
 	public Svelto.DataStructures.FasterList<UnityEngine.Renderer> gmz { get { return Renderers; } }
+
+	public int gna { get { return LastWeaponIndex; } }
 }

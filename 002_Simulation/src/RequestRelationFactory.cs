@@ -13,7 +13,7 @@ internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceReques
         this.AddRelation<IPlayerNameRequest, PlayerNameRequest2, string>();
         this.AddRelation<ISessionRefreshRequest, SessionRefreshRequest>();
         this.AddRelation<IRequestPayload, LoadoutUpdateRequest, LoadoutRequestData>();
-        this.AddRelation<zv, bxy>();
+        this.AddRelation<IGetPendingInviteRequest, bxy>();
         this.AddRelation<zm, dhp>();
         this.AddRelation<ase, CachedDictionaryRequest>();
         this.AddRelation<IRequestPayload2, UpdatePropertiesRequest, System.Collections.Generic.Dictionary<string, object>>();

@@ -1,3 +1,4 @@
 internal interface ShieldGeneratorComponent
 {
+    float crosshairAccuracyModifier { get; }
 }

@@ -14,4 +14,10 @@ internal sealed class ShieldGeneratorNode : NodeWithID
     public Crew team;
 
     public AttachmentData attachment;
+
+    public ChunkState ankf { get { return position; } }
+
+    public ActorInput ankh { get { return input; } }
+
+    public ShieldGeneratorComponent anki { get { return generator; } }
 }

@@ -7,8 +7,6 @@ using System.Text;
 using Authentication;
 using Mothership;
 using Network.Events;
-using QueryService;
-using Services.BTUI;
 using Simulation.Hardware.Weapons;
 using Svelto.Command;
 using Svelto.Command.Dispatcher;

@@ -10,4 +10,9 @@ internal sealed class TargetingNode2 : NodeWithID
     public FaceChangeEvent FaceChangeEvent;
     public CombatEntity CombatEntity;
     public ConfigComponent ConfigComponent;
+
+    public SensorComponent2 akar { get { return SensorComponent; } }
+    public FaceChangeEvent akas { get { return FaceChangeEvent; } }
+    public CombatEntity akat { get { return CombatEntity; } }
+    public ConfigComponent akau { get { return ConfigComponent; } }
 }

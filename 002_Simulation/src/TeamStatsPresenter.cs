@@ -989,6 +989,11 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
         return ScreenLayer.Normal;
     }
 
+    ScreenLayer IGuiScreenView.GetLayer()
+    {
+        return GetScreenLayer();
+    }
+
     public bool IsScreenReady()
     {
         return this.screen != null;

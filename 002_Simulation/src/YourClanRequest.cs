@@ -10,4 +10,6 @@ internal interface YourClanRequest : IServiceRequest, IAbstractTask, ITask, IAns
     Boolean IsHandled();
 
     void SetHandled(Boolean handled);
+
+    void __nfbda841a06c7e92cc17f34c9(Boolean handled) { SetHandled(handled); }
 }

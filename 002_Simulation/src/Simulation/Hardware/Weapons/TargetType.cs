@@ -12,6 +12,7 @@ namespace Simulation.Hardware.Weapons
 		Environment,
 		TeamBase,
 		FusionShield,
-		FusionTower
+		FusionTower,
+		None
 	}
 }

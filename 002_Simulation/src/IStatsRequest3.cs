@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface IStatsRequest3 : IServiceRequest, IServiceRequest<StatsData>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface SubmitConfigRequest : IServiceRequest, IServiceRequest<EmptyPlaceholder>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface agy : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface bgf : IServiceRequest, IServiceRequest<int>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface bma : IServiceRequest, IServiceRequest<dpd>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface cpn : IServiceRequest, IServiceRequest<SerializedCounts>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface cym : IServiceRequest, IServiceRequest<FeatureToggle>, IAnswerOnComplete
+{
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+internal interface dky : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<IList<Friend>>
+{
+}

@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface dno : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete
+{
+}

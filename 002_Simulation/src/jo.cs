@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Services.Web.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class jo : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, yb
+{
+    public jo() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+
+    protected override byte GetOperationCode()
+    {
+        return (byte)WebServicesOperationCode.RetrieveCrfEarnings;
+    }
+
+    protected override OperationRequest BuildOperationRequest()
+    {
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
+    }
+}

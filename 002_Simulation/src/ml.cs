@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class ml : SocialRequestBase, IServiceRequest, IAnswerOnComplete, IServiceRequest<string>, dno
+{
+    private string _userName;
+
+    public ml() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    {
+    }
+
+    protected override byte GetOperationCode()
+    {
+        return (byte)SocialOperationCode.StartFriendChat;
+    }
+
+    public void Inject(string userName)
+    {
+        _userName = userName;
+    }
+
+    protected override OperationRequest BuildOperationRequest()
+    {
+        return new OperationRequest
+        {
+            OperationCode = GetOperationCode(),
+            Parameters = new Dictionary<byte, object> { { (byte)SocialParameterCode.UserName, _userName } }
+        };
+    }
+}

@@ -12,5 +12,6 @@ internal interface ActorIdentity
     DispatcherOnChange<bool> OnSetChanged();
 
     bool __nbe1a7f33e76e655b70f97cad() { return IsSet(); }
+    DispatcherOnChange<bool> IsActive { get { return OnSetChanged(); } }
     DispatcherOnChange<bool> GetOverheatState() { return OnSetChanged(); }
 }

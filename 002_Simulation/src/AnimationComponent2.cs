@@ -22,4 +22,7 @@ internal interface AnimationComponent2
     string __n1fb38c31b7110ae87f858437() { return GetFooterText(); }
     GameObject GetAlternatePrefab() { return GetFirstObject(); }
     GameObject GetPrefab() { return GetSecondObject(); }
+    string GetSoundEvent() { return GetName(); }
+    string GetCriticalSoundEvent() { return GetEnemyHasHitPlayerAudioEvent(); }
+    string GetNormalSoundEvent() { return GetFooterText(); }
 }

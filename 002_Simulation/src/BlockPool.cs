@@ -7,6 +7,7 @@ internal interface BlockPool
     void AddCubeRemovedListener(Action<Block> listener);
     void RemoveCubeRemovedListener(Action<Block> listener);
     void DestroyCube(Block cubeInstance);
+    void DestroyActivableCubes(int cubeTypeIdValue);
 
     void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
     void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
@@ -17,4 +18,5 @@ internal interface BlockPool
     void ReleaseBlock(Block block) { DestroyCube(block); }
     void RemoveBlock(Block block) { DestroyCube(block); }
     void __n78a421c89d55ea9968ae2358(Block block) { DestroyCube(block); }
+    void MoveWeapon(int cubeTypeIdValue) { DestroyActivableCubes(cubeTypeIdValue); }
 }

@@ -45,7 +45,7 @@ internal abstract class ChatMessageBase : MessageBase, IChatLine
 	[System.Runtime.CompilerServices.SpecialName]
 	public override string GetText()
 	{
-		return aze.srp(this.GetBody(), this.GetResultSource());
+		return ChatTextFormatter.Colourise(this.GetBody(), this.GetResultSource());
 	}
 
 	public override string ToString()
@@ -53,7 +53,7 @@ internal abstract class ChatMessageBase : MessageBase, IChatLine
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 		stringBuilder.Append(ChatColours.ansu(this.GetResultSource()));
 		stringBuilder.Append(ObfuscatedStrings.GetString(1517071663));
-		stringBuilder.Append(aze.srp(this.GetBody(), this.GetResultSource()));
+		stringBuilder.Append(ChatTextFormatter.Colourise(this.GetBody(), this.GetResultSource()));
 		stringBuilder.Append(ObfuscatedStrings.GetString(1517071646));
 		// Only one tag is shown, checked in the order own, hidden, pinned, so an own message that
 		// is also pinned gets only the own tag.

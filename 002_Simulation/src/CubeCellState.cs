@@ -15,6 +15,11 @@ internal sealed class CubeCellState
 
     public uint Stamp;
 
+    public bool acqu
+    {
+        get { return IsActive; }
+    }
+
     public CubeCellState()
     {
     }

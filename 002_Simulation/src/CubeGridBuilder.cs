@@ -1,8 +1,6 @@
 using System;
 using Simulation;
 using System.Collections.Generic;
-using CubeType;
-using Event;
 using Simulation.Hardware;
 using Simulation.Hardware.Physics;
 using Simulation.Hardware.Weapons;

@@ -9,6 +9,6 @@ internal sealed class DefaultEntityDescriptor : EntityDescriptor
 	private static readonly INodeBuilder[] nodesToBuild = new INodeBuilder[]
 	{
 		new NodeBuilder<SpinConfigNode>(),
-		new NodeBuilder<czb>()
+		new NodeBuilder<VortexNode>()
 	};
 }

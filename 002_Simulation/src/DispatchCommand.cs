@@ -16,6 +16,6 @@ internal sealed class DispatchCommand : RemoteMachineSpawner, ICommand, Svelto.C
 
     public void Execute()
     {
-        base.SpawnRemoteMachine(this.snapshot.ownerId, this.snapshot.machineId, null, this.snapshot.position, this.snapshot.rotation, this.snapshot.Label, this.snapshot.teamId, false);
+        base.SpawnRemoteMachine(this.snapshot.vehicleId, this.snapshot.respawnId, null, this.snapshot.position, this.snapshot.rotation, this.snapshot.Label, this.snapshot.boltCount, false);
     }
 }

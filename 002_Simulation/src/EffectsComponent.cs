@@ -10,4 +10,6 @@ interface EffectsComponent
 {
     int GetHitCount();
     void SetHitCount(int p0);
+
+    int __nf3bdeaaec3e0cb08f4c35320() { return GetHitCount(); }
 }

@@ -37,7 +37,7 @@ internal sealed class FloatSerializableValue : TypedValueBase
 		return 22;
 	}
 
-	public override TypedValueBase CopyFrom(TypedValueBase source)
+	public override TypedValueBase Merge(TypedValueBase source)
 	{
 		SetValueType(source.GetValueType());
 		switch (source.GetIndex())
@@ -58,7 +58,7 @@ internal sealed class FloatSerializableValue : TypedValueBase
 			SetFloat(((Int64Value)source).GetValue6());
 			break;
 		case 14:
-			SetFloat(((BooleanValue)source).ReadValue());
+			SetFloat(((BooleanValue)source).GetRawValue());
 			break;
 		case 18:
 			SetFloat(((UShortValue)source).GetValue3());

@@ -13,5 +13,6 @@ public enum GameModeType
     Pit,
     TestMode,
     PraticeMode,
-    TeamDeathMatch
+    TeamDeathMatch,
+    AbsoluteZero
 }

@@ -9,8 +9,8 @@ internal sealed class GameTransitionEngine : IEngine
 {
 	public GameTransitionEngine(WorldSwitchService worldSwitch)
 	{
-		this.fadeOutCommands = new List<GameTransitionCommand>();
-		this.fadeInCommands = new List<GameTransitionCommand>();
+		this.fadeOutCommands = new List<IWorldSwitchListener>();
+		this.fadeInCommands = new List<IWorldSwitchListener>();
 		this.worldSwitch = worldSwitch;
 		worldSwitch.AddSwitchListener(delegate(WorldSwitchMode mode)
 		{
@@ -23,35 +23,35 @@ internal sealed class GameTransitionEngine : IEngine
 	{
 		return new Type[]
 		{
-			typeof(GameTransitionCommand)
+			typeof(IWorldSwitchListener)
 		};
 	}
 
 	public void Add(IComponent obj)
 	{
-		if (!(obj as GameTransitionCommand).FadeIn)
+		if (!(obj as IWorldSwitchListener).FadeIn)
 		{
-			this.fadeOutCommands.Add(obj as GameTransitionCommand);
+			this.fadeOutCommands.Add(obj as IWorldSwitchListener);
 		}
 		else
 		{
-			this.fadeInCommands.Add(obj as GameTransitionCommand);
+			this.fadeInCommands.Add(obj as IWorldSwitchListener);
 		}
 	}
 
 	public void Remove(IComponent obj)
 	{
-		if (!(obj as GameTransitionCommand).FadeIn)
+		if (!(obj as IWorldSwitchListener).FadeIn)
 		{
-			this.fadeOutCommands.Remove(obj as GameTransitionCommand);
+			this.fadeOutCommands.Remove(obj as IWorldSwitchListener);
 		}
 		else
 		{
-			this.fadeInCommands.Remove(obj as GameTransitionCommand);
+			this.fadeInCommands.Remove(obj as IWorldSwitchListener);
 		}
 	}
 
-	private IEnumerator RunCommands(List<GameTransitionCommand> commands, WorldSwitchMode mode)
+	private IEnumerator RunCommands(List<IWorldSwitchListener> commands, WorldSwitchMode mode)
 	{
 		int minPriority = 0;
 		int maxPriority = 0;
@@ -59,11 +59,11 @@ internal sealed class GameTransitionEngine : IEngine
 		{
 			minPriority = (maxPriority = commands[0].Priority);
 		}
-		using (List<GameTransitionCommand>.Enumerator enumerator = commands.GetEnumerator())
+		using (List<IWorldSwitchListener>.Enumerator enumerator = commands.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				GameTransitionCommand gameTransitionCommand = enumerator.Current;
+				IWorldSwitchListener gameTransitionCommand = enumerator.Current;
 				minPriority = Mathf.Min(gameTransitionCommand.Priority, minPriority);
 				maxPriority = Mathf.Max(gameTransitionCommand.Priority, maxPriority);
 			}
@@ -73,11 +73,11 @@ internal sealed class GameTransitionEngine : IEngine
 		while (currentPriority <= maxPriority)
 		{
 			maxDuration = 0f;
-			using (List<GameTransitionCommand>.Enumerator enumerator2 = commands.GetEnumerator())
+			using (List<IWorldSwitchListener>.Enumerator enumerator2 = commands.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{
-					GameTransitionCommand gameTransitionCommand2 = enumerator2.Current;
+					IWorldSwitchListener gameTransitionCommand2 = enumerator2.Current;
 					if (gameTransitionCommand2.Priority == currentPriority)
 					{
 						maxDuration = Mathf.Max(gameTransitionCommand2.Duration, maxDuration);
@@ -96,7 +96,7 @@ internal sealed class GameTransitionEngine : IEngine
 
 	private WorldSwitchService worldSwitch;
 
-	private List<GameTransitionCommand> fadeOutCommands;
+	private List<IWorldSwitchListener> fadeOutCommands;
 
-	private List<GameTransitionCommand> fadeInCommands;
+	private List<IWorldSwitchListener> fadeInCommands;
 }

@@ -14,4 +14,5 @@ internal interface HitEventSource
     Dispatcher<HitEventSource, int> GetFireObserver();
 
     Dispatcher<HitEventSource, int> onHit { get { return GetHitDispatcher(); } }
+    Dispatcher<HitEventSource, int> hitReceived { get { return GetHitDispatcher(); } }
 }

@@ -6,7 +6,7 @@ internal struct HitTarget
     public int damage;
     public int amount;
     public bool isLethal;
-    public int cellIndex;
+    public Int3 cellIndex;
     public Byte3 gridLocation;
     public Byte3 gridPosition;
     public Byte3 gunBarrelConvertedOffset;

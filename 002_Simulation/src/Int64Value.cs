@@ -51,7 +51,7 @@ internal sealed class Int64Value : TypedValueBase
         return 20;
     }
 
-    public override TypedValueBase CopyFrom(TypedValueBase other)
+    public override TypedValueBase Merge(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         switch (other.GetIndex())
@@ -84,7 +84,7 @@ internal sealed class Int64Value : TypedValueBase
                 this.SetValue(((CharBox)other).GetChar());
                 break;
             case 23:
-                this.SetValue(global::System.Convert.ToInt64(((BoxedValue2)other).GetBoxed()));
+                this.SetValue(global::System.Convert.ToInt64(((BoxedValue2)other).GetBoxedValue()));
                 break;
             case 16:
                 this.SetValue(global::System.Convert.ToInt64(((BoxedValueData)other).GetValue4()));
@@ -93,7 +93,7 @@ internal sealed class Int64Value : TypedValueBase
                 this.SetValue((long)((IntPtrValue)other).GetPointer());
                 break;
             case 3:
-                this.SetValue((long)((CodeValue)other).GetCode());
+                this.SetValue((long)((CodeValue)other).GetValue7());
                 break;
             case 22:
                 this.SetValue((long)((FloatSerializableValue)other).GetFloat());

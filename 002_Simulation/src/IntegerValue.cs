@@ -69,7 +69,7 @@ sealed class IntegerValue : TypedValueBase
 		return 4;
 	}
 
-	override public TypedValueBase CopyFrom(TypedValueBase value)
+	override public TypedValueBase Merge(TypedValueBase value)
 	{
 		SetValueType(value.GetValueType());
 
@@ -103,10 +103,10 @@ sealed class IntegerValue : TypedValueBase
 				SetValue(Convert.ToInt32(((BoxedValueData)value).GetValue4()));
 				break;
 			case 2:
-				SetValue((int)((IntPtrValue)value).GetIntPtr());
+				SetValue((int)((IntPtrValue)value).GetPointer());
 				break;
 			case 3:
-				SetValue((int)(uint)((CodeValue)value).GetCode());
+				SetValue((int)(uint)((CodeValue)value).GetValue7());
 				break;
 			case 22:
 				SetValue((int)((FloatSerializableValue)value).GetFloat());

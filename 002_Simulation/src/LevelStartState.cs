@@ -6,7 +6,7 @@ internal sealed class LevelStartState: SocialChatBase, IInjectionListener
     
     public LevelStartState(): base(true)
     {
-        currentMode = ChatMode.Level;
+        currentMode = ChatScreenMode.InBattle;
     }
 
     [Inject]

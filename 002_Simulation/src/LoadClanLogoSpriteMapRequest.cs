@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using Svelto.DataStructures;
 using Svelto.ServiceLayer;
@@ -63,6 +64,21 @@ sealed partial class LoadClanLogoSpriteMapRequest : IServiceRequest, ITask, ISer
 		_answer = answer;
 
 		return this;
+	}
+
+	IEnumerator FetchClanLogo(string clanUID, string clanName, string subpath)
+	{
+		WWW www = new WWW(subpath + clanUID);
+		yield return new WWWEnumerator(www, -1f);
+		if (www.error != null)
+		{
+			Console.LogWarning($"Clan logo download failed {clanName}: {www.error}");
+			_clanLogos[clanName] = _fallbackClanLogo;
+		}
+		else
+		{
+			_clanLogos[clanName] = www.texture;
+		}
 	}
 
 	void OnRequestComplete()

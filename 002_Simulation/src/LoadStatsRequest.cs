@@ -87,6 +87,12 @@ internal sealed class LoadStatsRequest : ServiceRequestBase<IntQuad>, IServiceRe
 		this.FinishTask();
 	}
 
+	public void UpdatePrestigeData()
+	{
+		this.SetDone(false);
+		this.SetProgress(0f);
+	}
+
 	private int firstStat;
 
 	private int secondStat;

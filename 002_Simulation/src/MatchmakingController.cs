@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Authentication;
-using Gameplay;
 using LobbyServiceLayer;
 using Services.Web.Photon;
 using Svelto.Context;
@@ -186,7 +185,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	}
 	
 	[Inject]
-	internal ds BattleLoader
+	internal SessionTaskRunner BattleLoader
 	{
 		private get
 		{
@@ -693,7 +692,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	
 	private ServiceContainer profileRequestFactory;
 	
-	private ds battleLoader;
+	private SessionTaskRunner battleLoader;
 	
 	private SquadRoster squad = new SquadRoster();
 	

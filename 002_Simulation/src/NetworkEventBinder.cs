@@ -64,7 +64,7 @@ internal abstract class NetworkEventBinder
                 _eventDispatcher.AddCommand<PackedIntMessage>(NetworkEvent.SetSurrenderTimes, _commandBuilder.Build<ForwardedActionCommand>());
                 _eventDispatcher.AddCommand<FlagMessage>(NetworkEvent.PlayerThreateningBase, _commandBuilder.Build<ConditionalCommand>());
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.RemoteEnemySpotted, _commandBuilder.Build<EnemySpottedCommand>());
-                _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
+                _eventDispatcher.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
                 _eventDispatcher.AddCommand<GameModeSettingsData>(NetworkEvent.GameModeSettings, _commandBuilder.Build<ForwardNotificationCommand>());
                 break;
             case GameModeType.SuddenDeath:
@@ -73,12 +73,12 @@ internal abstract class NetworkEventBinder
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.RemoteEnemySpotted, _commandBuilder.Build<EnemySpottedCommand>());
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.GameWon, _commandBuilder.Build<BattleWonCommand>());
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.GameLost, _commandBuilder.Build<GameLostCommand2>());
-                _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
+                _eventDispatcher.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
                 _eventDispatcher.AddCommand<GameModeSettingsData>(NetworkEvent.GameModeSettings, _commandBuilder.Build<ForwardNotificationCommand>());
                 break;
             case GameModeType.Pit:
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.GameGuidValidated, _commandBuilder.Build<RequestSpawnPointCommand>());
-                _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<SessionSaveCommand>());
+                _eventDispatcher.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<SessionSaveCommand>());
                 _eventDispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, _commandBuilder.Build<FreeRespawnPointCommand>());
                 _eventDispatcher.AddCommand<ItemSlotMessage>(NetworkEvent.PitLeaderBoardUpdate, _commandBuilder.Build<PitLeaderboardCommand>());
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.GameWon, _commandBuilder.Build<PitGameWonCommand>());
@@ -100,7 +100,7 @@ internal abstract class NetworkEventBinder
                 _eventDispatcher.AddCommand<IntFloatPacket>(NetworkEvent.SurrenderDeclined, _commandBuilder.Build<SurrenderDeclinedCommand>());
                 _eventDispatcher.AddCommand<PackedIntMessage>(NetworkEvent.SetSurrenderTimes, _commandBuilder.Build<ForwardedActionCommand>());
                 _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.RemoteEnemySpotted, _commandBuilder.Build<EnemySpottedCommand>());
-                _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
+                _eventDispatcher.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, _commandBuilder.Build<GameTimeCommand>());
                 _eventDispatcher.AddCommand<TeamDeathMatchStateData>(NetworkEvent.TeamDeathMatchState, _commandBuilder.Build<ApplyStateCommand>());
                 _eventDispatcher.AddCommand<SpawnDataSerializable>(NetworkEvent.GameModeSettings, _commandBuilder.Build<ApplyEffectCommand>());
                 break;
@@ -123,7 +123,7 @@ internal abstract class NetworkEventBinder
         _eventDispatcher.AddCommand<TransformPacket>(NetworkEvent.FireWeaponEffect, _commandBuilder.Build<FireWeaponEffectCommand>());
         _eventDispatcher.AddCommand<WeaponShotState>(NetworkEvent.FireMiss, _commandBuilder.Build<FireWeaponCommand2>());
         _eventDispatcher.AddCommand<ShipBlueprint>(NetworkEvent.MultipleFireMisses, _commandBuilder.Build<MultipleFireMissesCommand>());
-        _eventDispatcher.AddCommand<GameTimeData>(NetworkEvent.TimeToGameStart, _commandBuilder.Build<ApplyDamageCommand>());
+        _eventDispatcher.AddCommand<SessionSaveData>(NetworkEvent.TimeToGameStart, _commandBuilder.Build<ApplyDamageCommand>());
         _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.EndGame, _commandBuilder.Build<OpenBattleStatsCommand>());
         _eventDispatcher.AddCommand<RobotMotionState>(NetworkEvent.TeamBaseState, _commandBuilder.Build<TeamBaseStateCommand>());
         _eventDispatcher.AddCommand<RobotMotionState>(NetworkEvent.TeamBaseCaptureStart, _commandBuilder.Build<TeamBaseCaptureStartCommand>());

@@ -416,6 +416,6 @@ internal class RemoteMachineSpawner
 
         root.AddComponent<MachineStunMonoBehaviour>();
 
-        EntityFactory.BuildEntity(targetId, new RemoteMachineImplementor(root.GetComponents<MonoBehaviour>()));
+        EntityFactory.BuildEntity(targetId, new RemoteMachineEntityDescriptor(root.GetComponents<MonoBehaviour>()));
     }
 }

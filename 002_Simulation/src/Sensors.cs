@@ -7,4 +7,8 @@ internal interface Sensors
     float GetShakeDuration();
     float GetShakeIntensity();
     bool IsShakeActive();
+
+    CameraShake CameraShake { get { return GetCameraShake(); } }
+    float ShakeStrength { get { return GetShakeIntensity(); } }
+    float ShakeDuration { get { return GetShakeDuration(); } }
 }

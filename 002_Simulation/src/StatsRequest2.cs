@@ -3,4 +3,5 @@ using Svelto.Tasks;
 
 internal interface StatsRequest2 : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<IntQuad>
 {
+	void UpdatePrestigeData();
 }

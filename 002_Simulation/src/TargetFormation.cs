@@ -478,6 +478,14 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		}
 		return Services.IsShopViewActive();
 	}
+
+	GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
+	TopBarStyle IGuiScreenView.GetTopBarStyle() { return BarStyle(); }
+	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutMode(); }
+	ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
+	ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
+	bool IGuiScreenView.Hide() { return Close(); }
+	bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }
 
 internal sealed class WeaponSelectCommand : ICommand, IInjectableCommand, IInjectableCommand<object>

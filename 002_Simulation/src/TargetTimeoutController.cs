@@ -187,6 +187,84 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 		this.onReset();
 	}
 
+	void GameStateService2.AddOnStart(Action callback)
+	{
+		this.AddReadyListener(callback);
+	}
+
+	void GameStateService2.RemoveOnStart(Action callback)
+	{
+		this.RemoveReadyListener(callback);
+	}
+
+	void GameStateService2.AddOnStop(Action callback)
+	{
+		this.AddTimeoutListener(callback);
+	}
+
+	void GameStateService2.RemoveOnStop(Action callback)
+	{
+		this.RemoveTimeoutListener(callback);
+	}
+
+	void GameStateService2.AddOnPause(Action callback)
+	{
+		this.AddRefreshListener(callback);
+	}
+
+	void GameStateService2.RemoveOnPause(Action callback)
+	{
+		this.RemoveRefreshListener(callback);
+	}
+
+	void GameStateService2.AddOnResume(Action callback)
+	{
+		this.AddResetListener(callback);
+	}
+
+	void GameStateService2.RemoveOnResume(Action callback)
+	{
+		this.RemoveResetListener(callback);
+	}
+
+	float GameStateService2.GetElapsedTime()
+	{
+		return this.GetTimeoutSeconds();
+	}
+
+	bool GameStateService2.IsFinished()
+	{
+		return this.IsExpired();
+	}
+
+	void GameStateService2.Begin()
+	{
+		this.RaiseRefresh();
+	}
+
+	void GameStateService2.End()
+	{
+		this.RaiseReset();
+	}
+
+	bool GameStateService2.InsteadOfFadeTo_WhiteOut
+	{
+		get
+		{
+			return this.IsExpired();
+		}
+	}
+
+	void GameStateService2.StartWhiteOut()
+	{
+		this.RaiseRefresh();
+	}
+
+	void GameStateService2.StopWhiteOut()
+	{
+		this.RaiseReset();
+	}
+
 	private void HandlePlayerSlot(SlotData slot)
 	{
 		if (this.TargetFilterService.IsLocalPlayer(TargetType.Player, slot.id))

@@ -136,7 +136,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void ProcessNode(PlayerNode5 node)
     {
-        if (node.afrs.T.gameObject.activeInHierarchy && node.Collision.__nd667c9ae13a57f75ef794a59() && !node.Sound.__n27433e860171f6ef180783a5())
+        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.__nd667c9ae13a57f75ef794a59() && !node.Sound.__n27433e860171f6ef180783a5())
         {
             TraceFromNode(node);
         }
@@ -144,7 +144,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void TraceFromNode(PlayerNode5 node)
     {
-        NetworkData networkData = node.afse;
+        NetworkData networkData = node.Network;
         ApplyTrace(networkData.__n3280713ae299778680c5a334(), networkData.__n3a665a72f01b2e58fedcd692(), node);
     }
 
@@ -159,15 +159,15 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             node.Stats.__n0bd9297881ee74ff033b5259(count);
             DispatchTargetsFound(node);
             HandleHit(node, targets[0]);
-            node.afrs.T.position = targets[0].kgg;
+            node.HealthData.T.position = targets[0].kgg;
             node.Sound.__n825d15c1fdb3c0ebffabc3ba(true);
         }
     }
 
     private bool TryFindTargets(PlayerNode5 node, out HitPoint[] targets, out int count)
     {
-        Vector3 vector = node.afse.__n3280713ae299778680c5a334();
-        Vector3 vector2 = node.afse.__n3a665a72f01b2e58fedcd692();
+        Vector3 vector = node.Network.__n3280713ae299778680c5a334();
+        Vector3 vector2 = node.Network.__n3a665a72f01b2e58fedcd692();
         Vector3 direction;
         float distance;
         TargetRaycaster.TargetRay bddCylinder = BuildRay(vector, vector2, out direction, out distance);
@@ -233,7 +233,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                     }
                     else if (target.kgk)
                     {
-                        HitInfo hitInfo = new HitInfo(node.Appearance.__nf3bdeaaec3e0cb08f4c35320(), targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        HitInfo hitInfo = new HitInfo(node.Appearance.__nf3bdeaaec3e0cb08f4c35320(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
                         bool isOwned = true;
                         MachineEntityNode2 machineNode;
                         if (GetNodesDB().QueryNode<MachineEntityNode2>(target.kgf, out machineNode))
@@ -251,7 +251,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             {
                 Quaternion rotation2 = Quaternion.LookRotation(target.kgh);
                 DispatchHitWithoutBeam(ref target, rotation2, targetType, node);
-                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.afrt.itemDescriptor, target.kgg, target.kgh, true, target.kgi || target.kgj || target.kgk, DamageProfile.GetElapsedSeconds(), targetType);
+                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.Input.itemDescriptor, target.kgg, target.kgh, true, target.kgi || target.kgj || target.kgk, DamageProfile.GetElapsedSeconds(), targetType);
                 fireMissCommand.Inject(shotState).Execute();
             }
         }
@@ -264,7 +264,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void DispatchCubeHit(Vector3 position, Quaternion rotation, bool blockAlive, bool dontUseCriticalHitMultiplier, TargetType targetType, PlayerNode5 node, bool targetTeamMatch, bool ownerTeamMatch)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, dontUseCriticalHitMultiplier, position, rotation, Vector3.up, blockAlive, targetTeamMatch, ownerTeamMatch, false, null, 0, true, false);
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, dontUseCriticalHitMultiplier, position, rotation, Vector3.up, blockAlive, targetTeamMatch, ownerTeamMatch, false, null, 0, true, false);
         Crew effects = node.Effects;
         switch (targetType)
         {
@@ -287,7 +287,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void DispatchHitWithoutBeam(ref HitPoint target, Quaternion rotation, TargetType targetType, PlayerNode5 node)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.afrt.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
         Crew effects = node.Effects;
         switch (targetType)
         {

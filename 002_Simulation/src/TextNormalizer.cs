@@ -168,6 +168,11 @@ internal sealed class TextNormalizer : Svelto.Context.IWaitForFrameworkDestructi
     }
 
 
+    public string Filter(string textToParse)
+    {
+        return Normalize(textToParse);
+    }
+
     public string Normalize(string textToParse)
     {
         if (!hasReceivedDependencies || !dictionaryLoaded)

@@ -137,7 +137,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         if(_ghostCube != null)
         {
             ghostCubePos.Set(_ghostCube.finalGridPos.x, _ghostCube.finalGridPos.y, _ghostCube.finalGridPos.z);
-            ghostCubeRotation = _ghostCube.rotation;
+            ghostCubeRotation = CubeCellState.FindOrientationIndex(_ghostCube.rotation);
         }
         else
         {

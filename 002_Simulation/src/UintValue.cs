@@ -67,13 +67,13 @@ internal sealed class UintValue : TypedValueBase
         return 10;
     }
 
-    public override TypedValueBase CopyFrom(TypedValueBase other)
+    public override TypedValueBase Merge(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         switch (other.GetIndex())
         {
             case 6:
-                SetStoredValue(Convert.ToByte(((ByteValue)other).GetByteData()));
+                SetStoredValue(Convert.ToByte(((ByteValue)other).GetByte()));
                 break;
             case 1:
                 SetStoredValue(((ByteVariable)other).GetByteValue());
@@ -109,7 +109,7 @@ internal sealed class UintValue : TypedValueBase
                 SetStoredValue((uint)(int)((IntPtrValue)other).GetPointer());
                 break;
             case 3:
-                SetStoredValue((uint)((CodeValue)other).GetCode());
+                SetStoredValue((uint)((CodeValue)other).GetValue7());
                 break;
             case 22:
                 SetStoredValue((uint)((FloatSerializableValue)other).GetFloat());

@@ -23,6 +23,7 @@ internal sealed class WeaponReorderButton : MonoBehaviour
     public string weaponSpriteName;
     public int weaponCategory;
     public bool isSelected;
+    public string weaponLabel;
 
     public void ShowWeaponSlot(int descriptorKey, string spriteName, int category)
     {
@@ -30,6 +31,15 @@ internal sealed class WeaponReorderButton : MonoBehaviour
         weaponSpriteName = spriteName;
         weaponCategory = category;
         buttonState = isSelected ? ButtonState.SelectedWeapon : ButtonState.WeaponToSwap;
+    }
+
+    public void ShowWeaponSlot(int descriptorKey, string spriteName, string label)
+    {
+        int category;
+        int size;
+        EntityGroupMapper.GetItemCategoryAndItemSize(descriptorKey, out category, out size);
+        weaponLabel = label;
+        ShowWeaponSlot(descriptorKey, spriteName, category);
     }
 
     public void ShowEmptyWeaponSlot()

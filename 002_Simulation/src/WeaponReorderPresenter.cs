@@ -1,11 +1,8 @@
 using System;
 using UnityObject = UnityEngine.Object;
 
-using Services.Pools;
 using Services;
-using Simulation.InventoryItems;
 using Simulation.Hardware.Weapons;
-using Simulation.Loadout;
 using Svelto.ES.Legacy;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
@@ -118,12 +115,17 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 		return false;
 	}
 
+	public GuiScreens GetScreenType()
+	{
+		return GuiScreens.ManageLoadoutScreen;
+	}
+
 	public ScreenLayer GetLayer()
 	{
 		return ScreenLayer.Default;
 	}
 
-	bool IsActive()
+	public bool IsActive()
 	{
 		if (weaponReorderView == null)
 		{

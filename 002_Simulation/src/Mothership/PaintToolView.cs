@@ -36,6 +36,7 @@ namespace Mothership
 		public void SetCurrentPalette(ColorPalette palette)
 		{
 			_palette = palette;
+			CubeColorUpdater.palette = palette;
 			for (int i = 0; i < colorSwatches.Length && i < palette.GetCount(); i++)
 			{
 				colorSwatches[i].color = palette[i].GetPrimaryColor();

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Simulation.Hardware.Physics
+{
+    internal sealed class BoxShape : BoundsBase
+    {
+        private Vector3 _extents;
+        private Vector3 _offset;
+
+        public BoxShape(Collider collider)
+        {
+            BoxCollider box = collider as BoxCollider;
+            Transform colliderTransform = collider.GetComponent<Transform>();
+            Transform rootTransform = ObjectUtilities.FindParentCubeTransform(colliderTransform);
+            Vector3 scale = colliderTransform.lossyScale;
+            Vector3 extents = colliderTransform.rotation * Vector3.Scale(box.size, scale);
+            for (int axis = 0; axis < 3; axis++)
+            {
+                extents[axis] = Mathf.Abs(extents[axis]);
+            }
+            _extents = extents;
+            _offset = colliderTransform.position - rootTransform.position + colliderTransform.rotation * Vector3.Scale(box.center, scale);
+        }
+
+        public override Vector3 __n0398836b99c412c8380775b6()
+        {
+            return _extents;
+        }
+
+        public override Vector3 __n9449f4cf6b1ada7b6941b5ff()
+        {
+            return _offset;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace Simulation.Hardware.Physics
+{
+    internal sealed class ColliderBounds : BoundsBase
+    {
+        private Vector3 _extents;
+        private Vector3 _offset;
+
+        public ColliderBounds(Collider collider)
+        {
+            CapsuleCollider capsule = collider as CapsuleCollider;
+            Transform colliderTransform = collider.GetComponent<Transform>();
+            Transform rootTransform = ObjectUtilities.FindParentCubeTransform(colliderTransform);
+            Vector3 scale = colliderTransform.lossyScale;
+            float diameter = 2f * capsule.radius;
+            Vector3 size = new Vector3(diameter, diameter, diameter);
+            size[capsule.direction] = Mathf.Max(capsule.height, diameter);
+            Vector3 extents = colliderTransform.rotation * Vector3.Scale(size, scale);
+            for (int axis = 0; axis < 3; axis++)
+            {
+                extents[axis] = Mathf.Abs(extents[axis]);
+            }
+            _extents = extents;
+            _offset = colliderTransform.position - rootTransform.position + colliderTransform.rotation * Vector3.Scale(capsule.center, scale);
+        }
+
+        public override Vector3 __n0398836b99c412c8380775b6()
+        {
+            return _extents;
+        }
+
+        public override Vector3 __n9449f4cf6b1ada7b6941b5ff()
+        {
+            return _offset;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace Simulation.Hardware.Physics
+{
+    internal sealed class SphereShape : BoundsBase
+    {
+        private Vector3 _extents;
+        private Vector3 _offset;
+
+        public SphereShape(Collider collider)
+        {
+            SphereCollider sphere = collider as SphereCollider;
+            Transform colliderTransform = collider.GetComponent<Transform>();
+            Transform rootTransform = ObjectUtilities.FindParentCubeTransform(colliderTransform);
+            Vector3 scale = colliderTransform.lossyScale;
+            float diameter = 2f * sphere.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z)));
+            _extents = new Vector3(diameter, diameter, diameter);
+            _offset = colliderTransform.position - rootTransform.position + colliderTransform.rotation * Vector3.Scale(sphere.center, scale);
+        }
+
+        public override Vector3 __n0398836b99c412c8380775b6()
+        {
+            return _extents;
+        }
+
+        public override Vector3 __n9449f4cf6b1ada7b6941b5ff()
+        {
+            return _offset;
+        }
+    }
+}

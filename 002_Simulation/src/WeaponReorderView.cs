@@ -1,0 +1,56 @@
+using UnityEngine;
+
+internal sealed class WeaponReorderView : MonoBehaviour
+{
+    public WeaponReorderButton[] buttons;
+    public WeaponReorderCursor weaponCursor;
+    public GameObject selectionHighlight;
+    public GameObject confirmDeleteDialog;
+    public UILabel confirmDeleteLabel;
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        HideConfirmDeleteDialog();
+        gameObject.SetActive(false);
+    }
+
+    public bool IsActive()
+    {
+        return gameObject.activeInHierarchy;
+    }
+
+    public void HighlightButton(GameObject button)
+    {
+        if (selectionHighlight == null || button == null)
+        {
+            return;
+        }
+        selectionHighlight.transform.position = button.transform.position;
+        selectionHighlight.SetActive(true);
+    }
+
+    public void ShowConfirmDeleteDialog(string message)
+    {
+        if (confirmDeleteLabel != null)
+        {
+            confirmDeleteLabel.text = message;
+        }
+        if (confirmDeleteDialog != null)
+        {
+            confirmDeleteDialog.SetActive(true);
+        }
+    }
+
+    public void HideConfirmDeleteDialog()
+    {
+        if (confirmDeleteDialog != null)
+        {
+            confirmDeleteDialog.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+internal sealed class YieldWrapper
+{
+    public YieldWrapper(object instruction)
+    {
+        aiyn = instruction;
+    }
+
+    public readonly object aiyn;
+}

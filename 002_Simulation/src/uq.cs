@@ -1,0 +1,5 @@
+using Svelto.ServiceLayer;
+
+internal interface uq : IServiceRequest, IAnswerOnComplete, IServiceRequest<bool>
+{
+}

@@ -2,6 +2,7 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
 {
     private System.Array _array;
     private int[] _indices;
+    private System.Type _indicesType;
 
     public System.Array GetArray()
     {
@@ -18,6 +19,14 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
     public void SetIndices(int[] indices)
     {
         _indices = indices;
+    }
+    public System.Type GetIndicesType()
+    {
+        return _indicesType;
+    }
+    public void SetIndicesType(System.Type indicesType)
+    {
+        _indicesType = indicesType;
     }
     public override object Get()
     {

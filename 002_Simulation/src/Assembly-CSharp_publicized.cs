@@ -438,6 +438,26 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         return null != this.Screen && this.Screen.IsActive();
     }
 
+    public ScreenLayer GetLayer()
+    {
+        return this.__nc4cd1be69b984d0d0ebee02e();
+    }
+
+    public ScreenOpenResult Show()
+    {
+        return this.__n3dfdacb0feea44daec98062e();
+    }
+
+    public bool Hide()
+    {
+        return this.TryExit();
+    }
+
+    public bool IsActive()
+    {
+        return this.__n2a1eaffef232efeaee1f63b5();
+    }
+
     private void StartExitAnimation()
     {
         this.setPreviousLeagueScoreDone = false;
@@ -1023,7 +1043,7 @@ internal sealed class ClanViewRegistrar : IInjectionListener
     void IInjectionListener.OnDependenciesInjected()
     {
         this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033367), typeof(Robocraft.GUI.ClanSearchListComponentView), typeof(chw));
-        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033340), typeof(Robocraft.GUI.ClanPlayersListComponentView), typeof(agt));
+        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033340), typeof(Robocraft.GUI.ClanPlayersListComponentView), typeof(ClanMembersListPresenter));
         this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033321), typeof(Robocraft.GUI.GenericExpandeableListComponentView), typeof(uv));
     }
 

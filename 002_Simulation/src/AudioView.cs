@@ -10,7 +10,7 @@ internal interface AudioView
     int GetOwnerId() { return ownerId; }
     int playerID { get { return ownerId; } }
     int __n271c675347e872f04ed1e144() { return ownerId; }
-    int GetFiringPlayerId() { return shooterId; }
+    bool GetFiringPlayerId() { return isLocal; }
     int GetWeaponId() { return shooterId; }
     int GetTeam() { return ownerTeam; }
     int __n6ea50a8090aff2708f4d059d() { return ownerTeam; }

@@ -55,6 +55,16 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
         return GuiScreens.BrawlDetails;
     }
 
+    public GuiScreens GetScreenType()
+    {
+        return GetScreenId();
+    }
+
+    public ScreenLayer GetLayer()
+    {
+        return ScreenLayer.Default;
+    }
+
     public TopBarStyle GetTopBarStyle()
     {
         return TopBarStyle.FullScreenInterface;
@@ -89,6 +99,16 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
         this.view.gameObject.SetActive(true);
 
         return ScreenOpenResult.Success;
+    }
+
+    public ScreenOpenResult Show()
+    {
+        return OnShow();
+    }
+
+    public bool IsActive()
+    {
+        return IsVisible();
     }
 
     public bool Hide()

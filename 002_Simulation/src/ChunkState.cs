@@ -11,7 +11,7 @@ internal interface ChunkState
     int ID { get { return machineId; } }
     int MachineId { get { return machineId; } }
     int PlayerId { get { return ownerId; } }
-    ItemSize ItemSize { get { return default(ItemSize); } }
+    bool ItemSize { get { return weaponOwnedByMe; } }
 
     int GetMachineId() { return machineId; }
     int GetOwnerId() { return ownerId; }

@@ -95,6 +95,14 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
     public void OnFocusChanged(bool hasFocus) { }
     public ScreenLayer Layer { get { return ScreenLayer.Default; } }
 
+    public GuiScreens GetScreenType() { return ScreenId; }
+    public TopBarStyle GetTopBarStyle() { return HeaderStyle; }
+    public ShortCutMode GetShortCutMode() { return ShortcutPolicy; }
+    public ScreenLayer GetLayer() { return Layer; }
+    public ScreenOpenResult Show() { return Enter(); }
+    public bool Hide() { return HideScreen(); }
+    public bool IsActive() { return Visible(); }
+
     public ScreenOpenResult Enter()
     {
         mouseFriendlyNames = inputBindingBuilder.GetMouseNameMap();

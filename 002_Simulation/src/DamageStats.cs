@@ -46,4 +46,7 @@ interface DamageStats
     int __n1dd1ec4ea0839bcf71989153() { return GetLevel(); }
     float __n4d1f4d8277f0f5df046ce569() { return GetTuningD(); }
     float __nc6ec1908b417f6dcd4b44c35() { return GetTuningE(); }
+    float GetDepressionAngleLimits() { return GetLevel(); }
+    float GetProjectileCountBeforeServerConfirmation() { return GetTuningD(); }
+    float GetSustainedBarrelRotationSpeed() { return GetTuningE(); }
 }

@@ -7,6 +7,8 @@ internal class EntityController : CubeEditService
 
     private Action<int> onEntityReleased = delegate { };
 
+    private Action<int> onEntityRotated = delegate { };
+
     [MethodImpl(MethodImplOptions.Synchronized)]
     public void AddIntUIntEventListener(Action<int, uint> listener)
     {
@@ -31,6 +33,18 @@ internal class EntityController : CubeEditService
         onEntityReleased -= listener;
     }
 
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddEntityRotatedListener(Action<int> listener)
+    {
+        onEntityRotated += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveEntityRotatedListener(Action<int> listener)
+    {
+        onEntityRotated -= listener;
+    }
+
     public void RaiseIntUIntEvent(int id, uint value)
     {
         onIntUIntEvent(id, value);
@@ -39,5 +53,10 @@ internal class EntityController : CubeEditService
     public void __n1c0075a2306b03e2a44ee458(int id)
     {
         onEntityReleased(id);
+    }
+
+    public void __n1c3ad2332b68a156ba8505a9(int id)
+    {
+        onEntityRotated(id);
     }
 }

@@ -18,4 +18,5 @@ internal interface FireEventArgs
     Dispatcher<FireEventArgs, Int32> __n764e9eee41610a3250f35f7a() { return GetOnFlagChanged(); }
     Boolean IsAlive() { return GetFlag(); }
     Boolean isAlive { get { return GetFlag(); } }
+    Boolean IsValidTarget() { return GetFlag(); }
 }

@@ -90,13 +90,13 @@ internal sealed class FireWeaponCommand : Svelto.Command.ICommand, Svelto.Comman
 
 	Svelto.Command.ICommand Svelto.Command.IInjectableCommand<object>.Inject(object dependency)
 	{
-		_dependency = dependency as FireCommandData;
+		_dependency = dependency as cxz;
 		return this;
 	}
 
 	void Svelto.Command.ICommand.Execute()
 	{
-		int machineId = _dependency.MachineId;
+		int machineId = _dependency.agki;
 		AimService.ClearAim(machineId);
 		FireEffectService.UnmarkIgnored(machineId);
 		if (!TargetService.HasTarget(TargetType.Player, machineId))
@@ -106,7 +106,7 @@ internal sealed class FireWeaponCommand : Svelto.Command.ICommand, Svelto.Comman
 		EventDispatcher.Dispatch(ref machineId);
 	}
 
-	private FireCommandData _dependency;
+	private cxz _dependency;
 	private TargetingService _targetService;
 	private TargetRegistry _weaponRegistry;
 	private AimController _aimService;

@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface FriendStatusRequest : IServiceRequest, IServiceRequest<string>
+internal interface FriendStatusRequest : IServiceRequest, IServiceRequest<string>, IAnswerOnComplete<FriendListResponse>
 {
 }

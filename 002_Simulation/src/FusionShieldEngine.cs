@@ -185,6 +185,11 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
         }
     }
 
+    GameObject ajvy()
+    {
+        return _localPlayer.GetRigidbody().gameObject;
+    }
+
     void EnterShield()
     {
         _onShieldEnter();

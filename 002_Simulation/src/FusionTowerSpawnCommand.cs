@@ -41,9 +41,9 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
         getter.SetAnswer(new ServiceAnswer<byte[]>(model =>
         {
           var setup = new WeaponTuning();
-          setup.baseHealth = InitInstructions.frameIndex;
-          setup.maxHealthMultiplier = InitInstructions.heading;
-          setup.healthMultiplier = InitInstructions.speed;
+          setup.count = InitInstructions.frameIndex;
+          setup.scale = InitInstructions.heading;
+          setup.multiplier = InitInstructions.speed;
           OnInitializeTower(TowerKind.top, model, setup);
           OnInitializeTower(TowerKind.mid, model, setup);
           OnInitializeTower(TowerKind.bot, model, setup);

@@ -142,7 +142,7 @@ internal sealed class ImpactEffectsEngine : Svelto.ECS.IEngine, Svelto.ECS.INode
     if (!node.MountData.inRange)
       return;
     string str = node.StabilityData.GetAudioEventName();
-    Transform transform = node.TransformData.T;
+    Transform transform = node.HealthData.T;
     EventManager.Instance.PostEvent(str, EventAction.PlaySound, (object) null, transform.gameObject);
   }
 
@@ -150,7 +150,7 @@ internal sealed class ImpactEffectsEngine : Svelto.ECS.IEngine, Svelto.ECS.INode
   {
     if (node.MountData.offScreen)
       return;
-    Transform transform = node.TransformData.T;
+    Transform transform = node.HealthData.T;
     PrefabSource prefabSource = node.PrefabData;
     Transform muzzle = node.GroundData.GetMuzzleTransform();
     if (!transform.gameObject.activeSelf || node.BalanceData.IsEffectDisabled())
@@ -204,9 +204,9 @@ internal sealed class ImpactEffectsEngine : Svelto.ECS.IEngine, Svelto.ECS.INode
 
   private void ShakeCamera(Sensors motionViewScript)
   {
-    if (!((UnityEngine.Object) motionViewScript.GetCameraShake() != (UnityEngine.Object) null) || !motionViewScript.IsShakeEnabled())
+    if (!((UnityEngine.Object) motionViewScript.GetCameraShake() != (UnityEngine.Object) null) || !motionViewScript.IsShakeActive())
       return;
-    float amount = Mathf.Clamp(motionViewScript.GetShakeAmount(), 0.0f, 10.1f);
+    float amount = Mathf.Clamp(motionViewScript.GetShakeIntensity(), 0.0f, 10.1f);
     float duration = Mathf.Clamp(motionViewScript.GetShakeDuration(), 0.0f, 15f);
     motionViewScript.GetCameraShake().StartShake(amount, duration);
   }

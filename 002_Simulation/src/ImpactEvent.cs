@@ -13,4 +13,16 @@ internal interface ImpactEvent
     Dispatcher<ImpactEvent, Int32> GetOnDisabled();
 
     Dispatcher<ImpactEvent, Int32> GetOnReset();
+
+    Dispatcher<ImpactEvent, Int32> GetRecoilEvent() { return GetOnChanged(); }
+
+    Dispatcher<ImpactEvent, Int32> GetShakeEvent() { return GetOnEnabled(); }
+
+    Dispatcher<ImpactEvent, Int32> GetEffectEvent() { return GetOnDisabled(); }
+
+    Dispatcher<ImpactEvent, Int32> GetSoundEvent() { return GetOnReset(); }
+
+    Dispatcher<ImpactEvent, Int32> onShieldHit { get { return GetOnChanged(); } }
+
+    Dispatcher<ImpactEvent, Int32> onShieldEffect { get { return GetOnEnabled(); } }
 }

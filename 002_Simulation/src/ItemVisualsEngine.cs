@@ -68,7 +68,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         PreallocateEffects(node, node.playerData.__nd6f3b3ba886f9a60ba9ab0fd());
         if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
         {
-            Crew crew = node.afyn;
+            Crew crew = node.crewData;
             crew.__n4736a012be60efb15c5563ae().subscribers += OnPlayerHit;
             crew.__n2eb80ea9811e4320f00e5176().subscribers += OnGroundHit;
             crew.__nd5f986b1df91907ac8dcbeb1().subscribers += OnImpactHit;
@@ -83,7 +83,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         PlayerEntityNode2 node = obj as PlayerEntityNode2;
         if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
         {
-            Crew crew = node.afyn;
+            Crew crew = node.crewData;
             crew.__n4736a012be60efb15c5563ae().subscribers -= OnPlayerHit;
             crew.__n2eb80ea9811e4320f00e5176().subscribers -= OnGroundHit;
             crew.__nd5f986b1df91907ac8dcbeb1().subscribers -= OnImpactHit;
@@ -137,17 +137,17 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         }
         if (alternate)
         {
-            playerHitPrefab = node.afyp.__n31df4a3b487494439f19a15e();
+            playerHitPrefab = node.animationComponent.__n31df4a3b487494439f19a15e();
             groundHitPrefab = node.movementData.__n31df4a3b487494439f19a15e();
             shieldHitPrefab = node.audioData.__n31df4a3b487494439f19a15e();
         }
         else
         {
-            playerHitPrefab = node.afyp.__n094b9b1a56a1447f1e5703db();
+            playerHitPrefab = node.animationComponent.__n094b9b1a56a1447f1e5703db();
             groundHitPrefab = node.movementData.__n094b9b1a56a1447f1e5703db();
             shieldHitPrefab = node.audioData.__n094b9b1a56a1447f1e5703db();
         }
-        environmentHitPrefab = node.afys.__n094b9b1a56a1447f1e5703db();
+        environmentHitPrefab = node.extraComponent.__n094b9b1a56a1447f1e5703db();
         impactHitPrefab = node.cameraData.__n094b9b1a56a1447f1e5703db();
         Pool.Preallocate(playerHitPrefab.name, 2, playerHitFactory);
         Pool.Preallocate(groundHitPrefab.name, 2, groundHitFactory);
@@ -161,21 +161,21 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
         bool hasDamage = hit.HasDamage;
-        GameObject prefab = hasDamage ? node.afyp.__n31df4a3b487494439f19a15e() : node.afyp.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = hasDamage ? node.animationComponent.__n31df4a3b487494439f19a15e() : node.animationComponent.__n094b9b1a56a1447f1e5703db();
         PlaceEffect(UsePlayerHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
             if (hit.IsPenetrating)
             {
-                PlayAudio(node.afyp.__n11fa7d98509a3c647575a198(), hit.Position);
+                PlayAudio(node.animationComponent.__n11fa7d98509a3c647575a198(), hit.Position);
             }
             else if (hasDamage && hit.IsCritical)
             {
-                PlayAudio(node.afyp.__nfed1799f890e5794ce662ef1(), hit.Position);
+                PlayAudio(node.animationComponent.__nfed1799f890e5794ce662ef1(), hit.Position);
             }
             else
             {
-                PlayAudio(node.afyp.__n1fb38c31b7110ae87f858437(), hit.Position);
+                PlayAudio(node.animationComponent.__n1fb38c31b7110ae87f858437(), hit.Position);
             }
         }
     }
@@ -207,11 +207,11 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     private void OnEnvironmentHit(Crew crew, HitInfo hit)
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
-        GameObject prefab = node.afys.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = node.extraComponent.__n094b9b1a56a1447f1e5703db();
         PlaceEffect(UseEnvironmentHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
-            PlayAudio(node.afys.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlayAudio(node.extraComponent.__n11fa7d98509a3c647575a198(), hit.Position);
         }
     }
 

@@ -37,6 +37,10 @@ internal sealed class MachineState
 
 	public UnityEngine.GameObject gmt { get { return Root; } }
 
+	public UnityEngine.GameObject root { get { return Root; } }
+
+	public UnityEngine.GameObject cockpitContainer { get { return Root; } }
+
 	public List<MachineInputWrapperRemoteClient> gmu { get { return RemoteInputs; } }
 
 	public TargetPlacement gmy { get { return Cooldown; } }
@@ -44,4 +48,10 @@ internal sealed class MachineState
 	public Svelto.DataStructures.FasterList<UnityEngine.Renderer> gmz { get { return Renderers; } }
 
 	public int gna { get { return LastWeaponIndex; } }
+
+	public int targetId { get { return LastWeaponIndex; } }
+
+	public int instanceId { get { return LastWeaponIndex; } }
+
+	public int machineId { get { return LastWeaponIndex; } }
 }

@@ -4,6 +4,9 @@ internal sealed class SpawnNode : PlayerNode5
 {
     public ISpawnPointComponent spawnPointComponent;
     public ISpawnStateComponent spawnStateComponent;
+    public FireSource FireComponent;
+
+    public HealthComponent TransformComponent { get { return HealthData; } }
 }
 
 internal sealed class PlayerNode4 : NodeWithID

@@ -7,4 +7,6 @@ interface NetworkComponent2
 {
     GameObject GetFirstObject();
     GameObject GetSecondObject();
+    GameObject GetFirstPerson() { return GetFirstObject(); }
+    GameObject GetThirdPerson() { return GetSecondObject(); }
 }

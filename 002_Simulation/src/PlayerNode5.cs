@@ -14,4 +14,6 @@ internal class PlayerNode5 : Svelto.ECS.NodeWithID
 	public AnimationData Sound;
 	public NetworkData Network;
 	public Crew Effects;
+
+	public ActorInput ItemComponent { get { return Input; } }
 }

@@ -140,7 +140,7 @@ internal sealed class PlayerTargetRequest : ExitAwareOperation, Svelto.ServiceLa
 
 internal sealed class ForwardNotificationCommand : Svelto.Command.ICommand, Svelto.Command.Dispatcher.IInjectableCommand, Svelto.Command.IInjectableCommand<object>
 {
-	private apl values;
+	private GameModeSettingsData values;
 
 	private TwoFloatNotifier notifier;
 
@@ -163,7 +163,7 @@ internal sealed class ForwardNotificationCommand : Svelto.Command.ICommand, Svel
 
 	public Svelto.Command.ICommand Inject(object data)
 	{
-		values = (data as apl);
+		values = (data as GameModeSettingsData);
 		return this;
 	}
 

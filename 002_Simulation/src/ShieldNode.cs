@@ -6,4 +6,5 @@ sealed class ShieldNode : ComponentNode5
 {
     public HitEventSource hitComponent { get { return buffs; } }
     public PrefabSource positionComponent { get { return combat; } }
+    public ImpactEvent shieldEventsComponent { get { return loot; } }
 }

@@ -23,6 +23,8 @@ internal sealed class ShipBlueprint : SerializableBase
 
     public float Scale;
 
+    public int vcj { get { return SectionCount; } }
+
     public ShipBlueprint()
     {
     }

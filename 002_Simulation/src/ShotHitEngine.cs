@@ -13,7 +13,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 
 	void IInjectionListener.OnDependenciesInjected() 
 	{
-		_execute = Container.Build<Execute_WeaponLaunchForce>();
+		_execute = Container.Build<HealAllyCommand>();
 	}
 	
 	[Inject]
@@ -129,7 +129,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 	FloatObservable 										weaponReloadStarted;
 	EffectEndEvent 											_weaponLaunchForceHelper = new EffectEndEvent();
 	IEngineNodeDB 											_nodesDB;
-	Execute_WeaponLaunchForce								_execute;
+	HealAllyCommand								_execute;
 	Dictionary<Block, int> 									rateOfFireProjectileCountArray = new Dictionary<Block, int>();
 	List<HitTarget> 										projectileInfosToFire = new List<HitTarget>(32);
 }

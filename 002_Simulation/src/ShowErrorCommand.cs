@@ -54,6 +54,13 @@ internal sealed partial class ShowErrorCommand : ICommand, IInjectableCommand<ob
 	{
 		this.HandleSessionState(this.ScreenProvider.GetState());
 	}
+	private void HandleSessionState(PlayerDataResult session)
+	{
+		if (session != null)
+		{
+			this.OnDialogClosed();
+		}
+	}
 	private void OnDialogClosed()
 	{
 		bool flag = !this._handled;

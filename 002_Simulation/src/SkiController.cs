@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CubeType;
 using System.Collections.Generic;
 using Simulation;
 using Simulation.Hardware.Movement;

@@ -9,6 +9,32 @@ internal sealed class WheelController
     public bool isPowered;
     public WheelCollider wheelCollider;
 
+    public float laa
+    {
+        get { return steerAngle; }
+    }
+
+    public bool lab
+    {
+        get { return isPowered; }
+        set { isPowered = value; }
+    }
+
+    public bool lad()
+    {
+        return HasSteer();
+    }
+
+    public void lae(float angle)
+    {
+        SetSteer(angle);
+    }
+
+    public void lag(float torque)
+    {
+        SetTorque(torque);
+    }
+
     public bool HasSteer()
     {
         return !(steerAngle == 0f);

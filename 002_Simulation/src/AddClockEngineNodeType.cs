@@ -1,0 +1,6 @@
+using Svelto.ECS;
+
+internal sealed class AddClockEngineNodeType : NodeWithID
+{
+	public ICloakClockComponent clock;
+}

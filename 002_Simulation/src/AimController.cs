@@ -1,0 +1,4 @@
+internal interface AimController
+{
+    void ClearAim(int machineId);
+}

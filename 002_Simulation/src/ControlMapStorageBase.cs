@@ -1,0 +1,10 @@
+internal interface ControlMapStorageBase
+{
+    void Save();
+
+    void Load();
+
+    bool Exists();
+
+    void CreateDefault();
+}

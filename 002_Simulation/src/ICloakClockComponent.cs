@@ -1,0 +1,6 @@
+internal interface ICloakClockComponent
+{
+	void SetToInvisibleDuration(float duration);
+
+	void SetToVisibleDuration(float duration);
+}

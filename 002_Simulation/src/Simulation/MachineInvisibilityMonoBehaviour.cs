@@ -1,0 +1,71 @@
+using Svelto.ECS.Legacy;
+using UnityEngine;
+
+namespace Simulation
+{
+	internal sealed class MachineInvisibilityMonoBehaviour : MonoBehaviour, FireEventArgs, wa, bzu
+	{
+		bool _visible = true;
+		Renderer[] _renderers;
+
+		Dispatcher<FireEventArgs, int> _visibilityChanged;
+		Dispatcher<FireEventArgs, int> _visibilitySet;
+		Dispatcher<wa, int> _weaponEvent;
+		Dispatcher<wa, ccp> _visibilityData;
+
+		void Awake()
+		{
+			_visibilityChanged = new Dispatcher<FireEventArgs, int>(this);
+			_visibilitySet = new Dispatcher<FireEventArgs, int>(this);
+			_weaponEvent = new Dispatcher<wa, int>(this);
+			_visibilityData = new Dispatcher<wa, ccp>(this);
+		}
+
+		public bool GetFlag()
+		{
+			return _visible;
+		}
+
+		public void SetFlag(bool flag)
+		{
+			_visible = flag;
+		}
+
+		public Dispatcher<FireEventArgs, int> GetOnFlagChanged()
+		{
+			return _visibilityChanged;
+		}
+
+		public Dispatcher<FireEventArgs, int> GetOnFlagSet()
+		{
+			return _visibilitySet;
+		}
+
+		public Dispatcher<wa, int> __n617526287edca91399b7f249()
+		{
+			return _weaponEvent;
+		}
+
+		public Dispatcher<wa, ccp> __nd7ae8fd4ede8ee05d60c6a6e()
+		{
+			return _visibilityData;
+		}
+
+		public Renderer[] __nae7d16d5235625ca9b4c499b()
+		{
+			return GetRenderers();
+		}
+
+		public Renderer[] __n681e34afff9b79b43cbc1cf0()
+		{
+			return GetRenderers();
+		}
+
+		Renderer[] GetRenderers()
+		{
+			if (_renderers == null)
+				_renderers = GetComponentsInChildren<Renderer>(true);
+			return _renderers;
+		}
+	}
+}

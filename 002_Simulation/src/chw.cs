@@ -1,0 +1,26 @@
+using Robocraft.GUI;
+using SocialServiceLayer;
+
+internal sealed class chw : ExpandableListPresenter<ClanInfo>
+{
+	public override int GetMaxItems()
+	{
+		return 200;
+	}
+
+	public override void HandleMessage(GenericComponentMessage message)
+	{
+		if (message.Message == MessageType.ButtonWithinListClicked && message.Originator != this.GetName())
+		{
+			ListEntryDataContainer.ListEntryData entryData = message.Data.UnpackData<ListEntryDataContainer.ListEntryData>();
+			if (this.listView.IsThisGameObjectOneOfMine(entryData.ButtonObject))
+			{
+				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.ButtonObject);
+				message.Consume();
+				(this.GetView() as GenericComponentViewBase).BubbleMessageUp(new GenericComponentMessage(MessageType.ButtonWithinListClicked, string.Empty, this.GetName(), new ListEntryDataContainer(entryData.ButtonObject, indexOfGameObjectInList, entryData.Text, message.Originator)));
+				return;
+			}
+		}
+		base.HandleMessage(message);
+	}
+}

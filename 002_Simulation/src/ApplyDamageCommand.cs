@@ -3,7 +3,7 @@ using Svelto.IoC;
 
 internal sealed class ApplyDamageCommand : ICommand, IInjectableCommand<object>
 {
-    private cxm _message;
+    private SessionSaveData _message;
     private Lifecycle _damageService;
 
     [Inject]
@@ -15,14 +15,14 @@ internal sealed class ApplyDamageCommand : ICommand, IInjectableCommand<object>
 
     public ICommand Inject(object dependency)
     {
-        _message = dependency as cxm;
+        _message = dependency as SessionSaveData;
         return this;
     }
 
     public void Execute()
     {
-        DamageService.pxe(_message.agea);
-        if (_message.agea <= 0f)
+        DamageService.pxe(_message.payload);
+        if (_message.payload <= 0f)
         {
             Telemetry.LogBareG();
         }

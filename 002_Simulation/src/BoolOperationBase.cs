@@ -24,6 +24,16 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         _isDone = true;
     }
 
+    protected Svelto.ServiceLayer.IServiceAnswer<T> request
+    {
+        get { return GetAnswer(); }
+    }
+
+    protected void LogExecution()
+    {
+        Complete();
+    }
+
     protected void ajch()
     {
         Complete();

@@ -14,6 +14,11 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 		get { return SocialMessageBus; }
 	}
 
+	protected UnityEngine.GameObject gameObject
+	{
+		get { return _view != null ? _view.gameObject : null; }
+	}
+
 	public virtual void OnDependenciesInjected()
 	{
 		Initialize();

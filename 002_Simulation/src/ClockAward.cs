@@ -23,6 +23,16 @@ internal sealed class ClockAward : SerializableBase
         _category = category;
     }
 
+    public int GetPlayerId()
+    {
+        return _playerId;
+    }
+
+    public float GetBonus()
+    {
+        return _bonus;
+    }
+
     public override byte[] Serialize()
     {
         using (MemoryStream stream = new MemoryStream())

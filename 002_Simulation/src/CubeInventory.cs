@@ -242,7 +242,7 @@ internal sealed class CubeInventory : IWaitForFrameworkInitialization, CameraRig
 
 	void SerializeNotifiedSpoils()
 	{
-		var request = ServiceRequestFactory.Create<SaveNewCubeIdsRequest>();
+		var request = ServiceRequestFactory.Create<cct>();
 		request.Inject(m_NotifiedSpoils);
 		request.Execute();
 	}

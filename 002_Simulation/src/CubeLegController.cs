@@ -5,18 +5,12 @@ internal sealed class CubeLegController : ICubeTarget
 {
 	private readonly CubeVisual _input;
 
-	private readonly CubeDataProvider _cubeData;
-
-	private readonly ActionRegistry _stunObserver;
-
 	public CubeLegController(GameObject root, CubeVisual input, int groundMask, CubeDataProvider cubeData, ActionRegistry stunObserver)
 	{
 		Rigidbody body = root.GetComponentInChildren<Rigidbody>();
 		this.LegAnimator = new CubeLegAnimator(body.gameObject);
 		this.GroundMask = groundMask;
 		this._input = input;
-		this._cubeData = cubeData;
-		this._stunObserver = stunObserver;
 	}
 
 	public CubeLegController(GameObject root, CubeVisual input, int groundMask, ActionRegistry stunObserver)

@@ -74,6 +74,11 @@ internal sealed class CubeTypesRequest : ConnectionRequestBase<ReadOnlyDictionar
             _onComplete(true);
     }
 
+    public void __n4a6f95820b040565d24b6cb8()
+    {
+        ClearCache();
+    }
+
     public void ClearCache()
     {
         GameStaticState.CubeTypeDefinitions = null;

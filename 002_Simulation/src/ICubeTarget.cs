@@ -36,7 +36,6 @@ internal abstract class ICubeTarget
 		{
 			leg.movement.body = leg.GetComponentInParent<Rigidbody>();
 		}
-		leg.legData.startValue = leg.lightLegMass;
 		Legs.Add(leg);
 		_calculators[leg] = new LegMovementCalculator(leg);
 		if (LegAnimator != null)
@@ -96,6 +95,10 @@ internal abstract class ICubeTarget
 		if (leg.legData.timer > 0f)
 		{
 			leg.legData.timer = Mathf.Max(0f, leg.legData.timer - deltaTime);
+		}
+		if (leg.movement.body != null)
+		{
+			leg.legData.startValue = leg.movement.body.mass / Legs.Count;
 		}
 		leg.legData.speed = leg.movement.GetSpeed();
 		leg.legData.isReady = true;

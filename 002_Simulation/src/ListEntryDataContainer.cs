@@ -14,6 +14,8 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 		internal string Description;
 
 		internal IGenericListEntryView ButtonObject { get { return View; } }
+
+		internal string ahol { get { return Description; } }
 	}
 
 	public ListEntryDataContainer(ListEntryData data)

@@ -207,6 +207,11 @@ internal sealed class ProfileStore
 		Refresh(null);
 	}
 
+	public void RebuildTutorialGridSpotList()
+	{
+		RefreshSlots();
+	}
+
 	public void RefreshCurrentSlot()
 	{
 		LoadSlotData();

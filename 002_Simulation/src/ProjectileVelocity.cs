@@ -26,6 +26,14 @@ internal interface ProjectileVelocity
 
     void SetLateralSpeed(float speed);
 
+    float __n22081fd4fca7a7011f34498e();
+
+    float __nec348be68cca44ebeee39ad1();
+
+    float __n1d97ce1d0a41f6996d482cef();
+
+    float __ndb160b43e4030dbc5184daae() { return GetAngularSpeed(); }
+
     Vector3 __nd7f570970a1930aafcf182a9() { return GetPosition(); }
     void __n133bd17495f67edd7e130ae2(Vector3 position) { SetPosition(position); }
 }

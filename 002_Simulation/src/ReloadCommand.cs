@@ -497,17 +497,22 @@ internal sealed partial class PitLeaderboardPresenter : Svelto.Context.IWaitForF
 		EnsureEntry(newLeaderId);
 		if (newLeaderId != leaderId)
 		{
-			CommandFactory.Build<azq>().Inject(newLeaderId).Execute();
+			CommandFactory.Build<RotateEditCubeCommand>().Inject(newLeaderId).Execute();
 		}
 		if (stats[victimId].akzq > 1u)
 		{
 			CommandFactory.Build<ReleaseEntityCommand>().Inject(victimId).Execute();
 		}
-		CommandFactory.Build<dfq>().Inject(new object[]
+		CommandFactory.Build<ApplyItemCommand>().Inject(new object[]
 		{
 			killerId,
 			streak
 		}).Execute();
+	}
+
+	private void oeb()
+	{
+		stats = new System.Collections.Generic.Dictionary<int, dof>();
 	}
 
 	private void AddEntry(int playerId)
@@ -1146,6 +1151,11 @@ internal sealed class DevMessageEvent : PhotonEventCodeBase<string>, IEventListe
 		string message = (string)eventData.Parameters[(byte)2];
 		Broadcast(message);
 	}
+
+	bool MachineComponent.__naae55da8a55bc9e9aae8ee6a()
+	{
+		return false;
+	}
 }
 
 internal sealed class IndexHolder
@@ -1181,6 +1191,15 @@ internal sealed partial class JointTransformUtility
 		if (first.GetComponent<UnityEngine.Joint>() != null)
 		{
 			ohr(second, position);
+		}
+	}
+
+	private static void ohr(UnityEngine.Transform transform, UnityEngine.Vector3 position)
+	{
+		UnityEngine.Joint joint = transform.GetComponent<UnityEngine.Joint>();
+		if (joint != null)
+		{
+			joint.anchor = transform.InverseTransformPoint(position);
 		}
 	}
 }

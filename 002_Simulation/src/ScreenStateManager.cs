@@ -8,6 +8,7 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 	private readonly Dictionary<GuiScreens, IGuiScreenView> _screens = new Dictionary<GuiScreens, IGuiScreenView>();
 	private readonly Stack<GuiScreens> _history = new Stack<GuiScreens>();
 	private readonly Stack<ShortCutMode> _shortCutModes = new Stack<ShortCutMode>();
+	private readonly HashSet<GuiScreens> _registeredScreens = new HashSet<GuiScreens>();
 	private GuiScreens _currentScreen = GuiScreens.Undefined;
 	private ShortCutMode _shortCutMode = ShortCutMode.AllShortCuts;
 	private bool _locked;
@@ -42,6 +43,29 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 			{
 				_screens[screen.GetScreenType()] = screen;
 			}
+		}
+	}
+
+	public void RegisterScreen(GuiScreens screen)
+	{
+		_registeredScreens.Add(screen);
+	}
+
+	public void UnregisterScreen(GuiScreens screen)
+	{
+		if (!_registeredScreens.Remove(screen))
+		{
+			return;
+		}
+		if (_currentScreen == screen)
+		{
+			SwitchTo(GuiScreens.Undefined);
+			return;
+		}
+		IGuiScreenView view = GetScreen(screen);
+		if (view != null && view.IsActive())
+		{
+			view.Hide();
 		}
 	}
 

@@ -37,7 +37,7 @@ internal sealed class ServiceWiring : IStartable
 		dispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
 		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<TeamDeathMatchStateData>(NetworkEvent.TeamDeathMatchState, this.commandBuilder.Build<ApplyStateCommand>());
-		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<cxm>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
+		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<SessionSaveData>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.GameLost, this.commandBuilder.Build<GameLostCommand2>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<InGameStatEntry>(NetworkEvent.UpdateGameStats, this.commandBuilder.Build<ScoreUpdateCommand>());

@@ -30,6 +30,10 @@ internal interface ShortCutService
 
 	void AddLegalEntityRequirementCheck(Action onChecked);
 
+	void RegisterScreen(GuiScreens screen);
+
+	void UnregisterScreen(GuiScreens screen);
+
 	ShortCutMode GetShortCutMode()
 	{
 		return mode;

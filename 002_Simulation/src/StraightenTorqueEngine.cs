@@ -25,12 +25,12 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 
     protected override void Add(ProfileNode2 node)
     {
-        if (node.cubeStatusComponent.isCube)
+        if (node.identityComponent.IsLocal())
         {
 			if (_localPlayerRigidbody == null)
 			{
-				_localPlayerRigidbody = node.gameObjectLinkerComponent.rb;
-				_localPlayerID = node.cubeStatusComponent.playerID;
+				_localPlayerRigidbody = node.driveData.rb;
+				_localPlayerID = node.identityComponent.GetMachineId();
 			}
 
 			WeaponNode3 playernodes;
@@ -41,23 +41,23 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 				if (cubeFace == CubeFace.Left || cubeFace == CubeFace.Right)
 				{
 					_liveFuelCells.Add(node.ID, node);
-					node.visibilityComponent.value.subscribers += SwitchSubscribe;
+					node.faceChangeEvent.GetFaceChanged().subscribers += SwitchSubscribe;
 				}
 			}
 			else
 			{
 				_liveFuelCells.Add(node.ID, node);
-				node.visibilityComponent.value.subscribers += SwitchSubscribe;
+				node.faceChangeEvent.GetFaceChanged().subscribers += SwitchSubscribe;
 			}
         }
     }
 
 	protected override void Remove(ProfileNode2 node)
     {
-        if (node.cubeStatusComponent.isCube && _liveFuelCells.ContainsKey(node.ID))
+        if (node.identityComponent.IsLocal() && _liveFuelCells.ContainsKey(node.ID))
 		{
             _liveFuelCells.Remove(node.ID);
-			node.visibilityComponent.value.subscribers -= SwitchSubscribe;
+			node.faceChangeEvent.GetFaceChanged().subscribers -= SwitchSubscribe;
 		}
     }
 

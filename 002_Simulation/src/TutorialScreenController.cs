@@ -449,6 +449,21 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         return true;
     }
 
+    ScreenLayer IGuiScreenView.GetLayer()
+    {
+        return ScreenLayer.Default;
+    }
+
+    ScreenOpenResult IGuiScreenView.Show()
+    {
+        return ShowScreen();
+    }
+
+    bool IGuiScreenView.Hide()
+    {
+        return TryHideScreen();
+    }
+
     MothershipTutorialScreen _mothershipTutorialScreen;
     BuildModeShortcutHintsObserveable _guiHintsObservable;
     GhostCube _ghostCube;

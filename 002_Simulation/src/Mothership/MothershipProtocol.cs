@@ -86,7 +86,8 @@ namespace Mothership
 		NewClanAvatarSelected,
 		SocialViewEnabled,
 		SingleTabOnTopCloseClicked,
-		FriendScreenClosed
+		FriendScreenClosed,
+		ActivateClanTab
 	}
 	public interface IClanSectionController : Robocraft.GUI.IGenericMessageDispatcher
 	{

@@ -56,6 +56,11 @@ namespace UnityEngine.Networking
             Raise(MsgType.Disconnect, null);
         }
 
+        public void Disconnect()
+        {
+            m_connection.isConnected = false;
+        }
+
         public bool SendByChannel(short msgType, MessageBase msg, int channelId)
         {
             return isConnected;

@@ -7,6 +7,8 @@ namespace UnityEngine
 
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
 
+        public Vector3 relativeVelocity { get; set; }
+
         public Rigidbody rigidbody
         {
             get { return collider != null ? collider.attachedRigidbody : null; }

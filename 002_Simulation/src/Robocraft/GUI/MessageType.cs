@@ -1,6 +1,6 @@
 /*
  * Kinds of message a GUI component can send or receive, numbered implicitly from RefreshData (0)
- * to MouseLeave (20), so the order of members sets each value.
+ * to Clicked (21), so the order of members sets each value.
  */
 namespace Robocraft.GUI
 {
@@ -26,6 +26,7 @@ namespace Robocraft.GUI
 		SetFocus,
 		SetUnfocus,
 		MouseEnter,
-		MouseLeave
+		MouseLeave,
+		Clicked
 	}
 }

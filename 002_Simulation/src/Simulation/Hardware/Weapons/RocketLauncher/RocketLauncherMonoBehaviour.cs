@@ -161,6 +161,16 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         float ProjectileVelocity.GetLateralSpeed() { return _lateralSpeed; }
 
         void ProjectileVelocity.SetLateralSpeed(float value) { _lateralSpeed = value; }
+
+        public float launchTurnSpeed;
+        public float maxTurnAcceleration;
+        public float splashRadius;
+
+        float ProjectileVelocity.__n22081fd4fca7a7011f34498e() { return launchTurnSpeed; }
+
+        float ProjectileVelocity.__nec348be68cca44ebeee39ad1() { return maxTurnAcceleration; }
+
+        float ProjectileVelocity.__n1d97ce1d0a41f6996d482cef() { return splashRadius; }
         #endregion
 
         string INamedEntity.GetDisplayName() { return firingAudio; }

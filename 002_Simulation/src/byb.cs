@@ -1,0 +1,37 @@
+using UnityEngine.Networking;
+
+internal sealed class byb : ni
+{
+    private readonly ConnectionDispatcher _connectionDispatcher;
+    private readonly NetworkEventDispatcher _eventDispatcher;
+    private readonly ConnectionEventHandler _connectionEvents;
+    private NetworkClient _client;
+    private NetworkLatencyHandler _latencyHandler;
+
+    public byb(ConnectionDispatcher connectionDispatcher, NetworkEventDispatcher eventDispatcher)
+    {
+        _connectionDispatcher = connectionDispatcher;
+        _eventDispatcher = eventDispatcher;
+        _connectionEvents = new ConnectionEventHandler(connectionDispatcher);
+    }
+
+    public void __n8bab67cb2c9ea05cb4b32715(string host, int port, NetworkConfig config)
+    {
+        if (_client == null)
+        {
+            _client = new NetworkClient();
+            _latencyHandler = new NetworkLatencyHandler(_client, _connectionEvents);
+        }
+        _connectionEvents.SetServerAddress(host, port);
+        _client.Connect(host, port);
+    }
+
+    public void __n5f3c341e9665dd2625fa6a3c()
+    {
+        if (_client != null && _client.isConnected)
+        {
+            _client.Disconnect();
+            _connectionEvents.OnDisconnected();
+        }
+    }
+}

@@ -5,6 +5,7 @@ using UnityEngine;
 internal static class GameStaticState
 {
  internal static SpawnConfig PrimaryCache;
+ internal static bool RequestLoadoutsAfterDeath;
  internal static uint [ ] HashKeys= null;
  internal static FasterList<int> PendingIndices = new FasterList<int> ();
  internal static Dictionary<uint,MachineConfig> EntityLookup = new Dictionary<uint,MachineConfig> ();

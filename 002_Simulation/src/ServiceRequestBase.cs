@@ -8,4 +8,9 @@ internal abstract class ServiceRequestBase<T> : ParsedRequestBase<T>
     {
         ServiceHub.GetInstance().Publish(new BusMessage(this));
     }
+
+    protected void SendRequest()
+    {
+        Execute();
+    }
 }

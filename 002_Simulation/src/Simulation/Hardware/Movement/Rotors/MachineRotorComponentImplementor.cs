@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Simulation.Hardware.Movement.Rotors
 {
-	internal class MachineRotorComponentImplementor : MonoBehaviour, DriveData, OwnerComponent, InputComponent4, AudioComponent3, StunStateComponent
+	internal class MachineRotorComponentImplementor : MonoBehaviour, DriveData, OwnerComponent, InputComponent4, AudioComponent3, StunStateComponent, ControlState, atm, HealthComponent3
 	{
 		[SerializeField]
 		private float _powerChangeRate = 1f;
@@ -10,6 +10,8 @@ namespace Simulation.Hardware.Movement.Rotors
 		private Rigidbody _rb;
 
 		private CubeVisual _inputWrapper;
+
+		private string _playingAudio = string.Empty;
 
 		public Rigidbody rb { get { return _rb; } }
 
@@ -30,6 +32,24 @@ namespace Simulation.Hardware.Movement.Rotors
 
 		public bool lifting { get; set; }
 		public bool lowering { get; set; }
+
+		public string playingAudio
+		{
+			get { return _playingAudio; }
+			set { _playingAudio = value ?? string.Empty; }
+		}
+
+		public int audioLevel { get; set; }
+
+		public Rigidbody GetRigidbody()
+		{
+			return _rb;
+		}
+
+		public Rigidbody __nf33d8e443550d4101751fe7d()
+		{
+			return _rb;
+		}
 
 		public void Initialise(Rigidbody rigidbody, CubeVisual inputWrapper)
 		{

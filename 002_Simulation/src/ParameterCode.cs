@@ -1,0 +1,4 @@
+internal static class ParameterCode
+{
+	public const byte PlayerLoadout = 138;
+}

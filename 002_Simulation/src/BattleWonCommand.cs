@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Fabric;
 using Robocraft.GUI;
-using Services.Factory;
 
 internal sealed class BattleWonCommand : Svelto.Command.ICommand
 {

@@ -8,6 +8,7 @@ internal interface BlockPool
     void RemoveCubeRemovedListener(Action<Block> listener);
     void DestroyCube(Block cubeInstance);
     void DestroyActivableCubes(int cubeTypeIdValue);
+    void DestroyAllCubes();
 
     void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
     void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
@@ -19,4 +20,5 @@ internal interface BlockPool
     void RemoveBlock(Block block) { DestroyCube(block); }
     void __n78a421c89d55ea9968ae2358(Block block) { DestroyCube(block); }
     void MoveWeapon(int cubeTypeIdValue) { DestroyActivableCubes(cubeTypeIdValue); }
+    void __ne755fa32d12a1d86faf9ddf4() { DestroyAllCubes(); }
 }

@@ -186,6 +186,22 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
         return Mathf.Abs(_yAxisRotation) / 5f;
     }
 
+    public float swy() { return GetYAxisRotation(); }
+
+    public float sxa() { return GetRotationPercentage(); }
+
+    public bool sxc() { return IsFollowingTarget(); }
+
+    public bool sxd() { return CanRotateCamera(); }
+
+    public Vector3 sxe() { return GetForward(); }
+
+    public Vector3 sxf() { return GetRight(); }
+
+    public Vector3 sxg() { return GetUp(); }
+
+    public bool sxq(float yAxisRotation, float rotationSpeed) { return IsRotationAboveThreshold(yAxisRotation, rotationSpeed); }
+
     Transform _cameraTransform;
     Transform _playerTransform;
     bool _followTarget;

@@ -2,7 +2,6 @@ using Fabric;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.Hardware;
-using Simulation.Core;
 using Svelto.IoC;
 using UnityEngine;
 using System;

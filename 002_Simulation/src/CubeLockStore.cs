@@ -3,7 +3,7 @@ using Svelto.DataStructures;
 using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class CubeLockStore
+internal sealed class CubeLockStore : azd
 {
     readonly HashSet<Block> _lockedBlocks = new HashSet<Block>();
     readonly FasterList<Block> _pendingValidity = new FasterList<Block>();
@@ -14,6 +14,22 @@ internal sealed class CubeLockStore
 
     [Inject]
     internal CubeColorManager CubeColours { private get; set; }
+
+    public bool srj()
+    {
+        return _lockedBlocks.Count > 0;
+    }
+
+    public IList<Block> srk()
+    {
+        return new List<Block>(_lockedBlocks);
+    }
+
+    public void srl()
+    {
+        _lockedBlocks.Clear();
+        Refresh();
+    }
 
     public void AddBlock(Block block)
     {

@@ -10,5 +10,19 @@ internal sealed class EffectComponent : EffectsComponent
 		this.hitCount = p0;
 	}
 
+	bool EffectsComponent.forceApplied
+	{
+		get
+		{
+			return this.forceApplied;
+		}
+		set
+		{
+			this.forceApplied = value;
+		}
+	}
+
 	private int hitCount;
+
+	private bool forceApplied;
 }

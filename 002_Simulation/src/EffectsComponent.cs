@@ -10,6 +10,7 @@ interface EffectsComponent
 {
     int GetHitCount();
     void SetHitCount(int p0);
+    bool forceApplied { get; set; }
 
     int __nf3bdeaaec3e0cb08f4c35320() { return GetHitCount(); }
 }

@@ -76,7 +76,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     public void __n5a63fb09e3e5fd190eb8adee() {
         if (this.IsOnPlanetDialogue()) {
-            this.commandBuilder.Build<CharacterSelectCommand>().Execute();
+            this.commandBuilder.Build<OpenAvatarSelectionCommand>().Execute();
         }
     }
 

@@ -18,4 +18,6 @@ interface IdentityComponent
     int GetMachineId() { return GetScore(); }
     int __n271c675347e872f04ed1e144() { return GetScore(); }
     bool __n8b995c88f7907b4ef0b39d6e() { return IsLocal(); }
+    bool __n81487d3761a6f530519c35fa();
+    bool IsIgnored() { return !IsLocal(); }
 }

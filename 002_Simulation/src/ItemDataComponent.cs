@@ -1,4 +1,6 @@
 internal interface ItemDataComponent
 {
     void SetShieldLifetime(float lifetime);
+
+    float GetHighlightDuration();
 }

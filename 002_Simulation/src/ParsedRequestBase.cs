@@ -13,6 +13,11 @@ internal abstract class ParsedRequestBase<T> : RequestBase<T>
         return GetAnswer();
     }
 
+    protected IServiceAnswer<T> GetCallback()
+    {
+        return GetAnswer();
+    }
+
     protected override T ParseResponse(OperationResponse response)
     {
         return ParseOperationResponse(response);

@@ -12,6 +12,7 @@ internal class PlayerTeamService : PlayerDataCache, IInjectionListener
     private int localPlatoonId;
     private uint localTeamId;
     private ConfigService _requestFactory;
+    private readonly Dictionary<int, AiConfigInfo> aiConfigInfos = new Dictionary<int, AiConfigInfo>();
 
     [Inject]
     internal ConfigService RequestFactory
@@ -54,6 +55,11 @@ internal class PlayerTeamService : PlayerDataCache, IInjectionListener
     {
         playerDataByName = loadedItems;
         RequestFactory.Create<IPlayerDataLoadedRequest, ReadOnlyDictionary<string, PlayerDataDependency>>(new ReadOnlyDictionary<string, PlayerDataDependency>(playerDataByName)).Execute();
+    }
+
+    public Dictionary<int, AiConfigInfo> GetAiConfigInfos()
+    {
+        return aiConfigInfos;
     }
 
     public HashSet<int> GetTeamIds()

@@ -30,6 +30,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<RadiusRequest, bhg>();
         this.AddRelation<chu, jf>();
         this.AddRelation<AutoRegenSettingsRequest, AutoRegenHealthSettingsRequest>();
+        this.AddRelation<ConfigVarGetServiceRequest, ConfigVarGetRequest>();
         this.AddRelation<IRobotRequest, PlayerRobotsRequest, RobotDataRequest>();
         this.AddRelation<IRequestCompletion, LoadGameStateRequest>();
         this.AddRelation<cvt, MachineDataRequest, uint?>();

@@ -29,7 +29,7 @@ internal sealed class StartupCheckBehaviour : ConnectionBootstrapper, Svelto.Con
 		AddCompletedListener(LogStartupResult);
 	}
 
-	protected override IEnumerator RunStartup()
+	protected override IEnumerator WaitOneFrame()
 	{
 		StartupCheckEnumerator enumerator = new StartupCheckEnumerator();
 		enumerator.Owner = this;

@@ -1,4 +1,4 @@
-internal interface VisibilityComponent
+internal interface VisibilityComponent : eu
 {
     bool updateRequired { get; set; }
 }

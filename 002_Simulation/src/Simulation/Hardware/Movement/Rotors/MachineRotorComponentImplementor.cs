@@ -7,6 +7,9 @@ namespace Simulation.Hardware.Movement.Rotors
 		[SerializeField]
 		private float _powerChangeRate = 1f;
 
+		[SerializeField]
+		private float _maxVelocity;
+
 		private Rigidbody _rb;
 
 		private CubeVisual _inputWrapper;
@@ -49,6 +52,11 @@ namespace Simulation.Hardware.Movement.Rotors
 		public Rigidbody __nf33d8e443550d4101751fe7d()
 		{
 			return _rb;
+		}
+
+		public float __n6ca2799709ca5c8a1835ff62()
+		{
+			return _maxVelocity;
 		}
 
 		public void Initialise(Rigidbody rigidbody, CubeVisual inputWrapper)

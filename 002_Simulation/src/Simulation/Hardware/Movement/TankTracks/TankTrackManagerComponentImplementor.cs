@@ -51,6 +51,8 @@ namespace Simulation.Hardware.Movement.TankTracks
 		/// </summary>
 		private bool _updateRequired;
 
+		private bool _inputActive;
+
 		private int _groundedTracks;
 
 		private Vector3 _desiredTorque;
@@ -204,6 +206,16 @@ namespace Simulation.Hardware.Movement.TankTracks
 			{
 				_updateRequired = value;
 			}
+		}
+
+		public bool __n556a732226f9cc5f614298be()
+		{
+			return _inputActive;
+		}
+
+		public void __n6cdf314c991c26305d54c1b3(bool p0)
+		{
+			_inputActive = p0;
 		}
 
 		/// <summary>

@@ -1,0 +1,4 @@
+internal sealed class AiConfigInfo
+{
+	public int Cpu;
+}

@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface ConfigVarGetServiceRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<SlotSet>
+{
+}

@@ -1,0 +1,7 @@
+namespace ExitGames.Client.Photon
+{
+	internal static class ParameterCode
+	{
+		public const byte PlayerLoadout = 138;
+	}
+}

@@ -1,4 +1,0 @@
-internal static class ParameterCode
-{
-	public const byte PlayerLoadout = 138;
-}

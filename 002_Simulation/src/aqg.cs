@@ -1,0 +1,4 @@
+internal interface aqg
+{
+	bool psb();
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+internal interface azd
+{
+	bool srj();
+
+	IList<Block> srk();
+
+	void srl();
+}

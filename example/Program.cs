@@ -29,8 +29,21 @@ public static class Program
         return behaviour ?? (root == null ? null : typeof(UnityContext<>).MakeGenericType(root));
     }
 
+    // The garage scene's prefabs that GameCompositionRoot3 reads into: the UI canvas, whose first child is the root
+    // its screens go under, and the party popup menu with its view.
+    static void LoadSceneAssets()
+    {
+        var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
+        new GameObject("UI Root").transform.SetParent(canvas.transform);
+        Resources.Register(canvas.name, canvas);
+        var partyMenu = new GameObject(ObfuscatedStrings.GetString(1517029376));
+        partyMenu.AddComponent(typeof(UnityContext).Assembly.GetType("Robocraft.GUI.GenericPopupMenuView"));
+        Resources.Register(partyMenu.name, partyMenu);
+    }
+
     public static int RunScene(string[] names, int frames)
     {
+        LoadSceneAssets();
         var objects = new GameObject[names.Length];
         for (int i = 0; i < names.Length; i++)
         {

@@ -29,4 +29,40 @@ public class StartTests
         Assert.Equal(1, exitCode);
         Assert.Contains("no MonoBehaviour named NoSuchContext", output);
     }
+
+    [Fact]
+    public void EditorContextBuildsTheGarageRootAndInitialisesIt()
+    {
+        string output = Run("EditorContext", out int exitCode);
+        Assert.Equal(0, exitCode);
+        Assert.Contains("Warning: " + ObfuscatedStrings.GetString(1517029454), output);
+        Assert.Contains("Host: destroyed the scene", output);
+    }
+
+    [Fact]
+    public void TheTutorialContextCreatesItsRoot()
+    {
+        string output = Run("EditorContextTutorial", out int exitCode);
+        Assert.Equal(0, exitCode);
+        Assert.Contains("Tutorial root: context created", output);
+    }
+
+    [Theory]
+    [InlineData("GameInstaller2", "GameInstaller2: RegisterComponents")]
+    [InlineData("GameCompositionRoot2", "GameCompositionRoot2: RegisterLifecycles")]
+    public void ABattleRootRunsItsInstallSteps(string root, string step)
+    {
+        string output = Run(root, out int exitCode);
+        Assert.Equal(0, exitCode);
+        Assert.Contains(root + ": Bind", output);
+        Assert.Contains(step, output);
+    }
+
+    [Fact]
+    public void AGameInstallerWaitsForItsCustomDataAndReportsWhenTheServerDoesNotAnswer()
+    {
+        string output = Run("GameInstaller", out int exitCode);
+        Assert.Equal(0, exitCode);
+        Assert.Contains("Error: " + ObfuscatedStrings.GetString(1517030291), output);
+    }
 }

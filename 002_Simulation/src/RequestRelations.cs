@@ -47,6 +47,8 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<cdy, btm>();
         this.AddRelation<CubeRarityRequest, CubeRarityRequest2>();
         this.AddRelation<ccq, ayj>();
+        this.AddRelation<TargetFlagsRequest, ayj>();
+        this.AddRelation<GetCheckSum, GetCheckSumRequest>();
         this.AddRelation<ISaveDataHandler, SaveDataRequest, ItemFilterState>();
         this.AddRelation<bgf, aed, int>();
         this.AddRelation<ek, gk, SequenceNumber>();

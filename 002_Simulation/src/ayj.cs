@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 using Services.Web.Photon;
 using Svelto.ServiceLayer;
 
-internal sealed class ayj : ServiceRequestBase<TargetFlags>, IServiceRequest, IAnswerOnComplete<TargetFlags>, ccq
+internal sealed class ayj : ServiceRequestBase<TargetFlags>, IServiceRequest, IAnswerOnComplete<TargetFlags>, ccq, TargetFlagsRequest
 {
     public ayj() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517128164), 3)
     {

@@ -30,4 +30,21 @@ public class ServiceLayerTests
         Assert.False(succeeded);
         Assert.NotNull(failure);
     }
+
+    [Fact]
+    public void AnEventThatWasSentReachesItsHandler()
+    {
+        var friend = new Friend("ally", FriendInviteStatus.InviteSent);
+        SocialCache.Friends = new List<Friend> { friend };
+        new SocialEventListener(new SocialEventBindings());
+        ((IEventBus)GlobalEventHub.Instance().GetBus()).agcn();
+        GameServerStandIn.SendEvent(new EventData
+        {
+            Code = (byte)SocialServiceLayer.Photon.SocialEventCode.FriendInviteAccepted,
+            Parameters = new Dictionary<byte, object> { { (byte)SocialServiceLayer.Photon.SocialParameterCode.UserName, "ally" } }
+        });
+        GlobalEventHub.Instance().GetBus().Service();
+        Assert.Equal(FriendInviteStatus.Accepted, friend.InviteStatus);
+        Assert.True(friend.IsOnline);
+    }
 }

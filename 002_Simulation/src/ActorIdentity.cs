@@ -14,4 +14,6 @@ internal interface ActorIdentity
     bool __nbe1a7f33e76e655b70f97cad() { return IsSet(); }
     DispatcherOnChange<bool> IsActive { get { return OnSetChanged(); } }
     DispatcherOnChange<bool> GetOverheatState() { return OnSetChanged(); }
+    bool isDestroyed { get { return IsSet(); } }
+    DispatcherOnChange<bool> isSpinning { get { return OnSetChanged(); } }
 }

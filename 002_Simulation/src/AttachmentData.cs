@@ -13,4 +13,5 @@ internal interface AttachmentData
     void SetManaCost(float manaCost) { SetFactor(manaCost); }
     float PowerPerShot { get { return GetFactor(); } }
     float GetParameters() { return GetFactor(); }
+    float speedDepletionRate { get { return GetFactor(); } }
 }

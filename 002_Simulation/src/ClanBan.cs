@@ -1,3 +1,1 @@
-internal interface ClanBan : IEventListener, IEventHandler3<SocialPlayerBanStatusResult>
-{
-}
+global using ClanBan = IClanEventListener;

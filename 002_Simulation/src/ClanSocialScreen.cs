@@ -288,7 +288,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	private void HandleClanNotification (bvy notification)
 	{
 		this.RefreshClanSummary(true);
-		this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517063028)).Replace(ObfuscatedStrings.GetString(1517062997), notification.yvg));
+		this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517063028)).Replace(ObfuscatedStrings.GetString(1517062997), notification.ClanName));
 		this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, string.Empty, ObfuscatedStrings.GetString(1517081264)));
 		this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.SetData, ObfuscatedStrings.GetString(1517038417), string.Empty, this.mPromptTextData));
 	}

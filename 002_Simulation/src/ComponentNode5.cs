@@ -19,7 +19,7 @@ internal class ComponentNode5 : NodeWithID
     public Crew animation;
     public AttachmentData visibility;
     public NetworkData network;
-    public SpawnData spawn;
+    public StabilityComponent spawn;
     public ImpactEvent loot;
     public HitEventSource buffs;
     public ActorInput timers;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Svelto.Context;
 using Svelto.IoC;
+using Simulation.Hardware.Weapons;
 
 internal sealed class DamageInfoManager : IInjectionListener, IWaitForFrameworkDestruction
 {

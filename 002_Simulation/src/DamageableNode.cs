@@ -16,4 +16,12 @@ internal sealed class DamageableNode : NodeWithID
     public OwnerComponent owner;
 
     public StatsState stats;
+
+    public IEmpModuleRangeComponent LocatorEngineData;
+
+    public IEmpModuleRadiusComponent SpawnData;
+
+    public IEmpModuleStunDurationComponent HasLocatorSpecificData;
+
+    public IEmpModuleStrengthComponent TimingData;
 }

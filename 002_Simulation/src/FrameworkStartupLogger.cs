@@ -26,6 +26,13 @@ internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWa
     {
     }
 
+    ColorRgba INodeRegistry.Find(int index)
+    {
+        ColorRgba color = new ColorRgba();
+        color.ResetToOne();
+        return color;
+    }
+
     void IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
         FrameworkService.Subscribe(LogFrameworkReady);

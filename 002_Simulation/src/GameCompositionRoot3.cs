@@ -180,6 +180,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         SocialEventBindings socialEventObservable = new SocialEventBindings();
         SocialEventListener socialEventListener = new SocialEventListener(socialEventObservable);
         container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(socialEventListener));
+        container.Bind<CaptureEventBroker>().AsSingle<ChatEventProvider>(new ChatEventProvider(new ChatEventRouter(new ChatEventBindings())));
         container.Bind<ServiceContainer>().AsSingle<RequestRelationFactory>();
         DependencyMappings dependencyMappings = new DependencyMappings();
         LobbyEventListener lobbyEventListener = new LobbyEventListener(dependencyMappings);

@@ -73,6 +73,12 @@ internal sealed class GameTimerService
 			EndVote();
 	}
 
+	public void Decline()
+	{
+		if (_voting)
+			EndVote();
+	}
+
 	public void Resume()
 	{
 		_onPlayerVoted();

@@ -305,6 +305,16 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
         return entry.Current == entry.Max;
     }
 
+    public void RestoreFullHealth(TargetType targetType, int index)
+    {
+        HealthEntry entry;
+        int restored;
+        entry = healthByTarget[targetType][index];
+        restored = entry.Max - entry.Current;
+        entry.Current = entry.Max;
+        onHealthChanged(index, index, restored, targetType);
+    }
+
     public float GetMissingHealth(TargetType targetType, int index)
     {
         HealthEntry entry;

@@ -1,10 +1,10 @@
 /*
- * Component contract that shows a ping for a given MapPingBehaviour and PingType.
+ * Component contract that shows a ping for a given MapPingComponent and PingType.
  */
 using Svelto.ES.Legacy;
 using Simulation;
 
 interface IMapPingReceiver : IComponent
 {
-        void ShowPing(MapPingBehaviour p0, PingType p1);
+        void ShowPing(MapPingComponent p0, PingType p1);
 }

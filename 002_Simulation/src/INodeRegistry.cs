@@ -11,4 +11,6 @@ internal interface INodeRegistry
     void __nf7d280dfc98c91c75319a6bb(gm item);
 
     void __n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount);
+
+    ColorRgba Find(int index);
 }

@@ -13,6 +13,9 @@ internal abstract class LobbyPlayerListView : MonoBehaviour, IInjectionListener
 	[Inject]
 	internal PlayerTeamService TeamService { private get; set; }
 
+	[Inject]
+	internal TextNormalizer profanityFilter { get; set; }
+
 	internal abstract void AddPlayer(PlayerDataDependency playerData);
 
 	public virtual void OnDependenciesInjected()

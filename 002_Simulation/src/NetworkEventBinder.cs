@@ -147,15 +147,15 @@ internal abstract class NetworkEventBinder
         _eventDispatcher.AddCommand<PlacementMessage2>(NetworkEvent.SendPlayerBuffs, _commandBuilder.Build<DispatchRequestCommand>());
         _eventDispatcher.AddCommand<ItemSerializable>(NetworkEvent.LockOnNotificationBroadcast, _commandBuilder.Build<LockOnNotificationCommand>());
         _eventDispatcher.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, _commandBuilder.Build<ShieldPlacementCommand>());
-        _eventDispatcher.AddCommand<VisibilityChangeData>(NetworkEvent.MakeInvisible, _commandBuilder.Build<WeaponFiredCommand>());
-        _eventDispatcher.AddCommand<VisibilityChangeData>(NetworkEvent.MakeVisible, _commandBuilder.Build<FireWeaponCommand>());
+        _eventDispatcher.AddCommand<cxz>(NetworkEvent.MakeInvisible, _commandBuilder.Build<WeaponFiredCommand>());
+        _eventDispatcher.AddCommand<cxz>(NetworkEvent.MakeVisible, _commandBuilder.Build<FireWeaponCommand>());
         _eventDispatcher.AddCommand<ReadyStatePacket>(NetworkEvent.ActivateTeleportEffect, _commandBuilder.Build<TeleportEffectCommand>());
         _eventDispatcher.AddCommand<TransformSyncData>(NetworkEvent.SpawnEmpLocator, _commandBuilder.Build<EmpLocatorCommand>());
         _eventDispatcher.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, _commandBuilder.Build<StunnedMachineCommand>());
         _eventDispatcher.AddCommand<WeaponLoadoutData>(NetworkEvent.BroadcastWeaponSelect, _commandBuilder.Build<ActionCommand>());
         _eventDispatcher.AddCommand<WeaponFireMessage>(NetworkEvent.StopNanoBeam, _commandBuilder.Build<StopNanoBeamCommand>());
         _eventDispatcher.AddCommand<EffectEndEvent>(NetworkEvent.HealAllyResponse, _commandBuilder.Build<WeaponFireCommand2>());
-        _eventDispatcher.AddCommand<NoPayloadData>(NetworkEvent.EnergyModuleActivated, _commandBuilder.Build<EnergyModuleCommand>());
+        _eventDispatcher.AddCommand<EnergyModuleData>(NetworkEvent.EnergyModuleActivated, _commandBuilder.Build<EnergyModuleCommand>());
     }
 
     private CommandBuilder _commandBuilder;

@@ -40,6 +40,11 @@ internal sealed class NodeRegistry : INodeRegistry
         }
     }
 
+    ColorRgba INodeRegistry.Find(int index)
+    {
+        return GetColor(index);
+    }
+
     private ColorRgba GetColor(int index)
     {
         ColorRgba color;

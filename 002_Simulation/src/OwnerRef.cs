@@ -9,4 +9,5 @@ interface OwnerRef
     void SetScale(float p0);
 
     float GetShotInterval() { return GetScale(); }
+    float speedModifier { get { return GetScale(); } }
 }

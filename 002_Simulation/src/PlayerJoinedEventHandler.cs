@@ -2,7 +2,7 @@ using ChatServiceLayer.Photon;
 using Mothership;
 using ExitGames.Client.Photon;
 
-sealed class PlayerJoinedEventHandler : EventHandlerBase<ResourceEntry>, IEventListener, IEventHandler3<ResourceEntry>, cwe
+sealed class PlayerJoinedEventHandler : EventHandlerBase<ResourceEntry>, IEventListener, IEventHandler3<ResourceEntry>, cwe, CapturingCurrencyEvents
 {
     public PlayerJoinedEventHandler() : base()
     {}

@@ -76,7 +76,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
         DamageableNode node;
         if (QueryNodes().QueryNode(nodeId, out node))
         {
-            node.Common.activationConfirmed.Dispatch(ref nodeId);
+            node.stats.activationConfirmed.Dispatch(ref nodeId);
 
             RaycastHit hitInfo;
 

@@ -90,6 +90,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<agy, bhc, string>();
         this.AddRelation<GetOverclockerLevelsRequest, OverclockerLevelsTask>();
         this.AddRelation<GetOverclockerConfigRequest, PlayerProfileRequest>();
+        this.AddRelation<GetTotalPlayerStatsRequest, TotalPlayerStatsRequest>();
         this.AddRelation<IDragDataRequest, RobotDragDataRequest>();
         this.AddRelation<IMapStartRequest, MapStartRequest>();
         this.AddRelation<bqf, FetchFusionTowersRequest>();

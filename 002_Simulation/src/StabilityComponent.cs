@@ -1,4 +1,5 @@
 internal interface StabilityComponent
 {
     string GetAudioEventName();
+    string GetSpawnEventName() { return GetAudioEventName(); }
 }

@@ -13,4 +13,9 @@ internal sealed class TargetSearchSettings
     public float spinAmount;
     public float value { get { return spinAmount; } }
     public float percent { get { return spinAmount; } }
+    public float elapsedSpinningPercentage { get { return spinAmount; } set { spinAmount = value; } }
+    public float currentSpinValue;
+    public float elapsedCurrentSpinUpTime;
+    public bool isGoingUp;
+    public int numberActiveSpinners;
 }

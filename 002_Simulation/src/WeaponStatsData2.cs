@@ -8,4 +8,5 @@ interface WeaponStatsData2
     TargetSearchSettings GetOutput();
     TargetSearchSettings GetSpinState() { return GetOutput(); }
     TargetSearchSettings GetSettings() { return GetOutput(); }
+    TargetSearchSettings spinningComponent { get { return GetOutput(); } }
 }

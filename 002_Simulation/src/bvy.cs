@@ -1,9 +1,1 @@
-internal sealed class bvy
-{
-	public readonly string yvg;
-
-	public bvy(string yvg)
-	{
-		this.yvg = yvg;
-	}
-}
+global using bvy = SocialPlayerBanStatusResult;

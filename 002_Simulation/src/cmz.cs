@@ -1,3 +1,1 @@
-internal interface cmz : IClanInviteListener
-{
-}
+global using cmz = IClanInviteListener;

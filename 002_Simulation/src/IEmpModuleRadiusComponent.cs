@@ -1,0 +1,4 @@
+internal interface IEmpModuleRadiusComponent
+{
+    float GetRadius();
+}

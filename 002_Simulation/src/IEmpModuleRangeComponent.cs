@@ -1,0 +1,4 @@
+internal interface IEmpModuleRangeComponent
+{
+    float GetRange();
+}

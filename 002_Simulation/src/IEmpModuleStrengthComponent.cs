@@ -1,0 +1,4 @@
+internal interface IEmpModuleStrengthComponent
+{
+    float GetStrength();
+}

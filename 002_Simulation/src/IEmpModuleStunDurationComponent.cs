@@ -1,0 +1,4 @@
+internal interface IEmpModuleStunDurationComponent
+{
+    float GetDuration();
+}

@@ -1,0 +1,21 @@
+using ChatServiceLayer.Photon;
+using ExitGames.Client.Photon;
+
+sealed class PlayerLeftEventHandler : EventHandlerBase<NamePair>, IEventSubscriber
+{
+    public PlayerLeftEventHandler() : base()
+    {}
+
+    public override ChatEventCode EventCode()
+    {
+        return ChatEventCode.PlayerLeftRoom;
+    }
+
+    protected override void HandleEvent(EventData eventData)
+    {
+        var channelName = (string)eventData.Parameters[(byte)3];
+        var userName = (string)eventData.Parameters[(byte)22];
+
+        Broadcast(new NamePair(channelName, userName));
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+
+internal sealed class StringValue : TypedValueBase
+{
+    string _value;
+
+    public string GetString()
+    {
+        return _value;
+    }
+
+    public void SetString(string value)
+    {
+        _value = value;
+    }
+
+    public override object GetValue()
+    {
+        return GetString();
+    }
+
+    public override void SetValue(object value)
+    {
+        SetString(value == null ? null : Convert.ToString(value));
+    }
+
+    public override bool IsNull()
+    {
+        return _value == null;
+    }
+
+    public override int GetIndex()
+    {
+        return 17;
+    }
+
+    public override TypedValueBase Merge(TypedValueBase other)
+    {
+        SetValueType(other.GetValueType());
+        SetValue(other.GetValue());
+        return this;
+    }
+
+    public override TypedValueBase Clone()
+    {
+        StringValue copy = new StringValue();
+        copy.SetString(_value);
+        copy.SetValueType(GetValueType());
+        return copy;
+    }
+}

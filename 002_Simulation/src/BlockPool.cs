@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 internal interface BlockPool
 {
@@ -9,6 +10,7 @@ internal interface BlockPool
     void DestroyCube(Block cubeInstance);
     void DestroyActivableCubes(int cubeTypeIdValue);
     void DestroyAllCubes();
+    GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation);
 
     void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
     void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }

@@ -116,6 +116,19 @@ sealed class CubeManager : BlockPool
         return null;
     }
 
+    public GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation)
+    {
+        Byte3 gridSize = CubeWorld.GetGridSize();
+        Int3 mirroredPosition = new Int3(gridSize.x - 1 - gridPosition.x, gridPosition.y, gridPosition.z);
+        if (mirroredPosition == gridPosition || CubeWorld.GetCube(mirroredPosition) != null)
+            return null;
+
+        Int3 mirroredAdjacent = new Int3(gridSize.x - 1 - adjacentPosition.x, adjacentPosition.y, adjacentPosition.z);
+        Vector3 mirroredUp = new Vector3(-cubeUp.x, cubeUp.y, cubeUp.z);
+        Quaternion mirroredRotation = new Quaternion(rotation.x, -rotation.y, -rotation.z, rotation.w);
+        return SpawnPlayerCubeAt(mirroredPosition, mirroredAdjacent, mirroredUp, blockType, 0, cubeCaster, mirroredRotation);
+    }
+
     Int3 GetShiftedCheckedValue(Int3 displacement)
     {
         Vector3 shift = Vector3.zero;

@@ -7,6 +7,8 @@ namespace Mothership
         public CubeTypeID currentCube;
         public Byte3 finalGridPos;
         public Quaternion rotation = Quaternion.identity;
+        public Vector3 cubeUp = Vector3.up;
+        public ICubeCaster cubeCaster;
 
         public Quaternion GetFinalCubeRotation()
         {

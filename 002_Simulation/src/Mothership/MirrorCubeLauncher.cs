@@ -35,7 +35,7 @@ namespace Mothership
 
                 cubeComp.machineCollisionChecker = machineCollisionChecker;
                 cubeComp.MoveToQueueCheckCollisionLayer();
-                machineCollisionChecker.AddGhostCubeForCollisionChecks(cube);
+                machineCollisionChecker.QueueForCheck(cube);
 
                 AddCubeLaunchTweener(cube);
             }

@@ -30,7 +30,7 @@ public static class Program
     }
 
     // The garage scene's prefabs that GameCompositionRoot3 reads into: the UI canvas, whose first child is the root
-    // its screens go under, and the party popup menu with its view.
+    // its screens go under, the party popup menu with its view, and the loading screen the error panel is built from.
     static void LoadSceneAssets()
     {
         var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
@@ -39,6 +39,16 @@ public static class Program
         var partyMenu = new GameObject(ObfuscatedStrings.GetString(1517029376));
         partyMenu.AddComponent(typeof(UnityContext).Assembly.GetType("Robocraft.GUI.GenericPopupMenuView"));
         Resources.Register(partyMenu.name, partyMenu);
+        var loadingScreen = new GameObject(ObfuscatedStrings.GetString(1517081440));
+        loadingScreen.AddComponent<GenericLoadingScreen>();
+        Resources.Register(loadingScreen.name, loadingScreen);
+    }
+
+    // What the garage scene holds under its context besides the context itself: the brawl details view.
+    static void LoadSceneObjects(GameObject context)
+    {
+        if (context.name == "EditorContext")
+            new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);
     }
 
     public static int RunScene(string[] names, int frames)
@@ -55,6 +65,7 @@ public static class Program
             }
             Console.WriteLine("Host: loading " + names[i]);
             objects[i] = new GameObject(names[i]);
+            LoadSceneObjects(objects[i]);
             objects[i].AddComponent(type);
         }
         for (int frame = 0; frame < frames; frame++)

@@ -35,6 +35,7 @@ public class StartTests
     {
         string output = Run("EditorContext", out int exitCode);
         Assert.Equal(0, exitCode);
+        Assert.DoesNotContain("Error: " + ObfuscatedStrings.GetString(1517029497), output);
         Assert.Contains("Warning: " + ObfuscatedStrings.GetString(1517029454), output);
         Assert.Contains("Host: destroyed the scene", output);
     }

@@ -1,7 +1,7 @@
 using ExitGames.Client.Photon;
 using System.Collections.Generic;
 
-internal sealed class CachedIntListRequest : BoolOperationBase<List<int>>
+internal sealed class CachedIntListRequest : BoolOperationBase<List<int>>, IRequestMarker
 {
     public CachedIntListRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517126903), 3)
     {

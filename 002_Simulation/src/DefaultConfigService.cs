@@ -5,5 +5,6 @@ internal sealed class DefaultConfigService : ServiceRequestFactory, IServiceRequ
     public DefaultConfigService()
     {
         base.AddRelation<IClanInfoRequest, ClanInfoRequest7>();
+        base.AddRelation<IServiceRequest2, CachedPlayerDataRequest>();
     }
 }

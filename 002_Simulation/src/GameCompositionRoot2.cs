@@ -16,6 +16,8 @@ internal sealed class GameCompositionRoot2 : InstallerBase
     public override void BindServices()
     {
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
+        GetContainer().Bind<CommandBuilder>().AsSingle<CommandFactory>();
+        GetContainer().Bind<ConfigService>().AsSingle<DefaultConfigService>();
         GetContainer().Bind<dmb>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
         GetContainer().Bind<SessionData>().AsSingle<PracticeModeStarter>();

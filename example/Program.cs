@@ -51,9 +51,24 @@ public static class Program
             new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);
     }
 
+    // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in
+    // serves an empty robot, and the client's own robot request loads it.
+    static void LoadPreviousScene(string name)
+    {
+        if (name != "EditorContextTutorial")
+            return;
+        ExitGames.Client.Photon.GameServerStandIn.RegisterResponse(43, 0, new System.Collections.Generic.Dictionary<byte, object>
+        {
+            { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
+        }, null);
+        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+    }
+
     public static int RunScene(string[] names, int frames)
     {
         LoadSceneAssets();
+        foreach (string name in names)
+            LoadPreviousScene(name);
         var objects = new GameObject[names.Length];
         for (int i = 0; i < names.Length; i++)
         {

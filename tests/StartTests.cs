@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ExitGames.Client.Photon;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,7 @@ public class StartTests
         {
             Console.SetOut(console);
             EngineLoop.Reset();
+            GameServerStandIn.Clear();
         }
         return output.ToString();
     }
@@ -41,11 +43,16 @@ public class StartTests
     }
 
     [Fact]
-    public void TheTutorialContextCreatesItsRoot()
+    public void TheTutorialStartsWithTheRobotTheServerLoaded()
     {
         string output = Run("EditorContextTutorial", out int exitCode);
         Assert.Equal(0, exitCode);
-        Assert.Contains("Tutorial root: context created", output);
+        Assert.DoesNotContain("NullReferenceException", output);
+        Assert.Contains("Tutorial root: context initialized", output);
+        Assert.Contains(ObfuscatedStrings.GetString(1517143175), output);
+        Assert.Contains("Host: ran 3 frames", output);
+        Assert.Contains("Tutorial root: context destroyed", output);
+        Assert.Contains("Host: destroyed the scene", output);
     }
 
     [Theory]

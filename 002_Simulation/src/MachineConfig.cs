@@ -19,5 +19,5 @@ internal sealed class MachineConfig
 
 	public WeaponOrderWithOverflow Layout;
 
-	public ControlSettings Controls;
+	public ControlSettings Controls = new ControlSettings();
 }

@@ -1,46 +1,6 @@
-internal sealed class CreditsScreen : IGuiScreenView
+internal sealed class CreditsScreen : SimpleScreenView
 {
-	private bool _active;
-
-	public GuiScreens GetScreenType()
+	public CreditsScreen() : base(GuiScreens.WelcomeScreen, TopBarStyle.OffScreen, ShortCutMode.OnlyEsc)
 	{
-		return GuiScreens.WelcomeScreen;
-	}
-
-	public TopBarStyle GetTopBarStyle()
-	{
-		return TopBarStyle.OffScreen;
-	}
-
-	public ShortCutMode GetShortCutMode()
-	{
-		return ShortCutMode.OnlyEsc;
-	}
-
-	public ScreenLayer GetLayer()
-	{
-		return ScreenLayer.Default;
-	}
-
-	public bool IsFullScreen()
-	{
-		return true;
-	}
-
-	public ScreenOpenResult Show()
-	{
-		_active = true;
-		return ScreenOpenResult.Success;
-	}
-
-	public bool Hide()
-	{
-		_active = false;
-		return true;
-	}
-
-	public bool IsActive()
-	{
-		return _active;
 	}
 }

@@ -1,46 +1,6 @@
-internal sealed class InventoryScreen : IGuiScreenView
+internal sealed class InventoryScreen : SimpleScreenView
 {
-	private bool _active;
-
-	public GuiScreens GetScreenType()
+	public InventoryScreen() : base(GuiScreens.CubeDepot, TopBarStyle.Default, ShortCutMode.OnlyGUINoSwitching)
 	{
-		return GuiScreens.CubeDepot;
-	}
-
-	public TopBarStyle GetTopBarStyle()
-	{
-		return TopBarStyle.Default;
-	}
-
-	public ShortCutMode GetShortCutMode()
-	{
-		return ShortCutMode.OnlyGUINoSwitching;
-	}
-
-	public ScreenLayer GetLayer()
-	{
-		return ScreenLayer.Default;
-	}
-
-	public bool IsFullScreen()
-	{
-		return true;
-	}
-
-	public ScreenOpenResult Show()
-	{
-		_active = true;
-		return ScreenOpenResult.Success;
-	}
-
-	public bool Hide()
-	{
-		_active = false;
-		return true;
-	}
-
-	public bool IsActive()
-	{
-		return _active;
 	}
 }

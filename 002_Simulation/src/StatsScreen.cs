@@ -1,46 +1,6 @@
-internal sealed class StatsScreen : IGuiScreenView
+internal sealed class StatsScreen : SimpleScreenView
 {
-	private bool _active;
-
-	public GuiScreens GetScreenType()
+	public StatsScreen() : base(GuiScreens.BattleExperienceScreen, TopBarStyle.Default, ShortCutMode.OnlyEsc)
 	{
-		return GuiScreens.BattleExperienceScreen;
-	}
-
-	public TopBarStyle GetTopBarStyle()
-	{
-		return TopBarStyle.Default;
-	}
-
-	public ShortCutMode GetShortCutMode()
-	{
-		return ShortCutMode.OnlyEsc;
-	}
-
-	public ScreenLayer GetLayer()
-	{
-		return ScreenLayer.Default;
-	}
-
-	public bool IsFullScreen()
-	{
-		return true;
-	}
-
-	public ScreenOpenResult Show()
-	{
-		_active = true;
-		return ScreenOpenResult.Success;
-	}
-
-	public bool Hide()
-	{
-		_active = false;
-		return true;
-	}
-
-	public bool IsActive()
-	{
-		return _active;
 	}
 }

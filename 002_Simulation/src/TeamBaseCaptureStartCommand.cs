@@ -1,29 +1,6 @@
-using Svelto.IoC;
-
-internal sealed class TeamBaseCaptureStartCommand : Svelto.Command.ICommand, Svelto.Command.Dispatcher.IInjectableCommand, Svelto.Command.IInjectableCommand<object>
+internal sealed class TeamBaseCaptureStartCommand : RobotMotionStateCommand
 {
-    private RobotMotionState _state;
-
-    private EventRegistry _registry;
-
-    [Inject]
-    public EventRegistry Registry
-    {
-        private get {
-            return _registry;
-        }
-        set {
-            _registry = value;
-        }
-    }
-
-    public Svelto.Command.ICommand Inject(object data)
-    {
-        _state = data as RobotMotionState;
-        return this;
-    }
-
-    public void Execute()
+    public override void Execute()
     {
         Registry.InvokeStart(_state.playerId);
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-internal sealed class GenericImageComponentView : MonoBehaviour, IComponentView
+internal sealed class GenericImageComponentView : Robocraft.GUI.GenericComponentViewBase, IComponentView
 {
 	public UITexture texture;
 
@@ -10,45 +10,6 @@ internal sealed class GenericImageComponentView : MonoBehaviour, IComponentView
 		{
 			texture = GetComponentInChildren<UITexture>();
 		}
-	}
-
-	public void Show()
-	{
-		base.gameObject.SetActive(true);
-	}
-
-	public void Hide()
-	{
-		base.gameObject.SetActive(false);
-	}
-
-	public void AnchorThisElementUnder(IAnchorUISource fillWithParent)
-	{
-		AnchorThisElementUnder(fillWithParent.GetAnchorSource());
-	}
-
-	public void AnchorThisElementUnder(UIRect fillWithParent)
-	{
-		base.transform.parent = fillWithParent.transform;
-		base.transform.localPosition = Vector3.zero;
-		base.transform.localScale = Vector3.one;
-		UIRect rect = GetComponent<UIRect>();
-		if (rect != null)
-		{
-			rect.leftAnchor.target = fillWithParent.transform;
-			rect.rightAnchor.target = fillWithParent.transform;
-			rect.bottomAnchor.target = fillWithParent.transform;
-			rect.topAnchor.target = fillWithParent.transform;
-		}
-	}
-
-	public void ReparentOnly(Transform newParent)
-	{
-		Vector3 localPosition = base.transform.localPosition;
-		Vector3 localScale = base.transform.localScale;
-		base.transform.parent = newParent;
-		base.transform.localPosition = localPosition;
-		base.transform.localScale = localScale;
 	}
 
 	public void SetImage(Texture image)

@@ -2,7 +2,7 @@ using Robocraft.GUI;
 using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class GenericTextEntryComponentView : MonoBehaviour, IComponentView
+internal sealed class GenericTextEntryComponentView : Robocraft.GUI.GenericComponentViewBase, IComponentView
 {
 	public UIInput textInput;
 
@@ -12,45 +12,6 @@ internal sealed class GenericTextEntryComponentView : MonoBehaviour, IComponentV
 		{
 			textInput = GetComponentInChildren<UIInput>();
 		}
-	}
-
-	public void Show()
-	{
-		base.gameObject.SetActive(true);
-	}
-
-	public void Hide()
-	{
-		base.gameObject.SetActive(false);
-	}
-
-	public void AnchorThisElementUnder(IAnchorUISource fillWithParent)
-	{
-		AnchorThisElementUnder(fillWithParent.GetAnchorSource());
-	}
-
-	public void AnchorThisElementUnder(UIRect fillWithParent)
-	{
-		base.transform.parent = fillWithParent.transform;
-		base.transform.localPosition = Vector3.zero;
-		base.transform.localScale = Vector3.one;
-		UIRect rect = GetComponent<UIRect>();
-		if (rect != null)
-		{
-			rect.leftAnchor.target = fillWithParent.transform;
-			rect.rightAnchor.target = fillWithParent.transform;
-			rect.bottomAnchor.target = fillWithParent.transform;
-			rect.topAnchor.target = fillWithParent.transform;
-		}
-	}
-
-	public void ReparentOnly(Transform newParent)
-	{
-		Vector3 localPosition = base.transform.localPosition;
-		Vector3 localScale = base.transform.localScale;
-		base.transform.parent = newParent;
-		base.transform.localPosition = localPosition;
-		base.transform.localScale = localScale;
 	}
 
 	public void SetTextEntryStartValue(string startValue)

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Robocraft.GUI
 {
-	internal sealed class GenericPopUpListComponentView : MonoBehaviour, IComponentView
+	internal sealed class GenericPopUpListComponentView : GenericComponentViewBase, IComponentView
 	{
 		public UIPopupList popupList;
 
@@ -13,45 +13,6 @@ namespace Robocraft.GUI
 			{
 				popupList = GetComponentInChildren<UIPopupList>();
 			}
-		}
-
-		public void Show()
-		{
-			base.gameObject.SetActive(true);
-		}
-
-		public void Hide()
-		{
-			base.gameObject.SetActive(false);
-		}
-
-		public void AnchorThisElementUnder(IAnchorUISource fillWithParent)
-		{
-			AnchorThisElementUnder(fillWithParent.GetAnchorSource());
-		}
-
-		public void AnchorThisElementUnder(UIRect fillWithParent)
-		{
-			base.transform.parent = fillWithParent.transform;
-			base.transform.localPosition = Vector3.zero;
-			base.transform.localScale = Vector3.one;
-			UIRect rect = GetComponent<UIRect>();
-			if (rect != null)
-			{
-				rect.leftAnchor.target = fillWithParent.transform;
-				rect.rightAnchor.target = fillWithParent.transform;
-				rect.bottomAnchor.target = fillWithParent.transform;
-				rect.topAnchor.target = fillWithParent.transform;
-			}
-		}
-
-		public void ReparentOnly(Transform newParent)
-		{
-			Vector3 localPosition = base.transform.localPosition;
-			Vector3 localScale = base.transform.localScale;
-			base.transform.parent = newParent;
-			base.transform.localPosition = localPosition;
-			base.transform.localScale = localScale;
 		}
 
 		public void SetCurrentSelection(string selection)

@@ -12,6 +12,9 @@ public class GarageRobotTests : IDisposable
     sealed class Probe : MonoBehaviour
     {
         [Inject] internal ConfigProvider Cubes { get; set; }
+        [Inject] internal CubeWorld Grid { get; set; }
+        [Inject] internal MachineLoadController Loader { get; set; }
+        [Inject] internal WeaponOrderManager WeaponOrder { get; set; }
     }
 
     readonly TextWriter _console = Console.Out;
@@ -20,7 +23,15 @@ public class GarageRobotTests : IDisposable
 
     public GarageRobotTests()
     {
+        ClearCaches();
         Console.SetOut(_output);
+    }
+
+    static void ClearCaches()
+    {
+        GameStaticState.CubeTypeDefinitions = null;
+        GameStaticState.HashKeys = null;
+        GameStaticState.EntityLookup.Clear();
     }
 
     public void Dispose()
@@ -31,6 +42,7 @@ public class GarageRobotTests : IDisposable
         Console.SetOut(_console);
         EngineLoop.Reset();
         GameServerStandIn.Clear();
+        ClearCaches();
     }
 
     Probe StartGarage(int frames)
@@ -56,6 +68,57 @@ public class GarageRobotTests : IDisposable
         };
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 2, 4 } } } }, null);
+    }
+
+    // The robot's bytes as MachineModel reads them: a count, then each cube's type, position, face and rotation.
+    static byte[] RobotBytes(params uint[] cubeTypes)
+    {
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        writer.Write(cubeTypes.Length);
+        for (int i = 0; i < cubeTypes.Length; i++)
+        {
+            writer.Write(cubeTypes[i]);
+            writer.Write(new byte[] { (byte)(10 + i), 0, 10, 0, 0 });
+        }
+        return stream.ToArray();
+    }
+
+    static void ServeRobot(uint robotId, int[] weaponOrder, params uint[] cubeTypes)
+    {
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, (int)robotId }, { 49, RobotBytes(cubeTypes) }, { 51, 0 }, { 52, weaponOrder }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+        }, null);
+    }
+
+    [Fact]
+    public void TheGarageLoadsTheServedRobotIntoTheGrid()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new int[0], 1, 2, 2);
+        Probe probe = StartGarage(3);
+        Assert.Equal(3, probe.Grid.GetActiveCount());
+        Assert.False(probe.Loader.IsLoading());
+    }
+
+    [Fact]
+    public void TheWeaponOrderListsTheLoadedRobotsWeapons()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new[] { 3, 5 }, 1, 2);
+        Probe probe = StartGarage(3);
+        Assert.Equal(new[] { 3, 5 }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
+    }
+
+    [Fact]
+    public void AFailedRobotRequestReleasesTheLoadingScreen()
+    {
+        ServeCatalogue();
+        Probe probe = StartGarage(3);
+        Assert.Equal(0, probe.Grid.GetActiveCount());
+        Assert.False(probe.Loader.IsLoading());
+        Assert.Contains("MachineDataRequest (operation 43) failed", _output.ToString());
     }
 
     [Fact]

@@ -186,6 +186,7 @@ partial class MachineLoadController {
             if (OnComplete != null) {
                 OnComplete();
             }
+            Owner.onTick(TargetId);
             return false;
         }
 

@@ -45,6 +45,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
     }
 
     void IWaitForFrameworkInitialization.OnFrameworkInitialized() {
+        LoadMachine(null);
         if (serviceBehaviour != null) {
             if (serviceBehaviour.exceptionThrown != null) {
                 Debug.LogException(serviceBehaviour.exceptionThrown);
@@ -67,6 +68,14 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
             behaviour => serviceBehaviour = behaviour
             ));
         paletteRequest.Execute();
+    }
+
+    internal void LoadMachine(uint? machineId) {
+        IsLoading(true);
+        ServiceRequests.Create<cvt, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+            context => StartMachineRoutine(context.machineModel, null, context.lastTick),
+            behaviour => serviceBehaviour = behaviour
+            )).Execute();
     }
 
     bool isLoading;

@@ -81,6 +81,7 @@ public static class Program
             Console.WriteLine("Host: loading " + names[i]);
             objects[i] = new GameObject(names[i]);
             LoadSceneObjects(objects[i]);
+            GarageSceneBuilding.Load(objects[i]);
             objects[i].AddComponent(type);
         }
         for (int frame = 0; frame < frames; frame++)

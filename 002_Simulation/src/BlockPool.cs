@@ -10,6 +10,7 @@ internal interface BlockPool
     void DestroyCube(Block cubeInstance);
     void DestroyActivableCubes(int cubeTypeIdValue);
     void DestroyAllCubes();
+    GameObject SpawnPlayerCubeAt(Int3 gridPosition, Int3 v, Vector3 hitPosition, CubeTypeID blockType, int rot, ICubeCaster cubeCaster, Quaternion rotation);
     GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation);
 
     void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }

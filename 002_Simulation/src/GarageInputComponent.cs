@@ -1,5 +1,57 @@
+using Mothership;
 using Svelto.ES.Legacy;
+using Svelto.IoC;
 
-internal sealed class GarageInputComponent : IComponent
+internal sealed class GarageInputComponent : IComponent, IInjectionListener, IMouseButtonListener, IEditingInputHandler, IEditingHandler
 {
+	private GhostCube _ghostCube;
+
+	[Inject]
+	internal BuildCursorComponent cursor { private get; set; }
+
+	[Inject]
+	internal CubePlacementHelper placementHelper { private get; set; }
+
+	[Inject]
+	internal CubeRotationService rotationService { private get; set; }
+
+	[Inject]
+	internal EditModeService editMode { private get; set; }
+
+	[Inject]
+	internal ColorSelectionModel cubeSelection { private get; set; }
+
+	[Inject]
+	internal GhostCubeProvider ghostCubes { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		this.ghostCubes.AddGhostCubeListener(ghost => this._ghostCube = ghost);
+	}
+
+	public void __ncaa832f736f5c5d2c14f4754(MouseClickInfo info)
+	{
+		if (info.state != MouseButtonState.CLICK || !this.IsBuilding() || !this.cursor.Aim(this._ghostCube, info.position))
+			return;
+		if (info.button == MouseButton.LEFT)
+		{
+			this._ghostCube.currentCube = this.cubeSelection.GetSelectedCube();
+			this.placementHelper.PlaceCube(this._ghostCube, this.cursor);
+		}
+		else if (info.button == MouseButton.RIGHT)
+		{
+			this.placementHelper.RemoveCube(this.cursor);
+		}
+	}
+
+	public void HandleEditingInput(EditingInputState input)
+	{
+		if (this.IsBuilding() && input[EditingInputAxis.ROTATE_CUBE] != 0f)
+			this.rotationService.Rotate(this._ghostCube, input[EditingInputAxis.ROTATE_CUBE]);
+	}
+
+	private bool IsBuilding()
+	{
+		return this._ghostCube != null && this.editMode.GetCurrentMode() == EditModeService.PlacementMode.Build;
+	}
 }

@@ -9,11 +9,17 @@ internal class PlacementRuleBase2 : IPlacementRule
 
 	public virtual bool IsValidPlacement(Mothership.GhostCube a)
 	{
-		return true;
+		return a.cubeCaster != null && a.cubeCaster.canPlace;
 	}
 
 	public virtual bool CheckPlacement(Mothership.GhostCube a)
 	{
-		return true;
+		if (a.cubeCaster != null && (a.cubeCaster.ghostIntersectsCubes || a.cubeCaster.ghostIntersectsGhost))
+		{
+			InvalidPlacementType argument = a.cubeCaster.ghostIntersectsCubes ? InvalidPlacementType.AttemptPlaceCube_OverlappingCubes : InvalidPlacementType.AttemptPlaceCube_OverlappingMirrorGhost;
+			this.InvalidPlacementDispatcher.Dispatch(ref argument);
+			return false;
+		}
+		return this.IsValidPlacement(a);
 	}
 }

@@ -10,6 +10,14 @@ namespace Mothership
         public Vector3 cubeUp = Vector3.up;
         public ICubeCaster cubeCaster;
 
+        [Svelto.IoC.Inject]
+        internal GhostCubeProvider ghostCubeProvider { private get; set; }
+
+        void Start()
+        {
+            ghostCubeProvider.NotifyGhostCube(this);
+        }
+
         public Quaternion GetFinalCubeRotation()
         {
             return rotation;

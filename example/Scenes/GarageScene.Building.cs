@@ -1,0 +1,20 @@
+// The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
+// build cursor moves, and the two cube launchers, under the context so that its root injects them.
+using UnityEngine;
+
+public static class GarageSceneBuilding
+{
+    public static void Load(GameObject context)
+    {
+        if (context.name != "EditorContext")
+            return;
+        var camera = new GameObject("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.GetComponent<Camera>().orthographic = true;
+        camera.transform.position = new Vector3(5f, 20f, 5f);
+        camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+        new GameObject("GhostCube", typeof(Mothership.GhostCube)).transform.SetParent(context.transform);
+        new GameObject("CubeLauncher", typeof(Mothership.StandardCubeLauncher)).transform.SetParent(context.transform);
+        new GameObject("MirrorCubeLauncher", typeof(Mothership.MirrorCubeLauncher)).transform.SetParent(context.transform);
+    }
+}

@@ -236,6 +236,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<CharacterInputComponent2>();
         container.BindSelf<PreGameValidator>();
         container.BindSelf<CubeSelectorScreen>();
+        container.BindSelf<Mothership.CubeSelectionPresenter>();
         container.BindSelf<GhostCubeProvider>();
         container.BindSelf<CubePlacementHelper>();
         container.BindSelf<SelectionService>();

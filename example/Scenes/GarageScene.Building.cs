@@ -1,5 +1,6 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
-// build cursor moves, and the two cube launchers, under the context so that its root injects them.
+// build cursor moves, the two cube launchers, the cube selector with its confirmation popup and the HUD's CPU gauge,
+// under the context so that its root injects them.
 using UnityEngine;
 
 public static class GarageSceneBuilding
@@ -16,5 +17,15 @@ public static class GarageSceneBuilding
         new GameObject("GhostCube", typeof(Mothership.GhostCube)).transform.SetParent(context.transform);
         new GameObject("CubeLauncher", typeof(Mothership.StandardCubeLauncher)).transform.SetParent(context.transform);
         new GameObject("MirrorCubeLauncher", typeof(Mothership.MirrorCubeLauncher)).transform.SetParent(context.transform);
+        var selector = new GameObject("CubeSelector").AddComponent<Mothership.Inventory.CubeSelector>();
+        selector.screenType = ScreenType.LibraryStandard;
+        selector.buildConfirmPopup = new GameObject("BuildConfirmPopup");
+        selector.buildConfirmPopup.transform.SetParent(selector.transform);
+        selector.transform.SetParent(context.transform);
+        var gauge = new GameObject("CPUPowerGauge").AddComponent<Mothership.GUI.HUDCPUPowerGauge>();
+        gauge.CurrentCpuLabel = gauge.gameObject.AddComponent<UILabel>();
+        gauge.CurrentCpuSlider = new GameObject("CurrentCpuSlider").AddComponent<UISprite>();
+        gauge.CpuAfterPlacementSlider = new GameObject("CpuAfterPlacementSlider").AddComponent<UISprite>();
+        gauge.transform.SetParent(context.transform);
     }
 }

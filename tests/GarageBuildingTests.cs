@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using Svelto.IoC;
+using UnityEngine;
+using Xunit;
+
+public class GarageBuildingTests
+{
+    // Plays the player's part in the garage scene: each step runs in the Update of the frame it names.
+    sealed class Player : MonoBehaviour
+    {
+        public readonly Dictionary<int, Action> steps = new Dictionary<int, Action>();
+        int _frame;
+
+        void Update()
+        {
+            Action step;
+            if (steps.TryGetValue(++_frame, out step))
+                step();
+        }
+    }
+
+    const uint Cube = 1;
+    readonly Player _player = new GameObject("Player").AddComponent<Player>();
+
+    static T Get<T>() where T : class
+    {
+        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
+        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
+    }
+
+    // Points the mouse at a grid cell from the scene's camera and holds the mouse button for one frame.
+    void Click(int frame, int button, Int3 cell)
+    {
+        _player.steps[frame] = () =>
+        {
+            Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(cell, Simulation.Hardware.Weapons.TargetType.Player));
+            Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
+            Input.SetMouseButton(button, true);
+        };
+        _player.steps[frame + 1] = () => Input.SetMouseButton(button, false);
+    }
+
+    void Press(int frame, int buttonId)
+    {
+        _player.steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
+        _player.steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
+    }
+
+    // The catalogue holds one cube, with its blank prefab; the player has picked it.
+    string Run(int frames)
+    {
+        var cubes = new Dictionary<string, Hashtable> { { Cube.ToString(), new Hashtable { { "itemWidth", 100 } } } };
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { (int)Cube, 10 } } } }, null);
+        var prefab = new GameObject(Cube.ToString());
+        prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
+        Resources.Register(prefab.name, prefab);
+        _player.steps[2] = () => Get<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Program.RunScene(new[] { "EditorContext" }, frames);
+        }
+        finally
+        {
+            Console.SetOut(console);
+            Input.ResetInputState();
+            EngineLoop.Reset();
+            Resources.ClearRegistered();
+            GameServerStandIn.Clear();
+        }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void TheBuildInputPlacesTheSelectedCubeAtTheCellUnderTheCursor()
+    {
+        uint placed = 0;
+        Click(3, 0, new Int3(10, 0, 10));
+        _player.steps[5] = () => placed = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().GetPersistentCubeData().cubeType.ID;
+        string output = Run(6);
+        Assert.True(placed == Cube, output);
+    }
+
+    [Fact]
+    public void ThePlacementRulesRefuseACubeThatIsNotConnectedOrOutOfTheGrid()
+    {
+        int count = -1;
+        Click(3, 0, new Int3(10, 0, 10));
+        Click(5, 0, new Int3(20, 0, 20));
+        Click(7, 0, new Int3(300, 0, 10));
+        _player.steps[9] = () => count = Get<CubeWorld>().GetActiveCount();
+        string output = Run(10);
+        Assert.True(count == 1, output);
+    }
+
+    [Fact]
+    public void TheRemoveInputDestroysTheCubeUnderTheCursor()
+    {
+        int placed = -1, left = -1;
+        Click(3, 0, new Int3(10, 0, 10));
+        _player.steps[5] = () => placed = Get<CubeWorld>().GetActiveCount();
+        Click(6, 1, new Int3(10, 0, 10));
+        _player.steps[8] = () => left = Get<CubeWorld>().GetActiveCount();
+        string output = Run(9);
+        Assert.True(placed == 1, output);
+        Assert.Equal(0, left);
+    }
+
+    [Fact]
+    public void TheRotateInputTurnsTheNextPlacement()
+    {
+        float angle = -1f;
+        Press(3, 1517080897);
+        Click(5, 0, new Int3(10, 0, 10));
+        _player.steps[7] = () => angle = Get<CubeWorld>().GetCubeObject(new Int3(10, 0, 10)).transform.rotation.eulerAngles.y;
+        string output = Run(8);
+        Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
+    }
+
+    [Fact]
+    public void InMirrorModeThePlacementAlsoPlacesTheMirroredCube()
+    {
+        bool mirrored = false;
+        Press(3, 1517081046);
+        Click(5, 0, new Int3(10, 0, 10));
+        _player.steps[7] = () => mirrored = Get<CubeWorld>().HasCube(new Int3(Get<CubeWorld>().GetGridSize().x - 11, 0, 10)) && Get<CubeWorld>().GetActiveCount() == 2;
+        Press(8, 1517081046);
+        string output = Run(10);
+        Assert.True(mirrored, output);
+    }
+}

@@ -49,6 +49,7 @@ public static class Program
     {
         if (context.name == "EditorContext")
             new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);
+        GarageShopScene.Load(context);
     }
 
     // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in

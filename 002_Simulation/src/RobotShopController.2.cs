@@ -7,6 +7,49 @@ using UnityEngine;
 
 internal sealed partial class RobotShopController
 {
+    private ServiceRequestRunner mRequestRunner;
+    private ItemFilterState mFilterState = new ItemFilterState();
+    private List<RobotShopItemState> mShopItems = new List<RobotShopItemState>();
+
+    internal void SetSortMode(uint index)
+    {
+        mFilterState.SetSortMode((ItemSortMode)index);
+        LoadShopItems();
+    }
+
+    internal void SetSearchField(uint index)
+    {
+        mFilterState.SetSearchField((TextSearchField)index);
+        LoadShopItems();
+    }
+
+    internal void SetSearchMode(uint index)
+    {
+        mFilterState.SetSearchMode((TextSearchMode)index);
+        LoadShopItems();
+    }
+
+    private void LoadShopItems()
+    {
+        if (mRequestRunner == null)
+        {
+            mRequestRunner = new ServiceRequestRunner(ServiceFactory);
+        }
+        mRequestRunner.SendRequest(mFilterState, OnShopItemsLoaded, ErrorReporter2.anmd);
+    }
+
+    private void OnShopItemsLoaded(ItemListDeserializer list)
+    {
+        mShopItems = list.Items;
+        mRobotShopMainView.ShowItems(mShopItems);
+    }
+
+    internal void PurchaseItem(int index)
+    {
+        RobotShopItemState item = mShopItems[index];
+        ServiceFactory.Create<xt, int>(item.GetShopItem().GetVersion()).SetAnswer(new ServiceAnswer(() => Events.RaiseStateChanged(item), ErrorReporter2.anmd)).Execute();
+    }
+
     private sealed partial class RobotLoadEnumerator
     {
         private const int BlocksPerFrame = 20;

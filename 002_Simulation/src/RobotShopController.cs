@@ -196,6 +196,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
     void IInjectionListener.OnDependenciesInjected()
     {
         Events.AddDataReceivedListener(OnEnterRobotShopSignalReceived);
+        Events.AddConnectedListener(LoadShopItems);
         Events.AddMatchStartedListener(mRobotShopModelView_OnCloseRequestedEvent);
         Events.AddMatchEndedListener(mRobotShopModelView_OnCloseRequestedEvent);
 

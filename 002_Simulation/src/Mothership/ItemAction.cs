@@ -2,5 +2,6 @@ namespace Mothership
 {
 	internal enum ItemAction
 	{
+		Buy
 	}
 }

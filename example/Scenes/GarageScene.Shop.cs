@@ -1,0 +1,56 @@
+// The garage scene's robot shop, as the host holds it under the context: the shop's main view with its showroom
+// and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
+// labels, stars and buy button the item view fills.
+using System.Collections.Generic;
+using Mothership;
+using UnityEngine;
+
+public static class GarageShopScene
+{
+    public static void Load(GameObject context)
+    {
+        if (context.name != "EditorContext")
+            return;
+        var shop = new GameObject("RobotShop");
+        shop.transform.SetParent(context.transform);
+        var view = shop.AddComponent<RobotShopMainView>();
+        view.showroomView = Child(shop, "Showroom");
+        view.modelView = Child(shop, "Model");
+        view.sortByFilter = Filter(view.showroomView, "SortBy");
+        view.searchFieldFilter = Filter(view.showroomView, "SearchField");
+        view.searchModeFilter = Filter(view.showroomView, "SearchMode");
+        view.itemGrid = Child(view.showroomView, "Grid").transform;
+        view.itemTemplate = ItemTemplate(shop);
+        shop.SetActive(false);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    static RobotShopFilterView Filter(GameObject parent, string name)
+    {
+        GameObject filter = Child(parent, name);
+        filter.AddComponent<UIPopupList>();
+        return filter.AddComponent<RobotShopFilterView>();
+    }
+
+    static RobotShopCommunityItemView ItemTemplate(GameObject parent)
+    {
+        GameObject template = Child(parent, "ItemTemplate");
+        var item = template.AddComponent<RobotShopCommunityItemView>();
+        item.robotName = Child(template, "Name").AddComponent<UILabel>();
+        item.creatorName = Child(template, "Creator").AddComponent<UILabel>();
+        item.rating = Child(template, "Rating").AddComponent<RobotShopRating>();
+        item.rating.Stars = new List<UISprite>();
+        for (int i = 0; i < 5; i++)
+            item.rating.Stars.Add(Child(item.rating.gameObject, "Star").AddComponent<UISprite>());
+        item.buyButton = Child(template, "Buy").AddComponent<RobotShopItemBroadcaster>();
+        item.buyButton.messageType = ItemAction.Buy;
+        template.SetActive(false);
+        return item;
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ExitGames.Client.Photon;
+using Mothership;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    // The player: one action a frame, in order, while the host runs the garage scene.
+    sealed class PlayerInput : MonoBehaviour
+    {
+        internal readonly Queue<Action> Steps = new Queue<Action>();
+
+        void Update()
+        {
+            if (Steps.Count > 0)
+                Steps.Dequeue()();
+        }
+    }
+
+    static string RunGarage(params Action[] steps)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            var player = new GameObject("Player").AddComponent<PlayerInput>();
+            player.Steps.Enqueue(() => { });
+            player.Steps.Enqueue(() => { });
+            foreach (Action step in steps)
+            {
+                player.Steps.Enqueue(step);
+                player.Steps.Enqueue(() => { });
+            }
+            Program.RunScene(new[] { "EditorContext" }, player.Steps.Count + 2);
+        }
+        finally
+        {
+            Console.SetOut(console);
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+        }
+        return output.ToString();
+    }
+
+    static void Press(string action)
+    {
+        Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+    }
+
+    static byte[] ShopItems(params string[] names)
+    {
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        writer.Write(names.Length);
+        for (int i = 0; i < names.Length; i++)
+        {
+            writer.Write(100 + i);
+            writer.Write(names[i]);
+            writer.Write("creator");
+            writer.Write("region");
+            writer.Write(4.0);
+            writer.Write(0.0);
+            writer.Write(1);
+            writer.Write(0L);
+            writer.Write(true);
+            writer.Write("token");
+            writer.Write(0L);
+            writer.Write(500);
+            writer.Write(0);
+            writer.Write(false);
+            writer.Write("note");
+            writer.Write(0);
+        }
+        return stream.ToArray();
+    }
+
+    [Fact]
+    public void TheShopListsServedRobotsFiltersThemAndSendsAPurchase()
+    {
+        var listRequests = new List<byte[]>();
+        var purchases = new List<object>();
+        GameServerStandIn.RegisterHandler(86, request =>
+        {
+            listRequests.Add((byte[])request.Parameters[92]);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 93, ShopItems("Alpha", "Beta") } } };
+        });
+        GameServerStandIn.RegisterHandler(98, request =>
+        {
+            purchases.Add(request.Parameters[1]);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object>() };
+        });
+        RobotShopMainView shop = null;
+        RobotShopCommunityItemView item = null;
+        RunGarage(
+            () => Press(ObfuscatedStrings.GetString(1517086623)),
+            () => shop = UnityEngine.Object.FindObjectOfType<RobotShopMainView>(),
+            () => shop.sortByFilter.GetComponent<UIPopupList>().value = shop.sortByFilter.GetComponent<UIPopupList>().items[3],
+            () => item = shop.itemGrid.GetChild(1).GetComponent<RobotShopCommunityItemView>(),
+            () => item.buyButton.OnClick());
+        Assert.Equal(2, listRequests.Count);
+        Assert.Equal((int)ItemSortMode.CPU, BitConverter.ToInt32(listRequests[1], 17));
+        Assert.Equal("Beta", item.robotName.text);
+        Assert.Equal(new object[] { 101 }, purchases);
+    }
+}

@@ -47,6 +47,19 @@ public class ShopTests
         return output.ToString();
     }
 
+    // What the menus reach through the garage root: its container, as the scene's context holds it.
+    static T Build<T>() where T : class
+    {
+        var context = GameObject.Find("EditorContext").GetComponent<UnityContext<GameCompositionRoot3>>();
+        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(context);
+        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
+    }
+
+    static void Click(string path)
+    {
+        GameObject.Find(path).GetComponent<UIButton>().OnClick();
+    }
+
     static void Press(string action)
     {
         Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
@@ -106,5 +119,34 @@ public class ShopTests
         Assert.Equal((int)ItemSortMode.CPU, BitConverter.ToInt32(listRequests[1], 17));
         Assert.Equal("Beta", item.robotName.text);
         Assert.Equal(new object[] { 101 }, purchases);
+    }
+
+    [Fact]
+    public void AValidPromoCodeAddsItsAwardAndAnEmptyCodeShowsTheServersRefusal()
+    {
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 0x2a, 3 } } } }, null);
+        var codes = new List<object>();
+        GameServerStandIn.RegisterHandler(107, request =>
+        {
+            string code = (string)request.Parameters[49];
+            codes.Add(code);
+            return code == ""
+                ? new OperationResponse { ReturnCode = 0, DebugMessage = "no such code", Parameters = new Dictionary<byte, object> { { 50, 2 } } }
+                : new OperationResponse { ReturnCode = 0, DebugMessage = "{\"2a\": 5}", Parameters = new Dictionary<byte, object> { { 50, 0 }, { 51, "five cubes" } } };
+        });
+        EnterCodeScreen screen = null;
+        uint owned = 0;
+        string output = RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
+            () => (screen = UnityEngine.Object.FindObjectOfType<EnterCodeScreen>()).codeInput.value = "",
+            () => Click("Submit"),
+            () => screen.codeInput.value = "GIFT",
+            () => Click("Submit"),
+            () => Click("Ok"),
+            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(0x2a)));
+        Assert.Equal(new object[] { "", "GIFT" }, codes);
+        Assert.Contains("no such code", output);
+        Assert.Equal("five cubes", screen.confirmDetailLabel.text);
+        Assert.Equal(8u, owned);
     }
 }

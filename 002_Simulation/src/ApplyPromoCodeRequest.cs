@@ -32,12 +32,8 @@ internal sealed class ApplyPromoCodeRequest : ServiceRequestBase<PromotionResult
 	protected override PromotionResult ParseResponse(OperationResponse response)
 	{
 		Dictionary<byte, object> parameters = response.Parameters;
-		PromotionResultCode resultCode = PromotionResultCode.Success;
+		PromotionResultCode resultCode = (PromotionResultCode)Convert.ToInt32(parameters[(byte)WebServicesParameterCode.PromotionResultCode]);
 		object value;
-		if (parameters.TryGetValue((byte)WebServicesParameterCode.PromotionResultCode, out value))
-		{
-			resultCode = (PromotionResultCode)Convert.ToInt32(value);
-		}
 		PromotionResult result = new PromotionResult();
 		result.SetResultCode(resultCode);
 		result.SetWasSuccessful(resultCode == PromotionResultCode.Success);

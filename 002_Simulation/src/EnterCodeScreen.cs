@@ -1,13 +1,29 @@
 using System;
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class EnterCodeScreen : MonoBehaviour
+internal sealed class EnterCodeScreen : MonoBehaviour, IInjectionListener
 {
+	public UIInput codeInput;
+
 	public GameObject confirmDialog;
 
 	public UILabel confirmDetailLabel;
 
 	private Action _onConfirmed;
+
+	[Inject]
+	internal EnterCodeScreenController controller { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		controller.Screen = this;
+	}
+
+	public void OnSubmitClicked()
+	{
+		controller.SubmitCode(codeInput.value);
+	}
 
 	public void Show()
 	{

@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using Svelto.IoC;
 
 internal sealed class IProgressStore
 {
-    readonly Dictionary<string, object> _progress = new Dictionary<string, object>();
+    [Inject]
+    internal CameraRig Inventory { private get; set; }
 
     public void ApplyProgress(Dictionary<string, object> progress, Action onApplied)
     {
-        if (progress != null)
-        {
-            foreach (KeyValuePair<string, object> entry in progress)
-                _progress[entry.Key] = entry.Value;
-        }
-
+        foreach (KeyValuePair<string, object> entry in progress)
+            Inventory.AddOwned(new CubeTypeID(uint.Parse(entry.Key, NumberStyles.AllowHexSpecifier)), Convert.ToUInt32(entry.Value));
         onApplied();
     }
 }

@@ -1,6 +1,7 @@
 // The garage scene's robot shop, as the host holds it under the context: the shop's main view with its showroom
 // and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
-// labels, stars and buy button the item view fills.
+// labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
+// confirm dialog.
 using System.Collections.Generic;
 using Mothership;
 using UnityEngine;
@@ -22,6 +23,19 @@ public static class GarageShopScene
         view.itemGrid = Child(view.showroomView, "Grid").transform;
         view.itemTemplate = ItemTemplate(shop);
         shop.SetActive(false);
+        LoadEnterCode(context);
+    }
+
+    static void LoadEnterCode(GameObject context)
+    {
+        GameObject enterCode = Child(context, "EnterCode");
+        var screen = enterCode.AddComponent<EnterCodeScreen>();
+        screen.codeInput = Child(enterCode, "Code").AddComponent<UIInput>();
+        Child(enterCode, "Submit").AddComponent<UIButton>().onClick.Add(new EventDelegate(screen.OnSubmitClicked));
+        screen.confirmDialog = Child(enterCode, "Confirm");
+        screen.confirmDetailLabel = Child(screen.confirmDialog, "Detail").AddComponent<UILabel>();
+        Child(screen.confirmDialog, "Ok").AddComponent<UIButton>().onClick.Add(new EventDelegate(screen.OnConfirmClicked));
+        enterCode.SetActive(false);
     }
 
     static GameObject Child(GameObject parent, string name)

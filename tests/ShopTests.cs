@@ -65,6 +65,13 @@ public class ShopTests
         Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
     }
 
+    static void ServeCatalogueAndInventory()
+    {
+        var cubes = new Dictionary<string, Hashtable> { { "42", new Hashtable { { "itemWidth", 100 } } } };
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 42, 3 } } } }, null);
+    }
+
     static byte[] ShopItems(params string[] names)
     {
         var stream = new MemoryStream();
@@ -124,7 +131,7 @@ public class ShopTests
     [Fact]
     public void AValidPromoCodeAddsItsAwardAndAnEmptyCodeShowsTheServersRefusal()
     {
-        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 0x2a, 3 } } } }, null);
+        ServeCatalogueAndInventory();
         var codes = new List<object>();
         GameServerStandIn.RegisterHandler(107, request =>
         {
@@ -143,7 +150,8 @@ public class ShopTests
             () => screen.codeInput.value = "GIFT",
             () => Click("Submit"),
             () => Click("Ok"),
-            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(0x2a)));
+            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+        Assert.DoesNotContain("NullReferenceException", output);
         Assert.Equal(new object[] { "", "GIFT" }, codes);
         Assert.Contains("no such code", output);
         Assert.Equal("five cubes", screen.confirmDetailLabel.text);

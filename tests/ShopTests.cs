@@ -157,4 +157,18 @@ public class ShopTests
         Assert.Equal("five cubes", screen.confirmDetailLabel.text);
         Assert.Equal(8u, owned);
     }
+
+    [Fact]
+    public void TheLeagueScreenShowsTheServedLeague()
+    {
+        GameServerStandIn.RegisterResponse(58, 0, new Dictionary<byte, object> { { 1, 3 }, { 2, 2 }, { 3, true } }, null);
+        LeagueScreen screen = null;
+        RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.LeagueScreen),
+            () => screen = UnityEngine.Object.FindObjectOfType<LeagueScreen>());
+        Assert.True(screen.IsActive());
+        Assert.Equal(new[] { false, false, false, true, false, false }, screen.leagues.Select(league => league.activeSelf));
+        Assert.Equal(new[] { true, true, false, false, false }, screen.stars.Select(star => star.activeSelf));
+        Assert.False(screen.panelWarningMessage.activeSelf);
+    }
 }

@@ -35,6 +35,7 @@ public static class Program
     {
         var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
         new GameObject("UI Root").transform.SetParent(canvas.transform);
+        GarageSceneSocial.Load(canvas.transform.GetChild(0).gameObject);
         Resources.Register(canvas.name, canvas);
         var partyMenu = new GameObject(ObfuscatedStrings.GetString(1517029376));
         partyMenu.AddComponent(typeof(UnityContext).Assembly.GetType("Robocraft.GUI.GenericPopupMenuView"));

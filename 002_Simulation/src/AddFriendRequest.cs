@@ -54,7 +54,7 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
             // if the friend has not been invited before, add the friend to the friends list
             if (currentFriendIndex == -1)
             {
-                SocialCache.FriendList.Add(new Friend(invitedFriendName, FriendInviteStatus.None));
+                SocialCache.FriendList.Add(new Friend(invitedFriendName, FriendInviteStatus.InviteSent));
                 currentFriendIndex = SocialCache.FriendList.Count - 1;
             }
             // if the friend has a clan name, update this friends clan name, otherwise a clan will not be displayed for this friend

@@ -5,7 +5,8 @@ public enum FriendInviteStatus : byte
 	InviteSent,
 	InvitePending,
 	Accepted,
-	None
+	None,
+	Reject
 }
 
 [Flags]

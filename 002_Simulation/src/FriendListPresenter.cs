@@ -41,7 +41,7 @@ internal class FriendListPresenter : RequestHandlerBase
             viewData.name = friend.Name;
             viewData.avatarInfo = friend.GetExtraData();
             viewData.clanName = friend.ClanName;
-            if (friend.InviteStatus == FriendInviteStatus.InviteSent)
+            if (friend.InviteStatus == FriendInviteStatus.Reject)
             {
                 viewData.statusText = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036184));
                 viewData.statusIndex = 2;
@@ -88,7 +88,7 @@ internal class FriendListPresenter : RequestHandlerBase
             {
                 viewData.primaryAction = ComponentViewData.ItemStatus.None;
             }
-            if (viewData.friend.InviteStatus == FriendInviteStatus.InviteSent)
+            if (viewData.friend.InviteStatus == FriendInviteStatus.Reject)
             {
                 viewData.secondaryAction = ComponentViewData.ItemStatus.Decline;
             }
@@ -205,7 +205,7 @@ internal class FriendListPresenter : RequestHandlerBase
         {
             num = 2000;
         }
-        if (a.InviteStatus == FriendInviteStatus.InviteSent)
+        if (a.InviteStatus == FriendInviteStatus.Reject)
         {
             num = 3000;
         }
@@ -236,7 +236,7 @@ internal class FriendListPresenter : RequestHandlerBase
                 listHeaders.Add(new ExpandeableListHeaderData(i, true, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517083084)), 2));
                 flag2 = true;
             }
-            if (!flag3 && friend.InviteStatus == FriendInviteStatus.InviteSent)
+            if (!flag3 && friend.InviteStatus == FriendInviteStatus.Reject)
             {
                 listHeaders.Add(new ExpandeableListHeaderData(i, true, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036083)), 1));
                 flag3 = true;

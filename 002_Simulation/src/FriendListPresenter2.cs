@@ -233,8 +233,8 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
             IList<Friend>>(friends => ResubmitFriendsList(), null);
 
         friendListController.Subscribe<
-            INamedValueListener,
-            NamedValue>(OnBuffDataDownloaded, null);
+            IAvatarListener,
+            TaggedEntry>(OnBuffDataDownloaded, null);
 
         friendListController.Subscribe<
             LoadoutChangedEvent,
@@ -405,7 +405,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
         ResubmitFriendsList();
     }
 
-    void OnBuffDataDownloaded (NamedValue message)
+    void OnBuffDataDownloaded (TaggedEntry message)
     {
         ResubmitFriendsList();
     }

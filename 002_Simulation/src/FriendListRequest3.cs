@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 
-internal sealed class FriendListRequest3 : ServiceOperationBase<IList<Friend>>, IServiceRequest, IAnswerOnComplete<IList<Friend>>, IServiceRequest<string>, IChangeStatusInvite
+internal sealed class FriendListRequest3 : ServiceOperationBase<IList<Friend>>, IServiceRequest, IAnswerOnComplete<IList<Friend>>, IServiceRequest<string>, IAcceptFriendInviteRequest
 {
 	public FriendListRequest3() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517147946), 0)
 	{

@@ -2,9 +2,9 @@ internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceReques
     public RequestRelationFactory() {
         this.AddRelation<FriendListRequest2, GetFriendsRequest>();
         this.AddRelation<IFriendRequest2, AddFriendRequest, string>();
-        this.AddRelation<IChangeStatusInvite, FriendListRequest3, string>();
+        this.AddRelation<IAcceptFriendInviteRequest, FriendListRequest3, string>();
         this.AddRelation<IFriendRequest, RemoveFriendRequest, string>();
-        this.AddRelation<dky, dtz, string>();
+        this.AddRelation<ICancelFriendInviteRequest, dtz, string>();
         this.AddRelation<FriendLookupRequest, FriendsListRequest, string>();
         this.AddRelation<IPlatoonInfoRequest, PlatoonInfoOperation>();
         this.AddRelation<ISocialServiceRequest, PhotonOperationRequest>();

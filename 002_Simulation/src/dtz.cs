@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 using Svelto.ServiceLayer;
 
-internal sealed class dtz : ServiceOperationBase<IList<Friend>>, IServiceRequest, IAnswerOnComplete<IList<Friend>>, IServiceRequest<string>, dky
+internal sealed class dtz : ServiceOperationBase<IList<Friend>>, IServiceRequest, IAnswerOnComplete<IList<Friend>>, IServiceRequest<string>, ICancelFriendInviteRequest
 {
     private string _friendName;
 

@@ -1,3 +1,0 @@
-internal interface INamedValueListener : IEventListener, IEventHandler3<NamedValue>
-{
-}

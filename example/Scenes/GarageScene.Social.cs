@@ -1,0 +1,19 @@
+// The garage scene's social objects: the friend screen's GUI holder under the canvas root, and the prefabs its installer builds.
+using Mothership;
+using UnityEngine;
+
+public static class GarageSceneSocial
+{
+    public static void Load(GameObject canvasRoot)
+    {
+        var friendScreen = new GameObject("FriendScreen");
+        friendScreen.AddComponent<FriendMenuSectionTemplateMonoBehaviour>().guiElementFactoryTypeName = typeof(FriendSectionInstaller).AssemblyQualifiedName;
+        var friendMainContainer = new GameObject("FriendMainContainer");
+        friendMainContainer.transform.SetParent(friendScreen.transform);
+        friendScreen.AddComponent<FriendScreen>().FriendMainContainer = friendMainContainer;
+        friendScreen.transform.SetParent(canvasRoot.transform);
+        var friendList = new GameObject(ObfuscatedStrings.GetString(1517036341));
+        friendList.AddComponent<FriendListView>();
+        Resources.Register(friendList.name, friendList);
+    }
+}

@@ -123,24 +123,24 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
 
     void Subscribe(Crew hitImpactCapsuleTarget)
     {
-        hitImpactCapsuleTarget.__n4736a012be60efb15c5563ae().subscribers += ShowDefaultImpact;
-        hitImpactCapsuleTarget.__n2eb80ea9811e4320f00e5176().subscribers += ShowGroundedImpact;
-        hitImpactCapsuleTarget.__nd5f986b1df91907ac8dcbeb1().subscribers += ShowDirectImpact;
-        hitImpactCapsuleTarget.__n55f233598dcceefd14f4be61().subscribers += ShowGenericImpact;
+        hitImpactCapsuleTarget.GetHitEnemy().subscribers += ShowDefaultImpact;
+        hitImpactCapsuleTarget.GetHitEnvironment().subscribers += ShowGroundedImpact;
+        hitImpactCapsuleTarget.GetHitAlly().subscribers += ShowDirectImpact;
+        hitImpactCapsuleTarget.GetHitEnemySplash().subscribers += ShowGenericImpact;
 
-        hitImpactCapsuleTarget.__n2072e969959b9fd5cdf8b640().subscribers += ShowTowerImpact;
-        hitImpactCapsuleTarget.__n65e9cca3d5e2a1e27b18b664().subscribers += ShowShieldImpact;
+        hitImpactCapsuleTarget.GetHitProtonium().subscribers += ShowTowerImpact;
+        hitImpactCapsuleTarget.GetHitShield().subscribers += ShowShieldImpact;
     }
 
     void Unsubscribe(Crew hitImpactCapsuleTarget)
     {
-        hitImpactCapsuleTarget.__n4736a012be60efb15c5563ae().subscribers -= ShowDefaultImpact;
-        hitImpactCapsuleTarget.__n2eb80ea9811e4320f00e5176().subscribers -= ShowGroundedImpact;
-        hitImpactCapsuleTarget.__nd5f986b1df91907ac8dcbeb1().subscribers -= ShowDirectImpact;
-        hitImpactCapsuleTarget.__n55f233598dcceefd14f4be61().subscribers -= ShowGenericImpact;
+        hitImpactCapsuleTarget.GetHitEnemy().subscribers -= ShowDefaultImpact;
+        hitImpactCapsuleTarget.GetHitEnvironment().subscribers -= ShowGroundedImpact;
+        hitImpactCapsuleTarget.GetHitAlly().subscribers -= ShowDirectImpact;
+        hitImpactCapsuleTarget.GetHitEnemySplash().subscribers -= ShowGenericImpact;
 
-        hitImpactCapsuleTarget.__n2072e969959b9fd5cdf8b640().subscribers -= ShowTowerImpact;
-        hitImpactCapsuleTarget.__n65e9cca3d5e2a1e27b18b664().subscribers -= ShowShieldImpact;
+        hitImpactCapsuleTarget.GetHitProtonium().subscribers -= ShowTowerImpact;
+        hitImpactCapsuleTarget.GetHitShield().subscribers -= ShowShieldImpact;
     }
 
     void PreallocateImpacts(BattleEntityNode node, bool hasOwner)

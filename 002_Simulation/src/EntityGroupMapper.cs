@@ -61,17 +61,12 @@ internal static class EntityGroupMapper
 
     public static int GetItemCategory(ItemDescriptor itemDescriptor)
     {
-        return mod(itemDescriptor);
+        return (int)itemDescriptor.itemCategory;
     }
 
     public static int GetHash(ItemDescriptor itemDescriptor)
     {
         return mod(itemDescriptor);
-    }
-
-    public static int GetCategory(ItemDescriptor itemDescriptor)
-    {
-        return (int)itemDescriptor.itemCategory;
     }
 
     public static int ModifierIDFromItemDescriptor(ItemDescriptor itemDescriptor)

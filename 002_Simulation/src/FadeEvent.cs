@@ -22,23 +22,23 @@ internal interface FadeEvent
     Dispatcher<FadeEvent, int> OnSlot6Changed();
     Dispatcher<FadeEvent, FadeContext> OnItemChanged();
 
-    string GetEventName() { return GetTitle(); }
-    string GetParameterName() { return GetDescription(); }
-    string GetAltEventName() { return GetHint(); }
-    string GetStartEventName() { return GetFooter(); }
-    string GetTriggerEventName() { return GetCaption(); }
-    Dispatcher<FadeEvent, int> GetTriggerDispatcher() { return OnSlot1Changed(); }
-    Dispatcher<FadeEvent, int> GetStartDispatcher() { return OnSlot2Changed(); }
-    Dispatcher<FadeEvent, int> GetPlayAltDispatcher() { return OnSlot3Changed(); }
-    Dispatcher<FadeEvent, int> GetPlayDispatcher() { return OnSlot4Changed(); }
-    Dispatcher<FadeEvent, int> GetStopAltDispatcher() { return OnSlot5Changed(); }
-    Dispatcher<FadeEvent, int> GetStopDispatcher() { return OnSlot6Changed(); }
-    Dispatcher<FadeEvent, FadeContext> GetParameterDispatcher() { return OnItemChanged(); }
-    Dispatcher<FadeEvent, int> GetFadeInStartedEvent() { return GetPlayAltDispatcher(); }
-    Dispatcher<FadeEvent, int> GetFadeOutStartedEvent() { return GetStopAltDispatcher(); }
-    Dispatcher<FadeEvent, int> GetHighlightStartedEvent() { return GetPlayDispatcher(); }
-    Dispatcher<FadeEvent, int> GetHighlightCompletedEvent() { return GetStopDispatcher(); }
-    Dispatcher<FadeEvent, FadeContext> GetHighlightProgressEvent() { return GetParameterDispatcher(); }
-    Dispatcher<FadeEvent, int> GetHoldStartedEvent() { return GetStartDispatcher(); }
-    Dispatcher<FadeEvent, int> GetHideStartedEvent() { return GetTriggerDispatcher(); }
+    string GetEventName();
+    string GetParameterName();
+    string GetAltEventName();
+    string GetStartEventName();
+    string GetTriggerEventName();
+    Dispatcher<FadeEvent, int> GetTriggerDispatcher();
+    Dispatcher<FadeEvent, int> GetStartDispatcher();
+    Dispatcher<FadeEvent, int> GetPlayAltDispatcher();
+    Dispatcher<FadeEvent, int> GetPlayDispatcher();
+    Dispatcher<FadeEvent, int> GetStopAltDispatcher();
+    Dispatcher<FadeEvent, int> GetStopDispatcher();
+    Dispatcher<FadeEvent, FadeContext> GetParameterDispatcher();
+    Dispatcher<FadeEvent, int> GetFadeInStartedEvent();
+    Dispatcher<FadeEvent, int> GetFadeOutStartedEvent();
+    Dispatcher<FadeEvent, int> GetHighlightStartedEvent();
+    Dispatcher<FadeEvent, int> GetHighlightCompletedEvent();
+    Dispatcher<FadeEvent, FadeContext> GetHighlightProgressEvent();
+    Dispatcher<FadeEvent, int> GetHoldStartedEvent();
+    Dispatcher<FadeEvent, int> GetHideStartedEvent();
 }

@@ -47,24 +47,24 @@ internal interface FadeState
 
     Dispatcher<FadeState, int> GetOnShieldChanged();
 
-    Dispatcher<FadeState, int> GetFadeInEvent() { return GetOnSpeedChanged(); }
-    Dispatcher<FadeState, int> GetHighlightEvent() { return GetOnHealthChanged(); }
-    Dispatcher<FadeState, int> GetFadeOutEvent() { return GetOnShieldChanged(); }
-    Renderer GetOverlayRenderer() { return GetBodyRenderer(); }
-    Renderer GetIconRenderer() { return GetTurretRenderer(); }
-    float GetFadeInElapsed() { return GetSpeed(); }
-    void SetFadeInElapsed(float elapsed) { SetSpeed(elapsed); }
-    float GetFadeInDuration() { return GetMaxSpeed(); }
-    float GetHighlightElapsed() { return GetAcceleration(); }
-    void SetHighlightElapsed(float elapsed) { SetAcceleration(elapsed); }
-    float GetHighlightOffset() { return GetTurnRate(); }
-    float GetHoldElapsed() { return GetHealth(); }
-    void SetHoldElapsed(float elapsed) { SetHealth(elapsed); }
-    float GetHoldDuration() { return GetMaxHealth(); }
-    float GetHideElapsed() { return GetShield(); }
-    void SetHideElapsed(float elapsed) { SetShield(elapsed); }
-    float GetHideDuration() { return GetMaxShield(); }
-    float GetFadeOutElapsed() { return GetEnergy(); }
-    void SetFadeOutElapsed(float elapsed) { SetEnergy(elapsed); }
-    float GetFadeOutDuration() { return GetMaxEnergy(); }
+    Dispatcher<FadeState, int> GetFadeInEvent();
+    Dispatcher<FadeState, int> GetHighlightEvent();
+    Dispatcher<FadeState, int> GetFadeOutEvent();
+    Renderer GetOverlayRenderer();
+    Renderer GetIconRenderer();
+    float GetFadeInElapsed();
+    void SetFadeInElapsed(float elapsed);
+    float GetFadeInDuration();
+    float GetHighlightElapsed();
+    void SetHighlightElapsed(float elapsed);
+    float GetHighlightOffset();
+    float GetHoldElapsed();
+    void SetHoldElapsed(float elapsed);
+    float GetHoldDuration();
+    float GetHideElapsed();
+    void SetHideElapsed(float elapsed);
+    float GetHideDuration();
+    float GetFadeOutElapsed();
+    void SetFadeOutElapsed(float elapsed);
+    float GetFadeOutDuration();
 }

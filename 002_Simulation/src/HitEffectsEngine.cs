@@ -52,13 +52,13 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         if (weaponGameObjectNode.ItemStorage.IsLocalPlayer() || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
             Crew damageContributionComponent = weaponGameObjectNode.Shield;
 
-            damageContributionComponent.GetPlayerHitEvent().subscribers += OnPlayerHit;
-            damageContributionComponent.GetTeamHitEvent().subscribers += OnPlayerHit;
-            damageContributionComponent.GetBotHitEvent().subscribers += OnPlayerBotHit;
-            damageContributionComponent.GetSelfHitEvent().subscribers += OnSelfHit;
-            damageContributionComponent.GetBasePillarHitEvent().subscribers += OnBasePillarHit;
-            damageContributionComponent.GetFusionShieldHitEvent().subscribers += OnFusionShieldHit;
-            damageContributionComponent.GetTurretHitEvent().subscribers += OnPlayerTurretHit;
+            damageContributionComponent.GetHitEnemy().subscribers += OnPlayerHit;
+            damageContributionComponent.GetHitAlly().subscribers += OnPlayerHit;
+            damageContributionComponent.GetHitEnemy().subscribers += OnPlayerBotHit;
+            damageContributionComponent.GetHitSelf().subscribers += OnSelfHit;
+            damageContributionComponent.GetHitProtonium().subscribers += OnBasePillarHit;
+            damageContributionComponent.GetHitFusionShield().subscribers += OnFusionShieldHit;
+            damageContributionComponent.GetHitEnemy().subscribers += OnPlayerTurretHit;
         }
     }
 
@@ -68,13 +68,13 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         if (weaponGameObjectNode.ItemStorage.IsLocalPlayer() || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
             Crew damageContributionComponent = weaponGameObjectNode.Shield;
 
-            damageContributionComponent.GetPlayerHitEvent().subscribers -= OnPlayerHit;
-            damageContributionComponent.GetTeamHitEvent().subscribers -= OnPlayerHit;
-            damageContributionComponent.GetBotHitEvent().subscribers -= OnPlayerBotHit;
-            damageContributionComponent.GetSelfHitEvent().subscribers -= OnSelfHit;
-            damageContributionComponent.GetBasePillarHitEvent().subscribers -= OnBasePillarHit;
-            damageContributionComponent.GetFusionShieldHitEvent().subscribers -= OnFusionShieldHit;
-            damageContributionComponent.GetTurretHitEvent().subscribers -= OnPlayerTurretHit;
+            damageContributionComponent.GetHitEnemy().subscribers -= OnPlayerHit;
+            damageContributionComponent.GetHitAlly().subscribers -= OnPlayerHit;
+            damageContributionComponent.GetHitEnemy().subscribers -= OnPlayerBotHit;
+            damageContributionComponent.GetHitSelf().subscribers -= OnSelfHit;
+            damageContributionComponent.GetHitProtonium().subscribers -= OnBasePillarHit;
+            damageContributionComponent.GetHitFusionShield().subscribers -= OnFusionShieldHit;
+            damageContributionComponent.GetHitEnemy().subscribers -= OnPlayerTurretHit;
         }
     }
     void OnDamageApplied( ref HitInfo damage) {

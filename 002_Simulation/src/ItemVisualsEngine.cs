@@ -69,12 +69,12 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
         {
             Crew crew = node.crewData;
-            crew.__n4736a012be60efb15c5563ae().subscribers += OnPlayerHit;
-            crew.__n2eb80ea9811e4320f00e5176().subscribers += OnGroundHit;
-            crew.__nd5f986b1df91907ac8dcbeb1().subscribers += OnImpactHit;
-            crew.__n55f233598dcceefd14f4be61().subscribers += OnEnvironmentHit;
-            crew.__n2072e969959b9fd5cdf8b640().subscribers += OnBaseHit;
-            crew.__n65e9cca3d5e2a1e27b18b664().subscribers += OnShieldHit;
+            crew.GetHitEnemy().subscribers += OnPlayerHit;
+            crew.GetHitEnvironment().subscribers += OnGroundHit;
+            crew.GetHitAlly().subscribers += OnImpactHit;
+            crew.GetHitEnemySplash().subscribers += OnEnvironmentHit;
+            crew.GetHitProtonium().subscribers += OnBaseHit;
+            crew.GetHitShield().subscribers += OnShieldHit;
         }
     }
 
@@ -84,12 +84,12 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
         {
             Crew crew = node.crewData;
-            crew.__n4736a012be60efb15c5563ae().subscribers -= OnPlayerHit;
-            crew.__n2eb80ea9811e4320f00e5176().subscribers -= OnGroundHit;
-            crew.__nd5f986b1df91907ac8dcbeb1().subscribers -= OnImpactHit;
-            crew.__n55f233598dcceefd14f4be61().subscribers -= OnEnvironmentHit;
-            crew.__n2072e969959b9fd5cdf8b640().subscribers -= OnBaseHit;
-            crew.__n65e9cca3d5e2a1e27b18b664().subscribers -= OnShieldHit;
+            crew.GetHitEnemy().subscribers -= OnPlayerHit;
+            crew.GetHitEnvironment().subscribers -= OnGroundHit;
+            crew.GetHitAlly().subscribers -= OnImpactHit;
+            crew.GetHitEnemySplash().subscribers -= OnEnvironmentHit;
+            crew.GetHitProtonium().subscribers -= OnBaseHit;
+            crew.GetHitShield().subscribers -= OnShieldHit;
         }
     }
 

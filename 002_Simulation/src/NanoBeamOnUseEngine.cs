@@ -92,7 +92,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         _descTest[node.transform.itemDescriptor] = node;
         CreateGfxObject(node);
 
-        node.controller.GetHitEvent().subscribers += SpawnHitEffect;
+        node.controller.GetHitEnemy().subscribers += SpawnHitEffect;
         node.roster.GetFireEvent().subscribers += OnSpawnProjectileRequest;
         node.badge.GetOverheatState().NotifyOnDataChange(OnOverheatedStateChanged);
     }
@@ -101,7 +101,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
     {
         int entityId = node.ID;
 
-        node.controller.GetHitEvent().subscribers -= SpawnHitEffect;
+        node.controller.GetHitEnemy().subscribers -= SpawnHitEffect;
         node.roster.GetFireEvent().subscribers -= OnSpawnProjectileRequest;
         node.badge.GetOverheatState().StopNotifyOnDataChange(OnOverheatedStateChanged);
 

@@ -133,17 +133,17 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
 
         if (hitShield && !hasHitTargets)
         {
-            hitEvents.GetShieldHitDispatcher().Dispatch(ref hitInfo);
+            hitEvents.GetHitShield().Dispatch(ref hitInfo);
             return;
         }
 
         if (hasHitTargets)
         {
-            hitEvents.GetHitDispatcher().Dispatch(ref hitInfo);
+            hitEvents.GetHitEnemy().Dispatch(ref hitInfo);
             if (!hitShield)
             {
                 if (IsBlockAlive(lastBlock))
-                    hitEvents.GetCubeDamagedDispatcher().Dispatch(ref hitInfo);
+                    hitEvents.GetHitEnemy().Dispatch(ref hitInfo);
                 else
                     hitEvents.GetCubeDestroyedDispatcher().Dispatch(ref hitInfo);
             }
@@ -155,12 +155,12 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
 
         if ((targetType == TargetType.TeamBase || targetType == TargetType.FusionTower) && !hit.isBaseProtected)
         {
-            hitEvents.GetBaseHitDispatcher().Dispatch(ref hitInfo);
+            hitEvents.GetHitProtonium().Dispatch(ref hitInfo);
             return;
         }
 
         if (targetType == TargetType.FusionShield)
-            hitEvents.GetFusionShieldHitDispatcher().Dispatch(ref hitInfo);
+            hitEvents.GetHitFusionShield().Dispatch(ref hitInfo);
     }
 
     private void UpdateProjectile(ProjectileNode2 projectileNode, ref TargetRaycaster.TargetQuery targetQuery)

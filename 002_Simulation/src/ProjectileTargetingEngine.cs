@@ -381,7 +381,7 @@ internal sealed class ProjectileTargetingEngine
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, true, isOwner,
       location, Quaternion.identity, Vector3.up, false, isLocalTarget, true, false, null, percentageOfHeat, true,
       false);
-    node.Events.onPlayerHit.Dispatch(ref descriptor);
+    node.Events.GetHitEnemy().Dispatch(ref descriptor);
   }
 
   private void DoEffectStructureHit(HitPoint target, WeaponNode2 node)
@@ -404,11 +404,11 @@ internal sealed class ProjectileTargetingEngine
       location, Quaternion.identity, target.normal, hasLiveCube, isLocalTarget, isLocalShooter, false, rigidBody, 0,
       true, false);
     if (targetType == TargetType.TeamBase || targetType == TargetType.FusionTower)
-      node.Events.onBaseHit.Dispatch(ref descriptor);
+      node.Events.GetHitProtonium().Dispatch(ref descriptor);
     else if (hasLiveCube)
-      node.Events.onCubeHit.Dispatch(ref descriptor);
+      node.Events.GetHitEnemy().Dispatch(ref descriptor);
     else
-      node.Events.onMachineHit.Dispatch(ref descriptor);
+      node.Events.GetHitEnemy().Dispatch(ref descriptor);
   }
 
   private void DoEffectMiss(Vector3 location, Vector3 normal, bool isFriend, TargetType targetType, WeaponNode2 node)
@@ -420,11 +420,11 @@ internal sealed class ProjectileTargetingEngine
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, false, isFriend,
       location, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
     if (isFriend)
-      node.Events.onFriendlyHit.Dispatch(ref descriptor);
+      node.Events.GetHitAlly().Dispatch(ref descriptor);
     else if (targetType == TargetType.FusionShield)
-      node.Events.onShieldHit.Dispatch(ref descriptor);
+      node.Events.GetHitShield().Dispatch(ref descriptor);
     else
-      node.Events.onMiss.Dispatch(ref descriptor);
+      node.Events.GetMissDispatcher().Dispatch(ref descriptor);
   }
 
   private WeaponTargeting.TargetBuckets ResolveSplashTargets(ref HitPoint target, Vector3 location, float radius,

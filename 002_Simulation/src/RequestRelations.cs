@@ -404,7 +404,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
             if (node is ShieldNode)
             {
                 var shield = node as ShieldNode;
-                shield.animation.__nee14af92905a3c591083382e().subscribers += this.OnShotFired;
+                shield.animation.GetHitSecondaryImpact().subscribers += this.OnShotFired;
             }
             else
             {
@@ -414,7 +414,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
             if (node is dho)
             {
                 var otherNode = node as dho;
-                otherNode.aizd.__nee14af92905a3c591083382e().subscribers += this.OnShotFired;
+                otherNode.aizd.GetHitSecondaryImpact().subscribers += this.OnShotFired;
             }
             else
             {
@@ -454,7 +454,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
         if (node is ShieldNode)
         {
             var shield = node as ShieldNode;
-            shield.animation.__nee14af92905a3c591083382e().subscribers -= this.OnShotFired;
+            shield.animation.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
         }
         if (node is PlayerNode3)
         {
@@ -489,24 +489,24 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
         if (node is dho)
         {
             var otherNode = node as dho;
-            otherNode.aizd.__nee14af92905a3c591083382e().subscribers -= this.OnShotFired;
+            otherNode.aizd.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
         }
     }
     
     private void Subscribe(Crew crew)
     {
-        crew.__n4736a012be60efb15c5563ae().subscribers += this.OnShotFired;
-        crew.__nbb50baa55847446fee849c12().subscribers += this.OnShotFired;
-        crew.__n2eb80ea9811e4320f00e5176().subscribers += this.OnShotHit;
-        crew.__n2072e969959b9fd5cdf8b640().subscribers += this.OnShotEnded;
+        crew.GetHitEnemy().subscribers += this.OnShotFired;
+        crew.GetHitSecondaryImpact().subscribers += this.OnShotFired;
+        crew.GetHitEnvironment().subscribers += this.OnShotHit;
+        crew.GetHitProtonium().subscribers += this.OnShotEnded;
     }
     
     private void Unsubscribe(Crew crew)
     {
-        crew.__n4736a012be60efb15c5563ae().subscribers -= this.OnShotFired;
-        crew.__nbb50baa55847446fee849c12().subscribers -= this.OnShotFired;
-        crew.__n2eb80ea9811e4320f00e5176().subscribers -= this.OnShotHit;
-        crew.__n2072e969959b9fd5cdf8b640().subscribers -= this.OnShotEnded;
+        crew.GetHitEnemy().subscribers -= this.OnShotFired;
+        crew.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
+        crew.GetHitEnvironment().subscribers -= this.OnShotHit;
+        crew.GetHitProtonium().subscribers -= this.OnShotEnded;
     }
     
     private void OnShotFired(Crew crew, HitInfo hit)

@@ -218,7 +218,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
     {
         var munitionExploded =
             new HitInfo(mineEntityId, contactPoint, Quaternion.identity, Vector3.up);
-        crew.GetExplode().Dispatch(ref munitionExploded);
+        crew.GetHitSecondaryImpact().Dispatch(ref munitionExploded);
     }
 
     private bool SetIDs(Collider collider, Simulation.Hardware.Weapons.TargetType targetType, out int targetId, bool hostile)

@@ -242,7 +242,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                         }
                         if (HitBoxResolver.wau(TargetType.Player, target.kgf) && isOwned)
                         {
-                            node.Effects.__nee14af92905a3c591083382e().Dispatch(ref hitInfo);
+                            node.Effects.GetHitSecondaryImpact().Dispatch(ref hitInfo);
                         }
                     }
                 }
@@ -271,16 +271,16 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             case TargetType.Player:
                 if (blockAlive)
                 {
-                    effects.__n2eb80ea9811e4320f00e5176().Dispatch(ref hitInfo);
+                    effects.GetHitEnvironment().Dispatch(ref hitInfo);
                 }
                 else
                 {
-                    effects.__n4736a012be60efb15c5563ae().Dispatch(ref hitInfo);
+                    effects.GetHitEnemy().Dispatch(ref hitInfo);
                 }
                 break;
             case TargetType.TeamBase:
             case TargetType.FusionTower:
-                effects.__n2072e969959b9fd5cdf8b640().Dispatch(ref hitInfo);
+                effects.GetHitProtonium().Dispatch(ref hitInfo);
                 break;
         }
     }
@@ -294,21 +294,21 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             case TargetType.Player:
                 if (target.kgi || target.kgk || target.kgj)
                 {
-                    effects.__nd5f986b1df91907ac8dcbeb1().Dispatch(ref hitInfo);
+                    effects.GetHitAlly().Dispatch(ref hitInfo);
                 }
                 break;
             case TargetType.TeamBase:
             case TargetType.FusionTower:
                 if (target.kgj)
                 {
-                    effects.__nd5f986b1df91907ac8dcbeb1().Dispatch(ref hitInfo);
+                    effects.GetHitAlly().Dispatch(ref hitInfo);
                 }
                 break;
             case TargetType.FusionShield:
-                effects.__n65e9cca3d5e2a1e27b18b664().Dispatch(ref hitInfo);
+                effects.GetHitShield().Dispatch(ref hitInfo);
                 break;
             case TargetType.Environment:
-                effects.__n55f233598dcceefd14f4be61().Dispatch(ref hitInfo);
+                effects.GetHitEnemySplash().Dispatch(ref hitInfo);
                 break;
         }
     }

@@ -36,10 +36,10 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             cannonsById.Add(hasCannon.ID, hasCannon);
 
             var cannonShootingSound = hasCannon.acba;
-            cannonShootingSound.__n4736a012be60efb15c5563ae().subscribers += OnPlayerHit;
-            cannonShootingSound.__n55f233598dcceefd14f4be61().subscribers += OnEnvironmentHit;
-            cannonShootingSound.__n2072e969959b9fd5cdf8b640().subscribers += OnTowerHit;
-            cannonShootingSound.__n2eb80ea9811e4320f00e5176().subscribers += OnGroundedHit;
+            cannonShootingSound.GetHitEnemy().subscribers += OnPlayerHit;
+            cannonShootingSound.GetHitEnemySplash().subscribers += OnEnvironmentHit;
+            cannonShootingSound.GetHitProtonium().subscribers += OnTowerHit;
+            cannonShootingSound.GetHitEnvironment().subscribers += OnGroundedHit;
 
             var hasFusionTower = hasCannon.acbb;
             hasFusionTower.__n15f172843e861eea97aca56f().subscribers += RemoveEnvironmentEffect;
@@ -65,10 +65,10 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             cannonsById.Remove(hasCannon.ID);
 
             var shootingSound = hasCannon.acba;
-            shootingSound.__n4736a012be60efb15c5563ae().subscribers -= OnPlayerHit;
-            shootingSound.__n55f233598dcceefd14f4be61().subscribers -= OnEnvironmentHit;
-            shootingSound.__n2072e969959b9fd5cdf8b640().subscribers -= OnTowerHit;
-            shootingSound.__n2eb80ea9811e4320f00e5176().subscribers -= OnGroundedHit;
+            shootingSound.GetHitEnemy().subscribers -= OnPlayerHit;
+            shootingSound.GetHitEnemySplash().subscribers -= OnEnvironmentHit;
+            shootingSound.GetHitProtonium().subscribers -= OnTowerHit;
+            shootingSound.GetHitEnvironment().subscribers -= OnGroundedHit;
 
             var hasFusionTower = hasCannon.acbb;
             hasFusionTower.__n15f172843e861eea97aca56f().subscribers -= RemoveEnvironmentEffect;

@@ -115,12 +115,12 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         {
             var eventSender = onDeathNode.aexi;
 
-            eventSender.__n4736a012be60efb15c5563ae().subscribers += SpawnBurningDeath;
-            eventSender.__n2eb80ea9811e4320f00e5176().subscribers += SpawnWarpInDeath;
-            eventSender.__nd5f986b1df91907ac8dcbeb1().subscribers += SpawnBlastingDeath;
-            eventSender.__n55f233598dcceefd14f4be61().subscribers += SpawnStructureDeath;
-            eventSender.__n2072e969959b9fd5cdf8b640().subscribers += SpawnTowerOrBaseDeath;
-            eventSender.__n65e9cca3d5e2a1e27b18b664().subscribers += SpawnFusionShieldDeath;
+            eventSender.GetHitEnemy().subscribers += SpawnBurningDeath;
+            eventSender.GetHitEnvironment().subscribers += SpawnWarpInDeath;
+            eventSender.GetHitAlly().subscribers += SpawnBlastingDeath;
+            eventSender.GetHitEnemySplash().subscribers += SpawnStructureDeath;
+            eventSender.GetHitProtonium().subscribers += SpawnTowerOrBaseDeath;
+            eventSender.GetHitShield().subscribers += SpawnFusionShieldDeath;
         }
     }
 
@@ -132,12 +132,12 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         {
             var eventSender = onDeathNode.aexi;
 
-            eventSender.__n4736a012be60efb15c5563ae().subscribers -= SpawnBurningDeath;
-            eventSender.__n2eb80ea9811e4320f00e5176().subscribers -= SpawnWarpInDeath;
-            eventSender.__nd5f986b1df91907ac8dcbeb1().subscribers -= SpawnBlastingDeath;
-            eventSender.__n55f233598dcceefd14f4be61().subscribers -= SpawnStructureDeath;
-            eventSender.__n2072e969959b9fd5cdf8b640().subscribers -= SpawnTowerOrBaseDeath;
-            eventSender.__n65e9cca3d5e2a1e27b18b664().subscribers -= SpawnFusionShieldDeath;
+            eventSender.GetHitEnemy().subscribers -= SpawnBurningDeath;
+            eventSender.GetHitEnvironment().subscribers -= SpawnWarpInDeath;
+            eventSender.GetHitAlly().subscribers -= SpawnBlastingDeath;
+            eventSender.GetHitEnemySplash().subscribers -= SpawnStructureDeath;
+            eventSender.GetHitProtonium().subscribers -= SpawnTowerOrBaseDeath;
+            eventSender.GetHitShield().subscribers -= SpawnFusionShieldDeath;
         }
     }
 

@@ -68,13 +68,13 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         {
             Crew crew = playerNode.HullComponent;
 
-            crew.GetPlayerHitObservable().subscribers -= OnPlayerHit;
-            crew.GetFriendlyHitObservable().subscribers -= OnFriendlyHit;
-            crew.GetGroundedHitObservable().subscribers -= OnGroundedHit;
-            crew.GetImpactHitObservable().subscribers -= OnImpactHit;
-            crew.GetEnvironmentHitObservable().subscribers -= OnEnvironmentHit;
-            crew.GetStructureHitObservable().subscribers -= OnStructureHit;
-            crew.GetShieldHitObservable().subscribers -= OnShieldHit;
+            crew.GetHitEnemy().subscribers -= OnPlayerHit;
+            crew.GetHitAlly().subscribers -= OnFriendlyHit;
+            crew.GetHitEnvironment().subscribers -= OnGroundedHit;
+            crew.GetHitEnemy().subscribers -= OnImpactHit;
+            crew.GetHitEnvironment().subscribers -= OnEnvironmentHit;
+            crew.GetHitProtonium().subscribers -= OnStructureHit;
+            crew.GetHitShield().subscribers -= OnShieldHit;
         }
     }
 
@@ -113,13 +113,13 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
 
     void SubscribeHitEvents(Crew crew)
     {
-        crew.GetPlayerHitObservable().subscribers += OnPlayerHit;
-        crew.GetFriendlyHitObservable().subscribers += OnFriendlyHit;
-        crew.GetGroundedHitObservable().subscribers += OnGroundedHit;
-        crew.GetImpactHitObservable().subscribers += OnImpactHit;
-        crew.GetEnvironmentHitObservable().subscribers += OnEnvironmentHit;
-        crew.GetStructureHitObservable().subscribers += OnStructureHit;
-        crew.GetShieldHitObservable().subscribers += OnShieldHit;
+        crew.GetHitEnemy().subscribers += OnPlayerHit;
+        crew.GetHitAlly().subscribers += OnFriendlyHit;
+        crew.GetHitEnvironment().subscribers += OnGroundedHit;
+        crew.GetHitEnemy().subscribers += OnImpactHit;
+        crew.GetHitEnvironment().subscribers += OnEnvironmentHit;
+        crew.GetHitProtonium().subscribers += OnStructureHit;
+        crew.GetHitShield().subscribers += OnShieldHit;
     }
 
     void PreallocateEffects(PlayerEntityNode3 node, bool useAlternate)

@@ -53,7 +53,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
         ItemDescriptor itemDescriptor = cubeData.item;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
-            int category = EntityGroupMapper.GetCategory(itemDescriptor);
+            int category = EntityGroupMapper.GetItemCategory(itemDescriptor);
             if (!_weaponOrders.Contains(itemDescriptor))
             {
                 if (p_isItemEquipped)
@@ -80,7 +80,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
             uint count = DataSource.GetCount(item);
             if (count == 0)
             {
-                int category = EntityGroupMapper.GetCategory(item);
+                int category = EntityGroupMapper.GetItemCategory(item);
                 _weaponOrders.RemoveCategory(category);
                 _whenWeaponCountIsUpdated();
             }

@@ -451,28 +451,28 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		case TargetType.FusionTower:
 			if (explosionParams.HasDamage)
 			{
-				rocketEntityReactive.__n2072e969959b9fd5cdf8b640().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitProtonium().Dispatch(ref explosionParams);
 			}
-			rocketEntityReactive.__n55f233598dcceefd14f4be61().Dispatch(ref explosionParams);
+			rocketEntityReactive.GetHitEnemySplash().Dispatch(ref explosionParams);
 			break;
 		case TargetType.FusionShield:
-			rocketEntityReactive.__n65e9cca3d5e2a1e27b18b664().Dispatch(ref explosionParams);
+			rocketEntityReactive.GetHitShield().Dispatch(ref explosionParams);
 			break;
 		case TargetType.Player:
 			if (explosionParams.HasImpact)
-				rocketEntityReactive.__nd5f986b1df91907ac8dcbeb1().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitEnemy().Dispatch(ref explosionParams);
 			else if (explosionParams.IsGrounded)
 			{
-				rocketEntityReactive.__n2eb80ea9811e4320f00e5176().Dispatch(ref explosionParams);
-				rocketEntityReactive.__n4736a012be60efb15c5563ae().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitEnvironment().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitEnemy().Dispatch(ref explosionParams);
 			}
 			else if (!explosionParams.IsExplosive)
-				rocketEntityReactive.__n4736a012be60efb15c5563ae().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitEnemy().Dispatch(ref explosionParams);
 			else
-				rocketEntityReactive.__n55f233598dcceefd14f4be61().Dispatch(ref explosionParams);
+				rocketEntityReactive.GetHitEnemySplash().Dispatch(ref explosionParams);
 			break;
 		default:
-			rocketEntityReactive.__n55f233598dcceefd14f4be61().Dispatch(ref explosionParams);
+			rocketEntityReactive.GetHitEnemySplash().Dispatch(ref explosionParams);
 			break;
 		}
 	}

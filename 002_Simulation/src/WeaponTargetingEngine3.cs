@@ -317,7 +317,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
                 {
                     if (cubeAlive)
                     {
-                        effects.PlayerHitEffect().Dispatch(ref hitInfo);
+                        effects.GetHitEnemy().Dispatch(ref hitInfo);
                     }
                     else
                     {
@@ -330,7 +330,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
             case TargetType.TeamBase:
             case TargetType.FusionTower:
                 {
-                    effects.StructureHitEffect().Dispatch(ref hitInfo);
+                    effects.GetHitProtonium().Dispatch(ref hitInfo);
                     break;
                 }
         }
@@ -349,7 +349,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
                 {
                     if (hit.HitsSelf || hit.HitsAlly || hit.HitsAllyStructure)
                     {
-                        effects.AllyHitEffect().Dispatch(ref hitInfo);
+                        effects.GetHitAlly().Dispatch(ref hitInfo);
                     }
 
                     break;
@@ -360,7 +360,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
                 {
                     if (hit.HitsAllyStructure)
                     {
-                        effects.AllyHitEffect().Dispatch(ref hitInfo);
+                        effects.GetHitAlly().Dispatch(ref hitInfo);
                     }
 
                     break;
@@ -368,14 +368,14 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
             case TargetType.FusionShield:
                 {
-                    effects.ShieldHitEffect().Dispatch(ref hitInfo);
+                    effects.GetHitShield().Dispatch(ref hitInfo);
 
                     break;
                 }
 
             case TargetType.Environment:
                 {
-                    effects.EnvironmentHitEffect().Dispatch(ref hitInfo);
+                    effects.GetHitEnvironment().Dispatch(ref hitInfo);
 
                     break;
                 }

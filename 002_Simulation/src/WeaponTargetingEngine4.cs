@@ -307,10 +307,10 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
 
         if (targetType == TargetType.TeamBase || targetType == TargetType.FusionTower)
         {
-            hge.Crew.ObjectiveHitDispatcher.Dispatch(ref state);
+            hge.Crew.GetHitProtonium().Dispatch(ref state);
         }
 
-        hge.Crew.HitDispatcher.Dispatch(ref state);
+        hge.Crew.GetHitEnemy().Dispatch(ref state);
     }
 
     private void ClearTargetsOfOwner(int playerId, int machineId)

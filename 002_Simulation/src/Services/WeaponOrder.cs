@@ -28,7 +28,7 @@ namespace Services
 
 		public bool Contains(ItemDescriptor itemDescriptor)
 		{
-			return Contains(EntityGroupMapper.GetCategory(itemDescriptor));
+			return Contains(EntityGroupMapper.GetItemCategory(itemDescriptor));
 		}
 
 		public void Clear()

@@ -76,6 +76,9 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> _hitProtonium;
         Dispatcher<Crew, HitInfo> _hitFusionShield;
         Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
+        Dispatcher<Crew, HitInfo> _hitPlayerGhost;
+        Dispatcher<Crew, HitInfo> _cubeDestroyed;
+        Dispatcher<Crew, HitInfo> _miss;
 
         /// <summary>
         /// This is null until it is assigned through INanoBeamHolder.SetGfxController.
@@ -119,6 +122,9 @@ namespace Simulation.Hardware.Weapons.Nano
             _hitProtonium = new Dispatcher<Crew, HitInfo>(this);
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
+            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
+            _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
+            _miss = new Dispatcher<Crew, HitInfo>(this);
         }
 
         GameObject AnimationComponent2.GetFirstObject()
@@ -294,6 +300,21 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact()
         {
             return _hitSecondaryImpact;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect()
+        {
+            return _hitPlayerGhost;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher()
+        {
+            return _cubeDestroyed;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher()
+        {
+            return _miss;
         }
 
         string INamedEntity.GetDisplayName()

@@ -75,6 +75,9 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<Crew, HitInfo> _hitProtonium;
         private Dispatcher<Crew, HitInfo> _hitFusionShield;
         private Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
+        private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
+        private Dispatcher<Crew, HitInfo> _cubeDestroyed;
+        private Dispatcher<Crew, HitInfo> _miss;
 
         /// <summary>
         /// These fields are plain storage that start at zero, false or null, and they are only read
@@ -390,6 +393,21 @@ namespace Simulation.Hardware.Weapons.Plasma
             return _hitSecondaryImpact;
         }
 
+        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect()
+        {
+            return _hitPlayerGhost;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher()
+        {
+            return _cubeDestroyed;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher()
+        {
+            return _miss;
+        }
+
         /// <summary>
         /// The display name and the label are the firing and no-fire audio event names.
         /// </summary>
@@ -422,6 +440,9 @@ namespace Simulation.Hardware.Weapons.Plasma
             _hitProtonium = new Dispatcher<Crew, HitInfo>(this);
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
+            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
+            _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
+            _miss = new Dispatcher<Crew, HitInfo>(this);
         }
     }
 }

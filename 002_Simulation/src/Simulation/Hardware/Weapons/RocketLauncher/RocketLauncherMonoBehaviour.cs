@@ -54,6 +54,9 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
 
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
+            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
+            _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
+            _miss = new Dispatcher<Crew, HitInfo>(this);
         }
 
         /// <summary>
@@ -248,8 +251,14 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<Crew, HitInfo> Crew.GetHitFusionShield() { return _hitFusionShield; }
 
         private Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
+        private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
+        private Dispatcher<Crew, HitInfo> _cubeDestroyed;
+        private Dispatcher<Crew, HitInfo> _miss;
 
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact() { return _hitSecondaryImpact; }
+        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect() { return _hitPlayerGhost; }
+        Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher() { return _cubeDestroyed; }
+        Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher() { return _miss; }
         #endregion
 
         /// <summary>

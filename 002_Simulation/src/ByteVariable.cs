@@ -170,7 +170,7 @@ internal sealed class ByteVariable : TypedValueBase
             case 8:
                 {
                     var ss = (CharBox) target;
-                    SetByteValue((Byte)ss.fav());
+                    SetByteValue((Byte)ss.GetChar());
                     break;
                 }
             case 16:

@@ -2,19 +2,14 @@ using System;
 
 internal sealed class CharBox : TypedValueBase
 {
-    char _value;
+    ulong _value;
 
-    public char GetChar()
+    public ulong GetChar()
     {
         return _value;
     }
 
-    public char fav()
-    {
-        return GetChar();
-    }
-
-    public void SetChar(char value)
+    public void SetChar(ulong value)
     {
         _value = value;
     }
@@ -26,7 +21,7 @@ internal sealed class CharBox : TypedValueBase
 
     public override void SetValue(object value)
     {
-        SetChar(value is char ? (char)value : (char)Convert.ToUInt16(value));
+        SetChar(Convert.ToUInt64(value));
     }
 
     public override int GetIndex()

@@ -87,7 +87,7 @@ internal sealed class CodeValue : TypedValueBase
 			this.SetValue((UIntPtr)(ulong)((Int64Value)a).GetValue6());
 			break;
 		case 8:
-			this.SetValue((UIntPtr)((CharBox)a).fav());
+			this.SetValue((UIntPtr)((CharBox)a).GetChar());
 			break;
 		case 16:
 			this.SetValue((UIntPtr)((BoxedValueData)a).GetValue4());

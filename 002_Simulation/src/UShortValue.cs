@@ -97,7 +97,7 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue((ushort)((global::DoubleValue)source).gde());
 			break;
 		case 8:
-			this.SetValue((ushort)((global::CharBox)source).fav());
+			this.SetValue((ushort)((global::CharBox)source).GetChar());
 			break;
 		case 10:
 			this.SetValue((ushort)((global::UintValue)source).GetStoredValue());

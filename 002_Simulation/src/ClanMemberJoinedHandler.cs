@@ -37,8 +37,8 @@ sealed class ClanMemberJoinedHandler : SocialEventMessageBase<ClanMemberEntry[],
 		RaiseEvent(DictionaryCollectionExtensions.ToArray(SocialCache.clanCache.Values), SocialCache.clanCache[_s1]);
 	}				
 
-	public override SocialEventCode GetSocialEventCode() { return EventCode; } SocialEventCode EventCode
+	public override SocialEventCode GetSocialEventCode()
 	{
-    	get { return SocialEventCode.ClanMemberJoined; }
+    	return SocialEventCode.ClanMemberJoined;
 	}
 }

@@ -12,17 +12,14 @@ sealed class ServiceItemList : RequestHandlerBase
         this.container = container;
     }
 
-    public override int GetPriority() { return ItemCount; } int ItemCount
+    public override int GetPriority()
     {
-        get
+        if (items == null)
         {
-            if (items == null)
-            {
-                return 0;
-            }
-
-            return items.GetLength(0);
+            return 0;
         }
+
+        return items.GetLength(0);
     }
 
     public override T ConvertKeyToType<T>(int key)

@@ -437,7 +437,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());
-        EditingInputComponent purchaseHandler = container.Inject(new EditingInputComponent());
+        PurchaseInputHandler purchaseHandler = container.Inject(new PurchaseInputHandler(purchaseFlow));
         ComponentDispatchEngine dispatchEngine = new ComponentDispatchEngine(container.Build<VisibilityState>(), new IInputHandler2[] { purchaseHandler, new MouseInputHandler(), inputDispatcher, keyboardHandler });
         this.GetEnginesRoot().AddEngine(dispatchEngine);
         this.m_ticker.Add(dispatchEngine);

@@ -5,7 +5,7 @@ using Svelto.ES.Legacy;
 using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class EditingInputComponent : IComponent, IInputHandler2
+internal sealed class PurchaseInputHandler : IComponent, IInputHandler2
 {
 	[Inject]
 	internal InputMaskService UserInputMask
@@ -36,8 +36,9 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 		}
 	}
 
-	public EditingInputComponent()
+	public PurchaseInputHandler(IPurchaseFlow purchaseFlow)
 	{
+		this.purchaseFlow = purchaseFlow;
 		this.inputState = new EditingInputState();
 		this.BuildAxisBindings();
 	}
@@ -60,6 +61,10 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 
 	public void ProcessMouseInput()
 	{
+		if (this.purchaseFlow.GetMode() == Mode.LockNoKeyInput)
+		{
+			return;
+		}
 		this.inputState.ResetAxes();
 		this.ReadEditingAxes();
 		using (Dictionary<string, int>.Enumerator enumerator = this.axisBindings.GetEnumerator())
@@ -158,4 +163,6 @@ internal sealed class EditingInputComponent : IComponent, IInputHandler2
 	private EditingInputState inputState;
 
 	private InputMaskService userInputMask;
+
+	private IPurchaseFlow purchaseFlow;
 }

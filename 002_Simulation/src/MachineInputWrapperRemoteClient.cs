@@ -1,3 +1,3 @@
-internal sealed class MachineInputWrapperRemoteClient : CubeVisual
+internal sealed class MachineInputWrapperRemoteClient : MachineInputWrapper
 {
 }

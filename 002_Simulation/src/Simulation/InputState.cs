@@ -1,10 +1,8 @@
-using UnityEngine;
-
 namespace Simulation
 {
-	public class InputState : MonoBehaviour
+	public interface InputState
 	{
-		public float forwardAxis;
-		public float horizontalAxis;
+		float forwardAxis { get; }
+		float horizontalAxis { get; }
 	}
 }

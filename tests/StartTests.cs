@@ -48,22 +48,9 @@ public class StartTests
         string output = Run("EditorContextTutorial", out int exitCode);
         Assert.Equal(0, exitCode);
         Assert.DoesNotContain("NullReferenceException", output);
-        Assert.Contains("Tutorial root: context initialized", output);
         Assert.Contains(ObfuscatedStrings.GetString(1517143175), output);
         Assert.Contains("Host: ran 3 frames", output);
-        Assert.Contains("Tutorial root: context destroyed", output);
         Assert.Contains("Host: destroyed the scene", output);
-    }
-
-    [Theory]
-    [InlineData("GameInstaller2", "GameInstaller2: RegisterComponents")]
-    [InlineData("GameCompositionRoot2", "GameCompositionRoot2: RegisterLifecycles")]
-    public void ABattleRootRunsItsInstallSteps(string root, string step)
-    {
-        string output = Run(root, out int exitCode);
-        Assert.Equal(0, exitCode);
-        Assert.Contains(root + ": Bind", output);
-        Assert.Contains(step, output);
     }
 
     [Fact]

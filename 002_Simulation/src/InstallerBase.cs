@@ -100,24 +100,24 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	{
 		try
 		{
-			Step(Bind);
-			Step(BindServices);
-			Step(InstallBindings);
-			Step(BindSecondaryServices);
-			Step(BindDomainServices);
-			Step(InstallSecondaryBindings);
-			Step(AddFrameworkObjects);
-			Step(RegisterLifecycles);
-			Step(RegisterTickables);
-			Step(AddEngines);
-			Step(SetupComponents);
-			Step(RegisterSceneEngines);
-			Step(RegisterEngines);
-			Step(RegisterComponents);
-			Step(SetupViews);
-			Step(BuildStartupObjects);
-			Step(BuildServices);
-			Step(OnContextBuilt);
+			Bind();
+			BindServices();
+			InstallBindings();
+			BindSecondaryServices();
+			BindDomainServices();
+			InstallSecondaryBindings();
+			AddFrameworkObjects();
+			RegisterLifecycles();
+			RegisterTickables();
+			AddEngines();
+			SetupComponents();
+			RegisterSceneEngines();
+			RegisterEngines();
+			RegisterComponents();
+			SetupViews();
+			BuildStartupObjects();
+			BuildServices();
+			OnContextBuilt();
 
 			for (int i = 0; i < tickables.Count; i++)
 			{
@@ -125,20 +125,13 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 					_ticker.Add(tickables[i] as ITickableBase);
 			}
 
-			Step(OnInstallComplete);
-			Step(OnInstalled);
+			OnInstallComplete();
+			OnInstalled();
 		}
 		catch (Exception ex)
 		{
 			Utility.Console.LogError(string.Concat(GetType().Name, " ", ex), true);
 		}
-	}
-
-	void Step(Action step)
-	{
-		Utility.Console.Log(string.Concat(GetType().Name, ": ", step.Method.Name));
-
-		step();
 	}
 
 	public virtual void Bind() { }

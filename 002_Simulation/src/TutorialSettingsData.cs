@@ -38,7 +38,6 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
             if (behaviour != null)
                 ((IUnityContextHierarchyChangedListener) this).OnMonobehaviourAdded(behaviour);
         }
-        Utility.Console.Log("Tutorial root: context created");
     }
 
     void IUnityContextHierarchyChangedListener.OnMonobehaviourAdded(MonoBehaviour behaviour)
@@ -54,14 +53,12 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
     {
         this.m_tutorialController.OnSetup();
         this.m_contextNotifier.NotifyFrameworkInitialized();
-        Utility.Console.Log("Tutorial root: context initialized");
     }
 
     void ICompositionRoot.OnContextDestroyed()
     {
         this.m_tutorialController.OnShutdown();
         this.m_contextNotifier.NotifyFrameworkDeinitialized();
-        Utility.Console.Log("Tutorial root: context destroyed");
     }
 
     private void SetUpContainer()
@@ -100,7 +97,6 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
         container.Build<MessageDispatcher>().Subscribe(this.m_tutorialController);
         container.Build<SpawnEffectHandler>();
         container.Build<CubeLocationService>();
-        Utility.Console.Log("Tutorial root: tutorial set up");
     }
 
     private GameObject BuildTutorialStateMachine()

@@ -10,7 +10,7 @@ internal sealed class CachedPlayerDataRequest : IServiceRequest, IAnswerOnComple
     {
         if (!SessionCache.PlayerDependencies.isInitialized)
         {
-            throw new Exception("No player data has been received for this session");
+            throw new Exception();
         }
 
         answer.succeed(SessionCache.PlayerDependencies);

@@ -19,7 +19,6 @@ internal sealed class ConnectionMonitor : ITickable
 			_client = new NetworkClient();
 			_client.RegisterHandler(MsgType.Connect, OnClientConnected);
 			_client.RegisterHandler(MsgType.Disconnect, OnClientDisconnected);
-			_client.RegisterHandler(MsgType.Error, OnClientError);
 		}
 		_isConnecting = true;
 		_connectingTime = 0f;
@@ -29,17 +28,12 @@ internal sealed class ConnectionMonitor : ITickable
 
 	public void OnConnectionChanged(bool connected)
 	{
-		bool wasConnecting = _isConnecting;
 		_isConnecting = false;
 		if (connected)
 		{
 			_isConnected = true;
 			_attempts = 0;
 			return;
-		}
-		if (_isConnected || wasConnecting)
-		{
-			Debug.LogWarning("Not connected to the game server after " + _attempts + " attempt(s)");
 		}
 		_isConnected = false;
 	}
@@ -58,7 +52,6 @@ internal sealed class ConnectionMonitor : ITickable
 		_connectingTime += deltaSec;
 		if (_connectingTime >= ConnectTimeoutSeconds)
 		{
-			Debug.LogWarning("Connection to the game server timed out");
 			OnConnectionChanged(false);
 		}
 	}
@@ -71,10 +64,5 @@ internal sealed class ConnectionMonitor : ITickable
 	private void OnClientDisconnected(NetworkMessage message)
 	{
 		OnConnectionChanged(false);
-	}
-
-	private void OnClientError(NetworkMessage message)
-	{
-		Debug.LogError("Game server connection error");
 	}
 }

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ServerStatusRequest2 : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, IServiceAnswer2
 {
-    public ServerStatusRequest2() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public ServerStatusRequest2() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -1,6 +1,6 @@
 internal static class StringTableAutoEnums
 {
-	public const string STR_INFORM_SERVER_UNEXPECTED_ERROR = "STR_INFORM_SERVER_UNEXPECTED_ERROR";
+	public static readonly string STR_INFORM_SERVER_UNEXPECTED_ERROR = ObfuscatedStrings.GetString(1517074627);
 
-	public const string STR_SOCIAL_SEND_INVITE_TITLE = "STR_SOCIAL_SEND_INVITE_TITLE";
+	public static readonly string STR_SOCIAL_SEND_INVITE_TITLE = ObfuscatedStrings.GetString(1517036215);
 }

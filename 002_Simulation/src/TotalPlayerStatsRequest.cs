@@ -13,7 +13,7 @@ sealed class TotalPlayerStatsRequest : ConnectionRequestBase<PlayerStatsData>, I
     bool _isDone;
     float _progress;
 
-    public TotalPlayerStatsRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) {}
+    public TotalPlayerStatsRequest() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) {}
 
     public bool isDone { get { return _isDone; } }
 

@@ -7,7 +7,7 @@ internal sealed class aed : ExitAwareOperation, IServiceRequest, IServiceRequest
 {
     private int _value;
 
-    public aed() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public aed() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -7,7 +7,7 @@ internal sealed class afo : SocialRequestBase, IServiceRequest, IAnswerOnComplet
 {
     private SerializedCounts _xpInputs;
 
-    public afo() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public afo() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

@@ -7,7 +7,7 @@ internal sealed class ayz : ExitAwareOperation, IServiceRequest, IServiceRequest
 {
     private FeatureToggle _avatarInfo;
 
-    public ayz() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public ayz() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

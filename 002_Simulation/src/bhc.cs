@@ -7,7 +7,7 @@ internal sealed class bhc : ExitAwareOperation, IServiceRequest, IServiceRequest
 {
     private string _value;
 
-    public bhc() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public bhc() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -7,7 +7,7 @@ internal sealed class bkj : SocialRequestBase, IServiceRequest, IAnswerOnComplet
 {
     private string _userName;
 
-    public bkj() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public bkj() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

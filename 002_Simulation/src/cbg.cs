@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class cbg : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, aeg
 {
-    public cbg() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public cbg() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ccw : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, dyd
 {
-    public ccw() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public ccw() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

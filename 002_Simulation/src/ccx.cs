@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ccx : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, dqm
 {
-    public ccx() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public ccx() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

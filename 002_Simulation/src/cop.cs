@@ -7,7 +7,7 @@ internal sealed class cop : ExitAwareOperation, IServiceRequest, IServiceRequest
 {
     private uint _value;
 
-    public cop() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public cop() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -7,7 +7,7 @@ internal sealed class cu : ExitAwareOperation, IServiceRequest, IServiceRequest<
 {
     private akg _value;
 
-    public cu() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public cu() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

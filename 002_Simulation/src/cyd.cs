@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class cyd : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, asr
 {
-    public cyd() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public cyd() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class dhp : ServiceOperationBase<bool>, IServiceRequest, IAnswerOnComplete<bool>, zm
 {
-    public dhp() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public dhp() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class djc : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, der
 {
-    public djc() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public djc() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

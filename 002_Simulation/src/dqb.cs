@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class dqb : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, ael
 {
-    public dqb() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public dqb() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -7,7 +7,7 @@ internal sealed class gk : ExitAwareOperation, IServiceRequest, IServiceRequest<
 {
     private SequenceNumber _value;
 
-    public gk() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public gk() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

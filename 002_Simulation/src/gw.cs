@@ -7,7 +7,7 @@ internal sealed class gw : SocialRequestBase, IServiceRequest, IAnswerOnComplete
 {
     private string _userName;
 
-    public gw() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public gw() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

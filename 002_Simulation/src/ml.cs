@@ -7,7 +7,7 @@ internal sealed class ml : SocialRequestBase, IServiceRequest, IAnswerOnComplete
 {
     private string _userName;
 
-    public ml() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public ml() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

@@ -7,7 +7,7 @@ internal sealed class pm : SocialRequestBase, IServiceRequest, IAnswerOnComplete
 {
     private string _userName;
 
-    public pm() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0)
+    public pm() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0)
     {
     }
 

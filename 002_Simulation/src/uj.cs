@@ -7,7 +7,7 @@ internal sealed class uj : ExitAwareOperation, IServiceRequest, IServiceRequest<
 {
     private EmptyPlaceholder _value;
 
-    public uj() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public uj() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -7,7 +7,7 @@ internal sealed class wf : ExitAwareOperation, IServiceRequest, IServiceRequest<
 {
     private fg _value;
 
-    public wf() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public wf() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

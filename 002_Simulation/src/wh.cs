@@ -7,7 +7,7 @@ internal sealed class wh : ExitAwareOperation, IServiceRequest, IServiceRequest<
 {
     private int _value;
 
-    public wh() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+    public wh() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) { }
 
     protected override byte GetOperationCode()
     {

@@ -31,7 +31,7 @@ public static class Program
 
     // The garage scene's prefabs that GameCompositionRoot3 reads into: the UI canvas, whose first child is the root
     // its screens go under, the party popup menu with its view, and the loading screen the error panel is built from.
-    static void LoadSceneAssets()
+    public static void LoadSceneAssets()
     {
         var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
         new GameObject("UI Root").transform.SetParent(canvas.transform);
@@ -53,7 +53,7 @@ public static class Program
 
     // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in
     // serves an empty robot, and the client's own robot request loads it.
-    static void LoadPreviousScene(string name)
+    public static void LoadPreviousScene(string name)
     {
         if (name != "EditorContextTutorial")
             return;

@@ -1,4 +1,6 @@
 using System;
+using HutongGames.PlayMaker;
+using PlayMaker;
 using PlayMaker.Tutorial;
 using Svelto.Context;
 using Svelto.Context.Legacy;
@@ -83,6 +85,7 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
         container.Bind<CubeWorld>().AsSingle<CubeGrid>();
         container.Bind<IFsmRegistry>().AsSingle<FsmRegistry>();
         container.BindSelf<MachineEventRelay>();
+        container.BindSelf<CounterMap>();
         container.BindSelf<TutorialEventHub>();
         container.BindSelf<GameObjectPool>();
         container.BindSelf<SpawnEffectHandler>();
@@ -108,7 +111,19 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
         GameObject stateMachine = new GameObject(typeof(PlayMakerFSM).Name);
         stateMachine.AddComponent<PlaymakerStateMachineIntegration>();
         PlayMakerFSM fsm = stateMachine.AddComponent<PlayMakerFSM>();
-        fsm.Fsm.AddState(typeof(LaunchIntoTestModeNode).Name).AddAction(new LaunchIntoTestModeNode());
+        ChangeToolModeNode changeToolMode = new ChangeToolModeNode();
+        PlayMakerCustomNodeBase[] steps =
+        {
+            new LaunchIntoTestModeNode(), new SpawnEnemyIntoTestModeNode(), new CheckTargetRobotDestroyedNode(),
+            new SwitchIntoBuildModeNode(), changeToolMode, new FinishedReachedTutorialNode()
+        };
+        for (int i = 0; i < steps.Length; i++)
+        {
+            FsmState state = fsm.Fsm.AddState(steps[i].GetType().Name).AddAction(steps[i]);
+            if (i + 1 < steps.Length)
+                state.AddTransition(FsmEvent.FinishedName, steps[i + 1].GetType().Name);
+        }
+        changeToolMode.inputToolMode.Value = EditModeService.PlacementMode.Build;
         return stateMachine;
     }
 }

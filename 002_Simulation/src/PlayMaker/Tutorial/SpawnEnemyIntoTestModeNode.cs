@@ -1,0 +1,19 @@
+using HutongGames.PlayMaker;
+
+namespace PlayMaker.Tutorial
+{
+	[ActionCategory("Tutorial"), Tooltip("Spawns the enemy robots into test mode")]
+	public class SpawnEnemyIntoTestModeNode : PlayMakerCustomNodeBase
+	{
+		public override void OnBegin()
+		{
+			SpawnEnemyIntoTestModeNodeParameters arg = new SpawnEnemyIntoTestModeNodeParameters();
+			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+		}
+
+		public void OnCommandExecutionFinished()
+		{
+			base.Finish();
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System.Reflection;
+using ExitGames.Client.Photon;
+using Svelto.IoC;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests
+{
+    [Fact]
+    public void TheBattleTutorialRunsItsStepsAndCompletesWhenTheTargetRobotIsDestroyed()
+    {
+        GameStaticState.IsTutorialCompleted = null;
+        Program.LoadSceneAssets();
+        Program.LoadPreviousScene("EditorContextTutorial");
+        var scene = new GameObject("EditorContextTutorial");
+        try
+        {
+            UnityContext context = (UnityContext)scene.AddComponent(Program.FindBehaviour("EditorContextTutorial"));
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            PlayMakerFSM fsm = Object.FindObjectOfType<PlayMakerFSM>();
+            Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
+            EngineLoop.RunFrame();
+            Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
+            Assert.Null(GameStaticState.IsTutorialCompleted);
+
+            object root = context.GetType().BaseType.GetField("_applicationRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(context);
+            var container = (IContainer)typeof(TutorialSettingsData).GetField("m_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(root);
+            var shot = new WeaponTargetState { targetType = Simulation.Hardware.Weapons.TargetType.Player, isLocked = true, primaryIndex = 0, secondaryIndex = 1 };
+            container.Build<CounterMap>().Add(0, 0);
+            container.Build<MachineEventRelay>().HandleShot(ref shot);
+            EngineLoop.RunFrame();
+
+            Assert.Equal("FinishedReachedTutorialNode", fsm.ActiveStateName);
+            Assert.True(GameStaticState.IsTutorialCompleted);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            GameStaticState.IsTutorialCompleted = null;
+        }
+    }
+}

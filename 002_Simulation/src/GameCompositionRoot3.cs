@@ -290,6 +290,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<LegacyPlayerChecker>();
         container.BindSelf<TextNormalizer>();
         container.BindSelf<LanguageService>();
+        container.BindSelf<LanguageSync>();
         container.BindSelf<InfoDialogueScreen>();
         container.BindSelf<SlotThumbnailTracker>();
         container.BindSelf<RobotShopController>();
@@ -475,6 +476,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Build<UniqueCountTracker>();
         container.Build<DiagnosticsLogger>();
         container.Build<CubeColorManager>();
+        container.Build<LanguageSync>();
         container.Build<FrameworkBootstrap>();
         this.BuildPlacementServices();
         container.Build<ClanViewRegistrar>();

@@ -22,9 +22,12 @@ public class StringTableBase<T> : IStringTable where T : StringTableBase<T>, new
 	{
 		get
 		{
-			if (!_languages.ContainsKey(Localization.language))
+			foreach (string language in Localization.knownLanguages)
 			{
-				_languages[Localization.language] = Localization.Get(Localization.language);
+				if (!_languages.ContainsKey(language))
+				{
+					_languages[language] = Localization.Get(language);
+				}
 			}
 			return _languages;
 		}

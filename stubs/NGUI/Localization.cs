@@ -28,6 +28,19 @@ public static class Localization
         }
     }
 
+    public static string[] knownLanguages
+    {
+        get
+        {
+            var names = new List<string>(s_tables.Keys);
+            if (!names.Contains(s_language))
+            {
+                names.Insert(0, s_language);
+            }
+            return names.ToArray();
+        }
+    }
+
     public static void Set(string languageName, Dictionary<string, string> dictionary)
     {
         if (languageName == null)

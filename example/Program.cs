@@ -55,7 +55,7 @@ public static class Program
 
     // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in
     // serves an empty robot, and the client's own robot request loads it.
-    static void LoadPreviousScene(string name)
+    public static void LoadPreviousScene(string name)
     {
         if (name != "EditorContextTutorial")
             return;

@@ -291,6 +291,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<LegacyPlayerChecker>();
         container.BindSelf<TextNormalizer>();
         container.BindSelf<LanguageService>();
+        container.BindSelf<LanguageSync>();
         container.BindSelf<InfoDialogueScreen>();
         container.BindSelf<SlotThumbnailTracker>();
         container.BindSelf<RobotShopController>();
@@ -476,6 +477,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Build<UniqueCountTracker>();
         container.Build<DiagnosticsLogger>();
         container.Build<CubeColorManager>();
+        container.Build<LanguageSync>();
         container.Build<FrameworkBootstrap>();
         this.BuildPlacementServices();
         container.Build<ClanViewRegistrar>();

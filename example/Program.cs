@@ -1,8 +1,10 @@
-// The host's part: loads the "scene" by creating the context MonoBehaviour named on the command line,
-// runs the stand-in engine's player loop for some frames, destroys it, and runs the library's example.
+// The host's part: loads each scene named on the command line (the scene files are in Scenes/), runs the stand-in
+// engine's player loop for some frames, destroys the scenes, and runs the library's example.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -29,69 +31,71 @@ public static class Program
         return behaviour ?? (root == null ? null : typeof(UnityContext<>).MakeGenericType(root));
     }
 
-    // The garage scene's prefabs that GameCompositionRoot3 reads into: the UI canvas, whose first child is the root
-    // its screens go under, the party popup menu with its view, and the loading screen the error panel is built from.
-    static void LoadSceneAssets()
+    static bool IsScene(string name)
     {
-        var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
-        new GameObject("UI Root").transform.SetParent(canvas.transform);
-        Resources.Register(canvas.name, canvas);
-        var partyMenu = new GameObject(ObfuscatedStrings.GetString(1517029376));
-        partyMenu.AddComponent(typeof(UnityContext).Assembly.GetType("Robocraft.GUI.GenericPopupMenuView"));
-        Resources.Register(partyMenu.name, partyMenu);
-        var loadingScreen = new GameObject(ObfuscatedStrings.GetString(1517081440));
-        loadingScreen.AddComponent<GenericLoadingScreen>();
-        Resources.Register(loadingScreen.name, loadingScreen);
+        return name == "EditorContext" || name == ServiceLoadingFlow.LOBBY_SCENE_NAME || name == "EditorContextTutorial"
+            || name == LoginScene.Name || FindBehaviour(name) != null;
     }
 
-    // What the garage scene holds under its context besides the context itself: the brawl details view.
-    static void LoadSceneObjects(GameObject context)
+    // The scenes by name: the garage (by its context's name, or the lobby's name that the client loads), the tutorial,
+    // the login, a battle by the name of its root; any other script by its name is loaded on an object of its own.
+    static void LoadScene(string name)
     {
-        if (context.name == "EditorContext")
-            new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);
+        if (name == "EditorContext" || name == ServiceLoadingFlow.LOBBY_SCENE_NAME)
+            GarageScene.Load();
+        else if (name == "EditorContextTutorial")
+            TutorialScene.Load();
+        else if (name == LoginScene.Name)
+            LoginScene.Load();
+        else if (FindBehaviour(name) is Type type && type.IsGenericType)
+            BattleScene.Load(name, type);
+        else if (FindBehaviour(name) != null)
+            SceneObjects.Root(name).AddComponent(FindBehaviour(name));
+        else
+            Debug.LogError("Host: no scene named " + name);
     }
 
-    // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in
-    // serves an empty robot, and the client's own robot request loads it.
-    static void LoadPreviousScene(string name)
+    // What the host sets before any scene loads: the working folder (the client writes files there), the engine's
+    // scene loading, and the prefabs the client builds by name.
+    public static void StartHost()
     {
-        if (name != "EditorContextTutorial")
-            return;
-        ExitGames.Client.Photon.GameServerStandIn.RegisterResponse(43, 0, new System.Collections.Generic.Dictionary<byte, object>
+        string folder = Path.Combine(Path.GetTempPath(), "SimulationHost");
+        Directory.CreateDirectory(folder);
+        Directory.SetCurrentDirectory(folder);
+        SceneManager.sceneLoader = LoadScene;
+        if (!SceneObjects.PrefabsRegistered)
         {
-            { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
-        }, null);
-        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+            GarageScene.RegisterPrefabs();
+            BattleScene.RegisterPrefabs();
+        }
     }
 
     public static int RunScene(string[] names, int frames)
     {
-        LoadSceneAssets();
+        StartHost();
         foreach (string name in names)
-            LoadPreviousScene(name);
-        var objects = new GameObject[names.Length];
-        for (int i = 0; i < names.Length; i++)
         {
-            Type type = FindBehaviour(names[i]);
-            if (type == null)
+            if (!IsScene(name))
             {
-                Console.WriteLine("Host: no MonoBehaviour named " + names[i] + " is in the build");
+                Console.WriteLine("Host: no MonoBehaviour named " + name + " is in the build");
                 return 1;
             }
-            Console.WriteLine("Host: loading " + names[i]);
-            objects[i] = new GameObject(names[i]);
-            LoadSceneObjects(objects[i]);
-            objects[i].AddComponent(type);
+        }
+        foreach (string name in names)
+        {
+            Console.WriteLine("Host: loading " + name);
+            LoadScene(name);
         }
         for (int frame = 0; frame < frames; frame++)
         {
             EngineLoop.RunFrame();
         }
         Console.WriteLine("Host: ran " + frames + " frames");
-        foreach (GameObject go in objects)
+        foreach (GameObject go in SceneObjects.Roots)
         {
             UnityEngine.Object.Destroy(go);
         }
+        SceneObjects.Roots.Clear();
         EngineLoop.RunFrame();
         Console.WriteLine("Host: destroyed the scene");
         return 0;

@@ -1,11 +1,20 @@
 using System;
 using System.Collections.Generic;
 using Svelto.DataStructures;
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class ControlsScreen : MonoBehaviour
+internal sealed class ControlsScreen : MonoBehaviour, IInjectionListener
 {
     public GameObject pressAnyKeyDialog;
+
+    [Inject]
+    internal ControlsScreenPresenter presenter { private get; set; }
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        presenter.Screen = this;
+    }
 
     Action<int, int, InputAssignmentButton.InputDevice> _onRebindRequested;
     Action<int, int, InputAssignmentButton.InputDevice, string> _onAssignRequested;

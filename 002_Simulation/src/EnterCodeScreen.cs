@@ -1,8 +1,17 @@
 using System;
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class EnterCodeScreen : MonoBehaviour
+internal sealed class EnterCodeScreen : MonoBehaviour, IInjectionListener
 {
+	[Inject]
+	internal EnterCodeScreenController controller { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		controller.Screen = this;
+	}
+
 	public GameObject confirmDialog;
 
 	public UILabel confirmDetailLabel;

@@ -1,9 +1,18 @@
+using Svelto.IoC;
 using UnityEngine;
 
 namespace Mothership
 {
-	internal sealed class SettingsScreen : MonoBehaviour
+	internal sealed class SettingsScreen : MonoBehaviour, IInjectionListener
 	{
+		[Inject]
+		internal SettingsScreenPresenter presenter { private get; set; }
+
+		void IInjectionListener.OnDependenciesInjected()
+		{
+			presenter.settingsScreen = this;
+		}
+
 		public void Show()
 		{
 			base.gameObject.SetActive(true);

@@ -15,6 +15,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         private static readonly List<PendingDestroy> s_PendingDestroys = new List<PendingDestroy>();
+        private static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
         private static float s_DeltaTime = 1f / 60f;
         private static bool s_InFrame;
         private static bool s_AtEndOfFrame;
@@ -32,6 +33,11 @@ namespace UnityEngine
         internal static int EndOfFrameTarget()
         {
             return s_InFrame && !s_AtEndOfFrame ? Time.frameCount : Time.frameCount + 1;
+        }
+
+        internal static void AddOperation(AsyncOperation operation)
+        {
+            s_Operations.Add(operation);
         }
 
         internal static void Register(MonoBehaviour behaviour)
@@ -205,6 +211,13 @@ namespace UnityEngine
                 CallMessage(behaviours, "Update");
                 StepCoroutines(c => c.ReadyInUpdate());
                 CallMessage(LiveBehaviours(), "LateUpdate");
+                foreach (AsyncOperation operation in s_Operations.ToArray())
+                {
+                    if (operation.isDone)
+                    {
+                        s_Operations.Remove(operation);
+                    }
+                }
                 ProcessDestroys();
 
                 s_AtEndOfFrame = true;
@@ -233,6 +246,7 @@ namespace UnityEngine
         public static void Reset()
         {
             DestroyAll();
+            s_Operations.Clear();
             FixedStepCount = 0;
             s_DeltaTime = 1f / 60f;
             Time.ResetAll();

@@ -11,6 +11,7 @@ namespace UnityEngine
         {
             m_DoneFrame = EngineLoop.EndOfFrameTarget();
             m_OnDone = onDone;
+            EngineLoop.AddOperation(this);
         }
 
         public bool isDone

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's SceneManager.
+// Stand-in for the Unity engine's SceneManager: a scene's objects are laid out by the host through sceneLoader.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
@@ -7,6 +8,9 @@ namespace UnityEngine.SceneManagement
     {
         private static readonly List<string> s_loadedScenes = new List<string>();
         private static string s_activeScene = "";
+
+        // Set by the host: lays out the objects of the scene of that name.
+        public static Action<string> sceneLoader;
 
         public static string activeSceneName
         {
@@ -18,6 +22,11 @@ namespace UnityEngine.SceneManagement
             get { return s_loadedScenes.AsReadOnly(); }
         }
 
+        public static void LoadScene(string sceneName)
+        {
+            Activate(sceneName);
+        }
+
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             return new AsyncOperation(() => Activate(sceneName));
@@ -25,8 +34,20 @@ namespace UnityEngine.SceneManagement
 
         private static void Activate(string sceneName)
         {
+            foreach (Object obj in Object.LiveObjects())
+            {
+                GameObject go = obj as GameObject;
+                if ((object)go != null && !go.isDestroyed && (object)go.transform.parent == null && !go.m_DontDestroyOnLoad)
+                {
+                    Object.Destroy(go);
+                }
+            }
             s_activeScene = sceneName;
             s_loadedScenes.Add(sceneName);
+            if (sceneLoader != null)
+            {
+                sceneLoader(sceneName);
+            }
         }
     }
 }

@@ -1,0 +1,38 @@
+// A battle scene: the context that starts the battle root named, the multiplayer loading screen that the lobby
+// loading finds, and the battle's UI canvas with the minimap.
+using System;
+using UnityEngine;
+using static SceneObjects;
+
+public static class BattleScene
+{
+    public static void Load(string name, Type context)
+    {
+        GameObject loadingScreen = Root("MultiplayerLoadingScreen");
+        loadingScreen.SetActive(false);
+        loadingScreen.AddComponent<MultiplayerLoadingScreen>();
+        loadingScreen.AddComponent<LobbyProgressBar>().progressBar = Widget<UIProgressBar>(loadingScreen, "ProgressBar");
+        LobbyPlayerListViewSimulation playerList = loadingScreen.AddComponent<LobbyPlayerListViewSimulation>();
+        playerList.myTeam = TeamList(loadingScreen, "MyTeam");
+        playerList.enemyTeam = TeamList(loadingScreen, "EnemyTeam");
+        loadingScreen.SetActive(true);
+        Root(name).AddComponent(context);
+    }
+
+    static LobbyTeamListView TeamList(GameObject parent, string name)
+    {
+        LobbyTeamListView teamList = Widget<LobbyTeamListView>(parent, name);
+        teamList.rowTemplate = Child(teamList.gameObject, "Row");
+        Widget<UILabel>(teamList.rowTemplate, "PlayerName");
+        Widget<UILabel>(teamList.rowTemplate, "RobotName");
+        teamList.rowTemplate.SetActive(false);
+        return teamList;
+    }
+
+    // The battle's UI canvas, whose first child is the root its HUD goes under, holding the minimap.
+    public static void RegisterPrefabs()
+    {
+        GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517030249));
+        Add<MinimapView2>(Child(canvas, "UI Root"));
+    }
+}

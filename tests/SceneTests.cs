@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using Mothership;
+using Mothership.GUI;
+using Mothership.Recycler;
+using Svelto.IoC;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SceneTests
+{
+    static object Field(object owner, string name)
+    {
+        for (Type type = owner.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field != null)
+                return field.GetValue(owner);
+        }
+        throw new MissingFieldException(owner.GetType().Name, name);
+    }
+
+    static T Presenter<T>(IContainer container) where T : class
+    {
+        return container.Build<T>();
+    }
+
+    static void RunFrames(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+            EngineLoop.RunFrame();
+    }
+
+    [Fact]
+    public void EachSceneLoadsByNameWithItsViewsJoinedToTheirPresenters()
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            Program.StartHost();
+
+            SceneManager.LoadScene("EditorContext");
+            RunFrames(3);
+            var context = UnityEngine.Object.FindObjectOfType<EditorContext>();
+            var container = ((GameCompositionRoot3)Field(context, "_applicationRoot")).GetContainer();
+            T View<T>() where T : Component => context.GetComponentInChildren<T>(true);
+            Assert.Same(View<PaintToolView>(), Field(Presenter<PaintToolController>(container), "_toolEngine"));
+            Assert.Same(View<RobotSettingsView>(), Field(Presenter<RobotControlSettingsPresenter>(container), "settingsView"));
+            Assert.Same(View<RobotShopMainView>(), Field(Presenter<RobotShopController>(container), "mRobotShopMainView"));
+            Assert.Same(View<EnterCodeScreen>(), Presenter<EnterCodeScreenController>(container).Screen);
+            Assert.Same(View<LeagueScreen>(), Field(Presenter<LeagueScreenPresenter>(container), "m_View"));
+            Assert.Same(View<LeagueRewardsScreen>(), Field(Presenter<LeagueRewardsPresenter>(container), "Screen"));
+            Assert.Same(View<ReviewRequestView>(), Field(Presenter<ReviewRequestPresenter>(container), "_reviewView"));
+            Assert.Same(View<SettingsScreen>(), Presenter<SettingsScreenPresenter>(container).settingsScreen);
+            Assert.Same(View<ControlsScreen>(), Presenter<ControlsScreenPresenter>(container).Screen);
+            Assert.Same(View<MothershipTutorialScreen>(), Field(Presenter<ITutorialStatus>(container), "_mothershipTutorialScreen"));
+            Assert.Equal(context.GetComponentsInChildren<CubeRecycler>(true), (CubeRecycler[])Field(Presenter<PremiumBonusController>(container), "m_recyclers"));
+            Assert.NotNull(Field(Presenter<CpuPowerGaugeController>(container), "gauge"));
+            Assert.NotNull(Field(Presenter<SocialChatBase>(container), "view"));
+
+            SceneManager.LoadScene("Login");
+            RunFrames(1);
+            var login = UnityEngine.Object.FindObjectOfType<Login.Login>();
+            Assert.Same(login, UnityEngine.Object.FindObjectOfType<SteamLogin>().LoginScript);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<EditorContext>());
+            login.OnSteamLoginSuccess(null);
+            RunFrames(3);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContext>());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SteamLogin>());
+
+            SceneManager.LoadScene("EditorContextTutorial");
+            RunFrames(1);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContextTutorial>());
+
+            SceneManager.LoadScene("GameInstaller");
+            RunFrames(1);
+            GameObject loadingScreen = UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>().gameObject;
+            Assert.NotNull(loadingScreen.GetComponent<LobbyProgressBar>().progressBar);
+            Assert.NotNull(loadingScreen.GetComponent<LobbyPlayerListView>().enemyTeam);
+        }
+        finally
+        {
+            Console.SetOut(console);
+            SceneManager.sceneLoader = null;
+            SceneObjects.Roots.Clear();
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+        }
+    }
+}

@@ -33,6 +33,8 @@ public static class GarageScene
                 view.buildConfirmPopup = Child(view.gameObject, "BuildConfirmPopup");
                 view.dontShowAgainCheckbox = Widget<UIToggle>(view.buildConfirmPopup, "DontShowAgain");
             });
+        Add<GhostCube>(context);
+        Add<MirrorCubeLauncher>(context);
         Add<RobotSettingsView>(context, view =>
         {
             view.settingsPanel = Child(view.gameObject, "SettingsPanel");

@@ -59,6 +59,7 @@ public class SceneTests
             Assert.Same(View<ControlsScreen>(), Presenter<ControlsScreenPresenter>(container).Screen);
             Assert.Same(View<MothershipTutorialScreen>(), Field(Presenter<ITutorialStatus>(container), "_mothershipTutorialScreen"));
             Assert.Equal(context.GetComponentsInChildren<CubeRecycler>(true), (CubeRecycler[])Field(Presenter<PremiumBonusController>(container), "m_recyclers"));
+            Assert.Same(View<PauseMenuWidgetMothership>(), Field(Presenter<IGuiScreen>(container), "mothership"));
             Assert.NotNull(Field(Presenter<CpuPowerGaugeController>(container), "gauge"));
             Assert.NotNull(Field(Presenter<SocialChatBase>(container), "view"));
 

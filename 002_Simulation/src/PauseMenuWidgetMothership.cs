@@ -1,7 +1,16 @@
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding
+internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding, IInjectionListener
 {
+	[Inject]
+	internal IGuiScreen pauseMenu { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		(pauseMenu as PauseMenuScreen).BindView(this);
+	}
+
 	public enum eca
 	{
 		ncu,

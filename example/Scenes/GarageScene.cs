@@ -95,6 +95,13 @@ public static class GarageScene
             view.afxGroupComp = Widget<GroupComponent>(view.gameObject, "Sfx");
             view.voiceOverComp = Widget<GroupComponent>(view.gameObject, "VoiceOver");
         });
+        Add<PauseMenuWidgetMothership>(context, widget =>
+        {
+            widget.menuPanel = Child(widget.gameObject, "MenuPanel");
+            widget.onlineButtons = Child(widget.menuPanel, "OnlineButtons");
+            widget.offlineButtons = Child(widget.menuPanel, "OfflineButtons");
+            widget.confirmQuitDialog = Child(widget.gameObject, "ConfirmQuitDialog");
+        });
         Add<MothershipTutorialScreen>(context);
         Add<DevMessageView>(context, view => view.messageLabel = Widget<UILabel>(view.gameObject, "Message"));
     }

@@ -47,9 +47,9 @@ public class GarageRobotTests : IDisposable
 
     Probe StartGarage(int frames)
     {
-        Program.LoadSceneAssets();
-        _context = new GameObject("EditorContext");
-        Program.LoadSceneObjects(_context);
+        Program.StartHost();
+        _context = SceneObjects.Root("EditorContext");
+        GarageScene.LoadObjects(_context);
         Probe probe = new GameObject("Probe").AddComponent<Probe>();
         probe.transform.SetParent(_context.transform);
         _context.AddComponent(Program.FindBehaviour("EditorContext"));

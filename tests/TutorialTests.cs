@@ -2,6 +2,7 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class TutorialTests
@@ -10,12 +11,11 @@ public class TutorialTests
     public void TheBattleTutorialRunsItsStepsAndCompletesWhenTheTargetRobotIsDestroyed()
     {
         GameStaticState.IsTutorialCompleted = null;
-        Program.LoadSceneAssets();
-        Program.LoadPreviousScene("EditorContextTutorial");
-        var scene = new GameObject("EditorContextTutorial");
+        Program.StartHost();
         try
         {
-            UnityContext context = (UnityContext)scene.AddComponent(Program.FindBehaviour("EditorContextTutorial"));
+            SceneManager.LoadScene("EditorContextTutorial");
+            UnityContext context = Object.FindObjectOfType<EditorContextTutorial>();
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
             PlayMakerFSM fsm = Object.FindObjectOfType<PlayMakerFSM>();
@@ -37,6 +37,8 @@ public class TutorialTests
         finally
         {
             EngineLoop.Reset();
+            SceneManager.sceneLoader = null;
+            SceneObjects.Roots.Clear();
             GameServerStandIn.Clear();
             GameStaticState.IsTutorialCompleted = null;
         }

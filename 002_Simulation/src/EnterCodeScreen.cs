@@ -6,12 +6,6 @@ internal sealed class EnterCodeScreen : MonoBehaviour, IInjectionListener
 {
 	public UIInput codeInput;
 
-	public GameObject confirmDialog;
-
-	public UILabel confirmDetailLabel;
-
-	private Action _onConfirmed;
-
 	[Inject]
 	internal EnterCodeScreenController controller { private get; set; }
 
@@ -19,6 +13,12 @@ internal sealed class EnterCodeScreen : MonoBehaviour, IInjectionListener
 	{
 		controller.Screen = this;
 	}
+
+	public GameObject confirmDialog;
+
+	public UILabel confirmDetailLabel;
+
+	private Action _onConfirmed;
 
 	public void OnSubmitClicked()
 	{

@@ -10,8 +10,6 @@ public static class GarageShopScene
 {
     public static void Load(GameObject context)
     {
-        if (context.name != "EditorContext")
-            return;
         var shop = new GameObject("RobotShop");
         shop.transform.SetParent(context.transform);
         var view = shop.AddComponent<RobotShopMainView>();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
 using UnityEngine;
@@ -15,6 +16,7 @@ public class GarageRobotTests : IDisposable
         [Inject] internal CubeWorld Grid { get; set; }
         [Inject] internal MachineLoadController Loader { get; set; }
         [Inject] internal WeaponOrderManager WeaponOrder { get; set; }
+        [Inject] internal MothershipSessionController Session { get; set; }
     }
 
     readonly TextWriter _console = Console.Out;
@@ -100,6 +102,30 @@ public class GarageRobotTests : IDisposable
         Probe probe = StartGarage(3);
         Assert.Equal(3, probe.Grid.GetActiveCount());
         Assert.False(probe.Loader.IsLoading());
+    }
+
+    [Fact]
+    public void SavingAfterAChangeSendsTheRobotsBytesAndColours()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new[] { 3 }, 1, 2, 2);
+        GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
+        GameServerStandIn.RegisterResponse(32, 0, null, null);
+        Probe probe = StartGarage(3);
+        probe.Grid.RemoveCube(new Byte3(11, 0, 10));
+        probe.Session.ForceSave(null);
+        EngineLoop.RunFrame();
+        OperationRequest save = Sent(41);
+        KeyedItemList cubes = new MachineModel((byte[])save.Parameters[49]).GetCubeList();
+        Assert.Equal(2, cubes.GetCount());
+        Assert.Equal(new[] { 1u, 2u }, new[] { cubes[0].Sequence, cubes[1].Sequence }.OrderBy(t => t));
+        Assert.Equal(new[] { 3 }, (int[])save.Parameters[52]);
+        Assert.Equal(7, Sent(32).Parameters[31]);
+    }
+
+    static OperationRequest Sent(byte operationCode)
+    {
+        return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
 
-internal sealed class DataDownloadRequest : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, IAbstractTask, ITask, IServiceRequest<StratUserData>, IGetFriendStratInfoOperation
+internal sealed class DataDownloadRequest : ExitAwareOperation, IServiceRequest, IAnswerOnComplete, IAbstractTask, ITask, IServiceRequest<StratUserData>, IGetFriendStratInfoOperation, IServiceRequest<SaveMachineColorsInfo>, SaveMachineColorsRequestService
 {
 	public DataDownloadRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517132558), 0)
 	{
@@ -19,6 +19,12 @@ internal sealed class DataDownloadRequest : ExitAwareOperation, IServiceRequest,
 	{
 		this._userId = data.ingameId;
 		this._strat = data.strat;
+	}
+
+	public void Inject(SaveMachineColorsInfo info)
+	{
+		this._userId = info.machineId;
+		this._strat = info.colorData;
 	}
 
 	public bool isDone

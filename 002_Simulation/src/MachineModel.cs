@@ -42,6 +42,28 @@ internal sealed class MachineModel
 		}
 	}
 
+	public byte[] Serialize()
+	{
+		using (MemoryStream stream = new MemoryStream())
+		{
+			using (BinaryWriter writer = new BinaryWriter(stream))
+			{
+				writer.Write(this.cubes.GetCount());
+				for (int i = 0; i < this.cubes.GetCount(); i++)
+				{
+					CubeCellState cell = this.cubes[i];
+					writer.Write(cell.Sequence);
+					writer.Write(cell.Offset.x);
+					writer.Write(cell.Offset.y);
+					writer.Write(cell.Offset.z);
+					writer.Write(cell.Face);
+					writer.Write(cell.RotationIndex);
+				}
+			}
+			return stream.ToArray();
+		}
+	}
+
 	public KeyedItemList GetCubeList()
 	{
 		return this.cubes;

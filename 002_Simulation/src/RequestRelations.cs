@@ -37,6 +37,8 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<cqg, SetSlotRequest, UintValueHolder>();
         this.AddRelation<aev, cop, uint>();
         this.AddRelation<dqp, cu, akg>();
+        this.AddRelation<TransmitMachineChangesRequestService, cu, SubmitMachineChangesInfo>();
+        this.AddRelation<SaveMachineColorsRequestService, DataDownloadRequest, SaveMachineColorsInfo>();
         this.AddRelation<IRenameSlotRequest, azb, IdNamePair>();
         this.AddRelation<IInjectableRequest, MachineInitRequest, uint>();
         this.AddRelation<VerifyConnectionRequest, BoolOperationRequest>();

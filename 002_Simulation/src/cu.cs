@@ -1,13 +1,22 @@
+using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using Services.Web.Photon;
 using Svelto.ServiceLayer;
+using Svelto.Tasks;
 
-internal sealed class cu : ExitAwareOperation, IServiceRequest, IServiceRequest<akg>, IAnswerOnComplete, dqp
+internal sealed class cu : ConnectionRequestBase<SaveMachineResponse>, IServiceRequest, ITask, IServiceRequest<akg>, IServiceRequest<SubmitMachineChangesInfo>, TransmitMachineChangesRequestService, dqp
 {
     private akg _value;
+    private SubmitMachineChangesInfo _changes;
+    private bool _isDone;
 
     public cu() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517074033), 0) { }
+
+    public bool isDone
+    {
+        get { return _isDone; }
+    }
 
     protected override byte GetOperationCode()
     {
@@ -19,8 +28,28 @@ internal sealed class cu : ExitAwareOperation, IServiceRequest, IServiceRequest<
         _value = value;
     }
 
-    protected override OperationRequest BuildOperationRequest()
+    public void Inject(SubmitMachineChangesInfo changes)
     {
-        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>{ { (byte)1, _value } } };
+        _changes = changes;
+    }
+
+    protected override OperationRequest BuildRequest()
+    {
+        Dictionary<byte, object> parameters = new Dictionary<byte, object>();
+        parameters[49] = _changes.machineModel.Serialize();
+        parameters[52] = _changes.weaponOrder != null ? _changes.weaponOrder._order.ToArray() : new int[0];
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = parameters };
+    }
+
+    protected override SaveMachineResponse ParseResponse(OperationResponse response)
+    {
+        _isDone = true;
+        return new SaveMachineResponse(Convert.ToInt32(response.Parameters[1]));
+    }
+
+    protected override void OnFailed(Exception error)
+    {
+        base.OnFailed(error);
+        _isDone = true;
     }
 }

@@ -1,5 +1,5 @@
 using Svelto.ServiceLayer;
 
-internal interface dqp : IServiceRequest, IServiceRequest<akg>, IAnswerOnComplete
+internal interface dqp : IServiceRequest, IServiceRequest<akg>, IAnswerOnComplete<SaveMachineResponse>
 {
 }

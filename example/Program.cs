@@ -49,6 +49,8 @@ public static class Program
     {
         if (context.name == "EditorContext")
             new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);
+        if (context.name == "EditorContext")
+            GarageScene.LoadRobotObjects(context);
     }
 
     // The tutorial scene is entered from the garage, which has loaded the player's robot: the host's server stand-in

@@ -17,6 +17,10 @@ public class GarageRobotTests : IDisposable
         [Inject] internal MachineLoadController Loader { get; set; }
         [Inject] internal WeaponOrderManager WeaponOrder { get; set; }
         [Inject] internal MothershipSessionController Session { get; set; }
+        [Inject] internal GarageSlotsLogic Slots { get; set; }
+        [Inject] internal ProfileStore Garage { get; set; }
+        [Inject] internal RobotControlSettingsPresenter ControlSettings { get; set; }
+        [Inject] internal GameSessionState Screens { get; set; }
     }
 
     readonly TextWriter _console = Console.Out;
@@ -34,6 +38,7 @@ public class GarageRobotTests : IDisposable
         GameStaticState.CubeTypeDefinitions = null;
         GameStaticState.HashKeys = null;
         GameStaticState.EntityLookup.Clear();
+        Authentication.User.Instance().Username = null;
     }
 
     public void Dispose()
@@ -47,8 +52,10 @@ public class GarageRobotTests : IDisposable
         ClearCaches();
     }
 
+    // The garage is entered after the login scene has signed the player in.
     Probe StartGarage(int frames)
     {
+        Authentication.User.Instance().Username = "pilot";
         Program.LoadSceneAssets();
         _context = new GameObject("EditorContext");
         Program.LoadSceneObjects(_context);
@@ -94,12 +101,81 @@ public class GarageRobotTests : IDisposable
         }, null);
     }
 
-    [Fact]
-    public void TheGarageLoadsTheServedRobotIntoTheGrid()
+    static Hashtable Slot(string name, ControlType controlType, bool verticalStrafing)
+    {
+        return new Hashtable
+        {
+            { ObfuscatedStrings.GetString(1517074114), name },
+            { ObfuscatedStrings.GetString(1517127462), 1 },
+            { ObfuscatedStrings.GetString(1517127433), new Dictionary<string, int>() },
+            { ObfuscatedStrings.GetString(1517127417), new int[0] },
+            { ObfuscatedStrings.GetString(1517127300), (int)controlType },
+            { ObfuscatedStrings.GetString(1517127281), verticalStrafing },
+        };
+    }
+
+    // Two garage slots, robot 7 selected; robot 7 has three cubes, robot 8 one.
+    static void ServeSlotsAndRobots()
     {
         ServeCatalogue();
-        ServeRobot(7, new int[0], 1, 2, 2);
+        var slots = new Dictionary<int, Hashtable> { { 7, Slot("First", ControlType.KeyboardControl, true) }, { 8, Slot("Second", ControlType.CameraControl, false) } };
+        GameServerStandIn.RegisterResponse(40, 0, new Dictionary<byte, object> { { 44, slots }, { 43, 7 }, { 58, new object[0] } }, null);
+        GameServerStandIn.RegisterHandler(43, request =>
+        {
+            bool second = (int)request.Parameters[45] == 8;
+            return new OperationResponse
+            {
+                Parameters = new Dictionary<byte, object>
+                {
+                    { 45, second ? 8 : 7 }, { 49, second ? RobotBytes(1) : RobotBytes(1, 2, 2) }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+                }
+            };
+        });
+        GameServerStandIn.RegisterResponse(44, 0, null, null);
+        GameServerStandIn.RegisterResponse(46, 0, null, null);
+        GameServerStandIn.RegisterResponse(115, 0, null, null);
+    }
+
+    [Fact]
+    public void SwitchingAndRenamingASlotSendsTheSlotRequestsAndShowsTheOtherRobot()
+    {
+        ServeSlotsAndRobots();
         Probe probe = StartGarage(3);
+        Assert.Equal(3, probe.Grid.GetActiveCount());
+        probe.Slots.OnSlotSelected(8);
+        probe.Slots.OnSlotRenamed("Renamed");
+        EngineLoop.RunFrame();
+        Assert.Equal(8, Sent(44).Parameters[48]);
+        Assert.Equal(8, Sent(43).Parameters[45]);
+        Assert.Equal(1, probe.Grid.GetActiveCount());
+        Assert.Equal("Renamed", Sent(46).Parameters[2]);
+        Assert.Equal("Renamed", probe.Garage.GetRobotName());
+    }
+
+    [Fact]
+    public void ControlSettingsShowWhatTheServerSentAndSaveWhatWasChanged()
+    {
+        ServeSlotsAndRobots();
+        Probe probe = StartGarage(3);
+        Mothership.RobotSettingsView view = UnityEngine.Object.FindObjectOfType<Mothership.RobotSettingsView>();
+        probe.ControlSettings.ShowSettings(7);
+        Assert.Equal(view.popupList.items[(int)ControlType.KeyboardControl], view.popupList.value);
+        Assert.True(view.verticalStrafingCheckbox.value);
+        Assert.DoesNotContain(GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication), r => r.OperationCode == 115);
+        view.verticalStrafingCheckbox.value = false;
+        ((Svelto.SignalChain.IChainListener)view).Listen(ButtonType.Confirm);
+        OperationRequest saved = Sent(115);
+        Assert.Equal(7, saved.Parameters[45]);
+        Assert.Equal((int)ControlType.KeyboardControl, saved.Parameters[59]);
+        Assert.Equal(false, saved.Parameters[60]);
+    }
+
+    [Fact]
+    public void TheGarageOpensWithTheServedRobotInTheGrid()
+    {
+        ServeSlotsAndRobots();
+        Probe probe = StartGarage(3);
+        Assert.Equal(GuiScreens.Garage, probe.Screens.GetCurrentScreen());
         Assert.Equal(3, probe.Grid.GetActiveCount());
         Assert.False(probe.Loader.IsLoading());
     }

@@ -224,6 +224,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<WeaponOrderTracker>();
         container.BindSelf<GarageService>();
         container.BindSelf<RobotSlotService>();
+        container.BindSelf<GarageSlotsLogic>();
         container.BindSelf<MothershipSessionController>();
         container.BindSelf<CubeTypeRepository>();
         container.BindSelf<EntryDirectory>();
@@ -489,6 +490,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_contextNotifier.AddFrameworkDestructionListener(this.m_lobbyStateWatcher);
         this.m_frameworkStateListener = container.Inject(new FrameworkStateListener());
         this.m_contextNotifier.AddFrameworkDestructionListener(this.m_frameworkStateListener);
+        new GarageController(container);
         this.m_garageStartup = container.Inject(new GarageStartup());
         this.m_socialNotifier = container.Inject(new SocialNotifier());
         this.m_inputCommandBinding = container.Inject(new InputCommandBinding());

@@ -23,6 +23,8 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
     [Inject] internal CommandBuilder EventBroker { private get; set; }
     [Inject] internal MothershipSessionController NavigationService { private get; set; }
     [Inject] internal IServiceRequestFactory ServiceRequests { private get; set; }
+    [Inject] internal ProfileStore Garage { private get; set; }
+    [Inject] internal BlockPool Cubes { private get; set; }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
     public void AddTickListener(Action<uint> listener) {
@@ -68,6 +70,10 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
             behaviour => serviceBehaviour = behaviour
             ));
         paletteRequest.Execute();
+        Garage.fpk(machineId => {
+            Cubes.DestroyAllCubes();
+            LoadMachine(machineId);
+        });
     }
 
     internal void LoadMachine(uint? machineId) {

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Mothership;
+using Svelto.DataStructures;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
 using UnityEngine;
 
 internal sealed class ProfileStore
@@ -24,6 +27,10 @@ internal sealed class ProfileStore
 	private Action<uint> _onRobotSelected;
 	private Action _onStartBuilding;
 	private Action<uint> _onFinishedBuilding;
+	private Action<FasterList<ItemSlotData>> _onSlotsLoaded;
+
+	[Inject]
+	internal IServiceRequestFactory RequestFactory { private get; set; }
 
 	public uint GetPlayerId()
 	{
@@ -108,17 +115,30 @@ internal sealed class ProfileStore
 
 	public void Refresh(Action onDone)
 	{
-		foreach (ItemSlotData slot in _slots.Values)
+		RequestFactory.Create<ITaskCompletion>().SetAnswer(new ServiceAnswer<SpawnSnapshot>(snapshot =>
 		{
-			if (_onSlotData != null)
+			_slots.Clear();
+			for (int i = 0; i < snapshot.entries.Count; i++)
 			{
-				_onSlotData(slot);
+				AddSlot(snapshot.entries[i]);
 			}
-		}
-		if (onDone != null)
-		{
-			onDone();
-		}
+			_currentSlot = snapshot.seed;
+			if (_onSlotsLoaded != null)
+			{
+				_onSlotsLoaded(snapshot.entries);
+			}
+			foreach (ItemSlotData slot in _slots.Values)
+			{
+				if (_onSlotData != null)
+				{
+					_onSlotData(slot);
+				}
+			}
+			if (onDone != null)
+			{
+				onDone();
+			}
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 
 	public void Apply()
@@ -138,11 +158,15 @@ internal sealed class ProfileStore
 
 	public void LoadSlotData()
 	{
-		ItemSlotData slot;
-		if (_slots.TryGetValue(_currentSlot, out slot) && _onSlotData != null)
+		uint slotId = _currentSlot;
+		RequestFactory.Create<cqg, UintValueHolder>(new UintValueHolder(slotId)).SetAnswer(new ServiceAnswer<UintValueHolder>(selected =>
 		{
-			_onSlotData(slot);
-		}
+			ItemSlotData slot;
+			if (_slots.TryGetValue(slotId, out slot) && _onSlotData != null)
+			{
+				_onSlotData(slot);
+			}
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 
 	public void RefreshView()
@@ -178,6 +202,11 @@ internal sealed class ProfileStore
 	public void AddSlotDataListener(Action<ItemSlotData> listener)
 	{
 		_onSlotData += listener;
+	}
+
+	public void AddSlotsLoadedListener(Action<FasterList<ItemSlotData>> listener)
+	{
+		_onSlotsLoaded += listener;
 	}
 
 	public bool CanBuySlot()

@@ -30,6 +30,7 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 	void IInjectionListener.OnDependenciesInjected()
 	{
 		this.SelectionEvents.fpk(new Action<uint>(this.SelectRobot));
+		this.SelectionEvents.AddSlotsLoadedListener(new Action<FasterList<ItemSlotData>>(this.LoadSettings));
 	}
 
 	[Inject]

@@ -1,8 +1,9 @@
 using System;
 using System.Collections;
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class ThumbnailCreator : MonoBehaviour
+internal sealed class ThumbnailCreator : MonoBehaviour, IInjectionListener
 {
 	public enum ThumbnailHandle
 	{
@@ -19,6 +20,14 @@ internal sealed class ThumbnailCreator : MonoBehaviour
 	public Behaviour depthOfField;
 
 	private Texture2D _thumbnail;
+
+	[Inject]
+	internal GarageThumbnailLoader ThumbnailLoader { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		ThumbnailLoader.SetThumbnailCreator(this);
+	}
 
 	public Texture2D AllocateNewThumbnail()
 	{

@@ -76,12 +76,14 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
         });
     }
 
-    internal void LoadMachine(uint? machineId) {
+    void LoadMachine(uint? machineId) {
         IsLoading(true);
         ServiceRequests.Create<cvt, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(
             context => StartMachineRoutine(context.machineModel, null, context.lastTick),
-            behaviour => serviceBehaviour = behaviour
-            )).Execute();
+            behaviour => {
+                serviceBehaviour = behaviour;
+                IsLoading(false);
+            })).Execute();
     }
 
     bool isLoading;

@@ -26,6 +26,7 @@ public static class GarageScene
             view.currentColorSprite = Widget<UISprite>(view.gameObject, "CurrentColor");
         });
         Add<DisplayCubePainter>(context);
+        Add<ThumbnailCreator>(context);
         foreach (ScreenType screenType in new[] { ScreenType.LibraryStandard, ScreenType.LibraryPrestige })
             Add<CubeSelector>(context, view =>
             {

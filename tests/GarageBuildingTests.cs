@@ -126,6 +126,26 @@ public class GarageBuildingTests
     }
 
     [Fact]
+    public void InPaintModeThePickedColourPaintsTheCubeUnderTheCursor()
+    {
+        var palette = new byte[4 + 2 * 10];
+        palette[0] = 2;
+        palette[14] = 200;
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
+        Block cube = null;
+        Click(3, 0, new Int3(10, 0, 10));
+        Press(5, 1517080997);
+        _player.steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
+        _player.steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
+        Click(9, 0, new Int3(10, 0, 10));
+        _player.steps[11] = () => cube = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
+        string output = Run(12);
+        GameStaticState.MatchmakingState = null;
+        Assert.True(cube != null && cube.colourIndex == 1, output);
+        Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
+    }
+
+    [Fact]
     public void InMirrorModeThePlacementAlsoPlacesTheMirroredCube()
     {
         bool mirrored = false;

@@ -1,3 +1,25 @@
+using Svelto.IoC;
+
 internal sealed class BrushService
 {
+	[Inject]
+	internal CubeWorld cubeWorld { private get; set; }
+
+	[Inject]
+	internal ColorSelectionModel colorState { private get; set; }
+
+	[Inject]
+	internal CubeColorManager cubeColors { private get; set; }
+
+	public bool Paint(Int3 cell)
+	{
+		CubeCell cubeCell = this.cubeWorld.GetCubeCell(cell);
+		if (cubeCell == null)
+			return false;
+		Block block = cubeCell.GetBlock();
+		block.colourIndex = this.colorState.GetCurrentColorIndex();
+		block.colour = this.colorState.GetStyle();
+		this.cubeColors.SetCubeColor(block, block.colour);
+		return true;
+	}
 }

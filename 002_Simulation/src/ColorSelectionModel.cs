@@ -12,6 +12,7 @@ internal interface ColorSelectionModel
     byte GetLevel();
     void SetLevel(byte value);
     void SetStyle(CubeColor value);
+    CubeColor GetStyle();
 
     CubeTypeID value { get { return GetCubeType(); } set { SetCubeType(value); } }
 

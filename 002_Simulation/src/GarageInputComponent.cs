@@ -24,6 +24,9 @@ internal sealed class GarageInputComponent : IComponent, IInjectionListener, IMo
 	[Inject]
 	internal GhostCubeProvider ghostCubes { private get; set; }
 
+	[Inject]
+	internal BrushService brush { private get; set; }
+
 	void IInjectionListener.OnDependenciesInjected()
 	{
 		this.ghostCubes.AddGhostCubeListener(ghost => this._ghostCube = ghost);
@@ -31,9 +34,14 @@ internal sealed class GarageInputComponent : IComponent, IInjectionListener, IMo
 
 	public void __ncaa832f736f5c5d2c14f4754(MouseClickInfo info)
 	{
-		if (info.state != MouseButtonState.CLICK || !this.IsBuilding() || !this.cursor.Aim(this._ghostCube, info.position))
+		if (info.state != MouseButtonState.CLICK || this._ghostCube == null || !this.cursor.Aim(this._ghostCube, info.position))
 			return;
-		if (info.button == MouseButton.LEFT)
+		if (this.editMode.GetCurrentMode() == EditModeService.PlacementMode.Paint)
+		{
+			if (info.button == MouseButton.LEFT)
+				this.brush.Paint(this.cursor.adjacentCell);
+		}
+		else if (info.button == MouseButton.LEFT)
 		{
 			this._ghostCube.currentCube = this.cubeSelection.GetSelectedCube();
 			this.placementHelper.PlaceCube(this._ghostCube, this.cursor);

@@ -1,6 +1,6 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
-// build cursor moves, the two cube launchers, the cube selector with its confirmation popup and the HUD's CPU gauge,
-// under the context so that its root injects them.
+// build cursor moves, the two cube launchers, the cube selector with its confirmation popup, the HUD's CPU gauge and
+// the paint tool's palette and cube painter, under the context so that its root injects them.
 using UnityEngine;
 
 public static class GarageSceneBuilding
@@ -27,5 +27,9 @@ public static class GarageSceneBuilding
         gauge.CurrentCpuSlider = new GameObject("CurrentCpuSlider").AddComponent<UISprite>();
         gauge.CpuAfterPlacementSlider = new GameObject("CpuAfterPlacementSlider").AddComponent<UISprite>();
         gauge.transform.SetParent(context.transform);
+        var paintTool = new GameObject("PaintTool").AddComponent<Mothership.PaintToolView>();
+        paintTool.currentColorSprite = paintTool.gameObject.AddComponent<UISprite>();
+        paintTool.transform.SetParent(context.transform);
+        new GameObject("DisplayCubePainter", typeof(DisplayCubePainter)).transform.SetParent(context.transform);
     }
 }

@@ -318,6 +318,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<EnterCodeScreenController>();
         container.BindSelf<GameObjectPool>();
         container.BindSelf<CubeLockStore>();
+        container.Bind<azd>().AsSingle<CubeLockStore>();
         container.BindSelf<FrameworkBootstrap>();
         container.BindSelf<BuildModeProvider>();
         container.BindSelf<MapService>();

@@ -146,6 +146,16 @@ public class GarageBuildingTests
     }
 
     [Fact]
+    public void TheCubeSelectorScreenShowsTheScenesSelector()
+    {
+        bool active = false;
+        _player.steps[3] = () => Get<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
+        _player.steps[4] = () => active = Get<CubeSelectorScreen>().IsActive() && UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>() != null;
+        string output = Run(5);
+        Assert.True(active, output);
+    }
+
+    [Fact]
     public void InMirrorModeThePlacementAlsoPlacesTheMirroredCube()
     {
         bool mirrored = false;

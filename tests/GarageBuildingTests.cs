@@ -141,7 +141,7 @@ public class GarageBuildingTests
         _player.steps[11] = () => cube = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
         GameStaticState.MatchmakingState = null;
-        Assert.True(cube != null && cube.colourIndex == 1, output);
+        Assert.True(cube != null && cube.colorIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
     }
 

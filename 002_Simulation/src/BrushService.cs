@@ -13,11 +13,11 @@ internal sealed class BrushService
 
 	public bool Paint(Int3 cell)
 	{
-		CubeCell cubeCell = this.cubeWorld.GetCubeCell(cell);
+		CubeCell cubeCell = this.cubeWorld.GetCubeEntry(cell);
 		if (cubeCell == null)
 			return false;
 		Block block = cubeCell.GetBlock();
-		block.colourIndex = this.colorState.GetCurrentColorIndex();
+		block.colorIndex = this.colorState.GetLevel();
 		block.colour = this.colorState.GetStyle();
 		this.cubeColors.SetCubeColor(block, block.colour);
 		return true;

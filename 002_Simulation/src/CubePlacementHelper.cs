@@ -29,7 +29,7 @@ internal sealed class CubePlacementHelper
 
 	public bool RemoveCube(BuildCursorComponent cursor)
 	{
-		CubeCell cell = this.cubeWorld.GetCubeCell(cursor.adjacentCell);
+		CubeCell cell = this.cubeWorld.GetCubeEntry(cursor.adjacentCell);
 		if (cell == null)
 			return false;
 		this.machineBuilder.DestroyCube(cell.GetBlock());

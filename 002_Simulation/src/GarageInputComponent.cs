@@ -43,7 +43,7 @@ internal sealed class GarageInputComponent : IComponent, IInjectionListener, IMo
 		}
 		else if (info.button == MouseButton.LEFT)
 		{
-			this._ghostCube.currentCube = this.cubeSelection.GetSelectedCube();
+			this._ghostCube.currentCube = this.cubeSelection.GetCubeType();
 			this.placementHelper.PlaceCube(this._ghostCube, this.cursor);
 		}
 		else if (info.button == MouseButton.RIGHT)

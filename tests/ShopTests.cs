@@ -60,9 +60,9 @@ public class ShopTests
         GameObject.Find(path).GetComponent<UIButton>().OnClick();
     }
 
-    static void Press(string action)
+    static void Press(string action, bool pressed)
     {
-        Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+        Rewired.ReInput.players.GetPlayer(0).SetButton(action, pressed);
     }
 
     static void ServeCatalogueAndInventory()
@@ -117,7 +117,8 @@ public class ShopTests
         RobotShopMainView shop = null;
         RobotShopCommunityItemView item = null;
         RunGarage(
-            () => Press(ObfuscatedStrings.GetString(1517086623)),
+            () => Press(ObfuscatedStrings.GetString(1517086623), true),
+            () => Press(ObfuscatedStrings.GetString(1517086623), false),
             () => shop = UnityEngine.Object.FindObjectOfType<RobotShopMainView>(),
             () => shop.sortByFilter.GetComponent<UIPopupList>().value = shop.sortByFilter.GetComponent<UIPopupList>().items[3],
             () => item = shop.itemGrid.GetChild(1).GetComponent<RobotShopCommunityItemView>(),
@@ -156,5 +157,19 @@ public class ShopTests
         Assert.Contains("no such code", output);
         Assert.Equal("five cubes", screen.confirmDetailLabel.text);
         Assert.Equal(8u, owned);
+    }
+
+    [Fact]
+    public void TheLeagueScreenShowsTheServedLeague()
+    {
+        GameServerStandIn.RegisterResponse(58, 0, new Dictionary<byte, object> { { 1, 3 }, { 2, 2 }, { 3, true } }, null);
+        LeagueScreen screen = null;
+        RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.LeagueScreen),
+            () => screen = UnityEngine.Object.FindObjectOfType<LeagueScreen>());
+        Assert.True(screen.IsActive());
+        Assert.Equal(new[] { false, false, false, true, false, false }, screen.leagues.Select(league => league.activeSelf));
+        Assert.Equal(new[] { true, true, false, false, false }, screen.stars.Select(star => star.activeSelf));
+        Assert.False(screen.panelWarningMessage.activeSelf);
     }
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using Svelto.ES.Legacy;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
+using Svelto.Tasks;
 
 internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 {
@@ -60,6 +61,7 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 	public ScreenOpenResult Show()
 	{
 		m_View.Show();
+		TaskRunner.Instance.Run(LoadLeagueDataCoroutine());
 		return ScreenOpenResult.Yield;
 	}
 

@@ -1,7 +1,7 @@
 // The garage scene's robot shop, as the host holds it under the context: the shop's main view with its showroom
 // and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
-// confirm dialog.
+// confirm dialog; the league screen with its panels, stars and league badges.
 using System.Collections.Generic;
 using Mothership;
 using UnityEngine;
@@ -24,6 +24,22 @@ public static class GarageShopScene
         view.itemTemplate = ItemTemplate(shop);
         shop.SetActive(false);
         LoadEnterCode(context);
+        LoadLeague(context);
+    }
+
+    static void LoadLeague(GameObject context)
+    {
+        GameObject league = Child(context, "League");
+        var screen = league.AddComponent<LeagueScreen>();
+        screen.panelStars = Child(league, "Stars");
+        screen.panelLeague = Child(league, "Leagues");
+        screen.panelWarningMessage = Child(league, "NotPlayed");
+        screen.stars = new GameObject[5];
+        for (int i = 0; i < screen.stars.Length; i++)
+            screen.stars[i] = Child(screen.panelStars, "Star" + i);
+        screen.leagues = new GameObject[6];
+        for (int i = 0; i < screen.leagues.Length; i++)
+            screen.leagues[i] = Child(screen.panelLeague, "League" + i);
     }
 
     static void LoadEnterCode(GameObject context)

@@ -2,7 +2,7 @@ namespace Mothership.Recycler
 {
     internal static class StringsRecyclerBelowStarting
     {
-        public static readonly string TITLE = ObfuscatedStrings.GetString(1517000004);
-        public static readonly string MESSAGE = ObfuscatedStrings.GetString(1517000005);
+        public static readonly string TITLE = "TITLE";
+        public static readonly string MESSAGE = "MESSAGE";
     }
 }

@@ -2,8 +2,8 @@ namespace Mothership.Recycler
 {
     internal static class StringsRecyclerConfirm
     {
-        public static readonly string MESSAGE_PART_ONE = ObfuscatedStrings.GetString(1517000001);
-        public static readonly string MESSAGE_PLACEHOLDER_CUBES = ObfuscatedStrings.GetString(1517000002);
-        public static readonly string MESSAGE_PLACEHOLDER_ROBITS = ObfuscatedStrings.GetString(1517000003);
+        public static readonly string MESSAGE_PART_ONE = "MESSAGE_PART_ONE";
+        public static readonly string MESSAGE_PLACEHOLDER_CUBES = "MESSAGE_PLACEHOLDER_CUBES";
+        public static readonly string MESSAGE_PLACEHOLDER_ROBITS = "MESSAGE_PLACEHOLDER_ROBITS";
     }
 }

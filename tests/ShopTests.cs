@@ -60,9 +60,9 @@ public class ShopTests
         GameObject.Find(path).GetComponent<UIButton>().OnClick();
     }
 
-    static void Press(string action)
+    static void Press(string action, bool pressed)
     {
-        Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+        Rewired.ReInput.players.GetPlayer(0).SetButton(action, pressed);
     }
 
     static void ServeCatalogueAndInventory()
@@ -117,7 +117,8 @@ public class ShopTests
         RobotShopMainView shop = null;
         RobotShopCommunityItemView item = null;
         RunGarage(
-            () => Press(ObfuscatedStrings.GetString(1517086623)),
+            () => Press(ObfuscatedStrings.GetString(1517086623), true),
+            () => Press(ObfuscatedStrings.GetString(1517086623), false),
             () => shop = UnityEngine.Object.FindObjectOfType<RobotShopMainView>(),
             () => shop.sortByFilter.GetComponent<UIPopupList>().value = shop.sortByFilter.GetComponent<UIPopupList>().items[3],
             () => item = shop.itemGrid.GetChild(1).GetComponent<RobotShopCommunityItemView>(),

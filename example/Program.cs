@@ -82,6 +82,7 @@ public static class Program
             objects[i] = new GameObject(names[i]);
             LoadSceneObjects(objects[i]);
             objects[i].AddComponent(type);
+            LoginSceneSession.Load(objects[i]);
         }
         for (int frame = 0; frame < frames; frame++)
         {

@@ -19,6 +19,10 @@ internal static class ErrorReporter2
 	internal static void ShowDialog(ErrorDialogData data, string details, bool blocking)
 	{
 		Utility.Console.LogError(data.GetTitle() + " " + data.GetMessage() + (details != null ? " " + details : string.Empty), blocking);
+		if (_gameObjectFactory != null)
+		{
+			_gameObjectFactory.Build("Frontend/Alert/GenericError").GetComponent<GenericErrorDialogue>().Open(data);
+		}
 	}
 
 	internal static void ShowError(ServiceBehaviour behaviour, Action onClosed)

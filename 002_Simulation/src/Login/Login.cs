@@ -2,17 +2,35 @@ namespace Login
 {
     using System;
     using System.Collections.Generic;
+    using Steamworks;
     using UnityEngine;
-    using UnityEngine.SceneManagement;
 
     internal class Login : MonoBehaviour
     {
         public UIPanel LoginPanel;
-        public UILabel loadingScreen;
+        public UIInput Username;
+        public UIInput Password;
+        public GenericLoadingScreen loadingScreen;
         public UILabel ErrorLabel;
-        public string NextSceneName;
+        public SteamLogin SteamLogin;
+        public EmailCapture EmailCapture;
 
         public bool RememberMe { get; set; }
+
+        void Start()
+        {
+            Show(false);
+            ShowLoadingScreen(false);
+            if (SteamAPI.Init())
+            {
+                SteamLogin.LoginWithSteam();
+            }
+            else
+            {
+                Utility.Console.LogWarning("SteamAPI.Init failed: Steam is not running");
+                SteamLogin.SwapToUsernameAndPasswordLogin();
+            }
+        }
 
         public void Show(bool show)
         {
@@ -42,6 +60,22 @@ namespace Login
             onReady();
         }
 
+        public void OnLoginClicked()
+        {
+            PreAuthentication(() =>
+            {
+                ShowLoadingScreen(true);
+                try
+                {
+                    RoboAuthService.Authenticate(Username.value, Password.value, OnLoginSuccess, OnLoginError);
+                }
+                catch (TypeInitializationException exception)
+                {
+                    OnLoginError(exception);
+                }
+            });
+        }
+
         public void OnLoginError(Exception exception)
         {
             ShowLoadingScreen(false);
@@ -56,12 +90,18 @@ namespace Login
 
         public void OnSteamLoginSuccess(Dictionary<string, object> response)
         {
+            OnLoginSuccess(response);
+        }
+
+        void OnLoginSuccess(Dictionary<string, object> response)
+        {
             Show(false);
-            ShowLoadingScreen(true);
-            if (!string.IsNullOrEmpty(NextSceneName))
+            ShowLoadingScreen(false);
+            EmailCapture.PromptForEmailCaptureIfRequired(Authentication.User.Instance(), () =>
             {
-                SceneManager.LoadSceneAsync(NextSceneName);
-            }
+                ShowLoadingScreen(true);
+                ServiceLoadingFlow.StartLoading(false, loadingScreen);
+            });
         }
     }
 }

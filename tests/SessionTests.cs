@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using Xunit;
+
+public class SessionTests : IDisposable
+{
+    readonly TextWriter _console = Console.Out;
+    readonly StringWriter _output = new StringWriter();
+
+    public SessionTests()
+    {
+        Console.SetOut(_output);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(_console);
+        EngineLoop.Reset();
+        GameServerStandIn.Clear();
+    }
+
+    static Login.Login LoadLoginScene()
+    {
+        var scene = new GameObject("Login");
+        scene.AddComponent<Login.Login>();
+        LoginSceneSession.Load(scene);
+        EngineLoop.RunFrame();
+        return scene.GetComponent<Login.Login>();
+    }
+
+    [Fact]
+    public void TheLoginSceneFallsBackFromSteamToTheEmailFormAndReportsWhereTheHiddenKeyStopsSignIn()
+    {
+        Login.Login login = LoadLoginScene();
+        Assert.Contains("SteamAPI.Init failed", _output.ToString());
+        Assert.True(login.LoginPanel.gameObject.activeSelf);
+        Assert.False(login.SteamLogin.SteamLoginPanel.gameObject.activeSelf);
+
+        login.Username.value = "pilot@example.com";
+        login.Password.value = "secret";
+        login.LoginPanel.GetComponentInChildren<UIButton>().OnClick();
+
+        Assert.True(login.LoginPanel.gameObject.activeSelf);
+        Assert.True(login.ErrorLabel.gameObject.activeSelf);
+        Assert.Contains("RoboAuthService", login.ErrorLabel.text);
+    }
+
+    [Fact]
+    public void AfterSignInTheEmailCaptureDialogRefusesAnInvalidAddressAndSubmitsAValidOne()
+    {
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        Login.EmailCaptureDialog dialog = login.EmailCapture.CaptureEmailDialog;
+        Assert.True(dialog.gameObject.activeSelf);
+
+        dialog.EmailAddress.value = "not an address";
+        dialog.Submit.OnClick();
+        Assert.True(dialog.EmailAddressMessage.enabled);
+        Assert.Equal(Localization.Get("Email_Validation_Failure"), dialog.EmailAddressMessage.text);
+        Assert.DoesNotContain("api/update_current", _output.ToString());
+
+        dialog.EmailAddress.value = "pilot@example.com";
+        dialog.Submit.OnClick();
+        Assert.False(dialog.EmailAddressMessage.enabled);
+        Assert.Contains("Web API (api/update_current) PATCH request", _output.ToString());
+    }
+
+    [Fact]
+    public void AFailedRequestInTheGarageShowsTheErrorDialogueAndItsButtonClosesIt()
+    {
+        Program.RunScene(new[] { "EditorContext" }, 3);
+        GenericErrorDialogue dialogue = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().First(d => d.graphicHolder.activeSelf);
+        Assert.StartsWith(ObfuscatedStrings.GetString(1517074033), dialogue.title.text);
+
+        typeof(GenericErrorDialogueButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialogue.okButton, null);
+        Assert.False(dialogue.graphicHolder.activeSelf);
+    }
+}

@@ -31,7 +31,7 @@ public static class Program
 
     // The garage scene's prefabs that GameCompositionRoot3 reads into: the UI canvas, whose first child is the root
     // its screens go under, the party popup menu with its view, and the loading screen the error panel is built from.
-    static void LoadSceneAssets()
+    public static void LoadSceneAssets()
     {
         var canvas = new GameObject(ObfuscatedStrings.GetString(1517029431));
         new GameObject("UI Root").transform.SetParent(canvas.transform);
@@ -45,7 +45,7 @@ public static class Program
     }
 
     // What the garage scene holds under its context besides the context itself: the brawl details view.
-    static void LoadSceneObjects(GameObject context)
+    public static void LoadSceneObjects(GameObject context)
     {
         if (context.name == "EditorContext")
             new GameObject("BrawlDetails", typeof(UnityContext).Assembly.GetType("BrawlDetailsView")).transform.SetParent(context.transform);

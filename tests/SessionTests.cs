@@ -80,4 +80,38 @@ public class SessionTests : IDisposable
         typeof(GenericErrorDialogueButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialogue.okButton, null);
         Assert.False(dialogue.graphicHolder.activeSelf);
     }
+
+    [Fact]
+    public void SkippingTheEmailCaptureStartsThePreload()
+    {
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        login.EmailCapture.CaptureEmailDialog.Skip.OnClick();
+
+        Assert.Contains("Starting Pre-Install...", _output.ToString());
+        Assert.True(login.loadingScreen.gameObject.activeSelf);
+        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("progress_message_2a"), login.loadingScreen.text);
+    }
+
+    [Fact]
+    public void ServedDeveloperMessageAndMaintenanceEventsReachTheGarage()
+    {
+        Program.LoadSceneAssets();
+        var context = new GameObject("EditorContext");
+        Program.LoadSceneObjects(context);
+        var view = new GameObject("DevMessage").AddComponent<DevMessageView>();
+        view.messageLabel = view.gameObject.AddComponent<UILabel>();
+        view.transform.SetParent(context.transform);
+        context.AddComponent(Program.FindBehaviour("EditorContext"));
+        LoginSceneSession.Load(context);
+        for (int i = 0; i < 3; i++)
+            EngineLoop.RunFrame();
+
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 1, Parameters = new Dictionary<byte, object> { { 2, "hello pilots" } } });
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 3, Parameters = new Dictionary<byte, object> { { 19, "10 minutes" } } });
+        ((IEventBus)ServiceHub.GetInstance().GetBus()).Service();
+
+        Assert.Equal("hello pilots", view.messageLabel.text);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>(), d => d.graphicHolder.activeSelf && d.bodyText.text == "10 minutes");
+    }
 }

@@ -5,5 +5,6 @@ internal sealed class DefaultServiceFactory : ServiceRequestFactory, IServiceReq
 	public DefaultServiceFactory()
 	{
 		base.AddRelation<IRequestMarker2, GetLoginStatusRequest>();
+		base.AddRelation<DevMessageRequest, GetDevMessageRequest>();
 	}
 }

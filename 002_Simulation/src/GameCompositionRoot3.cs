@@ -493,6 +493,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_socialNotifier = container.Inject(new SocialNotifier());
         this.m_inputCommandBinding = container.Inject(new InputCommandBinding());
         this.m_ticker.Add(container.Build<ConnectionMonitor>());
+        container.Build<DevMessagePresenter>();
     }
 
     public string FormatTimestamp(DateTime timestamp)

@@ -120,6 +120,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
     {
         _pendingRequests.Clear();
         _requestsInFlight.Clear();
+        _eventRouters.Clear();
         if (_connected || _connecting)
         {
             _peer.Disconnect();

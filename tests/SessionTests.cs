@@ -82,6 +82,15 @@ public class SessionTests : IDisposable
     }
 
     [Fact]
+    public void SignInPutsANewUserInAnAbGroupAndStoresIt()
+    {
+        PlayerPrefs.DeleteAll();
+        LoadLoginScene().OnSteamLoginSuccess(new Dictionary<string, object>());
+        Assert.InRange(PlayerPrefs.GetInt("abTestGroup", -1), 1, 4);
+        Assert.Contains("AB Group = " + PlayerPrefs.GetInt("abTestGroup"), _output.ToString());
+    }
+
+    [Fact]
     public void SkippingTheEmailCaptureStartsThePreload()
     {
         Login.Login login = LoadLoginScene();

@@ -97,6 +97,7 @@ namespace Login
         {
             Show(false);
             ShowLoadingScreen(false);
+            ABTest.SetIsNewUser(!PlayerPrefs.HasKey("abTestGroup"));
             EmailCapture.PromptForEmailCaptureIfRequired(Authentication.User.Instance(), () =>
             {
                 ShowLoadingScreen(true);

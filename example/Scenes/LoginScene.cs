@@ -14,11 +14,15 @@ public static class LoginScene
         global::Login.Login login = Add<global::Login.Login>(scene, view =>
         {
             view.LoginPanel = Widget<UIPanel>(view.gameObject, "LoginPanel");
-            view.loadingScreen = Widget<UILabel>(view.gameObject, "LoadingScreen");
+            view.Username = Widget<UIInput>(view.LoginPanel.gameObject, "Username");
+            view.Password = Widget<UIInput>(view.LoginPanel.gameObject, "Password");
+            Button(view.LoginPanel.gameObject, "LoginButton", view.OnLoginClicked);
             view.ErrorLabel = Widget<UILabel>(view.LoginPanel.gameObject, "Error");
-            view.NextSceneName = ServiceLoadingFlow.LOBBY_SCENE_NAME;
+            view.loadingScreen = Widget<GenericLoadingScreen>(view.gameObject, "LoadingScreen");
+            view.loadingScreen.label = Widget<UILabel>(view.loadingScreen.gameObject, "Label");
+            view.loadingScreen.slider = Widget<UISlider>(view.loadingScreen.gameObject, "Slider");
         });
-        Add<SteamLogin>(scene, steam =>
+        login.SteamLogin = Add<SteamLogin>(scene, steam =>
         {
             steam.LoginScript = login;
             steam.SteamLoginPanel = Widget<UIPanel>(steam.gameObject, "SteamLoginPanel");
@@ -27,7 +31,7 @@ public static class LoginScene
             steam.ConfirmationDialog = Dialog(steam.gameObject, "ConfirmationDialog");
         });
         Add<SteamCore>(scene);
-        Add<EmailCapture>(scene, capture =>
+        login.EmailCapture = Add<EmailCapture>(scene, capture =>
         {
             capture.CaptureEmailDialog = Add<EmailCaptureDialog>(capture.gameObject, dialog =>
             {

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SessionTests : IDisposable
+{
+    readonly TextWriter _console = Console.Out;
+    readonly StringWriter _output = new StringWriter();
+
+    public SessionTests()
+    {
+        Console.SetOut(_output);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(_console);
+        EngineLoop.Reset();
+        SceneManager.sceneLoader = null;
+        SceneObjects.Roots.Clear();
+        GameServerStandIn.Clear();
+    }
+
+    static Login.Login LoadLoginScene()
+    {
+        Program.StartHost();
+        SceneManager.LoadScene("Login");
+        EngineLoop.RunFrame();
+        return UnityEngine.Object.FindObjectOfType<Login.Login>();
+    }
+
+    [Fact]
+    public void TheLoginSceneFallsBackFromSteamToTheEmailFormAndReportsWhereTheHiddenKeyStopsSignIn()
+    {
+        Login.Login login = LoadLoginScene();
+        Assert.Contains("SteamAPI.Init failed", _output.ToString());
+        Assert.True(login.LoginPanel.gameObject.activeSelf);
+        Assert.False(login.SteamLogin.SteamLoginPanel.gameObject.activeSelf);
+
+        login.Username.value = "pilot@example.com";
+        login.Password.value = "secret";
+        login.LoginPanel.GetComponentInChildren<UIButton>().OnClick();
+
+        Assert.True(login.LoginPanel.gameObject.activeSelf);
+        Assert.True(login.ErrorLabel.gameObject.activeSelf);
+        Assert.Contains("RoboAuthService", login.ErrorLabel.text);
+    }
+
+    [Fact]
+    public void AfterSignInTheEmailCaptureDialogRefusesAnInvalidAddressAndSubmitsAValidOne()
+    {
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        Login.EmailCaptureDialog dialog = login.EmailCapture.CaptureEmailDialog;
+        Assert.True(dialog.gameObject.activeSelf);
+
+        dialog.EmailAddress.value = "not an address";
+        dialog.Submit.OnClick();
+        Assert.True(dialog.EmailAddressMessage.enabled);
+        Assert.Equal(Localization.Get("Email_Validation_Failure"), dialog.EmailAddressMessage.text);
+        Assert.DoesNotContain("api/update_current", _output.ToString());
+
+        dialog.EmailAddress.value = "pilot@example.com";
+        dialog.Submit.OnClick();
+        Assert.False(dialog.EmailAddressMessage.enabled);
+        Assert.Contains("Web API (api/update_current) PATCH request", _output.ToString());
+    }
+
+    [Fact]
+    public void AFailedRequestInTheGarageShowsTheErrorDialogueAndItsButtonClosesIt()
+    {
+        Program.RunScene(new[] { "EditorContext" }, 3);
+        GenericErrorDialogue dialogue = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().First(d => d.graphicHolder.activeSelf);
+        Assert.StartsWith(ObfuscatedStrings.GetString(1517074033), dialogue.title.text);
+
+        typeof(GenericErrorDialogueButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialogue.okButton, null);
+        Assert.False(dialogue.graphicHolder.activeSelf);
+    }
+
+    [Fact]
+    public void SignInPutsANewUserInAnAbGroupAndStoresIt()
+    {
+        PlayerPrefs.DeleteAll();
+        LoadLoginScene().OnSteamLoginSuccess(new Dictionary<string, object>());
+        Assert.InRange(PlayerPrefs.GetInt("abTestGroup", -1), 1, 4);
+        Assert.Contains("AB Group = " + PlayerPrefs.GetInt("abTestGroup"), _output.ToString());
+    }
+
+    [Fact]
+    public void SkippingTheEmailCaptureStartsThePreload()
+    {
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        login.EmailCapture.CaptureEmailDialog.Skip.OnClick();
+
+        Assert.Contains("Starting Pre-Install...", _output.ToString());
+        Assert.True(login.loadingScreen.gameObject.activeSelf);
+        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("progress_message_2a"), login.loadingScreen.text);
+    }
+
+    [Fact]
+    public void ServedDeveloperMessageAndMaintenanceEventsReachTheGarage()
+    {
+        Program.StartHost();
+        SceneManager.LoadScene("EditorContext");
+        DevMessageView view = UnityEngine.Object.FindObjectOfType<DevMessageView>();
+        for (int i = 0; i < 3; i++)
+            EngineLoop.RunFrame();
+
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 1, Parameters = new Dictionary<byte, object> { { 2, "hello pilots" } } });
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 3, Parameters = new Dictionary<byte, object> { { 19, "10 minutes" } } });
+        ((IEventBus)ServiceHub.GetInstance().GetBus()).Service();
+
+        Assert.Equal("hello pilots", view.messageLabel.text);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>(), d => d.graphicHolder.activeSelf && d.bodyText.text == "10 minutes");
+    }
+}

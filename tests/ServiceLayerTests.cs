@@ -18,6 +18,7 @@ public class ServiceLayerTests
         GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, now.ToFileTimeUtc() } }, null);
         DateTime? answer = null;
         new ServerTimeRequest().SetAnswer(new ServiceAnswer<DateTime>(time => answer = time, failure => throw new Exception("failed"))).Execute();
+        UnityEngine.EngineLoop.RunFrame();
         Assert.Equal(now, answer);
     }
 
@@ -27,6 +28,7 @@ public class ServiceLayerTests
         bool succeeded = false;
         ServiceBehaviour failure = null;
         new ServerTimeRequest().SetAnswer(new ServiceAnswer<DateTime>(time => succeeded = true, behaviour => failure = behaviour)).Execute();
+        UnityEngine.EngineLoop.RunFrame();
         Assert.False(succeeded);
         Assert.NotNull(failure);
     }

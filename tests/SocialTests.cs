@@ -10,19 +10,19 @@ public class SocialTests
 {
     static readonly string Social = ObfuscatedStrings.GetString(1517151164);
 
-    // Runs each step on its own frame of the garage scene, from EditorContext's start.
+    // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
     sealed class Steps : MonoBehaviour
     {
-        internal static Queue<Action> queue = new Queue<Action>();
+        internal static Queue<Func<bool>> queue = new Queue<Func<bool>>();
 
         void Update()
         {
-            if (queue.Count > 0)
-                queue.Dequeue()();
+            if (queue.Count > 0 && queue.Peek()())
+                queue.Dequeue();
         }
     }
 
-    static string RunGarage(int frames, params Action[] steps)
+    static string RunGarage(params Func<bool>[] steps)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
@@ -30,9 +30,10 @@ public class SocialTests
         try
         {
             Authentication.User.Instance().Username = "me";
-            Steps.queue = new Queue<Action>(steps);
+            SocialCache.friends = null;
+            Steps.queue = new Queue<Func<bool>>(steps);
             new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, frames);
+            Program.RunScene(new[] { "EditorContext" }, 60);
         }
         finally
         {
@@ -43,8 +44,6 @@ public class SocialTests
         }
         return output.ToString();
     }
-
-    static void Wait() { }
 
     static EventData Event(SocialEventCode code, params object[] keysAndValues)
     {
@@ -67,20 +66,25 @@ public class SocialTests
         FriendListPresenter list = null;
         string statusBefore = null;
         Friend asker = null;
-        RunGarage(10, Wait, Wait, Wait,
+        RunGarage(
             () =>
             {
-                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null);
+                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
+                if (view == null)
+                    return false;
                 list = view.FriendList;
                 statusBefore = list.ConvertKeyToType<ComponentViewData>(1).statusText;
                 GameServerStandIn.SendEvent(Social, Event(SocialEventCode.FriendStatusChanged, SocialParameterCode.UserName, "ally", SocialParameterCode.IsOnline, true));
+                return true;
             },
             () =>
             {
                 asker = list.ConvertKeyToType<ComponentViewData>(0).friend;
                 view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
                     new FriendListEntryDataContainer(null, asker, "btn_Invite")));
-            });
+                return true;
+            },
+            () => asker.InviteStatus == FriendInviteStatus.Accepted);
         Assert.Equal(2, list.GetPriority());
         var ally = list.ConvertKeyToType<ComponentViewData>(0);
         Assert.Equal("ally", ally.name);

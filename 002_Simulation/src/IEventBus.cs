@@ -32,6 +32,10 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     private bool _pumping;
 
+    private int _pumpedFrame;
+
+    private int _pumpGeneration;
+
     protected IEventBus(ConnectionProtocol protocol, bool sendReliable)
     {
         _peer = new PhotonPeer(this, protocol);
@@ -83,6 +87,10 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         if (!_connected && !_connecting)
         {
             agcp();
+        }
+        else
+        {
+            StartPump();
         }
         SendPendingRequests();
         Service();
@@ -180,11 +188,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         _servicing = true;
         try
         {
-            do
-            {
-                _peer.Service();
-            }
-            while (_peer.QueuedIncomingCommands > 0 || _peer.QueuedOutgoingCommands > 0);
+            _peer.Service();
         }
         finally
         {
@@ -461,21 +465,26 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     private void StartPump()
     {
-        if (_pumping)
+        if (_pumping && UnityEngine.Time.frameCount - _pumpedFrame <= 1 && UnityEngine.Time.frameCount >= _pumpedFrame)
         {
             return;
         }
         _pumping = true;
-        TaskRunner.Instance.Run(Pump());
+        _pumpedFrame = UnityEngine.Time.frameCount;
+        TaskRunner.Instance.Run(Pump(++_pumpGeneration));
     }
 
-    private IEnumerator Pump()
+    private IEnumerator Pump(int generation)
     {
-        while (_connected || _connecting)
+        while ((_connected || _connecting) && generation == _pumpGeneration)
         {
+            _pumpedFrame = UnityEngine.Time.frameCount;
             Service();
             yield return null;
         }
-        _pumping = false;
+        if (generation == _pumpGeneration)
+        {
+            _pumping = false;
+        }
     }
 }

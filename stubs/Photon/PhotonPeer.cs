@@ -216,9 +216,6 @@ namespace ExitGames.Client.Photon
             {
             }
             SendOutgoingCommands();
-            while (DispatchIncomingCommands())
-            {
-            }
         }
 
         internal void Deliver(object item)

@@ -92,4 +92,30 @@ public class SocialTests
         Assert.NotEqual(statusBefore, ally.statusText);
         Assert.Equal(FriendInviteStatus.Accepted, asker.InviteStatus);
     }
+
+    [Fact]
+    public void SendingAChatMessageConnectsTheChatAndAReceivedMessageIsShown()
+    {
+        string chat = ObfuscatedStrings.GetString(1517074806);
+        RunGarage(
+            () =>
+            {
+                UIInput input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                input.value = "hello";
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                if (!GameServerStandIn.ConnectedApplications().Contains(chat))
+                    return false;
+                GameServerStandIn.SendEvent(chat, new EventData
+                {
+                    Code = (byte)ChatServiceLayer.Photon.ChatEventCode.ChatMessage,
+                    Parameters = new Dictionary<byte, object> { { 5, "ally" }, { 2, "hi there" }, { 6, false }, { 12, false }, { 13, false }, { 3, "room" }, { 1, (int)ChatColourKey.Custom } }
+                });
+                return true;
+            });
+        Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
+    }
 }

@@ -123,7 +123,7 @@ internal sealed class ChatInputController
         {
             text = NGUIText.StripSymbols(text);
             GetChatInput().input.value = string.Empty;
-            GetChatInput().Bubble(new ContentKey(ContentKey.ContentKind.Message, text));
+            GetChatInput().Bubble(new ContentKey(ContentKey.ContentKind.CHAT_SUBMIT, text));
         }
         else
         {

@@ -24,7 +24,6 @@ internal partial struct ContentKey
 		Deselect,
 		EmptyMessage,
 		InputStarted,
-		Message,
 		PlayerWantsToFire,
 		Select,
 		SetText,

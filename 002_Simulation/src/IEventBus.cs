@@ -18,9 +18,9 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     private readonly List<PhotonEventRouterBase> _eventRouters = new List<PhotonEventRouterBase>();
 
-    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _statusChanged = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _connectionLost = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
 
-    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _eventReceived = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _connectionMade = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
 
     private bool _typesRegistered;
 
@@ -147,12 +147,12 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agch()
     {
-        return _statusChanged;
+        return _connectionLost;
     }
 
     public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agcf()
     {
-        return _eventReceived;
+        return _connectionMade;
     }
 
     public bool agca(OperationRequest request, bool encrypt)
@@ -219,7 +219,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             _connecting = false;
             _connected = true;
             OnStartup();
-            _statusChanged.Raise(this, EventArgs.Empty);
+            _connectionMade.Raise(this, EventArgs.Empty);
             SendPendingRequests();
             return;
         }
@@ -231,7 +231,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             FailAll(new Exception(GetAppName() + ": connection closed (" + statusCode + ")"));
             if (wasOnline)
             {
-                _statusChanged.Raise(this, EventArgs.Empty);
+                _connectionLost.Raise(this, EventArgs.Empty);
             }
             return;
         }
@@ -259,7 +259,6 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     public virtual void OnEvent(EventData eventData)
     {
-        _eventReceived.Raise(this, EventArgs.Empty);
         for (int i = 0; i < _eventRouters.Count; i++)
         {
             try

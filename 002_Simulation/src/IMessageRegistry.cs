@@ -41,23 +41,23 @@ internal interface IMessageRegistry
 		return HasActiveSession();
 	}
 
-	void Connect(EventHandler onStatusChanged)
+	void Connect(EventHandler onConnectionLost)
 	{
-		SubscribeStatusChanged(onStatusChanged);
+		SubscribeStatusChanged(onConnectionLost);
 	}
 
 	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetConnectedHandlers()
 	{
-		return GetStatusEvent();
+		return GetReceivedEvent();
 	}
 
 	SmartWeakEvent.FastSmartWeakEvent<EventHandler> __n5d476f5ab06a5ce18f2c04c5()
 	{
-		return GetStatusEvent();
+		return GetReceivedEvent();
 	}
 
 	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetDisconnectedHandlers()
 	{
-		return GetReceivedEvent();
+		return GetStatusEvent();
 	}
 }

@@ -94,6 +94,10 @@ public class UIInput : MonoBehaviour
     public void Submit()
     {
         Notify(onSubmit);
+        foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
+        {
+            behaviour.SendEngineMessage("OnSubmit");
+        }
     }
 
     private void Notify(List<EventDelegate> list)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 using UnityEngine;
@@ -94,28 +95,41 @@ public class SocialTests
     }
 
     [Fact]
-    public void SendingAChatMessageConnectsTheChatAndAReceivedMessageIsShown()
+    public void TheChatJoinsTheClanChannelSendsToItAndShowsAReceivedMessage()
     {
         string chat = ObfuscatedStrings.GetString(1517074806);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object> { { 31, "myclan" }, { 32, "" }, { 34, 0 } }, null);
+        GameServerStandIn.RegisterResponse(Social, 1, 0, null, null);
+        var sent = new List<OperationRequest>();
+        GameServerStandIn.RegisterHandler(chat, 2, request =>
+        {
+            sent.Add(request);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
+        });
+        UIInput input = null;
         RunGarage(
             () =>
             {
-                UIInput input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
                 input.value = "hello";
                 input.Submit();
                 return true;
             },
             () =>
             {
-                if (!GameServerStandIn.ConnectedApplications().Contains(chat))
+                if (!GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 1 && "myclan".Equals(request.Parameters[(byte)ChatServiceLayer.Photon.ChatParameterCode.ChannelName])))
                     return false;
+                input.value = "hello clan";
+                input.Submit();
                 GameServerStandIn.SendEvent(chat, new EventData
                 {
                     Code = (byte)ChatServiceLayer.Photon.ChatEventCode.ChatMessage,
-                    Parameters = new Dictionary<byte, object> { { 5, "ally" }, { 2, "hi there" }, { 6, false }, { 12, false }, { 13, false }, { 3, "room" }, { 1, (int)ChatColourKey.Custom } }
+                    Parameters = new Dictionary<byte, object> { { 5, "ally" }, { 2, "hi there" }, { 6, false }, { 12, false }, { 13, false }, { 3, "myclan" }, { 1, (int)ChatColourKey.Clan } }
                 });
                 return true;
             });
+        Assert.NotEmpty(sent);
+        Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
         Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
     }
 }

@@ -1,12 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Svelto.IoC;
+using Svelto.ServiceLayer;
 
 internal sealed class ChatChannelRegistry : ChatChannelManager, IEnumerable<ChatChannel>
 {
 	private readonly List<ChatChannel> _channels = new List<ChatChannel>();
 
 	private ChatChannel _currentChannel;
+
+	[Inject]
+	internal ServiceDispatcher RequestFactory { private get; set; }
 
 	public void Initialise(Action onReady)
 	{
@@ -42,13 +47,26 @@ internal sealed class ChatChannelRegistry : ChatChannelManager, IEnumerable<Chat
 
 	public void JoinChannel(string name, ChatColourKey colourKey, string password, Action<JoinedChatChannel> onJoined)
 	{
-		JoinedChatChannel channel = FindChannel(name, colourKey) as JoinedChatChannel;
-		if (channel == null)
+		JoinedChatChannel joined = FindChannel(name, colourKey) as JoinedChatChannel;
+		if (joined != null)
+		{
+			OnChannelJoined(joined, onJoined);
+			return;
+		}
+		RequestFactory.Create<te, cev>(new cev(name, colourKey, password)).SetAnswer(new ServiceAnswer(delegate
 		{
 			ReleaseChannel(FindChannel(name, colourKey));
-			channel = new JoinedChatChannel(name, colourKey, password);
+			JoinedChatChannel channel = new JoinedChatChannel(name, colourKey, password);
 			_channels.Add(channel);
-		}
+			OnChannelJoined(channel, onJoined);
+		}, delegate(ServiceBehaviour behaviour)
+		{
+			Utility.Console.LogError(behaviour.errorBody, false);
+		})).Execute();
+	}
+
+	private void OnChannelJoined(JoinedChatChannel channel, Action<JoinedChatChannel> onJoined)
+	{
 		_currentChannel = channel;
 		if (onJoined != null)
 		{

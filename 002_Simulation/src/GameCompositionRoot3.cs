@@ -199,6 +199,9 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<SocialChatBase>().AsSingle<FreeModeOnStart>();
         container.BindSelf<ChatCommandRegistrar>();
         container.BindSelf<ChatService>();
+        ChatChannelRegistry chatChannels = new ChatChannelRegistry();
+        container.Bind<ChatChannelRegistry>().AsSingle<ChatChannelRegistry>(chatChannels);
+        container.Bind<ChatChannelManager>().AsSingle<ChatChannelManager>(chatChannels);
         container.Bind<IFsmRegistry>().AsSingle<FsmRegistry>();
         InvalidPlacementObserver invalidPlacementObserver = new InvalidPlacementObserver(invalidPlacementObservable);
         container.Bind<PopupMessagePresenter>().AsSingle<PopupMessagePresenter>(new PopupMessagePresenter(invalidPlacementObserver, new TutorialMessageObserver(tutorialObservable)));

@@ -37,7 +37,7 @@ public class ServiceLayerTests
     public void AnEventThatWasSentReachesItsHandler()
     {
         var friend = new Friend("ally", FriendInviteStatus.InviteSent);
-        SocialCache.Friends = new List<Friend> { friend };
+        SocialCache.friends = new List<Friend> { friend };
         new SocialEventListener(new SocialEventBindings());
         ((IEventBus)GlobalEventHub.Instance().GetBus()).agcn();
         GameServerStandIn.SendEvent(new EventData

@@ -36,17 +36,17 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
     {
         string invitedFriendName = (string)response.Parameters[NameParameter];
 
-        if (SocialCache.FriendList != null)
+        if (SocialCache.friends != null)
         {
             int currentFriendIndex = -1;
 
             // if the friend is already in the friend list, update the invite status
-            for (int i = 0; i < SocialCache.FriendList.Count; i++)
+            for (int i = 0; i < SocialCache.friends.Count; i++)
             {
-                if (SocialCache.FriendList[i].Name == invitedFriendName)
+                if (SocialCache.friends[i].Name == invitedFriendName)
                 {
                     Utility.Console.LogWarning(ObfuscatedStrings.GetString(1517149403));
-                    SocialCache.FriendList[i].InviteStatus = FriendInviteStatus.InviteSent;
+                    SocialCache.friends[i].InviteStatus = FriendInviteStatus.InviteSent;
                     currentFriendIndex = i;
                     break;
                 }
@@ -54,18 +54,18 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
             // if the friend has not been invited before, add the friend to the friends list
             if (currentFriendIndex == -1)
             {
-                SocialCache.FriendList.Add(new Friend(invitedFriendName, FriendInviteStatus.InviteSent));
-                currentFriendIndex = SocialCache.FriendList.Count - 1;
+                SocialCache.friends.Add(new Friend(invitedFriendName, FriendInviteStatus.InviteSent));
+                currentFriendIndex = SocialCache.friends.Count - 1;
             }
             // if the friend has a clan name, update this friends clan name, otherwise a clan will not be displayed for this friend
             if (response.Parameters.ContainsKey(ClanNameParameter))
             {
-                SocialCache.FriendList[currentFriendIndex].ClanName = (string)response.Parameters[ClanNameParameter];
+                SocialCache.friends[currentFriendIndex].ClanName = (string)response.Parameters[ClanNameParameter];
             }
 
             Hashtable displayStateHashtable = (Hashtable)response.Parameters[DisplayStateParameter];
-            SocialCache.FriendList[currentFriendIndex].SetExtraData(new FeatureToggle((bool)displayStateHashtable[ObfuscatedStrings.GetString(1517074101)], (int)displayStateHashtable[ObfuscatedStrings.GetString(1517074050)]));
-            return SocialCache.FriendList.AsReadOnly();
+            SocialCache.friends[currentFriendIndex].SetExtraData(new FeatureToggle((bool)displayStateHashtable[ObfuscatedStrings.GetString(1517074101)], (int)displayStateHashtable[ObfuscatedStrings.GetString(1517074050)]));
+            return SocialCache.friends.AsReadOnly();
         }
         else
         {

@@ -12,17 +12,17 @@ internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEvent
 
         if (parameters.ContainsKey((byte)ParameterCode.ClanDescription))
         {
-            SocialCache.ClanEnvironment.ClanDescription =
+            SocialCache.clanInfo.ClanDescription =
                 (string)parameters[((byte)ParameterCode.ClanDescription)];
         }
 
         if (parameters.ContainsKey((byte)ParameterCode.ClanType))
         {
-            SocialCache.ClanEnvironment.ClanType =
+            SocialCache.clanInfo.ClanType =
                 ((ClanType)(int)parameters[((byte)ParameterCode.ClanType)]);
         }
 
-        Broadcast(SocialCache.ClanEnvironment);
+        Broadcast(SocialCache.clanInfo);
     }
 
     public override SocialEventCode ConnectionEventCode()

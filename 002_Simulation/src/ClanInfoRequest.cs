@@ -38,13 +38,13 @@ internal sealed class ClanInfoRequest : SocialRequestBase, IServiceRequest, IAns
     public override void OnOperationResponse(OperationResponse response)
     {
         if (_clanInfo.GetEmblemData() != null)
-            SocialCache.CurrentClan.ClanAvatar = _clanInfo.GetEmblemData();
+            SocialCache.clanInfo.ClanAvatar = _clanInfo.GetEmblemData();
 
         if (_clanInfo.GetClanName() != null)
-            SocialCache.CurrentClan.ClanDescription = _clanInfo.GetClanName();
+            SocialCache.clanInfo.ClanDescription = _clanInfo.GetClanName();
 
         if (_clanInfo.GetClanType().HasValue)
-            SocialCache.CurrentClan.ClanType = _clanInfo.GetClanType().Value;
+            SocialCache.clanInfo.ClanType = _clanInfo.GetClanType().Value;
         
         base.OnOperationResponse(response);
     }

@@ -54,8 +54,8 @@ internal sealed class ClanListRequest : ServiceOperationBase<ClanMemberSnapshot>
 			global::SocialCache.clanCache.Add(member.Name, member);
 		}
 
-		global::SocialCache.alwx = clanStat;
-		global::SocialCache.alwt = clanInfo;
+		global::SocialCache.clanRating = clanStat;
+		global::SocialCache.clanInfo = clanInfo;
 		global::SocialCache.alwy = new System.Collections.Generic.Dictionary<string, ResultEntry>();
 		return new ClanMemberSnapshot(clanInfo, members, clanStat);
 	}

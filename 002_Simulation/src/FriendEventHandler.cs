@@ -11,16 +11,16 @@ internal sealed class FriendEventHandler : SocialEventRequestBase<FriendInviteDe
 	protected override void OnEvent(EventData eventData)
 	{
 		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
-		Friend friend = SocialCache.Friends.Find(f => f.Name == friendName);
+		Friend friend = SocialCache.friends.Find(f => f.Name == friendName);
 		if (friend == null)
 		{
 			friend = new Friend(friendName, FriendInviteStatus.InvitePending);
-			SocialCache.Friends.Add(friend);
+			SocialCache.friends.Add(friend);
 		}
 		else
 		{
 			friend.InviteStatus = FriendInviteStatus.InvitePending;
 		}
-		Broadcast(new FriendInviteDeclinedEvent(friendName, SocialCache.Friends.AsReadOnly()));
+		Broadcast(new FriendInviteDeclinedEvent(friendName, SocialCache.friends.AsReadOnly()));
 	}
 }

@@ -13,7 +13,7 @@ sealed class FriendInviteAcceptedHandler : SocialEventRequestBase<FriendInviteDe
     protected override void OnEvent(EventData eventData)
     {
         string friendName      = (string) eventData.Parameters[(byte) SocialParameterCode.UserName];
-        Friend friendViewModel = SocialCache.Friends.Find(f => f.Name == friendName);
+        Friend friendViewModel = SocialCache.friends.Find(f => f.Name == friendName);
 
         if (friendViewModel != null)
         {
@@ -21,7 +21,7 @@ sealed class FriendInviteAcceptedHandler : SocialEventRequestBase<FriendInviteDe
             friendViewModel.IsOnline = true;
         }
 
-        FriendInviteDeclinedEvent friendEvent = new FriendInviteDeclinedEvent(friendName, SocialCache.Friends.AsReadOnly());
+        FriendInviteDeclinedEvent friendEvent = new FriendInviteDeclinedEvent(friendName, SocialCache.friends.AsReadOnly());
         Broadcast(friendEvent);
     }
 }

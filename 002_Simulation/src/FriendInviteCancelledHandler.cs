@@ -18,12 +18,12 @@ internal sealed class FriendInviteCancelledHandler : SocialEventRequestBase<Frie
 	protected override void HandleEvent(EventData eventData)
 	{
 		string friendUserName = (string)eventData.Parameters[1];
-		Friend friend = SocialCache.Friends.Find((Friend r) => r.Name == friendUserName);
+		Friend friend = SocialCache.friends.Find((Friend r) => r.Name == friendUserName);
 		if (friend != null)
 		{
-			SocialCache.Friends.Remove(friend);
+			SocialCache.friends.Remove(friend);
 		}
-		FriendInviteDeclinedEvent message = new FriendInviteDeclinedEvent(friendUserName, SocialCache.Friends.AsReadOnly());
+		FriendInviteDeclinedEvent message = new FriendInviteDeclinedEvent(friendUserName, SocialCache.friends.AsReadOnly());
 		this.Broadcast(message);
 	}
 }

@@ -36,13 +36,13 @@ internal sealed class FriendListRequest3 : ServiceOperationBase<IList<Friend>>, 
 	protected override IList<Friend> ReadResponse(OperationResponse photonAnswer)
 	{
 		bool isOnline = (bool)photonAnswer.Parameters[2];
-		Friend friend = SocialCache.Friends.Find((Friend g) => g.Name == this._name);
+		Friend friend = SocialCache.friends.Find((Friend g) => g.Name == this._name);
 		if (friend != null)
 		{
 			friend.IsOnline = isOnline;
 			friend.InviteStatus = FriendInviteStatus.Accepted;
 		}
-		return SocialCache.Friends.AsReadOnly();
+		return SocialCache.friends.AsReadOnly();
 	}
 
 	private string _name;

@@ -12,13 +12,13 @@ internal sealed class FriendRemovedEventHandler : SocialEventRequestBase<FriendI
     protected override void HandleEvent(EventData eventData)
     {
         string argFriendName = (string)eventData.Parameters[(byte)1];
-        Friend friend = SocialCache.alwp.Find(r => r.Name == argFriendName);
+        Friend friend = SocialCache.friends.Find(r => r.Name == argFriendName);
         if (friend != null)
         {
-            SocialCache.alwp.Remove(friend);
+            SocialCache.friends.Remove(friend);
         }
 
-        FriendInviteDeclinedEvent removedEvent = new FriendInviteDeclinedEvent(argFriendName, SocialCache.alwp.AsReadOnly());
+        FriendInviteDeclinedEvent removedEvent = new FriendInviteDeclinedEvent(argFriendName, SocialCache.friends.AsReadOnly());
         Broadcast(removedEvent);
     }
 }

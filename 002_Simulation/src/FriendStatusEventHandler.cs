@@ -13,12 +13,12 @@ internal sealed class FriendStatusEventHandler : SocialEventMessageBase<Friend, 
 	{
 		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		bool isOnline = (bool)eventData.Parameters[(byte)SocialParameterCode.IsOnline];
-		Friend friend = SocialCache.Friends.Find(f => f.Name == friendName);
+		Friend friend = SocialCache.friends.Find(f => f.Name == friendName);
 		if (friend == null)
 		{
 			return;
 		}
 		friend.IsOnline = isOnline;
-		RaiseEvent(friend, SocialCache.Friends.AsReadOnly());
+		RaiseEvent(friend, SocialCache.friends.AsReadOnly());
 	}
 }

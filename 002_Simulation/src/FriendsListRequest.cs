@@ -41,15 +41,15 @@ sealed class FriendsListRequest :
 
     protected override IList<Friend> ParseResponse(OperationResponse response)
     {
-        Friend target = SocialCache.friendsList.Find(f => f.Name == username);
+        Friend target = SocialCache.friends.Find(f => f.Name == username);
         if (target != null)
         {
-            SocialCache.friendsList.Remove(target);
+            SocialCache.friends.Remove(target);
         }
         else { Utility.Console.LogError(ObfuscatedStrings.GetString(1517150541), true); }
 
-        GlobalEventHub.Instance().Publish<UserUpdateCommand, FriendInviteDeclinedEvent>(new FriendInviteDeclinedEvent(Authentication.User.Instance().Username, SocialCache.friendsList.AsReadOnly()));
+        GlobalEventHub.Instance().Publish<UserUpdateCommand, FriendInviteDeclinedEvent>(new FriendInviteDeclinedEvent(Authentication.User.Instance().Username, SocialCache.friends.AsReadOnly()));
 
-        return SocialCache.friendsList.AsReadOnly();
+        return SocialCache.friends.AsReadOnly();
     }
 }

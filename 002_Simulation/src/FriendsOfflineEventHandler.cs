@@ -13,11 +13,11 @@ internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<
     }
 
     protected override void OnEvent(EventData eventData) {
-        if (SocialCache.alwp != null) {
-            foreach (Friend friend in SocialCache.alwp) {
+        if (SocialCache.friends != null) {
+            foreach (Friend friend in SocialCache.friends) {
                 friend.IsOnline = false;
             }
-            base.Broadcast(SocialCache.alwp.AsReadOnly());
+            base.Broadcast(SocialCache.friends.AsReadOnly());
         }
     }
 }

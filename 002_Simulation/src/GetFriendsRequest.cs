@@ -19,14 +19,14 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
     }
     public override void Execute() {
         if (this.GetCancelled()) {
-            SocialCache.alwp = null;
+            SocialCache.friends = null;
             base.Execute();
         } else {
-            if (null != SocialCache.alwp) {
+            if (null != SocialCache.friends) {
                 this.SetDone(true);
 
                 if (null != this.kda() && null != this.kda().succeed) {
-                    this.kda().succeed(new FriendListHolder(SocialCache.alwp.AsReadOnly()));
+                    this.kda().succeed(new FriendListHolder(SocialCache.friends.AsReadOnly()));
                 }
             } else {
                 base.Execute();
@@ -46,7 +46,7 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
 
         System.Collections.Generic.Dictionary<byte, object> parameters = opRes.Parameters;
         Friend[] friendArray = (Friend[]) parameters[5];
-        SocialCache.alwp = new System.Collections.Generic.List<Friend>(friendArray);
+        SocialCache.friends = new System.Collections.Generic.List<Friend>(friendArray);
 
         ExitGames.Client.Photon.Hashtable[] friendProperties = (ExitGames.Client.Photon.Hashtable[]) parameters[9];
         for (int i = 0; i < friendArray.Length; i++) {
@@ -63,7 +63,7 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
             }
         }
 
-        return new FriendListHolder(SocialCache.alwp.AsReadOnly());
+        return new FriendListHolder(SocialCache.friends.AsReadOnly());
     }
 
     protected override void OnError(System.Exception exception) {

@@ -36,10 +36,10 @@ sealed class GetClanInfoRequest2 :
 
     public override void Execute()
     {
-        if(SocialCache.alwt != null) {
+        if(SocialCache.clanInfo != null) {
             this.SetDone(true);
             if(kda() != null && kda().succeed != null) {
-                kda().succeed(SocialCache.alwt);
+                kda().succeed(SocialCache.clanInfo);
             }
         } else {
             base.Execute();
@@ -56,9 +56,9 @@ sealed class GetClanInfoRequest2 :
         string clanDescription = (string) response.Parameters[32];
         ClanType clanType;
         clanType = (ClanType) (int) response.Parameters[34];
-        SocialCache.alwt = new ClanInfo(clanName, clanDescription, clanType, 1);
+        SocialCache.clanInfo = new ClanInfo(clanName, clanDescription, clanType, 1);
 
-        return SocialCache.alwt;
+        return SocialCache.clanInfo;
     }
 
     protected override void OnError(Exception exception)

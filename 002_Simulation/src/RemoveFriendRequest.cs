@@ -35,12 +35,12 @@ internal sealed class RemoveFriendRequest
 
     protected override IList<Friend> ProcessResponse(OperationResponse response)
     {
-        Friend item = SocialCache.Friends.Find(new Predicate<Friend>(this.IsTargetFriend));
+        Friend item = SocialCache.friends.Find(new Predicate<Friend>(this.IsTargetFriend));
         if (item != null)
         {
-            SocialCache.Friends.Remove(item);
+            SocialCache.friends.Remove(item);
         }
-        return SocialCache.Friends.AsReadOnly();
+        return SocialCache.friends.AsReadOnly();
     }
 
     private bool IsTargetFriend(Friend friend)

@@ -24,7 +24,7 @@ internal sealed class ResetProfileRequest : SocialRequestBase, IServiceRequest, 
 
     protected override void HandleResponse(OperationResponse response)
     {
-        SocialCache.currentClan = null;
+        SocialCache.clanInfo = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();
         base.HandleResponse(response);
     }

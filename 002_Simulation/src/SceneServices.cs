@@ -7,7 +7,7 @@ internal sealed class ClanRemovalEventHandler : SocialEventBase, IClanEventHandl
 {
     protected override void OnEvent(ExitGames.Client.Photon.EventData eventData)
     {
-        SocialCache.alwt = null;
+        SocialCache.clanInfo = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();
         InvokeAll();
     }

@@ -24,6 +24,8 @@ internal static class SocialCache
 
     internal static float? lastUpdateTime = null;
 
+    internal static float? clanRating = null;
+
     internal static Dictionary<string, Texture2D> iconCache = new Dictionary<string, Texture2D>(StringComparer.OrdinalIgnoreCase);
 
     internal static Dictionary<string, Texture2D> pendingIconCache = new Dictionary<string, Texture2D>(StringComparer.OrdinalIgnoreCase);
@@ -32,21 +34,11 @@ internal static class SocialCache
 
     internal static ClanLogoAnswer queuedCallback = null;
 
-    internal static List<Friend> Friends { get { return friends; } set { friends = value; } }
-    internal static List<Friend> FriendList { get { return friends; } set { friends = value; } }
-    internal static List<Friend> friendsList { get { return friends; } set { friends = value; } }
-    internal static List<Friend> alwp { get { return friends; } set { friends = value; } }
     internal static SquadRoster Squad { get { return squadRoster; } set { squadRoster = value; } }
     internal static SquadRoster Platoon { get { return squadRoster; } set { squadRoster = value; } }
     internal static SquadRoster alwr { get { return squadRoster; } set { squadRoster = value; } }
     internal static NamedPosition PlatoonInvite { get { return namedPosition; } set { namedPosition = value; } }
     internal static NamedPosition cachedResult { get { return namedPosition; } set { namedPosition = value; } }
-    internal static SocialServiceLayer.ClanInfo ClanEnvironment { get { return clanInfo; } set { clanInfo = value; } }
-    internal static SocialServiceLayer.ClanInfo CurrentClan { get { return clanInfo; } set { clanInfo = value; } }
-    internal static SocialServiceLayer.ClanInfo currentClan { get { return clanInfo; } set { clanInfo = value; } }
-    internal static SocialServiceLayer.ClanInfo alwt { get { return clanInfo; } set { clanInfo = value; } }
-    internal static float? alwx { get { return lastUpdateTime; } set { lastUpdateTime = value; } }
-    internal static float? clanRating { get { return lastUpdateTime; } set { lastUpdateTime = value; } }
     internal static Dictionary<string, ResultEntry> alwy { get { return resultCache; } set { resultCache = value; } }
     internal static Dictionary<string, ResultEntry> Entries { get { return resultCache; } set { resultCache = value; } }
     internal static Dictionary<string, ResultEntry> friendsCache { get { return resultCache; } set { resultCache = value; } }

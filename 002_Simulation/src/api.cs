@@ -37,7 +37,7 @@ internal sealed class api : SocialRequestBase, IServiceRequest, IServiceRequest<
 
     protected override void ReadResponse(OperationResponse response)
     {
-        SocialCache.alwt = new ClanInfo(_clanInfo.ClanName, _clanInfo.ClanDescription, _clanInfo.ClanType, 1);
+        SocialCache.clanInfo = new ClanInfo(_clanInfo.ClanName, _clanInfo.ClanDescription, _clanInfo.ClanType, 1);
         SocialCache.alwy = new Dictionary<string, ResultEntry>();
     }
 }

@@ -33,12 +33,12 @@ internal sealed class dia : ServiceOperationBase<ClanMemberSnapshot>, IServiceRe
     public override void Execute()
     {
         _isDone = false;
-        if (SocialCache.alwt != null && SocialCache.clanCache != null)
+        if (SocialCache.clanInfo != null && SocialCache.clanCache != null)
         {
             _isDone = true;
             if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                GetAnswer().succeed(new ClanMemberSnapshot(SocialCache.alwt, DictionaryCollectionExtensions.ToArray(SocialCache.clanCache.Values), SocialCache.alwx.GetValueOrDefault()));
+                GetAnswer().succeed(new ClanMemberSnapshot(SocialCache.clanInfo, DictionaryCollectionExtensions.ToArray(SocialCache.clanCache.Values), SocialCache.clanRating.GetValueOrDefault()));
             }
             return;
         }
@@ -69,10 +69,10 @@ internal sealed class dia : ServiceOperationBase<ClanMemberSnapshot>, IServiceRe
         string name = (string)response.Parameters[(byte)SocialParameterCode.ClanName];
         string description = (string)response.Parameters[(byte)SocialParameterCode.ClanDescription];
         ClanType clanType = (ClanType)(int)response.Parameters[(byte)SocialParameterCode.ClanType];
-        SocialCache.alwt = new ClanInfo(name, description, clanType, members.Length);
-        SocialCache.alwx = clanStat;
+        SocialCache.clanInfo = new ClanInfo(name, description, clanType, members.Length);
+        SocialCache.clanRating = clanStat;
         SocialCache.alwy = new Dictionary<string, ResultEntry>();
-        return new ClanMemberSnapshot(SocialCache.alwt, members, clanStat);
+        return new ClanMemberSnapshot(SocialCache.clanInfo, members, clanStat);
     }
 
     protected override void OnCompleted()

@@ -33,12 +33,12 @@ internal sealed class dtz : ServiceOperationBase<IList<Friend>>, IServiceRequest
 
     protected override IList<Friend> ProcessResponse(OperationResponse response)
     {
-        Friend friend = SocialCache.Friends.Find(new Predicate<Friend>(IsTargetFriend));
+        Friend friend = SocialCache.friends.Find(new Predicate<Friend>(IsTargetFriend));
         if (friend != null)
         {
-            SocialCache.Friends.Remove(friend);
+            SocialCache.friends.Remove(friend);
         }
-        return SocialCache.Friends.AsReadOnly();
+        return SocialCache.friends.AsReadOnly();
     }
 
     private bool IsTargetFriend(Friend friend)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 using UnityEngine;
@@ -10,19 +11,19 @@ public class SocialTests
 {
     static readonly string Social = ObfuscatedStrings.GetString(1517151164);
 
-    // Runs each step on its own frame of the garage scene, from EditorContext's start.
+    // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
     sealed class Steps : MonoBehaviour
     {
-        internal static Queue<Action> queue = new Queue<Action>();
+        internal static Queue<Func<bool>> queue = new Queue<Func<bool>>();
 
         void Update()
         {
-            if (queue.Count > 0)
-                queue.Dequeue()();
+            if (queue.Count > 0 && queue.Peek()())
+                queue.Dequeue();
         }
     }
 
-    static string RunGarage(int frames, params Action[] steps)
+    static string RunGarage(params Func<bool>[] steps)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
@@ -30,9 +31,10 @@ public class SocialTests
         try
         {
             Authentication.User.Instance().Username = "me";
-            Steps.queue = new Queue<Action>(steps);
+            SocialCache.friends = null;
+            Steps.queue = new Queue<Func<bool>>(steps);
             new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, frames);
+            Program.RunScene(new[] { "EditorContext" }, 60);
         }
         finally
         {
@@ -43,8 +45,6 @@ public class SocialTests
         }
         return output.ToString();
     }
-
-    static void Wait() { }
 
     static EventData Event(SocialEventCode code, params object[] keysAndValues)
     {
@@ -67,25 +67,69 @@ public class SocialTests
         FriendListPresenter list = null;
         string statusBefore = null;
         Friend asker = null;
-        RunGarage(10, Wait, Wait, Wait,
+        RunGarage(
             () =>
             {
-                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null);
+                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
+                if (view == null)
+                    return false;
                 list = view.FriendList;
                 statusBefore = list.ConvertKeyToType<ComponentViewData>(1).statusText;
                 GameServerStandIn.SendEvent(Social, Event(SocialEventCode.FriendStatusChanged, SocialParameterCode.UserName, "ally", SocialParameterCode.IsOnline, true));
+                return true;
             },
             () =>
             {
                 asker = list.ConvertKeyToType<ComponentViewData>(0).friend;
                 view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
                     new FriendListEntryDataContainer(null, asker, "btn_Invite")));
-            });
+                return true;
+            },
+            () => asker.InviteStatus == FriendInviteStatus.Accepted);
         Assert.Equal(2, list.GetPriority());
         var ally = list.ConvertKeyToType<ComponentViewData>(0);
         Assert.Equal("ally", ally.name);
         Assert.Equal(1, ally.statusIndex);
         Assert.NotEqual(statusBefore, ally.statusText);
         Assert.Equal(FriendInviteStatus.Accepted, asker.InviteStatus);
+    }
+
+    [Fact]
+    public void TheChatJoinsTheClanChannelSendsToItAndShowsAReceivedMessage()
+    {
+        string chat = ObfuscatedStrings.GetString(1517074806);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object> { { 31, "myclan" }, { 32, "" }, { 34, 0 } }, null);
+        GameServerStandIn.RegisterResponse(Social, 1, 0, null, null);
+        var sent = new List<OperationRequest>();
+        GameServerStandIn.RegisterHandler(chat, 2, request =>
+        {
+            sent.Add(request);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
+        });
+        UIInput input = null;
+        RunGarage(
+            () =>
+            {
+                input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                input.value = "hello";
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                if (!GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 1 && "myclan".Equals(request.Parameters[(byte)ChatServiceLayer.Photon.ChatParameterCode.ChannelName])))
+                    return false;
+                input.value = "hello clan";
+                input.Submit();
+                GameServerStandIn.SendEvent(chat, new EventData
+                {
+                    Code = (byte)ChatServiceLayer.Photon.ChatEventCode.ChatMessage,
+                    Parameters = new Dictionary<byte, object> { { 5, "ally" }, { 2, "hi there" }, { 6, false }, { 12, false }, { 13, false }, { 3, "myclan" }, { 1, (int)ChatColourKey.Clan } }
+                });
+                return true;
+            });
+        Assert.NotEmpty(sent);
+        Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
+        Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
     }
 }

@@ -18,9 +18,9 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     private readonly List<PhotonEventRouterBase> _eventRouters = new List<PhotonEventRouterBase>();
 
-    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _statusChanged = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _connectionLost = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
 
-    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _eventReceived = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
+    private readonly SmartWeakEvent.FastSmartWeakEvent<EventHandler> _connectionMade = new SmartWeakEvent.FastSmartWeakEvent<EventHandler>();
 
     private bool _typesRegistered;
 
@@ -31,6 +31,10 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
     private bool _servicing;
 
     private bool _pumping;
+
+    private int _pumpedFrame;
+
+    private int _pumpGeneration;
 
     protected IEventBus(ConnectionProtocol protocol, bool sendReliable)
     {
@@ -83,6 +87,10 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         if (!_connected && !_connecting)
         {
             agcp();
+        }
+        else
+        {
+            StartPump();
         }
         SendPendingRequests();
         Service();
@@ -140,12 +148,12 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agch()
     {
-        return _statusChanged;
+        return _connectionLost;
     }
 
     public SmartWeakEvent.FastSmartWeakEvent<EventHandler> agcf()
     {
-        return _eventReceived;
+        return _connectionMade;
     }
 
     public bool agca(OperationRequest request, bool encrypt)
@@ -181,11 +189,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         _servicing = true;
         try
         {
-            do
-            {
-                _peer.Service();
-            }
-            while (_peer.QueuedIncomingCommands > 0 || _peer.QueuedOutgoingCommands > 0);
+            _peer.Service();
         }
         finally
         {
@@ -216,7 +220,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             _connecting = false;
             _connected = true;
             OnStartup();
-            _statusChanged.Raise(this, EventArgs.Empty);
+            _connectionMade.Raise(this, EventArgs.Empty);
             SendPendingRequests();
             return;
         }
@@ -228,7 +232,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             FailAll(new Exception(GetAppName() + ": connection closed (" + statusCode + ")"));
             if (wasOnline)
             {
-                _statusChanged.Raise(this, EventArgs.Empty);
+                _connectionLost.Raise(this, EventArgs.Empty);
             }
             return;
         }
@@ -256,7 +260,6 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     public virtual void OnEvent(EventData eventData)
     {
-        _eventReceived.Raise(this, EventArgs.Empty);
         for (int i = 0; i < _eventRouters.Count; i++)
         {
             try
@@ -462,21 +465,26 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     private void StartPump()
     {
-        if (_pumping)
+        if (_pumping && UnityEngine.Time.frameCount - _pumpedFrame <= 1 && UnityEngine.Time.frameCount >= _pumpedFrame)
         {
             return;
         }
         _pumping = true;
-        TaskRunner.Instance.Run(Pump());
+        _pumpedFrame = UnityEngine.Time.frameCount;
+        TaskRunner.Instance.Run(Pump(++_pumpGeneration));
     }
 
-    private IEnumerator Pump()
+    private IEnumerator Pump(int generation)
     {
-        while (_connected || _connecting)
+        while ((_connected || _connecting) && generation == _pumpGeneration)
         {
+            _pumpedFrame = UnityEngine.Time.frameCount;
             Service();
             yield return null;
         }
-        _pumping = false;
+        if (generation == _pumpGeneration)
+        {
+            _pumping = false;
+        }
     }
 }

@@ -16,6 +16,7 @@ public static class Program
             return 0;
         }
         string[] names = args.Length > 0 ? args : new[] { "EditorContext" };
+        Array.ForEach(names, BattleSceneRoots.Load);
         return RunScene(names, Frames);
     }
 

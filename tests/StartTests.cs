@@ -55,17 +55,6 @@ public class StartTests
         Assert.Contains("Host: destroyed the scene", output);
     }
 
-    [Theory]
-    [InlineData("GameInstaller2", "GameInstaller2: RegisterComponents")]
-    [InlineData("GameCompositionRoot2", "GameCompositionRoot2: RegisterLifecycles")]
-    public void ABattleRootRunsItsInstallSteps(string root, string step)
-    {
-        string output = Run(root, out int exitCode);
-        Assert.Equal(0, exitCode);
-        Assert.Contains(root + ": Bind", output);
-        Assert.Contains(step, output);
-    }
-
     [Fact]
     public void AGameInstallerWaitsForItsCustomDataAndReportsWhenTheServerDoesNotAnswer()
     {

@@ -16,8 +16,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
     public override void BindServices()
     {
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
-        GetContainer().Bind<CommandBuilder>().AsSingle<CommandFactory>();
-        GetContainer().Bind<ConfigService>().AsSingle<DefaultConfigService>();
+        GetContainer().Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<dmb>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
         GetContainer().Bind<SessionData>().AsSingle<PracticeModeStarter>();
@@ -294,7 +293,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<ChatCommandRegistrar>();
         _genericObservable = new GenericObservable();
         GetContainer().Bind<GenericObservable>().AsSingle<GenericObservable>(_genericObservable);
-        GetContainer().BindSelf<IStatsService>();
+        GetContainer().Bind<IStatsService>().AsSingle<MatchStatsCollector>();
     }
 
     private void AddSceneComponent()

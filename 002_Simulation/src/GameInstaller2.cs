@@ -12,7 +12,7 @@ internal sealed class GameInstaller2 : InstallerBase
         GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuComponent>();
         GetContainer().Bind<ITargetEventListener>().AsSingle<TargetStateNotifier>();
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
-        GetContainer().Bind<ConfigService>().AsSingle<DefaultConfigService>();
+        GetContainer().Bind<ITutorialStatus>().AsSingle<SimulationTutorialController>(new SimulationTutorialController(new TutorialObservable()));
         GetContainer().Bind<CubeEditService>().AsSingle<CubeEditor>();
         GetContainer().Bind<LabelBehaviourBase>().AsSingle<TargetLabelPresenter>();
         GetContainer().Bind<IStartupTask>().AsSingle<StartupCheckBehaviour>();

@@ -43,6 +43,21 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<Svelto.ECS.IEntityFactory>().AsSingle<Svelto.ECS.EnginesRoot>(enginesRoot);
 		_container.Bind<StunnedMachineObservable>().AsSingle<StunnedMachineObservable>(nodeRegistry);
 		_container.Bind<GameSessionState>().AsSingle<ScreenStateManager>();
+		_container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
+		_container.Bind<ConfigService>().AsSingle<DefaultConfigService>();
+		_container.Bind<ConfigProvider>().AsSingle<CubeTypeRepository>();
+		_container.Bind<GameConfiguration>().AsSingle<CubeFactory>();
+		_container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
+		_container.Bind<CommandBuilder>().AsSingle<CommandFactory>();
+		_container.Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
+		_container.Bind<CooldownTimer>().AsSingle<TrackingSettings>();
+		_container.Bind<IModeListener>().AsSingle<ModeListener>();
+		_container.Bind<IBattleModeSource>().AsSingle<BattleModeListener>();
+		_container.Bind<IOverclockerView>().AsSingle<OverclockerView>();
+		_container.BindSelf<PlayerRosterBuilder>();
+		_container.BindSelf<ReadyGate>();
+		_container.BindSelf<TargetHandlerRegistry>();
+		_container.BindSelf<TargetLinkIndex>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)

@@ -86,6 +86,10 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     internal OperationRequest GetOperationRequest()
     {
         OperationRequest request = BuildRequest();
+        if (request.OperationCode == 0)
+        {
+            request.OperationCode = GetOperationCode();
+        }
         if (request.Parameters == null)
         {
             request.Parameters = new Dictionary<byte, object>();

@@ -988,7 +988,7 @@ internal sealed class WeaponFireCommand2 : ICommand, IInjectableCommand, IInject
 	}
 }
 
-internal sealed class GameServiceFactory : ServiceRequestFactory, IServiceRequestFactory, dmb
+internal sealed class GameServiceFactory : ServiceRequestFactory, IServiceRequestFactory, dmb, IGameServiceFactory
 {
 	public GameServiceFactory()
 	{

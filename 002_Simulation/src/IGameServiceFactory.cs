@@ -1,0 +1,3 @@
+internal interface IGameServiceFactory : Svelto.ServiceLayer.IServiceRequestFactory
+{
+}

@@ -1,0 +1,75 @@
+// The battle scene's entry data, as the lobby and the garage leave it when a battle root starts: the servers'
+// answers that the roots' start-up requests read, and the robot the garage has loaded.
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using UnityEngine;
+
+public static class BattleSceneRoots
+{
+    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2" };
+
+    // The lobby's EnterBattle event, received through the client's own lobby listener, as the garage receives it.
+    public static void EnterBattle(params Hashtable[] seats)
+    {
+        new LobbyEventListener(new DependencyMappings());
+        IEventBus lobby = NetworkSession.GetInstance().GetEventDispatcher();
+        lobby.agcn();
+        GameServerStandIn.SendEvent(new EventData
+        {
+            Code = (byte)LobbyServiceLayer.Photon.LobbyEventCode.EnterBattle,
+            Parameters = new Dictionary<byte, object>
+            {
+                { 1, (int)GameModeType.TeamDeathMatch }, { 5, seats }, { 6, "room" }, { 7, 1 }, { 8, "map" },
+                { 9, new byte[0] }, { 10, new byte[0] }, { 23, new Hashtable() }
+            }
+        });
+        lobby.Service();
+    }
+
+    public static Hashtable Seat(string userName, int playerId, int team)
+    {
+        return new Hashtable
+        {
+            { ObfuscatedStrings.GetString(1517074114), userName }, { ObfuscatedStrings.GetString(1517089031), userName },
+            { ObfuscatedStrings.GetString(1517089015), new byte[0] }, { ObfuscatedStrings.GetString(1517088997), new byte[0] },
+            { ObfuscatedStrings.GetString(1517088981), "" }, { ObfuscatedStrings.GetString(1517088971), playerId },
+            { ObfuscatedStrings.GetString(1517088958), false }, { ObfuscatedStrings.GetString(1517088943), new int[0] },
+            { ObfuscatedStrings.GetString(1517088921), "" }, { ObfuscatedStrings.GetString(1517088911), 1 },
+            { ObfuscatedStrings.GetString(1517074101), true }
+        };
+    }
+
+    static LobbyTeamListView TeamList(string name, GameObject loadingScreen)
+    {
+        var teamList = new GameObject(name).AddComponent<LobbyTeamListView>();
+        teamList.transform.SetParent(loadingScreen.transform);
+        teamList.rowTemplate = new GameObject("Row");
+        teamList.rowTemplate.transform.SetParent(teamList.transform);
+        new GameObject("Name", typeof(UILabel)).transform.SetParent(teamList.rowTemplate.transform);
+        new GameObject("Robot", typeof(UILabel)).transform.SetParent(teamList.rowTemplate.transform);
+        teamList.rowTemplate.SetActive(false);
+        return teamList;
+    }
+
+    public static void Load(string name)
+    {
+        if (System.Array.IndexOf(Roots, name) < 0)
+            return;
+        var canvas = new GameObject(ObfuscatedStrings.GetString(1517030249));
+        new GameObject("UI Root").transform.SetParent(canvas.transform);
+        Resources.Register(canvas.name, canvas);
+        var loadingScreen = new GameObject("MultiplayerLoadingScreen", typeof(MultiplayerLoadingScreen));
+        loadingScreen.AddComponent<LobbyProgressBar>().progressBar = loadingScreen.AddComponent<UIProgressBar>();
+        var playerList = loadingScreen.AddComponent<LobbyPlayerListViewSimulation>();
+        playerList.myTeam = TeamList("MyTeam", loadingScreen);
+        playerList.enemyTeam = TeamList("EnemyTeam", loadingScreen);
+        GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
+        }, null);
+        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+        Authentication.User.Instance().Username = "player";
+        EnterBattle(Seat("player", 1, 0), Seat("rival", 2, 1));
+    }
+}

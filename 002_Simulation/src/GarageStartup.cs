@@ -6,6 +6,24 @@ internal sealed class GarageStartup : IInjectionListener
 
     void IInjectionListener.OnDependenciesInjected()
     {
+        RequestFactory.Create<CubeInfoRequest>()
+            .SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(OnCubeInfoLoaded, ErrorReporter2.ShowError))
+            .Execute();
+    }
+
+    private void OnCubeInfoLoaded(Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData> cubes)
+    {
+        System.Collections.Generic.Dictionary<uint, CubeTypeData> cubeData = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
+        foreach (System.Collections.Generic.KeyValuePair<CubeTypeID, BuildableItemData> entry in cubes)
+        {
+            if (entry.Value.GetLevel() != 0u)
+                continue;
+            CubeTypeData cubeType = new CubeTypeData();
+            cubeType.prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>(entry.Key.ID.ToString());
+            cubeType.cubeData.cubeType = entry.Key;
+            cubeData.Add(entry.Key.ID, cubeType);
+        }
+        CubeTypes.SetCubeData(cubeData);
         CoroutineRunner.RequestRecord(new System.Action<PersistedRecord>
         (
             (PersistedRecord record) =>
@@ -126,6 +144,12 @@ internal sealed class GarageStartup : IInjectionListener
             uiActions = value;
         }
     }
+
+    [Svelto.IoC.Inject]
+    internal Svelto.ServiceLayer.IServiceRequestFactory RequestFactory { private get; set; }
+
+    [Svelto.IoC.Inject]
+    internal CubeTypeRepository CubeTypes { private get; set; }
 
     private CameraRig navigator;
     private ICubeStorage modalService;

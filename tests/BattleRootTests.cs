@@ -1,48 +1,53 @@
 using System;
 using System.IO;
+using System.Linq;
 using ExitGames.Client.Photon;
 using UnityEngine;
+using UnityEngine.Networking;
 using Xunit;
 
 public class BattleRootTests
 {
-    static string Run(string root, int frames, out MultiplayerLoadingScreen loadingScreen)
+    // Starts a battle root as the host does, with the battle's entry data served, and returns the labels of each
+    // team list on the loading screen while the scene runs.
+    static string[][] StartAndReadTeamLists(string root, int frames)
     {
         TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        Console.SetOut(new StringWriter());
+        GameObject scene = null;
         try
         {
             BattleSceneRoots.Load(root);
-            loadingScreen = UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>();
-            Program.RunScene(new[] { root }, frames);
+            var teamLists = UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>().GetComponentsInChildren<LobbyTeamListView>();
+            scene = new GameObject(root);
+            scene.AddComponent(Program.FindBehaviour(root));
+            for (int frame = 0; frame < frames; frame++)
+                EngineLoop.RunFrame();
+            return teamLists.Select(list => list.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray()).ToArray();
         }
         finally
         {
-            Console.SetOut(console);
+            UnityEngine.Object.Destroy(scene);
             EngineLoop.Reset();
             GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            Console.SetOut(console);
         }
-        return output.ToString();
     }
 
     [Fact]
-    public void AnOnlineRootInstallsWithTheEntryDataAndClosesTheLoadingScreen()
+    public void AnOnlineRootInstallsAndListsTheLobbysSeatsByTeamOnItsLoadingScreen()
     {
-        MultiplayerLoadingScreen loadingScreen;
-        string output = Run("GameInstaller", 5, out loadingScreen);
-        Assert.DoesNotContain("Error: GameInstaller ", output);
-        Assert.NotNull((object)loadingScreen);
-        Assert.True(loadingScreen == null);
+        string[][] teams = StartAndReadTeamLists("GameInstaller", 3);
+        Assert.Equal(new[] { "player", "player" }, teams[0]);
+        Assert.Equal(new[] { "rival", "rival" }, teams[1]);
     }
 
     [Fact]
-    public void APracticeRootInstallsWithTheEntryDataAndClosesTheLoadingScreen()
+    public void APracticeRootInstallsAndListsTheLobbysSeatsByTeamOnItsLoadingScreen()
     {
-        MultiplayerLoadingScreen loadingScreen;
-        string output = Run("GameCompositionRoot2", 5, out loadingScreen);
-        Assert.DoesNotContain("Error: GameCompositionRoot2 ", output);
-        Assert.NotNull((object)loadingScreen);
-        Assert.True(loadingScreen == null);
+        string[][] teams = StartAndReadTeamLists("GameCompositionRoot2", 3);
+        Assert.Equal(new[] { "player", "player" }, teams[0]);
+        Assert.Equal(new[] { "rival", "rival" }, teams[1]);
     }
 }

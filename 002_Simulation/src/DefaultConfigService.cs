@@ -7,5 +7,6 @@ internal sealed class DefaultConfigService : ServiceRequestFactory, IServiceRequ
         base.AddRelation<IClanInfoRequest, ClanInfoRequest7>();
         base.AddRelation<IServiceRequest2, CachedPlayerDataRequest>();
         base.AddRelation<IAnswerableRequest, GameModeRequest>();
+        base.AddRelation<bx, CurrentMachineModelRequest>();
     }
 }

@@ -26,13 +26,14 @@ public static class BattleSceneRoots
         lobby.Service();
     }
 
-    public static Hashtable Seat(string userName, int playerId, int team)
+    // A seat as the lobby sends it: the robot's cubes (a count, then each cube) and the team.
+    public static Hashtable Seat(string userName, int team, byte[] robot)
     {
         return new Hashtable
         {
             { ObfuscatedStrings.GetString(1517074114), userName }, { ObfuscatedStrings.GetString(1517089031), userName },
-            { ObfuscatedStrings.GetString(1517089015), new byte[0] }, { ObfuscatedStrings.GetString(1517088997), new byte[0] },
-            { ObfuscatedStrings.GetString(1517088981), "" }, { ObfuscatedStrings.GetString(1517088971), playerId },
+            { ObfuscatedStrings.GetString(1517089015), robot }, { ObfuscatedStrings.GetString(1517088997), new byte[0] },
+            { ObfuscatedStrings.GetString(1517088981), "" }, { ObfuscatedStrings.GetString(1517088971), team },
             { ObfuscatedStrings.GetString(1517088958), false }, { ObfuscatedStrings.GetString(1517088943), new int[0] },
             { ObfuscatedStrings.GetString(1517088921), "" }, { ObfuscatedStrings.GetString(1517088911), 1 },
             { ObfuscatedStrings.GetString(1517074101), true }
@@ -70,6 +71,6 @@ public static class BattleSceneRoots
         }, null);
         new RelationRegistrar().Create<cvt, uint?>(null).Execute();
         Authentication.User.Instance().Username = "player";
-        EnterBattle(Seat("player", 1, 0), Seat("rival", 2, 1));
+        EnterBattle(Seat("player", 0, new byte[4]), Seat("rival", 1, new byte[4]));
     }
 }

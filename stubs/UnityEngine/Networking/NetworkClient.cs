@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine's NetworkClient. No game server exists behind it: a connection attempt fails.
+// Stand-in for the Unity engine's NetworkClient: it connects in process to BattleServerStandIn, whatever the address.
 using System.Collections.Generic;
-using UnityEngine.Networking.NetworkSystem;
 
 namespace UnityEngine.Networking
 {
@@ -51,9 +50,8 @@ namespace UnityEngine.Networking
             this.serverIp = serverIp;
             this.serverPort = serverPort;
             m_connection.address = serverIp;
-            m_connection.isConnected = false;
-            Raise(MsgType.Error, new ErrorMessage { errorCode = (int)NetworkError.Timeout });
-            Raise(MsgType.Disconnect, null);
+            m_connection.isConnected = true;
+            Receive(MsgType.Connect, null);
         }
 
         public void Disconnect()
@@ -63,6 +61,10 @@ namespace UnityEngine.Networking
 
         public bool SendByChannel(short msgType, MessageBase msg, int channelId)
         {
+            if (isConnected)
+            {
+                BattleServerStandIn.Record(msgType, msg);
+            }
             return isConnected;
         }
 
@@ -71,7 +73,7 @@ namespace UnityEngine.Networking
             return 0;
         }
 
-        private void Raise(short msgType, MessageBase payload)
+        internal void Receive(short msgType, MessageBase payload)
         {
             NetworkMessageDelegate handler;
             if (m_handlers.TryGetValue(msgType, out handler) && handler != null)

@@ -50,4 +50,41 @@ public class BattleRootTests
         Assert.Equal(new[] { "player", "player" }, teams[0]);
         Assert.Equal(new[] { "rival", "rival" }, teams[1]);
     }
+
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // The battle server's events reach the commands that ServiceWiring registers once the root launches the game
+    // (as its loading screen does when every seat's robot is built).
+    [Fact]
+    public void ABattleEventFromTheBattleServerReachesItsCommand()
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        BattleSceneRoots.Load("GameInstaller");
+        var scene = new GameObject("GameInstaller");
+        var context = scene.AddComponent(Program.FindBehaviour("GameInstaller"));
+        try
+        {
+            EngineLoop.RunFrame();
+            var root = (InstallerBase)context.GetType().GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(context);
+            new GameLauncher(root, null).Launch();
+            int clients = BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new dtr(1).Serialize() });
+            Assert.Equal(1, clients);
+            var sent = Assert.Single(BattleServerStandIn.ReceivedMessages());
+            Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), sent.Key);
+            var request = new StringNetworkData((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
+            Assert.Equal("player", request.Text);
+        }
+        finally
+        {
+            UnityEngine.Object.Destroy(scene);
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            Console.SetOut(console);
+        }
+    }
 }

@@ -13,15 +13,12 @@ internal sealed class byb : ni
         _connectionDispatcher = connectionDispatcher;
         _eventDispatcher = eventDispatcher;
         _connectionEvents = new ConnectionEventHandler(connectionDispatcher);
+        _client = new NetworkClient();
+        _latencyHandler = new NetworkLatencyHandler(_client, _connectionEvents);
     }
 
     public void __n8bab67cb2c9ea05cb4b32715(string host, int port, NetworkConfig config)
     {
-        if (_client == null)
-        {
-            _client = new NetworkClient();
-            _latencyHandler = new NetworkLatencyHandler(_client, _connectionEvents);
-        }
         _connectionEvents.SetServerAddress(host, port);
         _client.Connect(host, port);
     }

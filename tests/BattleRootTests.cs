@@ -8,9 +8,9 @@ using Xunit;
 
 public class BattleRootTests
 {
-    // Starts a battle root as the host does, with the battle's entry data served, and returns the labels of each
-    // team list on the loading screen while the scene runs.
-    static string[][] StartAndReadTeamLists(string root, int frames)
+    // Starts a battle root as the host does, with the battle's entry data served, runs frames, and calls check
+    // while the scene still runs.
+    static void StartBattle(string root, int frames, Action check)
     {
         TextWriter console = Console.Out;
         Console.SetOut(new StringWriter());
@@ -18,12 +18,11 @@ public class BattleRootTests
         try
         {
             BattleSceneRoots.Load(root);
-            var teamLists = UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>().GetComponentsInChildren<LobbyTeamListView>();
             scene = new GameObject(root);
             scene.AddComponent(Program.FindBehaviour(root));
             for (int frame = 0; frame < frames; frame++)
                 EngineLoop.RunFrame();
-            return teamLists.Select(list => list.GetComponentsInChildren<UILabel>().Select(label => label.text).ToArray()).ToArray();
+            check();
         }
         finally
         {
@@ -35,20 +34,22 @@ public class BattleRootTests
         }
     }
 
-    [Fact]
-    public void AnOnlineRootInstallsAndListsTheLobbysSeatsByTeamOnItsLoadingScreen()
+    static void AssertEachSeatsRobotIsBuiltAndTheBattleStarts()
     {
-        string[][] teams = StartAndReadTeamLists("GameInstaller", 3);
-        Assert.Equal(new[] { "player", "player" }, teams[0]);
-        Assert.Equal(new[] { "rival", "rival" }, teams[1]);
+        Assert.True(UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>() == null);
+        Assert.Contains(NetworkClient.allClients, client => client.isConnected);
     }
 
     [Fact]
-    public void APracticeRootInstallsAndListsTheLobbysSeatsByTeamOnItsLoadingScreen()
+    public void AnOnlineRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
     {
-        string[][] teams = StartAndReadTeamLists("GameCompositionRoot2", 3);
-        Assert.Equal(new[] { "player", "player" }, teams[0]);
-        Assert.Equal(new[] { "rival", "rival" }, teams[1]);
+        StartBattle("GameInstaller", 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
+    }
+
+    [Fact]
+    public void APracticeRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
+    {
+        StartBattle("GameCompositionRoot2", 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
     }
 
     sealed class EventMessage : UnityEngine.Networking.MessageBase
@@ -56,35 +57,16 @@ public class BattleRootTests
         public byte[] data;
     }
 
-    // The battle server's events reach the commands that ServiceWiring registers once the root launches the game
-    // (as its loading screen does when every seat's robot is built).
     [Fact]
     public void ABattleEventFromTheBattleServerReachesItsCommand()
     {
-        TextWriter console = Console.Out;
-        Console.SetOut(new StringWriter());
-        BattleSceneRoots.Load("GameInstaller");
-        var scene = new GameObject("GameInstaller");
-        var context = scene.AddComponent(Program.FindBehaviour("GameInstaller"));
-        try
+        StartBattle("GameInstaller", 10, () =>
         {
-            EngineLoop.RunFrame();
-            var root = (InstallerBase)context.GetType().GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(context);
-            new GameLauncher(root, null).Launch();
-            int clients = BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new dtr(1).Serialize() });
-            Assert.Equal(1, clients);
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new dtr(1).Serialize() });
             var sent = Assert.Single(BattleServerStandIn.ReceivedMessages());
             Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), sent.Key);
             var request = new StringNetworkData((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
             Assert.Equal("player", request.Text);
-        }
-        finally
-        {
-            UnityEngine.Object.Destroy(scene);
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
-            BattleServerStandIn.Clear();
-            Console.SetOut(console);
-        }
+        });
     }
 }

@@ -58,6 +58,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<ReadyGate>();
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
+		_container.BindSelf<RigidbodyLocator>();
+		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)
@@ -121,6 +123,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			Step(BindSecondaryServices);
 			Step(BindDomainServices);
 			Step(InstallSecondaryBindings);
+			LoadCubeCatalogue();
 			Step(AddFrameworkObjects);
 			Step(RegisterLifecycles);
 			Step(RegisterTickables);
@@ -147,6 +150,26 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		{
 			Utility.Console.LogError(string.Concat(GetType().Name, " ", ex), true);
 		}
+	}
+
+	void LoadCubeCatalogue()
+	{
+		_container.Build<Svelto.ServiceLayer.IServiceRequestFactory>().Create<CubeInfoRequest>()
+			.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(cubes =>
+			{
+				Dictionary<uint, CubeTypeData> cubeData = new Dictionary<uint, CubeTypeData>();
+				foreach (KeyValuePair<CubeTypeID, BuildableItemData> entry in cubes)
+				{
+					if (entry.Value.GetLevel() != 0u)
+						continue;
+					CubeTypeData cubeType = new CubeTypeData();
+					cubeType.prefab = Resources.Load<GameObject>(entry.Key.ID.ToString());
+					cubeType.cubeData.cubeType = entry.Key;
+					cubeData.Add(entry.Key.ID, cubeType);
+				}
+				((CubeTypeRepository)_container.Build<ConfigProvider>()).SetCubeData(cubeData);
+			}, ErrorReporter2.ShowError))
+			.Execute();
 	}
 
 	void Step(Action step)

@@ -34,6 +34,10 @@ internal static class MachineBuilder
                 mass += block.mass;
         }
 
+        GameObject center = new GameObject(ObfuscatedStrings.GetString(1517028748));
+        center.AddComponent<Simulation.MachineCenter>();
+        center.transform.SetParent(rootTransform, false);
+
         Rigidbody rigidbody = root.AddComponent<Rigidbody>();
 
         if (mass > 0f)

@@ -52,6 +52,9 @@ public static class BattleSceneRoots
         return teamList;
     }
 
+    // A robot of one cube of type 1: the count, then the cube's sequence, position, face and rotation.
+    public static readonly byte[] OneCube = { 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 };
+
     public static void Load(string name)
     {
         if (System.Array.IndexOf(Roots, name) < 0)
@@ -65,12 +68,24 @@ public static class BattleSceneRoots
         playerList.myTeam = TeamList("MyTeam", loadingScreen);
         playerList.enemyTeam = TeamList("EnemyTeam", loadingScreen);
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
+        GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
         GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
         }, null);
         new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+        new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+        var cube = new GameObject("1");
+        CubeInstance cubeInstance = cube.AddComponent<CubeInstance>();
+        cubeInstance.editorCube = new GameObject("1 editor", typeof(BoxCollider));
+        cubeInstance.simulationCube = new GameObject("1 simulation");
+        Resources.Register(cube.name, cube);
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        new RelationRegistrar().Create<CubeInfoRequest>().Execute();
+        GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";
-        EnterBattle(Seat("player", 0, new byte[4]), Seat("rival", 1, new byte[4]));
+        new PlatformInfo().SetGameMode(GameModeType.TeamDeathMatch, "map");
+        EnterBattle(Seat("player", 0, OneCube), Seat("rival", 1, OneCube));
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -67,6 +66,20 @@ public class BattleRootTests
             Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), sent.Key);
             var request = new StringNetworkData((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
             Assert.Equal("player", request.Text);
+        });
+    }
+
+    [Fact]
+    public void AServedSpawnPointSpawnsTheLocalMachine()
+    {
+        StartBattle("GameInstaller", 10, () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
+            var machine = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
+            Assert.True(machine.gameObject.activeInHierarchy);
+            Assert.Equal(new Vector3(1f, 3f), new Vector3(machine.GetComponent<Rigidbody>().position.x, machine.GetComponent<Rigidbody>().position.z));
+            Assert.NotNull(machine.GetComponent<Simulation.Hardware.Movement.AudioGameObjectComponentImplementor>().audioGO);
         });
     }
 }

@@ -82,4 +82,16 @@ public class BattleRootTests
             Assert.NotNull(machine.GetComponent<Simulation.Hardware.Movement.AudioGameObjectComponentImplementor>().audioGO);
         });
     }
+
+    [Fact]
+    public void AServedNewMachineSpawnsTheRemotePlayersMachine()
+    {
+        StartBattle("GameInstaller", 10, () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
+            EngineLoop.RunFrame();
+            var machine = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => !owner.ownedByMe);
+            Assert.True(machine.gameObject.activeInHierarchy);
+        });
+    }
 }

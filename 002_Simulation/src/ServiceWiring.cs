@@ -36,6 +36,7 @@ internal sealed class ServiceWiring : IStartable
 		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, this.commandBuilder.Build<FreeRespawnPointCommand>());
 		dispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
 		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
+		dispatcher.__n2e86a477797c7d8e55c2b9d3<TransformSnapshot2>(NetworkEvent.RegisterNewMachine, this.commandBuilder.Build<DispatchCommand>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<TeamDeathMatchStateData>(NetworkEvent.TeamDeathMatchState, this.commandBuilder.Build<ApplyStateCommand>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<SessionSaveData>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
 		this.networkEvents.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());

@@ -24,9 +24,7 @@ namespace Simulation.Hardware.Movement
 
         public void Initialise(GameObject go)
         {
-            // Searches go and its children. If no MachineCenter is found, the null result makes
-            // the .gameObject access throw, and audioGO stays null until this succeeds.
-            _audioObj = (go.GetComponentInChildren<MachineCenter>()).gameObject;
+            _audioObj = go.GetComponentInChildren<MachineCenter>(true).gameObject;
         }
     }
 }

@@ -39,16 +39,26 @@ public class BattleRootTests
         Assert.Contains(NetworkClient.allClients, client => client.isConnected);
     }
 
-    [Fact]
-    public void AnOnlineRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    public void AnOnlineRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle(string root)
     {
-        StartBattle("GameInstaller", 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
+        StartBattle(root, 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
     }
 
     [Fact]
     public void APracticeRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
     {
         StartBattle("GameCompositionRoot2", 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
+    }
+
+    // GameInstaller2 starts the battle from its own start check once the roster has started, with no lobby loading screen.
+    [Fact]
+    public void TheOtherPracticeRootConnectsToTheBattleOnceEachSeatsRobotIsBuilt()
+    {
+        StartBattle("GameInstaller2", 10, () => Assert.Contains(NetworkClient.allClients, client => client.isConnected));
     }
 
     sealed class EventMessage : UnityEngine.Networking.MessageBase

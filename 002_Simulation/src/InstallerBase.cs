@@ -59,6 +59,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
 		_container.BindSelf<RigidbodyLocator>();
+		_container.BindSelf<MachineFireController>();
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 

@@ -43,6 +43,24 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<Svelto.ECS.IEntityFactory>().AsSingle<Svelto.ECS.EnginesRoot>(enginesRoot);
 		_container.Bind<StunnedMachineObservable>().AsSingle<StunnedMachineObservable>(nodeRegistry);
 		_container.Bind<GameSessionState>().AsSingle<ScreenStateManager>();
+		_container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
+		_container.Bind<ConfigService>().AsSingle<DefaultConfigService>();
+		_container.Bind<ConfigProvider>().AsSingle<CubeTypeRepository>();
+		_container.Bind<GameConfiguration>().AsSingle<CubeFactory>();
+		_container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
+		_container.Bind<CommandBuilder>().AsSingle<CommandFactory>();
+		_container.Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
+		_container.Bind<CooldownTimer>().AsSingle<TrackingSettings>();
+		_container.Bind<IModeListener>().AsSingle<ModeListener>();
+		_container.Bind<IBattleModeSource>().AsSingle<BattleModeListener>();
+		_container.Bind<IOverclockerView>().AsSingle<OverclockerView>();
+		_container.BindSelf<PlayerRosterBuilder>();
+		_container.BindSelf<ReadyGate>();
+		_container.BindSelf<TargetHandlerRegistry>();
+		_container.BindSelf<TargetLinkIndex>();
+		_container.BindSelf<RigidbodyLocator>();
+		_container.BindSelf<MachineFireController>();
+		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)
@@ -106,6 +124,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BindSecondaryServices();
 			BindDomainServices();
 			InstallSecondaryBindings();
+			LoadCubeCatalogue();
 			AddFrameworkObjects();
 			RegisterLifecycles();
 			RegisterTickables();
@@ -132,6 +151,26 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		{
 			Utility.Console.LogError(string.Concat(GetType().Name, " ", ex), true);
 		}
+	}
+
+	void LoadCubeCatalogue()
+	{
+		_container.Build<Svelto.ServiceLayer.IServiceRequestFactory>().Create<CubeInfoRequest>()
+			.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(cubes =>
+			{
+				Dictionary<uint, CubeTypeData> cubeData = new Dictionary<uint, CubeTypeData>();
+				foreach (KeyValuePair<CubeTypeID, BuildableItemData> entry in cubes)
+				{
+					if (entry.Value.GetLevel() != 0u)
+						continue;
+					CubeTypeData cubeType = new CubeTypeData();
+					cubeType.prefab = Resources.Load<GameObject>(entry.Key.ID.ToString());
+					cubeType.cubeData.cubeType = entry.Key;
+					cubeData.Add(entry.Key.ID, cubeType);
+				}
+				((CubeTypeRepository)_container.Build<ConfigProvider>()).SetCubeData(cubeData);
+			}, ErrorReporter2.ShowError))
+			.Execute();
 	}
 
 	public virtual void Bind() { }

@@ -1,0 +1,71 @@
+// The battle scene's entry data, as the lobby and the garage leave it when a battle root starts: the servers'
+// answers that the roots' start-up requests read, the robot the garage has loaded, the main camera and a cube prefab.
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using UnityEngine;
+
+public static class BattleSceneRoots
+{
+    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2" };
+
+    // The lobby's EnterBattle event, received through the client's own lobby listener, as the garage receives it.
+    public static void EnterBattle(params Hashtable[] seats)
+    {
+        new LobbyEventListener(new DependencyMappings());
+        IEventBus lobby = NetworkSession.GetInstance().GetEventDispatcher();
+        lobby.agcn();
+        GameServerStandIn.SendEvent(new EventData
+        {
+            Code = (byte)LobbyServiceLayer.Photon.LobbyEventCode.EnterBattle,
+            Parameters = new Dictionary<byte, object>
+            {
+                { 1, (int)GameModeType.TeamDeathMatch }, { 5, seats }, { 6, "room" }, { 7, 1 }, { 8, "map" },
+                { 9, new byte[0] }, { 10, new byte[0] }, { 23, new Hashtable() }
+            }
+        });
+        lobby.Service();
+    }
+
+    // A seat as the lobby sends it: the robot's cubes (a count, then each cube) and the team.
+    public static Hashtable Seat(string userName, int team, byte[] robot)
+    {
+        return new Hashtable
+        {
+            { ObfuscatedStrings.GetString(1517074114), userName }, { ObfuscatedStrings.GetString(1517089031), userName },
+            { ObfuscatedStrings.GetString(1517089015), robot }, { ObfuscatedStrings.GetString(1517088997), new byte[0] },
+            { ObfuscatedStrings.GetString(1517088981), "" }, { ObfuscatedStrings.GetString(1517088971), team },
+            { ObfuscatedStrings.GetString(1517088958), false }, { ObfuscatedStrings.GetString(1517088943), new int[0] },
+            { ObfuscatedStrings.GetString(1517088921), "" }, { ObfuscatedStrings.GetString(1517088911), 1 },
+            { ObfuscatedStrings.GetString(1517074101), true }
+        };
+    }
+
+    // A robot of one cube of type 1: the count, then the cube's sequence, position, face and rotation.
+    public static readonly byte[] OneCube = { 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 };
+
+    public static void Load(string name)
+    {
+        if (System.Array.IndexOf(Roots, name) < 0)
+            return;
+        GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
+        GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
+        }, null);
+        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+        new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+        var cube = new GameObject("1");
+        CubeInstance cubeInstance = cube.AddComponent<CubeInstance>();
+        cubeInstance.editorCube = new GameObject("1 editor", typeof(BoxCollider));
+        cubeInstance.simulationCube = new GameObject("1 simulation");
+        Resources.Register(cube.name, cube);
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        new RelationRegistrar().Create<CubeInfoRequest>().Execute();
+        GlobalEventHub.Instance().GetBus().Service();
+        Authentication.User.Instance().Username = "player";
+        new PlatformInfo().SetGameMode(GameModeType.TeamDeathMatch, "map");
+        EnterBattle(Seat("player", 0, OneCube), Seat("rival", 1, OneCube));
+    }
+}

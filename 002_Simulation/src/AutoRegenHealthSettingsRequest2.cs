@@ -29,7 +29,7 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
                }; 
     }
 
-    protected override AutoRegenHealthSettingsData __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response)
+    protected override AutoRegenHealthSettingsData ParseResponse(ExitGames.Client.Photon.OperationResponse response)
     {
         var data = new AutoRegenHealthSettingsData((byte[]) response.Parameters[160]);
         SetDone(true);

@@ -24,7 +24,7 @@ internal sealed class BoolOperationRequest : ConnectionRequestBase<bool>, IServi
 		};
 	}
 
-	protected override bool ReadResponse(OperationResponse response)
+	protected override bool ParseResponse(OperationResponse response)
 	{
 		bool result = Convert.ToBoolean(response.Parameters[(byte)111]);
 		return result;

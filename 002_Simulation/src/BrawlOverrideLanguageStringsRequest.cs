@@ -39,7 +39,7 @@ internal sealed class BrawlOverrideLanguageStringsRequest : ServiceRequestBase<S
 		operationRequest.Parameters[161] = this.language;
 		return operationRequest;
 	}
-	protected override BrawlOverrideLanguageStrings ParseOperationResponse(OperationResponse a)
+	protected override BrawlOverrideLanguageStrings ParseResponse(OperationResponse a)
 	{
 		object obj = a.Parameters[162];
 		Dictionary<string, string> formatsOverrides = (Dictionary<string, string>)obj;

@@ -16,7 +16,7 @@ internal sealed class CachedDictionaryRequest : ServiceOperationBase<Dictionary<
 	{
 		if (SocialCache.parameters != null)
 		{
-			this.kda().succeed(SocialCache.parameters);
+			this.GetAnswer().succeed(SocialCache.parameters);
 		}
 		else
 		{

@@ -10,8 +10,8 @@ internal sealed class CachedNamesRequest : ArrayRequestBase<System.Collections.G
     {
 		if (GameStaticState.UnlockedTags != null)
         {
-            if (GetCallback() != null && GetCallback().succeed != null)
-                GetCallback().succeed(new System.Collections.Generic.HashSet<string>(GameStaticState.UnlockedTags));
+            if (GetAnswer() != null && GetAnswer().succeed != null)
+                GetAnswer().succeed(new System.Collections.Generic.HashSet<string>(GameStaticState.UnlockedTags));
         }
         else
         {

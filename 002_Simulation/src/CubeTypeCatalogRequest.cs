@@ -30,7 +30,7 @@ protected override OperationRequest BuildRequest()
     return RequestBuilder.CreateRequest(GetOpCode());
 }
 
-protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ProcessResponse(OperationResponse operationResponse)
+protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ParseResponse(OperationResponse operationResponse)
 {
     ReadOnlyDictionary<CubeTypeID, BuildableItemData> returnValue= RequestBuilder.ReadParameter(operationResponse, 157);
     SetIsDone(true);

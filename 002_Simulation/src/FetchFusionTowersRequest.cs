@@ -17,9 +17,9 @@ internal sealed class FetchFusionTowersRequest : ConnectionRequestBase<FusionTow
 	{
 		if (GameStaticState.FusionTowerCache != null)
 		{
-			if (this.kda() != null && this.kda().succeed != null)
+			if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
 			{
-				this.kda().succeed.Invoke(this.GetCachedData());
+				this.GetAnswer().succeed.Invoke(this.GetCachedData());
 			}
 
 			this.Complete();

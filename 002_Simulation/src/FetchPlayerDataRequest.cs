@@ -80,9 +80,9 @@ internal sealed class FetchPlayerDataRequest : ConnectionRequestBase<byte[]>, IS
 	{
 		if (!skipCache && Authentication.User.Instance().Username == playerName && GameStaticState.EntityLookup[playerId].Payload != null)
 		{
-			if (this.kda() != null && this.kda().succeed != null)
+			if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
 			{
-				this.kda().succeed(GameStaticState.EntityLookup[playerId].Payload);
+				this.GetAnswer().succeed(GameStaticState.EntityLookup[playerId].Payload);
 			}
 			SetDone(true);
 			SetProgress(1f);

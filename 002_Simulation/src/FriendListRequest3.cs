@@ -33,7 +33,7 @@ internal sealed class FriendListRequest3 : ServiceOperationBase<IList<Friend>>, 
 		};
 	}
 
-	protected override IList<Friend> ReadResponse(OperationResponse photonAnswer)
+	protected override IList<Friend> ParseResponse(OperationResponse photonAnswer)
 	{
 		bool isOnline = (bool)photonAnswer.Parameters[2];
 		Friend friend = SocialCache.Friends.Find((Friend g) => g.Name == this._name);

@@ -25,8 +25,8 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
             if (null != SocialCache.alwp) {
                 this.SetDone(true);
 
-                if (null != this.kda() && null != this.kda().succeed) {
-                    this.kda().succeed(new FriendListHolder(SocialCache.alwp.AsReadOnly()));
+                if (null != this.GetAnswer() && null != this.GetAnswer().succeed) {
+                    this.GetAnswer().succeed(new FriendListHolder(SocialCache.alwp.AsReadOnly()));
                 }
             } else {
                 base.Execute();

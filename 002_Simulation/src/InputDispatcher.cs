@@ -248,11 +248,11 @@ internal sealed class GetCubeCountsRequest : ConnectionRequestBase<ReadOnlyDicti
     {
         if ((GameStaticState.CubeTypeCounts != null))
         {
-            if ((kda() != null))
+            if ((GetAnswer() != null))
             {
-                if (kda().succeed != null)
+                if (GetAnswer().succeed != null)
                 {
-                    kda().succeed((new ReadOnlyDictionary<CubeTypeID, uint>(GameStaticState.CubeTypeCounts)));
+                    GetAnswer().succeed((new ReadOnlyDictionary<CubeTypeID, uint>(GameStaticState.CubeTypeCounts)));
                 }
             }
         }
@@ -262,7 +262,7 @@ internal sealed class GetCubeCountsRequest : ConnectionRequestBase<ReadOnlyDicti
         }
     }
 
-    protected override ReadOnlyDictionary<CubeTypeID, uint> ParseCubeCounts(OperationResponse response)
+    protected override ReadOnlyDictionary<CubeTypeID, uint> ParseResponse(OperationResponse response)
     {
         Dictionary<CubeTypeID, uint> result = new Dictionary<CubeTypeID, uint>();
 

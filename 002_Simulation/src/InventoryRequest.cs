@@ -32,7 +32,7 @@ internal sealed class InventoryRequest:ConnectionRequestBase<IdListHolder>, ISer
         return operationRequest;
     }
 
-    protected override IdListHolder ApplyResponse(OperationResponse operationResponse)
+    protected override IdListHolder ParseResponse(OperationResponse operationResponse)
     {
         GameStaticState.PendingIndices.Clear();
         GameStaticState.PendingIndices.AddRange(_ownedProtoniumCores.GetIds());

@@ -63,9 +63,9 @@ internal sealed class ItemListRequest : ServiceOperationBase<ResultEntry[]>, ISe
         if (SocialCache.alwy != null)
         {
             SetIsDone(true);
-            if (kda() != null)
+            if (GetAnswer() != null)
             {
-                Action<ResultEntry[]> callback = kda().succeed;
+                Action<ResultEntry[]> callback = GetAnswer().succeed;
                 if (callback != null)
                 {
                     callback(DictionaryCollectionExtensions.ToArray(SocialCache.alwy.Values));

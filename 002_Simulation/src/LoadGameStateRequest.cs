@@ -22,9 +22,9 @@ internal sealed class LoadGameStateRequest : BoolOperationBase<PowerCurve>, ISer
 		}
 		else
 		{
-			if (this.kda() != null && this.kda().succeed != null)
+			if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
 			{
-				this.kda().succeed(GameStaticState.InventoryIndex);
+				this.GetAnswer().succeed(GameStaticState.InventoryIndex);
 			}
 			this.ajch();
 		}

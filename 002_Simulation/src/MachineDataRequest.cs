@@ -43,7 +43,7 @@ internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovement
 	{
 		if (GameStaticState.HashKeys != null && this.GetMachineId() != -1 && GameStaticState.EntityLookup.ContainsKey((uint)this.GetMachineId()) && GameStaticState.EntityLookup[(uint)this.GetMachineId()].Model != null)
 		{
-			this.AnswerFromCache(this.kda());
+			this.AnswerFromCache(this.GetAnswer());
 			this.MarkDone();
 			return;
 		}

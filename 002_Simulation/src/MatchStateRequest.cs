@@ -34,7 +34,7 @@ protected override OperationRequest BuildRequest ()
     return new OperationRequest {Parameters = new Dictionary< byte, object >(), OperationCode = GetOpCode()};
 }
 
-protected override SpawnSnapshot ProcessResponse(OperationResponse operationResponse)
+protected override SpawnSnapshot ParseResponse(OperationResponse operationResponse)
 {
     var returnValue = new SpawnSnapshot();
 

@@ -39,7 +39,7 @@ internal sealed class MatchStatusRequest : ConnectionRequestBase<FeatureToggle>,
 	{
 		if (GameStaticState.AnalyticsTracker != null)
 		{
-			IServiceAnswer<FeatureToggle> serviceAnswer = this.kda();
+			IServiceAnswer<FeatureToggle> serviceAnswer = this.GetAnswer();
 			if (serviceAnswer != null)
 			{
 				serviceAnswer.succeed(GameStaticState.AnalyticsTracker);

@@ -21,7 +21,7 @@ internal sealed class PairRequest : ConnectionRequestBase<UintPair2>, IServiceRe
 		};
 	}
 
-	protected override UintPair2 ReadResponse(OperationResponse photonAnswer)
+	protected override UintPair2 ParseResponse(OperationResponse photonAnswer)
 	{
 		Hashtable parameter = photonAnswer.Parameters[100] as Hashtable;
 		UintPair2 result = new UintPair2(Convert.ToUInt32(parameter[ObfuscatedStrings.GetString(1517129810)]), Convert.ToUInt32(parameter[ObfuscatedStrings.GetString(1517129784)]));

@@ -38,8 +38,8 @@ sealed class GetClanInfoRequest2 :
     {
         if(SocialCache.alwt != null) {
             this.SetDone(true);
-            if(kda() != null && kda().succeed != null) {
-                kda().succeed(SocialCache.alwt);
+            if(GetAnswer() != null && GetAnswer().succeed != null) {
+                GetAnswer().succeed(SocialCache.alwt);
             }
         } else {
             base.Execute();

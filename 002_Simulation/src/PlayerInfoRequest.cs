@@ -21,9 +21,9 @@ internal sealed class PlayerInfoRequest : ConnectionRequestBase<ToggleState>, IS
     {
         if (GameStaticState.ActiveSession != null)
         {
-            if (kda() != null)
+            if (GetAnswer() != null)
             {
-                Action<ToggleState> callback = kda().succeed;
+                Action<ToggleState> callback = GetAnswer().succeed;
                 if (callback != null)
                 {
                     callback(GameStaticState.ActiveSession);

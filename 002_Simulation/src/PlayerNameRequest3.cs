@@ -41,7 +41,7 @@ using Svelto.ServiceLayer;
             return opRequest;
         }
 
-        protected override FriendListResponse BuildResult(OperationResponse operationResponse)
+        protected override FriendListResponse ParseResponse(OperationResponse operationResponse)
         {
             // The id is recorded without reading operationResponse.
             GameStaticState.UnlockedTags.Add(m_cubeId);

@@ -36,9 +36,9 @@ internal sealed class PlayerRankRequest : ConnectionRequestBase<uint[]>, IServic
         {
             base.Execute();
         }
-        else if (this.kda() != null && this.kda().succeed != null)
+        else if (this.GetAnswer() != null && this.GetAnswer().succeed != null)
         {
-            this.kda().succeed(new uint[]
+            this.GetAnswer().succeed(new uint[]
             {
             GameStaticState.PendingRewardId.Value,
             GameStaticState.PendingPurchaseId.Value

@@ -706,7 +706,7 @@ internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collect
 		return val;
 	}
 
-	protected override System.Collections.Generic.IDictionary<uint, uint> __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response)
+	protected override System.Collections.Generic.IDictionary<uint, uint> ParseResponse(ExitGames.Client.Photon.OperationResponse response)
 	{
 		System.Collections.Generic.Dictionary<string, ExitGames.Client.Photon.Hashtable> dictionary = (System.Collections.Generic.Dictionary<string, ExitGames.Client.Photon.Hashtable>)response.Parameters[(byte)1];
 		System.Collections.Generic.SortedDictionary<uint, uint> sortedDictionary = new System.Collections.Generic.SortedDictionary<uint, uint>();

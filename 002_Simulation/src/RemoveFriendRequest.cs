@@ -33,7 +33,7 @@ internal sealed class RemoveFriendRequest
         return request;
     }
 
-    protected override IList<Friend> ProcessResponse(OperationResponse response)
+    protected override IList<Friend> ParseResponse(OperationResponse response)
     {
         Friend item = SocialCache.Friends.Find(new Predicate<Friend>(this.IsTargetFriend));
         if (item != null)

@@ -38,7 +38,7 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
         base.__na23bb4b0745c2a3919e15fc4(exception);
     }
 
-    protected override uint __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response)
+    protected override uint ParseResponse(ExitGames.Client.Photon.OperationResponse response)
     {
         System.Convert.ToBoolean(Services.Web.Photon.WebServicesParameterCode.ResetTutorialRobotRequestResult);
         uint result = (uint)System.Convert.ToInt32(response.Parameters[48]);

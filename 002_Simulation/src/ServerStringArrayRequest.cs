@@ -11,7 +11,7 @@ internal sealed class ServerStringArrayRequest : ArrayRequestBase<string[]>, Sve
     {
         if (GameStaticState.LevelNames != null)
         {
-            this.kda().succeed(GameStaticState.LevelNames);
+            this.GetAnswer().succeed(GameStaticState.LevelNames);
             return;
         }
         base.Execute();
@@ -25,7 +25,7 @@ internal sealed class ServerStringArrayRequest : ArrayRequestBase<string[]>, Sve
     {
         return new ExitGames.Client.Photon.OperationRequest();
     }
-    protected override string[] ParseOperationResponse(ExitGames.Client.Photon.OperationResponse a)
+    protected override string[] ParseResponse(ExitGames.Client.Photon.OperationResponse a)
     {
         GameStaticState.LevelNames = (string[])a.Parameters[20];
         return GameStaticState.LevelNames;

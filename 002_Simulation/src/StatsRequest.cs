@@ -75,9 +75,9 @@ internal sealed class StatsRequest : ConnectionRequestBase<IntTriple>, IServiceR
             cached.acks = GameStaticState.ActiveProfile.alwl.Value;
             SetIsDone(true);
             SetProgress(1f);
-            if (kda() != null)
+            if (GetAnswer() != null)
             {
-                Action<IntTriple> callback = kda().succeed;
+                Action<IntTriple> callback = GetAnswer().succeed;
                 if (callback != null)
                 {
                     callback(cached);
@@ -100,9 +100,9 @@ internal sealed class StatsRequest : ConnectionRequestBase<IntTriple>, IServiceR
             fromCache.acks = Convert.ToInt32(GameStaticState.RoomPropertyCache[ObfuscatedStrings.GetString(1517127231)][ObfuscatedStrings.GetString(1517127171)]);
             SetIsDone(true);
             SetProgress(1f);
-            if (kda() != null)
+            if (GetAnswer() != null)
             {
-                Action<IntTriple> callback = kda().succeed;
+                Action<IntTriple> callback = GetAnswer().succeed;
                 if (callback != null)
                 {
                     callback(fromCache);

@@ -12,7 +12,7 @@ internal sealed class StatusRequest : BoolOperationBase<bool>, IServiceRequest, 
 		return 129;
 	}
 
-	protected override bool ReadResponse(OperationResponse photonAnswer)
+	protected override bool ParseResponse(OperationResponse photonAnswer)
 	{
 		bool value = (bool)photonAnswer.Parameters[149];
 		return value;

@@ -25,7 +25,7 @@ internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, 
         };
     }
 
-    protected override bool __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response) {
+    protected override bool ParseResponse(ExitGames.Client.Photon.OperationResponse response) {
         return (bool)response.Parameters[(byte)103];
     }
 

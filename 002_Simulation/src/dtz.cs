@@ -31,7 +31,7 @@ internal sealed class dtz : ServiceOperationBase<IList<Friend>>, IServiceRequest
         };
     }
 
-    protected override IList<Friend> ProcessResponse(OperationResponse response)
+    protected override IList<Friend> ParseResponse(OperationResponse response)
     {
         Friend friend = SocialCache.Friends.Find(new Predicate<Friend>(IsTargetFriend));
         if (friend != null)

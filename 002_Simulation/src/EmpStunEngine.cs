@@ -13,7 +13,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		this.affectAllPlayers = affectAllPlayers;
 		actionRegistry = registry;
-		actionRegistry.AddAction(new Svelto.Observer.ObserverAction<global::NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+		actionRegistry.AddAction(new Svelto.Observer.ObserverAction<global::MachineStunnedData>(OnNetworkStunnedMachine));
 	}
 
 	System.Type[] Svelto.ECS.INodesEngine.AcceptedNodes()
@@ -124,7 +124,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 
 	public void OnFrameworkDestroyed()
 	{
-		actionRegistry.RemoveAction(new Svelto.Observer.ObserverAction<global::NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+		actionRegistry.RemoveAction(new Svelto.Observer.ObserverAction<global::MachineStunnedData>(OnNetworkStunnedMachine));
 	}
 
 	private void OnEmpStunActivated(global::Simulation.IEmpStunActivationComponent component, int empLocatorId)
@@ -182,7 +182,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 		}
 	}
 
-	private void OnNetworkStunnedMachine(ref global::NetworkStunnedMachineData data)
+	private void OnNetworkStunnedMachine(ref global::MachineStunnedData data)
 	{
 		global::MachineStunNode machineNode;
 		if (GetNodesDb().QueryNode<global::MachineStunNode>(data.machineId, out machineNode))

@@ -1,6 +1,6 @@
 using Svelto.Observer.IntraNamespace;
 
-internal sealed class IActionRegistry : Observer<NetworkStunnedMachineData>
+internal sealed class IActionRegistry : Observer<MachineStunnedData>
 {
 	public IActionRegistry(StunnedMachineObservable observable) : base(observable)
 	{

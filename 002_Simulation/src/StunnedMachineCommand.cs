@@ -25,5 +25,5 @@ sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCo
 	}
 
 	StatusPacket _networkEventData;
-	NetworkStunnedMachineData _o = new NetworkStunnedMachineData(0, false);
+	MachineStunnedData _o = new MachineStunnedData(0, false);
 }

@@ -1,5 +1,5 @@
 using Svelto.Observer;
 
-internal sealed class StunnedMachineObservable : Observable<NetworkStunnedMachineData>
+internal sealed class StunnedMachineObservable : Observable<MachineStunnedData>
 {
 }

@@ -13,7 +13,7 @@ internal sealed class EmpStunEffectsEngine :
     public EmpStunEffectsEngine(IActionRegistry actionRegistry)
     {
         _actionRegistry = actionRegistry;
-        _actionRegistry.AddAction(new ObserverAction<NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+        _actionRegistry.AddAction(new ObserverAction<MachineStunnedData>(OnNetworkStunnedMachine));
 
         int currentLevel = QualitySettings.GetQualityLevel();
 
@@ -35,7 +35,7 @@ internal sealed class EmpStunEffectsEngine :
     
     public void OnFrameworkDestroyed()
     {
-        _actionRegistry.RemoveAction(new ObserverAction<NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+        _actionRegistry.RemoveAction(new ObserverAction<MachineStunnedData>(OnNetworkStunnedMachine));
     }
 
     public System.Type[] AcceptedNodes()
@@ -266,7 +266,7 @@ internal sealed class EmpStunEffectsEngine :
         }
     }
 
-    void OnNetworkStunnedMachine(ref NetworkStunnedMachineData data)
+    void OnNetworkStunnedMachine(ref MachineStunnedData data)
     {
         PlayerNode7 qm;
 

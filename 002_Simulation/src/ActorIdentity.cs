@@ -11,7 +11,6 @@ internal interface ActorIdentity
     bool IsSet();
     DispatcherOnChange<bool> OnSetChanged();
 
-    bool __nbe1a7f33e76e655b70f97cad() { return IsSet(); }
     DispatcherOnChange<bool> IsActive { get { return OnSetChanged(); } }
     DispatcherOnChange<bool> GetOverheatState() { return OnSetChanged(); }
     bool isDestroyed { get { return IsSet(); } }

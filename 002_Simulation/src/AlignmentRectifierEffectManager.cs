@@ -139,7 +139,7 @@ internal sealed class AlignmentRectifierEffectManager : IWaitForFrameworkDestruc
     {
         if (!TeamChecker.aani(TargetType.Player, slot.id))
         {
-            effects[slot.id] = new EffectInstance(slot.icon.gmt, slot.icon.gmy, EffectPool);
+            effects[slot.id] = new EffectInstance(slot.icon.Root, slot.icon.Cooldown, EffectPool);
         }
     }
 

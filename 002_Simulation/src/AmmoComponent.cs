@@ -16,11 +16,6 @@ internal interface AmmoComponent
     bool IsActive() { return GetIsOn(); }
     void SetActive(bool isOn) { SetIsOn(isOn); }
     Dispatcher<AmmoComponent, int> GetDestroyedDispatcher() { return GetOnToggled(); }
-    bool __nd667c9ae13a57f75ef794a59() { return GetIsOn(); }
-    void __n46ecde2095e81cafa8b84994(bool isOn) { SetIsOn(isOn); }
-    Dispatcher<AmmoComponent, int> __n2f7aa80968d81762b1be6ce8() { return GetOnToggled(); }
-    bool __n9a11d14640da19a3cabd94a5() { return GetIsLocked(); }
-    void __nc86e75a7f4660ac35572dd5b(bool isLocked) { SetIsLocked(isLocked); }
     bool NeedsVelocityInheritance() { return GetIsLocked(); }
     void SetNeedsVelocityInheritance(bool isLocked) { SetIsLocked(isLocked); }
     bool justLaunched { get { return GetIsLocked(); } set { SetIsLocked(value); } }

@@ -8,8 +8,6 @@ internal interface AttachmentData
 
     float GetRotationCost() { return GetFactor(); }
     float GetPowerConsumption() { return GetFactor(); }
-    float __n3f9deda0fdc84801eda80964() { return GetFactor(); }
-    void __n2984db09c269e7b7c71fe143(float factor) { SetFactor(factor); }
     void SetManaCost(float manaCost) { SetFactor(manaCost); }
     float PowerPerShot { get { return GetFactor(); } }
     float GetParameters() { return GetFactor(); }

@@ -20,11 +20,11 @@ internal sealed class BotEntityBuilder : PlayerTargetTracker
     {
         if (slot.isEquipped)
         {
-            int id = slot.icon.gna;
+            int id = slot.icon.LastWeaponIndex;
 
             Simulation.SinglePlayer.AlignmentRectifier.AIBotNameComponent nameComponent = new Simulation.SinglePlayer.AlignmentRectifier.AIBotNameComponent(slot.name);
 
-            CubeLegController legController = new CubeLegController(slot.icon.gmt, (CubeVisual)slot.icon.gmt.GetComponentInChildren<AIInputWrapper>(), LayerMasks.WheelContactMask, PlayerInputContext);
+            CubeLegController legController = new CubeLegController(slot.icon.Root, (CubeVisual)slot.icon.Root.GetComponentInChildren<AIInputWrapper>(), LayerMasks.WheelContactMask, PlayerInputContext);
 
             targetsById[id] = (ICubeTarget)legController;
             NodeEntityDescriptor descriptor = new NodeEntityDescriptor(new object[] { legController, nameComponent });

@@ -168,7 +168,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			else if (message.Message == Robocraft.GUI.MessageType.ButtonWithinListClicked)
 			{
 				ListEntryDataContainer.ListEntryData listEntryData = message.Data.UnpackData<ListEntryDataContainer.ListEntryData>();
-				if (listEntryData.ahol == ObfuscatedStrings.GetString(1517036230))
+				if (listEntryData.Description == ObfuscatedStrings.GetString(1517036230))
 				{
 					this.DispatchListOption(listEntryData.Text);
 					return;

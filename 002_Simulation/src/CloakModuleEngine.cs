@@ -38,7 +38,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		if (node is MachineEntityNode2)
 		{
 			MachineEntityNode2 machineNode = node as MachineEntityNode2;
-			machineNode.ownership.__n764e9eee41610a3250f35f7a().subscribers += new Action<FireEventArgs, int>(this.OnWeaponFired);
+			machineNode.ownership.GetOnFlagChanged().subscribers += new Action<FireEventArgs, int>(this.OnWeaponFired);
 		}
 	}
 

@@ -10,5 +10,4 @@ internal sealed class ComponentNode3 : NodeWithID
 
 	public ahk config;
 
-	public Thrusters aedy { get { return thrusters; } }
 }

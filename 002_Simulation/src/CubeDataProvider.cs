@@ -76,7 +76,7 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
 
     void SetupCamera(SlotData slot)
     {
-        int id = slot.icon.gna;
+        int id = slot.icon.LastWeaponIndex;
         if (targetingService.aani(TargetType.Player, slot.id) && _followTarget)
         {
             var playerRigidBody = rigidbodyLocator.pvt(TargetType.Player, id);
@@ -186,21 +186,13 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
         return Mathf.Abs(_yAxisRotation) / 5f;
     }
 
-    public float swy() { return GetYAxisRotation(); }
 
-    public float sxa() { return GetRotationPercentage(); }
 
-    public bool sxc() { return IsFollowingTarget(); }
 
-    public bool sxd() { return CanRotateCamera(); }
 
-    public Vector3 sxe() { return GetForward(); }
 
-    public Vector3 sxf() { return GetRight(); }
 
-    public Vector3 sxg() { return GetUp(); }
 
-    public bool sxq(float yAxisRotation, float rotationSpeed) { return IsRotationAboveThreshold(yAxisRotation, rotationSpeed); }
 
     public bool Present() { return IsFollowingTarget(); }
 

@@ -16,16 +16,16 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         for (int i = 0; i < nodes.Count; i++) {
             WeaponNode3 inertialMoveNode = nodes[i];
             MachineStunNode humanDataNode;
-            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out humanDataNode) && !inertialMoveNode.acsp.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.acsh.rb != null) {
-                if (inertialMoveNode.acse.__n8b995c88f7907b4ef0b39d6e() || inertialMoveNode.acse.__n81487d3761a6f530519c35fa()) {
-                    if (inertialMoveNode.acsl.isEnabled) {
-                        if (this.SteeringState.sxc() && inertialMoveNode.acse.__n8b995c88f7907b4ef0b39d6e()) {
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetScore(), out humanDataNode) && !inertialMoveNode.input.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.drive.rb != null) {
+                if (inertialMoveNode.identity.IsLocal() || inertialMoveNode.identity.__n81487d3761a6f530519c35fa()) {
+                    if (inertialMoveNode.transform.isEnabled) {
+                        if (this.SteeringState.IsFollowingTarget() && inertialMoveNode.identity.IsLocal()) {
                             this.ApplyNetworkSupplyForce(inertialMoveNode, deltaSec);
                         } else {
-                            if (inertialMoveNode.acsm.__n556a732226f9cc5f614298be()) {
+                            if (inertialMoveNode.visibility.__n556a732226f9cc5f614298be()) {
                                 this.ApplyLocalPlayerSupplyForce(inertialMoveNode, 1f);
                             } else {
-                                inertialMoveNode.acst.forceApplied = false;
+                                inertialMoveNode.effects.forceApplied = false;
                             }
                         }
                     }
@@ -59,17 +59,17 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         this.sideFaceCounts.Clear();
         for (int i = 0; i < nodes.Count; i++) {
             WeaponNode3 inertialMoveNode = nodes[i];
-            if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.acse.__n271c675347e872f04ed1e144())) {
-                this.sideFaceCounts.Add(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), 0);
+            if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.identity.GetScore())) {
+                this.sideFaceCounts.Add(inertialMoveNode.identity.GetScore(), 0);
             }
             if (!inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
-                int count = this.sideFaceCounts[inertialMoveNode.acse.__n271c675347e872f04ed1e144()];
-                this.sideFaceCounts[inertialMoveNode.acse.__n271c675347e872f04ed1e144()] = count + 1;
+                int count = this.sideFaceCounts[inertialMoveNode.identity.GetScore()];
+                this.sideFaceCounts[inertialMoveNode.identity.GetScore()] = count + 1;
             }
             MachineStunNode humanDataNode;
-            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out humanDataNode)) {
-                if (!inertialMoveNode.acsp.offScreen && !humanDataNode.stunComponent.stunned) {
-                    if (!this.SteeringState.sxc()) {
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetScore(), out humanDataNode)) {
+                if (!inertialMoveNode.input.offScreen && !humanDataNode.stunComponent.stunned) {
+                    if (!this.SteeringState.IsFollowingTarget()) {
                         this.EnableInputsAndBoosterForLocalGameMode(inertialMoveNode);
                     } else {
                         this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
@@ -83,11 +83,11 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
     }
 
     private void ApplyNetworkSupplyForce(WeaponNode3 inertialMoveNode, float deltaSec) {
-        inertialMoveNode.acst.forceApplied = false;
+        inertialMoveNode.effects.forceApplied = false;
         UnityEngine.Vector3 additionalForce;
         additionalForce = UnityEngine.Vector3.zero;
         CubeInput customCubeInput;
-        customCubeInput = inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed();
+        customCubeInput = inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed();
         UnityEngine.Vector3 inputVector;
         inputVector = UnityEngine.Vector3.zero;
         if (customCubeInput.Forward) {
@@ -110,21 +110,21 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         }
 
         UnityEngine.Vector3 chairForward;
-        chairForward = this.SteeringState.sxe();
+        chairForward = this.SteeringState.GetForward();
 
         UnityEngine.Vector3 chairRight;
-        chairRight = this.SteeringState.sxf();
+        chairRight = this.SteeringState.GetRight();
 
         float chairAngle;
-        chairAngle = this.SteeringState.swy();
+        chairAngle = this.SteeringState.GetYAxisRotation();
 
         SteeringNode customCubeInputNode;
-        if (this.GetNodesDB().QueryNode<SteeringNode>(inertialMoveNode.acse.__n271c675347e872f04ed1e144(), out customCubeInputNode) && customCubeInputNode.ajdu.customAngleUsed) {
+        if (this.GetNodesDB().QueryNode<SteeringNode>(inertialMoveNode.identity.GetScore(), out customCubeInputNode) && customCubeInputNode.ajdu.customAngleUsed) {
             chairAngle = customCubeInputNode.ajdu.angleToStraight;
             float diffAngle;
             UnityEngine.Quaternion chairDiffRotation;
-            diffAngle = chairAngle - this.SteeringState.swy();
-            chairDiffRotation = UnityEngine.Quaternion.AngleAxis(-diffAngle, inertialMoveNode.acsh.rb.transform.up);
+            diffAngle = chairAngle - this.SteeringState.GetYAxisRotation();
+            chairDiffRotation = UnityEngine.Quaternion.AngleAxis(-diffAngle, inertialMoveNode.drive.rb.transform.up);
             chairForward = chairDiffRotation * chairForward;
             chairRight = chairDiffRotation * chairRight;
             inputVector.x = customCubeInputNode.ajdv.forwardInput;
@@ -134,7 +134,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         additionalForce += this.ApplyPrimaryDirectionalForces(inertialMoveNode, inputVector, chairForward, chairRight);
         additionalForce += this.ApplyTriggerTurnDampingForce(inertialMoveNode, chairAngle);
 
-        if (this.SteeringState.sxd()) {
+        if (this.SteeringState.CanRotateCamera()) {
             additionalForce += this.ApplyStunDampingForce(inertialMoveNode, deltaSec);
 
             this.DampenGenericFreefall(inertialMoveNode);
@@ -144,34 +144,34 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
     }
 
     private void ApplyLocalPlayerSupplyForce(WeaponNode3 inertialMoveNode, float deltaSec) {
-        inertialMoveNode.acst.forceApplied = false;
+        inertialMoveNode.effects.forceApplied = false;
 
         UnityEngine.Rigidbody cubeRb;
-        cubeRb = inertialMoveNode.acsh.rb;
+        cubeRb = inertialMoveNode.drive.rb;
         UnityEngine.Transform cubeTransform;
-        cubeTransform = inertialMoveNode.acsg.T;
+        cubeTransform = inertialMoveNode.health.T;
 
         float additionalForceScale;
-        additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.acsu.maxCarryMass / cubeRb.mass) * inertialMoveNode.acsk.__n6ca2799709ca5c8a1835ff62();
+        additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.__n6ca2799709ca5c8a1835ff62();
         float forceDiminishingReturn;
         forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
 
         UnityEngine.Vector3 force;
-        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a() * forceDiminishingReturn * inertialMoveNode.acso.diminishingReturnsValue[0];
+        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a() * forceDiminishingReturn * inertialMoveNode.combatEntity.diminishingReturnsValue[0];
         force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
 
         force *= deltaSec;
 
         UnityEngine.Debug.DrawRay(cubeTransform.position, force * 0.01f, UnityEngine.Color.green);
         if (force.sqrMagnitude > 0.01f) {
-            inertialMoveNode.acst.forceApplied = true;
+            inertialMoveNode.effects.forceApplied = true;
         }
         cubeRb.AddForceAtPosition(force, cubeTransform.position);
     }
 
     private UnityEngine.Vector3 CalculateForceAmount(WeaponNode3 inertialMoveNode, float scale) {
         UnityEngine.Transform cubeTransform;
-        cubeTransform = inertialMoveNode.acsg.T;
+        cubeTransform = inertialMoveNode.health.T;
         UnityEngine.Vector3 force;
         force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a();
         force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
@@ -181,10 +181,10 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
     }
 
     private void ApplyAdditionalForceToRB(WeaponNode3 inertialMoveNode, UnityEngine.Vector3 force) {
-        UnityEngine.Rigidbody cubeRb = inertialMoveNode.acsh.rb;
+        UnityEngine.Rigidbody cubeRb = inertialMoveNode.drive.rb;
         float maxForce;
-        UnityEngine.Transform cubeTransform = inertialMoveNode.acsg.T;
-        float additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.acsu.maxCarryMass / cubeRb.mass) * inertialMoveNode.acsk.__n6ca2799709ca5c8a1835ff62();
+        UnityEngine.Transform cubeTransform = inertialMoveNode.health.T;
+        float additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.__n6ca2799709ca5c8a1835ff62();
         float forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
         UnityEngine.Vector3 force2 = force.normalized;
         float sqrMagnitude = force.sqrMagnitude;
@@ -193,10 +193,10 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             force = force2 * maxForce;
         }
 
-        force *= forceDiminishingReturn * inertialMoveNode.acso.diminishingReturnsValue[0];
+        force *= forceDiminishingReturn * inertialMoveNode.combatEntity.diminishingReturnsValue[0];
         cubeRb.AddForceAtPosition(force, cubeTransform.position);
         if (force.sqrMagnitude > 0.01f) {
-            inertialMoveNode.acst.forceApplied = true;
+            inertialMoveNode.effects.forceApplied = true;
         }
     }
 
@@ -205,12 +205,12 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         chairAdditionalForce = UnityEngine.Vector3.zero;
 
         UnityEngine.Vector3 cubeForward;
-        cubeForward = inertialMoveNode.acsg.T.forward;
+        cubeForward = inertialMoveNode.health.T.forward;
         chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, chairForward, inputVector.x > 0f, inputVector.x < 0f);
         chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, chairRight, inputVector.z > 0f, inputVector.z < 0f);
 
-        if (this.SteeringState.sxd()) {
-            chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, this.SteeringState.sxg(), inputVector.y > 0f, inputVector.y < 0f);
+        if (this.SteeringState.CanRotateCamera()) {
+            chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, this.SteeringState.GetUp(), inputVector.y > 0f, inputVector.y < 0f);
         } else {
             chairAdditionalForce += this.ApplyAdditionalForceAtXAxis(inertialMoveNode, cubeForward, UnityEngine.Vector3.up, inputVector.y > 0f, inputVector.y < 0f);
         }
@@ -237,7 +237,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         float absAngle;
         absAngle = UnityEngine.Mathf.Abs(chairAngle);
 
-        if (this.SteeringState.sxq(chairAngle, 1f)) {
+        if (this.SteeringState.IsRotationAboveThreshold(chairAngle, 1f)) {
             if (cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right) {
                 float dampingPercentage;
                 dampingPercentage = (absAngle - 5f) / 5f * 5f;
@@ -258,12 +258,12 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         UnityEngine.Vector3 additionalForce;
         additionalForce = UnityEngine.Vector3.zero;
 
-        float absTilt = UnityEngine.Mathf.Abs(this.SteeringState.sxa());
+        float absTilt = UnityEngine.Mathf.Abs(this.SteeringState.GetRotationPercentage());
         if (absTilt > 0.085f) {
             if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down) {
                 UnityEngine.Rigidbody cubeRb;
-                cubeRb = cubeNode.acsh.rb;
-                float tilt = this.SteeringState.sxa();
+                cubeRb = cubeNode.drive.rb;
+                float tilt = this.SteeringState.GetRotationPercentage();
                 float targetAngularVelocity = -5f * tilt;
 
                 float angularVelX = cubeRb.transform.InverseTransformVector(cubeRb.angularVelocity).x;
@@ -273,12 +273,12 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
                 UnityEngine.Quaternion tensorQuaternion = cubeRb.transform.rotation * cubeRb.inertiaTensorRotation;
                 UnityEngine.Vector3 totalRotationalForce = tensorQuaternion * UnityEngine.Vector3.Scale(cubeRb.inertiaTensor, UnityEngine.Quaternion.Inverse(tensorQuaternion) * desiredAngularVelocity);
 
-                float distanceBetweenCOMandRotCenter = (cubeRb.worldCenterOfMass - cubeNode.acsg.T.position).magnitude;
+                float distanceBetweenCOMandRotCenter = (cubeRb.worldCenterOfMass - cubeNode.health.T.position).magnitude;
                 UnityEngine.Vector3 totalForce = totalRotationalForce / distanceBetweenCOMandRotCenter;
                 float forceMagnitude = totalForce.magnitude;
 
-                int upPlayers = cubeNode.acss.__n8802bd5a9ed8599428a996df();
-                int downPlayers = cubeNode.acss.__n854968a411cb4940356c113c();
+                int upPlayers = cubeNode.config.GetIndex();
+                int downPlayers = cubeNode.config.GetCount();
                 if (tilt > 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up && upPlayers > 0) {
                     forceMagnitude *= 1f / upPlayers;
                     float upScale = forceMagnitude / cubeNode.heat.__nfa163c29223b9068d460b32a();
@@ -301,17 +301,17 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
     private void DampenGenericFreefall(WeaponNode3 cubeNode)
     {
         UnityEngine.Rigidbody cubeRb;
-        cubeRb = cubeNode.acsh.rb;
+        cubeRb = cubeNode.drive.rb;
         float angularVelRight = UnityEngine.Vector3.Dot(cubeRb.angularVelocity, cubeRb.transform.right);
 
         if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down)
         {
             if (UnityEngine.Mathf.Abs(angularVelRight) > 0.01f)
             {
-                float tilt = this.SteeringState.sxa();
+                float tilt = this.SteeringState.GetRotationPercentage();
                 float absTilt = UnityEngine.Mathf.Abs(tilt);
                 UnityEngine.Vector3 dampingTorque = UnityEngine.Vector3.zero;
-                int extraPlayers = cubeNode.acss.__n8802bd5a9ed8599428a996df() + cubeNode.acss.__n854968a411cb4940356c113c();
+                int extraPlayers = cubeNode.config.GetIndex() + cubeNode.config.GetCount();
                 float dampingValueInfluenceByExtraPlayers = 0f;
                 if (extraPlayers > 0)
                 {
@@ -334,12 +334,12 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
         eu strafeInputNode;
         if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Left) {
-            strafeInputNode = inertialMoveNode.acsm;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().StrafeLeft);
+            strafeInputNode = inertialMoveNode.visibility;
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().StrafeLeft);
         }
         if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Right) {
-            strafeInputNode = inertialMoveNode.acsm;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().StrafeRight);
+            strafeInputNode = inertialMoveNode.visibility;
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().StrafeRight);
         }
     }
 
@@ -347,36 +347,36 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         CubeFace cubeFace2 = cubeFace;
         switch (cubeFace2) {
             case CubeFace.Up: {
-                if (shouldApplyTransform || this.SteeringState.sxd()) {
-                    inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Up);
+                if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
+                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Up);
                 }
 
                 break;
             }
             case CubeFace.Down: {
-                if (shouldApplyTransform || this.SteeringState.sxd()) {
-                    inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Down);
+                if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
+                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Down);
                 }
 
                 break;
             }
 
             case CubeFace.Front: {
-                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Forward);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Forward);
                 break;
             }
 
             case CubeFace.Back: {
-                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Back);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Back);
                 break;
             }
 
             case CubeFace.Right: {
-                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Right);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Right);
                 break;
             }
             case CubeFace.Left: {
-                inertialMoveNode.acsm.__n6cdf314c991c26305d54c1b3(inertialMoveNode.acsi.__n8f9c37ebf541e2c10f9f02ed().Left);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Left);
                 break;
             }
         }
@@ -384,19 +384,19 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
     private void EnableVisualEffects(WeaponNode3 inertialMoveNode) {
         int i;
-        for (i = 0; i < inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0().Length; i++) {
+        for (i = 0; i < inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0().Length; i++) {
             UnityEngine.ParticleSystem ps;
-            ps = inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0()[i];
+            ps = inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0()[i];
             if (ps != null) {
-                if (!this.SteeringState.sxc() && !inertialMoveNode.acsm.__n556a732226f9cc5f614298be() || (this.SteeringState.sxc() && !inertialMoveNode.acst.forceApplied || (!inertialMoveNode.acsl.isEnabled || inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699()))) {
-                    if (inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.__n556a732226f9cc5f614298be() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699()))) {
+                    if (inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                         ps.Stop();
-                        inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+                        inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;
                     }
                 } else {
-                    if (!inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                    if (!inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                         ps.Play();
-                        inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = true;
+                        inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = true;
                     }
                 }
             }
@@ -405,12 +405,12 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
     private void DisableVisualEffects(WeaponNode3 inertialMoveNode) {
         int i;
-        for (i = 0; i < inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0().Length; i++) {
+        for (i = 0; i < inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0().Length; i++) {
             UnityEngine.ParticleSystem ps;
-            ps = inertialMoveNode.acsn.__ne099cd1a2898c551fafc12f0()[i];
-            if (ps != null && inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i]) {
+            ps = inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0()[i];
+            if (ps != null && inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                 ps.Stop();
-                inertialMoveNode.acsn.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+                inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;
             }
         }
     }

@@ -37,15 +37,6 @@ interface DamageStats
     int projectileCount() { return GetLevel(); }
     float damageMultiplier { get { return GetTuningD(); } }
     float damageBoost { get { return GetTuningE(); } }
-    void __ne990cd554b25d303016eb086(int p0) { SetLevel(p0); }
-    void __n93ee2a242606314a23582226(float p0) { SetTuningA(p0); }
-    void __neae8ab16dabd908b38abf816(float p0) { SetTuningB(p0); }
-    void __n613159230981768dde1f6aa4(float p0) { SetTuningC(p0); }
-    void __ne8ec15b97249c9cbf177cd63(float p0) { SetTuningD(p0); }
-    void __n9946bdd2b60169a5337db6f2(float p0) { SetTuningE(p0); }
-    int __n1dd1ec4ea0839bcf71989153() { return GetLevel(); }
-    float __n4d1f4d8277f0f5df046ce569() { return GetTuningD(); }
-    float __nc6ec1908b417f6dcd4b44c35() { return GetTuningE(); }
     float GetDepressionAngleLimits() { return GetLevel(); }
     float GetProjectileCountBeforeServerConfirmation() { return GetTuningD(); }
     float GetSustainedBarrelRotationSpeed() { return GetTuningE(); }

@@ -155,13 +155,13 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
 
         if (hasOwner == true)
         {
-            _defaultImpact = node.weapons.__n31df4a3b487494439f19a15e();
+            _defaultImpact = node.weapons.GetFirstObject();
             _groundedImpact = node.health.__n31df4a3b487494439f19a15e();
             _shieldImpact = node.animation.__n31df4a3b487494439f19a15e();
         }
         else
         {
-            _defaultImpact = node.weapons.__n094b9b1a56a1447f1e5703db();
+            _defaultImpact = node.weapons.GetSecondObject();
             _groundedImpact = node.health.__n094b9b1a56a1447f1e5703db();
             _shieldImpact = node.animation.__n094b9b1a56a1447f1e5703db();
         }
@@ -185,25 +185,25 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         UnityEngine.GameObject go;
 
         if (isFriendly)
-            go = capsule.weapons.__n31df4a3b487494439f19a15e();
+            go = capsule.weapons.GetFirstObject();
         else
-            go = capsule.weapons.__n094b9b1a56a1447f1e5703db();
+            go = capsule.weapons.GetSecondObject();
 
         PlaceImpact(UseDefaultImpact(go), intentStruct.Position, intentStruct.Direction);
 
         if (intentStruct.IsPenetrating == true)
         {
-            PlaySound(capsule.weapons.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+            PlaySound(capsule.weapons.GetName(), intentStruct.Position);
         }
         else
         {
             if (isFriendly == true && intentStruct.IsCritical == true)
             {
-                PlaySound(capsule.weapons.__nfed1799f890e5794ce662ef1(), intentStruct.Position);
+                PlaySound(capsule.weapons.GetEnemyHasHitPlayerAudioEvent(), intentStruct.Position);
             }
             else
             {
-                PlaySound(capsule.weapons.__n1fb38c31b7110ae87f858437(), intentStruct.Position);
+                PlaySound(capsule.weapons.GetFooterText(), intentStruct.Position);
             }
         }
     }

@@ -12,5 +12,4 @@ interface EffectsComponent
     void SetHitCount(int p0);
     bool forceApplied { get; set; }
 
-    int __nf3bdeaaec3e0cb08f4c35320() { return GetHitCount(); }
 }

@@ -13,7 +13,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
             
             effectsById.Add(neo.ID, neo);
 
-            neo.amyl.__n2f7aa80968d81762b1be6ce8().subscribers += OnAmmoTriggered;
+            neo.amyl.GetOnToggled().subscribers += OnAmmoTriggered;
         }
     }
 
@@ -25,7 +25,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
 
             effectsById.Remove(neo.ID);
 
-            neo.amyl.__n2f7aa80968d81762b1be6ce8().subscribers -= OnAmmoTriggered;
+            neo.amyl.GetOnToggled().subscribers -= OnAmmoTriggered;
         }
     }
 
@@ -56,7 +56,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
             node.amyj.__n25a98c06ddb1c791a6731e95().time = System.Math.Max(0.1f, node.amyj.__n25a98c06ddb1c791a6731e95().time);
 
             ProjectileMotion motion = node.amyk;
-            node.amyj.__n25a98c06ddb1c791a6731e95().transform.position = motion.__n3a256c90d96cfb7ed23d427a() + (motion.__n4a2ad98f3c429ccc3980c12e() * 0.2f);
+            node.amyj.__n25a98c06ddb1c791a6731e95().transform.position = motion.GetTargetPosition() + (motion.GetTargetRotation() * 0.2f);
 
             node.amyj.frameCount++;
         }
@@ -72,7 +72,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     {
         cgj effect = node.amyj;
         UnityEngine.Vector3 scale = effect.__n8f1c22838037977863a770fd().localScale;
-        scale.z = UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position);
+        scale.z = UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position);
 
         effect.__n8f1c22838037977863a770fd().localScale = scale;
     }
@@ -103,7 +103,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     void UpdateDistortion(dvu node)
     {
         cgj effect = node.amyj;
-        effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
+        effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
     }
 
     void UpdateFade(dvu node, float deltaTime)
@@ -118,7 +118,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
             {
                 if (effect.__n4d596bc0564ac18b8c316076() < 1)
                 {
-                    effect.__neabfaa31bdc97a2d43b7922d(effect.__n4d596bc0564ac18b8c316076() + ((effect.__n1c187e07f2b7092a09564b50() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.__n3a256c90d96cfb7ed23d427a(), node.amyi.T.position)));
+                    effect.__neabfaa31bdc97a2d43b7922d(effect.__n4d596bc0564ac18b8c316076() + ((effect.__n1c187e07f2b7092a09564b50() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position)));
 
                     if (effect.__n4d596bc0564ac18b8c316076() > 1)
                         effect.__neabfaa31bdc97a2d43b7922d(1);

@@ -44,7 +44,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				for (int i = 0; i < equipment.Count; i++)
 				{
 					EquipmentNode item = equipment[i];
-					if (!item.sound.__n9389e8ef499b28cc36663699() && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.__n271c675347e872f04ed1e144() == vehicle.ID)
+					if (!item.sound.__n9389e8ef499b28cc36663699() && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.GetScore() == vehicle.ID)
 					{
 						int level = item.renderer.level;
 						activeLevels[level - 1] = true;
@@ -54,23 +54,23 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				SoundEventSet wheels = vehicle.wheels;
 				SoundPlaybackState damage = vehicle.damage;
 				GameObject audioGO = vehicle.soundSource.audioGO;
-				for (int index = vehicle.wheels.__n769f13913560ed42c2887f86().Length - 1; index >= 0; index--)
+				for (int index = vehicle.wheels.GetNamesA().Length - 1; index >= 0; index--)
 				{
 					if (!higherLevelActive)
 					{
 						if (damage.__n076f96ed53c4c1d742207bf6()[index])
 						{
-							Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 0f, audioGO);
 							damage.__n076f96ed53c4c1d742207bf6()[index] = false;
 						}
 					}
 					else if (!damage.__n076f96ed53c4c1d742207bf6()[index])
 					{
-						Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 1f, audioGO);
 						damage.__n076f96ed53c4c1d742207bf6()[index] = true;
 					}
 					if (activeLevels[index])
@@ -79,9 +79,9 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 						{
 							damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
 							damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = true;
-							Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.PlaySound, null, audioGO);
-							Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.PlaySound, null, audioGO);
-							Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.StopSound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.StopSound, null, audioGO);
 						}
 						higherLevelActive = true;
 					}
@@ -89,9 +89,9 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 					{
 						damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
 						damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = false;
-						Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.StopSound, null, audioGO);
-						Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.StopSound, null, audioGO);
-						Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.PlaySound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.PlaySound, null, audioGO);
 					}
 				}
 				UpdateVolumeFades(vehicle);
@@ -106,7 +106,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 
 	public void UpdateVolumeFades(VehicleNode2 vehicle)
 	{
-		for (int i = 0; i < vehicle.wheels.__n769f13913560ed42c2887f86().Length; i++)
+		for (int i = 0; i < vehicle.wheels.GetNamesA().Length; i++)
 		{
 			SoundPlaybackState damage = vehicle.damage;
 			SoundFadeSettings fadeSettings = vehicle.fade;
@@ -122,7 +122,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			value = Mathf.Clamp01(value);
 			if (value != damage.__nd762b1fed70b561bbb7526b1()[i])
 			{
-				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.__n0e66e1e257ccbffde6b297fc()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
+				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.GetNamesB()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
 				damage.__nd762b1fed70b561bbb7526b1()[i] = value;
 			}
 		}
@@ -144,10 +144,10 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
 				{
 					damage.__nf389dd7e4b5f1f1a26af0cf3()[i] = false;
-					Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[i], Fabric.EventAction.StopSound, null, audioGO);
-					Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[i], Fabric.EventAction.StopSound, null, audioGO);
+					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[i], Fabric.EventAction.StopSound, null, audioGO);
+					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[i], Fabric.EventAction.StopSound, null, audioGO);
 				}
-				Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[i], Fabric.EventAction.StopSound, null, audioGO);
+				Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[i], Fabric.EventAction.StopSound, null, audioGO);
 			}
 		}
 	}

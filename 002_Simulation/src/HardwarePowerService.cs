@@ -352,7 +352,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
         }
 
         total = 0;
-        world = WeaponRegistry.Get(TargetType.Player, slot.icon.gna);
+        world = WeaponRegistry.Get(TargetType.Player, slot.icon.LastWeaponIndex);
         blocks = world.__nce383888137ff861b111cce0();
         using (HashSet<Block>.Enumerator enumerator = blocks.GetEnumerator())
         {

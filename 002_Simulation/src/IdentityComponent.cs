@@ -16,8 +16,6 @@ interface IdentityComponent
     bool IsLocal();
 
     int GetMachineId() { return GetScore(); }
-    int __n271c675347e872f04ed1e144() { return GetScore(); }
-    bool __n8b995c88f7907b4ef0b39d6e() { return IsLocal(); }
     bool __n81487d3761a6f530519c35fa();
     bool IsIgnored() { return !IsLocal(); }
 }

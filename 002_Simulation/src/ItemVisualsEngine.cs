@@ -137,13 +137,13 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         }
         if (alternate)
         {
-            playerHitPrefab = node.animationComponent.__n31df4a3b487494439f19a15e();
+            playerHitPrefab = node.animationComponent.GetFirstObject();
             groundHitPrefab = node.movementData.__n31df4a3b487494439f19a15e();
             shieldHitPrefab = node.audioData.__n31df4a3b487494439f19a15e();
         }
         else
         {
-            playerHitPrefab = node.animationComponent.__n094b9b1a56a1447f1e5703db();
+            playerHitPrefab = node.animationComponent.GetSecondObject();
             groundHitPrefab = node.movementData.__n094b9b1a56a1447f1e5703db();
             shieldHitPrefab = node.audioData.__n094b9b1a56a1447f1e5703db();
         }
@@ -161,21 +161,21 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
         bool hasDamage = hit.HasDamage;
-        GameObject prefab = hasDamage ? node.animationComponent.__n31df4a3b487494439f19a15e() : node.animationComponent.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = hasDamage ? node.animationComponent.GetFirstObject() : node.animationComponent.GetSecondObject();
         PlaceEffect(UsePlayerHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
             if (hit.IsPenetrating)
             {
-                PlayAudio(node.animationComponent.__n11fa7d98509a3c647575a198(), hit.Position);
+                PlayAudio(node.animationComponent.GetName(), hit.Position);
             }
             else if (hasDamage && hit.IsCritical)
             {
-                PlayAudio(node.animationComponent.__nfed1799f890e5794ce662ef1(), hit.Position);
+                PlayAudio(node.animationComponent.GetEnemyHasHitPlayerAudioEvent(), hit.Position);
             }
             else
             {
-                PlayAudio(node.animationComponent.__n1fb38c31b7110ae87f858437(), hit.Position);
+                PlayAudio(node.animationComponent.GetFooterText(), hit.Position);
             }
         }
     }

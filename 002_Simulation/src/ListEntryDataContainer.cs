@@ -15,7 +15,6 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 
 		internal IGenericListEntryView ButtonObject { get { return View; } }
 
-		internal string ahol { get { return Description; } }
 	}
 
 	public ListEntryDataContainer(ListEntryData data)

@@ -473,7 +473,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         MachineEntityNode2 node;
         if (GetNodesDB().QueryNode(candidateMachineId, out node))
         {
-            return !node.ownership.__nb8d3819a2853da9defb8063e();
+            return !node.ownership.GetFlag();
         }
 
         return false;

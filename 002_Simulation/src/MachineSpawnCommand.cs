@@ -296,7 +296,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 	public void Execute()
 	{
 		Utility.Console.Log(ObfuscatedStrings.GetString(1517054788));
-		int gameId = this.startArgs.adud;
+		int gameId = this.startArgs.vehicleId;
 		this.SpawnTracker.aanh(gameId);
 		string username = User.Instance().Username;
 		MachineState playerMachine = this.MachineLookup.GetPlayer(username);
@@ -329,7 +329,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 	private void RegisterPlayer(int gameId, int playerId, string username)
 	{
 		this.TeamAssigner.Register(gameId, username);
-		this.MachineRegistry.Add(gameId, this.startArgs.adui);
+		this.MachineRegistry.Add(gameId, this.startArgs.boltCount);
 		this.SpawnTracker.aanj(TargetType.Player, gameId, playerId);
 		this.HealthSystem.wsy(TargetType.Player, gameId);
 		this.AccountSync.aazx(gameId, username);
@@ -404,8 +404,8 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 
 	private void SnapToGround(Rigidbody machineRigidbody, TargetPlacement placement)
 	{
-		Quaternion rotation = this.startArgs.adug;
-		Vector3 spawnPointPosition = this.startArgs.aduf;
+		Quaternion rotation = this.startArgs.rotation;
+		Vector3 spawnPointPosition = this.startArgs.position;
 		Vector3 origin = spawnPointPosition + Vector3.up * placement.BoundsSize.y;
 		Vector3 centerOfMass = machineRigidbody.centerOfMass;
 		float num = placement.BoundsCenter.y - placement.BoundsSize.y * 0.5f;

@@ -33,21 +33,14 @@ internal sealed class MachineState
 
 	public Services.Simulation.WeaponOrderSimulation WeaponOrder;
 
-	public List<BotHandle> gmr { get { return Pieces; } }
 
-	public UnityEngine.GameObject gmt { get { return Root; } }
 
-	public UnityEngine.GameObject root { get { return Root; } }
 
 	public UnityEngine.GameObject cockpitContainer { get { return Root; } }
 
-	public List<MachineInputWrapperRemoteClient> gmu { get { return RemoteInputs; } }
 
-	public TargetPlacement gmy { get { return Cooldown; } }
 
-	public Svelto.DataStructures.FasterList<UnityEngine.Renderer> gmz { get { return Renderers; } }
 
-	public int gna { get { return LastWeaponIndex; } }
 
 	public int targetId { get { return LastWeaponIndex; } }
 

@@ -93,7 +93,7 @@ sealed class MapPingController : IEngine, IInjectionListener
     public void Add(IComponent obj)
     {
         if (obj is StatusSource)
-            (obj as StatusSource).__n291e626ea6c14790f1008d56(new Action<CharacterInputArgs>(OnInput));
+            (obj as StatusSource).AddInputListener(new Action<CharacterInputArgs>(OnInput));
         else if (obj is MinimapView2)
             _minimapView = obj as MinimapView2;
         else if (obj is PingSelectorView)
@@ -107,7 +107,7 @@ sealed class MapPingController : IEngine, IInjectionListener
     public void Remove(IComponent obj)
     {
         if (obj is StatusSource)
-            (obj as StatusSource).__ne7367b7917583244144caeb1(new Action<CharacterInputArgs>(OnInput));
+            (obj as StatusSource).RemoveInputListener(new Action<CharacterInputArgs>(OnInput));
         else if (obj is MinimapView2)
             _minimapView = null;
         else if (obj is PingSelectorView)

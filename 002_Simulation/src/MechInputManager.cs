@@ -146,9 +146,9 @@ internal class MechInputManager : IWaitForFrameworkDestruction, IInjectionListen
 			this.hasPlayerMech = true;
 			this.mechs[entityId] = (this.FactoryService.CreateComponent(typeof(PlayerMechInput), new object[]
 			{
-				buildEntityInfo.icon.root,
+				buildEntityInfo.icon.Root,
 				this.SharedInputStateService,
-				buildEntityInfo.icon.root.GetComponentInChildren<CubeVisual>(),
+				buildEntityInfo.icon.Root.GetComponentInChildren<CubeVisual>(),
 				LayerMasks.GroundContactMask,
 				this.MechServicesProperty,
 				this.MechStatusProperty
@@ -157,12 +157,12 @@ internal class MechInputManager : IWaitForFrameworkDestruction, IInjectionListen
 		}
 		else if (PlatformInfo.IsMultiplayer())
 		{
-			this.mechs[entityId] = new RemoteMechInput(buildEntityInfo.icon.root, this.SharedInputStateService, buildEntityInfo.icon.root.GetComponentInChildren<MachineInputWrapperRemoteClient>());
+			this.mechs[entityId] = new RemoteMechInput(buildEntityInfo.icon.Root, this.SharedInputStateService, buildEntityInfo.icon.Root.GetComponentInChildren<MachineInputWrapperRemoteClient>());
 			this.mechs[entityId].Initialize(entityId);
 		}
 		else
 		{
-			this.mechs[entityId] = new PlayerMechInput(buildEntityInfo.icon.root, this.SharedInputStateService, buildEntityInfo.icon.root.GetComponentInChildren<AIInputWrapper>(), LayerMasks.WheelContactMask, this.MechStatusProperty);
+			this.mechs[entityId] = new PlayerMechInput(buildEntityInfo.icon.Root, this.SharedInputStateService, buildEntityInfo.icon.Root.GetComponentInChildren<AIInputWrapper>(), LayerMasks.WheelContactMask, this.MechStatusProperty);
 			this.mechs[entityId].Initialize(entityId);
 		}
 	}

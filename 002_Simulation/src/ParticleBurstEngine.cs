@@ -62,16 +62,16 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 		Transform transform = node.HealthData.T;
 		LaunchTimer launchTimer = node.Equipment;
 		AmmoComponent ammo = node.Collision;
-		if (transform.gameObject.activeInHierarchy && ammo.__nd667c9ae13a57f75ef794a59())
+		if (transform.gameObject.activeInHierarchy && ammo.GetIsOn())
 		{
-			if (node.Collision.__n9a11d14640da19a3cabd94a5())
+			if (node.Collision.GetIsLocked())
 			{
-				transform.position = node.Ownership.__n3a256c90d96cfb7ed23d427a();
-				transform.rotation = Quaternion.LookRotation(node.Ownership.__n4a2ad98f3c429ccc3980c12e());
+				transform.position = node.Ownership.GetTargetPosition();
+				transform.rotation = Quaternion.LookRotation(node.Ownership.GetTargetRotation());
 				AimParticles(node);
 				int id = node.ID;
 				node.spawnStateComponent.__ne09df1c33c80a57e919599a4().Dispatch(ref id);
-				node.Collision.__nc86e75a7f4660ac35572dd5b(false);
+				node.Collision.SetIsLocked(false);
 			}
 			float timeSinceLevelLoad = Time.timeSinceLevelLoad;
 			float launchTime = launchTimer.__nccc147c882975c5e50f3eb2e();

@@ -210,7 +210,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
     UnityEngine.Vector3 centerOfMass = machine.Pieces[0].agnd.worldCenterOfMass;
     TransformSnapshot2 snapshot = new TransformSnapshot2(++this.nextPlayerId, player.TeamId, spawnPoint.transform.position, spawnPoint.transform.rotation, player.PlayerName, 0, centerOfMass);
     var spawnCommand = this.Factory.Build<SpawnAiTankCommand>();
-    spawnCommand.Configure(snapshot.adud, snapshot.adue, player.PlayerName, machine, this.GetRandomPathNode(snapshot.adue), 25f, 90f, player.TeamId == this.playerTarget.playerTargetGameObjectComponent.teamId, spawnPoint);
+    spawnCommand.Configure(snapshot.vehicleId, snapshot.respawnId, player.PlayerName, machine, this.GetRandomPathNode(snapshot.respawnId), 25f, 90f, player.TeamId == this.playerTarget.playerTargetGameObjectComponent.teamId, spawnPoint);
     spawnCommand.Execute();
     if (machine.WeaponOrder.Count() > 0) {
      int key = machine.WeaponOrder.GetItemDescriptorKeyByIndex(0);

@@ -18,10 +18,6 @@ internal interface ProjectileMotion {
 
      void SetAimPoint(Vector3 aimPoint);
 
-    Vector3 __n3a256c90d96cfb7ed23d427a() { return GetTargetPosition(); }
-    void __nd4cad551e8626ef4fb9f1ab5(Vector3 position) { SetTargetPosition(position); }
-    Vector3 __n4a2ad98f3c429ccc3980c12e() { return GetTargetRotation(); }
-    float __nd38d49e3ee44ddc7ce21bf62() { return GetSpeed(); }
     Vector3 GetStartPosition() { return GetTargetPosition(); }
     void SetStartPosition(Vector3 position) { SetTargetPosition(position); }
     Vector3 GetStartVelocity() { return GetVelocity(); }

@@ -32,8 +32,5 @@ internal interface ProjectileVelocity
 
     float __n1d97ce1d0a41f6996d482cef();
 
-    float __ndb160b43e4030dbc5184daae() { return GetAngularSpeed(); }
 
-    Vector3 __nd7f570970a1930aafcf182a9() { return GetPosition(); }
-    void __n133bd17495f67edd7e130ae2(Vector3 position) { SetPosition(position); }
 }

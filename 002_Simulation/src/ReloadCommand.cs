@@ -999,7 +999,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 	private System.Collections.IEnumerator RunLoadingSequence()
 	{
 		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.OnlyEsc);
-		PurchaseFlow.__n1265fbd3d9add3d845e9766b();
+		PurchaseFlow.Enter();
 		LobbyPlayerListView playerListView = loadingScreen.GetComponent<LobbyPlayerListView>();
 		Container.Inject(playerListView);
 		while (!IsReadyToClose(playerListView))
@@ -1008,7 +1008,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		}
 		progressBar.Fill();
 		DestroyLoadingScreen();
-		PurchaseFlow.__n677dcb552f78cc7d41c22245();
+		PurchaseFlow.Exit();
 		Install();
 		onSessionReady(Session);
 		onSessionReady = delegate
@@ -1018,8 +1018,8 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		{
 			yield return null;
 		}
-		PurchaseFlow.__nf6d3bf40231c914a2fde937f();
-		PurchaseFlow.__nf6d3bf40231c914a2fde937f();
+		PurchaseFlow.Reset();
+		PurchaseFlow.Reset();
 		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
 		loadingCompleted();
 	}

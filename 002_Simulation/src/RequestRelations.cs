@@ -310,7 +310,7 @@ internal sealed class StartupTasksInitializer : IInjectionListener
         var friendListRequest = RequestFactory.Create<FriendListRequest2>();
         friendListRequest.__nfbda841a06c7e92cc17f34c9(true);
         var clanRequest = RequestFactory.Create<YourClanRequest>();
-        clanRequest.__nfbda841a06c7e92cc17f34c9(true);
+        clanRequest.SetHandled(true);
         var itemRequest = RequestFactory.Create<IItemRequest>();
         itemRequest.__nfbda841a06c7e92cc17f34c9(true);
         tasks.Add(friendListRequest as ITask);
@@ -385,10 +385,10 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     
     public void Add(INode node)
     {
-        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).ankf.__n89a90f37b6e967ef26a58ee2())
+        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.__n89a90f37b6e967ef26a58ee2())
         {
             var generator = node as ShieldGeneratorNode;
-            var descriptor = generator.ankh.itemDescriptor;
+            var descriptor = generator.input.itemDescriptor;
             if (!this.nodesByItem.ContainsKey(descriptor))
             {
                 this.nodesByItem.Add(descriptor, new Dictionary<int, ShieldGeneratorNode>());
@@ -435,10 +435,10 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     
     public void Remove(INode node)
     {
-        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).ankf.__n89a90f37b6e967ef26a58ee2())
+        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.__n89a90f37b6e967ef26a58ee2())
         {
             var generator = node as ShieldGeneratorNode;
-            var descriptor = generator.ankh.itemDescriptor;
+            var descriptor = generator.input.itemDescriptor;
             this.nodesByItem[descriptor].Remove(generator.ID);
         }
         if (node is EmptyOperationRequest)
@@ -552,7 +552,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
             var nodeToProcess = cache.Current.Value;
             if (nodeToProcess != null)
             {
-                modifier = Mathf.Max(nodeToProcess.anki.crosshairAccuracyModifier, modifier);
+                modifier = Mathf.Max(nodeToProcess.generator.crosshairAccuracyModifier, modifier);
             }
         }
         
@@ -568,19 +568,19 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
     private int[] countsByCategory = new int[AtlasConstants.hry()];
     protected override void Add(TargetingNode2 node)
     {
-        if (node.TargetComponent.__n8b995c88f7907b4ef0b39d6e())
+        if (node.TargetComponent.IsLocal())
         {
             this.nodes.Add(node);
-            node.akas.__n151c485630d9e06e29c56591().subscribers += this.OnFaceChanged;
+            node.FaceChangeEvent.__n151c485630d9e06e29c56591().subscribers += this.OnFaceChanged;
         }
     }
     
     protected override void Remove(TargetingNode2 node)
     {
-        if (node.TargetComponent.__n8b995c88f7907b4ef0b39d6e())
+        if (node.TargetComponent.IsLocal())
         {
             this.nodes.UnorderredRemove(node);
-            node.akas.__n151c485630d9e06e29c56591().subscribers -= this.OnFaceChanged;
+            node.FaceChangeEvent.__n151c485630d9e06e29c56591().subscribers -= this.OnFaceChanged;
         }
     }
     
@@ -596,7 +596,7 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
     private void OnFaceChanged(FaceChangeEvent change, int nodeId)
     {
         TargetingNode2 node;
-        if (this.GetNodesDB().QueryNode(nodeId, out node) && node.TargetComponent.__n8b995c88f7907b4ef0b39d6e())
+        if (this.GetNodesDB().QueryNode(nodeId, out node) && node.TargetComponent.IsLocal())
         {
             if (change.__n9389e8ef499b28cc36663699())
             {
@@ -618,13 +618,13 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         int downCount = 0;
         for (int i = 0; i < this.nodes.Count; i++)
         {
-            this.countsByCategory[(int) this.nodes[i].akar.__n1bb635cf814f9e86eac02309()]++;
+            this.countsByCategory[(int) this.nodes[i].SensorComponent.__n1bb635cf814f9e86eac02309()]++;
             var cube = this.nodes[i];
-            if (cube.akar.__n85af69669200c55d8bf7073f() == CubeFace.Up)
+            if (cube.SensorComponent.__n85af69669200c55d8bf7073f() == CubeFace.Up)
             {
                 num++;
             }
-            else if (cube.akar.__n85af69669200c55d8bf7073f() == CubeFace.Down)
+            else if (cube.SensorComponent.__n85af69669200c55d8bf7073f() == CubeFace.Down)
             {
                 downCount++;
             }
@@ -632,10 +632,10 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         for (int j = 0; j < this.nodes.Count; j++)
         {
             var node = this.nodes[j];
-            var data = new GridPoint(node.ID, this.countsByCategory[(int) node.akar.__n1bb635cf814f9e86eac02309()], 0);
-            node.akat.updateDiminishingReturnsValue.Dispatch(ref data);
-            node.akau.__nb7a20b5ffc232c4bf0985b56(downCount);
-            node.akau.__n9b6a9ff22c56a21f86dd32cf(num);
+            var data = new GridPoint(node.ID, this.countsByCategory[(int) node.SensorComponent.__n1bb635cf814f9e86eac02309()], 0);
+            node.CombatEntity.updateDiminishingReturnsValue.Dispatch(ref data);
+            node.ConfigComponent.SetCount(downCount);
+            node.ConfigComponent.SetIndex(num);
         }
     }
     

@@ -49,7 +49,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
                 stunned = machine.Stun.stunned;
                 if (!stunned)
                 {
-                    if (rotor.Motion.__n271c675347e872f04ed1e144() == machine.ID && !rotor.Health.__n9389e8ef499b28cc36663699() && !rotor.Weapon.offScreen)
+                    if (rotor.Motion.GetScore() == machine.ID && !rotor.Health.__n9389e8ef499b28cc36663699() && !rotor.Weapon.offScreen)
                     {
                         UpdateSpin(rotor, power.currentPower);
                         UpdateTilt(machine, rotor, deltaTime);

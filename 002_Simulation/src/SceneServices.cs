@@ -98,7 +98,7 @@ internal sealed class MultipleFireMissesCommand : Svelto.Command.ICommand, Svelt
 
     public void Execute()
     {
-        NetworkAccess.__nff1eb4cab15db48a71f8e829(Network.Events.NetworkEvent.MultipleFireMisses, _blueprint.vcj, _blueprint);
+        NetworkAccess.SendIndexed(Network.Events.NetworkEvent.MultipleFireMisses, _blueprint.SectionCount, _blueprint);
     }
 }
 

@@ -8,5 +8,4 @@ internal interface ShieldData2
     float GetRadius();
     void SetRadius(float radius);
     void __n6706e928a6265d9d5a1f7a86(int charges);
-    void __n6433af24940045d26ceefe57(float damage) { SetDamage(damage); }
 }

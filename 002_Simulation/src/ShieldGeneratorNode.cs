@@ -15,9 +15,6 @@ internal sealed class ShieldGeneratorNode : NodeWithID
 
     public AttachmentData attachment;
 
-    public ChunkState ankf { get { return position; } }
 
-    public ActorInput ankh { get { return input; } }
 
-    public ShieldGeneratorComponent anki { get { return generator; } }
 }

@@ -23,7 +23,6 @@ internal sealed class ShipBlueprint : SerializableBase
 
     public float Scale;
 
-    public int vcj { get { return SectionCount; } }
 
     public ShipBlueprint()
     {

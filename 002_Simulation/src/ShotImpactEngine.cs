@@ -58,7 +58,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
 
             if (pathwayEntityView.lda.__n89a90f37b6e967ef26a58ee2())
             {
-                float timeLeft = pathwayEntityView.ldg.__n3f9deda0fdc84801eda80964();
+                float timeLeft = pathwayEntityView.ldg.GetFactor();
                 _timerUpdateSignal.Dispatch(ref timeLeft);
             }
         }

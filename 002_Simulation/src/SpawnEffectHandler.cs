@@ -71,9 +71,9 @@ internal sealed class SpawnEffectHandler : IWaitForFrameworkDestruction, IInject
 		SpawnEffectHandler.SpawnContext context = new SpawnEffectHandler.SpawnContext();
 		context.Request = a;
 		context.Owner = this;
-		Rigidbody rigidbody = context.Request.icon.gmr[0].agnd;
-		TargetPlacement bounds = context.Request.icon.gmy;
-		this.SetRenderersEnabled(false, context.Request.icon.gmz);
+		Rigidbody rigidbody = context.Request.icon.Pieces[0].agnd;
+		TargetPlacement bounds = context.Request.icon.Cooldown;
+		this.SetRenderersEnabled(false, context.Request.icon.Renderers);
 		GameObject gameObject = this.ObjectPool.Use(this.prefab.name, context.CreateInstance);
 		gameObject.SetActive(true);
 		gameObject.transform.position = rigidbody.worldCenterOfMass;
@@ -137,7 +137,7 @@ internal sealed class SpawnEffectHandler : IWaitForFrameworkDestruction, IInject
 
 		internal void EnableRenderers()
 		{
-			this.Owner.SetRenderersEnabled(true, this.Request.icon.gmz);
+			this.Owner.SetRenderersEnabled(true, this.Request.icon.Renderers);
 		}
 	}
 }

@@ -52,5 +52,4 @@ internal sealed class StatusPacket : SerializableBase
 
     public int machineId { get { return cubesUsed; } }
 
-    public bool stun { get { return isWinner; } }
 }

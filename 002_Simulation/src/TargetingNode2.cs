@@ -11,8 +11,4 @@ internal sealed class TargetingNode2 : NodeWithID
     public CombatEntity CombatEntity;
     public ConfigComponent ConfigComponent;
 
-    public SensorComponent2 akar { get { return SensorComponent; } }
-    public FaceChangeEvent akas { get { return FaceChangeEvent; } }
-    public CombatEntity akat { get { return CombatEntity; } }
-    public ConfigComponent akau { get { return ConfigComponent; } }
 }

@@ -136,7 +136,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void ProcessNode(PlayerNode5 node)
     {
-        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.__nd667c9ae13a57f75ef794a59() && !node.Sound.__n27433e860171f6ef180783a5())
+        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.GetIsOn() && !node.Sound.__n27433e860171f6ef180783a5())
         {
             TraceFromNode(node);
         }
@@ -233,12 +233,12 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                     }
                     else if (target.kgk)
                     {
-                        HitInfo hitInfo = new HitInfo(node.Appearance.__nf3bdeaaec3e0cb08f4c35320(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
                         bool isOwned = true;
                         MachineEntityNode2 machineNode;
                         if (GetNodesDB().QueryNode<MachineEntityNode2>(target.kgf, out machineNode))
                         {
-                            isOwned = machineNode.ownership.__nb8d3819a2853da9defb8063e();
+                            isOwned = machineNode.ownership.GetFlag();
                         }
                         if (HitBoxResolver.wau(TargetType.Player, target.kgf) && isOwned)
                         {

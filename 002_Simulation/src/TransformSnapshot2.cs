@@ -18,11 +18,6 @@ internal sealed class TransformSnapshot2 : SerializableBase
     public Vector3 Offset;
 
     public int channel { get { return vehicleId; } }
-    public int adud { get { return vehicleId; } }
-    public int adue { get { return respawnId; } }
-    public Vector3 aduf { get { return position; } }
-    public Quaternion adug { get { return rotation; } }
-    public int adui { get { return boltCount; } }
 
     public TransformSnapshot2(byte[] serializedBytes) : base(serializedBytes)
     {

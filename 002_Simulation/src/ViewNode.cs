@@ -4,5 +4,4 @@ sealed class ViewNode : NodeWithID
 {
     public ViewComponent thumbnailResultComponent;
 
-    public ViewComponent adda { get { return thumbnailResultComponent; } }
 }

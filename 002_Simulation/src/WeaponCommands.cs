@@ -82,6 +82,6 @@ internal sealed class WeaponSelectCommand2 : Svelto.Command.ICommand, Svelto.Com
 
 	public void Execute()
 	{
-		this.EventBroadcaster.__n0b5033d66aa2e730f0e0f989(Network.Events.NetworkEvent.BroadcastWeaponSelect, this.loadout.vcj, this.loadout);
+		this.EventBroadcaster.SendIndexed(Network.Events.NetworkEvent.BroadcastWeaponSelect, this.loadout.slotIndex, this.loadout);
 	}
 }

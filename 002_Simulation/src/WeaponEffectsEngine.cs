@@ -42,10 +42,10 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             cannonShootingSound.GetHitEnvironment().subscribers += OnGroundedHit;
 
             var hasFusionTower = hasCannon.acbb;
-            hasFusionTower.__n15f172843e861eea97aca56f().subscribers += RemoveEnvironmentEffect;
-            hasFusionTower.__n0d3dafa0efc207ab14347df0().subscribers += RemoveEnvironmentEffect;
-            hasFusionTower.__nd1137e59b581e5efbee61d69().subscribers += OnCargoOpened;
-            hasFusionTower.__n44491a10e7f84e27ac9057d6().subscribers += OnCargoClosed;
+            hasFusionTower.GetOnStateChanged().subscribers += RemoveEnvironmentEffect;
+            hasFusionTower.GetOnFinished().subscribers += RemoveEnvironmentEffect;
+            hasFusionTower.GetOnStarted().subscribers += OnCargoOpened;
+            hasFusionTower.GetOnStopped().subscribers += OnCargoClosed;
 
             if (hasCannon.acaz.__nd667c9ae13a57f75ef794a59())
                 OnCargoOpened(hasCannon.acbb, hasCannon.ID);
@@ -71,10 +71,10 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             shootingSound.GetHitEnvironment().subscribers -= OnGroundedHit;
 
             var hasFusionTower = hasCannon.acbb;
-            hasFusionTower.__n15f172843e861eea97aca56f().subscribers -= RemoveEnvironmentEffect;
-            hasFusionTower.__n0d3dafa0efc207ab14347df0().subscribers -= RemoveEnvironmentEffect;
-            hasFusionTower.__nd1137e59b581e5efbee61d69().subscribers -= OnCargoOpened;
-            hasFusionTower.__n44491a10e7f84e27ac9057d6().subscribers -= OnCargoClosed;
+            hasFusionTower.GetOnStateChanged().subscribers -= RemoveEnvironmentEffect;
+            hasFusionTower.GetOnFinished().subscribers -= RemoveEnvironmentEffect;
+            hasFusionTower.GetOnStarted().subscribers -= OnCargoOpened;
+            hasFusionTower.GetOnStopped().subscribers -= OnCargoClosed;
         }
         else if (node is MachineStunNode) {
             var bladeEffect = node as MachineStunNode;
@@ -121,7 +121,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             ObjectPool.Preallocate(towerHitPrefab.name, 1, createTowerHit);
         }
 
-        playerHitPrefab = useDamagedVariant ? cannon.acbf.__n31df4a3b487494439f19a15e() : cannon.acbf.__n094b9b1a56a1447f1e5703db();
+        playerHitPrefab = useDamagedVariant ? cannon.acbf.GetFirstObject() : cannon.acbf.GetSecondObject();
 
         environmentHitPrefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
         groundedHitPrefab = useDamagedVariant ? cannon.acbh.__n31df4a3b487494439f19a15e() : cannon.acbh.__n094b9b1a56a1447f1e5703db();
@@ -136,16 +136,16 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         var childStatus = hit.HasDamage;
 
-        var vfx = UsePlayerHitEffect(childStatus ? cannon.acbf.__n31df4a3b487494439f19a15e() : cannon.acbf.__n094b9b1a56a1447f1e5703db());
+        var vfx = UsePlayerHitEffect(childStatus ? cannon.acbf.GetFirstObject() : cannon.acbf.GetSecondObject());
 
         ShowEffect(vfx, hit.Position, hit.Direction);
 
         if ((bool)cannon.acbc.__n89a90f37b6e967ef26a58ee2())
-            PlaySoundAt(cannon.acbf.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlaySoundAt(cannon.acbf.GetName(), hit.Position);
         else if (childStatus && hit.IsCritical)
-            PlaySoundAt(cannon.acbf.__nfed1799f890e5794ce662ef1(), hit.Position);
+            PlaySoundAt(cannon.acbf.GetEnemyHasHitPlayerAudioEvent(), hit.Position);
         else
-            PlaySoundAt(cannon.acbf.__n1fb38c31b7110ae87f858437(), hit.Position);
+            PlaySoundAt(cannon.acbf.GetFooterText(), hit.Position);
     }
 
     void OnEnvironmentHit(Crew sender, HitInfo hit) {
@@ -192,27 +192,27 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
     void OnCargoOpened(Cargo cargo, int id) {
         var cannon = cannonsById[id];
-        PlayCargoAnimation(cargo, id, cargo.__nd171d02a454419f5787ffec6(), true);
+        PlayCargoAnimation(cargo, id, cargo.GetAnimation(), true);
 
         Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
         Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-        Fabric.EventManager.Instance.PostEvent(cargo.__n0bb15136a545c295ce4a8cd9(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+        Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
 
-        cargo.__n4afede430cfd3029f9284756(true);
+        cargo.SetActive(true);
     }
 
     void OnCargoClosed(Cargo cargo, int id) {
-        if (cargo.__nd2890f042951e838e5861cd8())
+        if (cargo.IsActive())
         {
             var cannon = cannonsById[id];
             
-            PlayCargoAnimation(cargo, id, cargo.__nd171d02a454419f5787ffec6(), false);
+            PlayCargoAnimation(cargo, id, cargo.GetAnimation(), false);
 
             Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-            Fabric.EventManager.Instance.PostEvent(cargo.__n0bb15136a545c295ce4a8cd9(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+            Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
             Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
 
-            cargo.__n4afede430cfd3029f9284756(false);
+            cargo.SetActive(false);
         }
     }
 

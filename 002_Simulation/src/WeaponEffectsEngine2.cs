@@ -154,14 +154,14 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         if (isBlue)
         {
-            burningEffectPrefab = node.aexk.__n31df4a3b487494439f19a15e();
+            burningEffectPrefab = node.aexk.GetFirstObject();
             warpEffectPrefab = node.aexl.__n31df4a3b487494439f19a15e();
             fusionShieldDamageEffectPrefab = node.aexp.__n31df4a3b487494439f19a15e();
             bloodEffectPrefab = node.aexq.__n31df4a3b487494439f19a15e();
         }
         else
         {
-            burningEffectPrefab = node.aexk.__n094b9b1a56a1447f1e5703db();
+            burningEffectPrefab = node.aexk.GetSecondObject();
             warpEffectPrefab = node.aexl.__n094b9b1a56a1447f1e5703db();
             fusionShieldDamageEffectPrefab = node.aexp.__n094b9b1a56a1447f1e5703db();
             bloodEffectPrefab = node.aexq.__n094b9b1a56a1447f1e5703db();
@@ -287,8 +287,8 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var hasDamage = data.HasDamage;
 
         var go1 = hasDamage
-            ? node.aexk.__n31df4a3b487494439f19a15e()
-            : node.aexk.__n094b9b1a56a1447f1e5703db();
+            ? node.aexk.GetFirstObject()
+            : node.aexk.GetSecondObject();
 
         var go2 = hasDamage
             ? node.aexq.__n31df4a3b487494439f19a15e()
@@ -302,11 +302,11 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         if (data.IsVisible)
         {
             if (data.IsPenetrating)
-                SpawnDeathAudio(node.aexk.__n11fa7d98509a3c647575a198(), data.Position);
+                SpawnDeathAudio(node.aexk.GetName(), data.Position);
             else if (hasDamage && data.IsCritical)
-                SpawnDeathAudio(node.aexk.__nfed1799f890e5794ce662ef1(), data.Position);
+                SpawnDeathAudio(node.aexk.GetEnemyHasHitPlayerAudioEvent(), data.Position);
             else
-                SpawnDeathAudio(node.aexk.__n1fb38c31b7110ae87f858437(), data.Position);
+                SpawnDeathAudio(node.aexk.GetFooterText(), data.Position);
         }
     }
 

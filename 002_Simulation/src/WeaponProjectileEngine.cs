@@ -244,31 +244,31 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private void UpdateProjectile(ProjectileNode cwbRocketEntityViewComponent, ref TargetRaycaster.TargetQuery raycastParameters)
 	{
-		if (cwbRocketEntityViewComponent.ioq.__nd667c9ae13a57f75ef794a59())
+		if (cwbRocketEntityViewComponent.ioq.GetIsOn())
 		{
 			ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
 			AmmoComponent rocketEntityStateComponent = cwbRocketEntityViewComponent.ioq;
 			float num = UnityEngine.Time.timeSinceLevelLoad - cwbRocketEntityViewComponent.ioo.__nccc147c882975c5e50f3eb2e();
 			Transform transform = cwbRocketEntityViewComponent.iok.T;
-			if (rocketEntityStateComponent.__n9a11d14640da19a3cabd94a5())
+			if (rocketEntityStateComponent.GetIsLocked())
 			{
-				rocketEntityStateComponent.__nc86e75a7f4660ac35572dd5b(false);
+				rocketEntityStateComponent.SetIsLocked(false);
 				AudioView cwbWeaponConfigComponent = cwbRocketEntityViewComponent.ion;
 				ProjectileMotion cwbMovementRocketEntityComponent = cwbRocketEntityViewComponent.iol;
 				Vector3 vector = Targets.pvt(TargetType.Player, cwbWeaponConfigComponent.__n271c675347e872f04ed1e144()).velocity;
-				cwbMovementRocketEntityComponent.__nd4cad551e8626ef4fb9f1ab5(cwbMovementRocketEntityComponent.__n3a256c90d96cfb7ed23d427a() + num * vector);
-				transform.position = cwbMovementRocketEntityComponent.__n3a256c90d96cfb7ed23d427a();
-				rocketEntityComponent.__n133bd17495f67edd7e130ae2(Vector3.zero);
+				cwbMovementRocketEntityComponent.SetTargetPosition(cwbMovementRocketEntityComponent.GetTargetPosition() + num * vector);
+				transform.position = cwbMovementRocketEntityComponent.GetTargetPosition();
+				rocketEntityComponent.SetPosition(Vector3.zero);
 				if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75() && rocketEntityComponent.__n22081fd4fca7a7011f34498e() > 0f && ActiveTargets.wta(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
 				{
 					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
 					Vector3 vector2 = (lockPosition - transform.position).normalized;
 					Vector3 vector3 = Vector3.Cross(transform.forward, vector2) * 10f * 3f;
-					rocketEntityComponent.__n133bd17495f67edd7e130ae2(vector3);
-					if (rocketEntityComponent.__nd7f570970a1930aafcf182a9().sqrMagnitude > rocketEntityComponent.__n22081fd4fca7a7011f34498e() * rocketEntityComponent.__n22081fd4fca7a7011f34498e())
+					rocketEntityComponent.SetPosition(vector3);
+					if (rocketEntityComponent.GetPosition().sqrMagnitude > rocketEntityComponent.__n22081fd4fca7a7011f34498e() * rocketEntityComponent.__n22081fd4fca7a7011f34498e())
 					{
-						Vector3 vector4 = rocketEntityComponent.__nd7f570970a1930aafcf182a9().normalized;
-						rocketEntityComponent.__n133bd17495f67edd7e130ae2(vector4 * rocketEntityComponent.__n22081fd4fca7a7011f34498e());
+						Vector3 vector4 = rocketEntityComponent.GetPosition().normalized;
+						rocketEntityComponent.SetPosition(vector4 * rocketEntityComponent.__n22081fd4fca7a7011f34498e());
 					}
 				}
 			}
@@ -289,32 +289,32 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
 				Vector3 vector = (lockPosition - rocketTransform.position).normalized;
 				Vector3 vector2 = Vector3.Cross(rocketTransform.forward, vector) * 10f;
-				Vector3 vector3 = (vector2 - rocketEntityComponent.__nd7f570970a1930aafcf182a9()) / delta;
-				if (vector2.sqrMagnitude > rocketEntityComponent.__nd7f570970a1930aafcf182a9().sqrMagnitude && vector3.sqrMagnitude > rocketEntityComponent.__nec348be68cca44ebeee39ad1() * rocketEntityComponent.__nec348be68cca44ebeee39ad1())
+				Vector3 vector3 = (vector2 - rocketEntityComponent.GetPosition()) / delta;
+				if (vector2.sqrMagnitude > rocketEntityComponent.GetPosition().sqrMagnitude && vector3.sqrMagnitude > rocketEntityComponent.__nec348be68cca44ebeee39ad1() * rocketEntityComponent.__nec348be68cca44ebeee39ad1())
 				{
 					vector3 = vector3.normalized * rocketEntityComponent.__nec348be68cca44ebeee39ad1();
 				}
-				rocketEntityComponent.__n133bd17495f67edd7e130ae2(rocketEntityComponent.__nd7f570970a1930aafcf182a9() + vector3 * delta);
-				Vector3 vector4 = rocketEntityComponent.__nd7f570970a1930aafcf182a9().normalized;
-				if (rocketEntityComponent.__nd7f570970a1930aafcf182a9().sqrMagnitude > rocketEntityComponent.__ndb160b43e4030dbc5184daae() * rocketEntityComponent.__ndb160b43e4030dbc5184daae())
+				rocketEntityComponent.SetPosition(rocketEntityComponent.GetPosition() + vector3 * delta);
+				Vector3 vector4 = rocketEntityComponent.GetPosition().normalized;
+				if (rocketEntityComponent.GetPosition().sqrMagnitude > rocketEntityComponent.GetAngularSpeed() * rocketEntityComponent.GetAngularSpeed())
 				{
-					rocketEntityComponent.__n133bd17495f67edd7e130ae2(vector4 * rocketEntityComponent.__ndb160b43e4030dbc5184daae());
+					rocketEntityComponent.SetPosition(vector4 * rocketEntityComponent.GetAngularSpeed());
 				}
-				rocketTransform.Rotate(vector4, rocketEntityComponent.__nd7f570970a1930aafcf182a9().magnitude * delta * 57.29578f, Space.World);
+				rocketTransform.Rotate(vector4, rocketEntityComponent.GetPosition().magnitude * delta * 57.29578f, Space.World);
 			}
 			else
 			{
 				cwbRocketEntityViewComponent.iot.__n001879e01fe97239019b2c38(false);
 			}
-			Vector3 vector5 = rocketTransform.forward * cwbRocketEntityViewComponent.iol.__nd38d49e3ee44ddc7ce21bf62() * delta;
+			Vector3 vector5 = rocketTransform.forward * cwbRocketEntityViewComponent.iol.GetSpeed() * delta;
 			return rocketTransform.position + vector5;
 		}
-		Vector3 vector6 = cwbRocketEntityViewComponent.iol.__n4a2ad98f3c429ccc3980c12e() * cwbRocketEntityViewComponent.iol.__nd38d49e3ee44ddc7ce21bf62() * delta;
+		Vector3 vector6 = cwbRocketEntityViewComponent.iol.GetTargetRotation() * cwbRocketEntityViewComponent.iol.GetSpeed() * delta;
 		return rocketTransform.position + vector6;
 	}
 	private bool CheckProjectileEnd(ProjectileNode cwbRocketEntityViewComponent, float flightTime, Vector3 previousPosition, Vector3 currentPosition, ref TargetRaycaster.TargetQuery raycastParameters)
 	{
-		float num = flightTime * cwbRocketEntityViewComponent.iol.__nd38d49e3ee44ddc7ce21bf62();
+		float num = flightTime * cwbRocketEntityViewComponent.iol.GetSpeed();
 		if (num > cwbRocketEntityViewComponent.iop.maxRange)
 		{
 			DestroyProjectile(cwbRocketEntityViewComponent);
@@ -330,9 +330,9 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private void DestroyProjectile(ProjectileNode cwbRocketEntityViewComponent)
 	{
-		cwbRocketEntityViewComponent.ioq.__n46ecde2095e81cafa8b84994(false);
+		cwbRocketEntityViewComponent.ioq.SetIsOn(false);
 		int iD = cwbRocketEntityViewComponent.ID;
-		cwbRocketEntityViewComponent.ioq.__n2f7aa80968d81762b1be6ce8().Dispatch(ref iD);
+		cwbRocketEntityViewComponent.ioq.GetOnToggled().Dispatch(ref iD);
 	}
 	private bool CheckHit(ProjectileNode cwbRocketEntityViewComponent, Vector3 previousPosition, Vector3 currentPosition, ref TargetRaycaster.TargetQuery raycastParameters)
 	{
@@ -347,7 +347,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			cwbRocketEntityViewComponent.iok.T.position = _hitPoint.kgg;
 			if (TeamRelations.aani(TargetType.Player, cwbRocketEntityViewComponent.ion.__n6ea50a8090aff2708f4d059d()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
 			{
-				ApplyHit(cwbRocketEntityViewComponent, cwbRocketEntityViewComponent.iol.__n3a256c90d96cfb7ed23d427a(), ref _hitPoint);
+				ApplyHit(cwbRocketEntityViewComponent, cwbRocketEntityViewComponent.iol.GetTargetPosition(), ref _hitPoint);
 			}
 			return true;
 		}
@@ -423,7 +423,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		{
 			Block block = alreadyHitUnits[num];
 			_lastHitBlock = block;
-			int damageInPercent = Mathf.CeilToInt(rocketDamageComponent.__n4d1f4d8277f0f5df046ce569() * rocketDamageComponent.__nc6ec1908b417f6dcd4b44c35() * rocketDamageComponent.__n1dd1ec4ea0839bcf71989153() / alreadyHitUnits.Count);
+			int damageInPercent = Mathf.CeilToInt(rocketDamageComponent.GetTuningD() * rocketDamageComponent.GetTuningE() * rocketDamageComponent.GetLevel() / alreadyHitUnits.Count);
 			Collector.CalculateSpread(block, damageInPercent, rocketDamageComponent, ref _blockDamage);
 		}
 		if (_blockDamage.Count > 0)

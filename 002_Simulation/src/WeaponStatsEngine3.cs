@@ -15,22 +15,22 @@ internal sealed class WeaponStatsEngine3 : WeaponStatsLoader, IEngine, INodesEng
 	private void ApplyShieldStats(ShieldData2 icomponent_teslaWeaponEntityComponent, WeaponStatsData statsSeries)
 	{
 		icomponent_teslaWeaponEntityComponent.__n6706e928a6265d9d5a1f7a86(statsSeries.teslaCharges);
-		icomponent_teslaWeaponEntityComponent.__n6433af24940045d26ceefe57(statsSeries.teslaDamage);
+		icomponent_teslaWeaponEntityComponent.SetDamage(statsSeries.teslaDamage);
 	}
 	
 	private void ApplyDamageStats(DamageStats entity_weaponHitEmitter, WeaponStatsData statsSeries)
 	{
-		entity_weaponHitEmitter.__ne990cd554b25d303016eb086(statsSeries.damageInflicted);
-		entity_weaponHitEmitter.__n93ee2a242606314a23582226(statsSeries.protoniumDamageScale);
-		entity_weaponHitEmitter.__neae8ab16dabd908b38abf816(statsSeries.protoniumDamageScale);
-		entity_weaponHitEmitter.__n613159230981768dde1f6aa4(statsSeries.shieldDamageScale);
-		entity_weaponHitEmitter.__ne8ec15b97249c9cbf177cd63(1f);
-		entity_weaponHitEmitter.__n9946bdd2b60169a5337db6f2(1f);
+		entity_weaponHitEmitter.SetLevel(statsSeries.damageInflicted);
+		entity_weaponHitEmitter.SetTuningA(statsSeries.protoniumDamageScale);
+		entity_weaponHitEmitter.SetTuningB(statsSeries.protoniumDamageScale);
+		entity_weaponHitEmitter.SetTuningC(statsSeries.shieldDamageScale);
+		entity_weaponHitEmitter.SetTuningD(1f);
+		entity_weaponHitEmitter.SetTuningE(1f);
 	}
 	
 	private void ApplyAttachmentStats(AttachmentData bulletWeaponEntity, WeaponStatsData statsSeries)
 	{
-		bulletWeaponEntity.__n2984db09c269e7b7c71fe143(statsSeries.manaCost);
+		bulletWeaponEntity.SetFactor(statsSeries.manaCost);
 	}
 	
 	private void ApplyActorStats(ActorStats eng_shootCommandEntityComponent, WeaponStatsData statsSeries, ItemDescriptor arguments)

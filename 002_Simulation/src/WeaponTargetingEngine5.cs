@@ -34,7 +34,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			int playerID = this.OwnershipService.GetValue(TargetType.Player, friendGroupGameObjectEntity.ID);
 			friendGroupGameObjectEntity.movement.ownedByMe = this.TargetLookup.aani(TargetType.Player, playerID);
 			friendGroupGameObjectEntity.movement.ownerId = playerID;
-			friendGroupGameObjectEntity.ownership.__n4b13f66df719919be3d84162(true);
+			friendGroupGameObjectEntity.ownership.SetFlag(true);
 			if (friendGroupGameObjectEntity.movement.ownedByMe)
 			{
 				friendGroupGameObjectEntity.weapons.__n617526287edca91399b7f249().subscribers += new Action<wa, int>(this.OnWeaponEvent);
@@ -231,7 +231,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			{
 				this.MaterialService.pns(machine.audio.__n681e34afff9b79b43cbc1cf0(), value, this.remoteMaterialSetter);
 			}
-			machine.ownership.__n4b13f66df719919be3d84162(groupVisible);
+			machine.ownership.SetFlag(groupVisible);
 			FasterReadOnlyListCast<INode, EntityNode> list = this.GetNodesDB().QueryNodes<EntityNode>();
 			for (int i = 0; i < list.Count; i++)
 			{
@@ -250,10 +250,10 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 	private void RefreshOwnMachine()
 	{
 		MachineEntityNode2 vcomponent_friendGroupGameObjectEntity;
-		if (this.GetNodesDB().QueryNode<MachineEntityNode2>(this.ownMachineId, out vcomponent_friendGroupGameObjectEntity) && !vcomponent_friendGroupGameObjectEntity.ownership.__nb8d3819a2853da9defb8063e())
+		if (this.GetNodesDB().QueryNode<MachineEntityNode2>(this.ownMachineId, out vcomponent_friendGroupGameObjectEntity) && !vcomponent_friendGroupGameObjectEntity.ownership.GetFlag())
 		{
 			this.ShowMachine(vcomponent_friendGroupGameObjectEntity);
-			vcomponent_friendGroupGameObjectEntity.ownership.__n764e9eee41610a3250f35f7a().Dispatch(ref this.ownMachineId);
+			vcomponent_friendGroupGameObjectEntity.ownership.GetOnFlagChanged().Dispatch(ref this.ownMachineId);
 		}
 	}
 	
@@ -266,14 +266,14 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			MachineEntityNode2 machine;
 			if (this.GetNodesDB().QueryNode<MachineEntityNode2>(machineId, out machine))
 			{
-				if (machine.ownership.__nb8d3819a2853da9defb8063e())
+				if (machine.ownership.GetFlag())
 				{
 					this.HideMachine(machine);
 				}
 				else
 				{
 					this.ShowMachine(machine);
-					machine.ownership.__n764e9eee41610a3250f35f7a().Dispatch(ref machineId);
+					machine.ownership.GetOnFlagChanged().Dispatch(ref machineId);
 				}
 			}
 		}
@@ -312,14 +312,14 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 				bth networkComponent = entity.NetworkComponent;
 				networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!toggleVisible);
 				networkComponent.__na0d42a2d5b6b730c5d4d5bdf().SetActive(toggleVisible);
-				d = entity.PhysicsComponent.__n3f9deda0fdc84801eda80964();
+				d = entity.PhysicsComponent.GetFactor();
 				break;
 			}
 		}
 		bool isInvisible = !toggleVisible;
 		this.visibilityData.aapa(isInvisible, this.ownMachineId, d);
 		friendGroupGameObjectEntity.weapons.__nd7ae8fd4ede8ee05d60c6a6e().Dispatch(ref this.visibilityData);
-		friendGroupGameObjectEntity.ownership.__n4b13f66df719919be3d84162(toggleVisible);
+		friendGroupGameObjectEntity.ownership.SetFlag(toggleVisible);
 	}
 	
 	private void ApplyOwnMaterial(Material playerMaterial, int friendId)

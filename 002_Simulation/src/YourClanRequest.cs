@@ -11,5 +11,4 @@ internal interface YourClanRequest : IServiceRequest, IAbstractTask, ITask, IAns
 
     void SetHandled(Boolean handled);
 
-    void __nfbda841a06c7e92cc17f34c9(Boolean handled) { SetHandled(handled); }
 }

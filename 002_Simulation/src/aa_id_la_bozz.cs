@@ -924,8 +924,8 @@ internal sealed class LocalPlayerAvatarController   : IInjectionListener {
 		} else if (parameters.GetType() == typeof(ToggleState2) && _avatarView.PartyLeaderCrown != (null) && _avatarView.GreenTick != (null)) {
 			ToggleState2 visibilityData;
 			visibilityData = (ToggleState2)parameters;
-			((UnityEngine.Component)_avatarView.PartyLeaderCrown).gameObject.SetActive(visibilityData.alub);
-			((UnityEngine.Component)_avatarView.GreenTick).gameObject.SetActive(visibilityData.aluc);
+			((UnityEngine.Component)_avatarView.PartyLeaderCrown).gameObject.SetActive(visibilityData._isSlamming);
+			((UnityEngine.Component)_avatarView.GreenTick).gameObject.SetActive(visibilityData._isKicking);
 		}
 	}
 	

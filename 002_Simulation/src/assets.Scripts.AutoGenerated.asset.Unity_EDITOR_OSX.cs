@@ -80,9 +80,9 @@ internal sealed class HeadLightController : IInjectionListener, Svelto.Ticker.IT
         Registry.AddOnScoreChanged(new System.Action<int>(_addLocalPlayer));
         GameEvents.AddStepStartedListener(delegate(SlotData slotData)
         {
-            if (slotData.icon.gmu != null)
+            if (slotData.icon.RemoteInputs != null)
             {
-                _updatePlayerHeadLight(slotData.id, slotData.icon.gmu[0]);
+                _updatePlayerHeadLight(slotData.id, slotData.icon.RemoteInputs[0]);
             }
             else
             {

@@ -320,8 +320,8 @@ internal sealed class EmpStunEffectsEngine :
             {
                 if (_qualityLevelName != ObfuscatedStrings.GetString(1517135675) && _qualityLevelName != ObfuscatedStrings.GetString(1517135657) && _qualityLevelName != ObfuscatedStrings.GetString(1517135644))
                 {
-                    _viewNode.adda.enableEffectsScripts = comp.stunned;
-                    _viewNode.adda.cameraStunSoundObject.SetActive(comp.stunned);
+                    _viewNode.thumbnailResultComponent.enableEffectsScripts = comp.stunned;
+                    _viewNode.thumbnailResultComponent.cameraStunSoundObject.SetActive(comp.stunned);
                 }
             }
         }

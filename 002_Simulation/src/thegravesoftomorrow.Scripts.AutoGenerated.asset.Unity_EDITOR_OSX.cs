@@ -380,7 +380,7 @@ internal sealed class CubeInventory3 : IInjectionListener
             return false;
         }
 
-        int maxAmt = this.CubeDataSource.__nd565ccc8efa72e9706f73393(itemId);
+        int maxAmt = this.CubeDataSource.GetCubeLevel(itemId);
 
         if(maxAmt > 0)
         {
@@ -423,9 +423,9 @@ internal sealed class CubeInventory3 : IInjectionListener
             CubeTypeID itemId = itemDetails.Key;
             uint quantity = itemDetails.Value;
 
-            Loot.CubeRarity rarity = this.CubeDataSource.__n1533f3cdad0f213899662e82(itemId);
+            Loot.CubeRarity rarity = this.CubeDataSource.GetCubeRarity(itemId);
 
-            long itemPowerLevel = this.CubeDataSource.__nc90e8022c68df5e069801865(itemId) * quantity;
+            long itemPowerLevel = this.CubeDataSource.GetCubeCost(itemId) * quantity;
 
             this._totalPowerLevelForItemRarity[(int)rarity] += itemPowerLevel;
 
@@ -549,7 +549,7 @@ internal sealed class CubeInventory3 : IInjectionListener
             cube = kvp.Key;
             itemsToCraft = kvp.Value;
             numberItemUsed += itemsToCraft;
-            long cpuRating = this.CubeDataSource.__n481d7dd690dec535672145cf(cube) * itemsToCraft;
+            long cpuRating = this.CubeDataSource.GetCubeSellPrice(cube) * itemsToCraft;
             powerLevel += cpuRating;
 
             requiredCraftingPoints = 0;

@@ -823,24 +823,24 @@ internal sealed class AppInstaller : GameInstallerBase
         amvh().AddEngine(mapPingController);
         ExpiringObjectsEngine expiringObjectsEngine = amvf().Inject<ExpiringObjectsEngine>(new ExpiringObjectsEngine());
         amvh().AddEngine(expiringObjectsEngine);
-        amur.Add(expiringObjectsEngine);
+        tickables.Add(expiringObjectsEngine);
         PingEngine pingEngine = amvf().Inject<PingEngine>(new PingEngine());
         amvh().AddEngine(pingEngine);
-        amur.Add(pingEngine);
+        tickables.Add(pingEngine);
         MapPingIndicatorEngine mapPingIndicatorEngine = amvf().Inject<MapPingIndicatorEngine>(new MapPingIndicatorEngine());
         amvh().AddEngine(mapPingIndicatorEngine);
         PingIndicatorEngine pingIndicatorEngine = amvf().Inject<PingIndicatorEngine>(new PingIndicatorEngine());
         amvh().AddEngine(pingIndicatorEngine);
-        amur.Add(pingIndicatorEngine);
+        tickables.Add(pingIndicatorEngine);
         MinimapPingController minimapPingController = amvf().Inject<MinimapPingController>(new MinimapPingController());
         amvh().AddEngine(minimapPingController);
-        amur.Add(minimapPingController);
+        tickables.Add(minimapPingController);
         PingWheelEngine pingWheelEngine = amvf().Inject<PingWheelEngine>(new PingWheelEngine());
         amvh().AddEngine(pingWheelEngine);
-        amur.Add(pingWheelEngine);
+        tickables.Add(pingWheelEngine);
         PingSelectorController pingSelectorController = amvf().Inject<PingSelectorController>(new PingSelectorController());
         amvh().AddEngine(pingSelectorController);
-        amur.Add(pingSelectorController);
+        tickables.Add(pingSelectorController);
         CharacterInputRelay characterInputRelay = amvf().Build<CharacterInputRelay>();
         amvh().AddComponent(characterInputRelay);
         CooldownTimer cooldownTimer = amvf().Build<CooldownTimer>();
@@ -849,9 +849,9 @@ internal sealed class AppInstaller : GameInstallerBase
 
     protected override void BuildManagers()
     {
-        amum.Build(ObfuscatedStrings.GetString(1517030164));
-        amum.Build(ObfuscatedStrings.GetString(1517030150));
-        amum.Build(ObfuscatedStrings.GetString(1517030126));
+        gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030164));
+        gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030150));
+        gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030126));
     }
 
     protected override void BuildSingletons()
@@ -1042,9 +1042,9 @@ internal sealed class ClanViewRegistrar : IInjectionListener
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033367), typeof(Robocraft.GUI.ClanSearchListComponentView), typeof(chw));
-        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033340), typeof(Robocraft.GUI.ClanPlayersListComponentView), typeof(ClanMembersListPresenter));
-        this.Registry.__ne6ec252c656baa1887572de1(ObfuscatedStrings.GetString(1517033321), typeof(Robocraft.GUI.GenericExpandeableListComponentView), typeof(uv));
+        this.Registry.RegisterObjectInjectionCallback(ObfuscatedStrings.GetString(1517033367), typeof(Robocraft.GUI.ClanSearchListComponentView), typeof(chw));
+        this.Registry.RegisterObjectInjectionCallback(ObfuscatedStrings.GetString(1517033340), typeof(Robocraft.GUI.ClanPlayersListComponentView), typeof(ClanMembersListPresenter));
+        this.Registry.RegisterObjectInjectionCallback(ObfuscatedStrings.GetString(1517033321), typeof(Robocraft.GUI.GenericExpandeableListComponentView), typeof(uv));
     }
 
     [Inject]

@@ -22,7 +22,7 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 		}
 		fasterList.Add(node);
 		this.UpdateAudioLevel(fasterList, node.VehicleData.GetScore());
-		node.Physics.__n151c485630d9e06e29c56591().subscribers += new Action<FaceChangeEvent, int>(this.OnFaceChanged);
+		node.Physics.GetFaceChanged().subscribers += new Action<FaceChangeEvent, int>(this.OnFaceChanged);
 	}
 
 	protected override void Remove(VehicleComponentsNode node)
@@ -33,7 +33,7 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 			fasterList.UnorderredRemove(node);
 		}
 		this.UpdateAudioLevel(fasterList, node.VehicleData.GetScore());
-		node.Physics.__n151c485630d9e06e29c56591().subscribers -= new Action<FaceChangeEvent, int>(this.OnFaceChanged);
+		node.Physics.GetFaceChanged().subscribers -= new Action<FaceChangeEvent, int>(this.OnFaceChanged);
 	}
 
 	private void OnFaceChanged(FaceChangeEvent faceEvent, int nodeId)

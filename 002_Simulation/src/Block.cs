@@ -71,15 +71,12 @@ internal sealed class Block
     public Byte3 gridLocation { get { return _position; } }
     public Byte3 position { get { return _position; } set { _position = value; } }
     public Byte3 index { get { return _position; } }
-    public Byte3 lnz { get { return _position; } }
 
     public int Orientation { get { return _orientation; } }
     public int orientation { get { return _orientation; } }
     public byte RotationIndex { get { return (byte)_orientation; } }
-    public int lod { get { return _orientation; } }
 
     public int Id { get { return id; } }
-    public List<Byte3> loc { get { return OccupiedCells; } }
     public int rotationIndex { get { return _orientation; } }
     public int damage { get { return damageTaken; } }
     public int wearout { get { return health; } set { health = value; } }

@@ -20,7 +20,5 @@ internal interface BlockPool
     void RemoveBlockRemovedListener(Action<Block> listener) { RemoveCubeRemovedListener(listener); }
     void ReleaseBlock(Block block) { DestroyCube(block); }
     void RemoveBlock(Block block) { DestroyCube(block); }
-    void __n78a421c89d55ea9968ae2358(Block block) { DestroyCube(block); }
     void MoveWeapon(int cubeTypeIdValue) { DestroyActivableCubes(cubeTypeIdValue); }
-    void __ne755fa32d12a1d86faf9ddf4() { DestroyAllCubes(); }
 }

@@ -102,7 +102,7 @@ sealed class BuildModeProvider : IComponent, IInjectionListener, IEditingInputHa
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonHover));
         _currentOffset += delta;
-        _currentOffset = Mathf.Clamp(_currentOffset, -cubeWorld.__n53c9b4464ed4a1c6ad980eb4().x + 1, cubeWorld.__n53c9b4464ed4a1c6ad980eb4().x - 1);
+        _currentOffset = Mathf.Clamp(_currentOffset, -cubeWorld.GetGridSize().x + 1, cubeWorld.GetGridSize().x - 1);
 
         int directionSign;
         int offSetX;

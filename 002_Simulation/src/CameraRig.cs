@@ -26,9 +26,4 @@ internal interface CameraRig
     UInt32 GetSpecialCubeMaxCount(CubeTypeID cubeID) { return GetCubeSpoiled(cubeID); }
     HashSet<uint> GetAndMarkUnseenNewCubes() { return GetNewCubeIds(); }
     void __n060e2a0a3be92288c0b54686(Action<CubeTypeID, UInt32> listener) { AddCountListener(listener); }
-    void __nab462e05397930093d0c5bb0(Action callback) { Load(callback); }
-    UInt32 __ne60bb9ed18fae5992cd95427(CubeTypeID cubeID) { return GetAvailableCount(cubeID); }
-    UInt32 __n8c6254b7c60160e353ed0e04(CubeTypeID cubeID) { return GetOwnedCount(cubeID); }
-    bool __n98aecb9bd9fc36b2f1ed7043(CubeTypeID cubeID) { return IsOwned(cubeID); }
-    void __n2d161acb2994be673b11d841(CubeTypeID cubeID, UInt32 count) { AddOwned(cubeID, count); }
 }

@@ -591,7 +591,7 @@ internal sealed class ChunkMeshBuilder
 		{
 			Transform transform = a[num].AnchorTransform;
 			Block block = a[num].Handler;
-			int hashCode = block.lnz.GetHashCode();
+			int hashCode = block.position.GetHashCode();
 			MeshRenderer[] componentsInChildren = ((Component)transform).GetComponentsInChildren<MeshRenderer>(true);
 			List<MeshFilter> list = new List<MeshFilter>();
 			MeshRenderer[] array = componentsInChildren;
@@ -600,7 +600,7 @@ internal sealed class ChunkMeshBuilder
 				MeshFilter component = ((Component)meshRenderer).GetComponent<MeshFilter>();
 				list.Add(component);
 			}
-			Quaternion rotation2 = CubeCellState.GetOrientation(block.lod) * ((Component)componentsInChildren[0]).transform.localRotation;
+			Quaternion rotation2 = CubeCellState.GetOrientation(block.Orientation) * ((Component)componentsInChildren[0]).transform.localRotation;
 			Vector3 lossyScale = ((Component)componentsInChildren[0]).transform.lossyScale;
 			c.Add(hashCode, new List<CubeMeshEntry>());
 			ChunkRenderInfo value = default(ChunkRenderInfo);
@@ -617,7 +617,7 @@ internal sealed class ChunkMeshBuilder
 		for (int i = 0; i < a.Count; i++)
 		{
 			Block block = a[i].Handler;
-			int hashCode = block.lnz.GetHashCode();
+			int hashCode = block.position.GetHashCode();
 			byte b2 = byte.MaxValue;
 			if (g && block.loh == 0)
 			{
@@ -639,7 +639,7 @@ internal sealed class ChunkMeshBuilder
 		{
 			Block block2 = a[j].Handler;
 			GraphNode node = block2.los();
-			int hashCode2 = block2.lnz.GetHashCode();
+			int hashCode2 = block2.position.GetHashCode();
 			if (!b.TryGetValue(hashCode2, out var value2))
 			{
 				continue;
@@ -653,7 +653,7 @@ internal sealed class ChunkMeshBuilder
 					continue;
 				}
 				Block connectedBlock = output.GetNodeData();
-				if (!b.ContainsKey(connectedBlock.lnz.GetHashCode()))
+				if (!b.ContainsKey(connectedBlock.position.GetHashCode()))
 				{
 					continue;
 				}
@@ -661,11 +661,11 @@ internal sealed class ChunkMeshBuilder
 				{
 					CubeMeshEntry cO2 = value2[num4];
 					Color32[] indexPixels = c[cO2.MeshInstanceId].IndexPixels;
-					Quaternion orientation = CubeCellState.GetOrientation(block2.lod);
+					Quaternion orientation = CubeCellState.GetOrientation(block2.Orientation);
 					ConnectionPoint connectionPoint = node.GetConnectionPoint(output);
 					Vector3 vector = orientation * connectionPoint.direction;
 					int num5 = (int)CubeFaceHelper.GetNearestFace(vector);
-					if (CubeExtensions.IsOccludingFaceAligned(connectedBlock.loq(), CubeCellState.GetOrientation(connectedBlock.lod), ((Int3)block2.lnz - (Int3)connectedBlock.lnz).ToVector3()))
+					if (CubeExtensions.IsOccludingFaceAligned(connectedBlock.loq(), CubeCellState.GetOrientation(connectedBlock.Orientation), ((Int3)block2.position - (Int3)connectedBlock.position).ToVector3()))
 					{
 						indexPixels[cO2.AtlasOffset + num5].a = byte.MaxValue;
 					}

@@ -36,7 +36,7 @@ internal sealed class ChunkMeshUpdater : MonoBehaviour
 	{
 		for (int i = 0; i < blocks.Count; i++)
 		{
-			int cubeKey = blocks[i].lnz.GetHashCode();
+			int cubeKey = blocks[i].position.GetHashCode();
 			List<ChunkMeshBuilder.CubeMeshEntry> entries;
 			if (!_hiddenCubes.Add(cubeKey) || !CubeVertices.TryGetValue(cubeKey, out entries))
 			{
@@ -62,13 +62,13 @@ internal sealed class ChunkMeshUpdater : MonoBehaviour
 		{
 			Block block = blocks[i];
 			List<ChunkMeshBuilder.CubeMeshEntry> entries;
-			if (!CubeVertices.TryGetValue(block.lnz.GetHashCode(), out entries))
+			if (!CubeVertices.TryGetValue(block.position.GetHashCode(), out entries))
 			{
 				continue;
 			}
 			GraphNode node = block.los();
 			FasterList<GraphNode> outputs = node.GetOutputs();
-			Quaternion orientation = CubeCellState.GetOrientation(block.lod);
+			Quaternion orientation = CubeCellState.GetOrientation(block.Orientation);
 			for (int j = 0; j < outputs.Count; j++)
 			{
 				GraphNode output = outputs[j];

@@ -64,25 +64,25 @@ internal sealed class ClanSearchViewController
 
 	private void BuildSearchTextEntry(Mothership.SearchClansView view)
 	{
-		ViewReferences textEntry = GuiFactory.__n10a377eee08851c9e5f0449e(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
-		textEntry.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037608));
+		ViewReferences textEntry = GuiFactory.BuildByType(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
+		textEntry.EntityView.SetName(ObfuscatedStrings.GetString(1517037608));
 		((IAnchorableUIElement)(textEntry.EntityData)).AnchorThisElementUnder(((UIRect)(view.SearchTextEntryContainerArea.GetComponent<UIWidget>())));
-		textEntry.EntityView.__nca4a16134314bcde2dd2534e();
+		textEntry.EntityView.Activate();
 	}
 
 	private void BuildClanList(Mothership.SearchClansView view, ClanSearchContext context)
 	{
-		ViewReferences loadMoreButton = GuiFactory.__n10a377eee08851c9e5f0449e(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
-		(loadMoreButton.EntityView as GuiComponent).__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037653));
-		(loadMoreButton.EntityView as GuiComponent).__nca4a16134314bcde2dd2534e();
-		ViewReferences clanList = GuiFactory.__n5b687d7b0737a68de4acd5a0(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
-		clanList.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517037625));
+		ViewReferences loadMoreButton = GuiFactory.BuildByType(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
+		(loadMoreButton.EntityView as GuiComponent).SetName(ObfuscatedStrings.GetString(1517037653));
+		(loadMoreButton.EntityView as GuiComponent).Activate();
+		ViewReferences clanList = GuiFactory.BuildByName(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
+		clanList.EntityView.SetName(ObfuscatedStrings.GetString(1517037625));
 		((Robocraft.GUI.GenericListComponentView)(clanList.EntityData)).SetListItemTemplate(view.ClanListItemTemplate.name, view.ClanListItemTemplate);
 		((Robocraft.GUI.ClanSearchListComponentView)(clanList.EntityData)).SetLoadMoreItemsButton(loadMoreButton.ViewObject);
 		UIRect containerArea = view.ClanListContainerArea.GetComponent<UIWidget>();
 		((IAnchorableUIElement)(clanList.EntityData)).AnchorThisElementUnder(containerArea);
 		((Robocraft.GUI.GenericButtonComponentView)(loadMoreButton.EntityData)).ReparentOnly(clanList.ViewObject.transform);
-		clanList.EntityView.__nca4a16134314bcde2dd2534e();
+		clanList.EntityView.Activate();
 	}
 
 	private GuiComponentFactory guiFactory;

@@ -35,12 +35,12 @@ internal sealed class ClanSeasonRewardScreenPresenter
 
     public void BindView(ClanSeasonRewardScreenView view, ClanSeasonDataProvider dataProvider)
     {
-        ViewReferences viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Button, null, view.confirmButton, false);
-        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
-        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
-        viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.Image, dataProvider, view.clanAvatar, false);
-        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ClanSeasonRewardScreenComponentNames.CLAN_AVATAR_NAME);
-        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        ViewReferences viewReferences = ComponentFactory.BuildByType(GUIComponentType.Button, null, view.confirmButton, false);
+        viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
+        viewReferences.EntityView.Activate();
+        viewReferences = ComponentFactory.BuildByType(GUIComponentType.Image, dataProvider, view.clanAvatar, false);
+        viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CLAN_AVATAR_NAME);
+        viewReferences.EntityView.Activate();
         ((aqu)viewReferences.EntityView).pwr(2);
         BindTextLabel(view.clanSeasonLabel, dataProvider, 0, ClanSeasonRewardScreenComponentNames.CLAN_SEASON_LABEL_NAME);
         BindTextLabel(view.robitsLabel, dataProvider, 3, ClanSeasonRewardScreenComponentNames.ROBITS_REWARD_LABEL_NAME);
@@ -52,9 +52,9 @@ internal sealed class ClanSeasonRewardScreenPresenter
 
     private void BindTextLabel(GameObject labelObject, ClanSeasonDataProvider dataProvider, int dataIndex, string componentName)
     {
-        ViewReferences viewReferences = ComponentFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextLabel, dataProvider, labelObject, false);
-        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(componentName);
-        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        ViewReferences viewReferences = ComponentFactory.BuildByType(GUIComponentType.TextLabel, dataProvider, labelObject, false);
+        viewReferences.EntityView.SetName(componentName);
+        viewReferences.EntityView.Activate();
         ((GenericTextLabelComponent)viewReferences.EntityView).SetDataIndex(dataIndex);
     }
 

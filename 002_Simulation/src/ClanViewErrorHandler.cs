@@ -25,9 +25,9 @@ internal sealed class ClanViewErrorHandler
 
     public void ShowErrorLabel(CreateClanView a)
     {
-        ViewReferences viewReferences = this.GuiFactory.__n10a377eee08851c9e5f0449e(GUIComponentType.TextLabel, null, a.errorLabelTemplate, true);
-        viewReferences.EntityView.__n4bc6b6f92af92335bbef9fc7(ObfuscatedStrings.GetString(1517035359));
-        viewReferences.EntityView.__nca4a16134314bcde2dd2534e();
+        ViewReferences viewReferences = this.GuiFactory.BuildByType(GUIComponentType.TextLabel, null, a.errorLabelTemplate, true);
+        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517035359));
+        viewReferences.EntityView.Activate();
         viewReferences.EntityData.ReparentOnly(a.errorLabelTemplate.transform.parent);
     }
 }

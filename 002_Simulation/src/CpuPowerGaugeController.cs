@@ -79,8 +79,8 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
     }
 
     private void AddListeners() {
-        this.PowerCap.__n771ca5db669331644432ed2c(new Action<uint>(this.OnCpuChanged));
-        this.CubeTypes.__n42bdbc51f3c0e8264a731a28(new Action<CubeTypeID>(this.OnCubeTypeChanged));
+        this.PowerCap.AddPowerChangedListener(new Action<uint>(this.OnCpuChanged));
+        this.CubeTypes.AddCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeTypeChanged));
         this.PowerState.AddMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
         this.PlacementMode.ihc(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
     }
@@ -91,8 +91,8 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
     }
 
     private void RemoveListeners() {
-        this.PowerCap.__n545c10328128a639edb29579(new Action<uint>(this.OnCpuChanged));
-        this.CubeTypes.__naebd39ee71bc68b5400d6093(new Action<CubeTypeID>(this.OnCubeTypeChanged));
+        this.PowerCap.RemovePowerChangedListener(new Action<uint>(this.OnCpuChanged));
+        this.CubeTypes.RemoveCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeTypeChanged));
         this.PowerState.RemoveMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
         this.PlacementMode.ihd(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
     }
@@ -101,10 +101,10 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
         if (mode == EditModeService.PlacementMode.Paint) {
             this.placementCpu = 0;
         } else {
-            this.placementCpu = this.PowerCalculator.__nb71f951e68abef591918589c(this.CubeTypes.__neeb5ccacc3ae1fb8bcb77ca1()) * this.mirrorMultiplier;
+            this.placementCpu = this.PowerCalculator.GetCpuRating(this.CubeTypes.GetCubeType()) * this.mirrorMultiplier;
         }
         TweenExtensions.Kill(this.sequence, false);
-        this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.__n0d67644d9deee4ef722a720f()));
+        this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.GetMaxPower()));
         Sequence afterPlacement = DOTween.Sequence();
         this.AppendAfterPlacementTween(afterPlacement);
     }
@@ -114,10 +114,10 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
     }
 
     private float GetCpuAfterPlacementRatio() {
-        if ((this.currentCpu + this.placementCpu) > this.PowerCap.__n0d67644d9deee4ef722a720f()) {
+        if ((this.currentCpu + this.placementCpu) > this.PowerCap.GetMaxPower()) {
             return 1;
         }
-        return Mathf.Clamp01(((float) (this.currentCpu + this.placementCpu)) / ((float) this.PowerCap.__n0d67644d9deee4ef722a720f()));
+        return Mathf.Clamp01(((float) (this.currentCpu + this.placementCpu)) / ((float) this.PowerCap.GetMaxPower()));
     }
 
     internal void SetGauge(Mothership.GUI.HUDCPUPowerGauge hudGauge) {
@@ -127,18 +127,18 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
     private void OnMirrorToggled(bool mirrored) {
         this.mirrorMultiplier = mirrored ? 2u : 1u;
         if (this.PlacementMode.ihk() == 0) {
-            this.placementCpu = this.PowerCalculator.__nb71f951e68abef591918589c(this.CubeTypes.__neeb5ccacc3ae1fb8bcb77ca1()) * this.mirrorMultiplier;
+            this.placementCpu = this.PowerCalculator.GetCpuRating(this.CubeTypes.GetCubeType()) * this.mirrorMultiplier;
             TweenExtensions.Kill(this.sequence, false);
-            this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.__n0d67644d9deee4ef722a720f()));
+            this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.GetMaxPower()));
             Sequence afterPlacement = DOTween.Sequence();
             this.AppendAfterPlacementTween(afterPlacement);
         }
     }
 
     private void OnCubeTypeChanged(CubeTypeID cubeType) {
-        this.placementCpu = this.PowerCalculator.__nb71f951e68abef591918589c(this.CubeTypes.__neeb5ccacc3ae1fb8bcb77ca1()) * this.mirrorMultiplier;
+        this.placementCpu = this.PowerCalculator.GetCpuRating(this.CubeTypes.GetCubeType()) * this.mirrorMultiplier;
         TweenExtensions.Kill(this.sequence, false);
-        this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.__n0d67644d9deee4ef722a720f()));
+        this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.GetMaxPower()));
         Sequence afterPlacement = DOTween.Sequence();
         this.AppendAfterPlacementTween(afterPlacement);
     }
@@ -150,9 +150,9 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
         TweenExtensions.Kill(this.sequence, false);
         this.sequence = DOTween.Sequence();
         this.sequence.SetRecyclable(false);
-        this.sequence.Append(DOTween.To(new DOGetter<float>(this.GetCurrentCpuSliderValue), new DOSetter<float>(this.SetCurrentCpuSliderValue), Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.__n0d67644d9deee4ef722a720f())), this.gauge.tweenDuration));
+        this.sequence.Append(DOTween.To(new DOGetter<float>(this.GetCurrentCpuSliderValue), new DOSetter<float>(this.SetCurrentCpuSliderValue), Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.GetMaxPower())), this.gauge.tweenDuration));
         this.gauge.SetCurrentCpuLabel(cpu.ToString(ObfuscatedStrings.GetString(1517034862)));
-        this.gauge.SetCurrentCpuSliderInvalidState(this.currentCpu > this.PowerCap.__n0d67644d9deee4ef722a720f());
+        this.gauge.SetCurrentCpuSliderInvalidState(this.currentCpu > this.PowerCap.GetMaxPower());
         if (increased) {
             this.AppendAfterPlacementTween(this.sequence);
         } else {
@@ -182,6 +182,6 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
     }
 
     private void UpdateAfterPlacementInvalidState() {
-        this.gauge.SetCpuAfterPlacementSliderInvalidState((this.currentCpu + this.placementCpu) > this.PowerCap.__n0d67644d9deee4ef722a720f());
+        this.gauge.SetCpuAfterPlacementSliderInvalidState((this.currentCpu + this.placementCpu) > this.PowerCap.GetMaxPower());
     }
 }

@@ -81,10 +81,10 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
 
     internal void InitializeCube(Block cube)
     {
-        var go = CubeViewProvider.__nb7587925e4df4076865c1210(cube.lnz);
-        cube.loj = ShaderColorProvider.__na8942eedbb93b8a127dfeb64();
-        cube.lok = ShaderColorProvider.__n875efa6d275893aa3b591bf7();
-        go.GetComponent<Mothership.CubeColorUpdater>().SetColor(ShaderColorProvider.__na8942eedbb93b8a127dfeb64());
+        var go = CubeViewProvider.GetCubeObject(cube.position);
+        cube.loj = ShaderColorProvider.GetLevel();
+        cube.lok = ShaderColorProvider.GetCount();
+        go.GetComponent<Mothership.CubeColorUpdater>().SetColor(ShaderColorProvider.GetLevel());
     }
 
     void InvalidateCubes(FasterList<Block> cubes)
@@ -100,7 +100,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
     internal void UpdateCubeLockState(GameObject cube, bool value)
     {
         Int3 vec = GridConversion.ToCellIndex(cube.transform.localPosition, TargetType.Player);
-        CubeCell cubeCell = CubeViewProvider.__n000a31492b7578ee053fc5cc(vec);
+        CubeCell cubeCell = CubeViewProvider.GetCubeEntry(vec);
 
         if (cubeCell == null)
             return;
@@ -139,7 +139,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
             {
                 if (CubeLockRegistry.anpj(cube) == false)
                 {
-                    var go = CubeViewProvider.__nb7587925e4df4076865c1210(cubes[i].lnz);
+                    var go = CubeViewProvider.GetCubeObject(cubes[i].position);
                     go.GetComponent<Mothership.CubeColorUpdater>().isValid = value;
                 }
                 else
@@ -162,7 +162,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
         _onColorChanged.Invoke();
         if (CubeLockRegistry.anpj(cube) == false)
         {
-            var go = CubeViewProvider.__nb7587925e4df4076865c1210(cube.lnz);
+            var go = CubeViewProvider.GetCubeObject(cube.position);
             go.GetComponent<Mothership.CubeColorUpdater>().SetColor(color);
         }
         else
@@ -179,7 +179,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
             var cube = cubes[i];
             if (CubeLockRegistry.anpj(cube) == false)
             {
-                var go = CubeViewProvider.__nb7587925e4df4076865c1210(cube.lnz);
+                var go = CubeViewProvider.GetCubeObject(cube.position);
                 go.GetComponent<Mothership.CubeColorUpdater>().SetColor(cube.loj);
             }
             else

@@ -67,7 +67,7 @@ internal sealed class CubeFactory : CubeFactoryBase, GameConfiguration, dwe
 
     private GameObject BuildEditorCube(CubeTypeID cubeType)
     {
-        CubeTypeData cubeTypeData = CubeTypeRegistry.__n4a87a9b9029a20da16cbb3ac(cubeType);
+        CubeTypeData cubeTypeData = CubeTypeRegistry.TryGetCubeTypeData(cubeType);
         CubeInstance prefabInstance = cubeTypeData.prefab.GetComponent<CubeInstance>();
         GameObject cube = GameObjectFactory.Build(prefabInstance.editorCube);
         CubeInstance instance = cube.AddComponent<CubeInstance>();

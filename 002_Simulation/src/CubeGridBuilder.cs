@@ -25,7 +25,7 @@ internal sealed class CubeGridBuilder
 	public BotControllers BuildGrid(KeyedItemList cells, CubeWorld world, TargetPlacement placement, FasterList<Block> blocks, TargetType targetType)
 	{
 		this.CollectBlocks(cells);
-		world.__n3fdc9679486198fb88d61c1d(targetType == TargetType.Player);
+		world.SetGridActive(targetType == TargetType.Player);
 		this.InstantiateBlocks(cells, world, targetType);
 		BotControllers structure = this.BuildGraph(world, blocks);
 		this.BuildConnections(structure);
@@ -51,15 +51,15 @@ internal sealed class CubeGridBuilder
 		while (enumerator.MoveNext())
 		{
 			Block block = enumerator.Current.Value;
-			CubeCell cell = world.__n000a31492b7578ee053fc5cc(block.lnz);
+			CubeCell cell = world.GetCubeEntry(block.position);
 			if (!block.log)
 			{
 				if (!block.loq().isGoReused)
 				{
 					UnityEngine.Object.DestroyImmediate(cell.spy());
 				}
-				world.__n4f8466760591976d3aca2415(block.lnz, null, null);
-				world.__n78a421c89d55ea9968ae2358(block);
+				world.AddCube(block.position, null, null);
+				world.RemovePendingCube(block);
 			}
 			else
 			{
@@ -102,16 +102,16 @@ internal sealed class CubeGridBuilder
 			this.centre += cell.Offset.ToVector3();
 			this.cellsByPosition[cell.Offset] = cell;
 			uint sequence = cell.Sequence;
-			if (this.configProvider.__n4a87a9b9029a20da16cbb3ac((CubeTypeID)sequence) != null)
+			if (this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence) != null)
 			{
 				GraphNode node = new GraphNode();
-				Block block = new Block(node, this.configProvider.__n4a87a9b9029a20da16cbb3ac((CubeTypeID)sequence).cubeData, cell.Offset, (int)cell.Face);
-				block.lns = this.configProvider.__nb429c6f72516297a1a57a7ea(sequence);
-				block.lnt = this.configProvider.__nb429c6f72516297a1a57a7ea(sequence);
+				Block block = new Block(node, this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence).cubeData, cell.Offset, (int)cell.Face);
+				block.lns = this.configProvider.GetHealth(sequence);
+				block.lnt = this.configProvider.GetHealth(sequence);
 				block.lok = cell.RotationIndex;
 				node.SetNodeData(block);
 				node.isMarked = cell.acqu;
-				int hashCode = block.lnz.GetHashCode();
+				int hashCode = block.position.GetHashCode();
 				this.blocksByHash.Add(hashCode, block);
 				List<ConnectionPoint> connectionPoints = node.GetConnectionPoints();
 				for (int j = 0; j < connectionPoints.Count; j++)
@@ -144,14 +144,14 @@ internal sealed class CubeGridBuilder
 			GameObject x = null;
 			int key = cell.Offset.GetHashCode();
 			uint sequence = cell.Sequence;
-			if (this.configProvider.__n4a87a9b9029a20da16cbb3ac((CubeTypeID)sequence) != null)
+			if (this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence) != null)
 			{
 				Block block = this.blocksByHash[key];
 				GameObject original = null;
-				bool isGoReused = this.configProvider.__n4a87a9b9029a20da16cbb3ac((CubeTypeID)sequence).cubeData.isGoReused;
+				bool isGoReused = this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence).cubeData.isGoReused;
 				if (!isGoReused || !this.reusedObjects.TryGetValue((CubeTypeID)sequence, out original))
 				{
-					x = this.gameConfiguration.__nc66952419fa23a93242c9574((CubeTypeID)sequence, GridConversion.ByteToWorldPosition(cell.Offset, targetType), CubeCellState.GetOrientation(cell.Face), targetType);
+					x = this.gameConfiguration.CreateCube((CubeTypeID)sequence, GridConversion.ByteToWorldPosition(cell.Offset, targetType), CubeCellState.GetOrientation(cell.Face), targetType);
 					if (isGoReused)
 					{
 						this.reusedObjects.Add((CubeTypeID)sequence, x);
@@ -172,9 +172,9 @@ internal sealed class CubeGridBuilder
 				{
 					this.AssignDescriptor(x, block);
 				}
-				world.__n4f8466760591976d3aca2415(cell.Offset, block, x);
-				world.__n2ea6b919970e42fa51db0673(block);
-				float sqrMagnitude = (block.lnz.ToVector3() - this.centre).sqrMagnitude;
+				world.AddCube(cell.Offset, block, x);
+				world.AddPendingCube(block);
+				float sqrMagnitude = (block.position.ToVector3() - this.centre).sqrMagnitude;
 				if (sqrMagnitude < num)
 				{
 					this.rootBlock = block;
@@ -212,8 +212,8 @@ internal sealed class CubeGridBuilder
 		bool isGoReused = block.loq().isGoReused;
 		if (isGoReused)
 		{
-			gameObject.transform.position = GridConversion.ByteToWorldPosition(block.lnz, targetType);
-			gameObject.transform.localRotation = CubeCellState.GetOrientation(block.lod);
+			gameObject.transform.position = GridConversion.ByteToWorldPosition(block.position, targetType);
+			gameObject.transform.localRotation = CubeCellState.GetOrientation(block.Orientation);
 		}
 		Vector3 b = Vector3.zero;
 		for (int i = 0; i < componentsInChildren.Length; i++)
@@ -268,7 +268,7 @@ internal sealed class CubeGridBuilder
 	private void AddGridLocation(Block block, GameObject gameObject)
 	{
 		CubeGridLocation cubeGridLocation = gameObject.AddComponent<CubeGridLocation>();
-		cubeGridLocation.gridLocation = block.lnz;
+		cubeGridLocation.gridLocation = block.position;
 	}
 
 	private BotControllers BuildGraph(CubeWorld world, FasterList<Block> blocks)
@@ -278,9 +278,9 @@ internal sealed class CubeGridBuilder
 		this.pendingNodes.Clear();
 		BotControllers structure = new BotControllers();
 		int num = 0;
-		int hashCode = this.rootBlock.lnz.GetHashCode();
+		int hashCode = this.rootBlock.position.GetHashCode();
 		this.rootBlock.log = true;
-		int num2 = this.configProvider.__n934f94566a9b84721f82aa87(this.rootBlock.loq().cubeType.ID);
+		int num2 = this.configProvider.GetShields(this.rootBlock.loq().cubeType.ID);
 		this.rootBlock.lnp = num2;
 		this.rootBlock.lnq = num2;
 		structure.abve = this.GetNode(hashCode);
@@ -294,7 +294,7 @@ internal sealed class CubeGridBuilder
 			{
 				ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517138640), string.Empty, string.Empty, null);
 			}
-			int hashCode2 = node.GetNodeData().lnz.GetHashCode();
+			int hashCode2 = node.GetNodeData().position.GetHashCode();
 			List<ConnectionPoint> list = node.GetConnectionPoints();
 			for (int i = 0; i < list.Count; i++)
 			{
@@ -304,7 +304,7 @@ internal sealed class CubeGridBuilder
 				if (flag && this.configProvider.__n575b2561750755c629239b5b((CubeTypeID)cell.Sequence))
 				{
 					int key = cell.Offset.GetHashCode();
-					num = this.configProvider.__n934f94566a9b84721f82aa87(cell.Sequence);
+					num = this.configProvider.GetShields(cell.Sequence);
 					if (num > 0)
 					{
 						GraphNode node2 = null;
@@ -352,15 +352,15 @@ internal sealed class CubeGridBuilder
 						for (int k = min.z; k <= max.z; k++)
 						{
 							Byte3 item = new Byte3((byte)i, (byte)j, (byte)k);
-							if (world.__nc0fb6f4795d43417f723858e(new Int3(i, j, k)))
+							if (world.IsInBounds(new Int3(i, j, k)))
 							{
-								if (item != cell.sqb().lnz)
+								if (item != cell.sqb().position)
 								{
-									CubeCell existing = world.__n000a31492b7578ee053fc5cc(item);
+									CubeCell existing = world.GetCubeEntry(item);
 									if (existing == null)
 									{
-										world.__na9581e985f808cfad7a8053b(item, cell.sqb(), cell.spy());
-										cell.sqb().loc.Add(item);
+										world.AddCubeSilently(item, cell.sqb(), cell.spy());
+										cell.sqb().OccupiedCells.Add(item);
 									}
 								}
 							}
@@ -382,16 +382,16 @@ internal sealed class CubeGridBuilder
 		Block block = node.GetNodeData();
 		if (block.lox(Quaternion.identity, connectionPoint.direction, connectionPoint.offset))
 		{
-			Vector3 vector = CubeCellState.GetOrientation(block.lod) * connectionPoint.direction;
-			Vector3 vector2 = CubeCellState.GetOrientation(block.lod) * connectionPoint.offset;
-			Vector3 v = block.lnz.ToVector3() + vector + vector2;
+			Vector3 vector = CubeCellState.GetOrientation(block.Orientation) * connectionPoint.direction;
+			Vector3 vector2 = CubeCellState.GetOrientation(block.Orientation) * connectionPoint.offset;
+			Vector3 v = block.position.ToVector3() + vector + vector2;
 			Byte3 key = new Byte3(v);
 			CubeCellState cell;
 			if (this.cellsByPosition.TryGetValue(key, out cell))
 			{
 				Quaternion rhs = CubeCellState.GetOrientation(cell.Face);
 				Vector3 point = Quaternion.Inverse(rhs) * (v - cell.Offset.ToVector3());
-				PersistentCubeData persistentCubeData = this.configProvider.__n4a87a9b9029a20da16cbb3ac((CubeTypeID)cell.Sequence).cubeData;
+				PersistentCubeData persistentCubeData = this.configProvider.TryGetCubeTypeData((CubeTypeID)cell.Sequence).cubeData;
 				if (CubeExtensions.HasConnectionPointFacing(persistentCubeData, rhs, -vector, point))
 				{
 					connected = cell;

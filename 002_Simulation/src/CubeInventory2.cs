@@ -194,7 +194,7 @@ internal sealed class CubeInventory2
 
 	public long CalculateCost(CubeTypeID cubeTypeID, uint amount)
 	{
-		long cost = (long)(this.PriceTable.__nad60c9d68592fdf2c7e461d4(cubeTypeID) * amount);
+		long cost = (long)(this.PriceTable.GetCubePrice(cubeTypeID) * amount);
 		return this.totalValue + cost;
 	}
 
@@ -214,7 +214,7 @@ internal sealed class CubeInventory2
 	public void CheckAffordable(Action<bool> callback)
 	{
 		Action<bool> action = callback;
-		this.TimeService.__n1d0c0b05a880e97fd919356c(delegate(long amountOfSpaceInWarehouse)
+		this.TimeService.AddObserver_PollRunOnce(delegate(long amountOfSpaceInWarehouse)
 		{
 			if (amountOfSpaceInWarehouse < this.totalValue)
 			{
@@ -234,7 +234,7 @@ internal sealed class CubeInventory2
 		{
 			uint value = keyValuePair.Value;
 			CubeTypeID key = keyValuePair.Key;
-			this.totalValue += (long)(this.PriceTable.__nad60c9d68592fdf2c7e461d4(key) * value);
+			this.totalValue += (long)(this.PriceTable.GetCubePrice(key) * value);
 		}
 	}
 
@@ -328,7 +328,7 @@ internal sealed class CubeInventory2
 	{
 		this.commitCompleted = onCompleted;
 		this.ShowLoadingScreen();
-		this.TimeService.__n754f5c0a7c97806aa636329d(new Action<long>(this.OnWarehouseSpaceReceived));
+		this.TimeService.Load(new Action<long>(this.OnWarehouseSpaceReceived));
 	}
 
 	private void OnWarehouseSpaceReceived(long amountOfWarehouseSpace)
@@ -385,13 +385,13 @@ internal sealed class CubeInventory2
 
 	private void ApplyCommitResult(WeaponTargetMap result)
 	{
-		this.TimeService.__n754f5c0a7c97806aa636329d(null);
+		this.TimeService.Load(null);
 		using (Dictionary<uint, uint>.Enumerator enumerator = result.mapping.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<uint, uint> keyValuePair = enumerator.Current;
-				this.CubeStorage.__n2d161acb2994be673b11d841(new CubeTypeID(keyValuePair.Key), keyValuePair.Value);
+				this.CubeStorage.AddOwned(new CubeTypeID(keyValuePair.Key), keyValuePair.Value);
 			}
 		}
 	}

@@ -82,7 +82,7 @@ internal sealed class CubeLockStore : azd
         for (int i = 0; i < _pendingValidity.Count; i++)
         {
             Block block = _pendingValidity[i];
-            GameObject cube = CubeViews.GetCubeObject(block.lnz);
+            GameObject cube = CubeViews.GetCubeObject(block.position);
             if (cube != null)
                 cube.GetComponent<Mothership.CubeColorUpdater>().isValid = block.loh == 0;
         }

@@ -20,5 +20,4 @@ internal struct CubeTypeMessage
     public int NodeId { get { return nodeId; } }
     public int entityId { get { return nodeId; } }
     public int machineId { get { return nodeId; } }
-    public int vzh { get { return nodeId; } }
 }

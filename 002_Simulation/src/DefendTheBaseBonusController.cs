@@ -102,7 +102,7 @@ internal sealed class DefendTheBaseBonusController : IInjectionListener, global:
 		{
 			global::Block block = blocks[i];
 			cubeId = block.loq().cubeType.ID;
-			total += this.CubeScores.__nb71f951e68abef591918589c(block.loq().cubeType);
+			total += this.CubeScores.GetCpuRating(block.loq().cubeType);
 			System.Collections.Generic.Dictionary<uint, uint> dictionary = null;
 			if (!this.pendingCubes.TryGetValue(playerId, out dictionary))
 			{

@@ -24,13 +24,6 @@ internal sealed class EffectEndEvent : SerializableBase
     {
     }
 
-    public List<HitTarget> zfi { get { return hitList; } }
-    public int zfh { get { return shooterId; } }
-    public int zfg { get { return shooterId; } }
-    public TargetType zfj { get { return targetType; } }
-    public ItemSize zfl { get { return itemSize; } }
-    public Vector3 zfm { get { return dispersion; } }
-    public Vector3 zfn { get { return direction; } }
 
     public void AddForceToDispatch(int shooterId, float dispersionMultiplier, float targetOffsetMultiplier, List<HitTarget> hits, Vector3 dispersion, float powerRequirement, ItemSize itemSize, TargetType targetType, float timestamp)
     {

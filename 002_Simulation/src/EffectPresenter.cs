@@ -148,7 +148,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         GameModeType gameMode = PlatformInfo.GetGameMode();
         if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked)
         {
-            _towerImpact = hasOwner ? node.camera.__n31df4a3b487494439f19a15e() : node.camera.__n094b9b1a56a1447f1e5703db();
+            _towerImpact = hasOwner ? node.camera.GetImpactProtoniumPrefab() : node.camera.GetImpactProtoniumPrefabEnemy();
 
             Pool.Preallocate(_towerImpact.name, 1, _createTowerImpact);
         }
@@ -156,18 +156,18 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         if (hasOwner == true)
         {
             _defaultImpact = node.weapons.GetFirstObject();
-            _groundedImpact = node.health.__n31df4a3b487494439f19a15e();
-            _shieldImpact = node.animation.__n31df4a3b487494439f19a15e();
+            _groundedImpact = node.health.GetImpactShieldPrefab();
+            _shieldImpact = node.animation.GetFirstObject();
         }
         else
         {
             _defaultImpact = node.weapons.GetSecondObject();
-            _groundedImpact = node.health.__n094b9b1a56a1447f1e5703db();
-            _shieldImpact = node.animation.__n094b9b1a56a1447f1e5703db();
+            _groundedImpact = node.health.GetImpactShieldPrefabEnemy();
+            _shieldImpact = node.animation.GetSecondObject();
         }
 
         _genericImpact = node.audio.__n094b9b1a56a1447f1e5703db();
-        _directImpact = node.effects.__n094b9b1a56a1447f1e5703db();
+        _directImpact = node.effects.GetImpactSelfPrefab();
 
         Pool.Preallocate(_defaultImpact.name, 1, _createDefaultImpact);
         Pool.Preallocate(_groundedImpact.name, 1, _createGroundedImpact);
@@ -216,17 +216,17 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         UnityEngine.GameObject go;
 
         if (isFriendly)
-            go = capsule.health.__n31df4a3b487494439f19a15e();
+            go = capsule.health.GetImpactShieldPrefab();
         else
-            go = capsule.health.__n094b9b1a56a1447f1e5703db();
+            go = capsule.health.GetImpactShieldPrefabEnemy();
 
         PlaceImpact(UseGroundedImpact(go), intentStruct.Position, intentStruct.Direction);
         
         string sfx;
         if (isFriendly == true && intentStruct.IsCritical == true)
-            sfx = capsule.health.__nfed1799f890e5794ce662ef1();
+            sfx = capsule.health.GetImpactShieldAudioEventHitMe();
         else
-            sfx = capsule.health.__n11fa7d98509a3c647575a198();
+            sfx = capsule.health.GetImpactShieldAudioEvent();
         
         string sfxPath = sfx;
         PlaySound(sfxPath, intentStruct.Position);
@@ -236,10 +236,10 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     {
         BattleEntityNode capsule = _nodes[intentStruct.Item];
 
-        UnityEngine.GameObject go = capsule.effects.__n094b9b1a56a1447f1e5703db();
+        UnityEngine.GameObject go = capsule.effects.GetImpactSelfPrefab();
         PlaceImpact(UseDirectImpact(go), intentStruct.Position, intentStruct.Direction);
 
-        PlaySound(capsule.effects.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+        PlaySound(capsule.effects.GetImpactSelfAudioEvent(), intentStruct.Position);
     }
 
     void ShowGenericImpact(Crew target, HitInfo intentStruct)
@@ -261,9 +261,9 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         UnityEngine.GameObject go;
 
         if (isFriendly)
-            go = capsule.camera.__n31df4a3b487494439f19a15e();
+            go = capsule.camera.GetImpactProtoniumPrefab();
         else
-            go = capsule.camera.__n094b9b1a56a1447f1e5703db();
+            go = capsule.camera.GetImpactProtoniumPrefabEnemy();
 
         PlaceImpact(UseTowerImpact(go), intentStruct.Position, intentStruct.Direction);
 
@@ -277,12 +277,12 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         UnityEngine.GameObject go;
 
         if (isFriendly)
-            go = capsule.animation.__n31df4a3b487494439f19a15e();
+            go = capsule.animation.GetFirstObject();
         else
-            go = capsule.animation.__n094b9b1a56a1447f1e5703db();
+            go = capsule.animation.GetSecondObject();
 
         PlaceImpact(UseShieldImpact(go), intentStruct.Position, intentStruct.Direction);
-        PlaySound(capsule.animation.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+        PlaySound(capsule.animation.GetName(), intentStruct.Position);
     }
 
     void PlaceImpact(GameObject modelImpactBase, Vector3 position, Vector3 lookDirection)

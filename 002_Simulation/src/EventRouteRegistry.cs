@@ -29,7 +29,7 @@ internal sealed class EventRouteRegistry : IWaitForFrameworkDestruction, IInject
 			ownerHandlers = new Dictionary<Byte3, IRouteHandler>();
 			this.handlersByOwner.Add(a, ownerHandlers);
 		}
-		ownerHandlers.Add(b.zja().lnz, b);
+		ownerHandlers.Add(b.zja().position, b);
 	}
 
 	public void Unregister(int a, IRouteHandler b)
@@ -37,7 +37,7 @@ internal sealed class EventRouteRegistry : IWaitForFrameworkDestruction, IInject
 		Dictionary<Byte3, IRouteHandler> dictionary;
 		if (this.handlersByOwner.TryGetValue(a, out dictionary))
 		{
-			dictionary.Remove(b.zja().lnz);
+			dictionary.Remove(b.zja().position);
 		}
 	}
 
@@ -64,7 +64,7 @@ internal sealed class EventRouteRegistry : IWaitForFrameworkDestruction, IInject
 		{
 			return;
 		}
-		if (!dictionary.TryGetValue(b.lnz, out handler))
+		if (!dictionary.TryGetValue(b.position, out handler))
 		{
 			return;
 		}

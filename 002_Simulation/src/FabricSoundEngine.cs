@@ -37,9 +37,9 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 		for (int v = 0; v < vehicles.Count; v++)
 		{
 			VehicleNode2 vehicle = vehicles[v];
-			if (vehicle.timer.__n59b9ca2d6baf1c991c095c6c() < 0f)
+			if (vehicle.timer.GetTime() < 0f)
 			{
-				vehicle.timer.__na09a5bae150cdd666ac9e2d7(0.25f);
+				vehicle.timer.SetTime(0.25f);
 				bool[] activeLevels = new bool[6];
 				for (int i = 0; i < equipment.Count; i++)
 				{
@@ -58,37 +58,37 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				{
 					if (!higherLevelActive)
 					{
-						if (damage.__n076f96ed53c4c1d742207bf6()[index])
+						if (damage.GetIsJetLevelPlaying()[index])
 						{
 							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 0f, audioGO);
 							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 0f, audioGO);
 							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							damage.__n076f96ed53c4c1d742207bf6()[index] = false;
+							damage.GetIsJetLevelPlaying()[index] = false;
 						}
 					}
-					else if (!damage.__n076f96ed53c4c1d742207bf6()[index])
+					else if (!damage.GetIsJetLevelPlaying()[index])
 					{
 						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 1f, audioGO);
 						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 1f, audioGO);
 						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						damage.__n076f96ed53c4c1d742207bf6()[index] = true;
+						damage.GetIsJetLevelPlaying()[index] = true;
 					}
 					if (activeLevels[index])
 					{
-						if (!damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+						if (!damage.GetLastJetState()[index])
 						{
-							damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
-							damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = true;
+							damage.GetPlayStopTimePerLevel()[index] = Time.time;
+							damage.GetLastJetState()[index] = true;
 							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.PlaySound, null, audioGO);
 							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.PlaySound, null, audioGO);
 							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.StopSound, null, audioGO);
 						}
 						higherLevelActive = true;
 					}
-					else if (damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+					else if (damage.GetLastJetState()[index])
 					{
-						damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
-						damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = false;
+						damage.GetPlayStopTimePerLevel()[index] = Time.time;
+						damage.GetLastJetState()[index] = false;
 						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.StopSound, null, audioGO);
 						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.StopSound, null, audioGO);
 						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.PlaySound, null, audioGO);
@@ -99,7 +99,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			else
 			{
 				CountdownTimer timer = vehicle.timer;
-				timer.__na09a5bae150cdd666ac9e2d7(timer.__n59b9ca2d6baf1c991c095c6c() - Time.deltaTime);
+				timer.SetTime(timer.GetTime() - Time.deltaTime);
 			}
 		}
 	}
@@ -111,19 +111,19 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			SoundPlaybackState damage = vehicle.damage;
 			SoundFadeSettings fadeSettings = vehicle.fade;
 			float value = 0f;
-			if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+			if (damage.GetLastJetState()[i])
 			{
-				value = (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i]) / fadeSettings.__n172cf689ee67480c216d24ca();
+				value = (Time.time - damage.GetPlayStopTimePerLevel()[i]) / fadeSettings.GetTotalRampUpTime();
 			}
 			else
 			{
-				value = (fadeSettings.__n4b506da94742a863a73ac3ba() - (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i])) / fadeSettings.__n4b506da94742a863a73ac3ba();
+				value = (fadeSettings.GetTotalFadeTime() - (Time.time - damage.GetPlayStopTimePerLevel()[i])) / fadeSettings.GetTotalFadeTime();
 			}
 			value = Mathf.Clamp01(value);
-			if (value != damage.__nd762b1fed70b561bbb7526b1()[i])
+			if (value != damage.GetLastRamp()[i])
 			{
 				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.GetNamesB()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
-				damage.__nd762b1fed70b561bbb7526b1()[i] = value;
+				damage.GetLastRamp()[i] = value;
 			}
 		}
 	}
@@ -141,9 +141,9 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				SoundEventSet wheels = node.wheels;
 				SoundPlaybackState damage = node.damage;
 				GameObject audioGO = node.soundSource.audioGO;
-				if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+				if (damage.GetLastJetState()[i])
 				{
-					damage.__nf389dd7e4b5f1f1a26af0cf3()[i] = false;
+					damage.GetLastJetState()[i] = false;
 					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[i], Fabric.EventAction.StopSound, null, audioGO);
 					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[i], Fabric.EventAction.StopSound, null, audioGO);
 				}

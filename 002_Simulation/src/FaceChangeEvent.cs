@@ -7,5 +7,4 @@ internal interface FaceChangeEvent
 
     bool IsRemoved() { return value; }
     bool __n9389e8ef499b28cc36663699() { return value; }
-    Dispatcher<FaceChangeEvent, int> __n151c485630d9e06e29c56591() { return GetFaceChanged(); }
 }

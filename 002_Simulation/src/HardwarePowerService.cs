@@ -353,7 +353,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
 
         total = 0;
         world = WeaponRegistry.Get(TargetType.Player, slot.icon.LastWeaponIndex);
-        blocks = world.__nce383888137ff861b111cce0();
+        blocks = world.GetActiveBlocks();
         using (HashSet<Block>.Enumerator enumerator = blocks.GetEnumerator())
         {
             while (enumerator.MoveNext())

@@ -26,6 +26,4 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> HealthEvents { get { return GetShotIsReadyToFire(); } }
     Dispatcher<IHealthSource, int> notifiySpinningClients { get { return GetShotIsGoingToBeFired(); } }
 
-    bool __n9a11d14640da19a3cabd94a5() { return GetIsReadyToFire(); }
-    float __n0bc6c0f5d49495edc9847fe8() { return GetReadyDelay(); }
 }

@@ -10,5 +10,4 @@ internal interface ITutorialStatus
     bool IsReady() { return !IsTutorialComplete(); }
     void Begin() { OnSetup(); }
     IEnumerator WaitUntilReady() { return LoadClockAndSettings(); }
-    bool __n68c27d4163f68f90fec9ead8() { return IsActive(); }
 }

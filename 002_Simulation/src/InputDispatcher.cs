@@ -52,7 +52,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
     {
         if (handler is IDisconnectable)
         {
-            _disconnectToggled += (handler as IDisconnectable).__nd39896be2e78638f271d7f0e;
+            _disconnectToggled += (handler as IDisconnectable).OnDisconnected;
         }
         if (handler is INormalGameHandler)
         {
@@ -100,7 +100,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
     {
         if (handler is IDisconnectable)
         {
-            _disconnectToggled -= (handler as IDisconnectable).__nd39896be2e78638f271d7f0e;
+            _disconnectToggled -= (handler as IDisconnectable).OnDisconnected;
         }
         if (handler is INormalGameHandler)
         {
@@ -157,56 +157,56 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
 
         if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086565)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0))
             {
                 _normalGameRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086580)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1))
             {
                 _suddenDeathRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086520)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _characterSelectRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086507)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _rankedMatchRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086545)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _teamDeathMatchRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086603)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2))
             {
                 _shortcutMenuRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086658)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3))
             {
                 _buildShortcutRequested();
             }
         }
         else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086484)))
         {
-            if (InputService.__n7ec6719d39e0ba926021990d(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _shortcutsRequested();
             }

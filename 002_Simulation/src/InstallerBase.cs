@@ -228,7 +228,6 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	protected List<object> frameworkObjects { get { return tickables; } }
 	protected List<object> ManagedObjects { get { return tickables; } }
 	protected List<object> _factories { get { return tickables; } }
-	protected List<object> amur { get { return tickables; } }
 
 	protected Svelto.ECS.EnginesRoot engineRoot { get { return enginesRoot; } }
 	protected Svelto.ECS.EnginesRoot _secondaryEnginesRoot { get { return enginesRoot; } }
@@ -240,7 +239,6 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 
 	protected IGameObjectFactory _gameObjectFactory { get { return gameObjectFactory; } }
 	protected IGameObjectFactory PrefabFactory { get { return gameObjectFactory; } }
-	protected IGameObjectFactory amum { get { return gameObjectFactory; } }
 
 	protected GameSessionState guiScreenRegistry { get { return guiManager; } }
 	protected GameSessionState guiScreens { get { return guiManager; } }

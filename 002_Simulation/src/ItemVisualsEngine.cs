@@ -132,23 +132,23 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         GameModeType gameMode = PlatformInfo.GetGameMode();
         if (gameMode == default(GameModeType) || gameMode == GameModeType.Ranked)
         {
-            baseHitPrefab = alternate ? node.animationData.__n31df4a3b487494439f19a15e() : node.animationData.__n094b9b1a56a1447f1e5703db();
+            baseHitPrefab = alternate ? node.animationData.GetImpactProtoniumPrefab() : node.animationData.GetImpactProtoniumPrefabEnemy();
             Pool.Preallocate(baseHitPrefab.name, 2, baseHitFactory);
         }
         if (alternate)
         {
             playerHitPrefab = node.animationComponent.GetFirstObject();
-            groundHitPrefab = node.movementData.__n31df4a3b487494439f19a15e();
-            shieldHitPrefab = node.audioData.__n31df4a3b487494439f19a15e();
+            groundHitPrefab = node.movementData.GetImpactShieldPrefab();
+            shieldHitPrefab = node.audioData.GetFirstObject();
         }
         else
         {
             playerHitPrefab = node.animationComponent.GetSecondObject();
-            groundHitPrefab = node.movementData.__n094b9b1a56a1447f1e5703db();
-            shieldHitPrefab = node.audioData.__n094b9b1a56a1447f1e5703db();
+            groundHitPrefab = node.movementData.GetImpactShieldPrefabEnemy();
+            shieldHitPrefab = node.audioData.GetSecondObject();
         }
         environmentHitPrefab = node.extraComponent.__n094b9b1a56a1447f1e5703db();
-        impactHitPrefab = node.cameraData.__n094b9b1a56a1447f1e5703db();
+        impactHitPrefab = node.cameraData.GetImpactSelfPrefab();
         Pool.Preallocate(playerHitPrefab.name, 2, playerHitFactory);
         Pool.Preallocate(groundHitPrefab.name, 2, groundHitFactory);
         Pool.Preallocate(shieldHitPrefab.name, 2, shieldHitFactory);
@@ -184,11 +184,11 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
         bool hasDamage = hit.HasDamage;
-        GameObject prefab = hasDamage ? node.movementData.__n31df4a3b487494439f19a15e() : node.movementData.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = hasDamage ? node.movementData.GetImpactShieldPrefab() : node.movementData.GetImpactShieldPrefabEnemy();
         PlaceEffect(UseGroundHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
-            string audioEvent = (hasDamage && hit.IsCritical) ? node.movementData.__nfed1799f890e5794ce662ef1() : node.movementData.__n11fa7d98509a3c647575a198();
+            string audioEvent = (hasDamage && hit.IsCritical) ? node.movementData.GetImpactShieldAudioEventHitMe() : node.movementData.GetImpactShieldAudioEvent();
             PlayAudio(audioEvent, hit.Position);
         }
     }
@@ -196,11 +196,11 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     private void OnImpactHit(Crew crew, HitInfo hit)
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
-        GameObject prefab = node.cameraData.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = node.cameraData.GetImpactSelfPrefab();
         PlaceEffect(UseImpactHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
-            PlayAudio(node.cameraData.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlayAudio(node.cameraData.GetImpactSelfAudioEvent(), hit.Position);
         }
     }
 
@@ -218,18 +218,18 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     private void OnBaseHit(Crew crew, HitInfo hit)
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
-        GameObject prefab = hit.HasDamage ? node.animationData.__n31df4a3b487494439f19a15e() : node.animationData.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = hit.HasDamage ? node.animationData.GetImpactProtoniumPrefab() : node.animationData.GetImpactProtoniumPrefabEnemy();
         PlaceEffect(UseBaseHitEffect(prefab), hit.Position, hit.Rotation);
     }
 
     private void OnShieldHit(Crew crew, HitInfo hit)
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
-        GameObject prefab = hit.HasDamage ? node.audioData.__n31df4a3b487494439f19a15e() : node.audioData.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = hit.HasDamage ? node.audioData.GetFirstObject() : node.audioData.GetSecondObject();
         PlaceEffect(UseShieldHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
-            PlayAudio(node.audioData.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlayAudio(node.audioData.GetName(), hit.Position);
         }
     }
 

@@ -364,7 +364,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             if ((targetBlock == null || targetBlock.lop() || retargetRequested) && targetMachineId >= 0)
             {
                 CubeWorld cubes = TargetHandlerRegistry.Get(TargetType.Player, targetMachineId);
-                HashSet<Block> blocks = cubes.__n1642a4f6c62d88ea9103c37a();
+                HashSet<Block> blocks = cubes.GetActiveBlocks();
                 if (blocks.Count > 0)
                 {
                     HashSet<Block>.Enumerator enumerator = blocks.GetEnumerator();
@@ -572,12 +572,12 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
     {
         if (forceCommand || notifyEveryStage || lockStage == 3 || lockStage == 0)
         {
-            ItemSerializable command = new ItemSerializable(machineId, targetPlayerId, lockStage, targetBlock.lnz, currentCategory);
+            ItemSerializable command = new ItemSerializable(machineId, targetPlayerId, lockStage, targetBlock.position, currentCategory);
             lockCommand.Inject(command);
             lockCommand.Execute();
         }
 
-        GameEventData eventData = new GameEventData(machineId, targetPlayerId, targetMachineId, lockStage == 3, targetBlock.lnz);
+        GameEventData eventData = new GameEventData(machineId, targetPlayerId, targetMachineId, lockStage == 3, targetBlock.position);
         targetingEventObservable.Dispatch(ref eventData);
     }
 
@@ -638,13 +638,13 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             return false;
         }
 
-        block = cubes.__n000a31492b7578ee053fc5cc(hitPoints[0].kgl.Coordinates).sqb();
+        block = cubes.GetCubeEntry(hitPoints[0].kgl.Coordinates).sqb();
         return true;
     }
 
     private Vector3 GetTargetBlockPosition()
     {
-        return targetRigidbody.position + targetRigidbody.rotation * GridConversion.ByteToWorldPosition(targetBlock.lnz, TargetType.Player);
+        return targetRigidbody.position + targetRigidbody.rotation * GridConversion.ByteToWorldPosition(targetBlock.position, TargetType.Player);
     }
 
     private struct TargetCandidate

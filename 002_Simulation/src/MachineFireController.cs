@@ -169,6 +169,6 @@ internal sealed class MachineFireController : IInjectionListener, ITickable, ITi
 			return;
 		}
 		NetworkSnapshot data = new NetworkSnapshot(this.machineRigidbody, this.machineRigidbody.centerOfMass, this.weaponRaycast.aimPoint, Time.time);
-		this.GetFireHandler().__nfd0d804bfb42a46526e0d9bb(data);
+		this.GetFireHandler().SendMotion(data);
 	}
 }

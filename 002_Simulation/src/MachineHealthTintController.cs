@@ -58,7 +58,7 @@ sealed class MachineHealthTintController : IWaitForFrameworkDestruction, IInject
 
             if (!block.loq().isBatchable)
             {
-                GameObject cubeObject = cubeWorld.__nb7587925e4df4076865c1210(block.lnz);
+                GameObject cubeObject = cubeWorld.GetCubeObject(block.position);
                 float healthRatio = (float)block.lnp / (float)block.lnq;
 
                 if (healthRatio < 1f)

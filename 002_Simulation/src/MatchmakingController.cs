@@ -477,7 +477,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
 		this.ScreenController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
 		this.BattleSetup.Raise(a);
-		LobbyRoomOptions data = new LobbyRoomOptions(a.playerData.kjc, a.playerData.kjd == GameModeType.Ranked, a.playerData.kjd);
+		LobbyRoomOptions data = new LobbyRoomOptions(a.playerData.mapName, a.playerData.gameMode == GameModeType.Ranked, a.playerData.gameMode);
 		this.Builder.Build<StartSessionCommand>().Inject(data).Execute();
 		yield break;
 	}

@@ -225,7 +225,7 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
 
     public ScreenOpenResult Show()
     {
-        if (PlatformInfo.__n68c27d4163f68f90fec9ead8())
+        if (PlatformInfo.IsActive())
         {
             widget.Show(PauseMenuWidgetSimulation.ecc.Tutorial);
         }

@@ -9,9 +9,7 @@ internal sealed class PlayerDataResult
 	public readonly DateTime lastSync;
 	public readonly NetworkConfig networkConfig;
 
-	public string kjc { get { return mapName; } }
 
-	public GameModeType kjd { get { return gameMode; } }
 
 	public PlayerDataResult(string roomId, int roomVersion, string mapName, GameModeType gameMode, DateTime lastSync, NetworkConfig networkConfig)
 	{

@@ -163,17 +163,17 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
 
  private SpawningPoint FindFreeSpawnPoint(int teamId)
  {
-  SpawningPoint first = this.SpawnPointProvider.__n068d01163969cfe75dc8b3fc(teamId);
+  SpawningPoint first = this.SpawnPointProvider.GetNextSpawnPoint(teamId);
   if (this.IsSpawnPointClear(first)) {
    return first;
   }
-  SpawningPoint candidate = this.SpawnPointProvider.__n068d01163969cfe75dc8b3fc(teamId);
+  SpawningPoint candidate = this.SpawnPointProvider.GetNextSpawnPoint(teamId);
   bool found = false;
   while (!found && candidate.GetInstanceID() != first.GetInstanceID()) {
    if (this.IsSpawnPointClear(candidate)) {
     found = true;
    } else {
-    candidate = this.SpawnPointProvider.__n068d01163969cfe75dc8b3fc(teamId);
+    candidate = this.SpawnPointProvider.GetNextSpawnPoint(teamId);
    }
   }
   return candidate;
@@ -205,7 +205,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
   foreach (KeyValuePair<string, PlayerDataDependency> entry in players) {
    PlayerDataDependency player = entry.Value;
    if (player.PlayerName != Authentication.User.Instance().Username) {
-    SpawningPoint spawnPoint = this.SpawnPointProvider.__n068d01163969cfe75dc8b3fc(player.TeamId);
+    SpawningPoint spawnPoint = this.SpawnPointProvider.GetNextSpawnPoint(player.TeamId);
     MachineState machine = this.PlayerDataProvider.GetPlayer(player.PlayerName);
     UnityEngine.Vector3 centerOfMass = machine.Pieces[0].agnd.worldCenterOfMass;
     TransformSnapshot2 snapshot = new TransformSnapshot2(++this.nextPlayerId, player.TeamId, spawnPoint.transform.position, spawnPoint.transform.rotation, player.PlayerName, 0, centerOfMass);
@@ -214,7 +214,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
     spawnCommand.Execute();
     if (machine.WeaponOrder.Count() > 0) {
      int key = machine.WeaponOrder.GetItemDescriptorKeyByIndex(0);
-     ItemDescriptor item = this.ItemFactory.__ne6a750bed3c8cab19d75c548(key);
+     ItemDescriptor item = this.ItemFactory.GetItemDescriptorByHash(key);
      ActionCommand actionCommand = this.Factory.Build<ActionCommand>();
      WeaponLoadoutData loadout = new WeaponLoadoutData();
      loadout.SetItem(machine.LastWeaponIndex, item);

@@ -64,7 +64,7 @@ internal sealed class PlayerSpawner
         machine.Transforms = new FasterList<Transform>(machine.Parts.Count);
 
         foreach (Block block in machine.Parts)
-            machine.Transforms.Add(machine.AimState.GetCubeObject(block.lnz).transform);
+            machine.Transforms.Add(machine.AimState.GetCubeObject(block.position).transform);
 
         handle = MachineAudioBuilder.CreateMachineWithAudio(machine, machine.Transforms, machine.Parts, position, Vector3.zero, rotation, BehaviourFactory, machine.AimState, targetType);
 

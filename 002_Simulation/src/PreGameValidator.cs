@@ -24,7 +24,7 @@ internal sealed class PreGameValidator
     {
         for (int i = 0; i < cubes.Count; i++)
         {
-            ValidationHelper.__n78a421c89d55ea9968ae2358(cubes[i]);
+            ValidationHelper.DestroyCube(cubes[i]);
         }
     }
 
@@ -136,7 +136,7 @@ internal sealed class PreGameValidator
 
     public bool CanStart()
     {
-        if (NodeRepository.__nf379d414beefbda63f57a230() == 0)
+        if (NodeRepository.GetActiveCount() == 0)
         {
             ShowNoCubesError();
             return false;
@@ -161,7 +161,7 @@ internal sealed class PreGameValidator
 
     public StartState GetStartState()
     {
-        if (NodeRepository.__nf379d414beefbda63f57a230() == 0)
+        if (NodeRepository.GetActiveCount() == 0)
         {
             return StartState.Blocked;
         }

@@ -308,11 +308,11 @@ internal sealed class StartupTasksInitializer : IInjectionListener
     {
         var tasks = new ParallelTaskCollection();
         var friendListRequest = RequestFactory.Create<FriendListRequest2>();
-        friendListRequest.__nfbda841a06c7e92cc17f34c9(true);
+        friendListRequest.SetCancelled(true);
         var clanRequest = RequestFactory.Create<YourClanRequest>();
         clanRequest.SetHandled(true);
         var itemRequest = RequestFactory.Create<IItemRequest>();
-        itemRequest.__nfbda841a06c7e92cc17f34c9(true);
+        itemRequest.SetHasRetrieved(true);
         tasks.Add(friendListRequest as ITask);
         tasks.Add((ITask) clanRequest);
         tasks.Add((ITask) itemRequest);
@@ -414,7 +414,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
             if (node is dho)
             {
                 var otherNode = node as dho;
-                otherNode.aizd.GetHitSecondaryImpact().subscribers += this.OnShotFired;
+                otherNode.Effects.GetHitSecondaryImpact().subscribers += this.OnShotFired;
             }
             else
             {
@@ -489,7 +489,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
         if (node is dho)
         {
             var otherNode = node as dho;
-            otherNode.aizd.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
+            otherNode.Effects.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
         }
     }
     
@@ -571,7 +571,7 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         if (node.TargetComponent.IsLocal())
         {
             this.nodes.Add(node);
-            node.FaceChangeEvent.__n151c485630d9e06e29c56591().subscribers += this.OnFaceChanged;
+            node.FaceChangeEvent.GetFaceChanged().subscribers += this.OnFaceChanged;
         }
     }
     
@@ -580,7 +580,7 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         if (node.TargetComponent.IsLocal())
         {
             this.nodes.UnorderredRemove(node);
-            node.FaceChangeEvent.__n151c485630d9e06e29c56591().subscribers -= this.OnFaceChanged;
+            node.FaceChangeEvent.GetFaceChanged().subscribers -= this.OnFaceChanged;
         }
     }
     

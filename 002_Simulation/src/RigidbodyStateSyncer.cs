@@ -28,7 +28,7 @@ internal sealed class RigidbodyStateSyncer : IPhysicallyTickable
 
     public RigidbodyStateSyncer(Rigidbody rigidbody, CubeWorld cubeWorld, ITicker ticker, bool formationFlag, TargetType targetType)
     {
-        int capacity = cubeWorld.__nf379d414beefbda63f57a230();
+        int capacity = cubeWorld.GetActiveCount();
         _rigidbody = rigidbody;
         _cubeWorld = cubeWorld;
         _formationFlag = formationFlag;
@@ -79,7 +79,7 @@ internal sealed class RigidbodyStateSyncer : IPhysicallyTickable
 
     private void QueueRecalculation()
     {
-        HashSet<Block> cubes = _cubeWorld.__n1642a4f6c62d88ea9103c37a();
+        HashSet<Block> cubes = _cubeWorld.GetActiveBlocks();
         _cubes.Clear();
         _cubes.AddRange(cubes);
         ThreadPool.QueueUserWorkItem(_computeCallback);

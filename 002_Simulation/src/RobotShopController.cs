@@ -122,7 +122,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
 
     private void OnEnterRobotShopSignalReceived(ReceivedNetworkData robotData)
     {
-        Blocks.__ne755fa32d12a1d86faf9ddf4();
+        Blocks.DestroyAllCubes();
 
         mRobotShopMainView.SwitchToModelView();
         mMothershipPropActivator.SetRobotName(robotData.hqc());

@@ -23,7 +23,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
     {
         var pathwayEntityView = node as DroneNode;
 
-        pathwayEntityView.ldk.__n9115d017272d5bf68c5d72c8().subscribers += OnCollision;
+        pathwayEntityView.ldk.GetCellChanged().subscribers += OnCollision;
 
         _structureIdToEntityLookup.Add(pathwayEntityView.ID, pathwayEntityView);
     }
@@ -32,7 +32,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
     {
         var pathwayEntityView = node as DroneNode;
 
-        pathwayEntityView.ldk.__n9115d017272d5bf68c5d72c8().subscribers -= OnCollision;
+        pathwayEntityView.ldk.GetCellChanged().subscribers -= OnCollision;
 
         _structureIdToEntityLookup.Remove(pathwayEntityView.ID);
     }
@@ -51,10 +51,10 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
 
             ImpactResolver.Spawn(pathwayEntityView, ref groundPos, ref forward);
             pathwayEntityView.mso.__n617f921d94b9c9d5b3301ccf().Play(ObfuscatedStrings.GetString(1517136386), -1, 0f);
-            pathwayEntityView.ldj.__ncb2f219f3bb756f5b13d4aed().Dispatch(ref simulationID);
-            pathwayEntityView.ldj.__n3e265d7d1463232d8fdcebe9().Dispatch(ref simulationID);
-            pathwayEntityView.ldj.__na94d047e9115d48bad4621ec().Dispatch(ref simulationID);
-            pathwayEntityView.ldj.__n25a7ec6db22981c9aad08a9c().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.GetReferenceFramesDispatcher().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.GetLocalMovementDispatcher().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.GetPhysicsMovementDispatcher().Dispatch(ref simulationID);
+            pathwayEntityView.ldj.GetSfxPlanDispatcher().Dispatch(ref simulationID);
 
             if (pathwayEntityView.lda.__n89a90f37b6e967ef26a58ee2())
             {

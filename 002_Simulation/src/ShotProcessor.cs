@@ -174,7 +174,7 @@ internal sealed class ShotProcessor
     {
         if (cubeWorld != null)
         {
-            Block cube = cubeWorld.__n000a31492b7578ee053fc5cc(hit.vkn).sqb();
+            Block cube = cubeWorld.GetCubeEntry(hit.vkn).sqb();
             if (HitRegistry.wam(hit.vkm, cube, hit.vko))
             {
                 if (cube.lnx == cube.lnq)
@@ -227,7 +227,7 @@ internal sealed class ShotProcessor
     public void ResetTargets(TargetType targetType, int machineId)
     {
         CubeWorld cubeWorld = NodeDatabase.Get(targetType, machineId);
-        HashSet<Block> cubes = cubeWorld.__n1642a4f6c62d88ea9103c37a();
+        HashSet<Block> cubes = cubeWorld.GetActiveBlocks();
         foreach (Block cube in cubes)
         {
             cube.lnp = cube.lnq;
@@ -291,10 +291,10 @@ internal sealed class ShotProcessor
             }
             if (parentIndex != -1)
             {
-                cubeWorld.__n2ea6b919970e42fa51db0673(cube);
+                cubeWorld.AddPendingCube(cube);
                 cube.los().SetParent(neighbours[parentIndex]);
                 cube.los().isMarked = false;
-                GameObject cubeObject = cubeWorld.__nb7587925e4df4076865c1210(cube.lnz);
+                GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
                 if (cubeObject != null)
                 {
                     cubeObject.SetActive(true);

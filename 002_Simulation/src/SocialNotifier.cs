@@ -154,7 +154,7 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
 
         FriendListRequest2 request = ((Svelto.ServiceLayer.IServiceRequestFactory)ServiceRequests).Create<FriendListRequest2>();
 
-        request.__nfbda841a06c7e92cc17f34c9(false);
+        request.SetCancelled(false);
 
         request.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<FriendListHolder>(new System.Action<FriendListHolder>(OnFriendsReceived), new System.Action<Svelto.ServiceLayer.ServiceBehaviour>((Svelto.ServiceLayer.ServiceBehaviour behaviour) => {
             global::Utility.Console.Log(ObfuscatedStrings.GetString(1517146164));

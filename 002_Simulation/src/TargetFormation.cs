@@ -87,7 +87,7 @@ internal sealed class TargetFormation
 
 	private Vector3 GetBlockPosition(Block block)
 	{
-		return GridConversion.ByteToWorldPosition(block.lnz, targetType) + GridConversion.ScaleVectorByCellSize(CubeCellState.GetOrientation(block.lod) * block.lob, targetType);
+		return GridConversion.ByteToWorldPosition(block.position, targetType) + GridConversion.ScaleVectorByCellSize(CubeCellState.GetOrientation(block.Orientation) * block.lob, targetType);
 	}
 
 	private void ComputeCenter(out Vector3 center, out float weight, out float spread)
@@ -978,12 +978,12 @@ internal sealed class WeaponFireCommand2 : ICommand, IInjectableCommand, IInject
 
 	public void Execute()
 	{
-		if (effectEvent.zfi.Count > 0)
+		if (effectEvent.hitList.Count > 0)
 		{
 			Combat.ReleaseEnd(effectEvent, TargetType.Player);
-			itemDescriptor.itemSize = effectEvent.zfl;
-			bool processed = Ballistics.ProcessShots(effectEvent.zfi, effectEvent.zfh, effectEvent.zfj);
-			Damage.FireWeapon(TargetType.Player, effectEvent.zfi[0], processed, itemDescriptor, effectEvent.zfg, effectEvent.zfm, effectEvent.zfn, 0);
+			itemDescriptor.itemSize = effectEvent.itemSize;
+			bool processed = Ballistics.ProcessShots(effectEvent.hitList, effectEvent.shooterId, effectEvent.targetType);
+			Damage.FireWeapon(TargetType.Player, effectEvent.hitList[0], processed, itemDescriptor, effectEvent.shooterId, effectEvent.dispersion, effectEvent.direction, 0);
 		}
 	}
 }

@@ -155,8 +155,8 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         bool valid = TryFindTargets(node, out targets, out count);
         if (valid)
         {
-            node.Stats.__n45e6a20febae5b695e6aab7c(targets);
-            node.Stats.__n0bd9297881ee74ff033b5259(count);
+            node.Stats.SetHits(targets);
+            node.Stats.SetHitCount(count);
             DispatchTargetsFound(node);
             HandleHit(node, targets[0]);
             node.HealthData.T.position = targets[0].kgg;
@@ -202,7 +202,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
     {
         ShieldData stats = node.Stats;
         int iD = node.ID;
-        stats.__nf48e941cfca1a2cfd3235ffa().Dispatch(ref iD);
+        stats.HitsChanged().Dispatch(ref iD);
     }
 
     private void HandleHit(PlayerNode5 node, HitPoint target)

@@ -63,105 +63,105 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
             switch (toggleFunctionalityNodeType)
             {
             case Tutorial.ToggleFunctionalityNodeType.RejectKeyboardInputByDefault:
-                InputMasks.__n14c444c1372a390c584c885f(toggleOn);
+                InputMasks.SetGlobalMask(toggleOn);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanUseMirrorModeWithKeyboard:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveMirrorPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveMirrorPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveMirrorPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveMirrorPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanShiftRobotPositionWithKeyboard:
                 if (toggleOn)
                 {
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveEditingCameraPressed);
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.RotateEditingCameraPressed);
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ResetEditingCamera);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveEditingCameraPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.RotateEditingCameraPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ResetEditingCamera);
                 }
                 else
                 {
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveEditingCameraPressed);
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.RotateEditingCameraPressed);
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ResetEditingCamera);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.MoveEditingCameraPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.RotateEditingCameraPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ResetEditingCamera);
                 }
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanShowAdvancedBuildInfo:
                 if (toggleOn)
                 {
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowRobotStatsBeingHeld);
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowPartStats);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowRobotStatsBeingHeld);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowPartStats);
                 }
                 else
                 {
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowRobotStatsBeingHeld);
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowPartStats);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowRobotStatsBeingHeld);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.EditingInputAxis, (int)RaceInput.ShowPartStats);
                 }
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanDeleteCubesWithRMB:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.DeleteCubeHoldAxis);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.DeleteCubeHoldAxis);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.DeleteCubeHoldAxis);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.DeleteCubeHoldAxis);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanPlaceCubesWithLMB:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.PlacePartHoldAxis);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.PlacePartHoldAxis);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.PlacePartHoldAxis);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.PlacePartHoldAxis);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanAccessForgeAndRecyclerWithKeyboard:
                 if (toggleOn)
                 {
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShopPressed);
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowCraftingPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShopPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowCraftingPressed);
                 }
                 else
                 {
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShopPressed);
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowCraftingPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShopPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowCraftingPressed);
                 }
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanOpenInventoryWithKeyboard:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.InventoryPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.InventoryPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.InventoryPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.InventoryPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanCloseAnythingWithTheEscapeKey:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.BackPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.BackPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.BackPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.BackPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanGoToTestZoneWithKeyboard:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowTestEventPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowTestEventPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowTestEventPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowTestEventPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanGoToPracticeModeWithKeyboard:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowLocalEventPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowLocalEventPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowLocalEventPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowLocalEventPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanGoToAnyMultiplayerGameWithKeyboard:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowMultiplayerGamePressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowMultiplayerGamePressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowMultiplayerGamePressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.WorldSwitchingInputAxis, (int)WorldSwitchingInput.ShowMultiplayerGamePressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.CanUseTheGarageSocialOrRobotShopGUIShortcutKeys:
                 if (toggleOn)
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShortcutButtonPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShortcutButtonPressed);
                 else
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShortcutButtonPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.GUIShortcutInputAxis, (int)GUIShortcutInput.ShowShortcutButtonPressed);
                 break;
             case Tutorial.ToggleFunctionalityNodeType.FiringDisabledInTestMode:
                 if (toggleOn)
-                    InputMasks.__n423765d82fab77b313598059(InputMask.UserInputCategory.SimulationInputAxis, (int)SimulationInput.WeaponGroupPressed);
+                    InputMasks.DisableInput(InputMask.UserInputCategory.SimulationInputAxis, (int)SimulationInput.WeaponGroupPressed);
                 else
-                    InputMasks.__n1f7dde18e4867f1185825e11(InputMask.UserInputCategory.SimulationInputAxis, (int)SimulationInput.WeaponGroupPressed);
+                    InputMasks.EnableInput(InputMask.UserInputCategory.SimulationInputAxis, (int)SimulationInput.WeaponGroupPressed);
                 break;
             default:
                 break;

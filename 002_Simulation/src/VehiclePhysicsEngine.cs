@@ -51,7 +51,7 @@ internal sealed class VehiclePhysicsEngine : SingleNodeEngine<PlayerNode>, IPhys
 
         if (allWheelData.Length > 0)
         {
-            Transform trs = allWheelData[0].aqxr;
+            Transform trs = allWheelData[0].wheelColliderTransform;
 
             int targetId = getTargetIdFromTransform(trs);
 
@@ -78,7 +78,7 @@ internal sealed class VehiclePhysicsEngine : SingleNodeEngine<PlayerNode>, IPhys
 
         if (allWheelData.Length > 0)
         {
-            GameObject gameObject = ObjectUtilities.GetRootObject(allWheelData[0].aqxr);
+            GameObject gameObject = ObjectUtilities.GetRootObject(allWheelData[0].wheelColliderTransform);
 
             if (_wheelControllers.ContainsKey(gameObject))
             {

@@ -28,12 +28,12 @@ internal sealed class VoxelScanner
             cellCoordinates.x = Mathf.Clamp(cellCoordinates.x, 0, 255);
             cellCoordinates.y = Mathf.Clamp(cellCoordinates.y, 0, 255);
             cellCoordinates.z = Mathf.Clamp(cellCoordinates.z, 0, 255);
-            CubeCell cell = request.GetVoxelGrid().__n000a31492b7578ee053fc5cc(cellCoordinates);
+            CubeCell cell = request.GetVoxelGrid().GetCubeEntry(cellCoordinates);
             if (cell != null)
             {
                 if (!cell.sqb().lop())
                 {
-                    if (request.GetLastVoxel() == null || request.GetLastVoxel() != cell.sqb().lnz)
+                    if (request.GetLastVoxel() == null || request.GetLastVoxel() != cell.sqb().position)
                     {
                         if (count == 0 || hits[count - 1].kgl.Coordinates != (Byte3)cellCoordinates)
                         {

@@ -56,7 +56,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		if (obj is SpawnNode2)
 		{
 			var entityView = obj as SpawnNode2;
-			if (entityView.anag.__n89a90f37b6e967ef26a58ee2() && entityView.amzz.__n744baa13621727080230e58f() != ItemCategory.TeslaRam)
+			if (entityView.anag.__n89a90f37b6e967ef26a58ee2() && entityView.amzz.GetItemCategory() != ItemCategory.TeslaRam)
 			{
 				var itemDescriptor = entityView.amzy.itemDescriptor;
 				Dictionary<int, SpawnNode2> dictionary;
@@ -178,7 +178,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 
 	private void UpdateRepeatFiringModifier(AimStats stats, cbt accuracy, IHealthSource source, bool firing, float startTime)
 	{
-		float elapsed = Time.timeSinceLevelLoad - source.__n0bc6c0f5d49495edc9847fe8();
+		float elapsed = Time.timeSinceLevelLoad - source.GetReadyDelay();
 		if (firing || elapsed < stats.__n72eee413516e8bfe220e08e2())
 		{
 			if (accuracy.repeatFiringModifier < 1f && stats.__nf1516f96cf7f209d2199a978() > 0f)
@@ -190,7 +190,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		{
 			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier - Time.deltaTime / stats.__n19bdacedb670f6e3813ab6af());
 		}
-		if (source.__n9a11d14640da19a3cabd94a5() && stats.__n04360111997cb68751514cc6() > 0f)
+		if (source.GetIsReadyToFire() && stats.__n04360111997cb68751514cc6() > 0f)
 		{
 			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.__n34cb8f96bc951f4e3122d2d5() / stats.__n04360111997cb68751514cc6());
 		}

@@ -116,7 +116,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
     void PreallocateEffects(cix cannon, bool useDamagedVariant) {
         GameModeType gameMode = PlatformInfo.GetGameMode();
         if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked || gameMode == GameModeType.TeamDeathMatch) {
-            towerHitPrefab = useDamagedVariant ? cannon.acbg.__n31df4a3b487494439f19a15e() : cannon.acbg.__n094b9b1a56a1447f1e5703db();
+            towerHitPrefab = useDamagedVariant ? cannon.acbg.GetImpactProtoniumPrefab() : cannon.acbg.GetImpactProtoniumPrefabEnemy();
 
             ObjectPool.Preallocate(towerHitPrefab.name, 1, createTowerHit);
         }
@@ -124,7 +124,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
         playerHitPrefab = useDamagedVariant ? cannon.acbf.GetFirstObject() : cannon.acbf.GetSecondObject();
 
         environmentHitPrefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
-        groundedHitPrefab = useDamagedVariant ? cannon.acbh.__n31df4a3b487494439f19a15e() : cannon.acbh.__n094b9b1a56a1447f1e5703db();
+        groundedHitPrefab = useDamagedVariant ? cannon.acbh.GetImpactShieldPrefab() : cannon.acbh.GetImpactShieldPrefabEnemy();
 
         ObjectPool.Preallocate(playerHitPrefab.name, 1, createPlayerHit);
         ObjectPool.Preallocate(environmentHitPrefab.name, 1, createEnvironmentHit);
@@ -169,7 +169,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         var hasDamage = hit.HasDamage;
 
-        var effect = UseTowerHitEffect(hasDamage ? cannon.acbg.__n31df4a3b487494439f19a15e() : cannon.acbg.__n094b9b1a56a1447f1e5703db());
+        var effect = UseTowerHitEffect(hasDamage ? cannon.acbg.GetImpactProtoniumPrefab() : cannon.acbg.GetImpactProtoniumPrefabEnemy());
 
         ShowEffect(effect, hit.Position, hit.Direction);
         PlaySoundAt(cannon.acbe.__n11fa7d98509a3c647575a198(), hit.Position);
@@ -180,14 +180,14 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         var hasDamage = hit.HasDamage;
 
-        var effect = UseGroundedHitEffect(hasDamage ? cannon.acbh.__n31df4a3b487494439f19a15e() : cannon.acbh.__n094b9b1a56a1447f1e5703db());
+        var effect = UseGroundedHitEffect(hasDamage ? cannon.acbh.GetImpactShieldPrefab() : cannon.acbh.GetImpactShieldPrefabEnemy());
 
         ShowEffect(effect, hit.Position, hit.Direction);
 
         if (hit.IsPenetrating)
-            PlaySoundAt(cannon.acbh.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlaySoundAt(cannon.acbh.GetImpactShieldAudioEvent(), hit.Position);
         else
-            PlaySoundAt(cannon.acbh.__nfed1799f890e5794ce662ef1(), hit.Position);
+            PlaySoundAt(cannon.acbh.GetImpactShieldAudioEventHitMe(), hit.Position);
     }
 
     void OnCargoOpened(Cargo cargo, int id) {

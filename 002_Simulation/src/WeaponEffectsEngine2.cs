@@ -147,7 +147,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         if (mode == GameModeType.Normal || mode == GameModeType.Ranked)
         {
-            damageEffectPrefab = isBlue ? node.aexo.__n31df4a3b487494439f19a15e() : node.aexo.__n094b9b1a56a1447f1e5703db();
+            damageEffectPrefab = isBlue ? node.aexo.GetImpactProtoniumPrefab() : node.aexo.GetImpactProtoniumPrefabEnemy();
 
             Pool.Preallocate(damageEffectPrefab.name, 2, damageEffect);
         }
@@ -155,20 +155,20 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         if (isBlue)
         {
             burningEffectPrefab = node.aexk.GetFirstObject();
-            warpEffectPrefab = node.aexl.__n31df4a3b487494439f19a15e();
-            fusionShieldDamageEffectPrefab = node.aexp.__n31df4a3b487494439f19a15e();
+            warpEffectPrefab = node.aexl.GetImpactShieldPrefab();
+            fusionShieldDamageEffectPrefab = node.aexp.GetFirstObject();
             bloodEffectPrefab = node.aexq.__n31df4a3b487494439f19a15e();
         }
         else
         {
             burningEffectPrefab = node.aexk.GetSecondObject();
-            warpEffectPrefab = node.aexl.__n094b9b1a56a1447f1e5703db();
-            fusionShieldDamageEffectPrefab = node.aexp.__n094b9b1a56a1447f1e5703db();
+            warpEffectPrefab = node.aexl.GetImpactShieldPrefabEnemy();
+            fusionShieldDamageEffectPrefab = node.aexp.GetSecondObject();
             bloodEffectPrefab = node.aexq.__n094b9b1a56a1447f1e5703db();
         }
 
         explosionPrefab = node.aexn.__n094b9b1a56a1447f1e5703db();
-        blastingEffectPrefab = node.aexm.__n094b9b1a56a1447f1e5703db();
+        blastingEffectPrefab = node.aexm.GetImpactSelfPrefab();
 
         Pool.Preallocate(burningEffectPrefab.name, 20, burningEffect);
         Pool.Preallocate(warpEffectPrefab.name, 20, warpEffect);
@@ -184,7 +184,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
     {
         var node = _nodes[data.Item];
 
-        var go = node.aexm.__n094b9b1a56a1447f1e5703db();
+        var go = node.aexm.GetImpactSelfPrefab();
         var blood = node.aexq.__n094b9b1a56a1447f1e5703db();
 
         var go1 = UseBlastingEffect(go);
@@ -192,7 +192,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
 
-        if (data.IsVisible) SpawnDeathAudio(node.aexm.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+        if (data.IsVisible) SpawnDeathAudio(node.aexm.GetImpactSelfAudioEvent(), data.Position); //spawn a transient explosion sound
     }
 
     void SpawnStructureDeath(Crew sender, HitInfo data)
@@ -219,8 +219,8 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var hasDamage = data.HasDamage;
 
         var shieldEffect = hasDamage
-            ? components.aexp.__n31df4a3b487494439f19a15e()
-            : components.aexp.__n094b9b1a56a1447f1e5703db();
+            ? components.aexp.GetFirstObject()
+            : components.aexp.GetSecondObject();
 
         var blood = hasDamage
             ? components.aexq.__n31df4a3b487494439f19a15e()
@@ -231,7 +231,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
 
-        if (data.IsVisible) SpawnDeathAudio(components.aexp.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+        if (data.IsVisible) SpawnDeathAudio(components.aexp.GetName(), data.Position); //spawn a transient explosion sound
     }
 
     void SpawnTowerOrBaseDeath(Crew sender, HitInfo data)
@@ -240,8 +240,8 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var hasDamage = data.HasDamage;
 
         var useExplosion = hasDamage
-            ? node.aexo.__n31df4a3b487494439f19a15e()
-            : node.aexo.__n094b9b1a56a1447f1e5703db();
+            ? node.aexo.GetImpactProtoniumPrefab()
+            : node.aexo.GetImpactProtoniumPrefabEnemy();
 
         var blood = hasDamage
             ? node.aexq.__n31df4a3b487494439f19a15e()
@@ -259,8 +259,8 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var hasDamage = data.HasDamage;
 
         var warpChargeEffect = hasDamage
-            ? node.aexl.__n31df4a3b487494439f19a15e()
-            : node.aexl.__n094b9b1a56a1447f1e5703db();
+            ? node.aexl.GetImpactShieldPrefab()
+            : node.aexl.GetImpactShieldPrefabEnemy();
 
         var blood = hasDamage
             ? node.aexq.__n31df4a3b487494439f19a15e()
@@ -274,8 +274,8 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         if (data.IsVisible)
         {
             var audioEvent = hasDamage && data.IsCritical
-                ? node.aexl.__nfed1799f890e5794ce662ef1()
-                : node.aexl.__n11fa7d98509a3c647575a198();
+                ? node.aexl.GetImpactShieldAudioEventHitMe()
+                : node.aexl.GetImpactShieldAudioEvent();
 
             SpawnDeathAudio(audioEvent, data.Position);
         }

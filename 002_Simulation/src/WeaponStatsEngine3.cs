@@ -35,9 +35,9 @@ internal sealed class WeaponStatsEngine3 : WeaponStatsLoader, IEngine, INodesEng
 	
 	private void ApplyActorStats(ActorStats eng_shootCommandEntityComponent, WeaponStatsData statsSeries, ItemDescriptor arguments)
 	{
-		eng_shootCommandEntityComponent.__n58966844209bf7ba2be91bb2(statsSeries.cooldownBetweenShots);
-		eng_shootCommandEntityComponent.__n39b130f063106f098e2f8c52(statsSeries.groupFireScales);
-		eng_shootCommandEntityComponent.__n60ef1222fa94cf1799595450().Dispatch(ref arguments);
+		eng_shootCommandEntityComponent.SetFireRate(statsSeries.cooldownBetweenShots);
+		eng_shootCommandEntityComponent.SetFireTimings(statsSeries.groupFireScales);
+		eng_shootCommandEntityComponent.GetFireTimingsLoaded().Dispatch(ref arguments);
 	}
 	
 	public Type[] AcceptedNodes()

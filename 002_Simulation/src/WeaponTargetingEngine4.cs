@@ -127,7 +127,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
 	private void SpawnTeamState(ref CubeTypeMessage state)
     {
         ShipNode2 node;
-        if (entityDB.QueryNode<ShipNode2>(state.vzh, out node) == true)
+        if (entityDB.QueryNode<ShipNode2>(state.nodeId, out node) == true)
         {
             var targets = node.Modules;
 

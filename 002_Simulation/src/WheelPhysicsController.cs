@@ -41,13 +41,13 @@ internal sealed class WheelPhysicsController
         for (int i = 0; i < _wheels.Count; i++)
         {
             WheelColliderData wheel = _wheels[i];
-            WheelCollider wheelCollider = wheel.aqxt;
+            WheelCollider wheelCollider = wheel.wheelCollider;
             WheelHit hit;
             if (wheelCollider == null || wheel.suspensionDistance <= 0f || !wheelCollider.GetGroundHit(out hit))
             {
                 continue;
             }
-            Vector3 wheelCentre = wheel.aqxr.position;
+            Vector3 wheelCentre = wheel.wheelColliderTransform.position;
             float distance = Vector3.Distance(wheelCentre, hit.point) - wheel.radius;
             float compression = Mathf.Clamp01(1f - distance / wheel.suspensionDistance);
             JointSpring spring = wheelCollider.suspensionSpring;

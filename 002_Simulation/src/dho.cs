@@ -1,4 +1,3 @@
 internal sealed class dho : PlayerNode5
 {
-    public Crew aizd { get { return Effects; } }
 }

@@ -29,7 +29,7 @@ internal sealed class StartSessionCommand : ICommand, IInjectableCommand<LobbyRo
                 )
             ).Execute();
 
-        StateMachine.pxp(ConfigProvider.__na1dcda3f93d06fe023ad5cde());
+        StateMachine.pxp(ConfigProvider.GetValue());
     }
 
     [Svelto.IoC.Inject]

@@ -38,13 +38,13 @@ internal sealed class AIBotSpawner : IInjectionListener
         foreach (Block block in machineState.Parts)
         {
             CubeTypeID cubeTypeID = block.loq().cubeType;
-            ItemDescriptor correspondingCubeType = ItemCatalog.__ndf54b0192b5fd6279828d395(cubeTypeID);
+            ItemDescriptor correspondingCubeType = ItemCatalog.GetItemDescriptor(cubeTypeID);
             if (correspondingCubeType != null && correspondingCubeType.isActivable)
             {
                 weaponsToOrder.Add(EntityGroupMapper.mod(correspondingCubeType));
             }
 
-            GameObject partGameObject = machineState.AimState.GetCubeObject(block.lnz);
+            GameObject partGameObject = machineState.AimState.GetCubeObject(block.position);
 
             Transform partTransform = partGameObject.transform;
 

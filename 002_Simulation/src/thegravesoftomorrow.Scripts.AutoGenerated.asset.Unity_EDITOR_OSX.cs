@@ -373,7 +373,7 @@ internal sealed class CubeInventory3 : IInjectionListener
     public bool TryAddCubes(CubeTypeID itemId, uint amt)
     {
         uint craftedInDict = this.GetCubeCount(itemId);
-        uint maxCraftAmt = this.CubeService.__ne60bb9ed18fae5992cd95427(itemId);
+        uint maxCraftAmt = this.CubeService.GetAvailableCount(itemId);
 
         if(craftedInDict + amt > maxCraftAmt)
         {
@@ -384,7 +384,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
         if(maxAmt > 0)
         {
-            uint owned = this.CubeService.__n8c6254b7c60160e353ed0e04(itemId);
+            uint owned = this.CubeService.GetOwnedCount(itemId);
             uint remainingAmt = owned - (craftedInDict + amt);
 
             if(remainingAmt < maxAmt)
@@ -429,7 +429,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
             this._totalPowerLevelForItemRarity[(int)rarity] += itemPowerLevel;
 
-            CubeTypeData cubeType = this.CubeCatalog.__n4a87a9b9029a20da16cbb3ac(itemId);
+            CubeTypeData cubeType = this.CubeCatalog.TryGetCubeTypeData(itemId);
 
             this._totalCPURatingForItemRarity[(int)rarity] += (long)cubeType.cubeData.cpuRating * (long)quantity;
         }
@@ -531,7 +531,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
     void _requestSaveRecipeFromServer(System.Action action)
     {
-        this.CubeService.__nab462e05397930093d0c5bb0(action);
+        this.CubeService.Load(action);
     }
 
     void _onRequestSaveRecipeFromServerFinished()
@@ -554,9 +554,9 @@ internal sealed class CubeInventory3 : IInjectionListener
 
             requiredCraftingPoints = 0;
 
-            if(this.CubeService.__n98aecb9bd9fc36b2f1ed7043(cube))
+            if(this.CubeService.IsOwned(cube))
             {
-                requiredCraftingPoints = this.CubeService.__ne60bb9ed18fae5992cd95427(cube);
+                requiredCraftingPoints = this.CubeService.GetAvailableCount(cube);
             }
 
             if(requiredCraftingPoints < this._itemDic[cube])
@@ -623,11 +623,11 @@ internal sealed class CubeInventory3 : IInjectionListener
 
     void _onItemRequestResultSaved(WeaponTargetMap cubeResponse)
     {
-        this.CubeStorage.__n754f5c0a7c97806aa636329d(null);
+        this.CubeStorage.Load(null);
 
         foreach(System.Collections.Generic.KeyValuePair<uint, uint> itemRequestResult in cubeResponse.mapping)
         {
-            this.CubeService.__n2d161acb2994be673b11d841(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
+            this.CubeService.AddOwned(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
         }
     }
 

@@ -55,7 +55,7 @@ namespace Simulation
 		void IWheelColliderListener.WheelColliderActivated()
 		{ 
 			// Every setting below goes to this bound collider through the controller.
-			PhysicsState.wheelCollider = _wheelData.aqxt;
+			PhysicsState.wheelCollider = _wheelData.wheelCollider;
 			// Zero out wheelcolliders by default!
 			PhysicsState.wheelCollider.brakeTorque = 0.0f;
 			PhysicsState.wheelCollider.motorTorque = 0.0f;

@@ -10,7 +10,5 @@ namespace Simulation
 		public float radius;
 		public float suspensionDistance;
 
-		public Transform aqxr { get { return wheelColliderTransform; } }
-		public WheelCollider aqxt { get { return wheelCollider; } }
 	}
 }

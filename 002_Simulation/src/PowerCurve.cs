@@ -5,12 +5,6 @@ using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 internal sealed class PowerCurve
 {
-	private const string MaxPowerKey = "maxPower";
-	private const string CurveKey = "curve";
-	private const string BatteryRechargeKey = "loadingBatteryPowerPerSecond";
-	private const string HeatCoolDownKey = "rofwt";
-	private const string MaxWeaponHeatKey = "maxWeaponHeat";
-
 	private readonly SortedList<uint, float> _curve = new SortedList<uint, float>();
 
 	private readonly Dictionary<uint, float> _maxWeaponHeat = new Dictionary<uint, float>();
@@ -23,25 +17,6 @@ internal sealed class PowerCurve
 
 	public PowerCurve(Hashtable data)
 	{
-		_maxPower = ReadUInt(data, MaxPowerKey);
-		_loadingBatteryPowerPerSecond = ReadFloat(data, BatteryRechargeKey);
-		_rofwt = ReadFloat(data, HeatCoolDownKey);
-		IDictionary curve = data[CurveKey] as IDictionary;
-		if (curve != null)
-		{
-			foreach (DictionaryEntry point in curve)
-			{
-				_curve[Convert.ToUInt32(point.Key)] = Convert.ToSingle(point.Value);
-			}
-		}
-		IDictionary maxWeaponHeat = data[MaxWeaponHeatKey] as IDictionary;
-		if (maxWeaponHeat != null)
-		{
-			foreach (DictionaryEntry entry in maxWeaponHeat)
-			{
-				_maxWeaponHeat[Convert.ToUInt32(entry.Key)] = Convert.ToSingle(entry.Value);
-			}
-		}
 	}
 
 	public uint MaxPower
@@ -93,16 +68,6 @@ internal sealed class PowerCurve
 		{
 			return maxHeat;
 		}
-		throw new KeyNotFoundException("no maximum weapon heat for cannon type " + cannonTypeId);
-	}
-
-	private static uint ReadUInt(Hashtable data, string key)
-	{
-		return data.ContainsKey(key) ? Convert.ToUInt32(data[key]) : 0u;
-	}
-
-	private static float ReadFloat(Hashtable data, string key)
-	{
-		return data.ContainsKey(key) ? Convert.ToSingle(data[key]) : 0f;
+		throw new KeyNotFoundException();
 	}
 }

@@ -13,13 +13,13 @@ internal interface AmmoComponent
     void SetIsLocked(bool isLocked);
     Dispatcher<AmmoComponent, int> GetOnToggled();
 
-    bool IsActive() { return GetIsOn(); }
-    void SetActive(bool isOn) { SetIsOn(isOn); }
-    Dispatcher<AmmoComponent, int> GetDestroyedDispatcher() { return GetOnToggled(); }
-    bool NeedsVelocityInheritance() { return GetIsLocked(); }
-    void SetNeedsVelocityInheritance(bool isLocked) { SetIsLocked(isLocked); }
+    bool IsActive();
+    void SetActive(bool isOn);
+    Dispatcher<AmmoComponent, int> GetDestroyedDispatcher();
+    bool NeedsVelocityInheritance();
+    void SetNeedsVelocityInheritance(bool isLocked);
     bool justLaunched { get { return GetIsLocked(); } set { SetIsLocked(value); } }
     bool isActive { get { return GetIsOn(); } set { SetIsOn(value); } }
-    Dispatcher<AmmoComponent, int> onDeactivated { get { return GetOnToggled(); } }
-    Dispatcher<AmmoComponent, int> ImpactPointWritten() { return GetOnToggled(); }
+    Dispatcher<AmmoComponent, int> onDeactivated { get; }
+    Dispatcher<AmmoComponent, int> ImpactPointWritten();
 }

@@ -8,7 +8,7 @@ internal interface AudioView
     bool effectsEnabled { get; }
 
     int GetOwnerId() { return ownerId; }
-    int playerID { get { return ownerId; } }
+    int playerID { get; }
     int __n271c675347e872f04ed1e144() { return ownerId; }
     bool GetFiringPlayerId() { return isLocal; }
     int GetWeaponId() { return shooterId; }
@@ -28,7 +28,7 @@ internal interface AudioView
     bool __n40a9190bf12b72eadee5f11f() { return effectsEnabled; }
     bool CanFire() { return effectsEnabled; }
     bool reload() { return !effectsEnabled; }
-    bool IsReloading() { return reload(); }
+    bool IsReloading();
     float GetDispersionMultiplier() { return 1f; }
     float GetTargetOffsetMultiplier() { return 1f; }
 }

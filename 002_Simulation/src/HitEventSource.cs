@@ -13,6 +13,6 @@ internal interface HitEventSource
     Dispatcher<HitEventSource, int> GetHitDispatcher();
     Dispatcher<HitEventSource, int> GetFireObserver();
 
-    Dispatcher<HitEventSource, int> onHit { get { return GetHitDispatcher(); } }
-    Dispatcher<HitEventSource, int> hitReceived { get { return GetHitDispatcher(); } }
+    Dispatcher<HitEventSource, int> onHit { get; }
+    Dispatcher<HitEventSource, int> hitReceived { get; }
 }

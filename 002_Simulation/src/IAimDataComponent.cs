@@ -2,5 +2,5 @@ internal interface IAimDataComponent
 {
     WeaponRaycast GetAimData();
 
-    WeaponRaycast GetAimAssist() { return GetAimData(); }
+    WeaponRaycast GetAimAssist();
 }

@@ -8,6 +8,6 @@ interface IItemReceiver
 {
         void SetColor(ColorRgba p0);
         int GetCapacity();
-        void Attach(ColorRgba color) { SetColor(color); }
-        int GetNodeId() { return GetCapacity(); }
+        void Attach(ColorRgba color);
+        int GetNodeId();
 }

@@ -7,8 +7,8 @@ internal interface IPrefabSource
 {
     GameObject GetFirstObject();
     GameObject GetSecondObject();
-    GameObject GetPrefab() { return GetFirstObject(); }
-    GameObject GetLocalPrefab() { return GetFirstObject(); }
-    GameObject GetAlternatePrefab() { return GetSecondObject(); }
-    GameObject GetRemotePrefab() { return GetSecondObject(); }
+    GameObject GetPrefab();
+    GameObject GetLocalPrefab();
+    GameObject GetAlternatePrefab();
+    GameObject GetRemotePrefab();
 }

@@ -15,7 +15,7 @@ interface IdentityComponent
     bool IsVisible();
     bool IsLocal();
 
-    int GetMachineId() { return GetScore(); }
+    int GetMachineId();
     bool __n81487d3761a6f530519c35fa();
     bool IsIgnored() { return !IsLocal(); }
 }

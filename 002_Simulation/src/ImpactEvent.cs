@@ -14,15 +14,15 @@ internal interface ImpactEvent
 
     Dispatcher<ImpactEvent, Int32> GetOnReset();
 
-    Dispatcher<ImpactEvent, Int32> GetRecoilEvent() { return GetOnChanged(); }
+    Dispatcher<ImpactEvent, Int32> GetRecoilEvent();
 
-    Dispatcher<ImpactEvent, Int32> GetShakeEvent() { return GetOnEnabled(); }
+    Dispatcher<ImpactEvent, Int32> GetShakeEvent();
 
-    Dispatcher<ImpactEvent, Int32> GetEffectEvent() { return GetOnDisabled(); }
+    Dispatcher<ImpactEvent, Int32> GetEffectEvent();
 
-    Dispatcher<ImpactEvent, Int32> GetSoundEvent() { return GetOnReset(); }
+    Dispatcher<ImpactEvent, Int32> GetSoundEvent();
 
-    Dispatcher<ImpactEvent, Int32> onShieldHit { get { return GetOnChanged(); } }
+    Dispatcher<ImpactEvent, Int32> onShieldHit { get; }
 
-    Dispatcher<ImpactEvent, Int32> onShieldEffect { get { return GetOnEnabled(); } }
+    Dispatcher<ImpactEvent, Int32> onShieldEffect { get; }
 }

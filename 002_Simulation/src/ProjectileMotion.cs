@@ -18,13 +18,13 @@ internal interface ProjectileMotion {
 
      void SetAimPoint(Vector3 aimPoint);
 
-    Vector3 GetStartPosition() { return GetTargetPosition(); }
-    void SetStartPosition(Vector3 position) { SetTargetPosition(position); }
-    Vector3 GetStartVelocity() { return GetVelocity(); }
+    Vector3 GetStartPosition();
+    void SetStartPosition(Vector3 position);
+    Vector3 GetStartVelocity();
     Vector3 launchPosition { get { return GetTargetPosition(); } set { SetTargetPosition(value); } }
-    Vector3 launchVelocity { get { return GetVelocity(); } }
-    float speed { get { return GetSpeed(); } }
-    Vector3 GetLastOutputPointPosition() { return GetTargetPosition(); }
-    Vector3 GetLastMovementDirection() { return GetTargetRotation(); }
-    Vector3 GetLastImpactPointPosition() { return GetAimPoint(); }
+    Vector3 launchVelocity { get; }
+    float speed { get; }
+    Vector3 GetLastOutputPointPosition();
+    Vector3 GetLastMovementDirection();
+    Vector3 GetLastImpactPointPosition();
 }

@@ -8,7 +8,7 @@ internal interface Sensors
     float GetShakeIntensity();
     bool IsShakeActive();
 
-    CameraShake CameraShake { get { return GetCameraShake(); } }
-    float ShakeStrength { get { return GetShakeIntensity(); } }
-    float ShakeDuration { get { return GetShakeDuration(); } }
+    CameraShake CameraShake { get; }
+    float ShakeStrength { get; }
+    float ShakeDuration { get; }
 }

@@ -9,7 +9,7 @@ internal interface ShieldData
     void SetHitCount(int count);
     int __n889d1f799d746fa0c67c14a9();
     Dispatcher<ShieldData, int> HitsChanged();
-    Dispatcher<ShieldData, int> enemyFire { get { return HitsChanged(); } }
-    Dispatcher<ShieldData, int> ShotFired() { return HitsChanged(); }
+    Dispatcher<ShieldData, int> enemyFire { get; }
+    Dispatcher<ShieldData, int> ShotFired();
 
 }

@@ -1,5 +1,5 @@
 internal interface StabilityComponent
 {
     string GetAudioEventName();
-    string GetSpawnEventName() { return GetAudioEventName(); }
+    string GetSpawnEventName();
 }

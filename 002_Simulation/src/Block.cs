@@ -76,13 +76,10 @@ internal sealed class Block
     public int orientation { get { return _orientation; } }
     public byte RotationIndex { get { return (byte)_orientation; } }
 
-    public int Id { get { return id; } }
     public int rotationIndex { get { return _orientation; } }
-    public int damage { get { return damageTaken; } }
     public int wearout { get { return health; } set { health = value; } }
     public int maxWearout { get { return maxHealth; } set { maxHealth = value; } }
 
-    public int CurrentHealth { get { return health; } }
     public int lnp { get { return health; } set { health = value; } }
     public int lnq { get { return maxHealth; } set { maxHealth = value; } }
 

@@ -4,9 +4,6 @@ internal sealed class BotControllers
     public PhysicsProxyBuilder abvf;
     public ProximityTrigger abvg;
 
-    public PhysicsProxyBuilder HealthHandler { get { return abvf; } }
-    public PhysicsProxyBuilder HealthState { get { return abvf; } }
-    public ProximityTrigger MovementState { get { return abvg; } }
 
     public static void ConnectNodes(GraphNode from, GraphNode to, ConnectionPoint connectionPoint)
     {

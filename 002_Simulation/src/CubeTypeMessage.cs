@@ -17,7 +17,4 @@ internal struct CubeTypeMessage
         itemSize = default(ItemSize);
     }
 
-    public int NodeId { get { return nodeId; } }
-    public int entityId { get { return nodeId; } }
-    public int machineId { get { return nodeId; } }
 }

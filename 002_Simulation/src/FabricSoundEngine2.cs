@@ -27,13 +27,13 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         if (obj is MechEntityNode)
         {
             var node = obj as MechEntityNode;
-            node.SoundEvents.GetTriggerDispatcher().subscribers += OnTrigger;
-            node.SoundEvents.GetStartDispatcher().subscribers += OnStart;
-            node.SoundEvents.GetPlayAltDispatcher().subscribers += OnPlayAlt;
-            node.SoundEvents.GetPlayDispatcher().subscribers += OnPlay;
-            node.SoundEvents.GetStopAltDispatcher().subscribers += OnStopAlt;
-            node.SoundEvents.GetStopDispatcher().subscribers += OnStop;
-            node.SoundEvents.GetParameterDispatcher().subscribers += OnParameterChanged;
+            node.fadeEvent.GetTriggerDispatcher().subscribers += OnTrigger;
+            node.fadeEvent.GetStartDispatcher().subscribers += OnStart;
+            node.fadeEvent.GetPlayAltDispatcher().subscribers += OnPlayAlt;
+            node.fadeEvent.GetPlayDispatcher().subscribers += OnPlay;
+            node.fadeEvent.GetStopAltDispatcher().subscribers += OnStopAlt;
+            node.fadeEvent.GetStopDispatcher().subscribers += OnStop;
+            node.fadeEvent.GetParameterDispatcher().subscribers += OnParameterChanged;
         }
     }
 
@@ -42,13 +42,13 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         if (obj is MechEntityNode)
         {
             var node = obj as MechEntityNode;
-            node.SoundEvents.GetTriggerDispatcher().subscribers -= OnTrigger;
-            node.SoundEvents.GetStartDispatcher().subscribers -= OnStart;
-            node.SoundEvents.GetPlayAltDispatcher().subscribers -= OnPlayAlt;
-            node.SoundEvents.GetPlayDispatcher().subscribers -= OnPlay;
-            node.SoundEvents.GetStopAltDispatcher().subscribers -= OnStopAlt;
-            node.SoundEvents.GetStopDispatcher().subscribers -= OnStop;
-            node.SoundEvents.GetParameterDispatcher().subscribers -= OnParameterChanged;
+            node.fadeEvent.GetTriggerDispatcher().subscribers -= OnTrigger;
+            node.fadeEvent.GetStartDispatcher().subscribers -= OnStart;
+            node.fadeEvent.GetPlayAltDispatcher().subscribers -= OnPlayAlt;
+            node.fadeEvent.GetPlayDispatcher().subscribers -= OnPlay;
+            node.fadeEvent.GetStopAltDispatcher().subscribers -= OnStopAlt;
+            node.fadeEvent.GetStopDispatcher().subscribers -= OnStop;
+            node.fadeEvent.GetParameterDispatcher().subscribers -= OnParameterChanged;
         }
     }
 
@@ -57,7 +57,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_context.EntityId, out node))
         {
-            Fabric.EventManager.Instance.SetParameter(a_event.GetEventName(), a_event.GetParameterName(), a_context.Value, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.SetParameter(a_event.GetEventName(), a_event.GetParameterName(), a_context.Value, node.view.GetView().gameObject);
         }
     }
 
@@ -66,7 +66,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.StopSound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.StopSound, node.view.GetView().gameObject);
         }
     }
 
@@ -75,7 +75,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.StopSound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.StopSound, node.view.GetView().gameObject);
         }
     }
 
@@ -84,7 +84,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetEventName(), Fabric.EventAction.PlaySound, node.view.GetView().gameObject);
         }
     }
 
@@ -93,7 +93,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetAltEventName(), Fabric.EventAction.PlaySound, node.view.GetView().gameObject);
         }
     }
 
@@ -102,7 +102,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetStartEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetStartEventName(), Fabric.EventAction.PlaySound, node.view.GetView().gameObject);
         }
     }
 
@@ -111,7 +111,7 @@ internal sealed class FabricSoundEngine2 : IEngine, INodesEngine, IQueryableNode
         MechEntityNode node;
         if (_db.QueryNode<MechEntityNode>(a_id, out node))
         {
-            Fabric.EventManager.Instance.PostEvent(a_event.GetTriggerEventName(), Fabric.EventAction.PlaySound, node.Owner.GetView().gameObject);
+            Fabric.EventManager.Instance.PostEvent(a_event.GetTriggerEventName(), Fabric.EventAction.PlaySound, node.view.GetView().gameObject);
         }
     }
 }

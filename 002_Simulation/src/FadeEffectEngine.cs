@@ -98,7 +98,7 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 if (colorStrength < 1)
                 {
                     if (elapsed == 0)
-                        entityNode.fadeEvents.GetFadeInStartedEvent ().Dispatch (ref targetID);
+                        entityNode.fadeEvent.GetFadeInStartedEvent ().Dispatch (ref targetID);
 
                     colorStrength = Mathf.Lerp (0, 1, elapsed / duration);
                     cachedRenderer.material.SetFloat (ObfuscatedStrings.GetString (1517135268), colorStrength);
@@ -123,7 +123,7 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
         if (colorStrength > 0 && elapsed <= holdDuration)
         {
             if (elapsed == 0) 
-                entityNode.fadeEvents.GetHoldStartedEvent ().Dispatch (ref targetID);
+                entityNode.fadeEvent.GetHoldStartedEvent ().Dispatch (ref targetID);
 
             colorStrength = Mathf.Lerp (1, 0, elapsed / holdDuration);
             iconRenderer.material.SetFloat (ObfuscatedStrings.GetString (1517134450), colorStrength);
@@ -173,17 +173,17 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 nodesDB.QueryNode (targetID, out itemNode))
             {
                 var fadeState = fadeNode.fadeState;
-                entityNode.fadeEvents.GetHighlightStartedEvent ().Dispatch (ref targetID);
+                entityNode.fadeEvent.GetHighlightStartedEvent ().Dispatch (ref targetID);
                 float duration = itemNode.ItemData.GetHighlightDuration ();
                 float offset = fadeState.GetHighlightOffset ();
-                Dispatcher<FadeEvent, FadeContext> progressEvent = entityNode.fadeEvents.GetHighlightProgressEvent ();
+                Dispatcher<FadeEvent, FadeContext> progressEvent = entityNode.fadeEvent.GetHighlightProgressEvent ();
                 Material shaderMaterial = fadeState.GetOverlayRenderer ().material;
                 float elapsed = fadeState.GetHighlightElapsed ();
                 float colorStrength = shaderMaterial.GetFloat (ObfuscatedStrings.GetString (1517135252));
                 if (colorStrength < 1)
                 {
                     if (elapsed == 0)
-                        entityNode.fadeEvents.GetHighlightStartedEvent ().Dispatch (ref targetID);
+                        entityNode.fadeEvent.GetHighlightStartedEvent ().Dispatch (ref targetID);
 
                     colorStrength = Mathf.Lerp (0, 1, elapsed / (duration - offset));
                     _fadeContext.Set (targetID, colorStrength);
@@ -193,7 +193,7 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 }
                 else
                 {
-                    entityNode.fadeEvents.GetHighlightCompletedEvent ().Dispatch (ref targetID);
+                    entityNode.fadeEvent.GetHighlightCompletedEvent ().Dispatch (ref targetID);
                     shaderMaterial.SetFloat (ObfuscatedStrings.GetString (1517135252), 0);
                     fadeState.SetHighlightElapsed (0);
                     _highlightCompleted.Add (targetID);
@@ -226,8 +226,8 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 nodesDB.QueryNode (targetID, out fadeNode))
             {
                 var fadeState = fadeNode.fadeState;
-                entityNode.fadeEvents.GetFadeOutStartedEvent ().Dispatch (ref targetID);
-                entityNode.fadeEvents.GetHideStartedEvent ().Dispatch (ref targetID);
+                entityNode.fadeEvent.GetFadeOutStartedEvent ().Dispatch (ref targetID);
+                entityNode.fadeEvent.GetHideStartedEvent ().Dispatch (ref targetID);
                 float elapsed = fadeState.GetFadeOutElapsed ();
                 float duration = fadeState.GetFadeOutDuration ();
                 float colorStrength = fadeState.GetOverlayRenderer ().material.GetFloat (ObfuscatedStrings.GetString (1517135268));
@@ -235,8 +235,8 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 {
                     if (elapsed == 0)
                     {
-                        entityNode.fadeEvents.GetFadeOutStartedEvent ().Dispatch (ref targetID);
-                        entityNode.fadeEvents.GetHideStartedEvent ().Dispatch (ref targetID);
+                        entityNode.fadeEvent.GetFadeOutStartedEvent ().Dispatch (ref targetID);
+                        entityNode.fadeEvent.GetHideStartedEvent ().Dispatch (ref targetID);
                     }
 
                     colorStrength = Mathf.Lerp (1, 0, elapsed / duration);

@@ -67,7 +67,7 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
       ModelPlacer.Spawn(ref tower, out controllers, out machineView);
       tower.Pieces.Add(machineView);
       tower.Root = machineView.RootObject;
-      tower.HealthState = controllers.HealthHandler;
+      tower.HealthState = controllers.abvf;
       GameObject towerGO = tower.Root;
       towerGO.SetActive(true);
       towerGO.name = ObfuscatedStrings.GetString(1517144440) + kind.ToString();

@@ -10,9 +10,6 @@ internal sealed class MechEntityNode : NodeWithID
 
 	public MechViewComponent view;
 
-	public FadeEvent fadeEvents { get { return fadeEvent; } }
 
-	public FadeEvent SoundEvents { get { return fadeEvent; } }
 
-	public MechViewComponent Owner { get { return view; } }
 }

@@ -20,5 +20,4 @@ internal sealed class MinimapNode : NodeWithID
     public MinimapRendererComponent Renderer;
     public CombatEntity             Entity;
 
-    public CombatEntity DiminishingReturns { get { return Entity; } }
 }

@@ -139,7 +139,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
 
     void OnCubeTypeMessage(ref CubeTypeMessage message)
     {
-        StartFiring(message.machineId);
+        StartFiring(message.nodeId);
     }
 
     void OnSpawnProjectileRequest(IHealthSource source, int entityId)

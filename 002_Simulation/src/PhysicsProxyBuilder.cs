@@ -43,7 +43,7 @@ internal sealed class PhysicsProxyBuilder
 
         for (int i = blocks.Count - 1; i >= 0; --i)
         {
-            var entryHash = blocks[i].Id.GetHashCode();
+            var entryHash = blocks[i].id.GetHashCode();
             BoundsEntry entry = null;
             if (_entries.TryGetValue(entryHash, out entry))
             {
@@ -76,7 +76,7 @@ internal sealed class PhysicsProxyBuilder
     {
         for (int i = blocks.Count - 1; i >= 0; --i)
         {
-            var entryHash = blocks[i].Id.GetHashCode();
+            var entryHash = blocks[i].id.GetHashCode();
             BoundsEntry entry = null;
             if (_entries.TryGetValue(entryHash, out entry))
             {
@@ -96,7 +96,7 @@ internal sealed class PhysicsProxyBuilder
 
         for (int i = blocks.Count - 1; i >= 0; --i)
         {
-            var entryHash = blocks[i].Id.GetHashCode();
+            var entryHash = blocks[i].id.GetHashCode();
             UpdateGroupWeights(_entries[entryHash].GetParentGroup(), _frame);
         }
 

@@ -22,5 +22,4 @@ internal sealed class PlayerCoreNode : NodeWithID
 
     public Crew ownership;
 
-    public Cargo CollisionSource { get { return cargo; } }
 }

@@ -15,5 +15,4 @@ internal class PlayerNode5 : Svelto.ECS.NodeWithID
 	public NetworkData Network;
 	public Crew Effects;
 
-	public ActorInput ItemComponent { get { return Input; } }
 }

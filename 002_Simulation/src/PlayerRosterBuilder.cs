@@ -171,8 +171,8 @@ internal partial class PlayerRosterBuilder : IWaitForFrameworkInitialization
         aRobotSnapshot.Pieces.Add(playerComponents);
 
         aRobotSnapshot.Root = playerComponents.Root;
-        aRobotSnapshot.HealthState = basicSimulation.HealthState;
-        aRobotSnapshot.MovementState = basicSimulation.MovementState;
+        aRobotSnapshot.HealthState = basicSimulation.abvf;
+        aRobotSnapshot.MovementState = basicSimulation.abvg;
 
         InitialiseMachine(aRobotSnapshot.Transforms);
 

@@ -86,36 +86,36 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
         {
             WeaponSpinNode node;
 
-            if (nodeDB.QueryNode(message.entityId, out node))
+            if (nodeDB.QueryNode(message.nodeId, out node))
             {
-                UpdateSpinningSpeed(node.targetSpinningComponent.ID);
+                UpdateSpinningSpeed(node.ChunkData.ID);
             }
         }
 
         private void AddNode(WeaponSpinNode node)
         {
             FasterList<WeaponSpinNode> nodes;
-            if (!_idToSpinningNodes.TryGetValue(node.targetSpinningComponent.ID, out nodes))
+            if (!_idToSpinningNodes.TryGetValue(node.ChunkData.ID, out nodes))
             {
                 nodes = new FasterList<WeaponSpinNode>();
-                _idToSpinningNodes[node.targetSpinningComponent.ID] = nodes;
+                _idToSpinningNodes[node.ChunkData.ID] = nodes;
             }
             nodes.Add(node);
 
-            node.vehicle.notifiySpinningClients.subscribers += EnableSpinningClientOnClients;
-            node.spinStateComponent.isSpinning.NotifyOnDataChange(OnSpinningStateChange);
+            node.HealthSource.notifiySpinningClients.subscribers += EnableSpinningClientOnClients;
+            node.Identity.isSpinning.NotifyOnDataChange(OnSpinningStateChange);
         }
 
         private void RemoveNode(WeaponSpinNode node)
         {
             FasterList<WeaponSpinNode> nodes;
-            if (_idToSpinningNodes.TryGetValue(node.targetSpinningComponent.ID, out nodes))
+            if (_idToSpinningNodes.TryGetValue(node.ChunkData.ID, out nodes))
             {
                 nodes.Remove(node);
             }
 
-            node.vehicle.notifiySpinningClients.subscribers -= EnableSpinningClientOnClients;
-            node.spinStateComponent.isSpinning.StopNotifyOnDataChange(OnSpinningStateChange);
+            node.HealthSource.notifiySpinningClients.subscribers -= EnableSpinningClientOnClients;
+            node.Identity.isSpinning.StopNotifyOnDataChange(OnSpinningStateChange);
         }
 
         void OnSpinningStateChange(int vehicleID, bool isSpinning)
@@ -125,13 +125,13 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 SpinConfigNode configNode;
                 if (nodeDB.QueryNode(vehicleID, out configNode))
                 {
-                    var spinningComponent = configNode.engineData.spinningComponent;
+                    var spinningComponent = configNode.weaponData.spinningComponent;
                     spinningComponent.numberActiveSpinners++;
 
                     WeaponSpinNode spinNode;
                     if (spinningComponent.elapsedSpinningPercentage > 0 && nodeDB.QueryNode(vehicleID, out spinNode))
                     {
-                        spinNode.engineData.spinStarted.Dispatch(ref vehicleID);
+                        spinNode.SpinEvents.spinStarted.Dispatch(ref vehicleID);
                     }
                 }
             }
@@ -140,12 +140,12 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 SpinConfigNode configNode;
                 if (nodeDB.QueryNode(vehicleID, out configNode))
                 {
-                    var spinningComponent = configNode.engineData.spinningComponent;
+                    var spinningComponent = configNode.weaponData.spinningComponent;
 
                     WeaponSpinNode spinNode;
                     if (spinningComponent.elapsedSpinningPercentage >= 0 && nodeDB.QueryNode(vehicleID, out spinNode))
                     {
-                        spinNode.engineData.spinStopped.Dispatch(ref vehicleID);
+                        spinNode.SpinEvents.spinStopped.Dispatch(ref vehicleID);
                     }
 
                     spinningComponent.numberActiveSpinners = Math.Max(spinningComponent.numberActiveSpinners - 1, 0);
@@ -163,7 +163,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             WeaponSpinNode node;
             if (nodeDB.QueryNode(vehicleID, out node))
             {
-                UpdateSpinningSpeed(node.targetSpinningComponent.ID);
+                UpdateSpinningSpeed(node.ChunkData.ID);
             }
         }
 
@@ -173,7 +173,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             for (int i = 0; i < spinningEntities.Count; i++)
             {
                 var spinningEntity = spinningEntities[i];
-                var spinningComponent = spinningEntity.engineData.spinningComponent;
+                var spinningComponent = spinningEntity.weaponData.spinningComponent;
 
                 if (spinningComponent.numberActiveSpinners != 0)
                 {
@@ -204,8 +204,8 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 spinningComponent.currentSpinValue = maxSpeed;
             }
 
-            float targetSpinUpTime = spinningEntity.entityDescriptor.spinUpTime;
-            float targetSpinDownTime = spinningEntity.entityDescriptor.spinDownTime;
+            float targetSpinUpTime = spinningEntity.weaponStats.spinUpTime;
+            float targetSpinDownTime = spinningEntity.weaponStats.spinDownTime;
 
             if (spinningComponent.isGoingUp && spinningComponent.elapsedCurrentSpinUpTime <= spinningComponent.currentSpinValue)
             {
@@ -263,17 +263,17 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             for (int i = 0; i < spinners.Count; i++)
             {
                 var spiner = spinners[i];
-                if (!spiner.spinStateComponent.isDestroyed)
+                if (!spiner.Identity.isDestroyed)
                 {
                     var info = spiner.ID;
-                    spiner.engineData.spinStopped.Dispatch(ref info);
+                    spiner.SpinEvents.spinStopped.Dispatch(ref info);
                 }
             }
         }
 
         private void UpdateSpinningSpeed(int vehicleId)
         {
-            var spinningComponent = nodeDB.QueryNodeFromGroup<SpinConfigNode>(vehicleId).engineData.spinningComponent;
+            var spinningComponent = nodeDB.QueryNodeFromGroup<SpinConfigNode>(vehicleId).weaponData.spinningComponent;
 
             spinningComponent.elapsedCurrentSpinUpTime = 0;
             spinningComponent.isGoingUp = true;
@@ -285,10 +285,10 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 for (int i = 0; i < nodes.Count; i++)
                 {
                     var spinner = nodes[i];
-                    if (!spinner.spinStateComponent.isDestroyed)
+                    if (!spinner.Identity.isDestroyed)
                     {
                         int v = spinner.ID;
-                        spinner.engineData.spinStarted.Dispatch(ref v);
+                        spinner.SpinEvents.spinStarted.Dispatch(ref v);
                     }
                 }
             }
@@ -299,7 +299,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             if (spinningComponent.isGoingUp)
             {
                 var firstNode = _idToSpinningNodes[vehicleId][0];
-                var drainSpeed = firstNode.vehicleSpeedDrainSpeedComponent.speedDepletionRate;
+                var drainSpeed = firstNode.Attachment.speedDepletionRate;
 
                 _vehicleSpeedNode.vehicle.targetSpeed = Math.Max(0f, _vehicleSpeedNode.vehicle.targetSpeed - drainSpeed * deltaSec);
             }
@@ -309,7 +309,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
         {
             var firstNode = _idToSpinningNodes[vehicleId][0];
 
-            if (firstNode.targetSpinningComponent.isActive)
+            if (firstNode.ChunkData.isActive)
             {
                 return firstNode.SpeedData.speedModifier;
             }

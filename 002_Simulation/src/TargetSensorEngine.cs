@@ -83,7 +83,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
     {
         var node = unityColliderNodeMap[body];
         UpdateOnTriggerExit(node, collision.collider);
-        var collisionSource = node.CollisionSource;
+        var collisionSource = node.cargo;
         var id = node.ID;
         collisionSource.GetCollisionExited()
             .Dispatch(ref id);
@@ -117,7 +117,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
         var node = unityColliderNodeMap[body];
         UpdateOnTriggerExit(node, other);
 
-        var collisionSource = node.CollisionSource;
+        var collisionSource = node.cargo;
         var id = node.ID;
         collisionSource.GetTriggerExited()
             .Dispatch(ref id);

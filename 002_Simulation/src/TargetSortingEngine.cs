@@ -308,7 +308,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
     private void OnCubeMessage(ref CubeTypeMessage a_message)
     {
         VehicleNode6 node;
-        if (nodesDB.QueryNode<VehicleNode6>(a_message.NodeId, out node))
+        if (nodesDB.QueryNode<VehicleNode6>(a_message.nodeId, out node))
         {
             int ownerId = node.Stats.GetOwnerId();
             TargetGroupState group;

@@ -386,7 +386,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         if (__node is WeaponNode6)
         {
             WeaponNode6 aimNode = __node as WeaponNode6;
-            aimNode.Input.GetTeleportActivation().subscribers += new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
+            aimNode.activationEvent.GetTeleportActivation().subscribers += new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
         }
     }
 
@@ -395,7 +395,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         if (__node is WeaponNode6)
         {
             WeaponNode6 aimNode = __node as WeaponNode6;
-            aimNode.Input.GetTeleportActivation().subscribers -= new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
+            aimNode.activationEvent.GetTeleportActivation().subscribers -= new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
         }
     }
 
@@ -497,8 +497,8 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         }
 
         Ray ray = this.mainCamera.ScreenPointToRay(this.screenCenter);
-        Vector3 extents = aimNode.extentsNode.GetExtents();
-        int machineID = aimNode.ownerNode.GetMachineId();
+        Vector3 extents = aimNode.animationComponent.GetExtents();
+        int machineID = aimNode.chunkState.GetMachineId();
         float radius;
 
         if (!this.radiusCache.TryGetValue(machineID, out radius))
@@ -519,7 +519,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
             this.radiusCache.Add(machineID, radius);
         }
 
-        Rigidbody teleportRigidbody = aimNode.gameObjectNode.GetRigidbody();
+        Rigidbody teleportRigidbody = aimNode.controlState.GetRigidbody();
         Vector3 surfaceNormal = Vector3.up;
         Quaternion rotation = teleportRigidbody.rotation;
         Vector3 position;
@@ -573,13 +573,13 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
             this.noGroundFound = false;
         }
 
-        aimNode.teleportNode.destination = position;
-        aimNode.teleportNode.distance = distance;
-        aimNode.teleportNode.teleportActivated = true;
-        aimNode.teleportNode.teleportStarted.Dispatch(ref entityID);
-        this.effectPacket.SetState(true, aimNode.ownerNode.GetPlayerId(), entityID);
+        aimNode.modelView.destination = position;
+        aimNode.modelView.distance = distance;
+        aimNode.modelView.teleportActivated = true;
+        aimNode.modelView.teleportStarted.Dispatch(ref entityID);
+        this.effectPacket.SetState(true, aimNode.chunkState.GetPlayerId(), entityID);
         this.TeleportService.SendEvent(NetworkEvent.BroadcastActivateTeleportEffect, this.effectPacket);
-        aimNode.confirmationNode.activationConfirmed.Dispatch(ref entityID);
+        aimNode.statsState.activationConfirmed.Dispatch(ref entityID);
     }
 
     private void MoveOutOfCollision(float radius, Rigidbody teleportRigidbody, ref Vector3 position, ref Vector3 checkPosition, RaycastHit aimHit, RaycastHit groundHit, bool hitSurface, bool hitGround, ref Vector3 direction, ref float distance)
@@ -624,7 +624,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
     {
         aimHit = default(RaycastHit);
         groundHit = default(RaycastHit);
-        float maxRange = aimNode.rangeNode.GetMaxRange();
+        float maxRange = aimNode.viewState.GetMaxRange();
         hitSurface = Physics.Raycast(ray, out aimHit, maxRange, LayerMasks.ArmorConnectorMask, QueryTriggerInteraction.Collide);
         hitGround = false;
 
@@ -644,7 +644,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         surfaceNormal = aimHit.normal;
         Vector3 rayStart = position + Vector3.up * extents.y;
         Vector3 centerOfMass = teleportRigidbody.centerOfMass;
-        float bottom = aimNode.extentsNode.GetCenter().y - extents.y * 0.5f;
+        float bottom = aimNode.animationComponent.GetCenter().y - extents.y * 0.5f;
         float centerHeight = centerOfMass.y - bottom;
         centerOfMass.y -= 0.2f + centerHeight;
         hitGround = Physics.Raycast(rayStart, Vector3.down, out groundHit, 16f, LayerMasks.BlockArmorMask);
@@ -847,7 +847,7 @@ sealed class AssistBonusEngine : IWaitForFrameworkDestruction, IEngine, INodesEn
 
         for (int i = 0; i < damages.Count; i++)
         {
-            num += damages[i].damage;
+            num += damages[i].damageTaken;
         }
 
         if (!cachedData.ContainsKey(playerId))

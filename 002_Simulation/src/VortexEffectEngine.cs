@@ -54,7 +54,7 @@ sealed class VortexEffectEngine : SingleNodeEngine<VortexNode>, IQueryableNodeEn
     {
         SpinConfigNode spinNode = GetNodesDB().QueryIndexableNodes<SpinConfigNode>()[node.ID] as SpinConfigNode;
 
-        return spinNode.spinComponent.GetSpinState().spinAmount;
+        return spinNode.weaponData.GetSpinState().spinAmount;
     }
 
     void UpdateVortex(VortexNode node)

@@ -401,14 +401,14 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 		if (ammoGroup.GetCurrentItem() != null && ammoGroup.GetCurrentItem().itemCategory == ItemCategory.Chaingun
 		    && GetNodeDatabase().QueryNodeFromGroup<SpinConfigNode>(groupID, out spinNode))
 		{
-			TargetSearchSettings spinningData = spinNode.SpinState.GetSettings();
+			TargetSearchSettings spinningData = spinNode.weaponData.GetSettings();
 
 			if (spinningData.value == 0)
 			{
 				return;
 			}
 
-			IWeaponSpinStatsComponent ammoSpinDataStruct = spinNode.SpinStats;
+			IWeaponSpinStatsComponent ammoSpinDataStruct = spinNode.weaponStats;
 			spinMultiplier = Mathf.Lerp(ammoSpinDataStruct.spinInitialCooldown, kMinSpinCooldownMultiplier, spinningData.percent);
 		}
 

@@ -16,11 +16,4 @@ internal sealed class WeaponNode6 : NodeWithID
 	
 	public StatsState statsState;
 
-	public ActivationEvent Input { get { return activationEvent; } }
-	public AnimationComponent extentsNode { get { return animationComponent; } }
-	public ChunkState ownerNode { get { return chunkState; } }
-	public ControlState gameObjectNode { get { return controlState; } }
-	public ModelView teleportNode { get { return modelView; } }
-	public StatsState confirmationNode { get { return statsState; } }
-	public ViewState rangeNode { get { return viewState; } }
 }

@@ -17,13 +17,8 @@ internal sealed class WeaponSpinNode : Svelto.ECS.NodeWithID
 
 	public AttachmentData Attachment;
 
-	public ChunkState targetSpinningComponent { get { return ChunkData; } }
 
-	public IHealthSource vehicle { get { return HealthSource; } }
 
-	public ActorIdentity spinStateComponent { get { return Identity; } }
 
-	public Simulation.Hardware.Weapons.IWeaponSpinEventComponent engineData { get { return SpinEvents; } }
 
-	public AttachmentData vehicleSpeedDrainSpeedComponent { get { return Attachment; } }
 }

@@ -27,7 +27,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
     {
         CharacterNode enginesEntity = node as CharacterNode;
 
-        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(enginesEntity.weaponPrefab.itemDescriptor)];
+        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(enginesEntity.input.itemDescriptor)];
 
         SetStatsData(enginesEntity, statsData);
     }
@@ -38,27 +38,27 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
 
     private void SetStatsData(CharacterNode enginesNode, WeaponStatsData statsData)
     {
-        ItemDescriptor itemDescriptor = enginesNode.weaponPrefab.itemDescriptor;
+        ItemDescriptor itemDescriptor = enginesNode.input.itemDescriptor;
 
         SetWeaponStats(enginesNode, statsData);
 
-        AttachmentData resourceStatsComponent = enginesNode.resourceStatsComponent;
+        AttachmentData resourceStatsComponent = enginesNode.attachment;
         SetResourceStats(resourceStatsComponent, statsData);
 
-        ActorStats fireInterval = enginesNode.fireIntervalStateComponent;
+        ActorStats fireInterval = enginesNode.stats;
         SetInstantCalls(fireInterval, statsData, itemDescriptor);
 
-        enginesNode.smartRotationComponent.SetSmartRotationCooldown(statsData.smartRotationCooldown);
-        enginesNode.smartRotationComponent.SetSmartRotationExtraCooldownTime(statsData.smartRotationExtraCooldownTime);
-        enginesNode.smartRotationComponent.SetSmartRotationMaxStacks(statsData.smartRotationMaxStacks);
+        enginesNode.state.SetSmartRotationCooldown(statsData.smartRotationCooldown);
+        enginesNode.state.SetSmartRotationExtraCooldownTime(statsData.smartRotationExtraCooldownTime);
+        enginesNode.state.SetSmartRotationMaxStacks(statsData.smartRotationMaxStacks);
     }
 
     private void SetWeaponStats(CharacterNode enginesNode, WeaponStatsData statsData)
     {
-        AimStats statDependentMovementInaccuracy = enginesNode.statDependentInaccuracy;
-        ProjectileStats projectileStats = enginesNode.projectileStatsComponent;
-        AudioComponent4 maxRange = enginesNode.maxRangeComponent;
-        DamageStats damageInflictor = enginesNode.projectileDamageInflictorComponent;
+        AimStats statDependentMovementInaccuracy = enginesNode.aim;
+        ProjectileStats projectileStats = enginesNode.projectile;
+        AudioComponent4 maxRange = enginesNode.audio;
+        DamageStats damageInflictor = enginesNode.damage;
 
         SetInaccuracyStats(statDependentMovementInaccuracy, statsData);
         SetProjectileStats(projectileStats, statsData);

@@ -288,7 +288,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void SendHits(SpawnNode node)
     {
-        blueprint.Initialize(HitPoints.Count, node.Health.GetWeaponId(), node.ItemComponent.itemDescriptor, HitPoints, HitNormals, HitFlags, HitVisible,
+        blueprint.Initialize(HitPoints.Count, node.Health.GetWeaponId(), node.Input.itemDescriptor, HitPoints, HitNormals, HitFlags, HitVisible,
                 StatsProvider.GetElapsedSeconds(), HitTargetTypes);
 
         sendMissesCommand.Inject(blueprint).Execute();
@@ -296,7 +296,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     bool IsCubeAlive(Block block)
     {
-        if (block != null && block.CurrentHealth > 0)
+        if (block != null && block.health > 0)
         {
             return true;
         }
@@ -306,7 +306,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void PlayHitEffect(Vector3 point, Quaternion rotation, bool cubeAlive, bool hitsSelf, TargetType targetType, PlayerNode5 node, bool targetIsAlly, bool shooterIsAlly, bool firstHitOnTarget)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.ItemComponent.itemDescriptor, node.Health.GetFiringPlayerId(), true, hitsSelf, point, rotation, Vector3.up, cubeAlive, targetIsAlly,
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.GetFiringPlayerId(), true, hitsSelf, point, rotation, Vector3.up, cubeAlive, targetIsAlly,
                        shooterIsAlly, false, null, 0, firstHitOnTarget, false);
 
         Crew effects = node.Effects;
@@ -338,7 +338,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void PlayImpactEffect(ref HitPoint hit, Quaternion rotation, TargetType targetType, PlayerNode5 node, bool playEffect)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.ItemComponent.itemDescriptor, node.Health.GetFiringPlayerId(), true, false, hit.Point, rotation,
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.GetFiringPlayerId(), true, false, hit.Point, rotation,
                       Vector3.up, false, false, false, false, null, 0, playEffect, false);
 
         Crew effects = node.Effects;

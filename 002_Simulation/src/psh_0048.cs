@@ -439,10 +439,10 @@ internal sealed class DiminishingReturnsEngine2 : Svelto.ECS.SingleNodeEngine<Mi
     public DiminishingReturnsEngine2() {
     }
     protected override void Add(MinimapNode node) {
-        node.DiminishingReturns.updateDiminishingReturnsValue.subscribers += new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
+        node.Entity.updateDiminishingReturnsValue.subscribers += new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
     }
     protected override void Remove(MinimapNode node) {
-        node.DiminishingReturns.updateDiminishingReturnsValue.subscribers -= new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
+        node.Entity.updateDiminishingReturnsValue.subscribers -= new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
     }
     private void UpdateDiminishingReturns(CombatEntity entity, GridPoint point) {
         MinimapNode node;

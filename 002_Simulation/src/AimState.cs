@@ -8,13 +8,6 @@ internal sealed class AimState
     public bool IsScoped;
     public bool IsAiming;
 
-    public float directionX { get { return MaxSpeed; } }
-    public float directionY { get { return MaxTurnRate; } }
-    public bool blockedLeft { get { return HasShield; } }
-    public bool blockedRight { get { return HasAmmo; } }
-    public bool blockedBack { get { return IsReloading; } }
-    public bool highlighted { get { return IsScoped; } }
-    public bool hidden { get { return IsAiming; } }
 
     public AimState()
     {

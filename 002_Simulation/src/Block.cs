@@ -66,17 +66,11 @@ internal sealed class Block
         _instance = instance;
     }
 
-    public Byte3 GridPosition { get { return _position; } }
-    public Byte3 gridPosition { get { return _position; } }
-    public Byte3 gridLocation { get { return _position; } }
     public Byte3 position { get { return _position; } set { _position = value; } }
-    public Byte3 index { get { return _position; } }
-
     public int Orientation { get { return _orientation; } }
-    public int orientation { get { return _orientation; } }
+
     public byte RotationIndex { get { return (byte)_orientation; } }
 
-    public int rotationIndex { get { return _orientation; } }
     public int wearout { get { return health; } set { health = value; } }
     public int maxWearout { get { return maxHealth; } set { maxHealth = value; } }
 

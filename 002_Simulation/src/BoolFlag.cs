@@ -2,7 +2,6 @@ internal sealed class BoolFlag
 {
     public bool Enabled;
 
-    public bool blockedFront { get { return Enabled; } }
 
     public BoolFlag(bool p) { Enabled = p; }
 

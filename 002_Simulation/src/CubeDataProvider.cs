@@ -194,13 +194,9 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
 
 
 
-    public bool Present() { return IsFollowingTarget(); }
 
-    public bool GetIfCubeForceParked() { return IsHorizontalDifferenceSignificant(); }
 
-    public bool DashableCheck(float zoomSensitivity) { return IsYRotationAboveThreshold(zoomSensitivity); }
 
-    public bool DashableCheckAtAngle(float yAxisRotation, float rotationSpeed) { return IsRotationAboveThreshold(yAxisRotation, rotationSpeed); }
 
     Transform _cameraTransform;
     Transform _playerTransform;

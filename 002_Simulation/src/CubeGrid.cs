@@ -111,7 +111,7 @@ sealed class CubeGrid : CubeWorld {
         }
 
         cell.GetBlock().OccupiedCells.Clear();
-        _cubeTree.Remove(cell.GetBlock().GridPosition.GridKey());
+        _cubeTree.Remove(cell.GetBlock().position.GridKey());
     }
 
     public CubeCell GetCubeEntry(Byte3 position) {

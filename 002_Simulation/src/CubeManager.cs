@@ -171,8 +171,8 @@ sealed class CubeManager : BlockPool
 
     CubeTypeID GetCubeBlockTypeAndDestory(Block cubeToDestroy)
     {
-        GameObject toBeDestroyed = CubeWorld.GetCube(cubeToDestroy.index);
-        CubeWorld.UpdateCubeData(cubeToDestroy.index, null, null);
+        GameObject toBeDestroyed = CubeWorld.GetCube(cubeToDestroy.position);
+        CubeWorld.UpdateCubeData(cubeToDestroy.position, null, null);
 
         ObjectPool.Recycle(toBeDestroyed);
 
@@ -256,7 +256,7 @@ sealed class CubeManager : BlockPool
 
         if (cubeTransform != null)
         {
-            Quaternion localRotation = CubeCellState.GetOrientation(cubeInstance.GetBlock().rotationIndex);
+            Quaternion localRotation = CubeCellState.GetOrientation(cubeInstance.GetBlock().Orientation);
             Vector3 r = Quaternion.Inverse(localRotation) * (gridPosition - new Int3(cubeInstance.GetIndex())).ToVector3();
 
             return CubeExtensions.HasConnectionPointFacing(cubeInstance.GetBlock().GetPersistentCubeData(), cubeTransform.rotation, position, r);

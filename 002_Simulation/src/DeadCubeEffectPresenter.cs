@@ -258,7 +258,7 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
         system.gameObject.SetActive(true);
 
         Transform t = system.transform;
-        t.position = GridConversion.GetWorldPosition(rigidbody.transform, block.gridPosition, targetType);
+        t.position = GridConversion.GetWorldPosition(rigidbody.transform, block.position, targetType);
         t.localScale = Vector3.one * (GetScaleForCount(count) * 0.6666f);
 
         system.startColor = block.color;
@@ -273,7 +273,7 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
         obj.SetActive(true);
 
         Transform t = obj.transform;
-        t.position = GridConversion.GetWorldPosition(bodyTransform, block.gridPosition, targetType);
+        t.position = GridConversion.GetWorldPosition(bodyTransform, block.position, targetType);
     }
 
     ParticleSystem GetEffectSystem(TargetType targetType, int localTeam, int targetTeam)
@@ -302,7 +302,7 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
         system.gameObject.SetActive(true);
 
         Transform t = system.transform;
-        t.position = bodyTransform.position + bodyTransform.rotation * GridConversion.ByteToWorldPosition(block.gridPosition, targetType);
+        t.position = bodyTransform.position + bodyTransform.rotation * GridConversion.ByteToWorldPosition(block.position, targetType);
     }
 
     float GetScaleForCount(float count)

@@ -34,7 +34,7 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
             TargetType targetType = LayerTargetMapper.FindTargetType(T.gameObject.layer);
             Int3 cellIndex = GridConversion.ToCellIndex(position, targetType);
             CubeCell cubes = machineMap.GetCellAt(cellIndex);
-            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().orientation);
+            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().Orientation);
         
             var faces = cubes.GetCubeState().GetGraphNode().GetOutputs();
             for (var index = 0; index < faces.Count; index++)

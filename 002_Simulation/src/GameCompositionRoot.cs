@@ -82,8 +82,8 @@ internal sealed class GameCompositionRoot : GameInstallerBase
 
     protected override void PostBindings()
     {
-        _factories.Add(GetContainer().Build<EngineFactory>());
-        _factories.Add(GetContainer().Build<ViewFactory>());
+        tickables.Add(GetContainer().Build<EngineFactory>());
+        tickables.Add(GetContainer().Build<ViewFactory>());
     }
 
     protected override void InjectEngines()
@@ -93,50 +93,50 @@ internal sealed class GameCompositionRoot : GameInstallerBase
 
         var expiringObjectsEngine = GetContainer().Inject(new ExpiringObjectsEngine());
         GetEnginesRoot().AddEngine(expiringObjectsEngine);
-        _factories.Add(expiringObjectsEngine);
+        tickables.Add(expiringObjectsEngine);
 
         var pingEngine = GetContainer().Inject(new PingEngine());
         GetEnginesRoot().AddEngine(pingEngine);
-        _factories.Add(pingEngine);
+        tickables.Add(pingEngine);
 
         var mapPingIndicatorEngine = GetContainer().Inject(new MapPingIndicatorEngine());
         GetEnginesRoot().AddEngine(mapPingIndicatorEngine);
 
         var pingIndicatorEngine = GetContainer().Inject(new PingIndicatorEngine());
         GetEnginesRoot().AddEngine(pingIndicatorEngine);
-        _factories.Add(pingIndicatorEngine);
+        tickables.Add(pingIndicatorEngine);
 
         var minimapPingController = GetContainer().Inject(new MinimapPingController());
         GetEnginesRoot().AddEngine(minimapPingController);
-        _factories.Add(minimapPingController);
+        tickables.Add(minimapPingController);
 
         var pingWheelEngine = GetContainer().Inject(new PingWheelEngine());
         GetEnginesRoot().AddEngine(pingWheelEngine);
-        _factories.Add(pingWheelEngine);
+        tickables.Add(pingWheelEngine);
 
         var pingSelectorController = GetContainer().Inject(new PingSelectorController());
         GetEnginesRoot().AddEngine(pingSelectorController);
-        _factories.Add(pingSelectorController);
+        tickables.Add(pingSelectorController);
 
         var surrenderVoteController = GetContainer().Build<SurrenderVoteController>();
         GetEnginesRoot().AddComponent(surrenderVoteController);
-        _factories.Add(surrenderVoteController);
+        tickables.Add(surrenderVoteController);
 
         var fusionShieldEngine = GetContainer().Build<FusionShieldEngine>();
         GetEnginesRoot().AddEngine(fusionShieldEngine);
-        _factories.Add(fusionShieldEngine);
+        tickables.Add(fusionShieldEngine);
 
         var backgroundEngine = GetContainer().Inject(new BackgroundEngine());
-        _secondaryEnginesRoot.AddEngine(backgroundEngine);
-        _factories.Add(backgroundEngine);
+        enginesRoot.AddEngine(backgroundEngine);
+        tickables.Add(backgroundEngine);
 
         GetEnginesRoot().AddEngine(GetContainer().Inject(new ShieldEngine()));
 
         _protoniumShieldEngine = GetContainer().Inject(new ProtoniumShieldEngine());
         GetEnginesRoot().AddEngine(_protoniumShieldEngine);
-        _factories.Add(_protoniumShieldEngine);
-        _frameworkEvents.AddFrameworkInitializationListener(_protoniumShieldEngine);
-        _frameworkEvents.AddFrameworkDestructionListener(_protoniumShieldEngine);
+        tickables.Add(_protoniumShieldEngine);
+        contextNotifier.AddFrameworkInitializationListener(_protoniumShieldEngine);
+        contextNotifier.AddFrameworkDestructionListener(_protoniumShieldEngine);
 
         GetContainer().Inject(new HitSoundPlayer());
 
@@ -149,9 +149,9 @@ internal sealed class GameCompositionRoot : GameInstallerBase
 
     protected override void BuildManagers()
     {
-        _gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030223));
+        gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030223));
 
-        _gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030193));
+        gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030193));
     }
 
     protected override void BuildSingletons()

@@ -167,7 +167,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         StatsSyncEngine statsSyncEngine = GetContainer().Inject(new StatsSyncEngine());
         enginesRoot.AddEngine(statsSyncEngine);
 
-        IActionRegistry actionRegistry = new IActionRegistry(engineActions);
+        IActionRegistry actionRegistry = new IActionRegistry(nodeRegistry);
         EmpStunEngine empStunEngine = GetContainer().Inject(new EmpStunEngine(true, actionRegistry));
         enginesRoot.AddEngine(empStunEngine);
         contextNotifier.AddFrameworkDestructionListener(empStunEngine);
@@ -181,7 +181,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         _battleStatsPresenter = GetContainer().Build<BattleStatsPresenter>();
         GetGuiEnginesRoot().AddComponent(_battleStatsPresenter);
 
-        guiScreenRegistry.RegisterScreens(new IGuiScreenView[] { GetContainer().Build<IGuiScreen>() as IGuiScreenView, _battleStatsPresenter });
+        guiManager.RegisterScreens(new IGuiScreenView[] { GetContainer().Build<IGuiScreen>() as IGuiScreenView, _battleStatsPresenter });
 
         MapPingController mapPingController = GetContainer().Inject(new MapPingController());
         GetGuiEnginesRoot().AddEngine(mapPingController);

@@ -33,7 +33,7 @@ internal sealed class GameInstaller : GameInstallerBase
 
 	protected override void PostBindings()
 	{
-		this.ManagedObjects.Add(this.GetContainer().Build<BattleSessionObserver>());
+		this.tickables.Add(this.GetContainer().Build<BattleSessionObserver>());
 	}
 
 	protected override void InjectEngines()
@@ -42,27 +42,27 @@ internal sealed class GameInstaller : GameInstallerBase
 		this.GetEngineRoot().AddEngine(mapPingController);
 		ExpiringObjectsEngine expiringObjectsEngine = this.GetContainer().Inject(new ExpiringObjectsEngine());
 		this.GetEngineRoot().AddEngine(expiringObjectsEngine);
-		this.ManagedObjects.Add(expiringObjectsEngine);
+		this.tickables.Add(expiringObjectsEngine);
 		PingEngine pingEngine = this.GetContainer().Inject(new PingEngine());
 		this.GetEngineRoot().AddEngine(pingEngine);
-		this.ManagedObjects.Add(pingEngine);
+		this.tickables.Add(pingEngine);
 		MapPingIndicatorEngine mapPingIndicatorEngine = this.GetContainer().Inject(new MapPingIndicatorEngine());
 		this.GetEngineRoot().AddEngine(mapPingIndicatorEngine);
 		PingIndicatorEngine pingIndicatorEngine = this.GetContainer().Inject(new PingIndicatorEngine());
 		this.GetEngineRoot().AddEngine(pingIndicatorEngine);
-		this.ManagedObjects.Add(pingIndicatorEngine);
+		this.tickables.Add(pingIndicatorEngine);
 		MinimapPingController minimapPingController = this.GetContainer().Inject(new MinimapPingController());
 		this.GetEngineRoot().AddEngine(minimapPingController);
-		this.ManagedObjects.Add(minimapPingController);
+		this.tickables.Add(minimapPingController);
 		PingWheelEngine pingWheelEngine = this.GetContainer().Inject(new PingWheelEngine());
 		this.GetEngineRoot().AddEngine(pingWheelEngine);
-		this.ManagedObjects.Add(pingWheelEngine);
+		this.tickables.Add(pingWheelEngine);
 		PingSelectorController pingSelectorController = this.GetContainer().Inject(new PingSelectorController());
 		this.GetEngineRoot().AddEngine(pingSelectorController);
-		this.ManagedObjects.Add(pingSelectorController);
+		this.tickables.Add(pingSelectorController);
 		SurrenderVoteController surrenderVoteController = this.GetContainer().Build<SurrenderVoteController>();
 		this.GetEngineRoot().AddComponent(surrenderVoteController);
-		this.ManagedObjects.Add(surrenderVoteController);
+		this.tickables.Add(surrenderVoteController);
 		this.GetContainer().Inject(new ErrorCodeProvider());
 		CharacterInputRelay characterInputRelay = this.GetContainer().Build<CharacterInputRelay>();
 		this.GetEngineRoot().AddComponent(characterInputRelay);
@@ -72,8 +72,8 @@ internal sealed class GameInstaller : GameInstallerBase
 
 	protected override void BuildManagers()
 	{
-		this.PrefabFactory.Build(ObfuscatedStrings.GetString(1517030106));
-		this.PrefabFactory.Build(ObfuscatedStrings.GetString(1517030164));
+		this.gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030106));
+		this.gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030164));
 	}
 
 	protected override void BuildSingletons()

@@ -60,15 +60,15 @@ internal sealed class GameInstaller2 : InstallerBase
 
     public override void RegisterEngines()
     {
-        IActionRegistry actionRegistry = new IActionRegistry(actionMap);
+        IActionRegistry actionRegistry = new IActionRegistry(nodeRegistry);
         EmpStunEngine empStunEngine = GetContainer().Inject(new EmpStunEngine(true, actionRegistry));
-        engineRoot.AddEngine(empStunEngine);
+        enginesRoot.AddEngine(empStunEngine);
         contextNotifier.AddFrameworkDestructionListener(empStunEngine);
     }
 
     public override void RegisterComponents()
     {
-        guiScreens.RegisterScreens(new IGuiScreenView[]
+        guiManager.RegisterScreens(new IGuiScreenView[]
         {
             GetContainer().Build<IGuiScreen>() as IGuiScreenView,
             GetContainer().Build<ITutorialStatus>() as IGuiScreenView

@@ -87,13 +87,13 @@ internal abstract class GameInstallerBase : InstallerBase
 
 	public sealed override void AddFrameworkObjects()
 	{
-		frameworkObjects.Add(GetInjector().Build<ShieldEnergyService>());
-		frameworkObjects.Add(GetInjector().Build<Lifecycle>());
-		frameworkObjects.Add(GetInjector().Build<DefendTheBaseBonusController>());
-		frameworkObjects.Add(GetInjector().Build<ProtectTeamMateBonusTracker>());
-		frameworkObjects.Add(GetInjector().Build<CubeHealTracker>());
-		frameworkObjects.Add(GetInjector().Build<NetworkPingMonitor>());
-		frameworkObjects.Add(GetInjector().Build<MachineFireController>());
+		tickables.Add(GetInjector().Build<ShieldEnergyService>());
+		tickables.Add(GetInjector().Build<Lifecycle>());
+		tickables.Add(GetInjector().Build<DefendTheBaseBonusController>());
+		tickables.Add(GetInjector().Build<ProtectTeamMateBonusTracker>());
+		tickables.Add(GetInjector().Build<CubeHealTracker>());
+		tickables.Add(GetInjector().Build<NetworkPingMonitor>());
+		tickables.Add(GetInjector().Build<MachineFireController>());
 
 		PostBindings();
 	}

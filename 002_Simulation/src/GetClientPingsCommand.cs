@@ -14,7 +14,7 @@ internal sealed class GetClientPingsCommand : ICommand, Svelto.Command.Dispatche
     public ICommand Inject(object value)
     {
         _command = value as WeaponSpinData;
-        _command.Level = _command.clientPings;
+        _command.Level = _command.Tier;
         return this;
     }
 

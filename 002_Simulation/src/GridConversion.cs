@@ -116,7 +116,7 @@ static class GridConversion
         Byte3 max = Byte3.zero;
         foreach (Block block in blocks)
         {
-            Byte3 position = block.gridPosition;
+            Byte3 position = block.position;
             min = new Byte3((byte)Mathf.Min(min.x, position.x), (byte)Mathf.Min(min.y, position.y), (byte)Mathf.Min(min.z, position.z));
             max = new Byte3((byte)Mathf.Max(max.x, position.x), (byte)Mathf.Max(max.y, position.y), (byte)Mathf.Max(max.z, position.z));
         }

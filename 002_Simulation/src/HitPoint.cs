@@ -49,7 +49,6 @@ internal struct HitPoint
     public bool kgk;
     public VoxelScanner.VoxelHit kgl;
 
-    public VoxelScanner.VoxelHit moreTargetingInformation { get { return kgl; } }
 
     public RaySphereTestStatus status
     {

@@ -225,21 +225,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		return _guiEnginesRoot;
 	}
 
-	protected List<object> frameworkObjects { get { return tickables; } }
-	protected List<object> ManagedObjects { get { return tickables; } }
-	protected List<object> _factories { get { return tickables; } }
 
-	protected Svelto.ECS.EnginesRoot engineRoot { get { return enginesRoot; } }
-	protected Svelto.ECS.EnginesRoot _secondaryEnginesRoot { get { return enginesRoot; } }
 
-	protected IContextNotifer _frameworkEvents { get { return contextNotifier; } }
 
-	protected StunnedMachineObservable engineActions { get { return nodeRegistry; } }
-	protected StunnedMachineObservable actionMap { get { return nodeRegistry; } }
 
-	protected IGameObjectFactory _gameObjectFactory { get { return gameObjectFactory; } }
-	protected IGameObjectFactory PrefabFactory { get { return gameObjectFactory; } }
 
-	protected GameSessionState guiScreenRegistry { get { return guiManager; } }
-	protected GameSessionState guiScreens { get { return guiManager; } }
 }

@@ -13,7 +13,6 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 
 		internal string Description;
 
-		internal IGenericListEntryView ButtonObject { get { return View; } }
 
 	}
 

@@ -36,15 +36,11 @@ internal sealed class MachineState
 
 
 
-	public UnityEngine.GameObject cockpitContainer { get { return Root; } }
 
 
 
 
 
-	public int targetId { get { return LastWeaponIndex; } }
 
-	public int instanceId { get { return LastWeaponIndex; } }
 
-	public int machineId { get { return LastWeaponIndex; } }
 }

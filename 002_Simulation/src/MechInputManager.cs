@@ -139,7 +139,7 @@ internal class MechInputManager : IWaitForFrameworkDestruction, IInjectionListen
 
 	protected virtual void HandleMechCreated(SlotData buildEntityInfo)
 	{
-		int entityId = buildEntityInfo.icon.instanceId;
+		int entityId = buildEntityInfo.icon.LastWeaponIndex;
 		this.hasAnyMech = true;
 		if (this.TargetFilterService.IsLocalPlayer(TargetType.Player, buildEntityInfo.id))
 		{

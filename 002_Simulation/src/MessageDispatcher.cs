@@ -30,7 +30,5 @@ internal sealed class MessageDispatcher
         a_onSequenceCompletedCallback();
     }
 
-    public void ExecuteCommand(Action a_onSequenceCompletedCallback, PlayMakerCommandContext a_sequenceData) { Dispatch(a_onSequenceCompletedCallback, a_sequenceData); }
 
-    public void PerformCommand(Action a_onSequenceCompletedCallback, PlayMakerCommandContext a_sequenceData) { Dispatch(a_onSequenceCompletedCallback, a_sequenceData); }
 }

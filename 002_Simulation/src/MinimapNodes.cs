@@ -6,7 +6,6 @@ internal sealed class SpawnNode : PlayerNode5
     public ISpawnStateComponent spawnStateComponent;
     public FireSource FireComponent;
 
-    public HealthComponent TransformComponent { get { return HealthData; } }
 }
 
 internal sealed class PlayerNode4 : NodeWithID

@@ -213,7 +213,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         if (beamResult.hitMachine && beamResult.isProtected == false)
         {
             cubeWorld = SurfaceLookup.Get(hit.targetType, hit.targetId);
-            hitCube = CubeFaceHelper.GetCubeAtPosition(hit.cubeHit.gridPosition, cubeWorld);
+            hitCube = CubeFaceHelper.GetCubeAtPosition(hit.cubeHit.position, cubeWorld);
         }
 
         UpdateBeamGfx(node, ref beamResult, hit.normal, distanceToBeamSource, hitCube);

@@ -28,7 +28,5 @@ internal sealed class PlayMakerRequestRouter
         }
     }
 
-    public void Request(IPlayMakerDataRequest evt) { Route(evt); }
 
-    public void ExecuteRequest(IPlayMakerDataRequest evt) { Route(evt); }
 }

@@ -175,7 +175,7 @@ internal sealed class PlayerRadarPresenter : IWaitForFrameworkDestruction, IInje
         if (TeamService.IsMe(TargetType.Player, slot.id))
             RegisterMainPlayer(slot.id);
         else
-            RegisterPlayer(slot.id, slot.icon.machineId);
+            RegisterPlayer(slot.id, slot.icon.LastWeaponIndex);
     }
 
     void OnPlayerRemoved(MachineRemovedData data)

@@ -55,14 +55,14 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
 
     protected virtual void OnCubeLegCreated(SlotData slotData)
     {
-        var targetId = slotData.icon.targetId;
+        var targetId = slotData.icon.LastWeaponIndex;
         if (TeamResolver.IsLocalPlayerId(TargetType.Player, slotData.id))
         {
             targetsById[targetId] = ComponentFactory.CreateComponent(typeof(CubeLegController),
                                                                      new object[]
                                                                      {
-                                                                         slotData.icon.cockpitContainer,
-                                                                         slotData.icon.cockpitContainer
+                                                                         slotData.icon.Root,
+                                                                         slotData.icon.Root
                                                                                  .GetComponentInChildren<CubeVisual>(),
                                                                          LayerMasks.GroundContactMask,
                                                                          CubeDataProvider, PlayerInputContext
@@ -70,7 +70,7 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
                                                                as CubeLegController;
         } else if(PlatformInfo.UseAnyBot())
         {
-            targetsById[targetId] = new CubeLegsSystem(slotData.icon.cockpitContainer);
+            targetsById[targetId] = new CubeLegsSystem(slotData.icon.Root);
         }
     }
 

@@ -4,7 +4,4 @@
 /// </summary>
 sealed class ShieldNode : ComponentNode5
 {
-    public HitEventSource hitComponent { get { return buffs; } }
-    public PrefabSource positionComponent { get { return combat; } }
-    public ImpactEvent shieldEventsComponent { get { return loot; } }
 }

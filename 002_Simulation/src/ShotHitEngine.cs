@@ -76,7 +76,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 			if(weaponOutputRigidbody != null)
 			{
 				CubeWorld cubeWorld = TargetLookup.Get(targetType, projectileInfo.vehicleInstanceID);
-				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.hitLocation.gridPosition, cubeWorld);
+				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.hitLocation.position, cubeWorld);
 
 				bool validTarget = true;
 				MachineEntityNode2 outputVehicleInfoNode;

@@ -50,6 +50,5 @@ internal sealed class StatusPacket : SerializableBase
 
     public int Slot;
 
-    public int machineId { get { return cubesUsed; } }
 
 }

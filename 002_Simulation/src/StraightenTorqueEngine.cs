@@ -63,7 +63,7 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 
     public void PhysicsTick(float deltaSec)
     {
-		if (AngleState.Present() && _liveFuelCells.Count > 0)
+		if (AngleState.IsFollowingTarget() && _liveFuelCells.Count > 0)
 		{
 			float depletionMultiplierModifier = 0;
 			SteeringNode dangerNode;
@@ -77,7 +77,7 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 			else
 				depletionMultiplierModifier = DashableModifier();
 
-			if (!AngleState.GetIfCubeForceParked())
+			if (!AngleState.IsHorizontalDifferenceSignificant())
 			{
 				float rotateDirection = Vector3.Dot(_localPlayerRigidbody.angularVelocity, _localPlayerRigidbody.transform.up);
 				Vector3 counterRotateAmount = _localPlayerRigidbody.transform.up * rotateDirection * depletionMultiplierModifier;
@@ -90,9 +90,9 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 	float DashableModifier()
 	{
 		float depletionMultiplierModifier = 0;
-		if (!AngleState.DashableCheck(1f))
+		if (!AngleState.IsYRotationAboveThreshold(1f))
 			depletionMultiplierModifier = -0.8f;
-		else if (!AngleState.DashableCheck(2f))
+		else if (!AngleState.IsYRotationAboveThreshold(2f))
 			depletionMultiplierModifier = -0.5f;
 
 		return depletionMultiplierModifier;
@@ -101,9 +101,9 @@ internal sealed class StraightenTorqueEngine : SingleNodeEngine<ProfileNode2>, I
 	float DashableModifier(float cubeUpAngle)
 	{
 		float depletionMultiplierModifier = 0;
-		if (!AngleState.DashableCheckAtAngle(cubeUpAngle, 1f))
+		if (!AngleState.IsRotationAboveThreshold(cubeUpAngle, 1f))
 			depletionMultiplierModifier = -0.8f;
-		else if (!AngleState.DashableCheckAtAngle(cubeUpAngle, 2f))
+		else if (!AngleState.IsRotationAboveThreshold(cubeUpAngle, 2f))
 			depletionMultiplierModifier = -0.5f;
 
 		return depletionMultiplierModifier;

@@ -538,10 +538,10 @@ internal sealed class StructureConnectivity : IInjectionListener
         Block cube = node.GetNodeData();
         if (cube.HasConnectionPoint(Quaternion.identity, connectionPoint.direction, connectionPoint.offset))
         {
-            Quaternion rotation = CubeCellState.GetOrientation(cube.orientation);
+            Quaternion rotation = CubeCellState.GetOrientation(cube.Orientation);
             Vector3 direction = rotation * connectionPoint.direction;
             Vector3 offset = rotation * connectionPoint.offset;
-            Vector3 position = cube.gridPosition.ToVector3() + direction + offset;
+            Vector3 position = cube.position.ToVector3() + direction + offset;
             CubeCell cell = this.CubeProvider.GetCellAt(new Byte3(position));
             if (cell != null)
             {
@@ -549,7 +549,7 @@ internal sealed class StructureConnectivity : IInjectionListener
                 Vector3 cellPosition = GridConversion.ToCellIndex(cellTransform.position, TargetType.Player).ToVector3();
                 Vector3 localPosition = Quaternion.Inverse(cellTransform.rotation) * (position - cellPosition);
                 Block otherCube = cell.GetBlock();
-                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentData(), CubeCellState.GetOrientation(otherCube.orientation), -direction, localPosition, out otherConnectionPoint))
+                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentData(), CubeCellState.GetOrientation(otherCube.Orientation), -direction, localPosition, out otherConnectionPoint))
                 {
                     return otherCube;
                 }

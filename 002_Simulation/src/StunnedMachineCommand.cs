@@ -13,7 +13,7 @@ sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCo
 
 	public void Execute()
 	{
-		_o.SetValues(_networkEventData.machineId, _networkEventData.isWinner);
+		_o.SetValues(_networkEventData.cubesUsed, _networkEventData.isWinner);
 
 		StunDispatcher.Dispatch(ref _o);
 	}

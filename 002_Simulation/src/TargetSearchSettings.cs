@@ -11,8 +11,6 @@ internal sealed class TargetSearchSettings
     public float minResistanceAdd;
     public int partLevelAdd;
     public float spinAmount;
-    public float value { get { return spinAmount; } }
-    public float percent { get { return spinAmount; } }
     public float elapsedSpinningPercentage { get { return spinAmount; } set { spinAmount = value; } }
     public float currentSpinValue;
     public float elapsedCurrentSpinUpTime;

@@ -24,14 +24,14 @@ internal sealed class TargetingEngine : IEngine, INodesEngine, INodeEngine<INode
     public void Add(INode obj)
     {
         ShieldNode node = obj as ShieldNode;
-        node.hitComponent.hitReceived.subscribers += OnShieldHit;
+        node.buffs.hitReceived.subscribers += OnShieldHit;
         _shields.Add(node.ID, node);
     }
 
     public void Remove(INode obj)
     {
         ShieldNode node = obj as ShieldNode;
-        node.hitComponent.hitReceived.subscribers -= OnShieldHit;
+        node.buffs.hitReceived.subscribers -= OnShieldHit;
         _shields.Remove(node.ID);
     }
 
@@ -40,11 +40,11 @@ internal sealed class TargetingEngine : IEngine, INodesEngine, INodeEngine<INode
         ShieldNode shield;
         if (_shields.TryGetValue(shieldId, out shield))
         {
-            Vector3 position = AimDirectionCalculator.GetTargetPosition(shield.positionComponent);
+            Vector3 position = AimDirectionCalculator.GetTargetPosition(shield.combat);
             Vector3 direction = hit.hitDirection;
             PhysicsService.Spawn(shield, ref position, ref direction);
-            shield.shieldEventsComponent.onShieldHit.Dispatch(ref shieldId);
-            shield.shieldEventsComponent.onShieldEffect.Dispatch(ref shieldId);
+            shield.loot.onShieldHit.Dispatch(ref shieldId);
+            shield.loot.onShieldEffect.Dispatch(ref shieldId);
         }
     }
 }

@@ -70,7 +70,7 @@ internal sealed class TeamBaseAudioPlayer : IInjectionListener {
     private GameObject GetSoundObject(Block block, TargetType targetType, Rigidbody body) {
         GameObject soundObject = SoundPool.Use(1, CreateSoundObject);
         soundObject.SetActive(true);
-        soundObject.transform.position = GridConversion.GetWorldPositionFromBody(block.gridLocation, body, targetType);
+        soundObject.transform.position = GridConversion.GetWorldPositionFromBody(block.position, body, targetType);
         return soundObject;
     }
 

@@ -16,14 +16,14 @@ internal sealed class TileFlagsSerializer : SerializableBase
     public void SetTileFlags(ControlStatePacket packet)
     {
         TileFlagsByIndex[packet.slotIndex] = new TileFlags(
-            packet.controlSettings.directionX,
-            packet.controlSettings.directionY,
-            packet.controlSettings.blockedLeft,
-            packet.controlSettings.blockedRight,
-            packet.controlSettings.blockedBack,
-            packet.weaponSettings.blockedFront,
-            packet.controlSettings.highlighted,
-            packet.controlSettings.hidden);
+            packet.controlSettings.MaxSpeed,
+            packet.controlSettings.MaxTurnRate,
+            packet.controlSettings.HasShield,
+            packet.controlSettings.HasAmmo,
+            packet.controlSettings.IsReloading,
+            packet.weaponSettings.Enabled,
+            packet.controlSettings.IsScoped,
+            packet.controlSettings.IsAiming);
     }
 
     public override byte[] Serialize()

@@ -52,7 +52,6 @@ internal sealed class VoxelScanner
     internal struct VoxelHit
     {
         public Byte3 Coordinates;
-        public Byte3 overridingProjectileTargetData { get { return Coordinates; } }
     }
 
     internal sealed class ScanRequest

@@ -403,13 +403,13 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 		{
 			TargetSearchSettings spinningData = spinNode.weaponData.GetSettings();
 
-			if (spinningData.value == 0)
+			if (spinningData.spinAmount == 0)
 			{
 				return;
 			}
 
 			IWeaponSpinStatsComponent ammoSpinDataStruct = spinNode.weaponStats;
-			spinMultiplier = Mathf.Lerp(ammoSpinDataStruct.spinInitialCooldown, kMinSpinCooldownMultiplier, spinningData.percent);
+			spinMultiplier = Mathf.Lerp(ammoSpinDataStruct.spinInitialCooldown, kMinSpinCooldownMultiplier, spinningData.spinAmount);
 		}
 
 		ActorNode ammoEntityView = null;

@@ -5,7 +5,6 @@ internal sealed class WeaponSpinData : SerializableBase
     public float Spin;
     public int Tier;
     public int Level;
-    public int clientPings { get { return Tier; } }
 
     public WeaponSpinData(byte[] data) : base(data)
     {

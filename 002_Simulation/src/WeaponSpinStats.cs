@@ -30,7 +30,6 @@ internal sealed class WeaponSpinStats : IImplementor,
        _canSpin = canSpin;
        _itemDescriptor = itemDescriptor;
    }
-   public ItemDescriptor itemDescriptor { get { return _itemDescriptor; } }
 
    public TargetSearchSettings GetOutput()
    {

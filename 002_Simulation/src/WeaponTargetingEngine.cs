@@ -105,14 +105,14 @@ internal sealed class WeaponTargetingEngine :
 	{
 		TargetType targetType = fireData.targetType;
 		int targetID = fireData.targetID;
-		var moreTargetingInformation = fireData.moreTargetingInformation;
+		var moreTargetingInformation = fireData.kgl;
 
 		m_targetList.Clear();
 
 		Block projData = null;
 		if (LayerTargetMapper.IsTargetedExceptHomeBase(targetType))
 		{
-			projData = CubeFaceHelper.GetCubeAtPosition(moreTargetingInformation.overridingProjectileTargetData, cubeVolume);
+			projData = CubeFaceHelper.GetCubeAtPosition(moreTargetingInformation.Coordinates, cubeVolume);
 		}
 
 		Dictionary<Block, int> prepParam = ShotPlanner.CalculateSpreadMap(projData, gunComponent.projectileCount(), gunComponent);

@@ -132,7 +132,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
         var maxRange = node.Targeting.maxRange;
 
-        var origin = node.TransformComponent.T.position;
+        var origin = node.HealthData.T.position;
 
         HitPoint hit = new HitPoint();
 
@@ -224,7 +224,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
                 var cubeWorld = ItemCatalog.Get(targetType, hit.TargetId);
 
-                block = CubeFaceHelper.GetCubeAtPosition(hit.Cube.GridPosition, cubeWorld);
+                block = CubeFaceHelper.GetCubeAtPosition(hit.Cube.position, cubeWorld);
 
                 bool cubeAlive = IsCubeAlive(block);
 

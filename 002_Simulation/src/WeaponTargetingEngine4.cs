@@ -230,7 +230,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         foreach (Block cube in cubeWorld.Cubes)
         {
             //Rotational offset
-            Vector3 correctTargetPosition = GridConversion.ByteToWorldPosition(cube.GridPosition, targetType);
+            Vector3 correctTargetPosition = GridConversion.ByteToWorldPosition(cube.position, targetType);
             correctTargetPosition = targetRigidBody.rotation * correctTargetPosition;
             correctTargetPosition += targetRigidBody.position;
 

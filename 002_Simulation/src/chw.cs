@@ -13,11 +13,11 @@ internal sealed class chw : ExpandableListPresenter<ClanInfo>
 		if (message.Message == MessageType.ButtonWithinListClicked && message.Originator != this.GetName())
 		{
 			ListEntryDataContainer.ListEntryData entryData = message.Data.UnpackData<ListEntryDataContainer.ListEntryData>();
-			if (this.listView.IsThisGameObjectOneOfMine(entryData.ButtonObject))
+			if (this.listView.IsThisGameObjectOneOfMine(entryData.View))
 			{
-				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.ButtonObject);
+				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.View);
 				message.Consume();
-				(this.GetView() as GenericComponentViewBase).BubbleMessageUp(new GenericComponentMessage(MessageType.ButtonWithinListClicked, string.Empty, this.GetName(), new ListEntryDataContainer(entryData.ButtonObject, indexOfGameObjectInList, entryData.Text, message.Originator)));
+				(this.GetView() as GenericComponentViewBase).BubbleMessageUp(new GenericComponentMessage(MessageType.ButtonWithinListClicked, string.Empty, this.GetName(), new ListEntryDataContainer(entryData.View, indexOfGameObjectInList, entryData.Text, message.Originator)));
 				return;
 			}
 		}

@@ -7,16 +7,16 @@ internal sealed class uv : ExpandableListPresenter<ResultEntry>
 		if (message.Message == MessageType.ButtonWithinListClicked && message.Originator != this.GetName())
 		{
 			ListEntryDataContainer.ListEntryData entryData = message.Data.UnpackData<ListEntryDataContainer.ListEntryData>();
-			if (this.listView.IsThisGameObjectOneOfMine(entryData.ButtonObject))
+			if (this.listView.IsThisGameObjectOneOfMine(entryData.View))
 			{
 				message.Consume();
-				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.ButtonObject);
+				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.View);
 				if (this.IsHeaderAt(indexOfGameObjectInList, this.currentPage, this.GetPageSize()))
 				{
 					this.ToggleHeader(indexOfGameObjectInList);
 					return;
 				}
-				(this.GetView() as GenericComponentViewBase).BubbleMessageUp(new GenericComponentMessage(MessageType.ButtonWithinListClicked, string.Empty, this.GetName(), new ListEntryDataContainer(entryData.ButtonObject, indexOfGameObjectInList, entryData.Text, message.Originator)));
+				(this.GetView() as GenericComponentViewBase).BubbleMessageUp(new GenericComponentMessage(MessageType.ButtonWithinListClicked, string.Empty, this.GetName(), new ListEntryDataContainer(entryData.View, indexOfGameObjectInList, entryData.Text, message.Originator)));
 				return;
 			}
 		}

@@ -18,7 +18,7 @@ namespace PlayMaker
             //create new parameter object
             AdvanceToNextCrateNodeCommandParameters parameters = new AdvanceToNextCrateNodeCommandParameters();
 
-            GetCommandsSetup().PerformCommand(OnCommandExecutionFinished, parameters);
+            GetCommandsSetup().Dispatch(OnCommandExecutionFinished, parameters);
         }
 
         #endregion PlayMaker overrides

@@ -30,7 +30,7 @@ namespace PlayMaker
         {
             // build request to find out whether we are still flushing the previous crate.
             IPlayMakerDataRequest canProceedRequest = new CanProceedToNextCrateRequest(OnRequestResultReturned);
-            GetRequestsSetup().Request(canProceedRequest);
+            GetRequestsSetup().Route(canProceedRequest);
         }
 
         public void OnRequestResultReturned(CanProceedToNextCrateRequestReturn result)

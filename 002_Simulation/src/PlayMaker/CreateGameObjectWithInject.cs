@@ -89,7 +89,7 @@ namespace PlayMaker
             //create new parameter object
             CreateGameObjectWithInjectCommandParameters parameters = new CreateGameObjectWithInjectCommandParameters(gameObjectName, outputGameObject, spawnPoint.Value.transform.position, spawnPoint.Value.transform.rotation);
 
-            GetCommandsSetup().PerformCommand(OnSpawned, parameters);
+            GetCommandsSetup().Dispatch(OnSpawned, parameters);
 
             Utility.Console.Log(ObfuscatedStrings.GetString(1517052672) + outputGameObject.Value.ToString());
         }

@@ -19,7 +19,7 @@ namespace PlayMaker
         {
             //In order to finish previous flush commands
             IPlayMakerDataRequest flushLastCrateAndInventoryRequest = new FlushLastCrateAndInventoryRequest(FinishCommandOnRequestReturned);
-            GetRequestsSetup().Request(flushLastCrateAndInventoryRequest);
+            GetRequestsSetup().Route(flushLastCrateAndInventoryRequest);
         }
 
         public void FinishCommandOnRequestReturned(FlushLastCrateAndInventoryRequestReturn ignore)
@@ -27,7 +27,7 @@ namespace PlayMaker
             //create new parameter object
             FinishedReachedStateNodeInputParameters parameters = new FinishedReachedStateNodeInputParameters();
 
-            GetCommandsSetup().PerformCommand(OnFinalCommandExecutionFinished, parameters);
+            GetCommandsSetup().Dispatch(OnFinalCommandExecutionFinished, parameters);
         }
 
         #endregion PlayMaker overrides

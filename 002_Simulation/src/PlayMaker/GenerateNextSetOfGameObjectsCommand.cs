@@ -65,7 +65,7 @@ namespace PlayMaker
             //create new parameter object
             GenerateNextSetOfGameObjectsCommandParameters parameters = new GenerateNextSetOfGameObjectsCommandParameters(newObjectLayersMask);
 
-            GetCommandsSetup().PerformCommand(OnCommandExecutionFinished, parameters);
+            GetCommandsSetup().Dispatch(OnCommandExecutionFinished, parameters);
         }
 
         #endregion PlayMaker overrides

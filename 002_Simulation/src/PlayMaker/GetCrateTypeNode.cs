@@ -23,7 +23,7 @@ namespace PlayMaker
             GetCrateTypeRequest crateCategoryRequest = new GetCrateTypeRequest(OnRequestResultReturned);
 
             //send request
-            GetRequestsSetup().Request(crateCategoryRequest);
+            GetRequestsSetup().Route(crateCategoryRequest);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace PlayMaker
             // that pass null.
             IPlayMakerDataRequest gameObjectsRequest = new GetCubeGameObjectsRequest(inputParameters, OnRequestResultReturned);
             //query cube information
-            GetRequestsSetup().Request(gameObjectsRequest);
+            GetRequestsSetup().Route(gameObjectsRequest);
         }
 
         public void OnRequestResultReturned(GetCubeGameObjectsRequestReturnResult result)

@@ -24,7 +24,7 @@ namespace PlayMaker
             IPlayMakerDataRequest cubeIsPremiumRequest = new GetCubeIsPremiumRequest(inputParameters, OnRequestResultReturned);
 
             //send request for information
-            GetRequestsSetup().Request(cubeIsPremiumRequest);
+            GetRequestsSetup().Route(cubeIsPremiumRequest);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace PlayMaker
 			// The slot index and target object are read here; the flag goes in as the FsmBool
 			// itself, and the parameters object takes its value on construction.
 			ShowPopupNodeCommandParameters arg = new ShowPopupNodeCommandParameters(shouldBeVisible, inputSlotIndex.Value, targetObject.Value);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -16,7 +16,7 @@ namespace PlayMaker
 		public override void OnBegin()
 		{
 			ToggleAwardPanelNodeCommandParameters arg = new ToggleAwardPanelNodeCommandParameters(ShouldBeVisible);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -14,7 +14,7 @@ namespace PlayMaker
 		public override void OnBegin()
 		{
 			ToggleLoadingUICommandInputParameters arg = new ToggleLoadingUICommandInputParameters(setLoadingUIstatus.Value);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

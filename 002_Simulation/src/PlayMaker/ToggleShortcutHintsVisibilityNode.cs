@@ -16,7 +16,7 @@ namespace PlayMaker
 			// Passes a new FsmBool built from the current value, so the command sees the flag as
 			// it was here.
 			ToggleShortcutHintsVisibilityCommandParameters arg = new ToggleShortcutHintsVisibilityCommandParameters((FsmBool)ShouldBeVisible.Value);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -16,7 +16,7 @@ namespace PlayMaker
 		public override void OnBegin()
 		{
 			ToggleSidePanelNodeCommandParameters arg = new ToggleSidePanelNodeCommandParameters(ShouldBeVisible);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -14,7 +14,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			ChangeToolModeNodeInputParameters obj = new ChangeToolModeNodeInputParameters(inputToolMode.Value);
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, obj);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, obj);
 		}
 
 		public void OnCommandExecutionFinished()

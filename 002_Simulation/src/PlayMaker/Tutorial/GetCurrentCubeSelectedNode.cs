@@ -15,7 +15,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			IPlayMakerDataRequest request = new GetCurrentCubeSelectedPlaymakerRequest(OnRequestResultReturned);
-			GetRequestsSetup().ExecuteRequest(request);
+			GetRequestsSetup().Route(request);
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			HideTutorialRobotNodeInputParameters arg = new HideTutorialRobotNodeInputParameters();
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

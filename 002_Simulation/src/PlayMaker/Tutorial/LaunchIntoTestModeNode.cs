@@ -12,7 +12,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			LaunchIntoTestModeNodeInputParameters arg = new LaunchIntoTestModeNodeInputParameters();
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

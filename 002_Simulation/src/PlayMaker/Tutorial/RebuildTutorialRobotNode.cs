@@ -12,7 +12,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			RebuildTutorialRobotNodeInputParameters arg = new RebuildTutorialRobotNodeInputParameters();
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

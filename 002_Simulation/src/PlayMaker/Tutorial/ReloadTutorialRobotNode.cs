@@ -15,7 +15,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			ReloadTutorialRobotPlaymakerRequest request = new ReloadTutorialRobotPlaymakerRequest(new PlaymakerRequestEmptyInputParameters(), OnRequestResultReturned);
-			GetRequestsSetup().ExecuteRequest(request);
+			GetRequestsSetup().Route(request);
 		}
 
 		public void OnRequestResultReturned(ReloadTutorialRobotPlaymakerRequestReturn result)

@@ -15,7 +15,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			ResetTutorialInventoryPlaymakerRequest request = new ResetTutorialInventoryPlaymakerRequest(new PlaymakerRequestEmptyInputParameters(), OnRequestResultReturned);
-			GetRequestsSetup().ExecuteRequest(request);
+			GetRequestsSetup().Route(request);
 		}
 
 		public void OnRequestResultReturned(ResetTutorialInventoryPlaymakerRequestReturn result)

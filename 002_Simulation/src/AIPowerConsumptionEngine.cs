@@ -142,12 +142,12 @@ using Simulation.SinglePlayer.PowerConsumption;
         /// </summary>
         void SetWeaponPowerConsumption(ComponentNode5 node)
         {
-            _playersCurrentWeaponPowerConsumption[node.cooldown.GetPlayerId()] = node.visibility.GetPowerConsumption();
+            _playersCurrentWeaponPowerConsumption[node.cooldown.GetPlayerId()] = node.visibility.GetFactor();
 
             AIAgentDataComponentsNode iNode;
             if (_playersAIAgentDataComponentsNode.TryGetValue(node.cooldown.GetPlayerId(), out iNode))
             {
-                iNode.aiPowerConsumptionComponent.currentWeaponPowerConsumption = node.visibility.GetPowerConsumption();
+                iNode.aiPowerConsumptionComponent.currentWeaponPowerConsumption = node.visibility.GetFactor();
             }
         }
 
@@ -190,7 +190,7 @@ using Simulation.SinglePlayer.PowerConsumption;
 
             // No lower bound is applied here, so power may go negative until the next PhysicsTick
             // clamps it to zero.
-            agentData.power -= node.visibility.GetPowerConsumption();
+            agentData.power -= node.visibility.GetFactor();
         }
 
         void OnGetCpu(PowerCurve cpu)

@@ -15,14 +15,14 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
         {
             EmptyOperationRequest n = node as EmptyOperationRequest;
             if (n.cooldown.IsLocalPlayer())
-                n.physics.GetMovementState().subscribers += LocalAgentMovementStateChanged;
+                n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
         }
         else
             if (node is ConfigHolder)
             {
                 ConfigHolder n = node as ConfigHolder;
                 if (n.cooldown.IsLocalPlayer ())
-                    n.physics.GetMovementState().subscribers += LocalAgentMovementStateChanged;
+                    n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
             }
             else
                 if(node is AIAgentDataComponentsNode)
@@ -37,7 +37,7 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
         if (node is EmptyOperationRequest)
         {
             EmptyOperationRequest n = node as EmptyOperationRequest;
-            n.physics.GetMovementState().subscribers -= LocalAgentMovementStateChanged;
+            n.physics.GetShotIsReadyToFire().subscribers -= LocalAgentMovementStateChanged;
         }
         else if (node is AIAgentDataComponentsNode)
         {

@@ -11,8 +11,4 @@ internal interface ActorIdentity
     bool IsSet();
     DispatcherOnChange<bool> OnSetChanged();
 
-    DispatcherOnChange<bool> IsActive { get { return OnSetChanged(); } }
-    DispatcherOnChange<bool> GetOverheatState() { return OnSetChanged(); }
-    bool isDestroyed { get { return IsSet(); } }
-    DispatcherOnChange<bool> isSpinning { get { return OnSetChanged(); } }
 }

@@ -15,14 +15,4 @@ internal interface AnimationComponent2
 
     string GetFooterText();
 
-    GameObject GetAlternatePrefab() { return GetFirstObject(); }
-    GameObject GetPrefab() { return GetSecondObject(); }
-    string GetSoundEvent() { return GetName(); }
-    string GetCriticalSoundEvent() { return GetEnemyHasHitPlayerAudioEvent(); }
-    string GetNormalSoundEvent() { return GetFooterText(); }
-    GameObject GetFirstPerson() { return GetFirstObject(); }
-    GameObject GetThirdPerson() { return GetSecondObject(); }
-    string GetHitAudio() { return GetName(); }
-    string GetCompleteClipAudio() { return GetEnemyHasHitPlayerAudioEvent(); }
-    string GetDefaultHitAudio() { return GetFooterText(); }
 }

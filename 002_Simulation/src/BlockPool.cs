@@ -12,13 +12,4 @@ internal interface BlockPool
     void DestroyAllCubes();
     GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation);
 
-    void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
-    void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
-    void RemoveBlockAddedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
-    void RemoveBlockPlacedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
-    void AddBlockRemovedListener(Action<Block> listener) { AddCubeRemovedListener(listener); }
-    void RemoveBlockRemovedListener(Action<Block> listener) { RemoveCubeRemovedListener(listener); }
-    void ReleaseBlock(Block block) { DestroyCube(block); }
-    void RemoveBlock(Block block) { DestroyCube(block); }
-    void MoveWeapon(int cubeTypeIdValue) { DestroyActivableCubes(cubeTypeIdValue); }
 }

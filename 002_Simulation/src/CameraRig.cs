@@ -16,14 +16,5 @@ internal interface CameraRig
     void AddOwned(CubeTypeID cubeID, UInt32 count);
     bool IsOwned(CubeTypeID cubeID);
 
-    void Initialise(Action action) { WhenLoaded(action); }
-    void BlockAdded(CubeTypeID cubeID) { ConsumeOne(cubeID); }
-    void BlockDeleted(CubeTypeID cubeID) { ReleaseOne(cubeID); }
-    void LetMeUseItAgainPlease(CubeTypeID cubeID) { ReleaseOne(cubeID); }
-    bool HasCube(CubeTypeID cubeID) { return IsOwned(cubeID); }
-    UInt32 GetNumCubesOwned(CubeTypeID cubeID) { return GetOwnedCount(cubeID); }
-    UInt32 GetSelectedID(CubeTypeID cubeID) { return GetAvailableCount(cubeID); }
-    UInt32 GetSpecialCubeMaxCount(CubeTypeID cubeID) { return GetCubeSpoiled(cubeID); }
-    HashSet<uint> GetAndMarkUnseenNewCubes() { return GetNewCubeIds(); }
     void __n060e2a0a3be92288c0b54686(Action<CubeTypeID, UInt32> listener) { AddCountListener(listener); }
 }

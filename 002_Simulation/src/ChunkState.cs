@@ -8,10 +8,6 @@ internal interface ChunkState
     bool weaponOwnedByMe { get { return false; } }
     bool isActive { get { return machineId >= 0; } }
 
-    int ID { get { return machineId; } }
-    int MachineId { get { return machineId; } }
-    int PlayerId { get { return ownerId; } }
-    bool ItemSize { get { return weaponOwnedByMe; } }
 
     int GetMachineId() { return machineId; }
     int GetOwnerId() { return ownerId; }

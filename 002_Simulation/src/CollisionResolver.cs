@@ -144,13 +144,13 @@ internal sealed class CollisionResolver : IInjectionListener, IPhysicallyTickabl
                 Debug.Log(ObfuscatedStrings.GetString(1517041460) + _currentObject.GetType().ToString());
                 ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517041435)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517041392))), null, true);
 
-                HashSet<Block> blocks = CollisionRegistry.GetAllBlocks();
+                HashSet<Block> blocks = CollisionRegistry.GetActiveBlocks();
                 foreach (Block block in blocks)
                 {
-                    GameObject blockObject = CollisionRegistry.GetGameObject(block.position);
+                    GameObject blockObject = CollisionRegistry.GetCubeObject(block.position);
                     if (blockObject == _currentObject)
                     {
-                        SceneObjectService.RemoveBlock(block);
+                        SceneObjectService.DestroyCube(block);
                         break;
                     }
                 }

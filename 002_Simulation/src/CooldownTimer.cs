@@ -34,22 +34,11 @@ internal interface CooldownTimer : IComponent
 
     void RemoveStackCount(GameObject target);
 
-    int GetMaxObjects() { return GetMaxStackCount(); }
 
     void AddObject(GameObject target, float time) { GetCreatedPools()[target] = time; }
 
     void RemoveObject(GameObject target) { GetCreatedPools().Remove(target); }
 
-    void SetPingTime(GameObject ping, float time) { AddPoolObjectTimer(ping, time); }
     void SetPingOwner(GameObject ping, int ownerId) { GetStackCounts()[ping] = ownerId; }
-    int GetPingCount() { return GetCurrentStackCount(); }
-    void SetPingCount(int count) { SetCurrentStackCount(count); }
-    int GetMaxPings() { return GetMaxStackCount(); }
     void SetCooldownTime(float time) { SetDelay(time); }
-    float GetCooldownDuration() { return GetDuration(); }
-    Dictionary<GameObject, float> GetPingTimes() { return GetCreatedPools2(); }
-    Dictionary<GameObject, int> GetPingOwners() { return GetStackCounts(); }
-    float GetPingLifetime() { return GetPoolingTime(); }
-    void RemovePingTime(GameObject ping) { RemoveFadeTimer(ping); }
-    void RemovePingOwner(GameObject ping) { RemoveStackCount(ping); }
 }

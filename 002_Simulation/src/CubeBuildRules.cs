@@ -24,9 +24,9 @@ using Svelto.IoC;
         {
             // Active and category must both hold before visibility is checked; any failure falls
             // through to false.
-            if (CubeDataProvider.GetCubeTypeData(cubeType).active && CubeDataProvider.GetCubeTypeData(cubeType).cubeData.category == category)
+            if (CubeDataProvider.TryGetCubeTypeData(cubeType).active && CubeDataProvider.TryGetCubeTypeData(cubeType).cubeData.category == category)
             {
-                if (CubeDataProvider.GetBuildVisibility(cubeType) == BuildVisibility.Tutorial || CubeDataProvider.GetBuildVisibility(cubeType) == BuildVisibility.All)
+                if (CubeDataProvider.GetBuildModeVisibility(cubeType) == BuildVisibility.Tutorial || CubeDataProvider.GetBuildModeVisibility(cubeType) == BuildVisibility.All)
                 {
                     return true;
                 }

@@ -93,7 +93,7 @@ internal sealed class CubeCostCalculator
             Block cube = node.GetNodeData();
             node.isMarked = true;
             _disconnectedCubes.Add(cube);
-            groupCost += _costProvider.GetCubeCost(cube.GetCubeInfo().cubeType);
+            groupCost += _costProvider.GetCpuRating(cube.GetCubeInfo().cubeType);
         }
         groupIndices.Add(startIndex);
         groupIndices.Add((uint)_groupNodes.Count);

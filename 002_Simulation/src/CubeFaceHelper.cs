@@ -248,7 +248,7 @@ internal static class CubeFaceHelper
 
     internal static Block GetCubeAtPosition(Byte3 byte3, CubeWorld cubeWorld)
     {
-        return cubeWorld.GetCellAt(byte3).GetBlock();
+        return cubeWorld.GetCubeEntry(byte3).GetBlock();
     }
 
     /// <summary>

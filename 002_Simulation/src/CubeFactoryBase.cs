@@ -30,7 +30,7 @@ internal abstract class CubeFactoryBase : GameConfiguration
 
 	protected GameObject CreateCubeInternal(CubeTypeID cubeType, bool instantiateDirectly)
 	{
-		CubeTypeData typeData = CubeTypeRegistry.GetCubeTypeData(cubeType);
+		CubeTypeData typeData = CubeTypeRegistry.TryGetCubeTypeData(cubeType);
 		CubeInstance template = typeData.prefab.GetComponent<CubeInstance>();
 		GameObject prefab = UseEditorCube() ? template.editorCube : template.simulationCube;
 

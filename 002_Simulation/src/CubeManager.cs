@@ -55,8 +55,8 @@ sealed class CubeManager : BlockPool
 
     public bool CanPlaceOnRaycast(RaycastHit hit, CubeTypeID blockType)
     {
-        Int3 cubeIndexFromHit = CubeWorld.GetCubeIndexFromHit(hit, 1);
-        return CubeWorld.IsCubeIndexValid(cubeIndexFromHit);
+        Int3 cubeIndexFromHit = CubeWorld.GetCellFromHit(hit, 1);
+        return CubeWorld.IsInBounds(cubeIndexFromHit);
     }
     #endregion
 
@@ -73,16 +73,16 @@ sealed class CubeManager : BlockPool
             if (TryAdjustPosition(gridPosition, out v2, cubeCaster))
             {
                 Int3 shift = GetShiftedCheckedValue(v2);
-                HashSet<Block> cubes = CubeWorld.GetCubeInstances();
+                HashSet<Block> cubes = CubeWorld.GetActiveBlocks();
                 if (CubeOccupancy.AllCellsFree(cubes, shift))
                 {
-                    GameObject gameObject = CubeWorld.GetCube(v);
+                    GameObject gameObject = CubeWorld.GetCubeObject(v);
                     if (gameObject != null)
                     {
                         CubeOccupancy.MoveBlocks(cubes, shift);
                         gridPosition += shift;
                     }
-                    return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetNullBlock(), rot, TargetType.Player, rotation);
+                    return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetCubeType(), rot, TargetType.Player, rotation);
                 }
             }
         }
@@ -91,25 +91,25 @@ sealed class CubeManager : BlockPool
 
     public GameObject SpawnWeaponCubeAt(Int3 gridPosition, Int3 v0, Vector3 hitPosition, ICubeCaster cubeCaster, Quaternion rotation)
     {
-        if (IsCubeInsideGrid(v0, hitPosition) && IsCubeInsideModelFromHit(hitPosition, WeaponCatalog.GetNullBlock()))
+        if (IsCubeInsideGrid(v0, hitPosition) && IsCubeInsideModelFromHit(hitPosition, WeaponCatalog.GetCubeType()))
         {
             if (IsOutOfBoundsForTipAttachement(gridPosition, cubeCaster))
-                return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetNullBlock(), WeaponCatalog.GetRotationForFloaterBlock(), TargetType.Player, rotation);
+                return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetCubeType(), WeaponCatalog.GetCount(), TargetType.Player, rotation);
 
             Int3 v2;
             if (TryAdjustPosition(gridPosition, out v2, cubeCaster))
             {
                 Int3 v = GetShiftedCheckedValue(v2);
-                HashSet<Block> instanceData = CubeWorld.GetCubeInstances();
+                HashSet<Block> instanceData = CubeWorld.GetActiveBlocks();
                 if (CubeOccupancy.AllCellsFree(instanceData, v))
                 {
-                    GameObject cubeObject = CubeWorld.GetCube(v0);
+                    GameObject cubeObject = CubeWorld.GetCubeObject(v0);
                     if (cubeObject != null)
                     {
                         CubeOccupancy.MoveBlocks(instanceData, v);
                         gridPosition += v;
                     }
-                    return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetNullBlock(), WeaponCatalog.GetRotationForFloaterBlock(), TargetType.Player, rotation);
+                    return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetCubeType(), WeaponCatalog.GetCount(), TargetType.Player, rotation);
                 }
             }
         }
@@ -120,7 +120,7 @@ sealed class CubeManager : BlockPool
     {
         Byte3 gridSize = CubeWorld.GetGridSize();
         Int3 mirroredPosition = new Int3(gridSize.x - 1 - gridPosition.x, gridPosition.y, gridPosition.z);
-        if (mirroredPosition == gridPosition || CubeWorld.GetCube(mirroredPosition) != null)
+        if (mirroredPosition == gridPosition || CubeWorld.GetCubeObject(mirroredPosition) != null)
             return null;
 
         Int3 mirroredAdjacent = new Int3(gridSize.x - 1 - adjacentPosition.x, adjacentPosition.y, adjacentPosition.z);
@@ -156,8 +156,8 @@ sealed class CubeManager : BlockPool
 
     public GameObject GetCubeObjectAt(RaycastHit hit)
     {
-        Int3 cubeIndex = CubeWorld.GetCubeIndexFromHit(hit, -1);
-        return CubeWorld.GetCube(cubeIndex);
+        Int3 cubeIndex = CubeWorld.GetCellFromHit(hit, -1);
+        return CubeWorld.GetCubeObject(cubeIndex);
     }
 
     public void DestroyCube(Block cubeInstance) {
@@ -166,13 +166,13 @@ sealed class CubeManager : BlockPool
 
         onSimulationCubeDestroyed(cubeInstance);
 
-        CubeStatistics.BlockDeleted(blockType);
+        CubeStatistics.ReleaseOne(blockType);
     }
 
     CubeTypeID GetCubeBlockTypeAndDestory(Block cubeToDestroy)
     {
-        GameObject toBeDestroyed = CubeWorld.GetCube(cubeToDestroy.position);
-        CubeWorld.UpdateCubeData(cubeToDestroy.position, null, null);
+        GameObject toBeDestroyed = CubeWorld.GetCubeObject(cubeToDestroy.position);
+        CubeWorld.AddCube(cubeToDestroy.position, null, null);
 
         ObjectPool.Recycle(toBeDestroyed);
 
@@ -182,7 +182,7 @@ sealed class CubeManager : BlockPool
 
     public void DestroyAllCubes()
     {
-        var cubes = new List<Block>(CubeWorld.GetCubeInstances());
+        var cubes = new List<Block>(CubeWorld.GetActiveBlocks());
 
         for (int i = 0; i < cubes.Count; i++)
         {
@@ -199,7 +199,7 @@ sealed class CubeManager : BlockPool
 
     public void DestroyEachCube()
     {
-        var cubes = new List<Block>(CubeWorld.GetCubeInstances());
+        var cubes = new List<Block>(CubeWorld.GetActiveBlocks());
 
         foreach (Block currentCube in cubes)
         {
@@ -211,7 +211,7 @@ sealed class CubeManager : BlockPool
     {
         _cachedCubeList.Clear();
 
-        HashSet<Block> cubeInstances = CubeWorld.GetCubeInstances();
+        HashSet<Block> cubeInstances = CubeWorld.GetActiveBlocks();
         HashSet<Block>.Enumerator hashSetEnumerator = cubeInstances.GetEnumerator();
         Block currentCube;
         PersistentCubeData persistentCubeData;
@@ -238,7 +238,7 @@ sealed class CubeManager : BlockPool
 
     bool IsCubeInsideModelFromHit(Vector3 hitPosition, CubeTypeID blockType)
     {
-        PersistentCubeData data = CubeTypes.GetPersistentCubeData(blockType).cubeData;
+        PersistentCubeData data = CubeTypes.TryGetCubeTypeData(blockType).cubeData;
         return CubeExtensions.IsOccludingBoundary(data, hitPosition);
     }
 
@@ -247,7 +247,7 @@ sealed class CubeManager : BlockPool
         if (IsBelowFloor(gridPosition))
             return true;
 
-        CubeCell cubeInstance = CubeWorld.GetCubeCell(gridPosition);
+        CubeCell cubeInstance = CubeWorld.GetCubeEntry(gridPosition);
 
         if (cubeInstance == null)
             return true;
@@ -272,9 +272,9 @@ sealed class CubeManager : BlockPool
 
     bool IsOutOfBoundsForTipAttachement(Int3 v, ICubeCaster cubeCaster)
     {
-        if (CubeWorld.IsCubeIndexValid(v))
+        if (CubeWorld.IsInBounds(v))
         {
-            bool flag = !CubeWorld.IsTipAttachmentLocation(v);
+            bool flag = !CubeWorld.HasCube(v);
             if (flag)
             {
                 return !cubeCaster.ghostIntersectsFloor;
@@ -286,7 +286,7 @@ sealed class CubeManager : BlockPool
     bool TryAdjustPosition(Int3 gridPosition, out Int3 v, ICubeCaster cubeCaster)
     {
         v = new Int3();
-        if (CubeWorld.IsCubeIndexValid(gridPosition) && !CubeWorld.IsTipAttachmentLocation(gridPosition))
+        if (CubeWorld.IsInBounds(gridPosition) && !CubeWorld.HasCube(gridPosition))
         {
             v = cubeCaster.displacement;
             return true;
@@ -310,7 +310,7 @@ sealed class CubeManager : BlockPool
     /// </summary>
     GameObject RequestAddCube(Byte3 toAddPos, CubeTypeID toAdd, int rotation, Quaternion rotationQuat, TargetType targetType)
     {
-        GameObject gameObject = CubeFactory.GetUnlockCubeInstance(toAdd, GridConversion.ByteToWorldPosition(toAddPos, targetType), rotationQuat, targetType);
+        GameObject gameObject = CubeFactory.CreateCube(toAdd, GridConversion.ByteToWorldPosition(toAddPos, targetType), rotationQuat, targetType);
 
         Vector3 position = gameObject.transform.position;
         var eulerAngles = gameObject.transform.rotation.eulerAngles;
@@ -327,21 +327,21 @@ sealed class CubeManager : BlockPool
         gameObject.transform.RotateAround(gameObject.transform.position, up, (float)rotation);
 
         var graphNode = new GraphNode();
-        var newBlock = new Block(gameObject.GetComponent<CubeInstance>(), graphNode, CubeTypes.GetPersistentCubeData(toAdd).cubeData, toAddPos, CubeCellState.FindOrientationIndex(gameObject.transform.rotation));
+        var newBlock = new Block(gameObject.GetComponent<CubeInstance>(), graphNode, CubeTypes.TryGetCubeTypeData(toAdd).cubeData, toAddPos, CubeCellState.FindOrientationIndex(gameObject.transform.rotation));
         graphNode.SetNodeData(newBlock);
         graphNode.isMarked = false;
         Block cubeInstance = newBlock;
-        int num = newBlock.colorIndex = CubeTypes.PositionInt3FromBOMIndex(toAdd.ID);
+        int num = newBlock.colorIndex = CubeTypes.GetHealth(toAdd.ID);
         cubeInstance.originalColorIndex = num;
-        newBlock.mass = WeaponCatalog.GetDefaultMass();
+        newBlock.mass = WeaponCatalog.GetCount();
 
-        CubeWorld.UpdateCubeData(toAddPos, newBlock, gameObject);
+        CubeWorld.AddCube(toAddPos, newBlock, gameObject);
 
-        CubeStatistics.BlockAdded(toAdd);
+        CubeStatistics.ConsumeOne(toAdd);
 
         onSimulationCubeAdded(newBlock);
 
-        var cubePersistentCubeData = CubeTypes.GetPersistentCubeData(toAdd);
+        var cubePersistentCubeData = CubeTypes.TryGetCubeTypeData(toAdd);
 
         Telemetry.LogNamedPulse(StringTableBase<StringTable>.Instance.GetString(cubePersistentCubeData.nameStrKey));
 

@@ -31,7 +31,7 @@ internal sealed class CubePrefabProvider
             return null;
         }
         CubeWorld cubeWorld = CubeRegistry.Get(TargetType.Player, entityID);
-        CubeCell cell = cubeWorld.QueryPickupEntityView(position);
+        CubeCell cell = cubeWorld.GetCubeEntry(position);
         if (cell.GetStatus().HasLeftDieTimeoutExpired())
         {
             return null;
@@ -42,7 +42,7 @@ internal sealed class CubePrefabProvider
     public GameObject GetCubeObject(Byte3 position, int entityID)
     {
         CubeWorld cubeWorld = CubeRegistry.Get(TargetType.Player, entityID);
-        CubeCell cell = cubeWorld.QueryPickupEntityView(position);
+        CubeCell cell = cubeWorld.GetCubeEntry(position);
         if (cell.GetStatus().HasLeftDieTimeoutExpired())
         {
             return null;
@@ -56,7 +56,7 @@ internal sealed class CubePrefabProvider
         {
             return cubePrefabData[typeID];
         }
-        var prefab = CubeFactory.GetCubeCatalogue(typeID).prefab;
+        var prefab = CubeFactory.TryGetCubeTypeData(typeID).prefab;
         var cubeInstance = prefab.GetComponent<CubeInstance>();
         var simulationCube = cubeInstance.simulationCube;
         cubePrefabData.Add(typeID, simulationCube);

@@ -51,12 +51,12 @@ internal sealed class CubeRotateCommand : ICommand, IInjectableCommand<string>
 
 	public void Execute()
 	{
-		var machineModel = CubeProvider.GetMachineModel();
-		var vector = CubeProvider.GetMachineOffset(machineModel);
+		var machineModel = CubeProvider.ExportModel();
+		var vector = CubeProvider.ComputeModelOffset(machineModel);
 		var int3 = new Int3((int)vector.x, 0, (int)vector.z);
 		if (int3 != Int3.zero)
 		{
-			var blocks = CubeProvider.GetBlocks();
+			var blocks = CubeProvider.GetActiveBlocks();
 			if (GridProvider.CanShiftWithRules(blocks, int3))
 			{
 				Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.SubMenuSwap));

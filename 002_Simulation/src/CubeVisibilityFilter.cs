@@ -21,9 +21,9 @@ internal sealed class CubeVisibilityFilter : CubeFilterBase
 
     public bool IsCubeAvailable(CubeTypeID id, CubeCategory category)
     {
-        if (CubeRegistry.GetCube(id).active && CubeRegistry.GetCube(id).cubeData.category == category)
+        if (CubeRegistry.TryGetCubeTypeData(id).active && CubeRegistry.TryGetCubeTypeData(id).cubeData.category == category)
         {
-            if (CubeRegistry.GetVisibilityForStore(id) == 0 || CubeRegistry.GetVisibilityForStore(id) == BuildVisibility.All)
+            if (CubeRegistry.GetBuildModeVisibility(id) == 0 || CubeRegistry.GetBuildModeVisibility(id) == BuildVisibility.All)
             {
                 return true;
             }

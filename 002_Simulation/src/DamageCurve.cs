@@ -9,11 +9,4 @@ internal interface DamageCurve
     float GetFadeOutSpeed();
     void SetFadeOutSpeed(float value);
 
-    float GetMinFactor() { return GetStartAlpha(); }
-    void SetStartingRadiusScale(float value) { SetStartAlpha(value); }
-    float GetRadius() { return GetEndAlpha(); }
-    void SetDamageRadius(float value) { SetEndAlpha(value); }
-    float GetFalloffTime() { return GetFadeInSpeed(); }
-    void SetTimeToFullDamage(float value) { SetFadeInSpeed(value); }
-    void SetMaxDamageRadius(float value) { SetFadeOutSpeed(value); }
 }

@@ -240,7 +240,7 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
         Transform machineTransform = ShipTransformLookup.GetObject(TargetType.Player, index).transform;
         Transform root = ObjectUtilities.GetRootObject(machineTransform).transform;
         CubeWorld cubeWorld = CubeSetLookup.Get(TargetType.Player, index);
-        HashSet<Block> blocks = cubeWorld.GetBlocks();
+        HashSet<Block> blocks = cubeWorld.GetActiveBlocks();
 
         if (blocks.Count > 0)
         {

@@ -33,7 +33,7 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
             Vector3 position = T.position;
             TargetType targetType = LayerTargetMapper.FindTargetType(T.gameObject.layer);
             Int3 cellIndex = GridConversion.ToCellIndex(position, targetType);
-            CubeCell cubes = machineMap.GetCellAt(cellIndex);
+            CubeCell cubes = machineMap.GetCubeEntry(cellIndex);
             Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().Orientation);
         
             var faces = cubes.GetCubeState().GetGraphNode().GetOutputs();

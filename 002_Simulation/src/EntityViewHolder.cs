@@ -4,6 +4,4 @@ internal interface EntityViewHolder
 
     void Activate();
 
-    void RenameGUIElement(string name) { SetName(name); }
-    void ApplyModifications() { Activate(); }
 }

@@ -13,7 +13,4 @@ internal interface FireEventArgs
     Dispatcher<FireEventArgs, Int32> GetOnFlagChanged();
     Dispatcher<FireEventArgs, Int32> GetOnFlagSet();
 
-    Boolean IsAlive() { return GetFlag(); }
-    Boolean isAlive { get { return GetFlag(); } }
-    Boolean IsValidTarget() { return GetFlag(); }
 }

@@ -13,8 +13,8 @@ internal sealed class FrameworkBootstrap : IWaitForFrameworkDestruction, IInject
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        EventBus.AddBlockAddedListener(OnBlockAdded);
-        EventBus.AddBlockRemovedListener(OnBlockRemoved);
+        EventBus.AddCubeAddedListener(OnBlockAdded);
+        EventBus.AddCubeRemovedListener(OnBlockRemoved);
         TickService.AddTickListener(OnTick);
         InputService.AddMovedListener(OnMoved);
     }
@@ -27,8 +27,8 @@ internal sealed class FrameworkBootstrap : IWaitForFrameworkDestruction, IInject
 
     public void OnFrameworkDestroyed()
     {
-        EventBus.RemoveBlockAddedListener(OnBlockAdded);
-        EventBus.RemoveBlockRemovedListener(OnBlockRemoved);
+        EventBus.RemoveCubeAddedListener(OnBlockAdded);
+        EventBus.RemoveCubeRemovedListener(OnBlockRemoved);
         TickService.RemoveTickListener(OnTick);
         InputService.RemoveMovedListener(OnMoved);
     }

@@ -5,5 +5,4 @@ internal interface GameConfiguration
 {
     GameObject CreateCube(CubeTypeID cubeType, Vector3 position, Quaternion rotation, TargetType targetType);
 
-    GameObject GetUnlockCubeInstance(CubeTypeID cubeType, Vector3 position, Quaternion rotation, TargetType targetType) { return CreateCube(cubeType, position, rotation, targetType); }
 }

@@ -10,7 +10,7 @@ internal sealed class GarageStartup : IInjectionListener
         (
             (PersistedRecord record) =>
             {
-                Navigator.Initialise(new System.Action(() =>
+                Navigator.WhenLoaded(new System.Action(() =>
                 {
                     UiActions.Refresh(new System.Action(() =>
                     {

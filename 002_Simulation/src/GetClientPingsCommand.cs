@@ -20,6 +20,6 @@ internal sealed class GetClientPingsCommand : ICommand, Svelto.Command.Dispatche
 
     public void Execute()
     {
-        EventDispatcher.DispatchOnceOnly(NetworkEvent.GetClientPings, _command.Tier, _command);
+        EventDispatcher.SendIndexed(NetworkEvent.GetClientPings, _command.Tier, _command);
     }
 }

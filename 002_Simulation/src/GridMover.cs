@@ -97,7 +97,7 @@ internal sealed class GridMover : IInjectionListener
         //remove old objects
         foreach (var mech in fitOutlineRemoveBypass)
         {
-            BlockPool.ReleaseBlock(mech);
+            BlockPool.DestroyCube(mech);
         }
         fitOutlineRemoveBypass = null;
 
@@ -134,9 +134,9 @@ internal sealed class GridMover : IInjectionListener
         for (i = 0; i < __registeredObjects.Count; i++)
         {
             mech = __registeredObjects[i];
-            visual = WorldGrid.GetBlockObject(mech.position);
+            visual = WorldGrid.GetCubeObject(mech.position);
 
-            WorldGrid.RemoveBlock(mech.position);
+            WorldGrid.RemoveCube(mech.position);
             __registeredGameObjectsVisual.Add(visual);
         }
 
@@ -147,12 +147,12 @@ internal sealed class GridMover : IInjectionListener
             mech.position = mech.position + gridSpace;
             visual.transform.position += moveDirection;
 
-            WorldGrid.AddBlock(mech.position, mech, visual);
+            WorldGrid.AddCube(mech.position, mech, visual);
 
         }
 
         __onAddAction(gridSpace);
-        __onAddActionFitOutline(WorldGrid.GetAllBlocks());
+        __onAddActionFitOutline(WorldGrid.GetActiveBlocks());
     }
 
     /**

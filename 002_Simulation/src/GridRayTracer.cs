@@ -48,9 +48,9 @@ internal sealed class GridRayTracer
             iy = i2y - dx;
             iz = i2z - dx;
 
-            for (xi = 0; xi < dx && xi < zone.GetSize().x; xi++)
+            for (xi = 0; xi < dx && xi < zone.GetGridSize().x; xi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null)
                 {
@@ -76,7 +76,7 @@ internal sealed class GridRayTracer
 
                 if (moved)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
                     if (encode != null && encode.GetRootSimulation() != null)
                     {
                         hitCorner = encode.GetAlignment();
@@ -95,9 +95,9 @@ internal sealed class GridRayTracer
             ix = i2x - dy;
             iz = i2z - dy;
 
-            for (yi = 0; yi < dy && yi < zone.GetSize().y; yi++)
+            for (yi = 0; yi < dy && yi < zone.GetGridSize().y; yi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null)
                 {
@@ -123,7 +123,7 @@ internal sealed class GridRayTracer
 
                 if (moved)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
                     if (encode != null && encode.GetRootSimulation() != null)
                     {
                         hitCorner = encode.GetAlignment();
@@ -142,9 +142,9 @@ internal sealed class GridRayTracer
             ix = i2x - dz;
             iy = i2y - dz;
 
-            for (zi = 0; zi < dz && zi < zone.GetSize().z; zi++)
+            for (zi = 0; zi < dz && zi < zone.GetGridSize().z; zi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null)
                 {
@@ -170,7 +170,7 @@ internal sealed class GridRayTracer
 
                 if (moved)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
 
                     if (encode != null && encode.GetRootSimulation() != null)
                     {
@@ -213,10 +213,10 @@ internal sealed class GridRayTracer
             var fy = i2y - dx;
             var fz = i2z - dx;
 
-            var size = zone.GetSize();
+            var size = zone.GetGridSize();
             for (var xi = 0; xi < dx && xi < size.x; xi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
                 {
@@ -243,7 +243,7 @@ internal sealed class GridRayTracer
 
                 if (moveZ)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
                     if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
                     {
                         AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
@@ -262,10 +262,10 @@ internal sealed class GridRayTracer
             var fx = i2x - dy;
             var fz = i2z - dy;
 
-            var size = zone.GetSize();
+            var size = zone.GetGridSize();
             for (var yi = 0; yi < dy && yi < size.y; yi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
                 {
@@ -292,7 +292,7 @@ internal sealed class GridRayTracer
 
                 if (moveZ)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
 
                     if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
                     {
@@ -312,10 +312,10 @@ internal sealed class GridRayTracer
             var fx = i2x - dz;
             var fy = i2y - dz;
 
-            var size = zone.GetSize();
+            var size = zone.GetGridSize();
             for (var zi = 0; zi < dz && zi < size.z; zi++)
             {
-                var encode = zone.FindShardAtIndice(startPosition);
+                var encode = zone.GetCubeEntry(startPosition);
 
                 if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
                 {
@@ -342,7 +342,7 @@ internal sealed class GridRayTracer
 
                 if (moveZ)
                 {
-                    encode = zone.FindShardAtIndice(startPosition);
+                    encode = zone.GetCubeEntry(startPosition);
                     if (encode != null && encode.GetRootSimulation() != null)
                     {
                         if (!shardList.ContainsKey(encode.GetRootSimulation()))

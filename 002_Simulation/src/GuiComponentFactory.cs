@@ -12,8 +12,6 @@ internal interface GuiComponentFactory
 
 
 
-	ViewReferences CreateElement(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate) { return BuildByType(type, dataSource, template, instantiate); }
 
 
-	ViewReferences CreateList(string name, ClanSearchContext dataSource, GameObject template, bool instantiate) { return BuildByName(name, dataSource, template, instantiate); }
 }

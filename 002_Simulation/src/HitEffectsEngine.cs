@@ -114,26 +114,26 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
 
         if (gameModeType == GameModeType.Normal || gameModeType == GameModeType.Ranked)
         {
-            _basePillarHit = firstPerson ? weaponGameObjectNode.Stats.GetFirstPerson() : weaponGameObjectNode.Stats.GetThirdPerson();
+            _basePillarHit = firstPerson ? weaponGameObjectNode.Stats.GetImpactProtoniumPrefab() : weaponGameObjectNode.Stats.GetImpactProtoniumPrefabEnemy();
             Pool.Preallocate(_basePillarHit.name, 1, _createBasePillarHit);
         }
         
         if (firstPerson)
         {
-            _playerHit = weaponGameObjectNode.Animation.GetFirstPerson();
-            _playerBotHit = weaponGameObjectNode.Audio.GetFirstPerson();
-            _fusionShieldHit = weaponGameObjectNode.Input.GetFirstPerson();
-            _playerTurretHit = weaponGameObjectNode.Network.GetFirstPerson();
+            _playerHit = weaponGameObjectNode.Animation.GetFirstObject();
+            _playerBotHit = weaponGameObjectNode.Audio.GetImpactShieldPrefab();
+            _fusionShieldHit = weaponGameObjectNode.Input.GetFirstObject();
+            _playerTurretHit = weaponGameObjectNode.Network.GetFirstObject();
         }
         else
         {
-            _playerHit = weaponGameObjectNode.Animation.GetThirdPerson();
-            _playerBotHit = weaponGameObjectNode.Audio.GetThirdPerson();
-            _fusionShieldHit = weaponGameObjectNode.Input.GetThirdPerson();
-            _playerTurretHit = weaponGameObjectNode.Network.GetThirdPerson();
+            _playerHit = weaponGameObjectNode.Animation.GetSecondObject();
+            _playerBotHit = weaponGameObjectNode.Audio.GetImpactShieldPrefabEnemy();
+            _fusionShieldHit = weaponGameObjectNode.Input.GetSecondObject();
+            _playerTurretHit = weaponGameObjectNode.Network.GetSecondObject();
         }
         
-        _selfHit = weaponGameObjectNode.Inventory.GetThirdPerson();
+        _selfHit = weaponGameObjectNode.Inventory.GetImpactSelfPrefab();
         
         Pool.Preallocate(_playerHit.name, 1, _createPlayerHit);
         Pool.Preallocate(_playerBotHit.name, 1, _createPlayerBotHit);
@@ -148,20 +148,20 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         var firstPerson = entity.HasDamage;
         GameObject hitInstance;
         if (firstPerson) {
-            hitInstance = weaponGameObjectNode.Animation.GetFirstPerson();
+            hitInstance = weaponGameObjectNode.Animation.GetFirstObject();
         }
         else {
-            hitInstance = weaponGameObjectNode.Animation.GetThirdPerson();
+            hitInstance = weaponGameObjectNode.Animation.GetSecondObject();
         }
         SetupHitParticleEffect(SpawnEffectPlayerHitRecycling(hitInstance), entity.Position, entity.Rotation);
         if (entity.IsPenetrating) {
-            SpawnAudioInstance(weaponGameObjectNode.Animation.GetHitAudio(), entity.Position);
+            SpawnAudioInstance(weaponGameObjectNode.Animation.GetName(), entity.Position);
         }
         else if (firstPerson && entity.IsCritical) {
-            SpawnAudioInstance(weaponGameObjectNode.Animation.GetCompleteClipAudio(), entity.Position);
+            SpawnAudioInstance(weaponGameObjectNode.Animation.GetEnemyHasHitPlayerAudioEvent(), entity.Position);
         }
         else {
-            SpawnAudioInstance(weaponGameObjectNode.Animation.GetDefaultHitAudio(), entity.Position);
+            SpawnAudioInstance(weaponGameObjectNode.Animation.GetFooterText(), entity.Position);
         }
     }
 
@@ -170,19 +170,19 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         var firstPerson = entity.HasDamage;
         GameObject hitInstance;
         if (firstPerson) {
-            hitInstance = weaponGameObjectNode.Audio.GetFirstPerson();
+            hitInstance = weaponGameObjectNode.Audio.GetImpactShieldPrefab();
         }
         else
-            hitInstance = weaponGameObjectNode.Audio.GetThirdPerson();
+            hitInstance = weaponGameObjectNode.Audio.GetImpactShieldPrefabEnemy();
 
         var hitEffect = SpawnEffectPlayerBotHitRecycling(hitInstance);
         SetupHitParticleEffect(hitEffect, entity.Position, entity.Rotation);
         string audioName;
         if (firstPerson && entity.IsCritical) {
-            audioName = weaponGameObjectNode.Audio.GetCompleteClipAudio();
+            audioName = weaponGameObjectNode.Audio.GetImpactShieldAudioEventHitMe();
         }
         else {
-            audioName = weaponGameObjectNode.Audio.GetHitAudio();
+            audioName = weaponGameObjectNode.Audio.GetImpactShieldAudioEvent();
         }
         SpawnAudioInstance(audioName, entity.Position);
     }
@@ -190,9 +190,9 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
     void OnSelfHit(Crew component, HitInfo entity) {
         var weaponGameObjectNode = _weaponGameObjects[entity.Item];
 
-        GameObject hitInstance = weaponGameObjectNode.Inventory.GetThirdPerson();
+        GameObject hitInstance = weaponGameObjectNode.Inventory.GetImpactSelfPrefab();
         SetupHitParticleEffect(SpawnEffectSelfHitRecycling(hitInstance), entity.Position, entity.Rotation);
-        string audioName = weaponGameObjectNode.Inventory.GetHitAudio();
+        string audioName = weaponGameObjectNode.Inventory.GetImpactSelfAudioEvent();
         SpawnAudioInstance(audioName, entity.Position);
     }
 
@@ -202,10 +202,10 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         var firstPerson = entity.HasDamage;
         GameObject hitInstance;
         if (firstPerson) {
-            hitInstance = weaponGameObjectNode.Stats.GetFirstPerson();
+            hitInstance = weaponGameObjectNode.Stats.GetImpactProtoniumPrefab();
         }
         else {
-            hitInstance = weaponGameObjectNode.Stats.GetThirdPerson();
+            hitInstance = weaponGameObjectNode.Stats.GetImpactProtoniumPrefabEnemy();
         }
         SetupHitParticleEffect(SpawnEffectBasePillarHitRecycling(hitInstance), entity.Position, entity.Rotation);
     }
@@ -214,10 +214,10 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
     {
         var weaponGameObjectNode = _weaponGameObjects[entity.Item];
         var firstPerson = entity.HasDamage;
-        var hitInstance = firstPerson ? weaponGameObjectNode.Input.GetFirstPerson() : weaponGameObjectNode.Input.GetThirdPerson();
+        var hitInstance = firstPerson ? weaponGameObjectNode.Input.GetFirstObject() : weaponGameObjectNode.Input.GetSecondObject();
         
         SetupHitParticleEffect(SpawnEffectFusionShieldHitRecycling(hitInstance), entity.Position, entity.Rotation);
-        SpawnAudioInstance(weaponGameObjectNode.Input.GetHitAudio(), entity.Position);
+        SpawnAudioInstance(weaponGameObjectNode.Input.GetName(), entity.Position);
     }
 
     void OnPlayerTurretHit(Crew component, HitInfo entity) {
@@ -225,10 +225,10 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         var firstPerson = entity.HasDamage;
         GameObject hitInstance;
         if (firstPerson) {
-            hitInstance = weaponGameObjectNode.Network.GetFirstPerson();
+            hitInstance = weaponGameObjectNode.Network.GetFirstObject();
         }
         else {
-            hitInstance = weaponGameObjectNode.Network.GetThirdPerson();
+            hitInstance = weaponGameObjectNode.Network.GetSecondObject();
         }
         SetupHitParticleEffect(SpawnEffectTurretHitRecycling(hitInstance), entity.Position, entity.Rotation);
     }

@@ -7,6 +7,4 @@ internal interface IConfigProvider
     uint GetValue();
     uint GetMaxPower();
 
-    void AddRoleListener(Action<uint> listener) { AddPowerChangedListener(listener); }
-    void RemoveRoleListener(Action<uint> listener) { RemovePowerChangedListener(listener); }
 }

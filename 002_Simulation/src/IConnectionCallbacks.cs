@@ -4,7 +4,5 @@ internal interface IConnectionCallbacks
 
     void OnDisconnected();
 
-    void ShortJitter() { OnConnected(); }
 
-    void LongJitter() { OnDisconnected(); }
 }

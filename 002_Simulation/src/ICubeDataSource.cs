@@ -16,6 +16,4 @@ internal interface ICubeDataSource
 
     void SubscribeChanged(System.Action callback);
 
-    void Refresh(System.Action callback) { SubscribeChanged(callback); }
-    Loot.CubeRarity GetRarityForCubeType(CubeTypeID cubeType) { return GetCubeRarity(cubeType); }
 }

@@ -5,5 +5,4 @@ internal interface ICubeRarityProvider
     CubeForgeState GetCubeAvailability(CubeTypeID cubeType);
 
     long this[CubeTypeID cubeType] { get { return GetCubePrice(cubeType); } }
-    Loot.CubeRarity GetElementalRarityForType(CubeTypeID cubeType) { return GetCubeRarity(cubeType); }
 }

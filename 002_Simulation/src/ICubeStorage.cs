@@ -7,7 +7,4 @@ internal interface ICubeStorage
     void AddObserver_PollRunOnce(Action<long> observer);
     void Load(Action<long> onLoaded);
 
-    void Add(Action<long> observer) { AddObserver_OnValueChanged(observer); }
-    void Remove(Action<long> observer) { RemoveObserver_OnValueChanged(observer); }
-    void LoadShards(Action<long> onLoaded) { Load(onLoaded); }
 }

@@ -18,12 +18,5 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired() { return PowerStateChanged(); }
     Dispatcher<IHealthSource, int> PowerStateChanged() { return GetShotIsGoingToBeFired(); }
 
-    Dispatcher<IHealthSource, int> GetFireEvent() { return GetShotIsGoingToBeFired(); }
-    Dispatcher<IHealthSource, int> GetDamageObserver() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetHealthChangedDispatcher() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetMovementState() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> HealthEvents { get { return GetShotIsReadyToFire(); } }
-    Dispatcher<IHealthSource, int> notifiySpinningClients { get { return GetShotIsGoingToBeFired(); } }
 
 }

@@ -8,6 +8,4 @@ internal interface ITutorialStatus
     IEnumerator LoadClockAndSettings();
 
     bool IsReady() { return !IsTutorialComplete(); }
-    void Begin() { OnSetup(); }
-    IEnumerator WaitUntilReady() { return LoadClockAndSettings(); }
 }

@@ -7,6 +7,5 @@ internal interface InputMaskService
     void DisableInput(InputMask.UserInputCategory category, int input);
     void SetGlobalMask(bool maskOn);
 
-    bool IsAllowed(InputMask.UserInputCategory category, int input) { return IsInputAllowed(category, input); }
     bool Contains(InputMask.UserInputCategory category, UInt32 input) { return IsInputAllowed(category, (int)input); }
 }

@@ -396,7 +396,7 @@ internal abstract class StatAccumulateCommand : ICommand, Svelto.Command.Dispatc
             int total = 0;
             foreach (KeyValuePair<uint, uint> cube in entry.Value)
             {
-                uint cubeValue = CubeValueService.GetCubeValue(new CubeTypeID(cube.Key));
+                uint cubeValue = CubeValueService.GetCpuRating(new CubeTypeID(cube.Key));
                 total += (int)(cubeValue * cube.Value);
             }
             StatService.AddStat(playerId, GetStatId(), total);

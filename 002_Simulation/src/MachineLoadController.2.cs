@@ -18,7 +18,7 @@ partial class MachineLoadController {
         for (int i = start - 1; i >= 0; i--) {
             CubeCellState cubeAssetData = model.MachineModelAssets()[i];
             uint cubeType = cubeAssetData.Sequence;
-            uint maxCount = CubeInventory.GetSpecialCubeMaxCount((CubeTypeID)cubeType);
+            uint maxCount = CubeInventory.GetCubeSpoiled((CubeTypeID)cubeType);
             if (maxCount > 0) {
                 if (!specialCubesCount.ContainsKey(cubeType)) {
                     specialCubesCount[cubeType] = 0;
@@ -32,7 +32,7 @@ partial class MachineLoadController {
 
         foreach (CubeCellState val in toRemove) {
             model.MachineModelAssets().Remove(val);
-            CubeInventory.LetMeUseItAgainPlease((CubeTypeID)val.Sequence);
+            CubeInventory.ReleaseOne((CubeTypeID)val.Sequence);
         }
 
         if (toRemove.Count > 0) {
@@ -146,7 +146,7 @@ partial class MachineLoadController {
             while (CubeEnumerator.MoveNext()) {
                 CurrentCube = CubeEnumerator.Current;
                 CubeTypeId = CurrentCube.Sequence;
-                CubeTypeData cubeType = Owner.CubeLibrary.GetCube((CubeTypeID)CubeTypeId);
+                CubeTypeData cubeType = Owner.CubeLibrary.TryGetCubeTypeData((CubeTypeID)CubeTypeId);
                 if (cubeType == null) {
                     continue;
                 }

@@ -26,8 +26,8 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
     {
         if (MothershipRepository != null)
         {
-            MothershipRepository.AddBlockPlacedListener(HandleBlockChanged);
-            MothershipRepository.AddBlockRemovedListener(HandleBlockChanged);
+            MothershipRepository.AddCubeAddedListener(HandleBlockChanged);
+            MothershipRepository.AddCubeRemovedListener(HandleBlockChanged);
         }
 
         TaskScheduler.AddWorldSwitchListener(HandleWorldSwitching);
@@ -64,8 +64,8 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
         }
         if (MothershipRepository != null)
         {
-            MothershipRepository.RemoveBlockPlacedListener(HandleBlockChanged);
-            MothershipRepository.RemoveBlockRemovedListener(HandleBlockChanged);
+            MothershipRepository.RemoveCubeAddedListener(HandleBlockChanged);
+            MothershipRepository.RemoveCubeRemovedListener(HandleBlockChanged);
         }
         if (CubeEvents != null)
         {
@@ -198,7 +198,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
         isSubmitStarted = true;
         isErrorRaised = false;
         machineId = GameStaticState.HashKeys[0];
-        machineModel = MachineModelProvider.GetMachineModel();
+        machineModel = MachineModelProvider.ExportModel();
 
         ParallelTaskCollection submitTasks = new ParallelTaskCollection();
         submitTasks.Add(CreateMachineSubmitTask(isSilent));
@@ -215,7 +215,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
         isSubmitStarted = true;
         isErrorRaised = false;
         machineId = GameStaticState.HashKeys[0];
-        machineModel = MachineModelProvider.GetMachineModel();
+        machineModel = MachineModelProvider.ExportModel();
 
         ParallelTaskCollection submitTasks = new ParallelTaskCollection();
         submitTasks.Add(CreateColorSubmitTask(isSilent));
@@ -410,7 +410,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
             _ErrorPanel.SetActive(true);
             GuiScreenService.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 
-            MachineModel currentMachineModel = MachineModelProvider.GetMachineModel();
+            MachineModel currentMachineModel = MachineModelProvider.ExportModel();
 
             TransmitMachineChangesRequestService submitChangesContainerRequest = ServiceRequestFactory.Create<TransmitMachineChangesRequestService, SubmitMachineChangesInfo>(
                 new SubmitMachineChangesInfo(currentMachineModel,

@@ -93,8 +93,8 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         CreateGfxObject(node);
 
         node.controller.GetHitEnemy().subscribers += SpawnHitEffect;
-        node.roster.GetFireEvent().subscribers += OnSpawnProjectileRequest;
-        node.badge.GetOverheatState().NotifyOnDataChange(OnOverheatedStateChanged);
+        node.roster.GetShotIsGoingToBeFired().subscribers += OnSpawnProjectileRequest;
+        node.badge.OnSetChanged().NotifyOnDataChange(OnOverheatedStateChanged);
     }
 
     protected override void Remove(RemotePlayerNode node)
@@ -102,8 +102,8 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         int entityId = node.ID;
 
         node.controller.GetHitEnemy().subscribers -= SpawnHitEffect;
-        node.roster.GetFireEvent().subscribers -= OnSpawnProjectileRequest;
-        node.badge.GetOverheatState().StopNotifyOnDataChange(OnOverheatedStateChanged);
+        node.roster.GetShotIsGoingToBeFired().subscribers -= OnSpawnProjectileRequest;
+        node.badge.OnSetChanged().StopNotifyOnDataChange(OnOverheatedStateChanged);
 
         if (_entitiesIdViews.ContainsKey(entityId))
             _entitiesIdViews.Remove(entityId);
@@ -152,7 +152,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         RemotePlayerNode node;
         if (_nodesDB.QueryNode(entityId, out node))
         {
-            node.footprint.SetNextShotTime(Time.timeSinceLevelLoad + node.trail.GetShotInterval());
+            node.footprint.SetNextShotTime(Time.timeSinceLevelLoad + node.trail.GetScale());
             UpdateBeamEffects(true, false, node);
             if (_entitiesIdViews.ContainsKey(entityId) == false)
                 _entitiesIdViews.Add(entityId, node);
@@ -267,7 +267,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
                 bool isAlive = true;
                 MachineEntityNode2 machineNode;
                 if (_nodesDB.QueryNode(hit.targetId, out machineNode))
-                    isAlive = machineNode.ownership.IsAlive();
+                    isAlive = machineNode.ownership.GetFlag();
 
                 if (hit.canDamage && isAlive)
                     beamResult.isValidTarget = TargetFilter.IsValidTarget(TargetType.Player, hit.targetId);
@@ -280,9 +280,9 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         var node = _descTest[hitInfo.Item];
         GameObject effectPrefab;
         if (hitInfo.HasDamage)
-            effectPrefab = node.avatar.GetAlternatePrefab();
+            effectPrefab = node.avatar.GetFirstObject();
         else
-            effectPrefab = node.avatar.GetPrefab();
+            effectPrefab = node.avatar.GetSecondObject();
 
         PlaceEffect(GetPooledEffect(effectPrefab), hitInfo.Position, hitInfo.Rotation);
     }
@@ -307,11 +307,11 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
     {
         bool isEntityPlayer = entry.presence.IsLocalPlayer();
 
-        _myGameObject = isEntityPlayer ? entry.avatar.GetAlternatePrefab() : entry.avatar.GetPrefab();
+        _myGameObject = isEntityPlayer ? entry.avatar.GetFirstObject() : entry.avatar.GetSecondObject();
         Pool.Preallocate(_myGameObject.name, 2, CreateLaserInstanceActionFunc);
 
         //beam
-        GameObject laserPrefab = isEntityPlayer ? entry.ping.GetLaserPrefabMe() : entry.ping.GetLaserPrefab();
+        GameObject laserPrefab = isEntityPlayer ? entry.ping.GetBeamPrefab() : entry.ping.GetBeamPrefabEnemy();
         GameObject laserInstance = GameObjectPool.CreateGameObjectFromPrefab(laserPrefab);
         laserInstance.transform.parent = entry.audio.GetMuzzleTransforms()[0];
         laserInstance.transform.localPosition = Vector3.zero;
@@ -329,7 +329,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         Transform beamShootTransform = entry.audio.GetMuzzleTransforms()[0];
 
         //fx
-        GameObject newObjectResult = CreateLaserBeamEffectInstance(beamShootTransform, entry.lobby.GetPrefab());
+        GameObject newObjectResult = CreateLaserBeamEffectInstance(beamShootTransform, entry.lobby.GetImpactSelfPrefab());
         entry.emotes.GetGfxController().HitSelfEffect = newObjectResult;
 
         newObjectResult = CreateLaserBeamEffectInstance(beamShootTransform, entry.settings.GetPrefab());

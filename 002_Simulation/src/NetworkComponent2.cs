@@ -7,6 +7,4 @@ interface NetworkComponent2
 {
     GameObject GetFirstObject();
     GameObject GetSecondObject();
-    GameObject GetFirstPerson() { return GetFirstObject(); }
-    GameObject GetThirdPerson() { return GetSecondObject(); }
 }

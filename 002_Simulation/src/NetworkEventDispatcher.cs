@@ -20,6 +20,4 @@ internal interface NetworkEventDispatcher
 	/// array of ids, no target at all, or a raw payload of T with its bytes.
 	/// </summary>
 	void SendIndexed(NetworkEvent networkEvent, Int32 playerId, SerializableBase data);	void SendIndexedArray(NetworkEvent networkEvent, Int32[] playerIds, SerializableBase data);	void SendPayload(NetworkEvent networkEvent, SerializableBase data);	void SendIndexedIfNonZero(NetworkEvent networkEvent, Int32 teamId, SerializableBase data);	void SendIndexedCopy(NetworkEvent networkEvent, Int32 index, SerializableBase data);	void SendArrayCopy(NetworkEvent networkEvent, Int32[] teamIds, SerializableBase data);	void SendPayloadCopy(NetworkEvent networkEvent, SerializableBase data);	void SendIndexedNonZeroCopy(NetworkEvent networkEvent, Int32 squadId, SerializableBase data);	void SendPayloadAlt(NetworkEvent networkEvent, SerializableBase data);	void SendIndexedNonZeroAlt(NetworkEvent networkEvent, Int32 index, SerializableBase data);	void DispatchEvent<T>(NetworkEvent networkEvent, T payload, Byte[] bytes);
-	void SendEvent(NetworkEvent networkEvent, Int32 playerId, SerializableBase data) { SendIndexed(networkEvent, playerId, data); }
-	void DispatchOnceOnly(NetworkEvent networkEvent, Int32 playerId, SerializableBase data) { SendIndexed(networkEvent, playerId, data); }
 }

@@ -28,12 +28,12 @@ internal sealed class NetworkLatencyHandler
 	
 	void OnShortJitterchange(NetworkMessage netMsg)
 	{
-		_networkStateObserver.ShortJitter();
+		_networkStateObserver.OnConnected();
 		netMsg.conn.SetMaxDelay(_jitter / 1000f);
 	}
 	
 	void OnLongJitterchange(NetworkMessage netMsg)
 	{
-		_networkStateObserver.LongJitter();
+		_networkStateObserver.OnDisconnected();
 	}
 }

@@ -8,6 +8,4 @@ interface OwnerRef
     float GetScale();
     void SetScale(float p0);
 
-    float GetShotInterval() { return GetScale(); }
-    float speedModifier { get { return GetScale(); } }
 }

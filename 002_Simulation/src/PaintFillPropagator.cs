@@ -109,9 +109,9 @@ internal sealed class PaintFillPropagator
         color = aColourToSetDown;
 
         notContainedInExplosion.Clear();
-        notContainedInExplosion.UnionWith(searchSimulationDependencies.Robots());
+        notContainedInExplosion.UnionWith(searchSimulationDependencies.GetActiveBlocks());
 
-        Block startingPoint = searchSimulationDependencies.LookupRobot(aUserId_).GetBlock();
+        Block startingPoint = searchSimulationDependencies.GetCubeEntry(aUserId_).GetBlock();
 
         int numberOfSteps = FindPaintSteps(startingPoint);
 

@@ -37,7 +37,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 		Ticker.AddTimeListener(OnSubscriptionActive);
 		Ticker.AddExpiredListener(OnSubscriptionEnded);
 
-		ColorState.AddColorChangedListener(OnColorChanged);
+		ColorState.AddLevelChanged(OnColorChanged);
 
 		RequestColorPalette();
     }
@@ -57,14 +57,14 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
         else
         {
             ColorState.SetCurrentColorIndex(0);
-            ColorState.SetCurrentColor(_curPalette[0]);
+            ColorState.SetStyle(_curPalette[0]);
 
 	        if (ToolEngine() != null)
 	        {
 		        ToolEngine().SetCurrentPalette(_curPalette);
-                _colorSelectedAction((int)ColorState.GetCurrentColorIndex());
-                ColorState.SetCurrentColor(_curPalette[ColorState.GetCurrentColorIndex()]);
-		        ToolEngine().SetCurrentColor(ColorState.GetCurrentColorIndex());
+                _colorSelectedAction((int)ColorState.GetLevel());
+                ColorState.SetStyle(_curPalette[ColorState.GetLevel()]);
+		        ToolEngine().SetCurrentColor(ColorState.GetLevel());
 	        }
         }
     }
@@ -84,7 +84,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 		Ticker.RemoveTimeListener(OnSubscriptionActive);
 		Ticker.RemoveExpiredListener(OnSubscriptionEnded);
 
-		ColorState.RemoveColorChangedListener(OnColorChanged);
+		ColorState.RemoveLevelChanged(OnColorChanged);
 	}
 
 	public void OnColorPicked(byte colorIndex)
@@ -116,7 +116,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 
     private void OnColorChanged(byte colorIndex)
     {
-        ColorState.SetCurrentColor(_curPalette[colorIndex]);
+        ColorState.SetStyle(_curPalette[colorIndex]);
         ToolEngine().SetCurrentColor(colorIndex);
         _colorSelectedAction((int)colorIndex);
     }
@@ -133,7 +133,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 
 	private void ScrollColors(float direction)
 	{
-		int currentColorIndex = ColorState.GetCurrentColorIndex();
+		int currentColorIndex = ColorState.GetLevel();
 
 		if (direction < 0)
 		{
@@ -180,7 +180,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 
 	private void ColorSelected(byte colorIndex)
 	{
-		if (colorIndex == 0 && ColorState.GetCurrentColorIndex() == 0 || (colorIndex == 3 && ColorState.GetCurrentColorIndex() == 3))
+		if (colorIndex == 0 && ColorState.GetLevel() == 0 || (colorIndex == 3 && ColorState.GetLevel() == 3))
 		{
 			_zeroColorSelectedAction((int)colorIndex);
 			return;
@@ -188,7 +188,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 
 		_colorSelectedAction((int)colorIndex);
 		ColorState.SetCurrentColorIndex(colorIndex);
-		ColorState.SetCurrentColor(_curPalette[ColorState.GetCurrentColorIndex()]);
+		ColorState.SetStyle(_curPalette[ColorState.GetLevel()]);
 		ToolEngine().SetCurrentColor(colorIndex);
 		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.Color_Select));
 	}

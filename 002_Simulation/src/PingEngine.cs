@@ -16,15 +16,15 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
     {
         pingEventSource.AddPingListener((GameObject ping, PingType pingType, int ownerId) =>
         {
-            _cooldownTimer.SetPingTime(ping, Time.time);
+            _cooldownTimer.AddPoolObjectTimer(ping, Time.time);
             _cooldownTimer.SetPingOwner(ping, ownerId);
             if (ownerId == targetingService.GetLocalPlayerId())
             {
-                _cooldownTimer.SetPingCount(_cooldownTimer.GetPingCount() + 1);
-                if (_cooldownTimer.GetPingCount() >= _cooldownTimer.GetMaxPings())
+                _cooldownTimer.SetCurrentStackCount(_cooldownTimer.GetCurrentStackCount() + 1);
+                if (_cooldownTimer.GetCurrentStackCount() >= _cooldownTimer.GetMaxStackCount())
                 {
-                    _cooldownTimer.SetCooldownTime(_cooldownTimer.GetCooldownDuration());
-                    cooldownEventSource.Raise(_cooldownTimer.GetCooldownDuration());
+                    _cooldownTimer.SetCooldownTime(_cooldownTimer.GetDuration());
+                    cooldownEventSource.Raise(_cooldownTimer.GetDuration());
                 }
             }
         });
@@ -90,31 +90,31 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
 
     void RemoveExpiredPings()
     {
-        if (_cooldownTimer.GetPingCount() >= _cooldownTimer.GetMaxPings())
+        if (_cooldownTimer.GetCurrentStackCount() >= _cooldownTimer.GetMaxStackCount())
         {
-            _cooldownTimer.SetPingCount(0);
+            _cooldownTimer.SetCurrentStackCount(0);
         }
-        Dictionary<GameObject, float> pingTimes = _cooldownTimer.GetPingTimes();
-        Dictionary<GameObject, int> pingOwners = _cooldownTimer.GetPingOwners();
+        Dictionary<GameObject, float> pingTimes = _cooldownTimer.GetCreatedPools2();
+        Dictionary<GameObject, int> pingOwners = _cooldownTimer.GetStackCounts();
         if (pingTimes.Count > 0)
         {
             float now = Time.time;
             foreach (KeyValuePair<GameObject, float> pingTime in pingTimes)
             {
-                if (now - pingTime.Value >= _cooldownTimer.GetPingLifetime())
+                if (now - pingTime.Value >= _cooldownTimer.GetPoolingTime())
                 {
                     _expiredPings.Add(pingTime.Key);
-                    if (targetingService.GetLocalPlayerId() == pingOwners[pingTime.Key] && _cooldownTimer.GetPingCount() > 0)
+                    if (targetingService.GetLocalPlayerId() == pingOwners[pingTime.Key] && _cooldownTimer.GetCurrentStackCount() > 0)
                     {
-                        _cooldownTimer.SetPingCount(_cooldownTimer.GetPingCount() - 1);
+                        _cooldownTimer.SetCurrentStackCount(_cooldownTimer.GetCurrentStackCount() - 1);
                     }
                 }
             }
             for (int i = 0; i < _expiredPings.Count; i++)
             {
                 GameObject expiredPing = _expiredPings[i];
-                _cooldownTimer.RemovePingTime(expiredPing);
-                _cooldownTimer.RemovePingOwner(expiredPing);
+                _cooldownTimer.RemoveFadeTimer(expiredPing);
+                _cooldownTimer.RemoveStackCount(expiredPing);
                 UnityEngine.Object.Destroy(expiredPing);
             }
             _expiredPings.Clear();

@@ -28,7 +28,7 @@ internal sealed class PingIndicatorEngine : IEngine, IInjectionListener, ITickab
 				this._pingTypes[this._nextIndex] = pingType;
 				this._timer.AddObject(this._indicators[this._nextIndex], Time.time);
 				this._nextIndex++;
-				if (this._nextIndex == this._timer.GetMaxObjects())
+				if (this._nextIndex == this._timer.GetMaxStackCount())
 				{
 					this._nextIndex = 0;
 				}
@@ -89,9 +89,9 @@ internal sealed class PingIndicatorEngine : IEngine, IInjectionListener, ITickab
 		if (component is CooldownTimer)
 		{
 			this._timer = (component as CooldownTimer);
-			this._indicators = new GameObject[this._timer.GetMaxObjects()];
-			this._targets = new GameObject[this._timer.GetMaxObjects()];
-			this._pingTypes = new PingType[this._timer.GetMaxObjects()];
+			this._indicators = new GameObject[this._timer.GetMaxStackCount()];
+			this._targets = new GameObject[this._timer.GetMaxStackCount()];
+			this._pingTypes = new PingType[this._timer.GetMaxStackCount()];
 		}
 	}
 

@@ -50,7 +50,7 @@ internal sealed class PowerBarPresenter : IWaitForFrameworkDestruction, IInjecti
     private void AddListeners()
     {
         this.PowerCap.AddPowerChangedListener(new Action<uint>(this.OnPowerChanged));
-        this.CubeTypes.AddCubeSelectedListener(new Action<CubeTypeID>(this.OnCubeSelected));
+        this.CubeTypes.AddCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeSelected));
         this.BuildMode.AddMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
         this.ToolMode.AddModeChangedListener(new Action<EditModeService.PlacementMode>(this.OnModeChanged));
     }
@@ -63,7 +63,7 @@ internal sealed class PowerBarPresenter : IWaitForFrameworkDestruction, IInjecti
     private void RemoveListeners()
     {
         this.PowerCap.RemovePowerChangedListener(new Action<uint>(this.OnPowerChanged));
-        this.CubeTypes.RemoveCubeSelectedListener(new Action<CubeTypeID>(this.OnCubeSelected));
+        this.CubeTypes.RemoveCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeSelected));
         this.BuildMode.RemoveMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
         this.ToolMode.RemoveModeChangedListener(new Action<EditModeService.PlacementMode>(this.OnModeChanged));
     }
@@ -77,7 +77,7 @@ internal sealed class PowerBarPresenter : IWaitForFrameworkDestruction, IInjecti
     private void OnModeChanged(EditModeService.PlacementMode mode)
     {
         if (mode == EditModeService.PlacementMode.Build)
-            this.m_PlacementCost = this.PowerCost.GetPowerCost(this.CubeTypes.GetSelectedCube()) * this.m_PlacementMultiplier;
+            this.m_PlacementCost = this.PowerCost.GetCpuRating(this.CubeTypes.GetCubeType()) * this.m_PlacementMultiplier;
         else
             this.m_PlacementCost = 0u;
         this.m_Sequence.Kill(false);
@@ -119,7 +119,7 @@ internal sealed class PowerBarPresenter : IWaitForFrameworkDestruction, IInjecti
 
     private void OnCubeSelected(CubeTypeID cubeType)
     {
-        this.m_PlacementCost = this.PowerCost.GetPowerCost(this.CubeTypes.GetSelectedCube()) * this.m_PlacementMultiplier;
+        this.m_PlacementCost = this.PowerCost.GetCpuRating(this.CubeTypes.GetCubeType()) * this.m_PlacementMultiplier;
         this.m_Sequence.Kill(false);
         this.m_View.CurrentPowerSliderValue = Mathf.Clamp01(this.m_CurrentPower / (float)this.m_PowerCurve.MaxPower);
         Sequence sequence = DOTween.Sequence();
@@ -131,7 +131,7 @@ internal sealed class PowerBarPresenter : IWaitForFrameworkDestruction, IInjecti
         this.m_PlacementMultiplier = mirrored ? 2u : 1u;
         if (this.ToolMode.GetCurrentMode() == EditModeService.PlacementMode.Build)
         {
-            this.m_PlacementCost = this.PowerCost.GetPowerCost(this.CubeTypes.GetSelectedCube()) * this.m_PlacementMultiplier;
+            this.m_PlacementCost = this.PowerCost.GetCpuRating(this.CubeTypes.GetCubeType()) * this.m_PlacementMultiplier;
             this.m_Sequence.Kill(false);
             Sequence sequence = DOTween.Sequence();
             this.AppendPlacementTween(sequence);

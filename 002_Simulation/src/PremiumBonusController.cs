@@ -122,12 +122,12 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
     {
       if (this.m_currentRecycler != null)
       {
-        this.PremiumNotifier.Refresh(new Action(this.m_currentRecycler.PremiumChanged));
+        this.PremiumNotifier.SubscribeChanged(new Action(this.m_currentRecycler.PremiumChanged));
         this.UpdatePremium(true);
       }
       else
       {
-        this.PremiumNotifier.Refresh(null);
+        this.PremiumNotifier.SubscribeChanged(null);
       }
     }
 
@@ -135,12 +135,12 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
     {
       if (this.m_currentRecycler != null)
       {
-        this.PremiumNotifier.Refresh(new Action(this.m_currentRecycler.PremiumChanged));
+        this.PremiumNotifier.SubscribeChanged(new Action(this.m_currentRecycler.PremiumChanged));
         this.UpdatePremium(false);
       }
       else
       {
-        this.PremiumNotifier.Refresh(null);
+        this.PremiumNotifier.SubscribeChanged(null);
       }
     }
 

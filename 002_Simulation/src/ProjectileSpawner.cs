@@ -201,7 +201,7 @@ internal sealed class ProjectileSpawner
 		NanoProjectileMonoBehaviour nanoProjectileMonoBehaviour = NanoPool.Use(_prefab.name, _nanoFactory);
 		nanoProjectileMonoBehaviour.gameObject.SetActive(true);
 		nanoProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);
-		nanoProjectileMonoBehaviour.SetProjectileParameters(node.visibility.GetParameters());
+		nanoProjectileMonoBehaviour.SetProjectileParameters(node.visibility.GetFactor());
 	}
 
 	public void Spawn(DroneNode node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)

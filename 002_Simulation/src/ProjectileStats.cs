@@ -5,5 +5,4 @@ internal interface ProjectileStats
     float GetValue() { return GetCooldownTime(); }
     void SetCooldownTime(float value) { SetValue(value); }
     void SetValue(float value) { SetCooldownTime(value); }
-    void SetProjectileSpeed(float value) { SetValue(value); }
 }

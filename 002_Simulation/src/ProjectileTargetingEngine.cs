@@ -288,7 +288,7 @@ internal sealed class ProjectileTargetingEngine
   {
     MachineEntityNode2 componentSafe;
     if (accessNodesDB().QueryNode<MachineEntityNode2>(target, out componentSafe) &&
-        !componentSafe.ownership.isAlive)
+        !componentSafe.ownership.GetFlag())
       return false;
     return true;
   }

@@ -141,7 +141,7 @@ internal sealed class ProtectTeamMateBonusTracker : IWaitForFrameworkDestruction
         {
             Block block = blocks[i];
             uint cubeId = block.GetCube().cubeType.ID;
-            totalCost += CostService.GetCubeCost(block.GetCube().cubeType);
+            totalCost += CostService.GetCpuRating(block.GetCube().cubeType);
 
             Dictionary<uint, uint> countsByCube;
             if (!_pendingBonuses.TryGetValue(teamId, out countsByCube))

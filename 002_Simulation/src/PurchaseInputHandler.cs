@@ -75,7 +75,7 @@ internal sealed class PurchaseInputHandler : IComponent, IInputHandler2
 				if (InputSystem.GetInstance().GetButtonUp(binding.Key))
 				{
 					float input = InputSystem.GetInstance().GetAxis(binding.Key);
-					if (!this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, binding.Value))
+					if (!this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, binding.Value))
 					{
 						this.inputState.SetAxis((EditingInputAxis)binding.Value, 0f);
 					}
@@ -93,12 +93,12 @@ internal sealed class PurchaseInputHandler : IComponent, IInputHandler2
 	{
 		if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080897)))
 		{
-			if (this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 0))
+			if (this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 0))
 			{
 				this.inputState.SetAxis(EditingInputAxis.ROTATE_CUBE, 1f);
 			}
 		}
-		else if (!InputSystem.GetInstance().GetButton(ObfuscatedStrings.GetString(1517080897)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 0))
+		else if (!InputSystem.GetInstance().GetButton(ObfuscatedStrings.GetString(1517080897)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 0))
 		{
 			float value = InputSystem.GetInstance().GetAxis(ObfuscatedStrings.GetString(1517080897));
 			this.inputState.SetAxis(EditingInputAxis.ROTATE_CUBE, value);
@@ -113,34 +113,34 @@ internal sealed class PurchaseInputHandler : IComponent, IInputHandler2
 		}
 		if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080820)))
 		{
-			if (this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 4))
+			if (this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 4))
 			{
 				this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_X, 1f);
 			}
 		}
-		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080803)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 4))
+		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080803)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 4))
 		{
 			this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_X, -1f);
 		}
 		if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080777)))
 		{
-			if (this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 5))
+			if (this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 5))
 			{
 				this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_Y, 1f);
 			}
 		}
-		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080757)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 5))
+		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080757)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 5))
 		{
 			this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_Y, -1f);
 		}
 		if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080739)))
 		{
-			if (this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 6))
+			if (this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 6))
 			{
 				this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_Z, 1f);
 			}
 		}
-		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080708)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 6))
+		else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517080708)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 6))
 		{
 			this.inputState.SetAxis(EditingInputAxis.NUDGE_ROBOT_Z, -1f);
 		}
@@ -148,11 +148,11 @@ internal sealed class PurchaseInputHandler : IComponent, IInputHandler2
 		{
 			this.inputState.SetAxis(EditingInputAxis.MULTIPLIER, 1f);
 		}
-		if (InputSystem.GetInstance().GetButtonUp(ObfuscatedStrings.GetString(1517080936)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 13))
+		if (InputSystem.GetInstance().GetButtonUp(ObfuscatedStrings.GetString(1517080936)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 13))
 		{
 			this.inputState.SetAxis(EditingInputAxis.TOGGLE_ADVANCED_ROBOT_INFO, 1f);
 		}
-		if (InputSystem.GetInstance().GetButtonUp(ObfuscatedStrings.GetString(1517080914)) && this.UserInputMask.IsAllowed(UserInputCategory.EditingInputAxis, 14))
+		if (InputSystem.GetInstance().GetButtonUp(ObfuscatedStrings.GetString(1517080914)) && this.UserInputMask.IsInputAllowed(UserInputCategory.EditingInputAxis, 14))
 		{
 			this.inputState.SetAxis(EditingInputAxis.TOGGLE_CENTER_OF_MASS, 1f);
 		}

@@ -140,7 +140,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 					}
 					else
 					{
-						this.RequestDispatcher.LoadShards(new Action<long>(this.OnShardsLoaded));
+						this.RequestDispatcher.Load(new Action<long>(this.OnShardsLoaded));
 					}
 					break;
 				}
@@ -158,7 +158,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		this._thumbnail = this._thumbnailCreator.AllocateNewThumbnail();
 		this._thumbnailCreator.RenderThumbnail(ThumbnailCreator.ThumbnailHandle.MomThumbnailHandle, true);
 		uint num = 0u;
-		foreach (Block current in this.SelectedCubes.GetCubes())
+		foreach (Block current in this.SelectedCubes.GetActiveBlocks())
 		{
 			CubeTypeID cubeType = current.GetCubeData().cubeType;
 			CubeRarityData cubeRarityData = this._cubeRarities[cubeType.ID];
@@ -190,7 +190,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 			ErrorReporter2.ShowDialog(new ErrorDialogData(title, message, buttonLabel), null, true);
 		}
 		this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517044008));
-		this.RequestDispatcher.LoadShards(null);
+		this.RequestDispatcher.Load(null);
 	}
 	private void OnMatchStarted()
 	{
@@ -203,7 +203,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 	private List<CubesInfo> GetNonCrateCubes()
 	{
 		Dictionary<CubeTypeID, CubesInfo> dictionary = new Dictionary<CubeTypeID, CubesInfo>();
-		foreach (Block current in this.SelectedCubes.GetCubes())
+		foreach (Block current in this.SelectedCubes.GetActiveBlocks())
 		{
 			CubeTypeID cubeType = current.GetCubeData().cubeType;
 			CubeRarityData cubeRarityData = this._cubeRarities[cubeType.ID];

@@ -57,7 +57,7 @@ internal sealed class SelectionPlanner : IInjectionListener
         if (targetNodeIndex == -1)
             return validTags;
 
-        HashSet<Block> tags = cubeWorld.GetBlocks();
+        HashSet<Block> tags = cubeWorld.GetActiveBlocks();
         _validTags.Clear();
 
         if (!isShortcutProceeded)
@@ -99,10 +99,10 @@ internal sealed class SelectionPlanner : IInjectionListener
     {
         int i;
         for (i = 0; i < availableAbstract.Count; i++)
-            totalHp -= CostTable.GetCubeCost(availableAbstract[i].GetCubeInfo().cubeType);
+            totalHp -= CostTable.GetCpuRating(availableAbstract[i].GetCubeInfo().cubeType);
 
         for (i = 0; i < validTags.Count; i++)
-            totalHp -= CostTable.GetCubeCost(validTags[i].GetCubeInfo().cubeType);
+            totalHp -= CostTable.GetCpuRating(validTags[i].GetCubeInfo().cubeType);
     }
 
     private void MarkConnectedNodes(GraphNode startNode)
@@ -139,8 +139,8 @@ internal sealed class SelectionPlanner : IInjectionListener
     private uint SumCubeCosts(CubeWorld cubeWorld)
     {
         uint total = 0;
-        foreach (Block block in cubeWorld.GetBlocks())
-            total += CostTable.GetCubeCost(block.GetCubeInfo().cubeType);
+        foreach (Block block in cubeWorld.GetActiveBlocks())
+            total += CostTable.GetCpuRating(block.GetCubeInfo().cubeType);
 
         return total;
     }

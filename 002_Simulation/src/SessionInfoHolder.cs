@@ -10,7 +10,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
     void IInjectionListener.OnDependenciesInjected()
     {
         ClanNameService.AddPendingClanListener(UpdatePendingClanId);
-        RoleService.AddRoleListener(UpdateRoleId);
+        RoleService.AddPowerChangedListener(UpdateRoleId);
         ClanService.AddPlayerNameListener(UpdatePlayerName);
         ClanService.AddClanChangedListener(RefreshClanId);
         ClanService.AddClanIdListener(UpdateClanId);
@@ -18,7 +18,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        RoleService.RemoveRoleListener(UpdateRoleId);
+        RoleService.RemovePowerChangedListener(UpdateRoleId);
         ClanNameService.RemovePendingClanListener(UpdatePendingClanId);
         ClanService.RemovePlayerNameListener(UpdatePlayerName);
         ClanService.RemoveClanChangedListener(RefreshClanId);

@@ -15,7 +15,7 @@ internal sealed class SetCurrentCubeTypeCommand : MonoBehaviour
     {
         if (selectedCube != null)
         {
-            if (inventory.GetSelectedID(cube) > 0)
+            if (inventory.GetAvailableCount(cube) > 0)
             {
                 selectedCube.value = cube;
                 Telemetry.LogHeartbeatB();

@@ -66,7 +66,7 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
     {
         if (node.position.__n89a90f37b6e967ef26a58ee2())
         {
-            node.healthSource.GetFireEvent().subscribers += OnWeaponFired;
+            node.healthSource.GetShotIsGoingToBeFired().subscribers += OnWeaponFired;
             _currentPrefab = node.shellParticlesComponent.shellParticlesPrefab;
             ShellPool.Preallocate(_currentPrefab.name, 4, _createParticles);
             _currentPrefab = null;
@@ -75,6 +75,6 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     protected override void Remove(WeaponShellNode node)
     {
-        node.healthSource.GetFireEvent().subscribers -= OnWeaponFired;
+        node.healthSource.GetShotIsGoingToBeFired().subscribers -= OnWeaponFired;
     }
 }

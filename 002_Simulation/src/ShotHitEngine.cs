@@ -82,7 +82,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 				MachineEntityNode2 outputVehicleInfoNode;
 				if(engineNodesDB.QueryNode<MachineEntityNode2>(projectileInfo.vehicleInstanceID, out outputVehicleInfoNode))
 				{
-					validTarget = outputVehicleInfoNode.ownership.IsValidTarget();
+					validTarget = outputVehicleInfoNode.ownership.GetFlag();
 				}
 				if(projectileInfo.vehicleOnGround && validTarget && weaponsProjectileState.CanFire())
 				{

@@ -136,7 +136,7 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
             PlayerDataDependency player = players[i];
             if (player.PlayerName != User.Instance().Username)
             {
-                SpawningPoint spawningPoint = SpawningPointLookup.GetSpawningPoint(player.TeamId);
+                SpawningPoint spawningPoint = SpawningPointLookup.GetNextSpawnPoint(player.TeamId);
                 MachineState machine = RobotLookup.GetPlayer(player.PlayerName);
                 Vector3 centerOfMass = machine.Pieces[0].rigidBody.worldCenterOfMass;
                 TransformSnapshot2 snapshot = new TransformSnapshot2(100, player.TeamId, spawningPoint.transform.position, spawningPoint.transform.rotation, player.PlayerName, 0, centerOfMass);

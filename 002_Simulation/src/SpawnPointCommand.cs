@@ -39,7 +39,7 @@ internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectab
 
     void SendSpawnPoint()
     {
-        SpawningPoint spawningPoint = SpawnPoints.GetSpawnPoint(_spawnIndex);
+        SpawningPoint spawningPoint = SpawnPoints.GetNextSpawnPoint(_spawnIndex);
 
         TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, _data.senderId);
 

@@ -88,34 +88,34 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
 
             if (nodeDB.QueryNode(message.nodeId, out node))
             {
-                UpdateSpinningSpeed(node.ChunkData.ID);
+                UpdateSpinningSpeed(node.ChunkData.machineId);
             }
         }
 
         private void AddNode(WeaponSpinNode node)
         {
             FasterList<WeaponSpinNode> nodes;
-            if (!_idToSpinningNodes.TryGetValue(node.ChunkData.ID, out nodes))
+            if (!_idToSpinningNodes.TryGetValue(node.ChunkData.machineId, out nodes))
             {
                 nodes = new FasterList<WeaponSpinNode>();
-                _idToSpinningNodes[node.ChunkData.ID] = nodes;
+                _idToSpinningNodes[node.ChunkData.machineId] = nodes;
             }
             nodes.Add(node);
 
-            node.HealthSource.notifiySpinningClients.subscribers += EnableSpinningClientOnClients;
-            node.Identity.isSpinning.NotifyOnDataChange(OnSpinningStateChange);
+            node.HealthSource.GetShotIsGoingToBeFired().subscribers += EnableSpinningClientOnClients;
+            node.Identity.OnSetChanged().NotifyOnDataChange(OnSpinningStateChange);
         }
 
         private void RemoveNode(WeaponSpinNode node)
         {
             FasterList<WeaponSpinNode> nodes;
-            if (_idToSpinningNodes.TryGetValue(node.ChunkData.ID, out nodes))
+            if (_idToSpinningNodes.TryGetValue(node.ChunkData.machineId, out nodes))
             {
                 nodes.Remove(node);
             }
 
-            node.HealthSource.notifiySpinningClients.subscribers -= EnableSpinningClientOnClients;
-            node.Identity.isSpinning.StopNotifyOnDataChange(OnSpinningStateChange);
+            node.HealthSource.GetShotIsGoingToBeFired().subscribers -= EnableSpinningClientOnClients;
+            node.Identity.OnSetChanged().StopNotifyOnDataChange(OnSpinningStateChange);
         }
 
         void OnSpinningStateChange(int vehicleID, bool isSpinning)
@@ -125,7 +125,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 SpinConfigNode configNode;
                 if (nodeDB.QueryNode(vehicleID, out configNode))
                 {
-                    var spinningComponent = configNode.weaponData.spinningComponent;
+                    var spinningComponent = configNode.weaponData.GetOutput();
                     spinningComponent.numberActiveSpinners++;
 
                     WeaponSpinNode spinNode;
@@ -140,7 +140,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 SpinConfigNode configNode;
                 if (nodeDB.QueryNode(vehicleID, out configNode))
                 {
-                    var spinningComponent = configNode.weaponData.spinningComponent;
+                    var spinningComponent = configNode.weaponData.GetOutput();
 
                     WeaponSpinNode spinNode;
                     if (spinningComponent.elapsedSpinningPercentage >= 0 && nodeDB.QueryNode(vehicleID, out spinNode))
@@ -163,7 +163,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             WeaponSpinNode node;
             if (nodeDB.QueryNode(vehicleID, out node))
             {
-                UpdateSpinningSpeed(node.ChunkData.ID);
+                UpdateSpinningSpeed(node.ChunkData.machineId);
             }
         }
 
@@ -173,7 +173,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             for (int i = 0; i < spinningEntities.Count; i++)
             {
                 var spinningEntity = spinningEntities[i];
-                var spinningComponent = spinningEntity.weaponData.spinningComponent;
+                var spinningComponent = spinningEntity.weaponData.GetOutput();
 
                 if (spinningComponent.numberActiveSpinners != 0)
                 {
@@ -181,7 +181,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
 
                     if (spinningEntity.Weapon.isActive)
                     {
-                        SlowDownVehicleIfNeeded(spinningComponent, deltaSec, spinningEntity.Weapon.ID);
+                        SlowDownVehicleIfNeeded(spinningComponent, deltaSec, spinningEntity.Weapon.machineId);
                     }
                 }
 
@@ -195,7 +195,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
 
         private void UpdateSpinningState(TargetSearchSettings spinningComponent, float deltaSec, SpinConfigNode spinningEntity)
         {
-            int targetId = spinningEntity.Weapon.ID;
+            int targetId = spinningEntity.Weapon.machineId;
 
             float maxSpeed = GetSpinningModifier(targetId);
 
@@ -263,7 +263,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             for (int i = 0; i < spinners.Count; i++)
             {
                 var spiner = spinners[i];
-                if (!spiner.Identity.isDestroyed)
+                if (!spiner.Identity.IsSet())
                 {
                     var info = spiner.ID;
                     spiner.SpinEvents.spinStopped.Dispatch(ref info);
@@ -273,7 +273,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
 
         private void UpdateSpinningSpeed(int vehicleId)
         {
-            var spinningComponent = nodeDB.QueryNodeFromGroup<SpinConfigNode>(vehicleId).weaponData.spinningComponent;
+            var spinningComponent = nodeDB.QueryNodeFromGroup<SpinConfigNode>(vehicleId).weaponData.GetOutput();
 
             spinningComponent.elapsedCurrentSpinUpTime = 0;
             spinningComponent.isGoingUp = true;
@@ -285,7 +285,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 for (int i = 0; i < nodes.Count; i++)
                 {
                     var spinner = nodes[i];
-                    if (!spinner.Identity.isDestroyed)
+                    if (!spinner.Identity.IsSet())
                     {
                         int v = spinner.ID;
                         spinner.SpinEvents.spinStarted.Dispatch(ref v);
@@ -299,7 +299,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             if (spinningComponent.isGoingUp)
             {
                 var firstNode = _idToSpinningNodes[vehicleId][0];
-                var drainSpeed = firstNode.Attachment.speedDepletionRate;
+                var drainSpeed = firstNode.Attachment.GetFactor();
 
                 _vehicleSpeedNode.vehicle.targetSpeed = Math.Max(0f, _vehicleSpeedNode.vehicle.targetSpeed - drainSpeed * deltaSec);
             }
@@ -311,7 +311,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
 
             if (firstNode.ChunkData.isActive)
             {
-                return firstNode.SpeedData.speedModifier;
+                return firstNode.SpeedData.GetScale();
             }
             return 1;
         }

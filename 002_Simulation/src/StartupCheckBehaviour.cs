@@ -40,7 +40,7 @@ internal sealed class StartupCheckBehaviour : ConnectionBootstrapper, Svelto.Con
 	{
 		if (StartupService.IsReady())
 		{
-			StartupService.Begin();
+			StartupService.OnSetup();
 			Utility.Console.Log(ObfuscatedStrings.GetString(1517137748));
 		}
 		else
@@ -78,7 +78,7 @@ internal sealed class StartupCheckBehaviour : ConnectionBootstrapper, Svelto.Con
 			switch (state)
 			{
 			case 0:
-				CurrentValue = Owner.StartupService.WaitUntilReady();
+				CurrentValue = Owner.StartupService.LoadClockAndSettings();
 				StateIndex = 1;
 				return true;
 			case 1:

@@ -138,7 +138,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     {
         this.mCurrentIslands.Clear();
         this.mIslandRoots.Clear();
-        HashSet<Block> connectedLogableStructuralComponents = this.CubeProvider.GetAllCubes();
+        HashSet<Block> connectedLogableStructuralComponents = this.CubeProvider.GetActiveBlocks();
         this.MergeUnStructuralIslands(connectedLogableStructuralComponents);
         HashSet<Block> component = this.mCurrentIslands[this.mSelectedConnectedIsland].cubes;
         foreach (Block current in component)
@@ -151,7 +151,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     {
         this.mCurrentIslands.Clear();
         this.mIslandRoots.Clear();
-        HashSet<Block> loggableConnectedStructuralComponents = this.CubeProvider.GetAllCubes();
+        HashSet<Block> loggableConnectedStructuralComponents = this.CubeProvider.GetActiveBlocks();
         this.SplitStructureBreakingIslands(loggableConnectedStructuralComponents);
         this.mUnloggedRenderGroups.Clear();
         if (loggableConnectedStructuralComponents.Count > 0)
@@ -542,7 +542,7 @@ internal sealed class StructureConnectivity : IInjectionListener
             Vector3 direction = rotation * connectionPoint.direction;
             Vector3 offset = rotation * connectionPoint.offset;
             Vector3 position = cube.position.ToVector3() + direction + offset;
-            CubeCell cell = this.CubeProvider.GetCellAt(new Byte3(position));
+            CubeCell cell = this.CubeProvider.GetCubeEntry(new Byte3(position));
             if (cell != null)
             {
                 Transform cellTransform = cell.GetRoot().transform;
@@ -574,7 +574,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Add(cube))
             {
-                this.totalWeight += this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight += this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
             }
         }
 
@@ -582,7 +582,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Remove(cube))
             {
-                this.totalWeight -= this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight -= this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
             }
         }
 

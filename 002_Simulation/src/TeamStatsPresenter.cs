@@ -1035,7 +1035,7 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
                 }
 
                 CubeTypeID cubeID = new CubeTypeID(num2);
-                CubeTypeData cubeData = this.CubeService.GetCubeData(cubeID);
+                CubeTypeData cubeData = this.CubeService.TryGetCubeTypeData(cubeID);
                 Loot.CubeRarity cubeRarity;
 
                 if (this.LootService.HasRarityData())

@@ -20,7 +20,7 @@ internal sealed class TestConnectionCommand2 : Svelto.Command.ICommand, Svelto.C
 
     public void Execute()
     {
-        NetworkDispatcher.SendEvent(Network.Events.NetworkEvent.TestConnection, connectionData.vehicleId, connectionData);
+        NetworkDispatcher.SendIndexed(Network.Events.NetworkEvent.TestConnection, connectionData.vehicleId, connectionData);
     }
 
     public Svelto.Command.ICommand Inject(object data)

@@ -192,7 +192,7 @@ internal sealed class TimedEffectTicker : ITickable
                     cubeWorld = Registry.Get(targetType, currentTargetId);
                 }
 
-                CubeCell cell = cubeWorld.GetCell(hit.cellIndex);
+                CubeCell cell = cubeWorld.GetCubeEntry(hit.cellIndex);
                 if (add)
                 {
                     cell.GetEffectState().startEffects += hit.amount;
@@ -222,7 +222,7 @@ internal sealed class TimedEffectTicker : ITickable
 
                 if (cubeWorld != null)
                 {
-                    CubeCell cell = cubeWorld.GetCell(hit.cellIndex);
+                    CubeCell cell = cubeWorld.GetCubeEntry(hit.cellIndex);
                     if (add)
                     {
                         cell.GetEffectState().endEffects += hit.amount;

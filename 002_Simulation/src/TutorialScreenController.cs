@@ -173,7 +173,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
 
         registerCallback(typeof(GetCurrentCubeSelectedPlaymakerRequest), request =>
         {
-            var result = CubeTypeSelection.GetCurrentlySelectedCube();
+            var result = CubeTypeSelection.GetCubeType();
 
             var stringConvertedResult = Convert.ToString(result.ID, 16).PadLeft(8, '0');
 
@@ -317,7 +317,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
             var numConvert = System.Convert.ToUInt32(cubeAs16String, 16);
             var cubeType = new CubeTypeID(numConvert);
 
-            CubeTypeSelection.FilterToCube(cubeType);
+            CubeTypeSelection.SetCubeType(cubeType);
         }, typeof(PlayMaker.Tutorial.SelectSpecificTypeOfCubeNodeInputParameters));
 
         registerCallback(node =>

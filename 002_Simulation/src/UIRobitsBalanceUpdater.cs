@@ -17,12 +17,12 @@ public sealed class UIRobitsBalanceUpdater : MonoBehaviour
     {
         // The callback is added in Start and removed in OnDestroy, so it is only called while this
         // component exists.
-        robitsTracker.Add(onRobitsChanged);
+        robitsTracker.AddObserver_OnValueChanged(onRobitsChanged);
     }
 
     void OnDestroy()
     {
-        robitsTracker.Remove(onRobitsChanged);
+        robitsTracker.RemoveObserver_OnValueChanged(onRobitsChanged);
     }
 
     void onRobitsChanged(long robits)

@@ -138,9 +138,9 @@ internal sealed class UISelectorHintPopup : HintPopup
 		{
 			_lastCollider = _hit.collider;
 
-			FillInCubeHintInfo( cubeCatelog.GetCubeEntryForType( type ) );
+			FillInCubeHintInfo( cubeCatelog.TryGetCubeTypeData( type ) );
 
-			CubeRarity rarity = cubeRecyclerData.GetRarityForCubeType( type );
+			CubeRarity rarity = cubeRecyclerData.GetCubeRarity( type );
 			SetUpRarityBackground( rarity );
 		}
 

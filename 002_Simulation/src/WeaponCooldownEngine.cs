@@ -141,7 +141,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 			slotCallbackManager.NotifyOnDataChange(OnSlotDataChanged);
 
 			var cooldownCallbackManager = weaponAmmoEntityView.Stats;
-			cooldownCallbackManager.GetStatsObservable().subscribers += OnEnergyChange;
+			cooldownCallbackManager.GetFireTimingsLoaded().subscribers += OnEnergyChange;
 		}
 		else if (node is PlatoonNode)
 		{
@@ -163,7 +163,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 			slotDataAsINotifyPropertyChanged.StopNotifyOnDataChange(OnSlotDataChanged);
 
 			var cooldownData = weaponAmmoEntityView.Stats;
-            cooldownData.GetStatsObservable().subscribers -= OnEnergyChange;
+            cooldownData.GetFireTimingsLoaded().subscribers -= OnEnergyChange;
 
 			var descriptor = weaponAmmoEntityView.Input.itemDescriptor;
 			var groupID = weaponAmmoEntityView.Pose.GetSlotIndex();
@@ -332,7 +332,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 
 	bool HasEnoughEnergy(ActorNode ammoEntityView, ItemCooldownTracker group)
 	{
-		float energyCost = ammoEntityView.Effects.GetPowerConsumption();
+		float energyCost = ammoEntityView.Effects.GetFactor();
 
 		if (group.IsEnabled())
 		{
@@ -401,7 +401,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 		if (ammoGroup.GetCurrentItem() != null && ammoGroup.GetCurrentItem().itemCategory == ItemCategory.Chaingun
 		    && GetNodeDatabase().QueryNodeFromGroup<SpinConfigNode>(groupID, out spinNode))
 		{
-			TargetSearchSettings spinningData = spinNode.weaponData.GetSettings();
+			TargetSearchSettings spinningData = spinNode.weaponData.GetOutput();
 
 			if (spinningData.spinAmount == 0)
 			{
@@ -429,15 +429,15 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 	
 	private float calcFullCooldown(ItemCooldownTracker ammoGroup, ActorStats cooldownData, float spinMultiplier)
 	{
-		float fullCooldown = cooldownData.GetCooldown ();
+		float fullCooldown = cooldownData.GetFireRate ();
 		
 		ItemDescriptor itemDescriptor = ammoGroup.GetCurrentItem();
 		
-		if (cooldownData.GetStackMultipliers() != null && ammoGroup.counts.ContainsKey(itemDescriptor)) 
+		if (cooldownData.GetFireTimings() != null && ammoGroup.counts.ContainsKey(itemDescriptor)) 
 		{
-            int stackCount = Mathf.Min(ammoGroup.counts[itemDescriptor], cooldownData.GetStackMultipliers().Length);
+            int stackCount = Mathf.Min(ammoGroup.counts[itemDescriptor], cooldownData.GetFireTimings().Length);
 
-			fullCooldown *= cooldownData.GetStackMultipliers () [Mathf.Max(0, stackCount - 1)];
+			fullCooldown *= cooldownData.GetFireTimings () [Mathf.Max(0, stackCount - 1)];
 		}
 		
 		var spinMultipliersManager = ammoGroup.itemStates[itemDescriptor];

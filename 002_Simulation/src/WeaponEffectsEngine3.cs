@@ -128,27 +128,27 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
 
         if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked)
         {
-            _cargoPrefab = useAlternate ? node.CargoComponent.GetAlternatePrefab() : node.CargoComponent.GetPrefab();
+            _cargoPrefab = useAlternate ? node.CargoComponent.GetImpactProtoniumPrefabEnemy() : node.CargoComponent.GetImpactProtoniumPrefab();
             ObjectPool.Preallocate(_cargoPrefab.name, 1, _cargoEffectFactory);
         }
 
         if (useAlternate)
         {
-            _armorPrefab = node.ArmorComponent.GetAlternatePrefab();
+            _armorPrefab = node.ArmorComponent.GetFirstObject();
             _enginePrefab = node.EnginesComponent.GetAlternatePrefab();
-            _weaponPrefab = node.WeaponsComponent.GetAlternatePrefab();
-            _powerPrefab = node.PowerComponent.GetAlternatePrefab();
+            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefabEnemy();
+            _powerPrefab = node.PowerComponent.GetSecondObject();
         }
         else
         {
-            _armorPrefab = node.ArmorComponent.GetPrefab();
+            _armorPrefab = node.ArmorComponent.GetSecondObject();
             _enginePrefab = node.EnginesComponent.GetPrefab();
-            _weaponPrefab = node.WeaponsComponent.GetPrefab();
-            _powerPrefab = node.PowerComponent.GetPrefab();
+            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefab();
+            _powerPrefab = node.PowerComponent.GetFirstObject();
         }
 
         _sensorPrefab = node.SensorComponent.GetPrefab();
-        _shieldPrefab = node.ShieldComponent.GetPrefab();
+        _shieldPrefab = node.ShieldComponent.GetImpactSelfPrefab();
 
         ObjectPool.Preallocate(_armorPrefab.name, 1, _armorEffectFactory);
         ParticlePool.Preallocate(_enginePrefab.name, 1, _engineParticleFactory);
@@ -178,16 +178,16 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         }
         else
         {
-            GameObject prefab = hasDamage ? armor.GetAlternatePrefab() : armor.GetPrefab();
+            GameObject prefab = hasDamage ? armor.GetFirstObject() : armor.GetSecondObject();
             PlaceEffect(UseArmorEffect(prefab), position, rotation);
         }
 
         if (hitInfo.IsPenetrating)
-            PlaySound(armor.GetSoundEvent(), hitInfo.Position, hitInfo.Seed);
+            PlaySound(armor.GetName(), hitInfo.Position, hitInfo.Seed);
         else if (hasDamage && hitInfo.IsCritical)
-            PlaySound(armor.GetCriticalSoundEvent(), hitInfo.Position, hitInfo.Seed);
+            PlaySound(armor.GetEnemyHasHitPlayerAudioEvent(), hitInfo.Position, hitInfo.Seed);
         else
-            PlaySound(armor.GetNormalSoundEvent(), hitInfo.Position, hitInfo.Seed);
+            PlaySound(armor.GetFooterText(), hitInfo.Position, hitInfo.Seed);
     }
 
     void OnFriendlyHit(Crew sender, HitInfo hitInfo)
@@ -212,11 +212,11 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
             var armor = node.ArmorComponent;
 
             if (hitInfo.IsPenetrating)
-                PlaySound(armor.GetSoundEvent(), hitInfo.Position, hitInfo.Seed);
+                PlaySound(armor.GetName(), hitInfo.Position, hitInfo.Seed);
             else if (hasDamage && hitInfo.IsCritical)
-                PlaySound(armor.GetCriticalSoundEvent(), hitInfo.Position, hitInfo.Seed);
+                PlaySound(armor.GetEnemyHasHitPlayerAudioEvent(), hitInfo.Position, hitInfo.Seed);
             else
-                PlaySound(armor.GetNormalSoundEvent(), hitInfo.Position, hitInfo.Seed);
+                PlaySound(armor.GetFooterText(), hitInfo.Position, hitInfo.Seed);
         }
     }
 
@@ -233,10 +233,10 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var weapons = node.WeaponsComponent;
 
-        GameObject prefab = hasDamage ? weapons.GetAlternatePrefab() : weapons.GetPrefab();
+        GameObject prefab = hasDamage ? weapons.GetImpactShieldPrefabEnemy() : weapons.GetImpactShieldPrefab();
         PlaceEffect(UseWeaponEffect(prefab), position, rotation);
 
-        string soundEvent = hasDamage && hitInfo.IsCritical ? weapons.GetCriticalSoundEvent() : weapons.GetSoundEvent();
+        string soundEvent = hasDamage && hitInfo.IsCritical ? weapons.GetImpactShieldAudioEventHitMe() : weapons.GetImpactShieldAudioEvent();
         PlaySound(soundEvent, position, hitInfo.Seed);
     }
 
@@ -247,9 +247,9 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var shield = node.ShieldComponent;
 
-        GameObject prefab = shield.GetPrefab();
+        GameObject prefab = shield.GetImpactSelfPrefab();
         PlaceEffect(UseShieldEffect(prefab), position, rotation);
-        PlaySound(shield.GetSoundEvent(), position, hitInfo.Seed);
+        PlaySound(shield.GetImpactSelfAudioEvent(), position, hitInfo.Seed);
     }
 
     void OnEnvironmentHit(Crew sender, HitInfo hitInfo)
@@ -283,7 +283,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var cargo = node.CargoComponent;
 
-        GameObject prefab = hasDamage ? cargo.GetAlternatePrefab() : cargo.GetPrefab();
+        GameObject prefab = hasDamage ? cargo.GetImpactProtoniumPrefabEnemy() : cargo.GetImpactProtoniumPrefab();
         PlaceEffect(UseCargoEffect(prefab), position, rotation);
     }
 
@@ -295,9 +295,9 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var power = node.PowerComponent;
 
-        GameObject prefab = hasDamage ? power.GetAlternatePrefab() : power.GetPrefab();
+        GameObject prefab = hasDamage ? power.GetSecondObject() : power.GetFirstObject();
         PlaceEffect(UsePowerEffect(prefab), position, rotation);
-        PlaySound(power.GetSoundEvent(), hitInfo.Position, hitInfo.Seed);
+        PlaySound(power.GetName(), hitInfo.Position, hitInfo.Seed);
     }
 
     void PlaceEffect(GameObject effect, Vector3 position, Quaternion rotation)

@@ -116,7 +116,7 @@ internal sealed class WeaponFireHandler
 
     private void ApplyHit(HitTarget hitTarget, bool applyImpulse, bool shooterDead, ItemDescriptor itemDescriptor, int shooterId, int shooterIndex, ref UnityEngine.Vector3 hitOffset, ref UnityEngine.Vector3 direction, CubeWorld cubeWorld, UnityEngine.Rigidbody targetRigidbody, Simulation.Hardware.Weapons.TargetType targetType, int hitValue)
     {
-        CubeCell cell = cubeWorld.GetCellAt(hitTarget.gridLocation);
+        CubeCell cell = cubeWorld.GetCubeEntry(hitTarget.gridLocation);
         bool cellHasHealth = false;
         if (cell != null)
         {

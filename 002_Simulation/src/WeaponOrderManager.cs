@@ -11,8 +11,8 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
         SlotEvents.AddTickListener(_OnMachineLoaded);
         ReorderService.AddButtonsListener(_OnWeaponButtonClicked);
         ReorderService.AddDeleteListener(_ReorderWeapons);
-        ItemService.AddBlockPlacedListener(_HandleItemEquipped);
-        ItemService.AddBlockRemovedListener(_HandleItemRemoved);
+        ItemService.AddCubeAddedListener(_HandleItemEquipped);
+        ItemService.AddCubeRemovedListener(_HandleItemRemoved);
     }
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -20,8 +20,8 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
         SlotEvents.RemoveTickListener(_OnMachineLoaded);
         ReorderService.RemoveButtonsListener(_OnWeaponButtonClicked);
         ReorderService.RemoveDeleteListener(_ReorderWeapons);
-        ItemService.RemoveBlockPlacedListener(_HandleItemEquipped);
-        ItemService.RemoveBlockRemovedListener(_HandleItemRemoved);
+        ItemService.RemoveCubeAddedListener(_HandleItemEquipped);
+        ItemService.RemoveCubeRemovedListener(_HandleItemRemoved);
     }
 
     public WeaponOrderWithOverflow GetWeaponList()
@@ -111,7 +111,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
             return;
         }
 
-        ItemService.MoveWeapon(slotOffsetIndex);
+        ItemService.DestroyActivableCubes(slotOffsetIndex);
     }
 
     void _whenWeaponCountIsUpdated()

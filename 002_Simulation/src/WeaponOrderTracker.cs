@@ -97,7 +97,7 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
 
     void CountExistingBlocks()
     {
-        foreach (Block block in ItemRegistry.GetAllBlocks())
+        foreach (Block block in ItemRegistry.GetActiveBlocks())
         {
             AddBlock(block);
         }

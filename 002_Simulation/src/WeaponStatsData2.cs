@@ -6,7 +6,4 @@ using Svelto.ECS;
 interface WeaponStatsData2
 {
     TargetSearchSettings GetOutput();
-    TargetSearchSettings GetSpinState() { return GetOutput(); }
-    TargetSearchSettings GetSettings() { return GetOutput(); }
-    TargetSearchSettings spinningComponent { get { return GetOutput(); } }
 }

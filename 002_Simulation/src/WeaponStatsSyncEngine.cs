@@ -89,7 +89,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
 
     private void SetProjectileStats(ProjectileStats stats, WeaponStatsData statsData)
     {
-        stats.SetProjectileSpeed(statsData.projectileSpeed);
+        stats.SetValue(statsData.projectileSpeed);
     }
 
     private void SetMaxRangeStats(AudioComponent4 stats, WeaponStatsData statsData)
@@ -109,7 +109,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
 
     private void SetResourceStats(AttachmentData stats, WeaponStatsData statsData)
     {
-        stats.SetManaCost(statsData.manaCost);
+        stats.SetFactor(statsData.manaCost);
     }
 
     private void SetInstantCalls(
@@ -117,9 +117,9 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
         WeaponStatsData statsData, 
         ItemDescriptor itemDescriptor)
     {
-        fireInterval.SetCooldownBetweenShots(statsData.cooldownBetweenShots);
-        fireInterval.SetGroupFireScales(statsData.groupFireScales);
+        fireInterval.SetFireRate(statsData.cooldownBetweenShots);
+        fireInterval.SetFireTimings(statsData.groupFireScales);
 
-        fireInterval.ItemDescriptorObservable().Dispatch(ref itemDescriptor);
+        fireInterval.GetFireTimingsLoaded().Dispatch(ref itemDescriptor);
     }
 }

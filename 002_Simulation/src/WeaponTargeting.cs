@@ -305,7 +305,7 @@ internal static class WeaponTargeting
 
     private static void AddHitBlock(TargetType type, int id, CubeWorld world, Byte3 gridPosition)
     {
-        Block block = world.GetCell(gridPosition).GetBlock();
+        Block block = world.GetCubeEntry(gridPosition).GetBlock();
         buckets.Add2(type, id, block);
     }
 }

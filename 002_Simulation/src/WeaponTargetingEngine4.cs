@@ -90,7 +90,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         {
             if (ShotValidator.IsTargetActive(collider.TargetType, collider.TargetPlayerId))
             {
-                int ownerID = hge.Shields.MachineId;
+                int ownerID = hge.Shields.machineId;
 
                 //Action the logic on the new potential target
                 hit.Dispatch(ref ownerID);
@@ -182,7 +182,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         {
             if (targets[i].name.Equals(ObfuscatedStrings.GetString(1517137021)))
             {
-                var towedForce = PhysicsBodies.GetRigidbody(TargetType.Player, hge.Shields.MachineId);
+                var towedForce = PhysicsBodies.GetRigidbody(TargetType.Player, hge.Shields.machineId);
 
                 var playerTank = targets[i];
                 var explosionCenter = (hge.Hull.T.position - playerTank.transform.position).normalized;
@@ -209,13 +209,13 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         FireShotAtTarget(hge, targets.MachineId, currentTarget, targets.TargetOffset, targets.TargetType);
         TryActionLogicOnDestroyedTank(hge);
         DispatchHitState(hge, origin, Quaternion.identity, targets.TargetType,
-            targets.TargetPlayerId == playerSpawn.PlayerId, playerSpawn.IsLocal(), myTargetRigidBody);
+            targets.TargetPlayerId == playerSpawn.ownerId, playerSpawn.IsLocal(), myTargetRigidBody);
 
         if (playerSpawn.IsLocal() == true)
         {
             PlayerFiredRecoilShake(hge.Sensors);
 
-            float power = hge.Reactor.PowerPerShot;
+            float power = hge.Reactor.GetFactor();
             _powerObservable.Dispatch(ref power);
 
             HitFeedback.NotifyFireState(false, 0);
@@ -227,7 +227,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         Block closest = null;
         float closestDistance = float.MaxValue;
 
-        foreach (Block cube in cubeWorld.Cubes)
+        foreach (Block cube in cubeWorld.GetActiveBlocks())
         {
             //Rotational offset
             Vector3 correctTargetPosition = GridConversion.ByteToWorldPosition(cube.position, targetType);
@@ -271,7 +271,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         
         if (ownerIdList.Count > 0)
         {
-            _shotMessage.Initialize(hge.Shields.MachineId, Vector3.zero, Vector3.zero,
+            _shotMessage.Initialize(hge.Shields.machineId, Vector3.zero, Vector3.zero,
                 hge.Targeting.itemDescriptor, ownerIdList, ItemProvider.GetElapsedSeconds(), 0);
 
             AttackObjective(targetType, _shotMessage);
@@ -299,7 +299,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     {
         var state = new HitInfo(
             targetType, hge.Targeting.itemDescriptor,
-                                 hge.Shields.ItemSize, 
+                                 hge.Shields.weaponOwnedByMe, 
                                  true, false,
                                  position, rotation, Vector3.up,
             false, targetIsOwnPlayer, isLocal, targetRigidBody != null, null, 0, 
@@ -341,7 +341,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         {
             var hge = iterator[index];
 
-            if (hge.Shields.MachineId == machineId)
+            if (hge.Shields.machineId == machineId)
             {
                 Cargo cargo = hge.Cargo;
                 int nodeId = hge.ID;
@@ -474,8 +474,8 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     /// </summary>
     protected override void Add(ShipNode2 npc)
     {
-        npc.Navigation.HealthEvents.subscribers += HandleSpawnCountChanged;
-        npc.Communication.IsActive.NotifyOnDataChange(RendererTargetActive);
+        npc.Navigation.GetShotIsReadyToFire().subscribers += HandleSpawnCountChanged;
+        npc.Communication.OnSetChanged().NotifyOnDataChange(RendererTargetActive);
 
         ShotEvents.AddOnPairLinked(ClearTargetsOfOwner);
     }
@@ -485,8 +485,8 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     /// </summary>
     protected override void Remove(ShipNode2 npc)
     {
-        npc.Navigation.HealthEvents.subscribers -= HandleSpawnCountChanged;
-        npc.Communication.IsActive.StopNotifyOnDataChange(RendererTargetActive);
+        npc.Navigation.GetShotIsReadyToFire().subscribers -= HandleSpawnCountChanged;
+        npc.Communication.OnSetChanged().StopNotifyOnDataChange(RendererTargetActive);
 
         ShotEvents.RemoveOnPairLinked(ClearTargetsOfOwner);
     }

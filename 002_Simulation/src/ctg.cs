@@ -26,7 +26,7 @@ internal sealed class ctg : ICommand, Svelto.Command.Dispatcher.IInjectableComma
     {
         int teamId = (int)Lookup.GetTeamId();
 
-        SpawningPoint spawningPoint = SpawnPoints.GetSpawnPoint(teamId);
+        SpawningPoint spawningPoint = SpawnPoints.GetNextSpawnPoint(teamId);
 
         TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, teamId);
 

@@ -125,7 +125,7 @@ namespace Mothership
 			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
-				_machineOffset = machineMap.CalculateMaxXZMaxOffsetOnMachine(result.machineModel);
+				_machineOffset = machineMap.ComputeModelOffset(result.machineModel);
 				// Only X and Z are scaled to a fifth while Y keeps the returned value, e.g. (10,
 				// 4, 6) becomes (2, 4, 1.2).
 				_machineOffset.x = _machineOffset.x * 0.2f;
@@ -143,7 +143,7 @@ namespace Mothership
 			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
-				_machineOffset = machineMap.CalculateMaxXZMaxOffsetOnMachine(result.machineModel);
+				_machineOffset = machineMap.ComputeModelOffset(result.machineModel);
 				_machineOffset.x = _machineOffset.x * 0.2f;
 				_machineOffset.z = _machineOffset.z * 0.2f;
 

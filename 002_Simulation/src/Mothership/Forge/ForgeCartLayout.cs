@@ -248,7 +248,7 @@ namespace Mothership.Forge
                 // The row cost is count times unit cost: 3 cubes at 250 give 750. The uint is
                 // widened to long before the multiplication.
                 component.robitsCost.text = (num * num2).ToString("0", CultureInfo.InvariantCulture);
-                component.SetBackgroundRarity(cubeForgeData.GetElementalRarityForType(cubeType));
+                component.SetBackgroundRarity(cubeForgeData.GetCubeRarity(cubeType));
             }
         }
     }

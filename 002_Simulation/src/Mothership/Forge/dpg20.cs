@@ -268,7 +268,7 @@ namespace Mothership.Forge
 
 			// A cube that is filtered out by category, has an Undefined rarity, or is neither
 			// Available nor Outdated takes no grid slot.
-			foreach ( CubeTypeID cubeType in cubeList.GetCubes() )
+			foreach ( CubeTypeID cubeType in cubeList.GetCubeTypeIds() )
 			{
 				if ( !cubeVisibilityChecker.CanDisplay( cubeType, currentCategory.currentCategory ) )
 				{
@@ -353,7 +353,7 @@ namespace Mothership.Forge
 			CubeCellWidget cubeWidgetDataController;
 			UnityEngine.GameObject newWidget;
 
-			CubeTypeData cubeTypeData = cubeList.GetCubeType( cubeType );
+			CubeTypeData cubeTypeData = cubeList.TryGetCubeTypeData( cubeType );
 			UnityEngine.Vector3 position = new UnityEngine.Vector3( buttonPosition.x, buttonPosition.y, 0.0f );
 
 			newWidget = gameObjectFactory.Build( cubeWidget );
@@ -372,9 +372,9 @@ namespace Mothership.Forge
 
 				// The owned count stays 0 unless the inventory reports the cube.
 				uint numOwned = 0;
-				if ( cubeInventory.HasCube( cubeType ) )
+				if ( cubeInventory.IsOwned( cubeType ) )
 				{
-					numOwned = cubeInventory.GetNumCubesOwned ( cubeType );
+					numOwned = cubeInventory.GetOwnedCount ( cubeType );
 				}
 				uint numCubesInCart = forgeCart.GetCount( cubeWidgetDataController.type );
 				cubeWidgetDataController.UpdateCountOwnedLabel( numOwned, ( int )numCubesInCart );
@@ -394,7 +394,7 @@ namespace Mothership.Forge
 				}
 
 				// This line only ever turns the new-cube sprite on; it never turns it off.
-				if ( cubeInventory.GetAndMarkUnseenNewCubes().Contains( cubeType.ID ) )
+				if ( cubeInventory.GetNewCubeIds().Contains( cubeType.ID ) )
 				{
 					cubeWidgetDataController.newCubeSpriteGobj.SetActive( true );
 				}
@@ -469,9 +469,9 @@ namespace Mothership.Forge
 			foreach ( CubeCellWidget cubeWidgetDataController in panel.GetComponentsInChildren<CubeCellWidget>() )
 			{
 				uint numOwned = 0;
-				if ( cubeInventory.HasCube( cubeWidgetDataController.type ) )
+				if ( cubeInventory.IsOwned( cubeWidgetDataController.type ) )
 				{
-					numOwned = cubeInventory.GetNumCubesOwned ( cubeWidgetDataController.type );
+					numOwned = cubeInventory.GetOwnedCount ( cubeWidgetDataController.type );
 				}
 				uint numCubesInCart = forgeCart.GetCount( cubeWidgetDataController.type );
 				cubeWidgetDataController.UpdateCountOwnedLabel( numOwned, ( int )numCubesInCart );

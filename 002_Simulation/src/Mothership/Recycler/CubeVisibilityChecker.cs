@@ -9,7 +9,7 @@ namespace Mothership.Recycler
 
         public bool ShowInRecyclingTab(CubeTypeID cubeID, CubeCategory category)
         {
-            CubeTypeData cube = cubeList.GetCube(cubeID);
+            CubeTypeData cube = cubeList.TryGetCubeTypeData(cubeID);
             return cube != null && cube.cubeData.category == category;
         }
     }

@@ -9,7 +9,7 @@ internal sealed class AeroflakStatsEngine : WeaponStatsLoader, Svelto.ECS.IEngin
     {
         var node = (obj as vs);
 
-        WeaponStatsData stats = weaponStats[EntityGroupMapper.mod(node.kgb.itemDescriptor)];
+        WeaponStatsData stats = weaponStats[EntityGroupMapper.GetGroupId(node.kgb.itemDescriptor)];
         ApplyStats(node, stats);
     }
 

@@ -79,7 +79,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		int num = itemNode.ID;
 		itemNode.acbq.__naf48c040d3d5724a2b1b2aa4().Dispatch(ref num);
 		ItemDescriptor itemDescriptor = itemNode.acbn.itemDescriptor;
-		int groupID = EntityGroupMapper.mod(itemDescriptor.itemCategory, itemDescriptor.itemSize);
+		int groupID = EntityGroupMapper.GetGroupId(itemDescriptor.itemCategory, itemDescriptor.itemSize);
 		LobbyNode lobbyNode;
 		if (this.GetNodesDB().QueryNode<LobbyNode>(groupID, out lobbyNode))
 		{

@@ -19,7 +19,7 @@ internal sealed class CloakTimingEngine : WeaponStatsLoader, INodesEngine
 	{
 		AddClockEngineNodeType clockEngineNodeType = (node as AddClockEngineNodeType);
 
-		int itemID = EntityGroupMapper.GetItemIDByCategory(ItemCategory.CloakModule, ItemSize.Medium);
+		int itemID = EntityGroupMapper.GetGroupId(ItemCategory.CloakModule, ItemSize.Medium);
 		WeaponStatsData weaponStatsData = weaponStats[itemID];
 		
 		SetTimeOfCloak(clockEngineNodeType, weaponStatsData); 

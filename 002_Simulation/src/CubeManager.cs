@@ -219,7 +219,7 @@ sealed class CubeManager : BlockPool
         {
             currentCube = hashSetEnumerator.Current;
             persistentCubeData = currentCube.GetPersistentCubeData();
-            if (persistentCubeData.itemDescriptor != null && persistentCubeData.itemDescriptor.isActivable && EntityGroupMapper.ModifierIDFromItemDescriptor(persistentCubeData.itemDescriptor) == cubeTypeIdValue)
+            if (persistentCubeData.itemDescriptor != null && persistentCubeData.itemDescriptor.isActivable && EntityGroupMapper.GetGroupId(persistentCubeData.itemDescriptor) == cubeTypeIdValue)
             {
                 _cachedCubeList.Add(currentCube);
             }

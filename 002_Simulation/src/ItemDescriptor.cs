@@ -74,7 +74,7 @@ public abstract class ItemDescriptor : IEqualityComparer<ItemDescriptor>, IEquat
 
     public override int GetHashCode()
     {
-        return EntityGroupMapper.mod(this);
+        return EntityGroupMapper.GetGroupId(this);
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ sealed class ShieldLifetimeEngine : WeaponStatsLoader, IEngine,
       public void Add (INode node)
       {
             var itemNode = node as ItemNode;
-            WeaponStatsData data = weaponStats[EntityGroupMapper.CalculateModuleId(ItemCategory.ShieldModule, ItemSize.Medium)];
+            WeaponStatsData data = weaponStats[EntityGroupMapper.GetGroupId(ItemCategory.ShieldModule, ItemSize.Medium)];
             ApplyShieldLifetime(itemNode, data);
       }
 

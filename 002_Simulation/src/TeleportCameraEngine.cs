@@ -10,7 +10,7 @@ internal sealed partial class TeleportCameraEngine : WeaponStatsLoader, IEngine,
 	public void Add(INode obj)
 	{
 		WeaponTeleportNode cwbWaypointvisualkit = obj as WeaponTeleportNode;
-		WeaponStatsData weapondata = weaponStats[EntityGroupMapper.mod(cwbWaypointvisualkit.mnv.itemDescriptor)];
+		WeaponStatsData weapondata = weaponStats[EntityGroupMapper.GetGroupId(cwbWaypointvisualkit.mnv.itemDescriptor)];
 		ApplyCameraSettings(cwbWaypointvisualkit, weapondata);
 	}
 	public void Remove(INode obj)

@@ -144,7 +144,7 @@ sealed class WeaponCooldownEngine2 : IWaitForFrameworkDestruction, INodesEngine,
                 && node.itemDescriptorComponent.itemDescriptor.Equals(_currentItem)
                 && node.cooldownComponent.GetCooldownTime() > 1f)
             {
-                int key = EntityGroupMapper.ToKey(_currentItem);
+                int key = EntityGroupMapper.GetGroupId(_currentItem);
                 // Uses real time, so Time.timeScale does not move the end. Example: a shot at 100
                 // s with a 3 s cooldown ends at 103 s.
                 _cooldownEnds[key] = Time.realtimeSinceStartup + node.cooldownComponent.GetCooldownTime();
@@ -164,7 +164,7 @@ sealed class WeaponCooldownEngine2 : IWaitForFrameworkDestruction, INodesEngine,
             foreach (KeyValuePair<int, float> cooldown in _cooldownEnds)
             {
                 int category, size;
-                EntityGroupMapper.FromKey(cooldown.Key, out category, out size);
+                EntityGroupMapper.GetItemCategoryAndItemSize(cooldown.Key, out category, out size);
 
                 // An expired entry is handled only if it decodes to the current item's category
                 // and size. Expired entries of other weapons stay until that weapon is selected
@@ -207,7 +207,7 @@ sealed class WeaponCooldownEngine2 : IWaitForFrameworkDestruction, INodesEngine,
             // Costs below 10 are ignored. This step needs _platoonNode to have been added.
             if (node.itemDescriptorComponent.itemDescriptor.Equals(_currentItem) && energyCost >= 10f)
             {
-                int key = EntityGroupMapper.ToKey(_currentItem);
+                int key = EntityGroupMapper.GetGroupId(_currentItem);
 
                 if (_platoonNode.vehicle.GetPower() < energyCost && _lowPowerItems.Contains(key) == false)
                 {

@@ -16,7 +16,7 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
         PlayerNode6 enginesEntity = node as PlayerNode6;
 
         ItemDescriptor itemDescriptor = enginesEntity.actorInput.itemDescriptor;
-        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(itemDescriptor)];
+        WeaponStatsData statsData = weaponStats[EntityGroupMapper.GetGroupId(itemDescriptor)];
         SetDamageData(enginesEntity, statsData);
     }
 

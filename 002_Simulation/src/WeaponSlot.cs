@@ -52,7 +52,7 @@ internal sealed class WeaponSlot
 	private void SetItem(ItemDescriptor a)
 	{
 		this.Item = a;
-		this.ModIndex = EntityGroupMapper.mod(this.Item);
+		this.ModIndex = EntityGroupMapper.GetGroupId(this.Item);
 		EntityGroupMapper.mof(this.ModIndex, out this.CurrentAmmo);
 	}
 }

@@ -51,7 +51,7 @@ internal sealed class WeaponStatsEngine3 : WeaponStatsLoader, IEngine, INodesEng
 	public void Add(INode obj)
 	{
 		CubeNode2 v = obj as CubeNode2;
-		WeaponStatsData vstatsSeries = weaponStats[EntityGroupMapper.mod(v.healthData.itemDescriptor)];
+		WeaponStatsData vstatsSeries = weaponStats[EntityGroupMapper.GetGroupId(v.healthData.itemDescriptor)];
 		this.ApplyWeaponStats(v, vstatsSeries);
 	}
 	

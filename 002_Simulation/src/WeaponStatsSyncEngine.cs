@@ -27,7 +27,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
     {
         CharacterNode enginesEntity = node as CharacterNode;
 
-        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(enginesEntity.input.itemDescriptor)];
+        WeaponStatsData statsData = weaponStats[EntityGroupMapper.GetGroupId(enginesEntity.input.itemDescriptor)];
 
         SetStatsData(enginesEntity, statsData);
     }

@@ -41,7 +41,7 @@ internal sealed class AIBotSpawner : IInjectionListener
             ItemDescriptor correspondingCubeType = ItemCatalog.GetItemDescriptor(cubeTypeID);
             if (correspondingCubeType != null && correspondingCubeType.isActivable)
             {
-                weaponsToOrder.Add(EntityGroupMapper.mod(correspondingCubeType));
+                weaponsToOrder.Add(EntityGroupMapper.GetGroupId(correspondingCubeType));
             }
 
             GameObject partGameObject = machineState.AimState.GetCubeObject(block.position);

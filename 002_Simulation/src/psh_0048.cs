@@ -137,8 +137,8 @@ internal sealed class CubeTypeRepository : ConfigProvider {
         cubeData.level = item.GetCost();
         cubeData.displayStats = (System.Collections.Generic.IDictionary<string, object>)item.GetProperties();
         cubeData.itemDescriptor = item.GetDescriptor();
-        if (cubeData.itemDescriptor != null && !cubeTypesByDescriptorHash.ContainsKey(EntityGroupMapper.GetHash(cubeData.itemDescriptor))) {
-            cubeTypesByDescriptorHash.Add(EntityGroupMapper.GetHash(cubeData.itemDescriptor), cubeType);
+        if (cubeData.itemDescriptor != null && !cubeTypesByDescriptorHash.ContainsKey(EntityGroupMapper.GetGroupId(cubeData.itemDescriptor))) {
+            cubeTypesByDescriptorHash.Add(EntityGroupMapper.GetGroupId(cubeData.itemDescriptor), cubeType);
         }
     }
     public bool ContainsCubeTypeId(CubeTypeID cubeType) {

@@ -10,5 +10,4 @@ internal interface ActorIdentity
 {
     bool IsSet();
     DispatcherOnChange<bool> OnSetChanged();
-
 }

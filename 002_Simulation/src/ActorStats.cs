@@ -7,5 +7,4 @@ internal interface ActorStats
     float[] GetFireTimings();
     void SetFireTimings(float[] value);
     Dispatcher<ActorStats, ItemDescriptor> GetFireTimingsLoaded();
-
 }

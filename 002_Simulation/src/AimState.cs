@@ -8,7 +8,6 @@ internal sealed class AimState
     public bool IsScoped;
     public bool IsAiming;
 
-
     public AimState()
     {
     }

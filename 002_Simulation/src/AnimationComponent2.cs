@@ -14,5 +14,4 @@ internal interface AnimationComponent2
     string GetEnemyHasHitPlayerAudioEvent();
 
     string GetFooterText();
-
 }

@@ -5,5 +5,4 @@ internal interface AttachmentData
 {
     float GetFactor();
     void SetFactor(float factor);
-
 }

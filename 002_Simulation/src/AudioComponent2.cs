@@ -6,5 +6,4 @@ internal interface AudioComponent2
     GameObject GetImpactShieldPrefabEnemy();
     string GetImpactShieldAudioEvent();
     string GetImpactShieldAudioEventHitMe();
-
 }

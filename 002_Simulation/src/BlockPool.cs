@@ -11,5 +11,4 @@ internal interface BlockPool
     void DestroyActivableCubes(int cubeTypeIdValue);
     void DestroyAllCubes();
     GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation);
-
 }

@@ -4,7 +4,6 @@ internal sealed class BotControllers
     public PhysicsProxyBuilder abvf;
     public ProximityTrigger abvg;
 
-
     public static void ConnectNodes(GraphNode from, GraphNode to, ConnectionPoint connectionPoint)
     {
         from.AddOutput(to, connectionPoint);

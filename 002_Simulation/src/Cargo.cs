@@ -29,5 +29,4 @@ internal interface Cargo
     Dispatcher<Cargo, Int32> WeaponSelected { get; }
 
     Dispatcher<Cargo, Int32> WeaponDeselected { get; }
-
 }

@@ -11,5 +11,4 @@ internal sealed class CharacterNode:NodeWithID
     public AimStats aim;
     public AudioComponent4 audio;
     public ProjectileStats projectile;
-
 }

@@ -8,7 +8,6 @@ internal interface ChunkState
     bool weaponOwnedByMe { get { return false; } }
     bool isActive { get { return machineId >= 0; } }
 
-
     int GetMachineId() { return machineId; }
     int GetOwnerId() { return ownerId; }
     int GetPlayerId() { return ownerId; }

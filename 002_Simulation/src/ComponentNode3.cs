@@ -9,5 +9,4 @@ internal sealed class ComponentNode3 : NodeWithID
 	public Thrusters thrusters;
 
 	public ahk config;
-
 }

@@ -1,5 +1,4 @@
 internal interface ConnectionData
 {
     ItemCategory GetItemCategory();
-
 }

@@ -34,7 +34,6 @@ internal interface CooldownTimer : IComponent
 
     void RemoveStackCount(GameObject target);
 
-
     void AddObject(GameObject target, float time) { GetCreatedPools()[target] = time; }
 
     void RemoveObject(GameObject target) { GetCreatedPools().Remove(target); }

@@ -2,5 +2,4 @@ internal interface CountdownTimer
 {
     float GetTime();
     void SetTime(float timeToUpdate);
-
 }

@@ -186,18 +186,6 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
         return Mathf.Abs(_yAxisRotation) / 5f;
     }
 
-
-
-
-
-
-
-
-
-
-
-
-
     Transform _cameraTransform;
     Transform _playerTransform;
     bool _followTarget;

@@ -16,5 +16,4 @@ internal struct CubeTypeMessage
         itemType = default(ItemCategory);
         itemSize = default(ItemSize);
     }
-
 }

@@ -29,7 +29,6 @@ internal interface CubeWorld
     MachineModel ExportModel();
     Vector3 ComputeModelOffset(MachineModel model);
 
-
     int GetPendingCubeCount() { return GetPendingCubes().Count; }
     bool IsCellFree(Int3 position) { return !HasCube(position); }
     void RegisterCubeAddedListener(Action<Byte3, CubeCell> listener) { CubeAddedHandler += listener; }

@@ -8,5 +8,4 @@ internal interface DamageCurve
     void SetFadeInSpeed(float value);
     float GetFadeOutSpeed();
     void SetFadeOutSpeed(float value);
-
 }

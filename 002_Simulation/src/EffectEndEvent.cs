@@ -24,7 +24,6 @@ internal sealed class EffectEndEvent : SerializableBase
     {
     }
 
-
     public void AddForceToDispatch(int shooterId, float dispersionMultiplier, float targetOffsetMultiplier, List<HitTarget> hits, Vector3 dispersion, float powerRequirement, ItemSize itemSize, TargetType targetType, float timestamp)
     {
         this.shooterId = shooterId;

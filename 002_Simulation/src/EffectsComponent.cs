@@ -11,5 +11,4 @@ interface EffectsComponent
     int GetHitCount();
     void SetHitCount(int p0);
     bool forceApplied { get; set; }
-
 }

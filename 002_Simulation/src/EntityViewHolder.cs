@@ -3,5 +3,4 @@ internal interface EntityViewHolder
     void SetName(string name);
 
     void Activate();
-
 }

@@ -12,5 +12,4 @@ internal interface FireEventArgs
 
     Dispatcher<FireEventArgs, Int32> GetOnFlagChanged();
     Dispatcher<FireEventArgs, Int32> GetOnFlagSet();
-
 }

@@ -4,5 +4,4 @@ using UnityEngine;
 internal interface GameConfiguration
 {
     GameObject CreateCube(CubeTypeID cubeType, Vector3 position, Quaternion rotation, TargetType targetType);
-
 }

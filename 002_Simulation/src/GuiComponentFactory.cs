@@ -9,9 +9,4 @@ internal interface GuiComponentFactory
 	ViewReferences BuildByType(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate);
 
 	ViewReferences BuildByName(string name, ClanSearchContext dataSource, GameObject template, bool instantiate);
-
-
-
-
-
 }

@@ -49,7 +49,6 @@ internal struct HitPoint
     public bool kgk;
     public VoxelScanner.VoxelHit kgl;
 
-
     public RaySphereTestStatus status
     {
         get

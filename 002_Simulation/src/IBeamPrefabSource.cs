@@ -4,5 +4,4 @@ internal interface IBeamPrefabSource
 {
     GameObject GetBeamPrefab();
     GameObject GetBeamPrefabEnemy();
-
 }

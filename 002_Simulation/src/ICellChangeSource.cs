@@ -3,5 +3,4 @@ using Svelto.ECS.Legacy;
 internal interface ICellChangeSource
 {
     Dispatcher<HitEventSource, int> GetCellChanged();
-
 }

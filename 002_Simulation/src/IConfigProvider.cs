@@ -6,5 +6,4 @@ internal interface IConfigProvider
     void RemovePowerChangedListener(Action<uint> listener);
     uint GetValue();
     uint GetMaxPower();
-
 }

@@ -3,6 +3,4 @@ internal interface IConnectionCallbacks
     void OnConnected();
 
     void OnDisconnected();
-
-
 }

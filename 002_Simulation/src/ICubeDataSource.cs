@@ -15,5 +15,4 @@ internal interface ICubeDataSource
     bool HasCubes();
 
     void SubscribeChanged(System.Action callback);
-
 }

@@ -6,5 +6,4 @@ internal interface ICubeStorage
     void RemoveObserver_OnValueChanged(Action<long> observer);
     void AddObserver_PollRunOnce(Action<long> observer);
     void Load(Action<long> onLoaded);
-
 }

@@ -3,5 +3,4 @@ using Svelto.ES.Legacy;
 internal interface IDisconnectable : IComponent, IEditingHandler
 {
     void OnDisconnected(bool isDying);
-
 }

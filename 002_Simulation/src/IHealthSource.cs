@@ -17,6 +17,4 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> PowerChanged() { return GetShotIsReadyToFire(); }
     Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired() { return PowerStateChanged(); }
     Dispatcher<IHealthSource, int> PowerStateChanged() { return GetShotIsGoingToBeFired(); }
-
-
 }

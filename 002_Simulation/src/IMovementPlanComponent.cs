@@ -6,5 +6,4 @@ internal interface IMovementPlanComponent
     Dispatcher<IMovementPlanComponent, int> GetLocalMovementDispatcher();
     Dispatcher<IMovementPlanComponent, int> GetPhysicsMovementDispatcher();
     Dispatcher<IMovementPlanComponent, int> GetSfxPlanDispatcher();
-
 }

@@ -14,5 +14,4 @@ internal interface IPurchaseFlow
     void Pause();
     void Resume();
     void Reset();
-
 }

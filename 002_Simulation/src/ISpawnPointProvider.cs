@@ -1,5 +1,4 @@
 internal interface ISpawnPointProvider
 {
     SpawningPoint GetNextSpawnPoint(int teamId);
-
 }

@@ -5,5 +5,4 @@ internal interface InputComponent2
     GameObject GetFirstObject();
     GameObject GetSecondObject();
     string GetName();
-
 }

@@ -224,10 +224,4 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	{
 		return _guiEnginesRoot;
 	}
-
-
-
-
-
-
 }

@@ -4,5 +4,4 @@ internal interface InventoryComponent2
 {
     GameObject GetImpactSelfPrefab();
     string GetImpactSelfAudioEvent();
-
 }

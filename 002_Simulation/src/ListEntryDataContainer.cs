@@ -12,8 +12,6 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 		internal IGenericListEntryView View;
 
 		internal string Description;
-
-
 	}
 
 	public ListEntryDataContainer(ListEntryData data)

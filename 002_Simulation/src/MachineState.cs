@@ -32,15 +32,4 @@ internal sealed class MachineState
     public Svelto.DataStructures.FasterList<UnityEngine.Renderer> Renderers;
 
 	public Services.Simulation.WeaponOrderSimulation WeaponOrder;
-
-
-
-
-
-
-
-
-
-
-
 }

@@ -9,7 +9,4 @@ internal sealed class MechEntityNode : NodeWithID
 	public FadeEvent fadeEvent;
 
 	public MechViewComponent view;
-
-
-
 }

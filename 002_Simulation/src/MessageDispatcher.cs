@@ -29,6 +29,4 @@ internal sealed class MessageDispatcher
         
         a_onSequenceCompletedCallback();
     }
-
-
 }

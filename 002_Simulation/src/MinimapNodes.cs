@@ -5,7 +5,6 @@ internal sealed class SpawnNode : PlayerNode5
     public ISpawnPointComponent spawnPointComponent;
     public ISpawnStateComponent spawnStateComponent;
     public FireSource FireComponent;
-
 }
 
 internal sealed class PlayerNode4 : NodeWithID
@@ -18,5 +17,4 @@ internal sealed class MinimapNode : NodeWithID
 {
     public MinimapRendererComponent Renderer;
     public CombatEntity             Entity;
-
 }

@@ -1,5 +1,4 @@
 internal interface MotionSenderBase
 {
     void SendMotion(NetworkSnapshot snapshot);
-
 }

@@ -7,5 +7,4 @@ interface OwnerRef
 {
     float GetScale();
     void SetScale(float p0);
-
 }

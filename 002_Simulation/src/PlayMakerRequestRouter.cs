@@ -27,6 +27,4 @@ internal sealed class PlayMakerRequestRouter
             _delegateDictionary[type](evt);
         }
     }
-
-
 }

@@ -21,5 +21,4 @@ internal sealed class PlayerCoreNode : NodeWithID
     public Modules model;
 
     public Crew ownership;
-
 }

@@ -9,8 +9,6 @@ internal sealed class PlayerDataResult
 	public readonly DateTime lastSync;
 	public readonly NetworkConfig networkConfig;
 
-
-
 	public PlayerDataResult(string roomId, int roomVersion, string mapName, GameModeType gameMode, DateTime lastSync, NetworkConfig networkConfig)
 	{
 		this.roomId = roomId;

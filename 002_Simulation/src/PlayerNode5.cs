@@ -14,5 +14,4 @@ internal class PlayerNode5 : Svelto.ECS.NodeWithID
 	public AnimationData Sound;
 	public NetworkData Network;
 	public Crew Effects;
-
 }

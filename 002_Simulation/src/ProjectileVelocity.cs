@@ -31,6 +31,4 @@ internal interface ProjectileVelocity
     float __nec348be68cca44ebeee39ad1();
 
     float __n1d97ce1d0a41f6996d482cef();
-
-
 }

@@ -5,7 +5,6 @@ internal sealed class SessionDataBundle
     public readonly Svelto.DataStructures.ReadOnlyDictionary<string, FeatureToggle> featureToggles;
     public readonly Svelto.DataStructures.ReadOnlyDictionary<string, SocialServiceLayer.ClanInfo> clans;
 
-
     public SessionDataBundle(Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency> dependencies
         , PlayerDataResult playerData
         , Svelto.DataStructures.ReadOnlyDictionary<string, FeatureToggle> featureToggles

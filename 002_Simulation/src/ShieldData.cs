@@ -11,5 +11,4 @@ internal interface ShieldData
     Dispatcher<ShieldData, int> HitsChanged();
     Dispatcher<ShieldData, int> enemyFire { get; }
     Dispatcher<ShieldData, int> ShotFired();
-
 }

@@ -14,7 +14,4 @@ internal sealed class ShieldGeneratorNode : NodeWithID
     public Crew team;
 
     public AttachmentData attachment;
-
-
-
 }

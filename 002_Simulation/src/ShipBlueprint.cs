@@ -23,7 +23,6 @@ internal sealed class ShipBlueprint : SerializableBase
 
     public float Scale;
 
-
     public ShipBlueprint()
     {
     }

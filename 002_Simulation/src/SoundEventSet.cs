@@ -8,5 +8,4 @@ interface SoundEventSet
     string[] GetNamesA();
     string[] GetNamesB();
     string[] GetNamesC();
-
 }

@@ -2,5 +2,4 @@ internal interface SoundFadeSettings
 {
     float GetTotalFadeTime();
     float GetTotalRampUpTime();
-
 }

@@ -4,5 +4,4 @@ internal interface SoundPlaybackState
     bool[] GetLastJetState();
     float[] GetLastRamp();
     float[] GetPlayStopTimePerLevel();
-
 }

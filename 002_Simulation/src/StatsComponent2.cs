@@ -4,5 +4,4 @@ internal interface StatsComponent2
 {
     GameObject GetImpactProtoniumPrefab();
     GameObject GetImpactProtoniumPrefabEnemy();
-
 }

@@ -49,6 +49,4 @@ internal sealed class StatusPacket : SerializableBase
     public bool isWinner;
 
     public int Slot;
-
-
 }

@@ -10,5 +10,4 @@ using Svelto.ECS.Legacy;
 interface StatusSource : IComponent, ICharacterInputListener, IEditingHandler {
     void AddInputListener(System.Action<CharacterInputArgs> p0);
     void RemoveInputListener(System.Action<CharacterInputArgs> p0);
-
 }

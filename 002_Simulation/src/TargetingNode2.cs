@@ -10,5 +10,4 @@ internal sealed class TargetingNode2 : NodeWithID
     public FaceChangeEvent FaceChangeEvent;
     public CombatEntity CombatEntity;
     public ConfigComponent ConfigComponent;
-
 }

@@ -15,7 +15,6 @@ sealed class TotalPlayerStatsRequest : ConnectionRequestBase<PlayerStatsData>, I
 
     public TotalPlayerStatsRequest() : base(ObfuscatedStrings.GetString(1517074033), string.Empty, 0) {}
 
-
     public float GetProgress()
     {
         return _progress;

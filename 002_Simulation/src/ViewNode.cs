@@ -3,5 +3,4 @@ using Svelto.ECS;
 sealed class ViewNode : NodeWithID
 {
     public ViewComponent thumbnailResultComponent;
-
 }

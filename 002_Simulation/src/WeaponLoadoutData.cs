@@ -6,7 +6,6 @@ internal sealed class WeaponLoadoutData : SerializableBase
     public int slotIndex;
     public ItemDescriptor descriptor = new GenericItemDescriptor(ItemCategory.NotAWeapon, ItemSize.NotAWeapon);
 
-
     public WeaponLoadoutData() : base()
     {
     }

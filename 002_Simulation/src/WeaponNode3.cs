@@ -19,5 +19,4 @@ internal sealed class WeaponNode3:NodeWithID
     public ConfigComponent config;
     public EffectsComponent effects;
     public StateComponent state;
-
 }

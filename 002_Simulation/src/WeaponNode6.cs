@@ -15,5 +15,4 @@ internal sealed class WeaponNode6 : NodeWithID
 	public ModelView modelView;
 	
 	public StatsState statsState;
-
 }

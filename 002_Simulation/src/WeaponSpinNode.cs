@@ -16,9 +16,4 @@ internal sealed class WeaponSpinNode : Svelto.ECS.NodeWithID
 	public ActorIdentity Identity;
 
 	public AttachmentData Attachment;
-
-
-
-
-
 }

@@ -10,5 +10,4 @@ internal interface YourClanRequest : IServiceRequest, IAbstractTask, ITask, IAns
     Boolean IsHandled();
 
     void SetHandled(Boolean handled);
-
 }

@@ -9,6 +9,5 @@ namespace Simulation
 		public WheelCollider wheelCollider;
 		public float radius;
 		public float suspensionDistance;
-
 	}
 }

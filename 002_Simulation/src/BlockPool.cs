@@ -12,16 +12,4 @@ internal interface BlockPool
     void DestroyAllCubes();
     GameObject SpawnPlayerCubeAt(Int3 gridPosition, Int3 v, Vector3 hitPosition, CubeTypeID blockType, int rot, ICubeCaster cubeCaster, Quaternion rotation);
     GameObject PlaceMirrorModeObject(Int3 gridPosition, Int3 adjacentPosition, Vector3 cubeUp, CubeTypeID blockType, Quaternion ghostRotation, ICubeCaster cubeCaster, Quaternion rotation);
-
-    void AddBlockAddedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
-    void AddBlockPlacedListener(Action<Block> listener) { AddCubeAddedListener(listener); }
-    void RemoveBlockAddedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
-    void RemoveBlockPlacedListener(Action<Block> listener) { RemoveCubeAddedListener(listener); }
-    void AddBlockRemovedListener(Action<Block> listener) { AddCubeRemovedListener(listener); }
-    void RemoveBlockRemovedListener(Action<Block> listener) { RemoveCubeRemovedListener(listener); }
-    void ReleaseBlock(Block block) { DestroyCube(block); }
-    void RemoveBlock(Block block) { DestroyCube(block); }
-    void __n78a421c89d55ea9968ae2358(Block block) { DestroyCube(block); }
-    void MoveWeapon(int cubeTypeIdValue) { DestroyActivableCubes(cubeTypeIdValue); }
-    void __ne755fa32d12a1d86faf9ddf4() { DestroyAllCubes(); }
 }

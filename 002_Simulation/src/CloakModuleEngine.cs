@@ -38,7 +38,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		if (node is MachineEntityNode2)
 		{
 			MachineEntityNode2 machineNode = node as MachineEntityNode2;
-			machineNode.ownership.__n764e9eee41610a3250f35f7a().subscribers += new Action<FireEventArgs, int>(this.OnWeaponFired);
+			machineNode.ownership.GetOnFlagChanged().subscribers += new Action<FireEventArgs, int>(this.OnWeaponFired);
 		}
 	}
 
@@ -79,7 +79,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		int num = itemNode.ID;
 		itemNode.acbq.__naf48c040d3d5724a2b1b2aa4().Dispatch(ref num);
 		ItemDescriptor itemDescriptor = itemNode.acbn.itemDescriptor;
-		int groupID = EntityGroupMapper.mod(itemDescriptor.itemCategory, itemDescriptor.itemSize);
+		int groupID = EntityGroupMapper.GetGroupId(itemDescriptor.itemCategory, itemDescriptor.itemSize);
 		LobbyNode lobbyNode;
 		if (this.GetNodesDB().QueryNode<LobbyNode>(groupID, out lobbyNode))
 		{

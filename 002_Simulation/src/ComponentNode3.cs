@@ -9,6 +9,4 @@ internal sealed class ComponentNode3 : NodeWithID
 	public Thrusters thrusters;
 
 	public ahk config;
-
-	public Thrusters aedy { get { return thrusters; } }
 }

@@ -16,9 +16,4 @@ internal struct CubeTypeMessage
         itemType = default(ItemCategory);
         itemSize = default(ItemSize);
     }
-
-    public int NodeId { get { return nodeId; } }
-    public int entityId { get { return nodeId; } }
-    public int machineId { get { return nodeId; } }
-    public int vzh { get { return nodeId; } }
 }

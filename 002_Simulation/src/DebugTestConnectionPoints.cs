@@ -33,8 +33,8 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
             Vector3 position = T.position;
             TargetType targetType = LayerTargetMapper.FindTargetType(T.gameObject.layer);
             Int3 cellIndex = GridConversion.ToCellIndex(position, targetType);
-            CubeCell cubes = machineMap.GetCellAt(cellIndex);
-            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().orientation);
+            CubeCell cubes = machineMap.GetCubeEntry(cellIndex);
+            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().Orientation);
         
             var faces = cubes.GetCubeState().GetGraphNode().GetOutputs();
             for (var index = 0; index < faces.Count; index++)

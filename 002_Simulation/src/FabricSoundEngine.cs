@@ -37,14 +37,14 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 		for (int v = 0; v < vehicles.Count; v++)
 		{
 			VehicleNode2 vehicle = vehicles[v];
-			if (vehicle.timer.__n59b9ca2d6baf1c991c095c6c() < 0f)
+			if (vehicle.timer.GetTime() < 0f)
 			{
-				vehicle.timer.__na09a5bae150cdd666ac9e2d7(0.25f);
+				vehicle.timer.SetTime(0.25f);
 				bool[] activeLevels = new bool[6];
 				for (int i = 0; i < equipment.Count; i++)
 				{
 					EquipmentNode item = equipment[i];
-					if (!item.sound.__n9389e8ef499b28cc36663699() && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.__n271c675347e872f04ed1e144() == vehicle.ID)
+					if (!item.sound.__n9389e8ef499b28cc36663699() && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.GetScore() == vehicle.ID)
 					{
 						int level = item.renderer.level;
 						activeLevels[level - 1] = true;
@@ -54,44 +54,44 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				SoundEventSet wheels = vehicle.wheels;
 				SoundPlaybackState damage = vehicle.damage;
 				GameObject audioGO = vehicle.soundSource.audioGO;
-				for (int index = vehicle.wheels.__n769f13913560ed42c2887f86().Length - 1; index >= 0; index--)
+				for (int index = vehicle.wheels.GetNamesA().Length - 1; index >= 0; index--)
 				{
 					if (!higherLevelActive)
 					{
-						if (damage.__n076f96ed53c4c1d742207bf6()[index])
+						if (damage.GetIsJetLevelPlaying()[index])
 						{
-							Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 0f, audioGO);
-							damage.__n076f96ed53c4c1d742207bf6()[index] = false;
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 0f, audioGO);
+							damage.GetIsJetLevelPlaying()[index] = false;
 						}
 					}
-					else if (!damage.__n076f96ed53c4c1d742207bf6()[index])
+					else if (!damage.GetIsJetLevelPlaying()[index])
 					{
-						Fabric.EventManager.Instance.SetParameter(wheels.__n769f13913560ed42c2887f86()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						Fabric.EventManager.Instance.SetParameter(wheels.__n0e66e1e257ccbffde6b297fc()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						Fabric.EventManager.Instance.SetParameter(wheels.__ncb79b5554a57dc0b752b9572()[index], "RTPC_Bump_Tones", 1f, audioGO);
-						damage.__n076f96ed53c4c1d742207bf6()[index] = true;
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesA()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesB()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						Fabric.EventManager.Instance.SetParameter(wheels.GetNamesC()[index], "RTPC_Bump_Tones", 1f, audioGO);
+						damage.GetIsJetLevelPlaying()[index] = true;
 					}
 					if (activeLevels[index])
 					{
-						if (!damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+						if (!damage.GetLastJetState()[index])
 						{
-							damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
-							damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = true;
-							Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.PlaySound, null, audioGO);
-							Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.PlaySound, null, audioGO);
-							Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.StopSound, null, audioGO);
+							damage.GetPlayStopTimePerLevel()[index] = Time.time;
+							damage.GetLastJetState()[index] = true;
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.PlaySound, null, audioGO);
+							Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.StopSound, null, audioGO);
 						}
 						higherLevelActive = true;
 					}
-					else if (damage.__nf389dd7e4b5f1f1a26af0cf3()[index])
+					else if (damage.GetLastJetState()[index])
 					{
-						damage.__na3d39a7f18b41b590f4fe453()[index] = Time.time;
-						damage.__nf389dd7e4b5f1f1a26af0cf3()[index] = false;
-						Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[index], Fabric.EventAction.StopSound, null, audioGO);
-						Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[index], Fabric.EventAction.StopSound, null, audioGO);
-						Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[index], Fabric.EventAction.PlaySound, null, audioGO);
+						damage.GetPlayStopTimePerLevel()[index] = Time.time;
+						damage.GetLastJetState()[index] = false;
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[index], Fabric.EventAction.StopSound, null, audioGO);
+						Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[index], Fabric.EventAction.PlaySound, null, audioGO);
 					}
 				}
 				UpdateVolumeFades(vehicle);
@@ -99,31 +99,31 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 			else
 			{
 				CountdownTimer timer = vehicle.timer;
-				timer.__na09a5bae150cdd666ac9e2d7(timer.__n59b9ca2d6baf1c991c095c6c() - Time.deltaTime);
+				timer.SetTime(timer.GetTime() - Time.deltaTime);
 			}
 		}
 	}
 
 	public void UpdateVolumeFades(VehicleNode2 vehicle)
 	{
-		for (int i = 0; i < vehicle.wheels.__n769f13913560ed42c2887f86().Length; i++)
+		for (int i = 0; i < vehicle.wheels.GetNamesA().Length; i++)
 		{
 			SoundPlaybackState damage = vehicle.damage;
 			SoundFadeSettings fadeSettings = vehicle.fade;
 			float value = 0f;
-			if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+			if (damage.GetLastJetState()[i])
 			{
-				value = (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i]) / fadeSettings.__n172cf689ee67480c216d24ca();
+				value = (Time.time - damage.GetPlayStopTimePerLevel()[i]) / fadeSettings.GetTotalRampUpTime();
 			}
 			else
 			{
-				value = (fadeSettings.__n4b506da94742a863a73ac3ba() - (Time.time - damage.__na3d39a7f18b41b590f4fe453()[i])) / fadeSettings.__n4b506da94742a863a73ac3ba();
+				value = (fadeSettings.GetTotalFadeTime() - (Time.time - damage.GetPlayStopTimePerLevel()[i])) / fadeSettings.GetTotalFadeTime();
 			}
 			value = Mathf.Clamp01(value);
-			if (value != damage.__nd762b1fed70b561bbb7526b1()[i])
+			if (value != damage.GetLastRamp()[i])
 			{
-				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.__n0e66e1e257ccbffde6b297fc()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
-				damage.__nd762b1fed70b561bbb7526b1()[i] = value;
+				Fabric.EventManager.Instance.SetParameter(vehicle.wheels.GetNamesB()[i], "RTPC_Rotate", value, vehicle.soundSource.audioGO);
+				damage.GetLastRamp()[i] = value;
 			}
 		}
 	}
@@ -141,13 +141,13 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				SoundEventSet wheels = node.wheels;
 				SoundPlaybackState damage = node.damage;
 				GameObject audioGO = node.soundSource.audioGO;
-				if (damage.__nf389dd7e4b5f1f1a26af0cf3()[i])
+				if (damage.GetLastJetState()[i])
 				{
-					damage.__nf389dd7e4b5f1f1a26af0cf3()[i] = false;
-					Fabric.EventManager.Instance.PostEvent(wheels.__n769f13913560ed42c2887f86()[i], Fabric.EventAction.StopSound, null, audioGO);
-					Fabric.EventManager.Instance.PostEvent(wheels.__n0e66e1e257ccbffde6b297fc()[i], Fabric.EventAction.StopSound, null, audioGO);
+					damage.GetLastJetState()[i] = false;
+					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesA()[i], Fabric.EventAction.StopSound, null, audioGO);
+					Fabric.EventManager.Instance.PostEvent(wheels.GetNamesB()[i], Fabric.EventAction.StopSound, null, audioGO);
 				}
-				Fabric.EventManager.Instance.PostEvent(wheels.__ncb79b5554a57dc0b752b9572()[i], Fabric.EventAction.StopSound, null, audioGO);
+				Fabric.EventManager.Instance.PostEvent(wheels.GetNamesC()[i], Fabric.EventAction.StopSound, null, audioGO);
 			}
 		}
 	}

@@ -14,12 +14,12 @@ internal sealed class GetClientPingsCommand : ICommand, Svelto.Command.Dispatche
     public ICommand Inject(object value)
     {
         _command = value as WeaponSpinData;
-        _command.Level = _command.clientPings;
+        _command.Level = _command.Tier;
         return this;
     }
 
     public void Execute()
     {
-        EventDispatcher.DispatchOnceOnly(NetworkEvent.GetClientPings, _command.Tier, _command);
+        EventDispatcher.SendIndexed(NetworkEvent.GetClientPings, _command.Tier, _command);
     }
 }

@@ -25,8 +25,8 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
             if (null != SocialCache.friends) {
                 this.SetDone(true);
 
-                if (null != this.kda() && null != this.kda().succeed) {
-                    this.kda().succeed(new FriendListHolder(SocialCache.friends.AsReadOnly()));
+                if (null != this.GetAnswer() && null != this.GetAnswer().succeed) {
+                    this.GetAnswer().succeed(new FriendListHolder(SocialCache.friends.AsReadOnly()));
                 }
             } else {
                 base.Execute();

@@ -3,8 +3,4 @@ internal interface IConnectionCallbacks
     void OnConnected();
 
     void OnDisconnected();
-
-    void ShortJitter() { OnConnected(); }
-
-    void LongJitter() { OnDisconnected(); }
 }

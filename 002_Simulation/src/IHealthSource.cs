@@ -17,15 +17,4 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> PowerChanged() { return GetShotIsReadyToFire(); }
     Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired() { return PowerStateChanged(); }
     Dispatcher<IHealthSource, int> PowerStateChanged() { return GetShotIsGoingToBeFired(); }
-
-    Dispatcher<IHealthSource, int> GetFireEvent() { return GetShotIsGoingToBeFired(); }
-    Dispatcher<IHealthSource, int> GetDamageObserver() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetHealthChangedDispatcher() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetMovementState() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher() { return GetShotIsReadyToFire(); }
-    Dispatcher<IHealthSource, int> HealthEvents { get { return GetShotIsReadyToFire(); } }
-    Dispatcher<IHealthSource, int> notifiySpinningClients { get { return GetShotIsGoingToBeFired(); } }
-
-    bool __n9a11d14640da19a3cabd94a5() { return GetIsReadyToFire(); }
-    float __n0bc6c0f5d49495edc9847fe8() { return GetReadyDelay(); }
 }

@@ -8,7 +8,4 @@ internal interface ITutorialStatus
     IEnumerator LoadClockAndSettings();
 
     bool IsReady() { return !IsTutorialComplete(); }
-    void Begin() { OnSetup(); }
-    IEnumerator WaitUntilReady() { return LoadClockAndSettings(); }
-    bool __n68c27d4163f68f90fec9ead8() { return IsActive(); }
 }

@@ -12,10 +12,6 @@ internal sealed class ListEntryDataContainer : IGenericComponentDataContainer
 		internal IGenericListEntryView View;
 
 		internal string Description;
-
-		internal IGenericListEntryView ButtonObject { get { return View; } }
-
-		internal string ahol { get { return Description; } }
 	}
 
 	public ListEntryDataContainer(ListEntryData data)

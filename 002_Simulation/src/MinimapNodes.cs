@@ -5,8 +5,6 @@ internal sealed class SpawnNode : PlayerNode5
     public ISpawnPointComponent spawnPointComponent;
     public ISpawnStateComponent spawnStateComponent;
     public FireSource FireComponent;
-
-    public HealthComponent TransformComponent { get { return HealthData; } }
 }
 
 internal sealed class PlayerNode4 : NodeWithID
@@ -19,6 +17,4 @@ internal sealed class MinimapNode : NodeWithID
 {
     public MinimapRendererComponent Renderer;
     public CombatEntity             Entity;
-
-    public CombatEntity DiminishingReturns { get { return Entity; } }
 }

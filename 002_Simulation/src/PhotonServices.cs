@@ -38,8 +38,8 @@ sealed class GetClanInfoRequest2 :
     {
         if(SocialCache.clanInfo != null) {
             this.SetDone(true);
-            if(kda() != null && kda().succeed != null) {
-                kda().succeed(SocialCache.clanInfo);
+            if(GetAnswer() != null && GetAnswer().succeed != null) {
+                GetAnswer().succeed(SocialCache.clanInfo);
             }
         } else {
             base.Execute();

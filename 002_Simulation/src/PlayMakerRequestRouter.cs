@@ -27,8 +27,4 @@ internal sealed class PlayMakerRequestRouter
             _delegateDictionary[type](evt);
         }
     }
-
-    public void Request(IPlayMakerDataRequest evt) { Route(evt); }
-
-    public void ExecuteRequest(IPlayMakerDataRequest evt) { Route(evt); }
 }

@@ -21,6 +21,4 @@ internal sealed class PlayerCoreNode : NodeWithID
     public Modules model;
 
     public Crew ownership;
-
-    public Cargo CollisionSource { get { return cargo; } }
 }

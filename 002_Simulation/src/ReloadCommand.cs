@@ -706,7 +706,7 @@ internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collect
 		return val;
 	}
 
-	protected override System.Collections.Generic.IDictionary<uint, uint> __nc54d568d2b4b720756600d7a(ExitGames.Client.Photon.OperationResponse response)
+	protected override System.Collections.Generic.IDictionary<uint, uint> ParseResponse(ExitGames.Client.Photon.OperationResponse response)
 	{
 		System.Collections.Generic.Dictionary<string, ExitGames.Client.Photon.Hashtable> dictionary = (System.Collections.Generic.Dictionary<string, ExitGames.Client.Photon.Hashtable>)response.Parameters[(byte)1];
 		System.Collections.Generic.SortedDictionary<uint, uint> sortedDictionary = new System.Collections.Generic.SortedDictionary<uint, uint>();
@@ -999,7 +999,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 	private System.Collections.IEnumerator RunLoadingSequence()
 	{
 		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.OnlyEsc);
-		PurchaseFlow.__n1265fbd3d9add3d845e9766b();
+		PurchaseFlow.Enter();
 		LobbyPlayerListView playerListView = loadingScreen.GetComponent<LobbyPlayerListView>();
 		Container.Inject(playerListView);
 		while (!IsReadyToClose(playerListView))
@@ -1008,7 +1008,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		}
 		progressBar.Fill();
 		DestroyLoadingScreen();
-		PurchaseFlow.__n677dcb552f78cc7d41c22245();
+		PurchaseFlow.Exit();
 		Install();
 		onSessionReady(Session);
 		onSessionReady = delegate
@@ -1018,8 +1018,8 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		{
 			yield return null;
 		}
-		PurchaseFlow.__nf6d3bf40231c914a2fde937f();
-		PurchaseFlow.__nf6d3bf40231c914a2fde937f();
+		PurchaseFlow.Reset();
+		PurchaseFlow.Reset();
 		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
 		loadingCompleted();
 	}

@@ -76,13 +76,13 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 			if(weaponOutputRigidbody != null)
 			{
 				CubeWorld cubeWorld = TargetLookup.Get(targetType, projectileInfo.vehicleInstanceID);
-				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.hitLocation.gridPosition, cubeWorld);
+				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.hitLocation.position, cubeWorld);
 
 				bool validTarget = true;
 				MachineEntityNode2 outputVehicleInfoNode;
 				if(engineNodesDB.QueryNode<MachineEntityNode2>(projectileInfo.vehicleInstanceID, out outputVehicleInfoNode))
 				{
-					validTarget = outputVehicleInfoNode.ownership.IsValidTarget();
+					validTarget = outputVehicleInfoNode.ownership.GetFlag();
 				}
 				if(projectileInfo.vehicleOnGround && validTarget && weaponsProjectileState.CanFire())
 				{

@@ -49,8 +49,4 @@ internal sealed class StatusPacket : SerializableBase
     public bool isWinner;
 
     public int Slot;
-
-    public int machineId { get { return cubesUsed; } }
-
-    public bool stun { get { return isWinner; } }
 }

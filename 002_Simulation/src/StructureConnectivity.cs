@@ -138,7 +138,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     {
         this.mCurrentIslands.Clear();
         this.mIslandRoots.Clear();
-        HashSet<Block> connectedLogableStructuralComponents = this.CubeProvider.GetAllCubes();
+        HashSet<Block> connectedLogableStructuralComponents = this.CubeProvider.GetActiveBlocks();
         this.MergeUnStructuralIslands(connectedLogableStructuralComponents);
         HashSet<Block> component = this.mCurrentIslands[this.mSelectedConnectedIsland].cubes;
         foreach (Block current in component)
@@ -151,7 +151,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     {
         this.mCurrentIslands.Clear();
         this.mIslandRoots.Clear();
-        HashSet<Block> loggableConnectedStructuralComponents = this.CubeProvider.GetAllCubes();
+        HashSet<Block> loggableConnectedStructuralComponents = this.CubeProvider.GetActiveBlocks();
         this.SplitStructureBreakingIslands(loggableConnectedStructuralComponents);
         this.mUnloggedRenderGroups.Clear();
         if (loggableConnectedStructuralComponents.Count > 0)
@@ -538,18 +538,18 @@ internal sealed class StructureConnectivity : IInjectionListener
         Block cube = node.GetNodeData();
         if (cube.HasConnectionPoint(Quaternion.identity, connectionPoint.direction, connectionPoint.offset))
         {
-            Quaternion rotation = CubeCellState.GetOrientation(cube.orientation);
+            Quaternion rotation = CubeCellState.GetOrientation(cube.Orientation);
             Vector3 direction = rotation * connectionPoint.direction;
             Vector3 offset = rotation * connectionPoint.offset;
-            Vector3 position = cube.gridPosition.ToVector3() + direction + offset;
-            CubeCell cell = this.CubeProvider.GetCellAt(new Byte3(position));
+            Vector3 position = cube.position.ToVector3() + direction + offset;
+            CubeCell cell = this.CubeProvider.GetCubeEntry(new Byte3(position));
             if (cell != null)
             {
                 Transform cellTransform = cell.GetRoot().transform;
                 Vector3 cellPosition = GridConversion.ToCellIndex(cellTransform.position, TargetType.Player).ToVector3();
                 Vector3 localPosition = Quaternion.Inverse(cellTransform.rotation) * (position - cellPosition);
                 Block otherCube = cell.GetBlock();
-                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentData(), CubeCellState.GetOrientation(otherCube.orientation), -direction, localPosition, out otherConnectionPoint))
+                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentData(), CubeCellState.GetOrientation(otherCube.Orientation), -direction, localPosition, out otherConnectionPoint))
                 {
                     return otherCube;
                 }
@@ -574,7 +574,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Add(cube))
             {
-                this.totalWeight += this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight += this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
             }
         }
 
@@ -582,7 +582,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Remove(cube))
             {
-                this.totalWeight -= this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight -= this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
             }
         }
 

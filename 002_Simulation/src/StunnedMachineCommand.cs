@@ -13,7 +13,7 @@ sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCo
 
 	public void Execute()
 	{
-		_o.SetValues(_networkEventData.machineId, _networkEventData.stun);
+		_o.SetValues(_networkEventData.cubesUsed, _networkEventData.isWinner);
 
 		StunDispatcher.Dispatch(ref _o);
 	}
@@ -25,5 +25,5 @@ sealed class StunnedMachineCommand : ICommand, IInjectableCommand, IInjectableCo
 	}
 
 	StatusPacket _networkEventData;
-	NetworkStunnedMachineData _o = new NetworkStunnedMachineData(0, false);
+	MachineStunnedData _o = new MachineStunnedData(0, false);
 }

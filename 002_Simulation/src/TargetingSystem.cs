@@ -136,7 +136,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void ProcessNode(PlayerNode5 node)
     {
-        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.__nd667c9ae13a57f75ef794a59() && !node.Sound.__n27433e860171f6ef180783a5())
+        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.GetIsOn() && !node.Sound.__n27433e860171f6ef180783a5())
         {
             TraceFromNode(node);
         }
@@ -155,8 +155,8 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         bool valid = TryFindTargets(node, out targets, out count);
         if (valid)
         {
-            node.Stats.__n45e6a20febae5b695e6aab7c(targets);
-            node.Stats.__n0bd9297881ee74ff033b5259(count);
+            node.Stats.SetHits(targets);
+            node.Stats.SetHitCount(count);
             DispatchTargetsFound(node);
             HandleHit(node, targets[0]);
             node.HealthData.T.position = targets[0].kgg;
@@ -202,7 +202,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
     {
         ShieldData stats = node.Stats;
         int iD = node.ID;
-        stats.__nf48e941cfca1a2cfd3235ffa().Dispatch(ref iD);
+        stats.HitsChanged().Dispatch(ref iD);
     }
 
     private void HandleHit(PlayerNode5 node, HitPoint target)
@@ -233,12 +233,12 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                     }
                     else if (target.kgk)
                     {
-                        HitInfo hitInfo = new HitInfo(node.Appearance.__nf3bdeaaec3e0cb08f4c35320(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
                         bool isOwned = true;
                         MachineEntityNode2 machineNode;
                         if (GetNodesDB().QueryNode<MachineEntityNode2>(target.kgf, out machineNode))
                         {
-                            isOwned = machineNode.ownership.__nb8d3819a2853da9defb8063e();
+                            isOwned = machineNode.ownership.GetFlag();
                         }
                         if (HitBoxResolver.wau(TargetType.Player, target.kgf) && isOwned)
                         {

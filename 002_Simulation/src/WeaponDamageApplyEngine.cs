@@ -16,7 +16,7 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
         PlayerNode6 enginesEntity = node as PlayerNode6;
 
         ItemDescriptor itemDescriptor = enginesEntity.actorInput.itemDescriptor;
-        WeaponStatsData statsData = weaponStats[EntityGroupMapper.MakeKey(itemDescriptor)];
+        WeaponStatsData statsData = weaponStats[EntityGroupMapper.GetGroupId(itemDescriptor)];
         SetDamageData(enginesEntity, statsData);
     }
 
@@ -35,9 +35,9 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
 
     private void SetDamageCurve(DamageCurve inflictor, WeaponStatsData statsData)
     {
-        inflictor.SetDamageRadius(statsData.damageRadius);
-        inflictor.SetMaxDamageRadius(statsData.damageRadius);
-        inflictor.SetStartingRadiusScale(statsData.plasmaStartingRadiusScale);
-        inflictor.SetTimeToFullDamage(statsData.plasmaTimeToFullDamage);
+        inflictor.SetEndAlpha(statsData.damageRadius);
+        inflictor.SetFadeOutSpeed(statsData.damageRadius);
+        inflictor.SetStartAlpha(statsData.plasmaStartingRadiusScale);
+        inflictor.SetFadeInSpeed(statsData.plasmaTimeToFullDamage);
     }
 }

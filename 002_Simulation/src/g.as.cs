@@ -13,7 +13,7 @@ internal sealed class EmpStunEffectsEngine :
     public EmpStunEffectsEngine(IActionRegistry actionRegistry)
     {
         _actionRegistry = actionRegistry;
-        _actionRegistry.AddAction(new ObserverAction<NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+        _actionRegistry.AddAction(new ObserverAction<MachineStunnedData>(OnNetworkStunnedMachine));
 
         int currentLevel = QualitySettings.GetQualityLevel();
 
@@ -35,7 +35,7 @@ internal sealed class EmpStunEffectsEngine :
     
     public void OnFrameworkDestroyed()
     {
-        _actionRegistry.RemoveAction(new ObserverAction<NetworkStunnedMachineData>(OnNetworkStunnedMachine));
+        _actionRegistry.RemoveAction(new ObserverAction<MachineStunnedData>(OnNetworkStunnedMachine));
     }
 
     public System.Type[] AcceptedNodes()
@@ -266,7 +266,7 @@ internal sealed class EmpStunEffectsEngine :
         }
     }
 
-    void OnNetworkStunnedMachine(ref NetworkStunnedMachineData data)
+    void OnNetworkStunnedMachine(ref MachineStunnedData data)
     {
         PlayerNode7 qm;
 
@@ -320,8 +320,8 @@ internal sealed class EmpStunEffectsEngine :
             {
                 if (_qualityLevelName != ObfuscatedStrings.GetString(1517135675) && _qualityLevelName != ObfuscatedStrings.GetString(1517135657) && _qualityLevelName != ObfuscatedStrings.GetString(1517135644))
                 {
-                    _viewNode.adda.enableEffectsScripts = comp.stunned;
-                    _viewNode.adda.cameraStunSoundObject.SetActive(comp.stunned);
+                    _viewNode.thumbnailResultComponent.enableEffectsScripts = comp.stunned;
+                    _viewNode.thumbnailResultComponent.cameraStunSoundObject.SetActive(comp.stunned);
                 }
             }
         }

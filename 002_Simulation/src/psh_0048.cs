@@ -137,8 +137,8 @@ internal sealed class CubeTypeRepository : ConfigProvider {
         cubeData.level = item.GetCost();
         cubeData.displayStats = (System.Collections.Generic.IDictionary<string, object>)item.GetProperties();
         cubeData.itemDescriptor = item.GetDescriptor();
-        if (cubeData.itemDescriptor != null && !cubeTypesByDescriptorHash.ContainsKey(EntityGroupMapper.GetHash(cubeData.itemDescriptor))) {
-            cubeTypesByDescriptorHash.Add(EntityGroupMapper.GetHash(cubeData.itemDescriptor), cubeType);
+        if (cubeData.itemDescriptor != null && !cubeTypesByDescriptorHash.ContainsKey(EntityGroupMapper.GetGroupId(cubeData.itemDescriptor))) {
+            cubeTypesByDescriptorHash.Add(EntityGroupMapper.GetGroupId(cubeData.itemDescriptor), cubeType);
         }
     }
     public bool ContainsCubeTypeId(CubeTypeID cubeType) {
@@ -439,10 +439,10 @@ internal sealed class DiminishingReturnsEngine2 : Svelto.ECS.SingleNodeEngine<Mi
     public DiminishingReturnsEngine2() {
     }
     protected override void Add(MinimapNode node) {
-        node.DiminishingReturns.updateDiminishingReturnsValue.subscribers += new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
+        node.Entity.updateDiminishingReturnsValue.subscribers += new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
     }
     protected override void Remove(MinimapNode node) {
-        node.DiminishingReturns.updateDiminishingReturnsValue.subscribers -= new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
+        node.Entity.updateDiminishingReturnsValue.subscribers -= new System.Action<CombatEntity, GridPoint>(UpdateDiminishingReturns);
     }
     private void UpdateDiminishingReturns(CombatEntity entity, GridPoint point) {
         MinimapNode node;

@@ -373,18 +373,18 @@ internal sealed class CubeInventory3 : IInjectionListener
     public bool TryAddCubes(CubeTypeID itemId, uint amt)
     {
         uint craftedInDict = this.GetCubeCount(itemId);
-        uint maxCraftAmt = this.CubeService.__ne60bb9ed18fae5992cd95427(itemId);
+        uint maxCraftAmt = this.CubeService.GetAvailableCount(itemId);
 
         if(craftedInDict + amt > maxCraftAmt)
         {
             return false;
         }
 
-        int maxAmt = this.CubeDataSource.__nd565ccc8efa72e9706f73393(itemId);
+        int maxAmt = this.CubeDataSource.GetCubeLevel(itemId);
 
         if(maxAmt > 0)
         {
-            uint owned = this.CubeService.__n8c6254b7c60160e353ed0e04(itemId);
+            uint owned = this.CubeService.GetOwnedCount(itemId);
             uint remainingAmt = owned - (craftedInDict + amt);
 
             if(remainingAmt < maxAmt)
@@ -423,13 +423,13 @@ internal sealed class CubeInventory3 : IInjectionListener
             CubeTypeID itemId = itemDetails.Key;
             uint quantity = itemDetails.Value;
 
-            Loot.CubeRarity rarity = this.CubeDataSource.__n1533f3cdad0f213899662e82(itemId);
+            Loot.CubeRarity rarity = this.CubeDataSource.GetCubeRarity(itemId);
 
-            long itemPowerLevel = this.CubeDataSource.__nc90e8022c68df5e069801865(itemId) * quantity;
+            long itemPowerLevel = this.CubeDataSource.GetCubeCost(itemId) * quantity;
 
             this._totalPowerLevelForItemRarity[(int)rarity] += itemPowerLevel;
 
-            CubeTypeData cubeType = this.CubeCatalog.__n4a87a9b9029a20da16cbb3ac(itemId);
+            CubeTypeData cubeType = this.CubeCatalog.TryGetCubeTypeData(itemId);
 
             this._totalCPURatingForItemRarity[(int)rarity] += (long)cubeType.cubeData.cpuRating * (long)quantity;
         }
@@ -531,7 +531,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
     void _requestSaveRecipeFromServer(System.Action action)
     {
-        this.CubeService.__nab462e05397930093d0c5bb0(action);
+        this.CubeService.Load(action);
     }
 
     void _onRequestSaveRecipeFromServerFinished()
@@ -549,14 +549,14 @@ internal sealed class CubeInventory3 : IInjectionListener
             cube = kvp.Key;
             itemsToCraft = kvp.Value;
             numberItemUsed += itemsToCraft;
-            long cpuRating = this.CubeDataSource.__n481d7dd690dec535672145cf(cube) * itemsToCraft;
+            long cpuRating = this.CubeDataSource.GetCubeSellPrice(cube) * itemsToCraft;
             powerLevel += cpuRating;
 
             requiredCraftingPoints = 0;
 
-            if(this.CubeService.__n98aecb9bd9fc36b2f1ed7043(cube))
+            if(this.CubeService.IsOwned(cube))
             {
-                requiredCraftingPoints = this.CubeService.__ne60bb9ed18fae5992cd95427(cube);
+                requiredCraftingPoints = this.CubeService.GetAvailableCount(cube);
             }
 
             if(requiredCraftingPoints < this._itemDic[cube])
@@ -623,11 +623,11 @@ internal sealed class CubeInventory3 : IInjectionListener
 
     void _onItemRequestResultSaved(WeaponTargetMap cubeResponse)
     {
-        this.CubeStorage.__n754f5c0a7c97806aa636329d(null);
+        this.CubeStorage.Load(null);
 
         foreach(System.Collections.Generic.KeyValuePair<uint, uint> itemRequestResult in cubeResponse.mapping)
         {
-            this.CubeService.__n2d161acb2994be673b11d841(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
+            this.CubeService.AddOwned(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
         }
     }
 

@@ -9,8 +9,5 @@ namespace Simulation
 		public WheelCollider wheelCollider;
 		public float radius;
 		public float suspensionDistance;
-
-		public Transform aqxr { get { return wheelColliderTransform; } }
-		public WheelCollider aqxt { get { return wheelCollider; } }
 	}
 }

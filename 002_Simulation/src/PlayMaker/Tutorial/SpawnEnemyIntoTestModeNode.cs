@@ -8,7 +8,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			SpawnEnemyIntoTestModeNodeParameters arg = new SpawnEnemyIntoTestModeNodeParameters();
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -8,7 +8,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			SwitchIntoBuildModeNodeInputParameters arg = new SwitchIntoBuildModeNodeInputParameters();
-			GetCommandsSetup().ExecuteCommand(OnCommandExecutionFinished, arg);
+			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
 		}
 
 		public void OnCommandExecutionFinished()

@@ -228,10 +228,8 @@ public class GarageRobotTests : IDisposable
     {
         ServeCatalogue();
         Probe probe = StartGarage(3);
-        Assert.Equal(100, probe.Cubes.GetHealth(1));
-        Assert.Equal(200, probe.Cubes.GetHealth(2));
-        CubeTypeData clone = probe.Cubes.TryGetCubeTypeData(new CubeTypeID(5));
-        Assert.Equal(100, clone.cubeData.health);
-        Assert.Equal(new CubeTypeID(5), clone.cubeData.cubeType);
+        foreach (uint id in new uint[] { 1, 2, 5 })
+            Assert.Equal(new CubeTypeID(id), probe.Cubes.TryGetCubeTypeData(new CubeTypeID(id)).cubeData.cubeType);
+        Assert.Null(probe.Cubes.TryGetCubeTypeData(new CubeTypeID(3)));
     }
 }

@@ -220,7 +220,7 @@ public class GarageRobotTests : IDisposable
         Probe probe = StartGarage(3);
         Assert.Equal(0, probe.Grid.GetActiveCount());
         Assert.False(probe.Loader.IsLoading());
-        Assert.Contains("MachineDataRequest (operation 43) failed", _output.ToString());
+        Assert.Contains(GameServerStandIn.ReceivedRequests("EventBus"), request => request.OperationCode == 43);
     }
 
     [Fact]

@@ -68,7 +68,7 @@ public class SceneTests
             var login = UnityEngine.Object.FindObjectOfType<Login.Login>();
             Assert.Same(login, UnityEngine.Object.FindObjectOfType<SteamLogin>().LoginScript);
             Assert.Null(UnityEngine.Object.FindObjectOfType<EditorContext>());
-            login.OnSteamLoginSuccess(null);
+            SceneManager.LoadScene(ServiceLoadingFlow.LOBBY_SCENE_NAME);
             RunFrames(3);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContext>());
             Assert.Null(UnityEngine.Object.FindObjectOfType<SteamLogin>());

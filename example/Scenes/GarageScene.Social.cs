@@ -12,9 +12,7 @@ public static class GarageSceneSocial
         friendMainContainer.transform.SetParent(friendScreen.transform);
         friendScreen.AddComponent<FriendScreen>().FriendMainContainer = friendMainContainer;
         friendScreen.transform.SetParent(canvasRoot.transform);
-        var friendList = new GameObject(ObfuscatedStrings.GetString(1517036341));
-        friendList.AddComponent<FriendListView>();
-        Resources.Register(friendList.name, friendList);
+        SceneObjects.Prefab(ObfuscatedStrings.GetString(1517036341)).AddComponent<FriendListView>();
 
         var chatModule = new GameObject("ChatModule");
         chatModule.AddComponent<FriendMenuSectionTemplateMonoBehaviour>().guiElementFactoryTypeName = typeof(ChatModuleInstaller).AssemblyQualifiedName;

@@ -1145,7 +1145,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	protected ChatScreenMode currentMode;
 
-	private ShortCutMode previousShortCutMode;
+	private ShortCutMode previousShortCutMode = ShortCutMode.AllShortCuts;
 
 	private string platoonChannel;
 

@@ -1,4 +1,4 @@
-// The garage scene's social objects: the friend screen's and the chat's GUI holders under the canvas root, and the prefabs they build.
+// The garage scene's social objects: the friend screen's GUI holder under the canvas root, and the prefab it builds.
 using Mothership;
 using UnityEngine;
 
@@ -16,18 +16,5 @@ public static class GarageSceneSocial
         friendList.AddComponent<FriendListView>();
         Resources.Register(friendList.name, friendList);
 
-        var chatModule = new GameObject("ChatModule");
-        chatModule.AddComponent<FriendMenuSectionTemplateMonoBehaviour>().guiElementFactoryTypeName = typeof(ChatModuleInstaller).AssemblyQualifiedName;
-        var chatView = new GameObject("ChatView", typeof(ChatView));
-        chatView.transform.SetParent(chatModule.transform);
-        new GameObject("ChatFilter", typeof(ChatFilterView)).transform.SetParent(chatView.transform);
-        var chatInput = new GameObject("ChatInput", typeof(UIInput));
-        chatInput.AddComponent<ChatInputView>().input = chatInput.GetComponent<UIInput>();
-        chatInput.transform.SetParent(chatView.transform);
-        new GameObject("ChatHistory", typeof(ChatHistoryView)).transform.SetParent(chatView.transform);
-        var channelTag = new GameObject("ChannelTag", typeof(UILabel));
-        channelTag.AddComponent<ChatChannelTagView>().label = channelTag.GetComponent<UILabel>();
-        channelTag.transform.SetParent(chatView.transform);
-        chatModule.transform.SetParent(canvasRoot.transform);
     }
 }

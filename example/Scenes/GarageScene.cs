@@ -114,7 +114,7 @@ public static class GarageScene
             Add<ChatFilterView>(view.gameObject);
             Add<ChatInputView>(view.gameObject, input =>
             {
-                input.input = Widget<UIInput>(input.gameObject, "Input");
+                input.input = input.gameObject.AddComponent<UIInput>();
                 input.placeholder = Widget<UIInputPlaceholder>(input.gameObject, "Placeholder");
             });
             Add<ChatHistoryView>(view.gameObject);

@@ -29,6 +29,9 @@ public class BattleRootTests
             EngineLoop.Reset();
             GameServerStandIn.Clear();
             BattleServerStandIn.Clear();
+            new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+            GameStaticState.MatchmakingState = null;
+            GameStaticState.CubeTypeDefinitions = null;
             Console.SetOut(console);
         }
     }

@@ -13,6 +13,5 @@ public static class GarageSceneSocial
         friendScreen.AddComponent<FriendScreen>().FriendMainContainer = friendMainContainer;
         friendScreen.transform.SetParent(canvasRoot.transform);
         SceneObjects.Prefab(ObfuscatedStrings.GetString(1517036341)).AddComponent<FriendListView>();
-
     }
 }

@@ -19,7 +19,6 @@ internal sealed class ClanJoinFlow : IInjectableCommand<string>
 
 	public void Execute()
 	{
-		SocialCache.clanInfo = null;
 		Chat.SetClanName(_clanName);
 		ClanRefresher.EnableRefresh();
 	}

@@ -97,7 +97,7 @@ internal sealed class YourClanViewBuilder
 
 	private void SetupPlayerListTemplate(Mothership.YourClanView view, ClanSearchContext playerListTemplateProvider, ClanSearchContext templateProvider)
 	{
-		ViewReferences result = GuiFactory.BuildByName("ClansMediatorPlayerList", playerListTemplateProvider, view.PlayerListTemplate, true);
+		ViewReferences result = GuiFactory.BuildByName(ObfuscatedStrings.GetString(1517033340), playerListTemplateProvider, view.PlayerListTemplate, true);
 		result.EntityView.SetName("Clans_PlayerList");
 		(result.EntityData as GenericListComponentView).SetListItemTemplate(view.PlayerListItemTemplate.name, view.PlayerListItemTemplate);
 		(result.EntityData as GenericExpandeableListComponentView).SetListItemHeader(view.PlayerListHeaderItemTemplate, view.PlayerListHeaderItemTemplate.name);

@@ -103,6 +103,7 @@ public static class GarageScene
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517029431));
         GameObject uiRoot = Child(canvas, "UI Root");
         GarageSceneSocial.Load(uiRoot);
+        GarageSceneClans.Load(uiRoot);
         Add<FriendMenuSectionTemplateMonoBehaviour>(uiRoot, chat =>
         {
             chat.guiElementFactoryTypeName = typeof(ChatModuleInstaller).FullName;

@@ -54,6 +54,7 @@ namespace Mothership
 
 		public void SendClanMessage(SocialMessage message)
 		{
+			Listen(message);
 			new SignalChain(ClanMainContainer != null ? ClanMainContainer.transform : transform).DeepBroadcast(message);
 		}
 

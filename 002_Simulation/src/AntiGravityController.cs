@@ -37,7 +37,7 @@ internal sealed class AntiGravityController : IComponent, ITickable, IAlignmentR
         _components.AddRange(components);
         componentScheduler.Add(this);
 
-        observerManager.AddAction(OnMachineStunned);
+        observerManager.AddAction<MachineStunnedData>(OnMachineStunned);
     }
 
     private void OnMachineStunned(ref MachineStunnedData data)

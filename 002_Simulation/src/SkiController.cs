@@ -22,7 +22,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 		this.bodyTransform = rigidbody.GetComponent<Transform>();
 		ticker.Add(this);
 		this.audioController = new SkiAudioController(this.body, componentsInChildren);
-		actions.AddAction(new ObserverAction<MachineStunnedData>(this.OnMachineStunned));
+		actions.AddAction<MachineStunnedData>(new ObserverAction<MachineStunnedData>(this.OnMachineStunned));
 	}
 
 	private void OnMachineStunned(ref MachineStunnedData data)

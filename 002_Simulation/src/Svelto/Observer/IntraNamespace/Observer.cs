@@ -1,3 +1,5 @@
+using System;
+
 namespace Svelto.Observer.IntraNamespace
 {
 	public class Observer<DispatchType>
@@ -15,6 +17,16 @@ namespace Svelto.Observer.IntraNamespace
 		public void RemoveAction(ObserverAction<DispatchType> action)
 		{
 			_actions -= action;
+		}
+
+		public void AddAction<T>(ObserverAction<T> action) where T : DispatchType
+		{
+			_actions += (ObserverAction<DispatchType>)(Delegate)action;
+		}
+
+		public void RemoveAction<T>(ObserverAction<T> action) where T : DispatchType
+		{
+			_actions -= (ObserverAction<DispatchType>)(Delegate)action;
 		}
 
 		void OnObservableDispatched(ref DispatchType parameter)

@@ -35,13 +35,13 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     {
         _shotFiredObserver = shotFiredObserver;
 
-        _shotFiredObserver.AddAction(OnShotFired);
+        _shotFiredObserver.AddAction<HitInfo>(OnShotFired);
     }
 
     #region interfaces
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        _shotFiredObserver.RemoveAction(OnShotFired);
+        _shotFiredObserver.RemoveAction<HitInfo>(OnShotFired);
     }
     #endregion
 
@@ -146,7 +146,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     void PreallocateImpacts(BattleEntityNode node, bool hasOwner)
     {
         GameModeType gameMode = PlatformInfo.GetGameMode();
-        if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked)
+        if (gameMode == GameModeType.None || gameMode == GameModeType.Ranked)
         {
             _towerImpact = hasOwner ? node.camera.GetImpactProtoniumPrefab() : node.camera.GetImpactProtoniumPrefabEnemy();
 

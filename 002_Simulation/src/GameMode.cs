@@ -14,5 +14,9 @@ public enum GameModeType
     TestMode,
     PraticeMode,
     TeamDeathMatch,
-    AbsoluteZero
+    AbsoluteZero,
+    None,
+    All,
+    Tutorial,
+    FREE_MODE
 }

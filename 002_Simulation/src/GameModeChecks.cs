@@ -2,7 +2,7 @@ internal static class GameModeChecks
 {
     internal static bool IsRankedOrDefault(GameModeType gameModeType)
     {
-        return gameModeType == GameModeType.Normal || gameModeType == GameModeType.Ranked;
+        return gameModeType == GameModeType.All || gameModeType == GameModeType.Ranked;
     }
 
     internal static bool IsPitMode(GameModeType gameModeType)

@@ -112,7 +112,7 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
     void CreateGameObjectPools(ComponentsNode weaponGameObjectNode, bool firstPerson) {
         GameModeType gameModeType = PlatformInfo.GetGameMode();
 
-        if (gameModeType == GameModeType.Normal || gameModeType == GameModeType.Ranked)
+        if (gameModeType == GameModeType.Tutorial || gameModeType == GameModeType.Ranked)
         {
             _basePillarHit = firstPerson ? weaponGameObjectNode.Stats.GetImpactProtoniumPrefab() : weaponGameObjectNode.Stats.GetImpactProtoniumPrefabEnemy();
             Pool.Preallocate(_basePillarHit.name, 1, _createBasePillarHit);

@@ -145,7 +145,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
     {
         var mode = PlatformInfo.GetGameMode();
 
-        if (mode == GameModeType.Normal || mode == GameModeType.Ranked)
+        if (mode == GameModeType.FREE_MODE || mode == GameModeType.Ranked)
         {
             damageEffectPrefab = isBlue ? node.aexo.GetImpactProtoniumPrefab() : node.aexo.GetImpactProtoniumPrefabEnemy();
 

@@ -77,13 +77,8 @@ internal sealed class ByteVariable : TypedValueBase
         return 1;
     }
 
-    public override TypedValueBase Merge(TypedValueBase target)
-    {
-        return __n096eeed7f8f42c517092399a(target);
-    }
-
     //copy the properties of sourceObj to this object.
-    public TypedValueBase __n096eeed7f8f42c517092399a(TypedValueBase target)
+    public override TypedValueBase Merge(TypedValueBase target)
     {
         SetValueType(target.GetValueType());
 

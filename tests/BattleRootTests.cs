@@ -13,19 +13,19 @@ public class BattleRootTests
     {
         TextWriter console = Console.Out;
         Console.SetOut(new StringWriter());
-        GameObject scene = null;
         try
         {
+            Program.StartHost();
             BattleSceneRoots.Load(root);
-            scene = new GameObject(root);
-            scene.AddComponent(Program.FindBehaviour(root));
+            BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < frames; frame++)
                 EngineLoop.RunFrame();
             check();
         }
         finally
         {
-            UnityEngine.Object.Destroy(scene);
+            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
+            SceneObjects.Roots.Clear();
             EngineLoop.Reset();
             GameServerStandIn.Clear();
             BattleServerStandIn.Clear();

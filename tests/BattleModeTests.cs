@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.Networking;
+using Xunit;
+
+public class BattleModeTests
+{
+    // Starts a practice root as the host does, with the battle's entry data served, and calls check with the root's
+    // container while the scene still runs.
+    static void StartPractice(string root, Action<Svelto.IoC.IContainer> check)
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            Program.StartHost();
+            BattleSceneRoots.Load(root);
+            BattleScene.Load(root, Program.FindBehaviour(root));
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            UnityContext context = UnityEngine.Object.FindObjectOfType<UnityContext>();
+            var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+            check(installer.GetContainer());
+        }
+        finally
+        {
+            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
+            SceneObjects.Roots.Clear();
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            Console.SetOut(console);
+        }
+    }
+
+    // The local player's pings count against the root's cooldown: once the most it allows are placed, the cooldown
+    // that holds back the next ping is on for its whole duration and runs down with the frames.
+    [Fact]
+    public void ThePingsThatReachTheMostAllowedStartTheCooldownThatRunsDown()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            CooldownTimer cooldown = container.Build<CooldownTimer>();
+            int player = container.Build<TargetingService>().GetLocalPlayerId();
+            for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
+            {
+                Assert.True(cooldown.__n836890efac679e1de201a889() <= 0f);
+                // The minimap's indicator engine listens after the cooldown's and fails while nothing raises the
+                // minimap's corners (the scenes' part of the issue).
+                Record.Exception(() => container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player));
+            }
+            Assert.Equal(cooldown.GetDuration(), cooldown.__n836890efac679e1de201a889());
+            Assert.True(cooldown.GetDuration() > 0f);
+            EngineLoop.RunFrame();
+            Assert.InRange(cooldown.GetRemainingTime(), 0.001f, cooldown.GetDuration() - 0.001f);
+        });
+    }
+}

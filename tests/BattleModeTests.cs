@@ -58,4 +58,26 @@ public class BattleModeTests
             Assert.InRange(cooldown.GetRemainingTime(), 0.001f, cooldown.GetDuration() - 0.001f);
         });
     }
+
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // Once the battle server's game time has come, Escape, as the player's input map reads it, opens the pause menu.
+    [Fact]
+    public void EscapeOpensThePauseMenuOnceTheGameTimeHasCome()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), true);
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), false);
+            Assert.Equal(GuiScreens.PauseMenu, container.Build<GameSessionState>().GetCurrentScreen());
+            Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
+            Assert.True(Time.timeScale < 0.001f);
+        });
+    }
 }

@@ -5,6 +5,7 @@ using Svelto.IoC;
 sealed class GameTimeCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
 	[Inject] public LoadingScreenController GameClock { private get; set; }
+	[Inject] public ReadyGate GameStarted { private get; set; }
 
 	public ICommand Inject(object parameter)
 	{
@@ -16,6 +17,7 @@ sealed class GameTimeCommand : ICommand, IInjectableCommand, IInjectableCommand<
 	{
 		GameClock.Apply(_gameTime.payload);
 		GameClock.Refresh();
+		GameStarted.MarkReady();
 	}
 
 	SessionSaveData _gameTime;

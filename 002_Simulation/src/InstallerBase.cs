@@ -51,6 +51,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<CommandBuilder>().AsSingle<CommandFactory>();
 		_container.Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
 		_container.Bind<CooldownTimer>().AsSingle<TrackingSettings>();
+		_container.Bind<PauseStateService>().AsSingle<TimeScaleController>();
 		_container.Bind<IModeListener>().AsSingle<ModeListener>();
 		_container.Bind<IBattleModeSource>().AsSingle<BattleModeListener>();
 		_container.Bind<IOverclockerView>().AsSingle<OverclockerView>();
@@ -137,6 +138,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BuildStartupObjects();
 			BuildServices();
 			OnContextBuilt();
+			tickables.Add(_container.Inject(new ShortcutInputTicker(guiManager)));
 
 			for (int i = 0; i < tickables.Count; i++)
 			{

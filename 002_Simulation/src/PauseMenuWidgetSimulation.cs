@@ -1,7 +1,21 @@
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding
+internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding, IInjectionListener
 {
+	[Inject]
+	internal IGuiScreen pauseMenu { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		if (pauseMenu is PauseMenuController2)
+			(pauseMenu as PauseMenuController2).BindWidget(this);
+		else if (pauseMenu is PauseMenuComponent)
+			(pauseMenu as PauseMenuComponent).BindWidget(this);
+		else if (pauseMenu is PauseMenuComponent2)
+			(pauseMenu as PauseMenuComponent2).BindView(this);
+	}
+
 	public enum ecc
 	{
 		None,

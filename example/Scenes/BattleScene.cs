@@ -1,5 +1,5 @@
 // A battle scene: the context that starts the battle root named, the multiplayer loading screen that the lobby
-// loading finds, and the battle's UI canvas with the minimap.
+// loading finds, the pause menu, and the battle's UI canvas with the minimap.
 using System;
 using UnityEngine;
 using static SceneObjects;
@@ -16,7 +16,19 @@ public static class BattleScene
         playerList.myTeam = TeamList(loadingScreen, "MyTeam");
         playerList.enemyTeam = TeamList(loadingScreen, "EnemyTeam");
         loadingScreen.SetActive(true);
-        Root(name).AddComponent(context);
+        GameObject root = Root(name);
+        PauseMenu(root);
+        root.AddComponent(context);
+    }
+
+    // The pause menu under the context, hidden until Escape opens it.
+    static void PauseMenu(GameObject context)
+    {
+        PauseMenuWidgetSimulation widget = Widget<PauseMenuWidgetSimulation>(context, "PauseMenu");
+        widget.menuPanel = Child(widget.gameObject, "MenuPanel");
+        widget.closeButton = Child(widget.menuPanel, "CloseButton");
+        widget.confirmQuitDialog = Child(widget.gameObject, "ConfirmQuitDialog");
+        widget.gameObject.SetActive(false);
     }
 
     static LobbyTeamListView TeamList(GameObject parent, string name)

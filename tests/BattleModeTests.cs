@@ -21,7 +21,7 @@ public class BattleModeTests
             BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < 10; frame++)
                 EngineLoop.RunFrame();
-            UnityContext context = UnityEngine.Object.FindObjectOfType<UnityContext>();
+            UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
             var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
             check(installer.GetContainer());
         }
@@ -78,6 +78,23 @@ public class BattleModeTests
             Assert.Equal(GuiScreens.PauseMenu, container.Build<GameSessionState>().GetCurrentScreen());
             Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
             Assert.True(Time.timeScale < 0.001f);
+        });
+    }
+
+    // Quit in the pause menu leaves the battle: the host is asked for the garage scene by name.
+    [Fact]
+    public void QuitInThePauseMenuLoadsTheGarage()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
+            EngineLoop.RunFrame();
+            container.Build<GameSessionState>().HandleEscape();
+            EngineLoop.RunFrame();
+            string loaded = null;
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
+            Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
         });
     }
 }

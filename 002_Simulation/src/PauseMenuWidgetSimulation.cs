@@ -1,19 +1,38 @@
+using System;
 using Svelto.IoC;
+using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding, IInjectionListener
+internal sealed class PauseMenuWidgetSimulation : MonoBehaviour, IViewBinding, IInjectionListener, IChainListener
 {
 	[Inject]
 	internal IGuiScreen pauseMenu { private get; set; }
 
+	private Action<ButtonType> _onButtonPressed = delegate { };
+
 	void IInjectionListener.OnDependenciesInjected()
 	{
 		if (pauseMenu is PauseMenuController2)
+		{
 			(pauseMenu as PauseMenuController2).BindWidget(this);
+			_onButtonPressed = (pauseMenu as PauseMenuController2).OnButtonPressed;
+		}
 		else if (pauseMenu is PauseMenuComponent)
+		{
 			(pauseMenu as PauseMenuComponent).BindWidget(this);
+			_onButtonPressed = (pauseMenu as PauseMenuComponent).OnButtonPressed;
+		}
 		else if (pauseMenu is PauseMenuComponent2)
+		{
 			(pauseMenu as PauseMenuComponent2).BindView(this);
+			_onButtonPressed = (pauseMenu as PauseMenuComponent2).OnButtonPressed;
+		}
+	}
+
+	public void Listen(object message)
+	{
+		if (message is ButtonType)
+			_onButtonPressed((ButtonType)message);
 	}
 
 	public enum ecc

@@ -118,6 +118,7 @@ internal class PlatformInfo : WorldSwitchService
 	{
 		_machineSpawned = false;
 		SwitchWorld(WorldSwitchMode.GarageMode);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(ServiceLoadingFlow.LOBBY_SCENE_NAME);
 	}
 
 	public void ahwb()

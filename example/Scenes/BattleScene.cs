@@ -21,13 +21,16 @@ public static class BattleScene
         root.AddComponent(context);
     }
 
-    // The pause menu under the context, hidden until Escape opens it.
+    // The pause menu under the context, hidden until Escape opens it, with the button that leaves the battle.
     static void PauseMenu(GameObject context)
     {
         PauseMenuWidgetSimulation widget = Widget<PauseMenuWidgetSimulation>(context, "PauseMenu");
         widget.menuPanel = Child(widget.gameObject, "MenuPanel");
         widget.closeButton = Child(widget.menuPanel, "CloseButton");
         widget.confirmQuitDialog = Child(widget.gameObject, "ConfirmQuitDialog");
+        UIGenericButtonBroadcaster quit = Widget<UIGenericButtonBroadcaster>(widget.menuPanel, "QuitButton");
+        quit.listener = widget.transform;
+        quit.buttonType = ButtonType.Confirm;
         widget.gameObject.SetActive(false);
     }
 

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine;
+using UnityEngine.Networking;
+using Xunit;
+
+public class BattleModeTests
+{
+    // Starts a practice root as the host does, with the battle's entry data served, and calls check with the root's
+    // container while the scene still runs.
+    static void StartPractice(string root, Action<Svelto.IoC.IContainer> check)
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            Program.StartHost();
+            BattleSceneRoots.Load(root);
+            BattleScene.Load(root, Program.FindBehaviour(root));
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
+            var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+            check(installer.GetContainer());
+        }
+        finally
+        {
+            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
+            SceneObjects.Roots.Clear();
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            Console.SetOut(console);
+        }
+    }
+
+    // The local player's pings count against the root's cooldown: once the most it allows are placed, the cooldown
+    // that holds back the next ping is on for its whole duration and runs down with the frames.
+    [Fact]
+    public void ThePingsThatReachTheMostAllowedStartTheCooldownThatRunsDown()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            CooldownTimer cooldown = container.Build<CooldownTimer>();
+            int player = container.Build<TargetingService>().GetLocalPlayerId();
+            for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
+            {
+                Assert.True(cooldown.__n836890efac679e1de201a889() <= 0f);
+                // The minimap's indicator engine listens after the cooldown's and fails while nothing raises the
+                // minimap's corners (the scenes' part of the issue).
+                Record.Exception(() => container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player));
+            }
+            Assert.Equal(cooldown.GetDuration(), cooldown.__n836890efac679e1de201a889());
+            Assert.True(cooldown.GetDuration() > 0f);
+            EngineLoop.RunFrame();
+            Assert.InRange(cooldown.GetRemainingTime(), 0.001f, cooldown.GetDuration() - 0.001f);
+        });
+    }
+
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // Once the battle server's game time has come, Escape, as the player's input map reads it, opens the pause menu.
+    [Fact]
+    public void EscapeOpensThePauseMenuOnceTheGameTimeHasCome()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), true);
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), false);
+            Assert.Equal(GuiScreens.PauseMenu, container.Build<GameSessionState>().GetCurrentScreen());
+            Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
+            Assert.True(Time.timeScale < 0.001f);
+        });
+    }
+
+    // Quit in the pause menu leaves the battle: the host is asked for the garage scene by name.
+    [Fact]
+    public void QuitInThePauseMenuLoadsTheGarage()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
+            EngineLoop.RunFrame();
+            container.Build<GameSessionState>().HandleEscape();
+            EngineLoop.RunFrame();
+            string loaded = null;
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
+            Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+}

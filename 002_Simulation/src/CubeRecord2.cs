@@ -1,3 +1,4 @@
+using Common;
 using System.Runtime.CompilerServices;
 using Simulation.Hardware.Weapons;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using Common;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 

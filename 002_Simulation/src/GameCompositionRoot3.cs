@@ -177,6 +177,8 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         BuildModeShortcutHintsObserveable shortcutHintsObservable = new BuildModeShortcutHintsObserveable();
         container.Bind<ITutorialStatus>().AsSingle<TutorialScreenController>(new TutorialScreenController(tutorialObservable, shortcutHintsObservable));
         container.Bind<CubeLocationService>().AsSingle<TutorialCubeVerify>();
+        container.BindSelf<PlayMakerRequestRouter>();
+        container.BindSelf<MessageDispatcher>();
         SocialEventBindings socialEventObservable = new SocialEventBindings();
         SocialEventListener socialEventListener = new SocialEventListener(socialEventObservable);
         container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(socialEventListener));
@@ -503,6 +505,9 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_inputCommandBinding = container.Inject(new InputCommandBinding());
         this.m_ticker.Add(container.Build<ConnectionMonitor>());
         container.Build<DevMessagePresenter>();
+        TutorialController tutorial = (TutorialController) container.Build<ITutorialStatus>();
+        container.Build<PlayMakerRequestRouter>().Initialize(tutorial);
+        container.Build<MessageDispatcher>().Subscribe(tutorial);
     }
 
     public string FormatTimestamp(DateTime timestamp)

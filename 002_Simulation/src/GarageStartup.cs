@@ -13,17 +13,7 @@ internal sealed class GarageStartup : IInjectionListener
 
     private void OnCubeInfoLoaded(Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData> cubes)
     {
-        System.Collections.Generic.Dictionary<uint, CubeTypeData> cubeData = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
-        foreach (System.Collections.Generic.KeyValuePair<CubeTypeID, BuildableItemData> entry in cubes)
-        {
-            if (entry.Value.GetLevel() != 0u)
-                continue;
-            CubeTypeData cubeType = new CubeTypeData();
-            cubeType.prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>(entry.Key.ID.ToString());
-            cubeType.cubeData.cubeType = entry.Key;
-            cubeData.Add(entry.Key.ID, cubeType);
-        }
-        CubeTypes.SetCubeData(cubeData);
+        CubeTypes.SetCubeData(cubes);
         CoroutineRunner.RequestRecord(new System.Action<PersistedRecord>
         (
             (PersistedRecord record) =>

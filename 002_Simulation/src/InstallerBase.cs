@@ -158,20 +158,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	void LoadCubeCatalogue()
 	{
 		_container.Build<Svelto.ServiceLayer.IServiceRequestFactory>().Create<CubeInfoRequest>()
-			.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(cubes =>
-			{
-				Dictionary<uint, CubeTypeData> cubeData = new Dictionary<uint, CubeTypeData>();
-				foreach (KeyValuePair<CubeTypeID, BuildableItemData> entry in cubes)
-				{
-					if (entry.Value.GetLevel() != 0u)
-						continue;
-					CubeTypeData cubeType = new CubeTypeData();
-					cubeType.prefab = Resources.Load<GameObject>(entry.Key.ID.ToString());
-					cubeType.cubeData.cubeType = entry.Key;
-					cubeData.Add(entry.Key.ID, cubeType);
-				}
-				((CubeTypeRepository)_container.Build<ConfigProvider>()).SetCubeData(cubeData);
-			}, ErrorReporter2.ShowError))
+			.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(
+				cubes => ((CubeTypeRepository)_container.Build<ConfigProvider>()).SetCubeData(cubes), ErrorReporter2.ShowError))
 			.Execute();
 	}
 

@@ -58,6 +58,19 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     private void SetCubeTypeIds(System.Collections.Generic.List<CubeTypeID> ids) {
         cubeTypeIds = ids;
     }
+    public void SetCubeData(Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData> catalogue) {
+        System.Collections.Generic.Dictionary<uint, CubeTypeData> cubeData = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
+        foreach (System.Collections.Generic.KeyValuePair<CubeTypeID, BuildableItemData> entry in catalogue) {
+            if (entry.Value.GetLevel() != 0u) {
+                continue;
+            }
+            CubeTypeData cubeType = new CubeTypeData();
+            cubeType.prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>(entry.Key.ID.ToString());
+            cubeType.cubeData.cubeType = entry.Key;
+            cubeData.Add(entry.Key.ID, cubeType);
+        }
+        SetCubeData(cubeData);
+    }
     public void SetCubeData(System.Collections.Generic.Dictionary<uint, CubeTypeData> cubeData) {
         cubeTypes = new System.Collections.Generic.Dictionary<CubeTypeID, CubeTypeData>();
         cubeTypesByName = new System.Collections.Generic.Dictionary<string, CubeTypeID>();

@@ -120,4 +120,47 @@ public class SessionTests : IDisposable
         Assert.Equal("hello pilots", view.messageLabel.text);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>(), d => d.graphicHolder.activeSelf && d.bodyText.text == "10 minutes");
     }
+
+    static void LoadGarage()
+    {
+        Program.StartHost();
+        SceneManager.LoadScene("EditorContext");
+        for (int i = 0; i < 3; i++)
+            EngineLoop.RunFrame();
+    }
+
+    [Fact]
+    public void ServedDuplicateLoginAndBanEventsShowTheirDialoguesWhoseButtonQuits()
+    {
+        LoadGarage();
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 0, Parameters = new Dictionary<byte, object>() });
+        GameServerStandIn.SendEvent("EventBus", new EventData { Code = 7, Parameters = new Dictionary<byte, object>() });
+        ((IEventBus)ServiceHub.GetInstance().GetBus()).Service();
+
+        GenericErrorDialogue[] shown = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().Where(d => d.graphicHolder.activeSelf).ToArray();
+        Assert.Contains(shown, d => d.bodyText.text == StringTableBase<StringTable>.Instance.GetString("strDuplicateLogin"));
+        GenericErrorDialogue ban = shown.First(d => d.bodyText.text == StringTableBase<StringTable>.Instance.GetString("strBanned"));
+        typeof(GenericErrorDialogueButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ban.okButton, null);
+        Assert.True(Application.QuitRequested);
+    }
+
+    [Fact]
+    public void AnIdlePlayerIsQuitWhenAQuitIsRequested()
+    {
+        string quitRequest = ObfuscatedStrings.GetString(1517054320);
+        LoadGarage();
+        Assert.False(Application.QuitRequested);
+        File.WriteAllText(quitRequest, string.Empty);
+        try
+        {
+            EngineLoop.DeltaTime = 1f;
+            for (int i = 0; i < 190; i++)
+                EngineLoop.RunFrame();
+        }
+        finally
+        {
+            File.Delete(quitRequest);
+        }
+        Assert.True(Application.QuitRequested);
+    }
 }

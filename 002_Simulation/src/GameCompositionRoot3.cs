@@ -504,6 +504,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_socialNotifier = container.Inject(new SocialNotifier());
         this.m_inputCommandBinding = container.Inject(new InputCommandBinding());
         this.m_ticker.Add(container.Build<ConnectionMonitor>());
+        this.m_ticker.Add(container.Inject(new IdleQuitTicker()));
         container.Build<DevMessagePresenter>();
         TutorialController tutorial = (TutorialController) container.Build<ITutorialStatus>();
         container.Build<PlayMakerRequestRouter>().Initialize(tutorial);

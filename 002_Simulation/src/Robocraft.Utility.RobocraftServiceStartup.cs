@@ -11,5 +11,7 @@ internal sealed class ComponentRegistrationModule : BindingModuleBase, BindingMo
 		this.AddBinding<MachineComponent, DevMessageEvent, string>();
 		this.AddBinding<ClanComponent, MaintenanceModeEvent, string>();
 		this.AddBinding<TeamComponent, BrawlChangedEventHandler, int, bool>();
+		this.AddBinding<DuplicateLoginEvent, DuplicateLoginEvent, string>();
+		this.AddBinding<BannedEvent, BannedEvent, string>();
 	}
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public static string absoluteURL = "";
 
-        public static bool QuitRequested { get; private set; }
+        public static bool QuitRequested { get; internal set; }
 
         public static bool isPlaying
         {

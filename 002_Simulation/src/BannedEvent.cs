@@ -1,0 +1,16 @@
+using ExitGames.Client.Photon;
+using Services.Web.Photon;
+using UnityEngine;
+
+internal sealed class BannedEvent : PhotonEventCodeBase<string>, IEventListener, IEventHandler3<string>
+{
+    public override WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba()
+    {
+        return WebServicesEventCode.Banned;
+    }
+
+    protected override void OnEventReceived(EventData eventData)
+    {
+        ErrorReporter2.ShowDialog(new ErrorDialogData(ObfuscatedStrings.GetString(1517074033), StringTableBase<StringTable>.Instance.GetString("strBanned"), StringTableBase<StringTable>.Instance.GetString("Exit"), Application.Quit), null, true);
+    }
+}

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using ExitGames.Client.Photon;
+using Services.Web.Photon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -25,6 +26,18 @@ public class SessionTests : IDisposable
         SceneManager.sceneLoader = null;
         SceneObjects.Roots.Clear();
         GameServerStandIn.Clear();
+        GameStaticState.CubeTypeDefinitions = null;
+        GameStaticState.ItemDefinitionsById = null;
+        GameStaticState.ActiveProfile = null;
+        GameStaticState.RoomPropertyCache = null;
+        GameStaticState.MatchmakingState = null;
+        GameStaticState.NetworkClock = null;
+        GameStaticState.PrimaryCache = null;
+        GameStaticState.CubeRarityById = null;
+        GameStaticState.FusionTowerCache = null;
+        GameStaticState.OverclockerLevels = null;
+        GameStaticState.SceneRegistry = null;
+        GameStaticState.WeaponStatsById = null;
     }
 
     static Login.Login LoadLoginScene()
@@ -162,5 +175,58 @@ public class SessionTests : IDisposable
             File.Delete(quitRequest);
         }
         Assert.True(Application.QuitRequested);
+    }
+
+    static string Key(int id)
+    {
+        return ObfuscatedStrings.GetString(id);
+    }
+
+    static Hashtable Keys(params int[] ids)
+    {
+        Hashtable table = new Hashtable();
+        foreach (int id in ids)
+            table[Key(id)] = 1;
+        return table;
+    }
+
+    // Each preload request's answer, in the shape its own parse reads.
+    static void ServePreload()
+    {
+        var empty = new Dictionary<string, Hashtable>();
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.GetSpecialItemList, 0, new Dictionary<byte, object> { { 1, empty } }, null);
+        GameServerStandIn.RegisterResponse(5, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { Key(1517127231), Keys(1517127211, 1517127192, 1517127171) } } } }, null);
+        GameServerStandIn.RegisterResponse(10, 0, new Dictionary<byte, object>(), null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.GetDefaultColorPalette, 0, new Dictionary<byte, object> { { 1, new byte[4] } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.GetGameClientSettings, 0, new Dictionary<byte, object> { { 1, 1f }, { 2, 1 }, { 3, 1f }, { 4, 1f }, { 5, 1 } }, null);
+        GameServerStandIn.RegisterResponse(92, 0, new Dictionary<byte, object> { { 110, new Hashtable { { Key(1517129908), new int[0] }, { Key(1517129887), 1f }, { Key(1517129858), 1f }, { Key(1517129833), 1f } } } }, null);
+        GameServerStandIn.RegisterResponse(79, 0, new Dictionary<byte, object> { { 1, empty } }, null);
+        GameServerStandIn.RegisterResponse(55, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { Key(1517154127), new Hashtable() }, { Key(1517154046), Keys(1517154029, 1517154001) } } } }, null);
+        GameServerStandIn.RegisterResponse(53, 0, new Dictionary<byte, object> { { 1, empty } }, null);
+        GameServerStandIn.RegisterResponse(54, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { Key(1517153941), Keys(1517153910, 1517153889, 1517153856, 1517065293, 1517153828, 1517153817, 1517153807, 1517154808, 1517154780, 1517071436, 1517154768, 1517154758) } } } }, null);
+        GameServerStandIn.RegisterResponse(47, 0, new Dictionary<byte, object> { { 57, empty } }, null);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int>() } }, null);
+        GameServerStandIn.RegisterResponse(3, 0, new Dictionary<byte, object> { { 1, empty } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.LoadWallet, 0, new Dictionary<byte, object> { { 1, 0L } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.GetPremiumTimespan, 0, new Dictionary<byte, object> { { 1, 0d } }, null);
+        GameServerStandIn.RegisterResponse(Key(1517151164), 4, 0, new Dictionary<byte, object> { { 5, new Friend[0] }, { 9, new Hashtable[0] } }, null);
+    }
+
+    [Fact]
+    public void AfterSignInThePreloadRunsOnTheServedDataAndTheLobbySceneLoads()
+    {
+        ServePreload();
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        login.EmailCapture.CaptureEmailDialog.Skip.OnClick();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<EditorContext>());
+        for (int i = 0; i < 10; i++)
+            EngineLoop.RunFrame();
+
+        Assert.DoesNotContain("pre-install error", _output.ToString());
+        Assert.Equal(1f, login.loadingScreen.slider.value);
+        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("progress_message_3"), login.loadingScreen.text);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContext>());
     }
 }

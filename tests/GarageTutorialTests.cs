@@ -1,4 +1,5 @@
 using Object = UnityEngine.Object;
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using PlayMaker.Tutorial;
 using Svelto.IoC;
@@ -35,6 +36,55 @@ public class GarageTutorialTests
             SceneManager.sceneLoader = null;
             SceneObjects.Roots.Clear();
             GameServerStandIn.Clear();
+        }
+    }
+
+    static IContainer Garage()
+    {
+        return ((GameCompositionRoot3)typeof(UnityContext<GameCompositionRoot3>)
+            .GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(Object.FindObjectOfType<EditorContext>())).GetContainer();
+    }
+
+    [Fact]
+    public void ANewPlayersGarageTutorialStartsAndWaitsForTheCubeSelector()
+    {
+        GameServerStandIn.RegisterResponse(122, 0, new Dictionary<byte, object> { { 140, false }, { 141, false }, { 142, false } }, null);
+        GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, System.DateTime.UtcNow.ToFileTimeUtc() } }, null);
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        Program.StartHost();
+        try
+        {
+            SceneManager.LoadScene("EditorContext");
+            PlayMakerFSM fsm = null;
+            for (int frame = 0; frame < 10 && fsm == null; frame++)
+            {
+                EngineLoop.RunFrame();
+                if (frame == 1)
+                    Garage().Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
+                fsm = Object.FindObjectOfType<PlayMakerFSM>();
+            }
+            Assert.NotNull(fsm);
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            Assert.Equal("CheckActiveScreensNode", fsm.ActiveStateName);
+            Assert.False(fsm.Fsm.ActiveState.Actions[0].Finished);
+
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086709), true);
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086709), false);
+            EngineLoop.RunFrame();
+            Assert.True(fsm.Fsm.ActiveState.Actions[0].Finished);
+        }
+        finally
+        {
+            SceneObjects.Roots.ForEach(Object.Destroy);
+            EngineLoop.RunFrame();
+            EngineLoop.Reset();
+            SceneManager.sceneLoader = null;
+            SceneObjects.Roots.Clear();
+            GameServerStandIn.Clear();
+            GameStaticState.IsTrainingMode = GameStaticState.IsOfflineMode = GameStaticState.IsBetaBuild = null;
         }
     }
 }

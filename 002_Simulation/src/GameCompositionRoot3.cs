@@ -93,6 +93,19 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_contextNotifier.NotifyFrameworkInitialized();
         PlatformInfo platformInfo = (object) this.GetContainer().Build<WorldSwitchService>() as PlatformInfo;
         platformInfo.Initialise();
+        TaskRunner.Instance.Run(this.StartTutorial());
+    }
+
+    private System.Collections.IEnumerator StartTutorial()
+    {
+        ITutorialStatus tutorial = this.GetContainer().Build<ITutorialStatus>();
+        yield return tutorial.LoadClockAndSettings();
+        if (!tutorial.IsReady())
+            yield break;
+        tutorial.OnSetup();
+        GameObject stateMachine = PlaymakerStateMachineIntegration.Build(new PlayMaker.Tutorial.SwitchIntoBuildModeNode(),
+            new PlayMaker.Tutorial.CheckInBuildModeNode(), new PlayMaker.Tutorial.CheckActiveScreensNode());
+        this.GetContainer().Inject(stateMachine.GetComponent<PlaymakerStateMachineIntegration>());
     }
 
     void ICompositionRoot.OnContextDestroyed()

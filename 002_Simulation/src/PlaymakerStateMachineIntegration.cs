@@ -1,3 +1,4 @@
+using HutongGames.PlayMaker;
 using PlayMaker;
 using Svelto.IoC;
 using UnityEngine;
@@ -14,6 +15,20 @@ internal sealed class PlaymakerStateMachineIntegration : MonoBehaviour
 
     [Inject]
     internal IFsmRegistry FsmRegistry { private get; set; }
+
+    internal static GameObject Build(params PlayMakerCustomNodeBase[] steps)
+    {
+        GameObject stateMachine = new GameObject(typeof(PlayMakerFSM).Name);
+        stateMachine.AddComponent<PlaymakerStateMachineIntegration>();
+        PlayMakerFSM fsm = stateMachine.AddComponent<PlayMakerFSM>();
+        for (int i = 0; i < steps.Length; i++)
+        {
+            FsmState state = fsm.Fsm.AddState(steps[i].GetType().Name).AddAction(steps[i]);
+            if (i + 1 < steps.Length)
+                state.AddTransition(FsmEvent.FinishedName, steps[i + 1].GetType().Name);
+        }
+        return stateMachine;
+    }
 
     internal PlayMakerRequestRouter GetRequestsSetup()
     {

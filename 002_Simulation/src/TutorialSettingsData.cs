@@ -1,5 +1,4 @@
 using System;
-using HutongGames.PlayMaker;
 using PlayMaker;
 using PlayMaker.Tutorial;
 using Svelto.Context;
@@ -104,21 +103,10 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
 
     private GameObject BuildTutorialStateMachine()
     {
-        GameObject stateMachine = new GameObject(typeof(PlayMakerFSM).Name);
-        stateMachine.AddComponent<PlaymakerStateMachineIntegration>();
-        PlayMakerFSM fsm = stateMachine.AddComponent<PlayMakerFSM>();
         ChangeToolModeNode changeToolMode = new ChangeToolModeNode();
-        PlayMakerCustomNodeBase[] steps =
-        {
+        GameObject stateMachine = PlaymakerStateMachineIntegration.Build(
             new LaunchIntoTestModeNode(), new SpawnEnemyIntoTestModeNode(), new CheckTargetRobotDestroyedNode(),
-            new SwitchIntoBuildModeNode(), changeToolMode, new FinishedReachedTutorialNode()
-        };
-        for (int i = 0; i < steps.Length; i++)
-        {
-            FsmState state = fsm.Fsm.AddState(steps[i].GetType().Name).AddAction(steps[i]);
-            if (i + 1 < steps.Length)
-                state.AddTransition(FsmEvent.FinishedName, steps[i + 1].GetType().Name);
-        }
+            new SwitchIntoBuildModeNode(), changeToolMode, new FinishedReachedTutorialNode());
         changeToolMode.inputToolMode.Value = EditModeService.PlacementMode.Build;
         return stateMachine;
     }

@@ -86,6 +86,7 @@ public static class GarageScene
         Add<DevMessageView>(context, view => view.messageLabel = Widget<UILabel>(view.gameObject, "Message"));
         GarageSceneBuilding.Load(context);
         GarageShopScene.Load(context);
+        GarageSceneOptions.Load(context);
     }
 
     static void SignalButton(GameObject parent, string name, Transform listener, ButtonType buttonType)

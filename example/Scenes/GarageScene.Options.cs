@@ -1,0 +1,25 @@
+// The garage scene's settings screen: its sound panel, whose three volume sliders call the panel when they move.
+using Mothership;
+using UnityEngine;
+using static SceneObjects;
+
+public static class GarageSceneOptions
+{
+    public static void Load(GameObject context)
+    {
+        GameObject settingsScreen = context.GetComponentInChildren<SettingsScreen>(true).gameObject;
+        Add<AudioSettingsView>(settingsScreen, view =>
+        {
+            view.masterSlider = Slider(view.gameObject, "Master", view.OnMasterVolumeChanged);
+            view.musicSlider = Slider(view.gameObject, "Music", view.OnMusicVolumeChanged);
+            view.effectsSlider = Slider(view.gameObject, "Effects", view.OnEffectsVolumeChanged);
+        });
+    }
+
+    static UISlider Slider(GameObject parent, string name, EventDelegate.Callback onChange)
+    {
+        UISlider slider = Widget<UISlider>(parent, name);
+        slider.onChange.Add(new EventDelegate(onChange));
+        return slider;
+    }
+}

@@ -1,0 +1,57 @@
+using ExitGames.Client.Photon;
+using System.Reflection;
+using Mothership;
+using Svelto.IoC;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class OptionsTests
+{
+    static IContainer Garage()
+    {
+        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(Object.FindObjectOfType<EditorContext>());
+        return ((GameCompositionRoot3)root).GetContainer();
+    }
+
+    static void LoadGarage()
+    {
+        Program.StartHost();
+        SceneManager.LoadScene("EditorContext");
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
+    }
+
+    static void CloseGarage()
+    {
+        SceneObjects.Roots.ForEach(Object.Destroy);
+        EngineLoop.RunFrame();
+        EngineLoop.Reset();
+        SceneObjects.Roots.Clear();
+    }
+
+    [Fact]
+    public void AVolumeChangedOnTheSettingsScreenIsAppliedToItsAudioGroupAndKeptAfterARestart()
+    {
+        try
+        {
+            LoadGarage();
+            Garage().Build<GameSessionState>().ShowScreen(GuiScreens.SettingsScreen);
+            AudioSettingsView view = Object.FindObjectOfType<AudioSettingsView>();
+            view.masterSlider.value = 0.25f;
+            Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);
+            CloseGarage();
+            LoadGarage();
+            Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);
+            Assert.Equal(0.25f, Object.FindObjectOfType<AudioSettingsView>().masterSlider.value);
+        }
+        finally
+        {
+            CloseGarage();
+            SceneManager.sceneLoader = null;
+            GameServerStandIn.Clear();
+            PlayerPrefs.DeleteAll();
+        }
+    }
+}

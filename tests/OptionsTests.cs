@@ -1,5 +1,7 @@
 using ExitGames.Client.Photon;
+using System.Collections.Generic;
 using System.Reflection;
+using SocialServiceLayer.Photon;
 using Mothership;
 using Svelto.IoC;
 using UnityEngine;
@@ -52,6 +54,32 @@ public class OptionsTests
             SceneManager.sceneLoader = null;
             GameServerStandIn.Clear();
             PlayerPrefs.DeleteAll();
+        }
+    }
+
+    [Fact]
+    public void APartyInvitePlaysItsPendingSound()
+    {
+        string social = ObfuscatedStrings.GetString(1517151164);
+        string sound = AudioFabricEvent.Name(AudioFabricGameEvents.GUI_Party_Request_Pending);
+        try
+        {
+            LoadGarage();
+            Assert.DoesNotContain(Fabric.EventManager.Instance.PostedEvents, posted => posted.EventName == sound);
+            var invite = new Dictionary<byte, object>
+            {
+                { (byte)SocialParameterCode.InviterName, "leader" }, { (byte)SocialParameterCode.UseCustomAvatar, false }, { (byte)SocialParameterCode.AvatarId, 0 }
+            };
+            Assert.Equal(1, GameServerStandIn.SendEvent(social, new EventData { Code = (byte)SocialEventCode.PlatoonInviteReceived, Parameters = invite }));
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            Assert.Contains(Fabric.EventManager.Instance.PostedEvents, posted => posted.EventName == sound);
+        }
+        finally
+        {
+            CloseGarage();
+            SceneManager.sceneLoader = null;
+            GameServerStandIn.Clear();
         }
     }
 }

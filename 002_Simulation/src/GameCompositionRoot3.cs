@@ -518,6 +518,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_inputCommandBinding = container.Inject(new InputCommandBinding());
         this.m_ticker.Add(container.Build<ConnectionMonitor>());
         container.Build<DevMessagePresenter>();
+        container.Build<PartyAlertPresenter>();
         TutorialController tutorial = (TutorialController) container.Build<ITutorialStatus>();
         container.Build<PlayMakerRequestRouter>().Initialize(tutorial);
         container.Build<MessageDispatcher>().Subscribe(tutorial);

@@ -1,12 +1,21 @@
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class PartyAlertBarView : MonoBehaviour
+internal sealed class PartyAlertBarView : MonoBehaviour, IInjectionListener
 {
+	[Inject]
+	internal PartyAlertPresenter Presenter { private get; set; }
+
 	public UILabel label;
 
 	public GameObject greenBar;
 
 	public GameObject redBar;
+
+	public void OnDependenciesInjected()
+	{
+		Presenter.SetAlertBar(this);
+	}
 
 	public void Hide()
 	{

@@ -24,6 +24,7 @@ internal sealed class PartyAlertPresenter : IWaitForFrameworkDestruction, IWaitF
         TaskRunner.Instance.Run(new Func<IEnumerator>(_flashPartyBarAboveTimerIE));
         _partyModel = PartyDataProvider.GetPartyModel();
         _partyModel.Subscribe<LoadoutChangedEvent, SquadRoster>(_onPartyOptionsChanged, null);
+        _partyModel.Subscribe<IPlatoonInviteListener, NamedPosition>(invite => OnPartyEvent(new PartyRequestOpenedEvent(invite.Name, invite.Position)), null);
         Localization.onLocalize += localizationChanged;
     }
 

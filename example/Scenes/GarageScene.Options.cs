@@ -1,4 +1,5 @@
-// The garage scene's settings screen: its sound panel, whose three volume sliders call the panel when they move.
+// The garage scene's settings screen: its sound panel, whose three volume sliders call the panel when they move; the
+// party alert bar.
 using Mothership;
 using UnityEngine;
 using static SceneObjects;
@@ -14,6 +15,7 @@ public static class GarageSceneOptions
             view.musicSlider = Slider(view.gameObject, "Music", view.OnMusicVolumeChanged);
             view.effectsSlider = Slider(view.gameObject, "Effects", view.OnEffectsVolumeChanged);
         });
+        Add<PartyAlertBarView>(context, view => view.label = Widget<UILabel>(view.gameObject, "Label"));
     }
 
     static UISlider Slider(GameObject parent, string name, EventDelegate.Callback onChange)

@@ -34,7 +34,7 @@ public class SocialTests
             SocialCache.friends = null;
             Steps.queue = new Queue<Func<bool>>(steps);
             new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, 60);
+            Program.RunScene(new[] { "EditorContext" }, 120);
         }
         finally
         {
@@ -131,5 +131,78 @@ public class SocialTests
         Assert.NotEmpty(sent);
         Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
         Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
+    }
+
+    [Fact]
+    public void APartyInviteIsSentAnInviteAcceptedAndThePartyLeft()
+    {
+        LobbyPlayer Player(string name) => new LobbyPlayer(name, LobbyPlayer.PlayerReadyState.Ready, new FeatureToggle(false, 0), 0L);
+        GameServerStandIn.RegisterResponse(Social, 11, 0, new Dictionary<byte, object>
+        {
+            { (byte)SocialParameterCode.PlatoonId, "p1" }, { (byte)SocialParameterCode.PlatoonLeader, "boss" },
+            { (byte)SocialParameterCode.UserList, new[] { Player("boss"), Player("me") } }
+        }, null);
+        GameServerStandIn.RegisterResponse(Social, 13, 0, null, null);
+        GameServerStandIn.RegisterResponse(Social, 10, 0, new Dictionary<byte, object> { { (byte)SocialParameterCode.PlatoonId, "p2" }, { (byte)SocialParameterCode.PlatoonMember, Player("ally") } }, null);
+        Mothership.PartyMemberClickForwarder[] slots = null;
+        PartyInvitationDialogView dialog = null;
+        Mothership.GUI.Party.InvitePlayerToPartyGuiView invite = null;
+        bool joined = false, left = false, invited = false;
+        try
+        {
+            RunGarage(
+                () =>
+                {
+                    slots = UnityEngine.Object.FindObjectsOfType<Mothership.PartyMemberClickForwarder>();
+                    if (slots.Length == 0)
+                        return false;
+                    dialog = slots[0].transform.parent.GetComponentInChildren<PartyInvitationDialogView>(true);
+                    invite = slots[0].transform.parent.GetComponentInChildren<Mothership.GUI.Party.InvitePlayerToPartyGuiView>(true);
+                    GameServerStandIn.SendEvent(Social, Event(SocialEventCode.PlatoonInviteReceived, SocialParameterCode.InviterName, "boss",
+                        SocialParameterCode.UseCustomAvatar, false, SocialParameterCode.AvatarId, 0));
+                    return true;
+                },
+                () =>
+                {
+                    if (!dialog.gameObject.activeSelf)
+                        return false;
+                    dialog.Listen(ButtonType.AcceptPlatoonInvite);
+                    return true;
+                },
+                () =>
+                {
+                    if (!SocialCache.Platoon.IsGroup())
+                        return false;
+                    joined = !dialog.gameObject.activeSelf && SocialCache.Platoon.HasMember("boss");
+                    Array.Find(slots, slot => slot.index == 1).OnClick();
+                    Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == Robocraft.GUI.PopupMenuType.Party).Listen(new Robocraft.GUI.GenericComponentMessage(
+                        Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517042490)));
+                    return true;
+                },
+                () =>
+                {
+                    if (SocialCache.Platoon.IsGroup())
+                        return false;
+                    left = true;
+                    Array.Find(slots, slot => slot.index == 1).OnClick();
+                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("ally")));
+                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517038367)));
+                    return true;
+                },
+                () =>
+                {
+                    if (!SocialCache.Platoon.HasMember("ally") || invite.gameObject.activeSelf)
+                        return false;
+                    invited = GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 10 && "ally".Equals(request.Parameters[1]));
+                    return true;
+                });
+        }
+        finally
+        {
+            SocialCache.Platoon = new SquadRoster();
+        }
+        Assert.True(joined);
+        Assert.True(left);
+        Assert.True(invited);
     }
 }

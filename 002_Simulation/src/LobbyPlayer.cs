@@ -1,4 +1,4 @@
-internal sealed class LobbyPlayer
+internal sealed class LobbyPlayer : System.IComparable<LobbyPlayer>
 {
     public enum PlayerReadyState
     {
@@ -39,5 +39,10 @@ internal sealed class LobbyPlayer
     {
         get { return playerInfo; }
         set { playerInfo = value; }
+    }
+
+    public int CompareTo(LobbyPlayer other)
+    {
+        return string.Compare(playerName, other.playerName, System.StringComparison.OrdinalIgnoreCase);
     }
 }

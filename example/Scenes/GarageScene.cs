@@ -128,7 +128,9 @@ public static class GarageScene
             gauge.CurrentCpuSlider = Widget<UISprite>(gauge.gameObject, "CurrentCpuSlider");
             gauge.CpuAfterPlacementSlider = Widget<UISprite>(gauge.gameObject, "CpuAfterPlacementSlider");
         });
-        Prefab(ObfuscatedStrings.GetString(1517029376)).AddComponent<Robocraft.GUI.GenericPopupMenuView>();
+        GameObject partyMenu = Prefab(ObfuscatedStrings.GetString(1517029376));
+        partyMenu.AddComponent<Robocraft.GUI.GenericPopupMenuView>();
+        GarageSceneParty.Load(uiRoot, partyMenu);
         LoadingScreen(ObfuscatedStrings.GetString(1517081440));
         LoadingScreen(ObfuscatedStrings.GetString(1517078170));
         GenericErrorDialogue error = Prefab("Frontend/Alert/GenericError").AddComponent<GenericErrorDialogue>();

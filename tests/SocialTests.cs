@@ -205,4 +205,52 @@ public class SocialTests
         Assert.True(left);
         Assert.True(invited);
     }
+
+    [Fact]
+    public void ALineTypedBeforeTheChatConnectsIsHandedOnAfterTheConnectAnEmptyLineSendsNothingAndASlashCommandRuns()
+    {
+        string chat = ObfuscatedStrings.GetString(1517074806);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object> { { 31, "myclan" }, { 32, "" }, { 34, 0 } }, null);
+        GameServerStandIn.RegisterResponse(Social, 1, 0, null, null);
+        GameServerStandIn.RegisterResponse(14, 0, new Dictionary<byte, object>(), null);
+        var sent = new List<OperationRequest>();
+        GameServerStandIn.RegisterHandler(chat, 2, request =>
+        {
+            sent.Add(request);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
+        });
+        UIInput input = null;
+        bool typedBeforeConnect = false, helpShown = false;
+        string noChannel = StringTableBase<StringTable>.Instance.GetString("TipsNonSelected");
+        MessageLog.GetInstance().GetMessages().Clear();
+        RunGarage(
+            () =>
+            {
+                input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                typedBeforeConnect = !GameServerStandIn.ConnectedApplications().Contains(chat);
+                input.value = "early";
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                if (!MessageLog.GetInstance().GetMessages().Any(message => message.ToString().Contains(noChannel))
+                    || !GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 1))
+                    return false;
+                input.value = "   ";
+                input.Submit();
+                input.value = "/" + ObfuscatedStrings.GetString(1517072952);
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                string joinCommand = ObfuscatedStrings.GetString(1517072841).ToLower();
+                helpShown = MessageLog.GetInstance().GetMessages().Any(message => message.ToString().Contains(joinCommand));
+                return helpShown;
+            });
+        Assert.True(typedBeforeConnect);
+        Assert.True(helpShown);
+        Assert.Empty(sent);
+    }
 }

@@ -1003,6 +1003,11 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.OnSocialReady();
 			this.ShowStatus(Localization.Get("Reconnection"));
+			if (this.pendingSends != null)
+			{
+				this.pendingSends();
+				this.pendingSends = null;
+			}
 		});
 	}
 

@@ -253,4 +253,41 @@ public class SocialTests
         Assert.True(helpShown);
         Assert.Empty(sent);
     }
+
+    [Fact]
+    public void OpeningTheBattleCountdownQueuesForTheChosenModeAndTheServedAnswerPutsThePlayerInTheQueue()
+    {
+        GameServerStandIn.RegisterResponse(134, 0, new Dictionary<byte, object>
+        {
+            { 152, new Hashtable { { ObfuscatedStrings.GetString(1517058964), true }, { ObfuscatedStrings.GetString(1517058955), 3 }, { ObfuscatedStrings.GetString(1517058926), 1 } } }
+        }, null);
+        GameServerStandIn.RegisterResponse(0, 0, new Dictionary<byte, object> { { 13, 0 } }, null);
+        GameSessionState screens = null;
+        LobbyService countdown = null;
+        bool queued = false;
+        OperationRequest lobbyRequest = null;
+        RunGarage(
+            () =>
+            {
+                object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
+                Svelto.IoC.IContainer container = ((GameCompositionRoot3)root).GetContainer();
+                screens = container.Build<GameSessionState>();
+                countdown = container.Build<LobbyService>();
+                container.Build<GameModeSelector>().SetGameMode(GameModeType.Normal);
+                screens.ShowScreen(GuiScreens.BattleCountdown);
+                return true;
+            },
+            () =>
+            {
+                if (!countdown.IsInQueue())
+                    return false;
+                queued = true;
+                lobbyRequest = GameServerStandIn.ReceivedRequests(null).LastOrDefault(request => request.OperationCode == 0);
+                return true;
+            });
+        Assert.True(queued);
+        Assert.Equal(GuiScreens.BattleCountdown, screens.GetCurrentScreen());
+        Assert.Equal(GameModeType.Normal, lobbyRequest.Parameters[1]);
+    }
 }

@@ -8,5 +8,7 @@ internal sealed class DefaultConfigService : ServiceRequestFactory, IServiceRequ
         base.AddRelation<IServiceRequest2, CachedPlayerDataRequest>();
         base.AddRelation<IAnswerableRequest, GameModeRequest>();
         base.AddRelation<bx, CurrentMachineModelRequest>();
+        base.AddRelation<aai, QuitterInfoRequest>();
+        base.AddRelation<ICreateMatchRequest, AuthenticatedOperationRequest, MatchSetup>();
     }
 }

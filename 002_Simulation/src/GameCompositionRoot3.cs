@@ -374,6 +374,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<LoadingScreenPresenter>();
         container.BindSelf<EventRelay>();
         container.BindSelf<LobbyService>();
+        container.Bind<avc>().AsSingle<LobbyService>();
         container.BindSelf<BrawlService>();
         container.BindSelf<BrawlButtonPresenter>();
         container.BindSelf<BrawlDetailsScreen>();
@@ -442,7 +443,8 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             container.Build<ProfileScreen>(),
             container.Build<CreditsScreen>(),
             screenTicker,
-            container.Build<BrawlDetailsScreen>()
+            container.Build<BrawlDetailsScreen>(),
+            container.Build<LobbyService>()
         });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());

@@ -4,6 +4,11 @@ internal abstract class ServiceRequestBase2<T> : ParsedRequestBase<T>
     {
     }
 
+    protected override T ParseResponse(ExitGames.Client.Photon.OperationResponse response)
+    {
+        return (T)System.Convert.ChangeType(ReadReturnCode(response), typeof(T));
+    }
+
     public override void Execute()
     {
         NetworkSession.GetInstance().pkc(new BusMessage(this));

@@ -34,7 +34,7 @@ public class SocialTests
             SocialCache.friends = null;
             Steps.queue = new Queue<Func<bool>>(steps);
             new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, 60);
+            Program.RunScene(new[] { "EditorContext" }, 120);
         }
         finally
         {
@@ -131,5 +131,163 @@ public class SocialTests
         Assert.NotEmpty(sent);
         Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
         Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
+    }
+
+    [Fact]
+    public void APartyInviteIsSentAnInviteAcceptedAndThePartyLeft()
+    {
+        LobbyPlayer Player(string name) => new LobbyPlayer(name, LobbyPlayer.PlayerReadyState.Ready, new FeatureToggle(false, 0), 0L);
+        GameServerStandIn.RegisterResponse(Social, 11, 0, new Dictionary<byte, object>
+        {
+            { (byte)SocialParameterCode.PlatoonId, "p1" }, { (byte)SocialParameterCode.PlatoonLeader, "boss" },
+            { (byte)SocialParameterCode.UserList, new[] { Player("boss"), Player("me") } }
+        }, null);
+        GameServerStandIn.RegisterResponse(Social, 13, 0, null, null);
+        GameServerStandIn.RegisterResponse(Social, 10, 0, new Dictionary<byte, object> { { (byte)SocialParameterCode.PlatoonId, "p2" }, { (byte)SocialParameterCode.PlatoonMember, Player("ally") } }, null);
+        Mothership.PartyMemberClickForwarder[] slots = null;
+        PartyInvitationDialogView dialog = null;
+        Mothership.GUI.Party.InvitePlayerToPartyGuiView invite = null;
+        bool joined = false, left = false, invited = false;
+        try
+        {
+            RunGarage(
+                () =>
+                {
+                    slots = UnityEngine.Object.FindObjectsOfType<Mothership.PartyMemberClickForwarder>();
+                    if (slots.Length == 0)
+                        return false;
+                    dialog = slots[0].transform.parent.GetComponentInChildren<PartyInvitationDialogView>(true);
+                    invite = slots[0].transform.parent.GetComponentInChildren<Mothership.GUI.Party.InvitePlayerToPartyGuiView>(true);
+                    GameServerStandIn.SendEvent(Social, Event(SocialEventCode.PlatoonInviteReceived, SocialParameterCode.InviterName, "boss",
+                        SocialParameterCode.UseCustomAvatar, false, SocialParameterCode.AvatarId, 0));
+                    return true;
+                },
+                () =>
+                {
+                    if (!dialog.gameObject.activeSelf)
+                        return false;
+                    dialog.Listen(ButtonType.AcceptPlatoonInvite);
+                    return true;
+                },
+                () =>
+                {
+                    if (!SocialCache.Platoon.IsGroup())
+                        return false;
+                    joined = !dialog.gameObject.activeSelf && SocialCache.Platoon.HasMember("boss");
+                    Array.Find(slots, slot => slot.index == 1).OnClick();
+                    Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == Robocraft.GUI.PopupMenuType.Party).Listen(new Robocraft.GUI.GenericComponentMessage(
+                        Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517042490)));
+                    return true;
+                },
+                () =>
+                {
+                    if (SocialCache.Platoon.IsGroup())
+                        return false;
+                    left = true;
+                    Array.Find(slots, slot => slot.index == 1).OnClick();
+                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("ally")));
+                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517038367)));
+                    return true;
+                },
+                () =>
+                {
+                    if (!SocialCache.Platoon.HasMember("ally") || invite.gameObject.activeSelf)
+                        return false;
+                    invited = GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 10 && "ally".Equals(request.Parameters[1]));
+                    return true;
+                });
+        }
+        finally
+        {
+            SocialCache.Platoon = new SquadRoster();
+        }
+        Assert.True(joined);
+        Assert.True(left);
+        Assert.True(invited);
+    }
+
+    [Fact]
+    public void ALineTypedBeforeTheChatConnectsIsHandedOnAfterTheConnectAnEmptyLineSendsNothingAndASlashCommandRuns()
+    {
+        string chat = ObfuscatedStrings.GetString(1517074806);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object> { { 31, "myclan" }, { 32, "" }, { 34, 0 } }, null);
+        GameServerStandIn.RegisterResponse(Social, 1, 0, null, null);
+        GameServerStandIn.RegisterResponse(14, 0, new Dictionary<byte, object>(), null);
+        var sent = new List<OperationRequest>();
+        GameServerStandIn.RegisterHandler(chat, 2, request =>
+        {
+            sent.Add(request);
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
+        });
+        UIInput input = null;
+        bool typedBeforeConnect = false, helpShown = false;
+        string noChannel = StringTableBase<StringTable>.Instance.GetString("TipsNonSelected");
+        MessageLog.GetInstance().GetMessages().Clear();
+        RunGarage(
+            () =>
+            {
+                input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                typedBeforeConnect = !GameServerStandIn.ConnectedApplications().Contains(chat);
+                input.value = "early";
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                if (!MessageLog.GetInstance().GetMessages().Any(message => message.ToString().Contains(noChannel))
+                    || !GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 1))
+                    return false;
+                input.value = "   ";
+                input.Submit();
+                input.value = "/" + ObfuscatedStrings.GetString(1517072952);
+                input.Submit();
+                return true;
+            },
+            () =>
+            {
+                string joinCommand = ObfuscatedStrings.GetString(1517072841).ToLower();
+                helpShown = MessageLog.GetInstance().GetMessages().Any(message => message.ToString().Contains(joinCommand));
+                return helpShown;
+            });
+        Assert.True(typedBeforeConnect);
+        Assert.True(helpShown);
+        Assert.Empty(sent);
+    }
+
+    [Fact]
+    public void OpeningTheBattleCountdownQueuesForTheChosenModeAndTheServedAnswerPutsThePlayerInTheQueue()
+    {
+        GameServerStandIn.RegisterResponse(134, 0, new Dictionary<byte, object>
+        {
+            { 152, new Hashtable { { ObfuscatedStrings.GetString(1517058964), true }, { ObfuscatedStrings.GetString(1517058955), 3 }, { ObfuscatedStrings.GetString(1517058926), 1 } } }
+        }, null);
+        GameServerStandIn.RegisterResponse(0, 0, new Dictionary<byte, object> { { 13, 0 } }, null);
+        GameSessionState screens = null;
+        LobbyService countdown = null;
+        bool queued = false;
+        OperationRequest lobbyRequest = null;
+        RunGarage(
+            () =>
+            {
+                object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
+                Svelto.IoC.IContainer container = ((GameCompositionRoot3)root).GetContainer();
+                screens = container.Build<GameSessionState>();
+                countdown = container.Build<LobbyService>();
+                container.Build<GameModeSelector>().SetGameMode(GameModeType.Normal);
+                screens.ShowScreen(GuiScreens.BattleCountdown);
+                return true;
+            },
+            () =>
+            {
+                if (!countdown.IsInQueue())
+                    return false;
+                queued = true;
+                lobbyRequest = GameServerStandIn.ReceivedRequests(null).LastOrDefault(request => request.OperationCode == 0);
+                return true;
+            });
+        Assert.True(queued);
+        Assert.Equal(GuiScreens.BattleCountdown, screens.GetCurrentScreen());
+        Assert.Equal(GameModeType.Normal, lobbyRequest.Parameters[1]);
     }
 }

@@ -51,15 +51,22 @@ public class GarageBuildingTests
         _player.steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds one cube, with its blank prefab; the player has picked it.
-    string Run(int frames)
+    // The catalogue holds the cubes (one by default), each with its blank prefab; the player owns the first ones and has picked the first.
+    string Run(int frames, uint catalogued = 1, int owned = 1)
     {
-        var cubes = new Dictionary<string, Hashtable> { { Cube.ToString(), new Hashtable { { "itemWidth", 100 } } } };
+        var cubes = new Dictionary<string, Hashtable>();
+        var inventory = new Dictionary<int, int>();
+        for (uint id = Cube; id < Cube + catalogued; id++)
+        {
+            cubes.Add(id.ToString(), new Hashtable { { "itemWidth", 100 } });
+            if (id < Cube + owned)
+                inventory.Add((int)id, 10);
+            var prefab = new GameObject(id.ToString());
+            prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
+            Resources.Register(prefab.name, prefab);
+        }
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
-        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { (int)Cube, 10 } } } }, null);
-        var prefab = new GameObject(Cube.ToString());
-        prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
-        Resources.Register(prefab.name, prefab);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
         _player.steps[2] = () => Get<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
         TextWriter console = Console.Out;
         var output = new StringWriter();
@@ -75,6 +82,7 @@ public class GarageBuildingTests
             EngineLoop.Reset();
             Resources.ClearRegistered();
             GameServerStandIn.Clear();
+            GameStaticState.CubeTypeDefinitions = null;
         }
         return output.ToString();
     }
@@ -165,5 +173,28 @@ public class GarageBuildingTests
         Press(8, 1517081046);
         string output = Run(10);
         Assert.True(mirrored, output);
+    }
+
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2. The categories come from the cube assets, set here as they would.
+    [Fact]
+    public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
+    {
+        var listed = new List<uint>();
+        Mothership.Inventory.CubeSelector selector = null;
+        _player.steps[3] = () =>
+        {
+            for (uint id = Cube; id < Cube + 3; id++)
+                Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
+            Get<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
+            selector = Get<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
+        };
+        _player.steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
+        _player.steps[6] = () =>
+        {
+            foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
+                listed.Add(cell.cube.ID);
+        };
+        string output = Run(7, 3, 2);
+        Assert.True(listed.Count == 1 && listed[0] == Cube, output);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Svelto.IoC;
 
 internal sealed class CubeCategoryService
 {
@@ -8,6 +9,15 @@ internal sealed class CubeCategoryService
     readonly Dictionary<CubeCategory, bool> _highlightedCategories = new Dictionary<CubeCategory, bool>();
 
     public event Action<CubeCategory> OnNewCategorySelected;
+
+    [Inject]
+    internal ConfigProvider cubeList { private get; set; }
+
+    [Inject]
+    internal CameraRig cubeInventory { private get; set; }
+
+    [Inject]
+    internal CubeFilterBase cubeVisibilityChecker { private get; set; }
 
     public CubeCategory currentCategory
     {
@@ -30,5 +40,14 @@ internal sealed class CubeCategoryService
     {
         _visibleCategories[category] = visible;
         _highlightedCategories[category] = highlighted;
+    }
+
+    public List<CubeTypeID> GetCubes()
+    {
+        List<CubeTypeID> cubes = new List<CubeTypeID>();
+        foreach (CubeTypeID cubeType in cubeList.GetCubeTypeIds())
+            if (cubeVisibilityChecker.CanDisplay(cubeType, _currentCategory) && cubeInventory.IsOwned(cubeType))
+                cubes.Add(cubeType);
+        return cubes;
     }
 }

@@ -1,5 +1,7 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
-// build cursor moves, the two cube launchers and the HUD's CPU gauge, under the context so that its root injects them.
+// build cursor moves, the two cube launchers, the HUD's CPU gauge, and each cube selector's cube list and category
+// buttons, under the context so that its root injects them.
+using Mothership.Inventory;
 using UnityEngine;
 
 public static class GarageSceneBuilding
@@ -19,5 +21,16 @@ public static class GarageSceneBuilding
         gauge.CurrentCpuSlider = new GameObject("CurrentCpuSlider").AddComponent<UISprite>();
         gauge.CpuAfterPlacementSlider = new GameObject("CpuAfterPlacementSlider").AddComponent<UISprite>();
         gauge.transform.SetParent(context.transform);
+        foreach (CubeSelector selector in context.GetComponentsInChildren<CubeSelector>(true))
+        {
+            SceneObjects.Add<CubeSelectorLayout>(selector.gameObject, layout => layout.cubeWidget = SceneObjects.Widget<SetCurrentCubeTypeCommand>(layout.gameObject, "CubeCell"));
+            foreach (CubeCategory category in new[] { CubeCategory.Chassis, CubeCategory.Driving, CubeCategory.Special, CubeCategory.Hardware, CubeCategory.Cosmetic })
+            {
+                UICubeCategoryButton button = SceneObjects.Widget<UICubeCategoryButton>(selector.gameObject, category.ToString());
+                button.cubeCategory = category;
+                button.listenerParent = selector.transform;
+                button.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(button.OnClick));
+            }
+        }
     }
 }

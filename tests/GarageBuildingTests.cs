@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
@@ -83,6 +84,8 @@ public class GarageBuildingTests
             Resources.ClearRegistered();
             GameServerStandIn.Clear();
             GameStaticState.CubeTypeDefinitions = null;
+            GameStaticState.HashKeys = null;
+            GameStaticState.EntityLookup.Clear();
         }
         return output.ToString();
     }
@@ -133,19 +136,25 @@ public class GarageBuildingTests
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
 
-    [Fact]
-    public void InPaintModeThePickedColourPaintsTheCubeUnderTheCursor()
+    // Places the cube at a cell, turns to paint mode, picks the palette's second colour and paints the cube (frames 3 to 10).
+    void PlaceAndPaint()
     {
         var palette = new byte[4 + 2 * 10];
         palette[0] = 2;
         palette[14] = 200;
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
-        Block cube = null;
         Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
         _player.steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
         _player.steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
         Click(9, 0, new Int3(10, 0, 10));
+    }
+
+    [Fact]
+    public void InPaintModeThePickedColourPaintsTheCubeUnderTheCursor()
+    {
+        Block cube = null;
+        PlaceAndPaint();
         _player.steps[11] = () => cube = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
         GameStaticState.MatchmakingState = null;
@@ -196,5 +205,25 @@ public class GarageBuildingTests
         };
         string output = Run(7, 3, 2);
         Assert.True(listed.Count == 1 && listed[0] == Cube, output);
+    }
+
+    // The garage loads robot 7, empty; saving sends its cubes (op 41) and their colours (op 32), one colour index a cube.
+    [Fact]
+    public void ThePaintedColourIsSavedWithTheRobot()
+    {
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, 7 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+        }, null);
+        GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
+        GameServerStandIn.RegisterResponse(32, 0, null, null);
+        PlaceAndPaint();
+        _player.steps[11] = () => Get<MothershipSessionController>().ForceSave(null);
+        OperationRequest colours = null;
+        _player.steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
+        string output = Run(14);
+        GameStaticState.MatchmakingState = null;
+        Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
+        Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
     }
 }

@@ -240,6 +240,7 @@ sealed class CubeGrid : CubeWorld {
 
     public MachineModel ExportModel() {
         MachineModel machineModel = new MachineModel();
+        List<byte> colorData = new List<byte>();
 
         foreach (CubeCell value in _cubeTree.Values) {
             if (value.IsOrigin()) {
@@ -252,9 +253,11 @@ sealed class CubeGrid : CubeWorld {
                 cubeData.Face = (byte)CubeCellState.FindOrientationIndex(cubeObject.transform.rotation);
                 cubeData.RotationIndex = block.RotationIndex;
                 machineModel.GetCubeList().TryAdd(cubeData);
+                colorData.Add((byte)block.colorIndex);
             }
         }
 
+        machineModel.LoadRobotColorData(colorData.ToArray());
         return machineModel;
     }
 

@@ -211,10 +211,7 @@ public class GarageBuildingTests
     [Fact]
     public void ThePaintedColourIsSavedWithTheRobot()
     {
-        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
-        {
-            { 45, 7 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
-        }, null);
+        ServeRobot();
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         PlaceAndPaint();
@@ -225,5 +222,40 @@ public class GarageBuildingTests
         GameStaticState.MatchmakingState = null;
         Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
         Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
+    }
+
+    // The garage loads robot 7: the cubes of the given types, in a row from cell (10, 0, 10).
+    static void ServeRobot(params uint[] cubeTypes)
+    {
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        writer.Write(cubeTypes.Length);
+        for (int i = 0; i < cubeTypes.Length; i++)
+        {
+            writer.Write(cubeTypes[i]);
+            writer.Write(new byte[] { (byte)(10 + i), 0, 10, 0, 0 });
+        }
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, 7 }, { 49, stream.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+        }, null);
+    }
+
+    // Test-drive with a robot of one cube: the screen's check passes and the switch to the single-player world asks the
+    // host for the test-drive map's scene, by the name the test-mode screen gives it.
+    [Fact]
+    public void TestDriveWithAValidRobotLoadsTheTestScene()
+    {
+        string loaded = null;
+        ServeRobot(Cube);
+        _player.steps[5] = () =>
+        {
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            Get<GameSessionState>().ShowScreen(GuiScreens.TestMode);
+        };
+        string output = Run(12);
+        UnityEngine.SceneManagement.SceneManager.sceneLoader = null;
+        new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+        Assert.True(loaded == ObfuscatedStrings.GetString(1517035133), output);
     }
 }

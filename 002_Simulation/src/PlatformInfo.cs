@@ -139,6 +139,10 @@ internal class PlatformInfo : WorldSwitchService
 	private void OnWorldSwitched(WorldSwitchMode mode)
 	{
 		TaskRunner.Instance.Run(RunListeners(mode, true));
+		if (mode == WorldSwitchMode.SimulationSP)
+		{
+			UnityEngine.SceneManagement.SceneManager.LoadScene(_mapName);
+		}
 	}
 
 	private IEnumerator RunListeners(WorldSwitchMode mode, bool fadeIn)

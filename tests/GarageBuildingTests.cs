@@ -46,6 +46,19 @@ public class GarageBuildingTests
         _player.steps[frame + 1] = () => Input.SetMouseButton(button, false);
     }
 
+    // A button released in a run would read as just released in the frame of the same number in the next run: the
+    // buttons are pressed and released again at frame 0, which no run reaches.
+    static void ReleaseButtons()
+    {
+        Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+        foreach (int buttonId in new[] { 1517080897, 1517080997, 1517081046 })
+            foreach (bool pressed in new[] { true, false })
+            {
+                player.SetButton(ObfuscatedStrings.GetString(buttonId), pressed);
+                player.GetButton(ObfuscatedStrings.GetString(buttonId));
+            }
+    }
+
     void Press(int frame, int buttonId)
     {
         _player.steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
@@ -81,6 +94,7 @@ public class GarageBuildingTests
             Console.SetOut(console);
             Input.ResetInputState();
             EngineLoop.Reset();
+            ReleaseButtons();
             Resources.ClearRegistered();
             GameServerStandIn.Clear();
             GameStaticState.CubeTypeDefinitions = null;
@@ -257,5 +271,25 @@ public class GarageBuildingTests
         UnityEngine.SceneManagement.SceneManager.sceneLoader = null;
         new PlatformInfo().SetGameMode(GameModeType.Normal, null);
         Assert.True(loaded == ObfuscatedStrings.GetString(1517035133), output);
+    }
+
+    // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
+    // the robot. A cube's connection points come with its asset; the test gives the catalogue's cube one up and one down.
+    [Fact]
+    public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
+    {
+        bool stacked = false;
+        _player.steps[3] = () =>
+        {
+            List<ConnectionPoint> points = Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
+            points.Add(new ConnectionPoint { direction = Vector3.up });
+            points.Add(new ConnectionPoint { direction = Vector3.down });
+        };
+        Click(4, 0, new Int3(10, 0, 10));
+        Click(16, 0, new Int3(10, 0, 10));
+        _player.steps[18] = () => stacked = Get<CubeWorld>().HasCube(new Int3(10, 1, 10)) && Get<CubeWorld>().GetActiveCount() == 2
+            && !Get<StructureConnectivity>().HasMultipleGroups();
+        string output = Run(19);
+        Assert.True(stacked, output);
     }
 }

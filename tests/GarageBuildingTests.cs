@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
@@ -45,21 +46,41 @@ public class GarageBuildingTests
         _player.steps[frame + 1] = () => Input.SetMouseButton(button, false);
     }
 
+    // A button released in a run would read as just released in the frame of the same number in the next run: the
+    // buttons are pressed and released again at frame 0, which no run reaches.
+    static void ReleaseButtons()
+    {
+        Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+        foreach (int buttonId in new[] { 1517080897, 1517080997, 1517081046 })
+            foreach (bool pressed in new[] { true, false })
+            {
+                player.SetButton(ObfuscatedStrings.GetString(buttonId), pressed);
+                player.GetButton(ObfuscatedStrings.GetString(buttonId));
+            }
+    }
+
     void Press(int frame, int buttonId)
     {
         _player.steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
         _player.steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds one cube, with its blank prefab; the player has picked it.
-    string Run(int frames)
+    // The catalogue holds the cubes (one by default), each with its blank prefab; the player owns the first ones and has picked the first.
+    string Run(int frames, uint catalogued = 1, int owned = 1)
     {
-        var cubes = new Dictionary<string, Hashtable> { { Cube.ToString(), new Hashtable { { "itemWidth", 100 } } } };
+        var cubes = new Dictionary<string, Hashtable>();
+        var inventory = new Dictionary<int, int>();
+        for (uint id = Cube; id < Cube + catalogued; id++)
+        {
+            cubes.Add(id.ToString(), new Hashtable { { "itemWidth", 100 } });
+            if (id < Cube + owned)
+                inventory.Add((int)id, 10);
+            var prefab = new GameObject(id.ToString());
+            prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
+            Resources.Register(prefab.name, prefab);
+        }
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
-        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { (int)Cube, 10 } } } }, null);
-        var prefab = new GameObject(Cube.ToString());
-        prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
-        Resources.Register(prefab.name, prefab);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
         _player.steps[2] = () => Get<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
         TextWriter console = Console.Out;
         var output = new StringWriter();
@@ -73,8 +94,12 @@ public class GarageBuildingTests
             Console.SetOut(console);
             Input.ResetInputState();
             EngineLoop.Reset();
+            ReleaseButtons();
             Resources.ClearRegistered();
             GameServerStandIn.Clear();
+            GameStaticState.CubeTypeDefinitions = null;
+            GameStaticState.HashKeys = null;
+            GameStaticState.EntityLookup.Clear();
         }
         return output.ToString();
     }
@@ -125,19 +150,25 @@ public class GarageBuildingTests
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
 
-    [Fact]
-    public void InPaintModeThePickedColourPaintsTheCubeUnderTheCursor()
+    // Places the cube at a cell, turns to paint mode, picks the palette's second colour and paints the cube (frames 3 to 10).
+    void PlaceAndPaint()
     {
         var palette = new byte[4 + 2 * 10];
         palette[0] = 2;
         palette[14] = 200;
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
-        Block cube = null;
         Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
         _player.steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
         _player.steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
         Click(9, 0, new Int3(10, 0, 10));
+    }
+
+    [Fact]
+    public void InPaintModeThePickedColourPaintsTheCubeUnderTheCursor()
+    {
+        Block cube = null;
+        PlaceAndPaint();
         _player.steps[11] = () => cube = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
         GameStaticState.MatchmakingState = null;
@@ -165,5 +196,100 @@ public class GarageBuildingTests
         Press(8, 1517081046);
         string output = Run(10);
         Assert.True(mirrored, output);
+    }
+
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2. The categories come from the cube assets, set here as they would.
+    [Fact]
+    public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
+    {
+        var listed = new List<uint>();
+        Mothership.Inventory.CubeSelector selector = null;
+        _player.steps[3] = () =>
+        {
+            for (uint id = Cube; id < Cube + 3; id++)
+                Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
+            Get<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
+            selector = Get<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
+        };
+        _player.steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
+        _player.steps[6] = () =>
+        {
+            foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
+                listed.Add(cell.cube.ID);
+        };
+        string output = Run(7, 3, 2);
+        Assert.True(listed.Count == 1 && listed[0] == Cube, output);
+    }
+
+    // The garage loads robot 7, empty; saving sends its cubes (op 41) and their colours (op 32), one colour index a cube.
+    [Fact]
+    public void ThePaintedColourIsSavedWithTheRobot()
+    {
+        ServeRobot();
+        GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
+        GameServerStandIn.RegisterResponse(32, 0, null, null);
+        PlaceAndPaint();
+        _player.steps[11] = () => Get<MothershipSessionController>().ForceSave(null);
+        OperationRequest colours = null;
+        _player.steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
+        string output = Run(14);
+        GameStaticState.MatchmakingState = null;
+        Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
+        Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
+    }
+
+    // The garage loads robot 7: the cubes of the given types, in a row from cell (10, 0, 10).
+    static void ServeRobot(params uint[] cubeTypes)
+    {
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        writer.Write(cubeTypes.Length);
+        for (int i = 0; i < cubeTypes.Length; i++)
+        {
+            writer.Write(cubeTypes[i]);
+            writer.Write(new byte[] { (byte)(10 + i), 0, 10, 0, 0 });
+        }
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        {
+            { 45, 7 }, { 49, stream.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+        }, null);
+    }
+
+    // Test-drive with a robot of one cube: the screen's check passes and the switch to the single-player world asks the
+    // host for the test-drive map's scene, by the name the test-mode screen gives it.
+    [Fact]
+    public void TestDriveWithAValidRobotLoadsTheTestScene()
+    {
+        string loaded = null;
+        ServeRobot(Cube);
+        _player.steps[5] = () =>
+        {
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            Get<GameSessionState>().ShowScreen(GuiScreens.TestMode);
+        };
+        string output = Run(12);
+        UnityEngine.SceneManagement.SceneManager.sceneLoader = null;
+        new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+        Assert.True(loaded == ObfuscatedStrings.GetString(1517035133), output);
+    }
+
+    // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
+    // the robot. A cube's connection points come with its asset; the test gives the catalogue's cube one up and one down.
+    [Fact]
+    public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
+    {
+        bool stacked = false;
+        _player.steps[3] = () =>
+        {
+            List<ConnectionPoint> points = Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
+            points.Add(new ConnectionPoint { direction = Vector3.up });
+            points.Add(new ConnectionPoint { direction = Vector3.down });
+        };
+        Click(4, 0, new Int3(10, 0, 10));
+        Click(16, 0, new Int3(10, 0, 10));
+        _player.steps[18] = () => stacked = Get<CubeWorld>().HasCube(new Int3(10, 1, 10)) && Get<CubeWorld>().GetActiveCount() == 2
+            && !Get<StructureConnectivity>().HasMultipleGroups();
+        string output = Run(19);
+        Assert.True(stacked, output);
     }
 }

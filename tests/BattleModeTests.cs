@@ -36,10 +36,11 @@ public class BattleModeTests
         }
     }
 
-    // The local player's pings count against the root's cooldown: once the most it allows are placed, the cooldown
-    // that holds back the next ping is on for its whole duration and runs down with the frames.
+    // The local player's pings place their markers on the minimap and count against the root's cooldown: once the
+    // most it allows are placed, the cooldown that holds back the next ping is on for its whole duration and runs down
+    // with the frames.
     [Fact]
-    public void ThePingsThatReachTheMostAllowedStartTheCooldownThatRunsDown()
+    public void APingPlacesItsMarkerAndThePingsThatReachTheMostAllowedStartTheCooldown()
     {
         StartPractice("GameCompositionRoot2", container =>
         {
@@ -48,10 +49,13 @@ public class BattleModeTests
             for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
             {
                 Assert.True(cooldown.__n836890efac679e1de201a889() <= 0f);
-                // The minimap's indicator engine listens after the cooldown's and fails while nothing raises the
-                // minimap's corners (the scenes' part of the issue).
-                Record.Exception(() => container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player));
+                var pinged = new GameObject("ping");
+                pinged.transform.position = new Vector3(50f, 0f, 25f);
+                container.Build<PingEventSource>().RaisePing(pinged, Simulation.PingType.DANGER, player);
             }
+            var markers = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), marker => marker.name.StartsWith(Simulation.PingType.DANGER.ToString()));
+            Assert.Equal(cooldown.GetMaxStackCount(), markers.Length);
+            Assert.Equal(new Vector3(-100f, 50f, 0f), markers[0].localPosition);
             Assert.Equal(cooldown.GetDuration(), cooldown.__n836890efac679e1de201a889());
             Assert.True(cooldown.GetDuration() > 0f);
             EngineLoop.RunFrame();
@@ -95,6 +99,20 @@ public class BattleModeTests
             UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
             GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
             Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+
+    // The battle server's match end shows the win or the loss screen.
+    [Theory]
+    [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon, 1517141111)]
+    [InlineData("GameInstaller2", Network.Events.NetworkEvent.GameLost, 1517141049)]
+    public void TheServedMatchEndShowsTheWinOrTheLossScreen(string root, Network.Events.NetworkEvent end, int screen)
+    {
+        StartPractice(root, container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            EngineLoop.RunFrame();
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<Animation>(), shown => shown.name.StartsWith(ObfuscatedStrings.GetString(screen)));
         });
     }
 }

@@ -41,6 +41,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().BindSelf<PingBroadcaster>();
         GetContainer().BindSelf<PingEventSource>();
         GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().BindSelf<TransformChangeEvent>();
         GetContainer().Bind<IOverclockLevelView>().AsSingle<OverclockLevelPresenter>();
         GetContainer().BindSelf<ProtectTeamMateBonusTracker>();
         GetContainer().BindSelf<DefendTheBaseBonusController>();

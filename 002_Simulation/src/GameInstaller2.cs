@@ -33,6 +33,7 @@ internal sealed class GameInstaller2 : InstallerBase
         GetContainer().BindSelf<PingBroadcaster>();
         GetContainer().BindSelf<PingEventSource>();
         GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().BindSelf<TransformChangeEvent>();
         GetContainer().Bind<SocialChatBase>().AsSingle<LevelStartState>();
         GetContainer().BindSelf<ChatCommandRegistrar>();
         GetContainer().Bind<GuiComponentFactory>().AsSingle<DefaultGuiComponentFactory>();

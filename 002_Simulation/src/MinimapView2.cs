@@ -1,5 +1,6 @@
 using Simulation;
 using Svelto.ES.Legacy;
+using Svelto.IoC;
 using UnityEngine;
 
 internal sealed class MinimapView2 : MonoBehaviour, IComponent
@@ -18,11 +19,23 @@ internal sealed class MinimapView2 : MonoBehaviour, IComponent
 
 	public string[] pingIndicatorNames = new string[0];
 
+	public Transform worldTopLeft;
+
+	public Transform worldBottomRight;
+
+	[Inject]
+	internal TransformChangeEvent worldCornersChanged { private get; set; }
+
 	private bool _canPing;
 
 	private bool _isPingContextActive;
 
 	private bool _isZoomed;
+
+	private void Start()
+	{
+		worldCornersChanged.Raise(worldTopLeft, worldBottomRight);
+	}
 
 	public Vector2 GetPixelOffset()
 	{

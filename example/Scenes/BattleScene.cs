@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 using static SceneObjects;
 
-public static class BattleScene
+public static partial class BattleScene
 {
     public static void Load(string name, Type context)
     {
@@ -48,6 +48,7 @@ public static class BattleScene
     public static void RegisterPrefabs()
     {
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517030249));
-        Add<MinimapView2>(Child(canvas, "UI Root"));
+        Add<MinimapView2>(Child(canvas, "UI Root"), MinimapCorners);
+        RegisterModePrefabs();
     }
 }

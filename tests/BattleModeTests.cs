@@ -115,4 +115,21 @@ public class BattleModeTests
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<Animation>(), shown => shown.name.StartsWith(ObfuscatedStrings.GetString(screen)));
         });
     }
+
+    // Once the battle server places the player, the practice root spawns the other seat as an AI bot at a spawning
+    // point of its team, with the player as its behaviour tree's human target.
+    [Fact]
+    public void OnceThePlayerSpawnsTheBotSpawnsWithThePlayerAsItsTarget()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
+            AIEnemyBehaviorTree bot = Assert.Single(UnityEngine.Object.FindObjectsOfType<AIEnemyBehaviorTree>());
+            Assert.Equal("rival", bot.name);
+            Assert.Contains(GameObject.Find("SpawnPoints1").GetComponent<TeamSpawnPoints>().GetSpawnPoints(), point => point.transform.position.x == bot.transform.position.x);
+            var player = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
+            Assert.Same(player.GetComponent<Rigidbody>(), bot.humanPlayerTargetComponent.rigidBody);
+        });
+    }
 }

@@ -57,6 +57,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
   } else if (node is Simulation.SinglePlayer.AIAgentDataComponentsNode) {
    Simulation.SinglePlayer.AIAgentDataComponentsNode agent = node as Simulation.SinglePlayer.AIAgentDataComponentsNode;
    radius = agent.aiMovementData.horizontalRadius;
+   agent.agentBehaviorTreeComponent.humanPlayerTargetComponent = this.playerTarget.playerTargetGameObjectComponent;
    this.aiAgents.Add(agent);
   }
   this.maxHorizontalRadius = Math.Max(radius, this.maxHorizontalRadius);

@@ -1,10 +1,22 @@
-// The battle's minimap corners and mode prefabs: the win and loss screens that the match end builds by name (their animation is art the
-// host does not hold).
+// The battle's spawning points, minimap corners and mode prefabs: the win and loss screens that the match end builds
+// by name (their animation is art the host does not hold).
 using UnityEngine;
 using static SceneObjects;
 
 public static partial class BattleScene
 {
+    // Each team's spawning points under the context, the first team's along -x and the second's along +x.
+    static void SpawnPoints(GameObject context)
+    {
+        for (int team = 0; team < 2; team++)
+        {
+            TeamSpawnPoints spawnPoints = Widget<TeamSpawnPoints>(context, "SpawnPoints" + team);
+            spawnPoints.teamId = team;
+            for (int point = 0; point < 2; point++)
+                Widget<SpawningPoint>(spawnPoints.gameObject, "SpawningPoint" + point).transform.position = new Vector3((team * 2 - 1) * (20f + 10f * point), 0f, 0f);
+        }
+    }
+
     // The minimap's corners in the world: the map's top left at the origin, its bottom right 100 m along x and z.
     static void MinimapCorners(MinimapView2 minimap)
     {

@@ -18,6 +18,7 @@ public static partial class BattleScene
         loadingScreen.SetActive(true);
         GameObject root = Root(name);
         PauseMenu(root);
+        SpawnPoints(root);
         root.AddComponent(context);
     }
 

@@ -132,4 +132,19 @@ public class BattleModeTests
             Assert.Same(player.GetComponent<Rigidbody>(), bot.humanPlayerTargetComponent.rigidBody);
         });
     }
+
+    // A kill assist that the battle server grants is counted for each assisting player and each new total reported.
+    [Fact]
+    public void AKillAssistIsCountedAndItsTotalReported()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            for (int assist = 0; assist < 2; assist++)
+                BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.AssistBonusRequest), new EventMessage { data = new IntListPayload(new System.Collections.Generic.List<int> { 3 }).Serialize() });
+            var sent = BattleServerStandIn.ReceivedMessages()[BattleServerStandIn.ReceivedMessages().Count - 1];
+            Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.UpdateGameStats), sent.Key);
+            var reported = new InGameStatEntry((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
+            Assert.Equal((3, InGameStatId.KillAssist, 2u), (reported.GetOwnerId(), reported.GetStatId(), reported.GetStatValue()));
+        });
+    }
 }

@@ -117,9 +117,9 @@ public class BattleModeTests
     }
 
     // Once the battle server places the player, the practice root spawns the other seat as an AI bot at a spawning
-    // point of its team, with the player as its behaviour tree's human target.
+    // point of its team, its behaviour tree running with the player as its human target.
     [Fact]
-    public void OnceThePlayerSpawnsTheBotSpawnsWithThePlayerAsItsTarget()
+    public void OnceThePlayerSpawnsTheBotSpawnsAndItsBehaviourTreeRunsWithThePlayerAsItsTarget()
     {
         StartPractice("GameCompositionRoot2", container =>
         {
@@ -130,6 +130,7 @@ public class BattleModeTests
             Assert.Contains(GameObject.Find("SpawnPoints1").GetComponent<TeamSpawnPoints>().GetSpawnPoints(), point => point.transform.position.x == bot.transform.position.x);
             var player = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
             Assert.Same(player.GetComponent<Rigidbody>(), bot.humanPlayerTargetComponent.rigidBody);
+            Assert.True(bot.IsRunning);
         });
     }
 

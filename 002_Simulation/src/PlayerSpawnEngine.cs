@@ -58,6 +58,8 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
    Simulation.SinglePlayer.AIAgentDataComponentsNode agent = node as Simulation.SinglePlayer.AIAgentDataComponentsNode;
    radius = agent.aiMovementData.horizontalRadius;
    agent.agentBehaviorTreeComponent.humanPlayerTargetComponent = this.playerTarget.playerTargetGameObjectComponent;
+   agent.agentBehaviorTreeComponent.aiAgentBehaviorTree.SetVariableValue("agent", agent);
+   agent.agentBehaviorTreeComponent.aiAgentBehaviorTree.EnableBehavior();
    this.aiAgents.Add(agent);
   }
   this.maxHorizontalRadius = Math.Max(radius, this.maxHorizontalRadius);

@@ -36,10 +36,11 @@ public class BattleModeTests
         }
     }
 
-    // The local player's pings count against the root's cooldown: once the most it allows are placed, the cooldown
-    // that holds back the next ping is on for its whole duration and runs down with the frames.
+    // The local player's pings place their markers on the minimap and count against the root's cooldown: once the
+    // most it allows are placed, the cooldown that holds back the next ping is on for its whole duration and runs down
+    // with the frames.
     [Fact]
-    public void ThePingsThatReachTheMostAllowedStartTheCooldownThatRunsDown()
+    public void APingPlacesItsMarkerAndThePingsThatReachTheMostAllowedStartTheCooldown()
     {
         StartPractice("GameCompositionRoot2", container =>
         {
@@ -48,10 +49,13 @@ public class BattleModeTests
             for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
             {
                 Assert.True(cooldown.__n836890efac679e1de201a889() <= 0f);
-                // The minimap's indicator engine listens after the cooldown's and fails while nothing raises the
-                // minimap's corners (the scenes' part of the issue).
-                Record.Exception(() => container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player));
+                var pinged = new GameObject("ping");
+                pinged.transform.position = new Vector3(50f, 0f, 25f);
+                container.Build<PingEventSource>().RaisePing(pinged, Simulation.PingType.DANGER, player);
             }
+            var markers = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), marker => marker.name.StartsWith(Simulation.PingType.DANGER.ToString()));
+            Assert.Equal(cooldown.GetMaxStackCount(), markers.Length);
+            Assert.Equal(new Vector3(-100f, 50f, 0f), markers[0].localPosition);
             Assert.Equal(cooldown.GetDuration(), cooldown.__n836890efac679e1de201a889());
             Assert.True(cooldown.GetDuration() > 0f);
             EngineLoop.RunFrame();
@@ -95,6 +99,53 @@ public class BattleModeTests
             UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
             GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
             Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+
+    // The battle server's match end shows the win or the loss screen.
+    [Theory]
+    [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon, 1517141111)]
+    [InlineData("GameInstaller2", Network.Events.NetworkEvent.GameLost, 1517141049)]
+    public void TheServedMatchEndShowsTheWinOrTheLossScreen(string root, Network.Events.NetworkEvent end, int screen)
+    {
+        StartPractice(root, container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            EngineLoop.RunFrame();
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<Animation>(), shown => shown.name.StartsWith(ObfuscatedStrings.GetString(screen)));
+        });
+    }
+
+    // Once the battle server places the player, the practice root spawns the other seat as an AI bot at a spawning
+    // point of its team, its behaviour tree running with the player as its human target.
+    [Fact]
+    public void OnceThePlayerSpawnsTheBotSpawnsAndItsBehaviourTreeRunsWithThePlayerAsItsTarget()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
+            AIEnemyBehaviorTree bot = Assert.Single(UnityEngine.Object.FindObjectsOfType<AIEnemyBehaviorTree>());
+            Assert.Equal("rival", bot.name);
+            Assert.Contains(GameObject.Find("SpawnPoints1").GetComponent<TeamSpawnPoints>().GetSpawnPoints(), point => point.transform.position.x == bot.transform.position.x);
+            var player = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
+            Assert.Same(player.GetComponent<Rigidbody>(), bot.humanPlayerTargetComponent.rigidBody);
+            Assert.True(bot.IsRunning);
+        });
+    }
+
+    // A kill assist that the battle server grants is counted for each assisting player and each new total reported.
+    [Fact]
+    public void AKillAssistIsCountedAndItsTotalReported()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            for (int assist = 0; assist < 2; assist++)
+                BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.AssistBonusRequest), new EventMessage { data = new IntListPayload(new System.Collections.Generic.List<int> { 3 }).Serialize() });
+            var sent = BattleServerStandIn.ReceivedMessages()[BattleServerStandIn.ReceivedMessages().Count - 1];
+            Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.UpdateGameStats), sent.Key);
+            var reported = new InGameStatEntry((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
+            Assert.Equal((3, InGameStatId.KillAssist, 2u), (reported.GetOwnerId(), reported.GetStatId(), reported.GetStatValue()));
         });
     }
 }

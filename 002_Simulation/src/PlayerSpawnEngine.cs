@@ -57,6 +57,9 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
   } else if (node is Simulation.SinglePlayer.AIAgentDataComponentsNode) {
    Simulation.SinglePlayer.AIAgentDataComponentsNode agent = node as Simulation.SinglePlayer.AIAgentDataComponentsNode;
    radius = agent.aiMovementData.horizontalRadius;
+   agent.agentBehaviorTreeComponent.humanPlayerTargetComponent = this.playerTarget.playerTargetGameObjectComponent;
+   agent.agentBehaviorTreeComponent.aiAgentBehaviorTree.SetVariableValue("agent", agent);
+   agent.agentBehaviorTreeComponent.aiAgentBehaviorTree.EnableBehavior();
    this.aiAgents.Add(agent);
   }
   this.maxHorizontalRadius = Math.Max(radius, this.maxHorizontalRadius);

@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 using static SceneObjects;
 
-public static class BattleScene
+public static partial class BattleScene
 {
     public static void Load(string name, Type context)
     {
@@ -18,6 +18,7 @@ public static class BattleScene
         loadingScreen.SetActive(true);
         GameObject root = Root(name);
         PauseMenu(root);
+        SpawnPoints(root);
         root.AddComponent(context);
     }
 
@@ -48,6 +49,7 @@ public static class BattleScene
     public static void RegisterPrefabs()
     {
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517030249));
-        Add<MinimapView2>(Child(canvas, "UI Root"));
+        Add<MinimapView2>(Child(canvas, "UI Root"), MinimapCorners);
+        RegisterModePrefabs();
     }
 }

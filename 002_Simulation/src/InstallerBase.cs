@@ -61,6 +61,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetLinkIndex>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
+		_container.BindSelf<PlayerSpawner2>();
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 
@@ -139,6 +140,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BuildServices();
 			OnContextBuilt();
 			tickables.Add(_container.Inject(new ShortcutInputTicker(guiManager)));
+			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
+			_guiEnginesRoot.AddEngine(characterInput);
+			tickables.Add(characterInput);
 
 			for (int i = 0; i < tickables.Count; i++)
 			{

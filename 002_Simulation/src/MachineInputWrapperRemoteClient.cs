@@ -1,3 +1,6 @@
-internal sealed class MachineInputWrapperRemoteClient : MachineInputWrapper
+internal sealed class MachineInputWrapperRemoteClient : MachineInputWrapper, ICharacterInputListener
 {
+    void ICharacterInputListener.HandleCharacterInput(CharacterInputArgs input)
+    {
+    }
 }

@@ -28,9 +28,13 @@ internal sealed class PlayerSpawner
     [Inject]
     internal IMonoBehaviourFactory BehaviourFactory { private get; set; }
 
+    [Inject]
+    internal PlayerSpawner2 LocalPlayerSpawner { private get; set; }
+
     public void CreatePlayerForRemoteClient_DependentOnServerInfo(ref MachineState machine, Vector3 position, Quaternion rotation, bool flag, out BotControllers controllers, out BotHandle handle)
     {
         Build(machine, position, rotation, TargetType.Player, out controllers, out handle);
+        LocalPlayerSpawner.SpawnLocalPlayer(handle, machine.Cooldown, flag);
     }
 
     public void CreateRemoteTrackingForPlayer_DependentOnServerInfo(ref MachineState machine, Vector3 position, Quaternion rotation, out BotControllers controllers, out BotHandle handle)

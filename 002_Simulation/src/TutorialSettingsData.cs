@@ -78,6 +78,7 @@ internal sealed class TutorialSettingsData : ICompositionRoot, IUnityContextHier
         container.Bind<PlayerTeamService>().AsSingle<ConnectionEventHandler2>();
         container.Bind<ISpawnPointProvider>().AsSingle<SpawnPointRotator>();
         container.Bind<PlayerRosterBuilder>().AsSingle<OfflinePlayerRosterBuilder>();
+        container.BindSelf<PlayerSpawner2>();
         container.Bind<CubeLocationService>().AsSingle<TutorialCubeVerify>();
         container.Bind<CubeWorld>().AsSingle<CubeGrid>();
         container.Bind<IFsmRegistry>().AsSingle<FsmRegistry>();

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using UnityEngine.Networking;
+using UnityEngine;
+using Xunit;
+
+public class BattlePlayTests
+{
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
+    // root's battle server places it, and calls check with the root's container while the scene still runs.
+    static void StartBattle(string root, Action<Svelto.IoC.IContainer> check)
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            Program.StartHost();
+            BattleSceneRoots.Load(root);
+            BattleScene.Load(root, Program.FindBehaviour(root));
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            // A practice root's spawn engine then places the AI bots at the scene's team spawn points, which the
+            // battle scene does not hold yet (the AI bots' issue).
+            Record.Exception(() => BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() }));
+            EngineLoop.RunFrame();
+            UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
+            var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+            check(installer.GetContainer());
+        }
+        catch (Exception)
+        {
+            throw;
+        }
+        finally
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 0f);
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 0f);
+            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
+            SceneObjects.Roots.Clear();
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+            GameStaticState.MatchmakingState = null;
+            GameStaticState.CubeTypeDefinitions = null;
+            Console.SetOut(console);
+        }
+    }
+
+    static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()
+    {
+        return Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
+    }
+
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    public void HoldingForwardReachesTheLocalMachinesInput(string root)
+    {
+        StartBattle(root, container =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
+            EngineLoop.RunFrame();
+            EngineLoop.RunFrame();
+            Assert.Equal(1f, LocalMachine().GetComponentInChildren<MachineInputWrapper>().forwardAxis);
+        });
+    }
+}

@@ -15,7 +15,7 @@ public class BattlePlayTests
 
     // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
     // root's battle server places it, and calls check with the root's container while the scene still runs.
-    static void StartBattle(string root, Action<Svelto.IoC.IContainer> check)
+    static void StartBattle(string root, Action<Svelto.IoC.IContainer> check, Action<GameObject> fitCube = null)
     {
         TextWriter console = Console.Out;
         Console.SetOut(new StringWriter());
@@ -23,6 +23,7 @@ public class BattlePlayTests
         {
             Program.StartHost();
             BattleSceneRoots.Load(root);
+            fitCube?.Invoke(Resources.Load<GameObject>("1").GetComponent<CubeInstance>().simulationCube);
             BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < 10; frame++)
                 EngineLoop.RunFrame();
@@ -70,6 +71,28 @@ public class BattlePlayTests
             EngineLoop.RunFrame();
             EngineLoop.RunFrame();
             Assert.Equal(1f, LocalMachine().GetComponentInChildren<MachineInputWrapper>().forwardAxis);
+        });
+    }
+
+    // The robot's cube carries a wheel: holding forward drives it through the local machine's hover controller.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    public void HoldingForwardDrivesTheLocalMachinesWheels(string root)
+    {
+        StartBattle(root, container =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            Assert.True(LocalMachine().GetComponentInChildren<CubeWheel>().wheelCollider.motorTorque > 0f);
+        }, cube =>
+        {
+            CubeWheel wheel = cube.AddComponent<CubeWheel>();
+            wheel.wheelCollider = cube.AddComponent<WheelCollider>();
+            wheel.maxTorque = 10f;
+            wheel.maxRPM = 100f;
+            wheel.currentMaxSpeed = 10f;
         });
     }
 }

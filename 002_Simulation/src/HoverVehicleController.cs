@@ -5,7 +5,7 @@ using Svelto.ES.Legacy;
 using Svelto.Ticker;
 using Svelto.Context;
 using Svelto.Observer;
-internal sealed class HoverVehicleController:IComponent , IPhysicallyTickable , IAlignmentRectifierListener
+internal sealed class HoverVehicleController:IComponent , IPhysicallyTickable , ITickable , IAlignmentRectifierListener
 {
 static public InterpollationCurve TorqueFalloffCurve = InterpollationCurve.InverseSine;
 public static float LowSpeedTorqueBias;

@@ -46,7 +46,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
 		_container.Bind<ConfigService>().AsSingle<DefaultConfigService>();
 		_container.Bind<ConfigProvider>().AsSingle<CubeTypeRepository>();
-		_container.Bind<GameConfiguration>().AsSingle<CubeFactory>();
+		_container.Bind<GameConfiguration>().AsSingle<SimulationCubeFactory>();
 		_container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
 		_container.Bind<CommandBuilder>().AsSingle<CommandFactory>();
 		_container.Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
@@ -62,6 +62,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
 		_container.BindSelf<PlayerSpawner2>();
+		MachineStunnedObservable stunnedMachines = new MachineStunnedObservable();
+		_container.Bind<MachineStunnedObservable>().AsSingle<MachineStunnedObservable>(stunnedMachines);
+		_container.Bind<ActionRegistry>().AsSingle<ActionRegistry>(new ActionRegistry(stunnedMachines));
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 

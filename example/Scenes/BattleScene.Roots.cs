@@ -59,7 +59,7 @@ public static class BattleSceneRoots
         var cube = new GameObject("1");
         CubeInstance cubeInstance = cube.AddComponent<CubeInstance>();
         cubeInstance.editorCube = new GameObject("1 editor", typeof(BoxCollider));
-        cubeInstance.simulationCube = new GameObject("1 simulation");
+        cubeInstance.simulationCube = new GameObject("1 simulation", typeof(BoxCollider));
         Resources.Register(cube.name, cube);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();

@@ -1,0 +1,7 @@
+internal sealed class SimulationCubeFactory : CubeFactoryBase
+{
+	protected override bool UseEditorCube()
+	{
+		return false;
+	}
+}

@@ -95,4 +95,19 @@ public class BattlePlayTests
             wheel.currentMaxSpeed = 10f;
         });
     }
+
+    // Holding fire reaches the local machine's fire input, where the weapons read it.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    public void HoldingFireWritesTheLocalMachinesFireInput(string root)
+    {
+        StartBattle(root, container =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
+            for (int frame = 0; frame < 2; frame++)
+                EngineLoop.RunFrame();
+            Assert.Equal(1f, LocalMachine().GetComponent<Simulation.MachineInputMonoBehaviour>().fire1);
+        });
+    }
 }

@@ -146,6 +146,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
 			_guiEnginesRoot.AddEngine(characterInput);
 			tickables.Add(characterInput);
+			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(new IntObservable4(), new IntraNamespaceBoolObserver(new FlagObservable())));
+			enginesRoot.AddEngine(fireInputEngine);
+			tickables.Add(fireInputEngine);
 
 			for (int i = 0; i < tickables.Count; i++)
 			{

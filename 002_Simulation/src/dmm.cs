@@ -17,6 +17,7 @@ internal sealed class dmm : EntityDescriptor
             new NodeBuilder<MachineEntityNode2>(),
             new NodeBuilder<MachineNode>(),
             new NodeBuilder<cos>(),
+            new NodeBuilder<ProfileNode>(),
             new NodeBuilder<PlayerTargetNode>(),
             new NodeBuilder<VehicleNode2>(),
         };

@@ -1,25 +1,25 @@
 /*
- * Creates the fire and zoom dispatchers in Awake and finds the InputState among its children, so
- * these are all null before Awake runs. The fire dispatcher is built with this component as its
- * sender. fire1 and fire2 hold values that other code sets.
+ * Creates the fire and zoom dispatchers in Awake and finds the machine's input wrapper among its
+ * children, so these are all null before Awake runs. The fire dispatcher is built with this
+ * component as its sender. fire1 and fire2 hold values that other code sets.
  */
 using UnityEngine;
 using Svelto.ECS.Legacy;
 
 namespace Simulation
 {
-	internal class MachineInputMonoBehaviour : MonoBehaviour, IMachineInputSource, IFireListener
+	internal class MachineInputMonoBehaviour : MonoBehaviour, PlayerInput
 	{
-		Dispatcher<IFireListener, int> _firePressed;
+		Dispatcher<PlayerInput, int> _firePressed;
 		Dispatcher<int> _zoomPressed;
 
-		public InputState machineInput { get; set; }
+		public CubeVisual machineInput { get; set; }
 
 		public float fire1 { get; set; }
 
 		public float fire2 { get; set; }
 
-		public Dispatcher<IFireListener, int> firePressed { get { return _firePressed; } }
+		public Dispatcher<PlayerInput, int> firePressed { get { return _firePressed; } }
 		public Dispatcher<int> zoomPressed { get { return _zoomPressed; } }
 
 		public GameObject machineRoot
@@ -32,10 +32,10 @@ namespace Simulation
 
 		void Awake()
 		{
-			_firePressed = new Dispatcher<IFireListener, int>(this);
+			_firePressed = new Dispatcher<PlayerInput, int>(this);
 			_zoomPressed = new Dispatcher<int>();
 
-			machineInput = gameObject.GetComponentInChildren<InputState>();
+			machineInput = gameObject.GetComponentInChildren<CubeVisual>();
 		}
 	}
 }

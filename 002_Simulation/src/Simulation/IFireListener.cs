@@ -1,6 +1,0 @@
-namespace Simulation
-{
-	internal interface IFireListener
-	{
-	}
-}

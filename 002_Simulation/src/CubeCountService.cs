@@ -27,13 +27,13 @@ internal sealed class CubeCountService
         {
             HitTarget hit = hits[i];
             HashSet<Byte3> hitCells;
-            if (!hitCellsByMachine.TryGetValue(hit.vkm, out hitCells))
+            if (!hitCellsByMachine.TryGetValue(hit.targetId, out hitCells))
             {
                 hitCells = new HashSet<Byte3>();
-                hitCellsByMachine[hit.vkm] = hitCells;
+                hitCellsByMachine[hit.targetId] = hitCells;
             }
 
-            if (hitCells.Add(hit.vkn))
+            if (hitCells.Add(hit.cell))
                 hasHit = true;
         }
 

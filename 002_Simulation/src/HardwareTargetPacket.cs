@@ -41,9 +41,9 @@ internal sealed class HardwareTargetPacket : SerializableBase
                 for (int i = 0; i < points; i++)
                 {
                     HitTarget p = targets[i];
-                    w.Write(p.vkn.x);
-                    w.Write(p.vkn.y);
-                    w.Write(p.vkn.z);
+                    w.Write(p.cell.x);
+                    w.Write(p.cell.y);
+                    w.Write(p.cell.z);
                     ushort a = (ushort)p.vko;
                     w.Write(a);
                     w.Write(Convert.ToByte(targetType));
@@ -66,10 +66,10 @@ internal sealed class HardwareTargetPacket : SerializableBase
                 {
                     HitTarget p;
                     p = new HitTarget();
-                    p.vkm = weaponId;
-                     p.vkn.x = r.ReadByte();
-                     p.vkn.y = r.ReadByte();
-                     p.vkn.z = r.ReadByte();
+                    p.targetId = weaponId;
+                     p.cell.x = r.ReadByte();
+                     p.cell.y = r.ReadByte();
+                     p.cell.z = r.ReadByte();
                      ushort ang = r.ReadUInt16();
                     p.vko = ang;
                     targetType = (Simulation.Hardware.Weapons.TargetType)Convert.ToInt32(r.ReadByte());

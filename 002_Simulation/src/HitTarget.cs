@@ -25,7 +25,5 @@ internal struct HitTarget
     public int remainingCount;
     public bool isFull;
 
-    public int vkm;
-    public Byte3 vkn;
     public int vko;
 }

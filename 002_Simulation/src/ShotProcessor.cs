@@ -124,7 +124,7 @@ internal sealed class ShotProcessor
         if (hits.Count > 0)
         {
             HitTarget firstHit = hits[0];
-            machineId = firstHit.vkm;
+            machineId = firstHit.targetId;
             if (TargetIndex.HasLink(TargetType.Player, machineId))
             {
                 int playerId = TargetIndex.GetValue(TargetType.Player, machineId);
@@ -138,7 +138,7 @@ internal sealed class ShotProcessor
         for (int i = 1; i < hits.Count; i++)
         {
             HitTarget hit = hits[i];
-            if (hit.vkm == machineId)
+            if (hit.targetId == machineId)
             {
                 RegisterHit(cubeWorld, hit);
             }
@@ -148,7 +148,7 @@ internal sealed class ShotProcessor
                 {
                     result = true;
                 }
-                machineId = hit.vkm;
+                machineId = hit.targetId;
                 cubeWorld = null;
                 _damagedCubes.Clear();
                 _destroyedCubes.Clear();
@@ -174,8 +174,8 @@ internal sealed class ShotProcessor
     {
         if (cubeWorld != null)
         {
-            Block cube = cubeWorld.GetCubeEntry(hit.vkn).sqb();
-            if (HitRegistry.wam(hit.vkm, cube, hit.vko))
+            Block cube = cubeWorld.GetCubeEntry(hit.cell).sqb();
+            if (HitRegistry.wam(hit.targetId, cube, hit.vko))
             {
                 if (cube.lnx == cube.lnq)
                 {

@@ -435,8 +435,8 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	{
 		if (_hitTargets.Count > 0)
 		{
-			Rigidbody body = Targets.pvt(targetType, _hitTargets[0].vkm);
-			Vector3 airUnitLocalImpactPosition = GridConversion.GetWorldPositionFromBody(_hitTargets[0].vkn, body, targetType);
+			Rigidbody body = Targets.pvt(targetType, _hitTargets[0].targetId);
+			Vector3 airUnitLocalImpactPosition = GridConversion.GetWorldPositionFromBody(_hitTargets[0].cell, body, targetType);
 			Vector3 playerRelativeImpactPosition = airUnitHit.kgg - airUnitLocalImpactPosition;
 			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144(), playerRelativeImpactPosition, airUnitHit.kgh, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
 			ExecuteFireCommand(targetType, _shotMessage);

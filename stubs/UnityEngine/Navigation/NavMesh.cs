@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's NavMesh.
+// Stand-in for the Unity engine's NavMesh: the scenes hold no navigation mesh, so no query finds one.
 namespace UnityEngine
 {
     public static class NavMesh
@@ -13,8 +13,8 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, distance = 0f, hit = true };
-            return true;
+            hit = new NavMeshHit { position = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity), distance = float.PositiveInfinity };
+            return false;
         }
     }
 }

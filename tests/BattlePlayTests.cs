@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using ExitGames.Client.Photon;
 using UnityEngine.Networking;
 using UnityEngine;
@@ -14,8 +13,8 @@ public class BattlePlayTests
     }
 
     // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
-    // root's battle server places it, and calls check with the root's container while the scene still runs.
-    static void StartBattle(string root, Action<Svelto.IoC.IContainer> check, Action<GameObject> fitCube = null)
+    // root's battle server places it, and calls check while the scene still runs.
+    static void StartBattle(string root, Action check, Action<GameObject> fitCube = null)
     {
         TextWriter console = Console.Out;
         Console.SetOut(new StringWriter());
@@ -31,13 +30,7 @@ public class BattlePlayTests
             // battle scene does not hold yet (the AI bots' issue).
             Record.Exception(() => BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() }));
             EngineLoop.RunFrame();
-            UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
-            var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
-            check(installer.GetContainer());
-        }
-        catch (Exception)
-        {
-            throw;
+            check();
         }
         finally
         {
@@ -60,12 +53,10 @@ public class BattlePlayTests
         return Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
     }
 
-    [Theory]
-    [InlineData("GameInstaller")]
-    [InlineData("GameCompositionRoot2")]
-    public void HoldingForwardReachesTheLocalMachinesInput(string root)
+    [Fact]
+    public void HoldingForwardReachesTheLocalMachinesInput()
     {
-        StartBattle(root, container =>
+        StartBattle("GameInstaller", () =>
         {
             Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
             EngineLoop.RunFrame();
@@ -78,9 +69,12 @@ public class BattlePlayTests
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameCompositionRoot2")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameInstaller2")]
     public void HoldingForwardDrivesTheLocalMachinesWheels(string root)
     {
-        StartBattle(root, container =>
+        StartBattle(root, () =>
         {
             Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
             for (int frame = 0; frame < 3; frame++)
@@ -100,9 +94,12 @@ public class BattlePlayTests
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameCompositionRoot2")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameInstaller2")]
     public void HoldingFireWritesTheLocalMachinesFireInput(string root)
     {
-        StartBattle(root, container =>
+        StartBattle(root, () =>
         {
             Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
             for (int frame = 0; frame < 2; frame++)

@@ -46,7 +46,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
 		_container.Bind<ConfigService>().AsSingle<DefaultConfigService>();
 		_container.Bind<ConfigProvider>().AsSingle<CubeTypeRepository>();
-		_container.Bind<GameConfiguration>().AsSingle<CubeFactory>();
+		_container.Bind<GameConfiguration>().AsSingle<SimulationCubeFactory>();
 		_container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
 		_container.Bind<CommandBuilder>().AsSingle<CommandFactory>();
 		_container.Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
@@ -61,6 +61,10 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetLinkIndex>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
+		_container.BindSelf<PlayerSpawner2>();
+		MachineStunnedObservable stunnedMachines = new MachineStunnedObservable();
+		_container.Bind<MachineStunnedObservable>().AsSingle<MachineStunnedObservable>(stunnedMachines);
+		_container.Bind<ActionRegistry>().AsSingle<ActionRegistry>(new ActionRegistry(stunnedMachines));
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
 	}
 
@@ -139,6 +143,12 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BuildServices();
 			OnContextBuilt();
 			tickables.Add(_container.Inject(new ShortcutInputTicker(guiManager)));
+			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
+			_guiEnginesRoot.AddEngine(characterInput);
+			tickables.Add(characterInput);
+			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(new IntObservable4(), new IntraNamespaceBoolObserver(new FlagObservable())));
+			enginesRoot.AddEngine(fireInputEngine);
+			tickables.Add(fireInputEngine);
 
 			for (int i = 0; i < tickables.Count; i++)
 			{

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using ExitGames.Client.Photon;
+using UnityEngine.Networking;
+using UnityEngine;
+using Xunit;
+
+public class BattlePlayTests
+{
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
+    // root's battle server places it, and calls check while the scene still runs.
+    static void StartBattle(string root, Action check, Action<GameObject> fitCube = null)
+    {
+        TextWriter console = Console.Out;
+        Console.SetOut(new StringWriter());
+        try
+        {
+            Program.StartHost();
+            BattleSceneRoots.Load(root);
+            fitCube?.Invoke(Resources.Load<GameObject>("1").GetComponent<CubeInstance>().simulationCube);
+            BattleScene.Load(root, Program.FindBehaviour(root));
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            // A practice root's spawn engine then places the AI bots at the scene's team spawn points, which the
+            // battle scene does not hold yet (the AI bots' issue).
+            Record.Exception(() => BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() }));
+            EngineLoop.RunFrame();
+            check();
+        }
+        finally
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 0f);
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 0f);
+            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
+            SceneObjects.Roots.Clear();
+            EngineLoop.Reset();
+            GameServerStandIn.Clear();
+            BattleServerStandIn.Clear();
+            new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+            GameStaticState.MatchmakingState = null;
+            GameStaticState.CubeTypeDefinitions = null;
+            Console.SetOut(console);
+        }
+    }
+
+    static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()
+    {
+        return Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
+    }
+
+    [Fact]
+    public void HoldingForwardReachesTheLocalMachinesInput()
+    {
+        StartBattle("GameInstaller", () =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
+            EngineLoop.RunFrame();
+            EngineLoop.RunFrame();
+            Assert.Equal(1f, LocalMachine().GetComponentInChildren<MachineInputWrapper>().forwardAxis);
+        });
+    }
+
+    // The robot's cube carries a wheel: holding forward drives it through the local machine's hover controller.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameInstaller2")]
+    public void HoldingForwardDrivesTheLocalMachinesWheels(string root)
+    {
+        StartBattle(root, () =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            Assert.True(LocalMachine().GetComponentInChildren<CubeWheel>().wheelCollider.motorTorque > 0f);
+        }, cube =>
+        {
+            CubeWheel wheel = cube.AddComponent<CubeWheel>();
+            wheel.wheelCollider = cube.AddComponent<WheelCollider>();
+            wheel.maxTorque = 10f;
+            wheel.maxRPM = 100f;
+            wheel.currentMaxSpeed = 10f;
+        });
+    }
+
+    // Holding fire reaches the local machine's fire input, where the weapons read it.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameInstaller2")]
+    public void HoldingFireWritesTheLocalMachinesFireInput(string root)
+    {
+        StartBattle(root, () =>
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
+            for (int frame = 0; frame < 2; frame++)
+                EngineLoop.RunFrame();
+            Assert.Equal(1f, LocalMachine().GetComponent<Simulation.MachineInputMonoBehaviour>().fire1);
+        });
+    }
+}

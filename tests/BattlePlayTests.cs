@@ -26,9 +26,7 @@ public class BattlePlayTests
             BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < 10; frame++)
                 EngineLoop.RunFrame();
-            // A practice root's spawn engine then places the AI bots at the scene's team spawn points, which the
-            // battle scene does not hold yet (the AI bots' issue).
-            Record.Exception(() => BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() }));
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
             check();
         }

@@ -107,10 +107,12 @@ public class SocialTests
             return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
         });
         UIInput input = null;
+        UILabel lines = null;
         RunGarage(
             () =>
             {
                 input = Array.Find(UnityEngine.Object.FindObjectsOfType<ChatInputView>(), view => view.transform.root.name.EndsWith("(Clone)")).input;
+                lines = input.transform.parent.GetComponentInChildren<ShowTextOnChatEvent>().GetComponent<UILabel>();
                 input.value = "hello";
                 input.Submit();
                 return true;
@@ -130,7 +132,8 @@ public class SocialTests
             });
         Assert.NotEmpty(sent);
         Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
-        Assert.Contains(MessageLog.GetInstance().GetMessages(), message => message.ToString().Contains("ally") && message.ToString().Contains("hi there"));
+        Assert.Contains("ally", lines.text);
+        Assert.Contains("hi there", lines.text);
     }
 
     [Fact]
@@ -207,7 +210,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void ALineTypedBeforeTheChatConnectsIsHandedOnAfterTheConnectAnEmptyLineSendsNothingAndASlashCommandRuns()
+    public void ALineTypedBeforeTheChatConnectsIsSentOnceItsChannelIsJoinedAnEmptyLineSendsNothingAndASlashCommandRuns()
     {
         string chat = ObfuscatedStrings.GetString(1517074806);
         GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object> { { 31, "myclan" }, { 32, "" }, { 34, 0 } }, null);
@@ -221,8 +224,6 @@ public class SocialTests
         });
         UIInput input = null;
         bool typedBeforeConnect = false, helpShown = false;
-        string noChannel = StringTableBase<StringTable>.Instance.GetString("TipsNonSelected");
-        MessageLog.GetInstance().GetMessages().Clear();
         RunGarage(
             () =>
             {
@@ -234,8 +235,7 @@ public class SocialTests
             },
             () =>
             {
-                if (!MessageLog.GetInstance().GetMessages().Any(message => message.ToString().Contains(noChannel))
-                    || !GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 1))
+                if (sent.Count == 0)
                     return false;
                 input.value = "   ";
                 input.Submit();
@@ -250,8 +250,9 @@ public class SocialTests
                 return helpShown;
             });
         Assert.True(typedBeforeConnect);
+        Assert.Equal("myclan", Assert.Single(sent).Parameters[3]);
+        Assert.Equal("early", sent[0].Parameters[2]);
         Assert.True(helpShown);
-        Assert.Empty(sent);
     }
 
     [Fact]

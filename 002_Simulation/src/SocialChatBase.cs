@@ -1003,7 +1003,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.OnSocialReady();
 			this.ShowStatus(Localization.Get("Reconnection"));
-			if (this.pendingSends != null)
+			if (this.pendingSends != null && this.GetChannelCount() > 0)
 			{
 				this.pendingSends();
 				this.pendingSends = null;
@@ -1053,6 +1053,11 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.LeaveChannel();
 		this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_ACTIVITY_CLEARED, null);
 		this.ShowChannelMessage(Localization.Get("ChannelBroadcastMessageBan"), channel.GetDisplayName(), channel.GetColourKey());
+		if (this.pendingSends != null)
+		{
+			this.pendingSends();
+			this.pendingSends = null;
+		}
 	}
 
 	private void OnResourceCaptured(ResourceEntry entry)

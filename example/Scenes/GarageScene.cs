@@ -120,6 +120,11 @@ public static class GarageScene
                 input.placeholder = Widget<UIInputPlaceholder>(input.gameObject, "Placeholder");
             });
             Add<ChatHistoryView>(view.gameObject);
+            Add<ShowTextOnChatEvent>(view.gameObject, lines =>
+            {
+                lines.gameObject.AddComponent<UILabel>();
+                lines.eventType = ContentKey.ContentKind.CHAT_RAW_DATA;
+            });
             Add<ChatChannelTagView>(view.gameObject, tag => tag.label = Widget<UILabel>(tag.gameObject, "Label"));
         });
         GameObject hud = Prefab(ObfuscatedStrings.GetString(1517029415));

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using ExitGames.Client.Photon;
 using Mothership;
+using Services.Web.Photon;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,9 @@ public class ShopTests
             Console.SetOut(console);
             EngineLoop.Reset();
             GameServerStandIn.Clear();
+            GameStaticState.CubeTypeDefinitions = null;
+            GameStaticState.CubeRarityById = null;
+            GameStaticState.UpgradeIdMap = null;
         }
         return output.ToString();
     }
@@ -70,6 +74,19 @@ public class ShopTests
         var cubes = new Dictionary<string, Hashtable> { { "42", new Hashtable { { "itemWidth", 100 } } } };
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 42, 3 } } } }, null);
+    }
+
+    // The rarity table (op 79) under the keys its parse reads: cube 0x2A is a recyclable Rare with the given costs.
+    static void ServeRarityTable()
+    {
+        Func<int, object> key = id => ObfuscatedStrings.GetString(id);
+        var row = new Hashtable
+        {
+            { key(1517128469), key(1517128430) }, { key(1517128341), 0u }, { key(1517128329), 30u }, { key(1517128319), 70 },
+            { key(1517128307), true }, { key(1517128287), true }, { key(1517128265), true }, { key(1517128255), "cube" }
+        };
+        GameServerStandIn.RegisterResponse(79, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "2A", row } } } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.LoadWallet, 0, new Dictionary<byte, object> { { 1, 1000L } }, null);
     }
 
     static byte[] ShopItems(params string[] names)
@@ -171,5 +188,50 @@ public class ShopTests
         Assert.Equal(new[] { false, false, false, true, false, false }, screen.leagues.Select(league => league.activeSelf));
         Assert.Equal(new[] { true, true, false, false, false }, screen.stars.Select(star => star.activeSelf));
         Assert.False(screen.panelWarningMessage.activeSelf);
+    }
+
+    [Fact]
+    public void RecyclingACubeSendsTheRequestAndUpdatesTheInventory()
+    {
+        ServeCatalogueAndInventory();
+        ServeRarityTable();
+        // The garage starts with none of cube 42 (its first inventory answer counts the cubes as in use, see
+        // CubeInventory.OnDefaultDataReceived); a promo code awards five, which the server's later answers hold.
+        int inventoryLoads = 0;
+        GameServerStandIn.RegisterHandler(16, request => new OperationResponse
+        {
+            ReturnCode = 0,
+            Parameters = new Dictionary<byte, object> { { 16, inventoryLoads++ == 0 ? new Dictionary<int, int>() : new Dictionary<int, int> { { 42, 5 } } } }
+        });
+        GameServerStandIn.RegisterResponse(107, 0, new Dictionary<byte, object> { { 50, 0 }, { 51, "five cubes" } }, "{\"2a\": 5}");
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.LoadRecyclerPremiumMultiplier, 0, new Dictionary<byte, object> { { 1, 1.5f } }, null);
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.GetPremiumTimespan, 0, new Dictionary<byte, object> { { 1, 0.0 } }, null);
+        var recycled = new List<Dictionary<uint, uint>>();
+        GameServerStandIn.RegisterHandler(17, request =>
+        {
+#pragma warning disable SYSLIB0011
+            recycled.Add((Dictionary<uint, uint>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream((byte[])request.Parameters[72])));
+#pragma warning restore SYSLIB0011
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 2 } } }, { 74, 5L } } };
+        });
+        Mothership.Recycler.CubeRecycler recycler = null;
+        Func<Mothership.Recycler.RecyclerActionType, Mothership.Recycler.RecyclerDoActionButton> button = action =>
+            recycler.GetComponentsInChildren<Mothership.Recycler.RecyclerDoActionButton>(true).First(b => b.actionType == action);
+        uint owned = 0;
+        RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
+            () => UnityEngine.Object.FindObjectOfType<EnterCodeScreen>().codeInput.value = "GIFT",
+            () => Click("Submit"),
+            () => Click("Ok"),
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.RecyclerScreen),
+            () => recycler = UnityEngine.Object.FindObjectsOfType<Mothership.Recycler.CubeRecycler>().Single(r => r.IsActive()),
+            () => recycler.Listen(new Mothership.Recycler.AddCubesToCartRequest { CubeType = new CubeTypeID(42), quantity = 1 }),
+            () => button(Mothership.Recycler.RecyclerActionType.RecycleItemsInitiate).OnClick(),
+            () => button(Mothership.Recycler.RecyclerActionType.RecycleItemsConfirmed).OnClick(),
+            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+        Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, recycled);
+        // The answer's count lands in the map the last inventory load returned (GameStaticState.UpgradeIdMap) and is then
+        // added to it (CubeInventory3._onItemRequestResultSaved).
+        Assert.Equal(4u, owned);
     }
 }

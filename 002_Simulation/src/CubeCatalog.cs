@@ -22,7 +22,7 @@ internal sealed class CubeCatalog : ICubeRarityProvider, IInjectionListener
 
     public List<CubeTypeID> GetCubeCompleteList()
     {
-        return CubeTypes.GetCubeTypeIds();
+        return CubeTypes.GetCubeTypeIds() ?? new List<CubeTypeID>();
     }
 
     public CubeTypeData GetRowFromCubeType(CubeTypeID cubeType)

@@ -19,7 +19,11 @@ internal sealed class CubeRecycleCache : ICubeDataSource, IInjectionListener
 
     public CubeRecycleState GetCubeInfo(CubeTypeID cubeType)
     {
-        return CubeRecycleState.Normal;
+        CubeRarityData data;
+        if (_recycleData.TryGetValue(cubeType, out data) && data.canBeRecycled)
+            return CubeRecycleState.Normal;
+
+        return CubeRecycleState.NotRecyclable;
     }
 
     public long GetCubeCost(CubeTypeID cubeType)

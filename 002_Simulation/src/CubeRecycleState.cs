@@ -1,4 +1,5 @@
 internal enum CubeRecycleState
 {
-    Normal
+    Normal,
+    NotRecyclable
 }

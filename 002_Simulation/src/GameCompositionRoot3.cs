@@ -158,6 +158,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<ColorSelectionModel>().AsSingle<CubeSelectionModel>();
         container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
         container.Bind<CameraRig>().AsSingle<CubeInventory>();
+        container.BindSelf<CubeInventory>();
         container.Bind<ICubeDataSource>().AsSingle<CubeRecycleCache>();
         container.Bind<ICubeRarityProvider>().AsSingle<CubeCatalog>();
         container.Bind<ICubeRarityCache>().AsSingle<CubeRarityCache>();
@@ -442,7 +443,8 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             container.Build<ProfileScreen>(),
             container.Build<CreditsScreen>(),
             screenTicker,
-            container.Build<BrawlDetailsScreen>()
+            container.Build<BrawlDetailsScreen>(),
+            container.Build<PremiumBonusController>()
         });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());

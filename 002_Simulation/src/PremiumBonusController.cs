@@ -5,7 +5,7 @@ using Svelto.Context;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 
-internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IInjectionListener
+internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IInjectionListener, IGuiScreenView
 {
     private CubeRecycler m_currentRecycler;
     private ICubeDataSource m_premiumNotifier;
@@ -79,6 +79,9 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
         this.m_loadingOverlay = value;
       }
     }
+
+    [Inject]
+    internal GameSessionState ScreenStateProvider { private get; set; }
 
     public void OnDependenciesInjected()
     {
@@ -175,4 +178,23 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
     {
       this.m_recyclers[(int) screenType] = recycler;
     }
+
+    GuiScreens IGuiScreenView.GetScreenType() { return GuiScreens.RecyclerScreen; }
+    TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBarStyle.FullScreenInterface; }
+    ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortCutMode.OnlyGUINoSwitching; }
+    ScreenLayer IGuiScreenView.GetLayer() { return ScreenLayer.Default; }
+
+    ScreenOpenResult IGuiScreenView.Show()
+    {
+      this.ShowScreen(this.ScreenStateProvider.IsInGarage() ? ScreenType.LibraryStandard : ScreenType.LibraryPrestige);
+      return ScreenOpenResult.Opened;
+    }
+
+    bool IGuiScreenView.Hide()
+    {
+      this.HideScreen();
+      return true;
+    }
+
+    bool IGuiScreenView.IsActive() { return this.IsScreenActive(); }
 }

@@ -1,9 +1,12 @@
 // The garage scene's robot shop, as the host holds it under the context: the shop's main view with its showroom
 // and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
-// confirm dialog; the league screen with its panels, stars and league badges.
+// confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
+// grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons.
 using System.Collections.Generic;
 using Mothership;
+using Mothership.Forge;
+using Mothership.Recycler;
 using UnityEngine;
 
 public static class GarageShopScene
@@ -23,6 +26,65 @@ public static class GarageShopScene
         shop.SetActive(false);
         LoadEnterCode(context);
         LoadLeague(context);
+        foreach (CubeRecycler recycler in context.GetComponentsInChildren<CubeRecycler>(true))
+            LoadRecycler(recycler.gameObject);
+    }
+
+    static void LoadRecycler(GameObject recycler)
+    {
+        SceneObjects.Add<CubeRecyclerLayout>(recycler, grid =>
+        {
+            grid.panel = Child(grid.gameObject, "Panel");
+            grid.panel.AddComponent<UIPanel>();
+            grid.panel.AddComponent<UISliderPanelMover>();
+            grid.slider = Child(grid.gameObject, "Slider").AddComponent<UISlider>();
+            grid.cubeWidgetSize = new Vector2(100, 100);
+            CubeCellWidget cell = Child(grid.panel, "Cell").AddComponent<CubeCellWidget>();
+            cell.nameLabel = Child(cell.gameObject, "Name").AddComponent<UILabel>();
+            cell.robitsCostLabel = Child(cell.gameObject, "Cost").AddComponent<UILabel>();
+            cell.countOfCubesOwnedLabel = Child(cell.gameObject, "Owned").AddComponent<UILabel>();
+            cell.cubeSprite = Child(cell.gameObject, "Sprite").AddComponent<UISprite>();
+            cell.newCubeSpriteGobj = Child(cell.gameObject, "New");
+            cell.backgroundsByRarity = new GameObject[5];
+            for (int i = 0; i < cell.backgroundsByRarity.Length; i++)
+                cell.backgroundsByRarity[i] = Child(cell.gameObject, "Background" + i);
+            cell.subtractButton = Child(cell.gameObject, "Subtract");
+            cell.subtractButton.AddComponent<RecyclerAddOrRemoveItemButton>();
+            cell.disabledSubtractButton = Child(cell.gameObject, "SubtractDisabled");
+            Child(cell.gameObject, "Add").AddComponent<RecyclerAddOrRemoveItemButton>().isAddButton = true;
+            grid.cubeWidget = cell.gameObject;
+        });
+        GameObject actions = Child(recycler, "Actions");
+        SceneObjects.Add<RecyclerCartLayout>(recycler, cart =>
+        {
+            cart.rarityRobitTotals = new UILabel[5];
+            cart.rarityCPUTotals = new UILabel[5];
+            cart.animationNames = new string[5];
+            for (int i = 0; i < 5; i++)
+            {
+                cart.rarityRobitTotals[i] = Child(cart.gameObject, "Total" + i).AddComponent<UILabel>();
+                cart.rarityCPUTotals[i] = Child(cart.gameObject, "Cpu" + i).AddComponent<UILabel>();
+                cart.animationNames[i] = "Highlight" + i;
+            }
+            cart.highlightAnimation = cart.gameObject.AddComponent<Animation>();
+            cart.confirmRecycleItemsDialog = Child(actions, "ConfirmRecycle").AddComponent<ConfirmRecycleItemsDialog>();
+            cart.confirmRecycleItemsDialog.numCubesLabel = Child(cart.confirmRecycleItemsDialog.gameObject, "Message").AddComponent<UILabel>();
+            cart.confirmRecycleItemsDialog.totalRobitsCostLabel = Child(cart.confirmRecycleItemsDialog.gameObject, "Total").AddComponent<UILabel>();
+            ActionButton(cart.confirmRecycleItemsDialog.gameObject, "Confirm", RecyclerActionType.RecycleItemsConfirmed);
+            cart.confirmEmptyCartDialog = Child(actions, "ConfirmEmpty").AddComponent<ConfirmEmptyCartDialog>();
+            ActionButton(cart.confirmEmptyCartDialog.gameObject, "Confirm", RecyclerActionType.RemoveAllItemsConfirmed);
+            cart.recycleInfoDialog = Child(actions, "Info").AddComponent<RecyclerInfoDialog>();
+            cart.recycleInfoDialog.headerLabel = Child(cart.recycleInfoDialog.gameObject, "Header").AddComponent<UILabel>();
+            cart.recycleInfoDialog.infoLabel = Child(cart.recycleInfoDialog.gameObject, "Info").AddComponent<UILabel>();
+            cart.gameObject.AddComponent<RecyclerCartListener>();
+            ActionButton(actions, "Recycle", RecyclerActionType.RecycleItemsInitiate);
+            ActionButton(actions, "Empty", RecyclerActionType.RemoveAllItemsInitiated);
+        });
+    }
+
+    static void ActionButton(GameObject parent, string name, RecyclerActionType action)
+    {
+        Child(parent, name).AddComponent<RecyclerDoActionButton>().actionType = action;
     }
 
     static void LoadLeague(GameObject context)

@@ -234,4 +234,38 @@ public class ShopTests
         // added to it (CubeInventory3._onItemRequestResultSaved).
         Assert.Equal(4u, owned);
     }
+
+    [Fact]
+    public void ForgingACubeSendsTheRequestAndShowsTheForgedCube()
+    {
+        ServeCatalogueAndInventory();
+        ServeRarityTable();
+        var forged = new List<Dictionary<uint, uint>>();
+        GameServerStandIn.RegisterHandler(64, request =>
+        {
+#pragma warning disable SYSLIB0011
+            forged.Add((Dictionary<uint, uint>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream((byte[])request.Parameters[72])));
+#pragma warning restore SYSLIB0011
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 1 } } }, { 74, 5L } } };
+        });
+        Mothership.Forge.CubeForge forge = null;
+        Func<Mothership.Forge.ForgeActionType, Mothership.Forge.ForgeDoActionButton> button = action =>
+            forge.GetComponentsInChildren<Mothership.Forge.ForgeDoActionButton>(true).First(b => b.actionType == action);
+        string totalShown = null;
+        uint owned = 0;
+        RunGarage(
+            () => Press(ObfuscatedStrings.GetString(1517086673), true),
+            () => Press(ObfuscatedStrings.GetString(1517086673), false),
+            () => forge = UnityEngine.Object.FindObjectsOfType<Mothership.Forge.CubeForge>().Single(f => f.IsActive()),
+            () => forge.Listen(new CubeRecord { CubeType = new CubeTypeID(42), Revision = 1 }),
+            () => button(Mothership.Forge.ForgeActionType.ForgeItemsInitiate).OnClick(),
+            () => totalShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().totalRobitsCostLabel.text,
+            () => button(Mothership.Forge.ForgeActionType.ForgeItemsConfirmed).OnClick(),
+            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+        Assert.Equal("70", totalShown);
+        Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, forged);
+        // As for recycling, the answer's count lands in the inventory's map and is then added to it.
+        Assert.Equal(2u, owned);
+        Assert.Null(forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>());
+    }
 }

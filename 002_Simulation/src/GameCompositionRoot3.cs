@@ -248,6 +248,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<CubePlacementHelper>();
         container.BindSelf<SelectionService>();
         container.BindSelf<PremiumBonusController>();
+        container.BindSelf<Mothership.Forge.CubeForgePresenter>();
         container.BindSelf<StatsScreen>();
         container.BindSelf<InventoryScreen>();
         container.BindSelf<ClanScreenPresenter>();
@@ -444,7 +445,8 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             container.Build<CreditsScreen>(),
             screenTicker,
             container.Build<BrawlDetailsScreen>(),
-            container.Build<PremiumBonusController>()
+            container.Build<PremiumBonusController>(),
+            container.Build<Mothership.Forge.CubeForgePresenter>()
         });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());

@@ -2,7 +2,8 @@
 // and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
 // confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
-// grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons.
+// grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons; the
+// forge screens with their cart rows, dialogs and forge and confirm buttons.
 using System.Collections.Generic;
 using Mothership;
 using Mothership.Forge;
@@ -28,6 +29,42 @@ public static class GarageShopScene
         LoadLeague(context);
         foreach (CubeRecycler recycler in context.GetComponentsInChildren<CubeRecycler>(true))
             LoadRecycler(recycler.gameObject);
+        foreach (ScreenType screenType in new[] { ScreenType.LibraryStandard, ScreenType.LibraryPrestige })
+            SceneObjects.Add<CubeForge>(context, forge =>
+            {
+                forge.screenType = screenType;
+                LoadForge(forge.gameObject);
+            });
+    }
+
+    static void LoadForge(GameObject forge)
+    {
+        GameObject actions = Child(forge, "Actions");
+        GameObject cart = Child(forge, "Cart");
+        ForgeCartLayout layout = cart.AddComponent<ForgeCartLayout>();
+        layout.notEnoughRobitsDialog = Child(actions, "NotEnoughRobits").AddComponent<NotEnoughRobitsDialog>();
+        layout.notEnoughRobitsDialog.costLabel = Child(layout.notEnoughRobitsDialog.gameObject, "Cost").AddComponent<UILabel>();
+        layout.confirmForgeItemsDialog = Child(actions, "ConfirmForge").AddComponent<ConfirmForgeItemsDialog>();
+        layout.confirmForgeItemsDialog.totalRobitsCostLabel = Child(layout.confirmForgeItemsDialog.gameObject, "Total").AddComponent<UILabel>();
+        Child(layout.confirmForgeItemsDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.ForgeItemsConfirmed;
+        layout.confirmEmptyCartDialog = Child(actions, "ConfirmEmpty").AddComponent<ConfirmEmptyCartDialog>();
+        Child(layout.confirmEmptyCartDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.RemoveAllItemsConfirmed;
+        layout.cartSlider = Child(cart, "Slider").AddComponent<UISlider>();
+        layout.panel = Child(cart, "Panel").transform;
+        layout.panel.gameObject.AddComponent<UISliderPanelMover>();
+        ForgeCartCubeWidget row = Child(layout.panel.gameObject, "Row").AddComponent<ForgeCartCubeWidget>();
+        row.cubeSprite = Child(row.gameObject, "Sprite").AddComponent<UISprite>();
+        row.cubeTotal = Child(row.gameObject, "Total").AddComponent<UILabel>();
+        row.robitsCost = Child(row.gameObject, "Cost").AddComponent<UILabel>();
+        row.cubeName = Child(row.gameObject, "Name").AddComponent<UILabel>();
+        row.rarityBackgrounds = new GameObject[5];
+        for (int i = 0; i < row.rarityBackgrounds.Length; i++)
+            row.rarityBackgrounds[i] = Child(row.gameObject, "Background" + i);
+        layout.cartWidget = row.gameObject;
+        layout.forgeButton = Child(actions, "Forge").AddComponent<UIButton>();
+        layout.forgeButton.gameObject.AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.ForgeItemsInitiate;
+        Child(actions, "Empty").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.RemoveAllItemsInitiated;
+        cart.AddComponent<ForgeCartListener>();
     }
 
     static void LoadRecycler(GameObject recycler)

@@ -268,4 +268,20 @@ public class ShopTests
         Assert.Equal(2u, owned);
         Assert.Null(forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>());
     }
+
+    [Fact]
+    public void TheCrateScreenAsksForTheServedCrateCountAndGoesOnToOpenOne()
+    {
+        GameServerStandIn.RegisterResponse(77, 0, new Dictionary<byte, object> { { 84, 2 } }, null);
+        string state = null;
+        int cratesLeft = 0;
+        RunGarage(() =>
+        {
+            PlayMakerFSM crates = GameObject.Find("OpenCrateScreen").GetComponent<PlayMakerFSM>();
+            state = crates.ActiveStateName;
+            cratesLeft = ((PlayMaker.HasMoreCratesToUnlockNode)crates.Fsm.GetState("HasMoreCratesToUnlock").Actions[0]).numCratesRemaining.Value;
+        });
+        Assert.Equal("OpenCrate", state);
+        Assert.Equal(2, cratesLeft);
+    }
 }

@@ -249,6 +249,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<SelectionService>();
         container.BindSelf<PremiumBonusController>();
         container.BindSelf<Mothership.Forge.CubeForgePresenter>();
+        container.BindSelf<SalvageCrateController>();
         container.BindSelf<StatsScreen>();
         container.BindSelf<InventoryScreen>();
         container.BindSelf<ClanScreenPresenter>();
@@ -511,6 +512,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Build<DevMessagePresenter>();
         TutorialController tutorial = (TutorialController) container.Build<ITutorialStatus>();
         container.Build<PlayMakerRequestRouter>().Initialize(tutorial);
+        container.Build<PlayMakerRequestRouter>().Initialize(container.Build<SalvageCrateController>());
         container.Build<MessageDispatcher>().Subscribe(tutorial);
     }
 

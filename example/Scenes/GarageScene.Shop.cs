@@ -3,7 +3,7 @@
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
 // confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
 // grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons; the
-// forge screens with their cart rows, dialogs and forge and confirm buttons.
+// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine.
 using System.Collections.Generic;
 using Mothership;
 using Mothership.Forge;
@@ -35,6 +35,24 @@ public static class GarageShopScene
                 forge.screenType = screenType;
                 LoadForge(forge.gameObject);
             });
+        LoadCrateScreen(context);
+    }
+
+    // The crate screen's state machine: its first state asks whether crates are left and goes on to open one or to done.
+    static void LoadCrateScreen(GameObject context)
+    {
+        GameObject crates = Child(context, "OpenCrateScreen");
+        crates.AddComponent<PlaymakerStateMachineIntegration>();
+        HutongGames.PlayMaker.Fsm fsm = crates.AddComponent<PlayMakerFSM>().Fsm;
+        var hasMore = new PlayMaker.HasMoreCratesToUnlockNode
+        {
+            trueEvent = new HutongGames.PlayMaker.FsmEvent("CratesLeft"),
+            falseEvent = new HutongGames.PlayMaker.FsmEvent("NoCratesLeft"),
+            numCratesRemaining = new HutongGames.PlayMaker.FsmInt()
+        };
+        fsm.AddState("HasMoreCratesToUnlock").AddAction(hasMore).AddTransition("CratesLeft", "OpenCrate").AddTransition("NoCratesLeft", "Done");
+        fsm.AddState("OpenCrate");
+        fsm.AddState("Done");
     }
 
     static void LoadForge(GameObject forge)

@@ -284,4 +284,22 @@ public class ShopTests
         Assert.Equal("OpenCrate", state);
         Assert.Equal(2, cratesLeft);
     }
+
+    [Fact]
+    public void TheLeagueRewardsScreenPlaysTheServedPromotion()
+    {
+        GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.LoadLastGameLeagueChange, 0, new Dictionary<byte, object>
+        {
+            { 1, 1 }, { 2, 4 }, { 3, 2 }, { 4, 0 }, { 5, true }, { 6, true }, { 7, 40.0 }
+        }, null);
+        LeagueRewardsScreen screen = null;
+        bool[] leagues = null;
+        RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.LeagueRewardsScreen),
+            () => screen = UnityEngine.Object.FindObjectOfType<LeagueRewardsScreen>(),
+            () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { },
+            () => leagues = screen.panelsLeagues.Select(league => league.activeSelf).ToArray());
+        Assert.Equal(new[] { false, false, true, false, false }, leagues);
+        Assert.Equal("STR_ELO_CHANGE_UP_HUGE", screen.eloChangeLabel.text);
+    }
 }

@@ -3,7 +3,8 @@
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
 // confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
 // grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons; the
-// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine.
+// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine; the
+// league rewards screen's blank clips.
 using System.Collections.Generic;
 using Mothership;
 using Mothership.Forge;
@@ -36,6 +37,27 @@ public static class GarageShopScene
                 LoadForge(forge.gameObject);
             });
         LoadCrateScreen(context);
+        foreach (LeagueRewardsScreen rewards in context.GetComponentsInChildren<LeagueRewardsScreen>(true))
+            LoadLeagueRewardClips(rewards);
+    }
+
+    // The league rewards screen's clips, blank: its own transitions, the trend's and the star prefab's.
+    static void LoadLeagueRewardClips(LeagueRewardsScreen rewards)
+    {
+        Clips(rewards.GetComponent<Animation>(), rewards.enterAnimationName, rewards.exitAnimationName, rewards.previousLeagueAppearAnim,
+            rewards.previousLeagueDisappearGoodAnim, rewards.previousLeagueDisappearBadAnim, rewards.nextLeagueAppearGoodAnim,
+            rewards.nextLeagueAppearBadAnim, rewards.nextLeagueDisappearAnim);
+        Clips(rewards.eloTrendAnimation, rewards.eloTrendAnimationLargeDecrease, rewards.eloTrendAnimationLargeIncrease,
+            rewards.eloTrendAnimationDecrease, rewards.eloTrendAnimationNeutral, rewards.eloTrendAnimationIncrease);
+        LeagueRewardStar star = Resources.Load<GameObject>("LeagueRewardsStarBlank").GetComponent<LeagueRewardStar>();
+        if (star != null)
+            Clips(star.GetComponentInChildren<Animation>(true), star.starEnterAnimation, star.starAwardedAnimation, star.starLostAnimation, star.starExitAnimation);
+    }
+
+    static void Clips(Animation animation, params string[] names)
+    {
+        foreach (string name in names)
+            animation.AddClip(new AnimationClip(), name);
     }
 
     // The crate screen's state machine: its first state asks whether crates are left and goes on to open one or to done.

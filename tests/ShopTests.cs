@@ -302,4 +302,22 @@ public class ShopTests
         Assert.Equal(new[] { false, false, true, false, false }, leagues);
         Assert.Equal("STR_ELO_CHANGE_UP_HUGE", screen.eloChangeLabel.text);
     }
+
+    // The prompt opens from ReviewRequestPresenter.TryOpenReviewPopup only in a Steam session, which the sign-in
+    // stand-in never starts; shown as the garage's pop-up screen, it closes on the player's yes.
+    [Fact]
+    public void TheReviewPromptClosesOnConfirm()
+    {
+        Mothership.ReviewRequestView view = null;
+        bool shown = false;
+        GuiScreens afterConfirm = GuiScreens.Undefined;
+        RunGarage(
+            () => Build<GameSessionState>().ShowScreen(GuiScreens.GenericPopUp),
+            () => shown = (view = UnityEngine.Object.FindObjectOfType<Mothership.ReviewRequestView>()).IsActive(),
+            () => view.transform.Find("Yes").GetComponent<UIGenericButtonBroadcaster>().OnClick(),
+            () => afterConfirm = Build<GameSessionState>().GetCurrentScreen());
+        Assert.True(shown);
+        Assert.False(view.IsActive());
+        Assert.NotEqual(GuiScreens.GenericPopUp, afterConfirm);
+    }
 }

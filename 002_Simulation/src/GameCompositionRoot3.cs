@@ -445,10 +445,9 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             container.Build<ProfileScreen>(),
             container.Build<CreditsScreen>(),
             screenTicker,
-            container.Build<BrawlDetailsScreen>(),
-            container.Build<PremiumBonusController>(),
-            container.Build<Mothership.Forge.CubeForgePresenter>()
+            container.Build<BrawlDetailsScreen>()
         });
+        sessionState.RegisterScreens(new IGuiScreenView[] { container.Build<PremiumBonusController>(), container.Build<Mothership.Forge.CubeForgePresenter>() });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());
         PurchaseInputHandler purchaseHandler = container.Inject(new PurchaseInputHandler(purchaseFlow));

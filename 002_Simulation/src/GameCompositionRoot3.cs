@@ -171,6 +171,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<ColorSelectionModel>().AsSingle<CubeSelectionModel>();
         container.Bind<IPurchaseFlow>().AsSingle<PurchaseFlow>();
         container.Bind<CameraRig>().AsSingle<CubeInventory>();
+        container.BindSelf<CubeInventory>();
         container.Bind<ICubeDataSource>().AsSingle<CubeRecycleCache>();
         container.Bind<ICubeRarityProvider>().AsSingle<CubeCatalog>();
         container.Bind<ICubeRarityCache>().AsSingle<CubeRarityCache>();
@@ -260,6 +261,8 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<CubePlacementHelper>();
         container.BindSelf<SelectionService>();
         container.BindSelf<PremiumBonusController>();
+        container.BindSelf<Mothership.Forge.CubeForgePresenter>();
+        container.BindSelf<SalvageCrateController>();
         container.BindSelf<StatsScreen>();
         container.BindSelf<InventoryScreen>();
         container.BindSelf<ClanScreenPresenter>();
@@ -459,6 +462,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
             container.Build<BrawlDetailsScreen>(),
             container.Build<LobbyService>()
         });
+        sessionState.RegisterScreens(new IGuiScreenView[] { container.Build<PremiumBonusController>(), container.Build<Mothership.Forge.CubeForgePresenter>() });
         KeyPressNotifier keyboardHandler = container.Inject(new KeyPressNotifier());
         InputDispatcher inputDispatcher = container.Inject(new InputDispatcher());
         PurchaseInputHandler purchaseHandler = container.Inject(new PurchaseInputHandler(purchaseFlow));
@@ -524,6 +528,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Build<PartyAlertPresenter>();
         TutorialController tutorial = (TutorialController) container.Build<ITutorialStatus>();
         container.Build<PlayMakerRequestRouter>().Initialize(tutorial);
+        container.Build<PlayMakerRequestRouter>().Initialize(container.Build<SalvageCrateController>());
         container.Build<MessageDispatcher>().Subscribe(tutorial);
     }
 

@@ -1,9 +1,14 @@
 // The garage scene's robot shop, as the host holds it under the context: the shop's main view with its showroom
 // and model views, its sort and search drop-downs, the grid its items go under and the item template, whose
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
-// confirm dialog; the league screen with its panels, stars and league badges.
+// confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
+// grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons; the
+// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine; the
+// league rewards screen's blank clips.
 using System.Collections.Generic;
 using Mothership;
+using Mothership.Forge;
+using Mothership.Recycler;
 using UnityEngine;
 
 public static class GarageShopScene
@@ -23,6 +28,140 @@ public static class GarageShopScene
         shop.SetActive(false);
         LoadEnterCode(context);
         LoadLeague(context);
+        foreach (CubeRecycler recycler in context.GetComponentsInChildren<CubeRecycler>(true))
+            LoadRecycler(recycler.gameObject);
+        foreach (ScreenType screenType in new[] { ScreenType.LibraryStandard, ScreenType.LibraryPrestige })
+            SceneObjects.Add<CubeForge>(context, forge =>
+            {
+                forge.screenType = screenType;
+                LoadForge(forge.gameObject);
+            });
+        LoadCrateScreen(context);
+        foreach (LeagueRewardsScreen rewards in context.GetComponentsInChildren<LeagueRewardsScreen>(true))
+            LoadLeagueRewardClips(rewards);
+    }
+
+    // The league rewards screen's clips, blank: its own transitions, the trend's and the star prefab's.
+    static void LoadLeagueRewardClips(LeagueRewardsScreen rewards)
+    {
+        Clips(rewards.GetComponent<Animation>(), rewards.enterAnimationName, rewards.exitAnimationName, rewards.previousLeagueAppearAnim,
+            rewards.previousLeagueDisappearGoodAnim, rewards.previousLeagueDisappearBadAnim, rewards.nextLeagueAppearGoodAnim,
+            rewards.nextLeagueAppearBadAnim, rewards.nextLeagueDisappearAnim);
+        Clips(rewards.eloTrendAnimation, rewards.eloTrendAnimationLargeDecrease, rewards.eloTrendAnimationLargeIncrease,
+            rewards.eloTrendAnimationDecrease, rewards.eloTrendAnimationNeutral, rewards.eloTrendAnimationIncrease);
+        LeagueRewardStar star = Resources.Load<GameObject>("LeagueRewardsStarBlank").GetComponent<LeagueRewardStar>();
+        if (star != null)
+            Clips(star.GetComponentInChildren<Animation>(true), star.starEnterAnimation, star.starAwardedAnimation, star.starLostAnimation, star.starExitAnimation);
+    }
+
+    static void Clips(Animation animation, params string[] names)
+    {
+        foreach (string name in names)
+            animation.AddClip(new AnimationClip(), name);
+    }
+
+    // The crate screen's state machine: its first state asks whether crates are left and goes on to open one or to done.
+    static void LoadCrateScreen(GameObject context)
+    {
+        GameObject crates = Child(context, "OpenCrateScreen");
+        crates.AddComponent<PlaymakerStateMachineIntegration>();
+        HutongGames.PlayMaker.Fsm fsm = crates.AddComponent<PlayMakerFSM>().Fsm;
+        var hasMore = new PlayMaker.HasMoreCratesToUnlockNode
+        {
+            trueEvent = new HutongGames.PlayMaker.FsmEvent("CratesLeft"),
+            falseEvent = new HutongGames.PlayMaker.FsmEvent("NoCratesLeft"),
+            numCratesRemaining = new HutongGames.PlayMaker.FsmInt()
+        };
+        fsm.AddState("HasMoreCratesToUnlock").AddAction(hasMore).AddTransition("CratesLeft", "OpenCrate").AddTransition("NoCratesLeft", "Done");
+        fsm.AddState("OpenCrate");
+        fsm.AddState("Done");
+    }
+
+    static void LoadForge(GameObject forge)
+    {
+        GameObject actions = Child(forge, "Actions");
+        GameObject cart = Child(forge, "Cart");
+        ForgeCartLayout layout = cart.AddComponent<ForgeCartLayout>();
+        layout.notEnoughRobitsDialog = Child(actions, "NotEnoughRobits").AddComponent<NotEnoughRobitsDialog>();
+        layout.notEnoughRobitsDialog.costLabel = Child(layout.notEnoughRobitsDialog.gameObject, "Cost").AddComponent<UILabel>();
+        layout.confirmForgeItemsDialog = Child(actions, "ConfirmForge").AddComponent<ConfirmForgeItemsDialog>();
+        layout.confirmForgeItemsDialog.totalRobitsCostLabel = Child(layout.confirmForgeItemsDialog.gameObject, "Total").AddComponent<UILabel>();
+        Child(layout.confirmForgeItemsDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.ForgeItemsConfirmed;
+        layout.confirmEmptyCartDialog = Child(actions, "ConfirmEmpty").AddComponent<ConfirmEmptyCartDialog>();
+        Child(layout.confirmEmptyCartDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.RemoveAllItemsConfirmed;
+        layout.cartSlider = Child(cart, "Slider").AddComponent<UISlider>();
+        layout.panel = Child(cart, "Panel").transform;
+        layout.panel.gameObject.AddComponent<UISliderPanelMover>();
+        ForgeCartCubeWidget row = Child(layout.panel.gameObject, "Row").AddComponent<ForgeCartCubeWidget>();
+        row.cubeSprite = Child(row.gameObject, "Sprite").AddComponent<UISprite>();
+        row.cubeTotal = Child(row.gameObject, "Total").AddComponent<UILabel>();
+        row.robitsCost = Child(row.gameObject, "Cost").AddComponent<UILabel>();
+        row.cubeName = Child(row.gameObject, "Name").AddComponent<UILabel>();
+        row.rarityBackgrounds = new GameObject[5];
+        for (int i = 0; i < row.rarityBackgrounds.Length; i++)
+            row.rarityBackgrounds[i] = Child(row.gameObject, "Background" + i);
+        layout.cartWidget = row.gameObject;
+        layout.forgeButton = Child(actions, "Forge").AddComponent<UIButton>();
+        layout.forgeButton.gameObject.AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.ForgeItemsInitiate;
+        Child(actions, "Empty").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.RemoveAllItemsInitiated;
+        cart.AddComponent<ForgeCartListener>();
+    }
+
+    static void LoadRecycler(GameObject recycler)
+    {
+        SceneObjects.Add<CubeRecyclerLayout>(recycler, grid =>
+        {
+            grid.panel = Child(grid.gameObject, "Panel");
+            grid.panel.AddComponent<UIPanel>();
+            grid.panel.AddComponent<UISliderPanelMover>();
+            grid.slider = Child(grid.gameObject, "Slider").AddComponent<UISlider>();
+            grid.cubeWidgetSize = new Vector2(100, 100);
+            CubeCellWidget cell = Child(grid.panel, "Cell").AddComponent<CubeCellWidget>();
+            cell.nameLabel = Child(cell.gameObject, "Name").AddComponent<UILabel>();
+            cell.robitsCostLabel = Child(cell.gameObject, "Cost").AddComponent<UILabel>();
+            cell.countOfCubesOwnedLabel = Child(cell.gameObject, "Owned").AddComponent<UILabel>();
+            cell.cubeSprite = Child(cell.gameObject, "Sprite").AddComponent<UISprite>();
+            cell.newCubeSpriteGobj = Child(cell.gameObject, "New");
+            cell.backgroundsByRarity = new GameObject[5];
+            for (int i = 0; i < cell.backgroundsByRarity.Length; i++)
+                cell.backgroundsByRarity[i] = Child(cell.gameObject, "Background" + i);
+            cell.subtractButton = Child(cell.gameObject, "Subtract");
+            cell.subtractButton.AddComponent<RecyclerAddOrRemoveItemButton>();
+            cell.disabledSubtractButton = Child(cell.gameObject, "SubtractDisabled");
+            Child(cell.gameObject, "Add").AddComponent<RecyclerAddOrRemoveItemButton>().isAddButton = true;
+            grid.cubeWidget = cell.gameObject;
+        });
+        GameObject actions = Child(recycler, "Actions");
+        SceneObjects.Add<RecyclerCartLayout>(recycler, cart =>
+        {
+            cart.rarityRobitTotals = new UILabel[5];
+            cart.rarityCPUTotals = new UILabel[5];
+            cart.animationNames = new string[5];
+            for (int i = 0; i < 5; i++)
+            {
+                cart.rarityRobitTotals[i] = Child(cart.gameObject, "Total" + i).AddComponent<UILabel>();
+                cart.rarityCPUTotals[i] = Child(cart.gameObject, "Cpu" + i).AddComponent<UILabel>();
+                cart.animationNames[i] = "Highlight" + i;
+            }
+            cart.highlightAnimation = cart.gameObject.AddComponent<Animation>();
+            cart.confirmRecycleItemsDialog = Child(actions, "ConfirmRecycle").AddComponent<ConfirmRecycleItemsDialog>();
+            cart.confirmRecycleItemsDialog.numCubesLabel = Child(cart.confirmRecycleItemsDialog.gameObject, "Message").AddComponent<UILabel>();
+            cart.confirmRecycleItemsDialog.totalRobitsCostLabel = Child(cart.confirmRecycleItemsDialog.gameObject, "Total").AddComponent<UILabel>();
+            ActionButton(cart.confirmRecycleItemsDialog.gameObject, "Confirm", RecyclerActionType.RecycleItemsConfirmed);
+            cart.confirmEmptyCartDialog = Child(actions, "ConfirmEmpty").AddComponent<ConfirmEmptyCartDialog>();
+            ActionButton(cart.confirmEmptyCartDialog.gameObject, "Confirm", RecyclerActionType.RemoveAllItemsConfirmed);
+            cart.recycleInfoDialog = Child(actions, "Info").AddComponent<RecyclerInfoDialog>();
+            cart.recycleInfoDialog.headerLabel = Child(cart.recycleInfoDialog.gameObject, "Header").AddComponent<UILabel>();
+            cart.recycleInfoDialog.infoLabel = Child(cart.recycleInfoDialog.gameObject, "Info").AddComponent<UILabel>();
+            cart.gameObject.AddComponent<RecyclerCartListener>();
+            ActionButton(actions, "Recycle", RecyclerActionType.RecycleItemsInitiate);
+            ActionButton(actions, "Empty", RecyclerActionType.RemoveAllItemsInitiated);
+        });
+    }
+
+    static void ActionButton(GameObject parent, string name, RecyclerActionType action)
+    {
+        Child(parent, name).AddComponent<RecyclerDoActionButton>().actionType = action;
     }
 
     static void LoadLeague(GameObject context)

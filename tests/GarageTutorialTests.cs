@@ -62,7 +62,7 @@ public class GarageTutorialTests
                 EngineLoop.RunFrame();
                 if (frame == 1)
                     Garage().Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
-                fsm = Object.FindObjectOfType<PlayMakerFSM>();
+                fsm = System.Array.Find(Object.FindObjectsOfType<PlayMakerFSM>(), machine => machine.name == nameof(PlayMakerFSM));
             }
             Assert.NotNull(fsm);
             for (int frame = 0; frame < 3; frame++)

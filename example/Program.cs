@@ -35,7 +35,7 @@ public static class Program
     static bool IsScene(string name)
     {
         return name == "EditorContext" || name == ServiceLoadingFlow.LOBBY_SCENE_NAME || name == "EditorContextTutorial"
-            || name == LoginScene.Name || FindBehaviour(name) != null;
+            || name == LoginScene.Name || name == TestScene.Name || FindBehaviour(name) != null;
     }
 
     // The scenes by name: the garage (by its context's name, or the lobby's name that the client loads), the tutorial,
@@ -48,6 +48,8 @@ public static class Program
             TutorialScene.Load();
         else if (name == LoginScene.Name)
             LoginScene.Load();
+        else if (name == TestScene.Name)
+            TestScene.Load();
         else if (FindBehaviour(name) is Type type && type.IsGenericType)
             BattleScene.Load(name, type);
         else if (FindBehaviour(name) != null)

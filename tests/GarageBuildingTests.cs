@@ -46,19 +46,6 @@ public class GarageBuildingTests
         _player.steps[frame + 1] = () => Input.SetMouseButton(button, false);
     }
 
-    // A button released in a run would read as just released in the frame of the same number in the next run: the
-    // buttons are pressed and released again at frame 0, which no run reaches.
-    static void ReleaseButtons()
-    {
-        Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
-        foreach (int buttonId in new[] { 1517080897, 1517080997, 1517081046 })
-            foreach (bool pressed in new[] { true, false })
-            {
-                player.SetButton(ObfuscatedStrings.GetString(buttonId), pressed);
-                player.GetButton(ObfuscatedStrings.GetString(buttonId));
-            }
-    }
-
     void Press(int frame, int buttonId)
     {
         _player.steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
@@ -76,7 +63,11 @@ public class GarageBuildingTests
             if (id < Cube + owned)
                 inventory.Add((int)id, 10);
             var prefab = new GameObject(id.ToString());
-            prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
+            CubeInstance instance = prefab.AddComponent<CubeInstance>();
+            instance.editorCube = new GameObject("EditorCube", typeof(BoxCollider));
+            instance.simulationCube = new GameObject("SimulationCube");
+            instance.editorCube.transform.parent = instance.simulationCube.transform.parent = prefab.transform;
+            UnityEngine.Object.DontDestroyOnLoad(prefab);
             Resources.Register(prefab.name, prefab);
         }
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
@@ -94,7 +85,6 @@ public class GarageBuildingTests
             Console.SetOut(console);
             Input.ResetInputState();
             EngineLoop.Reset();
-            ReleaseButtons();
             Resources.ClearRegistered();
             GameServerStandIn.Clear();
             GameStaticState.CubeTypeDefinitions = null;
@@ -255,22 +245,30 @@ public class GarageBuildingTests
         }, null);
     }
 
-    // Test-drive with a robot of one cube: the screen's check passes and the switch to the single-player world asks the
-    // host for the test-drive map's scene, by the name the test-mode screen gives it.
+    // Test-drive with a robot of one cube: the screen's check passes, the switch to the single-player world loads the
+    // test map's scene, whose root builds the garage's robot for the player.
     [Fact]
     public void TestDriveWithAValidRobotLoadsTheTestScene()
     {
-        string loaded = null;
+        int built = -1;
+        Authentication.User.Instance().Username = "player";
         ServeRobot(Cube);
-        _player.steps[5] = () =>
+        GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
+        GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
+        UnityEngine.Object.DontDestroyOnLoad(_player.gameObject);
+        _player.steps[5] = () => Get<GameSessionState>().ShowScreen(GuiScreens.TestMode);
+        _player.steps[14] = () =>
         {
-            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
-            Get<GameSessionState>().ShowScreen(GuiScreens.TestMode);
+            object root = typeof(UnityContext<GameInstaller2>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(UnityEngine.Object.FindObjectOfType<UnityContext<GameInstaller2>>());
+            MachineState robot = ((GameInstaller2)root).GetContainer().Build<PlayerRosterBuilder>().GetPlayer("player");
+            built = robot.Root.GetComponentsInChildren<CubeInstance>(true).Length;
         };
-        string output = Run(12);
-        UnityEngine.SceneManagement.SceneManager.sceneLoader = null;
+        string output = Run(15);
+        Authentication.User.Instance().Username = null;
         new PlatformInfo().SetGameMode(GameModeType.Normal, null);
-        Assert.True(loaded == ObfuscatedStrings.GetString(1517035133), output);
+        Assert.True(built == 1, output);
     }
 
     // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins

@@ -161,6 +161,12 @@ namespace Rewired
             return GetAxis(actionName);
         }
 
+        internal void ResetInputState()
+        {
+            _buttons.Clear();
+            _axes.Clear();
+        }
+
         private ButtonState Observe(string actionName)
         {
             ButtonState state;

@@ -49,6 +49,11 @@ namespace Rewired
             {
                 return _players.Find(player => player.name == name);
             }
+
+            internal void ResetInputState()
+            {
+                _players.ForEach(player => player.ResetInputState());
+            }
         }
 
         public sealed class ConflictCheckingHelper

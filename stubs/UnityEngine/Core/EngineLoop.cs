@@ -250,6 +250,7 @@ namespace UnityEngine
             FixedStepCount = 0;
             s_DeltaTime = 1f / 60f;
             Time.ResetAll();
+            Rewired.ReInput.players.ResetInputState();
             Application.QuitRequested = false;
         }
 

@@ -65,7 +65,7 @@ public class GarageBuildingTests
             var prefab = new GameObject(id.ToString());
             CubeInstance instance = prefab.AddComponent<CubeInstance>();
             instance.editorCube = new GameObject("EditorCube", typeof(BoxCollider));
-            instance.simulationCube = new GameObject("SimulationCube");
+            instance.simulationCube = new GameObject("SimulationCube", typeof(BoxCollider));
             instance.editorCube.transform.parent = instance.simulationCube.transform.parent = prefab.transform;
             UnityEngine.Object.DontDestroyOnLoad(prefab);
             Resources.Register(prefab.name, prefab);

@@ -148,4 +148,32 @@ public class BattleModeTests
             Assert.Equal((3, InGameStatId.KillAssist, 2u), (reported.GetOwnerId(), reported.GetStatId(), reported.GetStatValue()));
         });
     }
+
+    // After the match end the battle stats screen lists each seat with the stats and score the battle server served,
+    // and the local player's served score is added to the player's level progress.
+    [Theory]
+    [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon)]
+    [InlineData("GameInstaller2", Network.Events.NetworkEvent.GameLost)]
+    public void AfterTheMatchEndTheStatsScreenShowsTheServedScore(string root, Network.Events.NetworkEvent end)
+    {
+        StartPractice(root, container =>
+        {
+            float progress = 0f;
+            container.Build<IDamageReceiver>().SubscribeTurnChanged(value => progress = value);
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
+            int player = container.Build<TargetingService>().GetLocalPlayerId();
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.UpdateGameStats), new EventMessage { data = new InGameStatEntry(player, InGameStatId.Kill, 2, 150).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            EngineLoop.RunFrame();
+            EngineLoop.RunFrame();
+            Assert.Equal(GuiScreens.BattleStatsScreen, container.Build<ScreenNavigator>().CurrentScreen());
+            var names = Array.FindAll(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.name == "PlayerName" && label.gameObject.activeInHierarchy);
+            Assert.Equal(new[] { "player", "rival" }, Array.ConvertAll(names, label => label.text));
+            Transform row = names[0].transform.parent;
+            Assert.Equal(("2", "150"), (row.Find("Kill").GetComponent<UILabel>().text, row.Find("Score").GetComponent<UILabel>().text));
+            Assert.Equal("0", names[1].transform.parent.Find("Score").GetComponent<UILabel>().text);
+            Assert.Equal(150f, progress);
+        });
+    }
 }

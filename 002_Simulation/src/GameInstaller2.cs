@@ -43,6 +43,7 @@ internal sealed class GameInstaller2 : InstallerBase
         GetContainer().BindSelf<AIBotSpawner>();
         GetContainer().Bind<PlayerRosterBuilder>().AsSingle<OfflinePlayerRosterBuilder>();
         GetContainer().BindSelf<SceneComponent>();
+        GetContainer().Bind<BattleStatsPresenter>().AsSingle<BootstrapStep>();
     }
 
     public override void RegisterTickables()
@@ -74,6 +75,7 @@ internal sealed class GameInstaller2 : InstallerBase
             GetContainer().Build<IGuiScreen>() as IGuiScreenView,
             GetContainer().Build<ITutorialStatus>() as IGuiScreenView
         });
+        guiManager.RegisterScreens(new IGuiScreenView[] { GetContainer().Build<BattleStatsPresenter>() });
 
         MapPingController mapPingController = GetContainer().Inject(new MapPingController());
         GetComponentRoot().AddEngine(mapPingController);

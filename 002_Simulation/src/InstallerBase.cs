@@ -62,6 +62,11 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
+		_container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(new SocialEventListener(new SocialEventBindings())));
+		_container.Bind<ServiceContainer>().AsSingle<RequestRelationFactory>();
+		_container.BindSelf<MessageBus>();
+		_container.BindSelf<TargetingService>();
+		_container.Bind<IDamageReceiver>().AsSingle<RaceProgressTracker>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)

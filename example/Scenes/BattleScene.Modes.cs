@@ -29,5 +29,6 @@ public static partial class BattleScene
     {
         Prefab(ObfuscatedStrings.GetString(1517141111)).AddComponent<Animation>();
         Prefab(ObfuscatedStrings.GetString(1517141049)).AddComponent<Animation>();
+        RegisterStatsPrefab();
     }
 }

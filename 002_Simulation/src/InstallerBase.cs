@@ -66,6 +66,11 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<MachineStunnedObservable>().AsSingle<MachineStunnedObservable>(stunnedMachines);
 		_container.Bind<ActionRegistry>().AsSingle<ActionRegistry>(new ActionRegistry(stunnedMachines));
 		_container.Bind<IBotRegistrar>().AsSingle<BotRegistrar>();
+		_container.Bind<ClanQueryService>().AsSingle<StateProvider>(new StateProvider(new SocialEventListener(new SocialEventBindings())));
+		_container.Bind<ServiceContainer>().AsSingle<RequestRelationFactory>();
+		_container.BindSelf<MessageBus>();
+		_container.BindSelf<TargetingService>();
+		_container.Bind<IDamageReceiver>().AsSingle<RaceProgressTracker>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)

@@ -212,7 +212,7 @@ public class ShopTests
 #pragma warning disable SYSLIB0011
             recycled.Add((Dictionary<uint, uint>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream((byte[])request.Parameters[72])));
 #pragma warning restore SYSLIB0011
-            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 2 } } }, { 74, 5L } } };
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 4 } } }, { 74, 5L } } };
         });
         Mothership.Recycler.CubeRecycler recycler = null;
         Func<Mothership.Recycler.RecyclerActionType, Mothership.Recycler.RecyclerDoActionButton> button = action =>
@@ -230,8 +230,7 @@ public class ShopTests
             () => button(Mothership.Recycler.RecyclerActionType.RecycleItemsConfirmed).OnClick(),
             () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, recycled);
-        // The answer's count lands in the map the last inventory load returned (GameStaticState.UpgradeIdMap) and is then
-        // added to it (CubeInventory3._onItemRequestResultSaved).
+        // The server answers the cube's new count (four of the five are left), which the inventory takes as it is.
         Assert.Equal(4u, owned);
     }
 
@@ -246,7 +245,7 @@ public class ShopTests
 #pragma warning disable SYSLIB0011
             forged.Add((Dictionary<uint, uint>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream((byte[])request.Parameters[72])));
 #pragma warning restore SYSLIB0011
-            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 1 } } }, { 74, 5L } } };
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 4 } } }, { 74, 5L } } };
         });
         Mothership.Forge.CubeForge forge = null;
         Func<Mothership.Forge.ForgeActionType, Mothership.Forge.ForgeDoActionButton> button = action =>
@@ -264,8 +263,8 @@ public class ShopTests
             () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.Equal("70", totalShown);
         Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, forged);
-        // As for recycling, the answer's count lands in the inventory's map and is then added to it.
-        Assert.Equal(2u, owned);
+        // The server answers the new count: the three owned and the forged one.
+        Assert.Equal(4u, owned);
         Assert.Null(forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>());
     }
 

@@ -391,7 +391,7 @@ internal sealed class CubeInventory2
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<uint, uint> keyValuePair = enumerator.Current;
-				this.CubeStorage.AddOwned(new CubeTypeID(keyValuePair.Key), keyValuePair.Value);
+				this.CubeStorage.SetOwned(new CubeTypeID(keyValuePair.Key), keyValuePair.Value);
 			}
 		}
 	}

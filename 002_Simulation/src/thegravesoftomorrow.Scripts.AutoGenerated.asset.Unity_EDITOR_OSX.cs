@@ -627,7 +627,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
         foreach(System.Collections.Generic.KeyValuePair<uint, uint> itemRequestResult in cubeResponse.mapping)
         {
-            this.CubeService.AddOwned(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
+            this.CubeService.SetOwned(new CubeTypeID(itemRequestResult.Key), itemRequestResult.Value);
         }
     }
 

@@ -14,18 +14,21 @@ public class BattlePlayTests
 
     // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
     // root's battle server places it, and calls check while the scene still runs.
-    static void StartBattle(string root, Action check, Action<GameObject> fitCube = null)
+    internal static void StartBattle(string root, Action check, Action<GameObject> fitCube = null, Action beforeSpawn = null, byte[] robot = null)
     {
         TextWriter console = Console.Out;
         Console.SetOut(new StringWriter());
         try
         {
             Program.StartHost();
-            BattleSceneRoots.Load(root);
+            BattleSceneRoots.Load(root, robot ?? BattleSceneRoots.OneCube);
             fitCube?.Invoke(Resources.Load<GameObject>("1").GetComponent<CubeInstance>().simulationCube);
             BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < 10; frame++)
+            {
+                beforeSpawn?.Invoke();
                 EngineLoop.RunFrame();
+            }
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
             check();
@@ -46,7 +49,7 @@ public class BattlePlayTests
         }
     }
 
-    static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()
+    internal static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()
     {
         return Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
     }

@@ -1,10 +1,29 @@
 using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
+using Svelto.DataStructures;
+using Svelto.IoC;
+using UnityEngine;
 
 internal sealed class CubeCountService
 {
     readonly Dictionary<int, int> _placedCubesByGridSpot = new Dictionary<int, int>();
-    readonly Dictionary<TargetType, Dictionary<int, HashSet<Byte3>>> _hitCellsByTarget = new Dictionary<TargetType, Dictionary<int, HashSet<Byte3>>>();
+    readonly FasterList<Block> _destroyedCubes = new FasterList<Block>();
+    readonly FasterList<Block> _damagedCubes = new FasterList<Block>();
+
+    [Inject]
+    internal TargetLinkIndex TargetIndex { private get; set; }
+
+    [Inject]
+    internal TargetHandlerRegistry NodeDatabase { private get; set; }
+
+    [Inject]
+    internal CubeSpreader DamageSpreader { private get; set; }
+
+    [Inject]
+    internal SelectionPlanner Connectivity { private get; set; }
+
+    [Inject]
+    internal CubeDestructionNotifier DamageEffects { private get; set; }
 
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
@@ -15,33 +34,57 @@ internal sealed class CubeCountService
 
     public bool RegisterHits(List<HitTarget> hits, int shooterId, float timestamp, TargetType targetType)
     {
-        Dictionary<int, HashSet<Byte3>> hitCellsByMachine;
-        if (!_hitCellsByTarget.TryGetValue(targetType, out hitCellsByMachine))
-        {
-            hitCellsByMachine = new Dictionary<int, HashSet<Byte3>>();
-            _hitCellsByTarget[targetType] = hitCellsByMachine;
-        }
-
         bool hasHit = false;
-        for (int i = 0; i < hits.Count; i++)
+        int start = 0;
+        for (int i = 1; i <= hits.Count; i++)
         {
-            HitTarget hit = hits[i];
-            HashSet<Byte3> hitCells;
-            if (!hitCellsByMachine.TryGetValue(hit.targetId, out hitCells))
-            {
-                hitCells = new HashSet<Byte3>();
-                hitCellsByMachine[hit.targetId] = hitCells;
-            }
-
-            if (hitCells.Add(hit.cell))
+            if (i < hits.Count && hits[i].targetId == hits[start].targetId)
+                continue;
+            if (DestroyCubes(hits, start, i, shooterId, targetType))
                 hasHit = true;
+            start = i;
         }
-
         return hasHit;
     }
 
-    public bool uqs(List<HitTarget> hits, int shooterId, float timestamp, TargetType targetType)
+    bool DestroyCubes(List<HitTarget> hits, int start, int end, int shooterId, TargetType targetType)
     {
-        return RegisterHits(hits, shooterId, timestamp, targetType);
+        int machineId = hits[start].targetId;
+        if (!TargetIndex.HasLink(targetType, machineId))
+            return false;
+        CubeWorld cubeWorld = NodeDatabase.Get(targetType, machineId);
+        _destroyedCubes.Clear();
+        _damagedCubes.Clear();
+        for (int i = start; i < end; i++)
+        {
+            HitTarget hit = hits[i];
+            CubeCell cell = cubeWorld.GetCubeEntry(hit.cell);
+            if (cell == null || cell.sqb().IsDestroyed())
+                continue;
+            hit.isLethal = true;
+            DamageSpreader.DistributeAmount(ref hit, cell.sqb(), 1f, 0);
+            _destroyedCubes.Add(cell.sqb());
+        }
+        if (_destroyedCubes.Count == 0)
+            return false;
+        int playerId = TargetIndex.GetValue(targetType, machineId);
+        FasterList<Block> detachedCubes = Connectivity.SelectTargets(targetType, machineId, playerId, _destroyedCubes);
+        for (int i = 0; i < detachedCubes.Count; i++)
+        {
+            detachedCubes[i].health = 0;
+            _destroyedCubes.Add(detachedCubes[i]);
+        }
+        for (int i = 0; i < _destroyedCubes.Count; i++)
+        {
+            Block cube = _destroyedCubes[i];
+            cube.los().isMarked = true;
+            cube.los().DisconnectOutputs();
+            cubeWorld.RemovePendingCube(cube);
+            GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
+            if (cubeObject != null)
+                cubeObject.SetActive(false);
+        }
+        DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
+        return true;
     }
 }

@@ -59,6 +59,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<ReadyGate>();
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
+		_container.BindSelf<TutorialEventHub>();
+		_container.BindSelf<CubeStatistics>();
+		_container.BindSelf<CubeDestructionNotifier>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
 		_container.BindSelf<PlayerSpawner2>();
@@ -142,6 +145,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BuildStartupObjects();
 			BuildServices();
 			OnContextBuilt();
+			_container.Build<CubeStatistics>();
 			tickables.Add(_container.Inject(new ShortcutInputTicker(guiManager)));
 			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
 			_guiEnginesRoot.AddEngine(characterInput);

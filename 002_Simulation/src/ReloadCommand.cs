@@ -83,7 +83,7 @@ internal sealed class WeaponFireCommand : ICommand, IInjectableCommand, IInjecta
 			return;
 		}
 		ShotReporter.ReleaseStart(shotMessage, Simulation.Hardware.Weapons.TargetType.Player);
-		bool hasHit = Raycaster.uqs(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
+		bool hasHit = Raycaster.RegisterHits(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
 		if (PlatformInfo.ahvx())
 		{
 			HitEffects.FireWeapon(Simulation.Hardware.Weapons.TargetType.Player, shotMessage.hitList[0], hasHit, shotMessage.weaponItem, shotMessage.shooterId, shotMessage.origin, shotMessage.direction, shotMessage.shotCount);

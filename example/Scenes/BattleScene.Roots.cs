@@ -45,6 +45,12 @@ public static class BattleSceneRoots
 
     public static void Load(string name)
     {
+        Load(name, OneCube);
+    }
+
+    // The same, with the player's robot given.
+    public static void Load(string name, byte[] robot)
+    {
         if (System.Array.IndexOf(Roots, name) < 0)
             return;
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
@@ -66,6 +72,6 @@ public static class BattleSceneRoots
         GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";
         new PlatformInfo().SetGameMode(GameModeType.TeamDeathMatch, "map");
-        EnterBattle(Seat("player", 0, OneCube), Seat("rival", 1, OneCube));
+        EnterBattle(Seat("player", 0, robot), Seat("rival", 1, OneCube));
     }
 }

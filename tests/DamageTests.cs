@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Networking;
+using Xunit;
+
+public class DamageTests
+{
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    // A robot of four cubes of type 1 stacked from the ground up; the one nearest its centre (the second) is its root.
+    static readonly byte[] Tower = { 4, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 0, 2, 0, 0, 0, 1, 0, 0, 0, 0, 3, 0, 0, 0 };
+
+    static T Get<T>(string root) where T : class
+    {
+        UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
+        var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+        return installer.GetContainer().Build<T>();
+    }
+
+    static void Send(Network.Events.NetworkEvent networkEvent, byte[] data)
+    {
+        BattleServerStandIn.Send((short)(1000 + (int)networkEvent), new EventMessage { data = data });
+        EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+    }
+
+    static void StartTower(string root, Action check)
+    {
+        BattlePlayTests.StartBattle(root, check,
+            null,
+            () =>
+            {
+                ConfigProvider cubeTypes = Get<ConfigProvider>(root);
+                if (cubeTypes.GetCubeTypeIds() == null || cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints.Count > 0)
+                    return;
+                List<ConnectionPoint> points = cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints;
+                points.Add(new ConnectionPoint { direction = Vector3.up });
+                points.Add(new ConnectionPoint { direction = Vector3.down });
+            }, Tower);
+    }
+
+    static CubeWorld Cubes(string root, int machineId)
+    {
+        return Get<TargetHandlerRegistry>(root).Get(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+    }
+
+    // The battle server's DestroyCube shot on the third cube destroys it, and the fourth, cut off from the root, falls away.
+    [Theory]
+    [InlineData("GameInstaller2")]
+    [InlineData("GameCompositionRoot2")]
+    public void ADestroyCubeShotRemovesTheHitCubeAndTheCubesCutOffFromTheRoot(string root)
+    {
+        StartTower(root, () =>
+        {
+            int machineId = BattlePlayTests.LocalMachine().machineId;
+            CubeWorld cubes = Cubes(root, machineId);
+            Assert.Equal(4, cubes.GetPendingCubeCount());
+            var shot = new ShotMessage { shooterId = machineId };
+            shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
+            Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
+            Assert.Equal(2, cubes.GetPendingCubeCount());
+            Assert.False(cubes.GetCubeObject(new Byte3(0, 2, 0)).activeSelf);
+            Assert.False(cubes.GetCubeObject(new Byte3(0, 3, 0)).activeSelf);
+            Assert.True(cubes.GetCubeObject(new Byte3(0, 0, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 1, 0)).activeSelf);
+        });
+    }
+}

@@ -30,8 +30,6 @@ internal sealed class Block
     public float lnn;
     public float lno;
     public int lnr;
-    public int lns;
-    public int lnt;
     public int lnx;
     public int lny;
     public bool loa;

@@ -106,8 +106,8 @@ internal sealed class CubeGridBuilder
 			{
 				GraphNode node = new GraphNode();
 				Block block = new Block(node, this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence).cubeData, cell.Offset, (int)cell.Face);
-				block.lns = this.configProvider.GetHealth(sequence);
-				block.lnt = this.configProvider.GetHealth(sequence);
+				block.health = this.configProvider.GetHealth(sequence);
+				block.maxHealth = this.configProvider.GetHealth(sequence);
 				block.lok = cell.RotationIndex;
 				node.SetNodeData(block);
 				node.isMarked = cell.acqu;

@@ -259,7 +259,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private bool IsBlockAlive(Block block)
     {
-        return block != null && block.lns > 0;
+        return block != null && block.health > 0;
     }
 
     private void DispatchCubeHit(Vector3 position, Quaternion rotation, bool blockAlive, bool dontUseCriticalHitMultiplier, TargetType targetType, PlayerNode5 node, bool targetTeamMatch, bool ownerTeamMatch)

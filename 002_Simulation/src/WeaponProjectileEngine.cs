@@ -378,7 +378,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			{
 				flyingTarget = TargetType.Player;
 			}
-			bool useCircularTargetPicker = _lastHitBlock != null && _lastHitBlock.lns > 0;
+			bool useCircularTargetPicker = _lastHitBlock != null && _lastHitBlock.health > 0;
 			HitInfo p = new HitInfo(flyingTarget, cwbRocketEntityViewComponent.iov.itemDescriptor, homingMissile, true, false, hitParameters.kgg, Quaternion.identity, hitParameters.kgh, useCircularTargetPicker, false, hasToUpdateTargetWaypoint, false, null, 0, true, false);
 			DispatchHitEffects(cwbRocketEntityViewComponent, ref p);
 		}

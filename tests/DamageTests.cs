@@ -29,6 +29,8 @@ public class DamageTests
         EngineLoop.RunFrame();
     }
 
+    // Starts a battle root with the tower as the player's robot. A cube's connection points come with its asset: the test gives
+    // cube 1 one up and one down once the catalogue is loaded, before the robots are built.
     static void StartTower(string root, Action check)
     {
         BattlePlayTests.StartBattle(root, check,

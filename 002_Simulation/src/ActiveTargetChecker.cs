@@ -33,11 +33,6 @@ internal sealed class ActiveTargetChecker
         Add(targetType, id);
     }
 
-    public void wsy(TargetType targetType, int id)
-    {
-        Add(targetType, id);
-    }
-
     public void RemoveHitPoints(TargetType targetType, int id)
     {
         Targets(targetType).Remove(id);
@@ -53,27 +48,7 @@ internal sealed class ActiveTargetChecker
         return Targets(targetType).Contains(id);
     }
 
-    public bool IsTargetActive(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
-    public bool Contain(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
     public bool IsValidIndex(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
-    public bool CurrentTargetType(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
-    public bool wta(TargetType targetType, int id)
     {
         return IsActive(targetType, id);
     }
@@ -83,13 +58,4 @@ internal sealed class ActiveTargetChecker
         return Targets(targetType).AsReadOnly();
     }
 
-    public IList<int> GetLocalShooterAgentIDs(TargetType targetType)
-    {
-        return GetLivePlayerIds(targetType);
-    }
-
-    public IList<int> wtc(TargetType targetType)
-    {
-        return GetLivePlayerIds(targetType);
-    }
 }

@@ -33,7 +33,7 @@ sealed class AddScoreCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCo
         PlayerScoreService.UpdateStat(_scoreData.GetSlot(), InGameStatId.Score, _scoreData.GetTimestamp());
 	    StatsRecorder.SetValue(_scoreData.GetSlot(), _scoreData.GetTimestamp());
 
-	    if (TeamResolver.IsLocalPlayerId(TargetType.Player, _scoreData.GetSlot()))
+	    if (TeamResolver.IsMe(TargetType.Player, _scoreData.GetSlot()))
 	    {
 	        var score = _scoreData.GetTimestamp();
 	        if (ScoreMultiplierProvider.IsPremium())

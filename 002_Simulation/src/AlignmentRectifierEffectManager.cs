@@ -97,7 +97,7 @@ internal sealed class AlignmentRectifierEffectManager : IWaitForFrameworkDestruc
 
     private void OnMachineRemoved(MachineRemovedData data)
     {
-        if (!TeamChecker.aani(TargetType.Player, data.MachineId))
+        if (!TeamChecker.IsMe(TargetType.Player, data.MachineId))
         {
             effects.Remove(data.MachineId);
         }
@@ -137,7 +137,7 @@ internal sealed class AlignmentRectifierEffectManager : IWaitForFrameworkDestruc
 
     private void RegisterEffect(SlotData slot)
     {
-        if (!TeamChecker.aani(TargetType.Player, slot.id))
+        if (!TeamChecker.IsMe(TargetType.Player, slot.id))
         {
             effects[slot.id] = new EffectInstance(slot.icon.Root, slot.icon.Cooldown, EffectPool);
         }

@@ -28,7 +28,7 @@ internal sealed class AnsiChatText : MessageBase
 
 		// The reset comes first so the author's name never inherits a colour left open by earlier
 		// output.
-		builder.Append(ChatColours.ToAnsi(ChatColours.AnsiColour.Reset));
+		builder.Append(ChatColours.GetAnsiCode(ChatColours.AnsiColour.Reset));
 		builder.Append(GetAuthor());
 
 		return builder.ToString();

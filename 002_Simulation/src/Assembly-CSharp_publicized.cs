@@ -106,7 +106,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.lad())
+            if (this.skis[i].data.HasSteer())
             {
                 return true;
             }

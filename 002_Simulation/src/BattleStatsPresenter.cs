@@ -302,7 +302,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
 
     private void _subscribeToFriendEvents()
     {
-        cachedFriendModel = FriendService.LoadMessagesAndNotWait();
+        cachedFriendModel = FriendService.CreateState();
         cachedFriendModel.AddObserver<IFriendEventSubscriber, FriendInviteDeclinedEvent>(friendEvent =>
             {
                 _onFriendInviteEvent(friendEvent);

@@ -165,12 +165,12 @@ internal sealed class BattleStatsPresenter2 : IInjectionListener, IStatsListener
 	internal void Initialize(Simulation.NormalModeBattleStatsView a)
 	{
 		this.view = a;
-		this.StatsRegistry.__nfc12ce9bb6d32b9e7125e537(this);
+		this.StatsRegistry.Register(this);
 	}
 
 	internal void Reattach()
 	{
-		this.StatsRegistry.__n2f0aa8567e8a73cb99fe6af6(this);
+		this.StatsRegistry.Unregister(this);
 		this.TowerEvents.RemoveTargetRegisteredListener(new System.Action<ShotRequest, int>(this.OnTargetRegistered));
 		this.TowerEvents.RemoveHealthRatioListener(new System.Action<Simulation.Hardware.Weapons.TargetType, int, int, float>(this.OnHealthRatioChanged));
 		this.PanelEvents.Unsubscribe(new System.Action(this.OnReady));

@@ -143,9 +143,9 @@ internal sealed class BattleWonCommand : Svelto.Command.ICommand
 	public void Execute()
 	{
 		this.GameStateController.SetResult(Simulation.GameStateResult.Won);
-		this.HudPresenter.kcb(true);
+		this.HudPresenter.SetEnabled(true);
 		this.BattleFlow.Resume();
-		if (this.TargetValidator.wta(Simulation.Hardware.Weapons.TargetType.Player, this.TeamProvider.aane()))
+		if (this.TargetValidator.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.TeamProvider.aane()))
 		{
 			StateCommand stateCommand = this.Container.Build<StateCommand>();
 			stateCommand.Execute();

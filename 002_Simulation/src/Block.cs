@@ -106,11 +106,6 @@ internal sealed class Block
         return health <= 0;
     }
 
-    public bool lop()
-    {
-        return IsDestroyed();
-    }
-
     public bool IsDisabled()
     {
         return isDisabled;
@@ -119,10 +114,5 @@ internal sealed class Block
     public bool HasConnectionPoint(Quaternion rotation, Vector3 direction, Vector3 offset)
     {
         return _data.HasConnectionPointFacing(rotation * CubeCellState.GetOrientation(_orientation), direction, offset);
-    }
-
-    public bool lox(Quaternion rotation, Vector3 direction, Vector3 offset)
-    {
-        return HasConnectionPoint(rotation, direction, offset);
     }
 }

@@ -9,11 +9,6 @@ internal sealed class BooleanValue : TypedValueBase
         return _value;
     }
 
-    public sbyte gbi()
-    {
-        return GetRawValue();
-    }
-
     public void SetRawValue(sbyte value)
     {
         _value = value;

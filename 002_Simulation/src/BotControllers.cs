@@ -8,9 +8,4 @@ internal sealed class BotControllers
     {
         from.AddOutput(to, connectionPoint);
     }
-
-    public static void abvh(GraphNode from, GraphNode to, ConnectionPoint connectionPoint)
-    {
-        ConnectNodes(from, to, connectionPoint);
-    }
 }

@@ -19,11 +19,6 @@ internal sealed class BoxedValue2 : TypedValueBase
         return _value;
     }
 
-    public Enum aizo()
-    {
-        return GetBoxedValue();
-    }
-
     public void SetBoxedValue(Enum value)
     {
         _value = value;

@@ -188,7 +188,7 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
 
         var command = this.CommandFactory.Build<BrawlJoinCommand>();
 
-        var gmt = _brawlView.GetPlanet<GameModeType>(9);
+        var gmt = _brawlView.GetValue<GameModeType>(9);
 
         command.Configure(gmt);
 

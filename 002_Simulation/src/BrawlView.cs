@@ -91,11 +91,6 @@ internal sealed class BrawlView
         }
     }
 
-    public T GetPlanet<T>(int index)
-    {
-        return GetValue<T>(index);
-    }
-
     public string GetName()
     {
         return _result != null ? _result.Details.BrawlNameString : null;

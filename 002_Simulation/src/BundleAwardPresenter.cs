@@ -110,7 +110,7 @@ internal sealed class BundleAwardPresenter : IWaitForFrameworkDestruction, IWait
     public void BindDialog(BundleAwardDialog dialog)
     {
         Dialog = dialog;
-        dialog.Submit.onClick.Add(new EventDelegate(() => ScreenNavigator.GoToScreen(GuiScreens.Garage)));
+        dialog.Submit.onClick.Add(new EventDelegate(() => ScreenNavigator.ShowScreen(GuiScreens.Garage)));
     }
 
     public void ShowBundles(string bundles)

@@ -9,11 +9,6 @@ internal sealed class ByteValue : TypedValueBase
         return _value;
     }
 
-    public bool aewz()
-    {
-        return GetByte();
-    }
-
     public void SetByte(bool value)
     {
         _value = value;

@@ -87,7 +87,7 @@ internal sealed class ByteVariable : TypedValueBase
             case 6:
                 {
                     var ss = (ByteValue) target;
-                    SetByteValue(Convert.ToByte(ss.aewz()));
+                    SetByteValue(Convert.ToByte(ss.GetByte()));
                     break;
                 }
             case 1:
@@ -117,19 +117,19 @@ internal sealed class ByteVariable : TypedValueBase
             case 14:
                 {
                     var ss = (BooleanValue) target;
-                    SetByteValue((Byte)ss.gbi());
+                    SetByteValue((Byte)ss.GetRawValue());
                     break;
                 }
             case 23:
                 {
                     var ss = (BoxedValue2) target;
-                    SetByteValue(Convert.ToByte((object)ss.aizo()));
+                    SetByteValue(Convert.ToByte((object)ss.GetBoxedValue()));
                     break;
                 }
             case 7:
                 {
                     var ss = (DoubleValue) target;
-                    SetByteValue((Byte)ss.gde());
+                    SetByteValue((Byte)ss.GetDouble());
                     break;
                 }
             case 22:
@@ -141,13 +141,13 @@ internal sealed class ByteVariable : TypedValueBase
             case 2:
                 {
                     var ss = (IntPtrValue) target;
-                    SetByteValue((Byte)(int)ss.acdm());
+                    SetByteValue((Byte)(int)ss.GetPointer());
                     break;
                 }
             case 3:
                 {
                     var ss = (CodeValue) target;
-                    SetByteValue((Byte)(uint)ss.aayz());
+                    SetByteValue((Byte)(uint)ss.GetValue7());
                     break;
                 }
             case 18:

@@ -22,11 +22,6 @@ internal sealed class ChatChannelRegistry : ChatChannelManager, IEnumerable<Chat
 		}
 	}
 
-	public void InitialiseOnConnect(Action onReady)
-	{
-		RejoinChannels(onReady);
-	}
-
 	public void RejoinChannels(Action onDone)
 	{
 		List<ChatChannel> previous = new List<ChatChannel>(_channels);
@@ -154,11 +149,6 @@ internal sealed class ChatChannelRegistry : ChatChannelManager, IEnumerable<Chat
 	public ChatChannel GetSecondaryChannel()
 	{
 		return FindFirst(ChatColourKey.Clan);
-	}
-
-	public ChatChannel GetSavedChannel()
-	{
-		return GetSecondaryChannel();
 	}
 
 	public ChatChannel GetDefaultChannel()

@@ -73,28 +73,9 @@ internal sealed class ChatColours : ScriptableObject
 		return colour == AnsiColour.Red ? "\u001b[31m" : "\u001b[0m";
 	}
 
-	public static string ToAnsi(AnsiColour colour)
-	{
-		return GetAnsiCode(colour);
-	}
-
 	public static string anss(Color colour)
 	{
 		return string.Format("[{0:x2}{1:x2}{2:x2}]", (int)(Mathf.Clamp01(colour.r) * 255f), (int)(Mathf.Clamp01(colour.g) * 255f), (int)(Mathf.Clamp01(colour.b) * 255f));
 	}
 
-	public static string ansu(ChatColourKey key)
-	{
-		return GetColourTag(key);
-	}
-
-	public static Color answ(ChatColourKey key)
-	{
-		return GetColour(key);
-	}
-
-	public static Color ansv(ChatColourKey key)
-	{
-		return GetColour(key);
-	}
 }

@@ -60,7 +60,7 @@ internal sealed class ChatInputController
     internal void ApplyChannelColour(ChatChannel channel)
     {
         ChatColourKey colourKey = channel != null ? channel.__n565954dd98f8f6430fce8a8f() : ChatColourKey.None;
-        Color colour = ChatColours.ansv(colourKey);
+        Color colour = ChatColours.GetColour(colourKey);
         if (GetChatInput().placeholder != null)
         {
             UILabel label = GetChatInput().placeholder.placeholder;
@@ -86,7 +86,7 @@ internal sealed class ChatInputController
         if (!UICamera.inputHasFocus && !_hadInputFocus)
         {
             bool slashPressed = Input.GetKeyDown(KeyCode.Slash) || Input.GetKeyDown(KeyCode.KeypadDivide);
-            if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517073812)) || slashPressed)
+            if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517073812)) || slashPressed)
             {
                 GetChatInput().input.isSelected = true;
                 if (slashPressed)

@@ -40,7 +40,7 @@ internal sealed class ChatMessage2 : MessageBase, IChatLine
 	public override string ToString()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		stringBuilder.Append(ChatColours.ansu(ChatColours.dyx.bbsg));
+		stringBuilder.Append(ChatColours.GetColourTag(ChatColours.dyx.bbsg));
 		object[] args = new object[]
 		{
 			Localization.Get(ObfuscatedStrings.GetString(1517050863))

@@ -51,7 +51,7 @@ internal abstract class ChatMessageBase : MessageBase, IChatLine
 	public override string ToString()
 	{
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-		stringBuilder.Append(ChatColours.ansu(this.GetResultSource()));
+		stringBuilder.Append(ChatColours.GetColourTag(this.GetResultSource()));
 		stringBuilder.Append(ObfuscatedStrings.GetString(1517071663));
 		stringBuilder.Append(ChatTextFormatter.Colourise(this.GetBody(), this.GetResultSource()));
 		stringBuilder.Append(ObfuscatedStrings.GetString(1517071646));
@@ -76,7 +76,7 @@ internal abstract class ChatMessageBase : MessageBase, IChatLine
 			stringBuilder.Append(ObfuscatedStrings.GetString(1517071646));
 		}
 		// Switches to the colour derived from the key before the text and author are appended.
-		stringBuilder.Append(ChatColours.anss(ChatColours.answ(this.GetResultSource())));
+		stringBuilder.Append(ChatColours.anss(ChatColours.GetColour(this.GetResultSource())));
 		System.Text.StringBuilder stringBuilder2 = stringBuilder;
 		MessageBase.MessageInfo messageInfo = this.info;
 		stringBuilder2.Append(messageInfo.text);

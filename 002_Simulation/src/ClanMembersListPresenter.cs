@@ -18,7 +18,7 @@ internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMem
 		int memberCount = 0;
 		for (int i = 0; i < this.GetDataSource().GetCount(); i++)
 		{
-			ClanMemberEntry member = this.GetDataSource().GetItem<ClanMemberSortingData>(i).member;
+			ClanMemberEntry member = this.GetDataSource().ConvertKeyToType<ClanMemberSortingData>(i).member;
 			if (member.GetMembershipStatus() == ClanMembershipStatus.Member)
 			{
 				memberCount++;

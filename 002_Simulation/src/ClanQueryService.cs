@@ -12,31 +12,6 @@ internal interface ClanQueryService
 		return CreateState();
 	}
 
-	BrawlModel CreateWrapper()
-	{
-		return CreateState();
-	}
-
-	BrawlModel GetBrawlModel()
-	{
-		return CreateState();
-	}
-
-	BrawlModel GetPartyModel()
-	{
-		return CreateState();
-	}
-
-	BrawlModel InstantiateLocalCommunication()
-	{
-		return CreateState();
-	}
-
-	BrawlModel LoadMessagesAndNotWait()
-	{
-		return CreateState();
-	}
-
 	BrawlModel __n9189bc6e73634d0ae9f7db60()
 	{
 		return CreateState();

@@ -89,7 +89,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 		m_SelectedTabIndex = 0;
 		m_SingleTabShowingNow = false;
 		m_SingleTabType = Mothership.ClanSectionType.YourClan;
-		m_ClanModel = ClanQueries.CreateWrapper();
+		m_ClanModel = ClanQueries.CreateState();
 		m_ClanModel.RegisterForChangesAndNotify<ChallengeStatusNotification, ResultEntry, ResultEntry[]>(ChallengesNotification_OnChanged, null);
 		m_ClanModel.RegisterForChangesAndNotify<ChallengeSeenDurationNotification, ResultEntry[]>(ChallengesSeenDurationNotification_OnChanged, null);
 		ExitHooks.AddQuitHandler(delegate

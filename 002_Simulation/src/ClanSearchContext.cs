@@ -22,21 +22,6 @@ internal interface ClanSearchContext
 		return ConvertKeyToType<T>(index);
 	}
 
-	int GetDataCount()
-	{
-		return GetPriority();
-	}
-
-	T GetItem<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
-	T QueryData<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
 	IEnumerator LoadData()
 	{
 		return LoadHeadersRoutine();

@@ -113,14 +113,14 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		}
 		if (message.messageDispatched == SocialMessageType.ActivateYourClanTab || message.messageDispatched == SocialMessageType.ActivateClanTab)
 		{
-			this.TabController.__na24c91e5877a0aad72c8e0a7();
+			this.TabController.EnableRefresh();
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517048017)));
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.RefreshData, ObfuscatedStrings.GetString(1517086368), string.Empty));
 			return;
 		}
 		if (message.messageDispatched == SocialMessageType.CloseSocialScreens || message.messageDispatched == SocialMessageType.MaximizeFriendScreen)
 		{
-			this.TabController.__n171b30f18c13e183d43574f6();
+			this.TabController.DisableRefresh();
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Hide, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517048017)));
 		}
 	}
@@ -233,7 +233,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		IClanRefresher tabController = this.TabController;
 		List<RequestHandlerBase> requestHandlers = new List<RequestHandlerBase>();
 		requestHandlers.Add(this.mClanViewModel);
-		tabController.__ndc78e29ad5c38c08bc0ad47d(requestHandlers);
+		tabController.SetEntries(requestHandlers);
 		this.ConfigureModels();
 	}
 

@@ -19,11 +19,6 @@ internal sealed class CodeValue : TypedValueBase
 		return this.value;
 	}
 
-	public UIntPtr aayz()
-	{
-		return this.GetValue7();
-	}
-
 	public void SetValue(UIntPtr a)
 	{
 		this.value = a;
@@ -97,10 +92,10 @@ internal sealed class CodeValue : TypedValueBase
 			this.SetValue((UIntPtr)(ulong)((FloatSerializableValue)a).GetFloat());
 			break;
 		case 23:
-			this.SetValue(new UIntPtr(Convert.ToUInt64(((BoxedValue2)a).aizo())));
+			this.SetValue(new UIntPtr(Convert.ToUInt64(((BoxedValue2)a).GetBoxedValue())));
 			break;
 		case 7:
-			SetValue((UIntPtr)(ulong)((DoubleValue)a).gde());
+			SetValue((UIntPtr)(ulong)((DoubleValue)a).GetDouble());
 			break;
 		default:
 			throw new ArgumentOutOfRangeException();

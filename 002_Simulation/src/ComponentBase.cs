@@ -52,11 +52,6 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
         return GetHeaderInterval();
     }
 
-    protected int GetPageSize()
-    {
-        return GetMaxItems();
-    }
-
     public virtual void ResetState()
     {
         currentPage = 0;
@@ -80,11 +75,11 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
     protected virtual void RefreshContents()
     {
         listView.Clear();
-        int first = currentPage * GetPageSize();
+        int first = currentPage * GetMaxItems();
         int count = GetPresenter().GetCount() - first;
-        if (count > GetPageSize())
+        if (count > GetMaxItems())
         {
-            count = GetPageSize();
+            count = GetMaxItems();
         }
         for (int i = 0; i < count; i++)
         {
@@ -104,7 +99,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
 
     protected virtual void RefreshItem(int index)
     {
-        listView.SetListData<T>(index, GetPresenter().GetData<T>(currentPage * GetPageSize() + index));
+        listView.SetListData<T>(index, GetPresenter().GetData<T>(currentPage * GetMaxItems() + index));
     }
 
     public override void HandleMessage(GenericComponentMessage message)
@@ -115,7 +110,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
                 OnDataUpdated();
                 break;
             case MessageType.NextListPage:
-                if ((long)(currentPage + 1) * GetPageSize() < GetPresenter().GetCount())
+                if ((long)(currentPage + 1) * GetMaxItems() < GetPresenter().GetCount())
                 {
                     currentPage++;
                     RefreshContents();

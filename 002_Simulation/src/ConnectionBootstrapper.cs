@@ -102,7 +102,7 @@ internal class ConnectionBootstrapper : IWaitForFrameworkDestruction, IInjection
 	}
 	private void OnStepStarted(SlotData value)
 	{
-		if (TeamRelations.aani(TargetType.Player, value.id))
+		if (TeamRelations.IsMe(TargetType.Player, value.id))
 		{
 			Shortcuts.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
 		}

@@ -46,7 +46,7 @@ internal sealed class CoreAudioEvents
 
     private void onDestoyed(int unitId)
     {
-        bool isAlly = hookup.aanp(TargetType.Player, unitId);
+        bool isAlly = hookup.IsAlly(TargetType.Player, unitId);
         if (isAlly == true)
         {
             broadcastEvent(AudioFabricGameEvents.ProtCore_AllyHasCore);
@@ -59,7 +59,7 @@ internal sealed class CoreAudioEvents
 
     private void onChangeTeam(int unitId, int teamId)
     {
-        bool isAlly = hookup.aanp(TargetType.Player, unitId);
+        bool isAlly = hookup.IsAlly(TargetType.Player, unitId);
         if (isAlly == true)
         {
             broadcastEvent(AudioFabricGameEvents.ProtCore_AllySpawnOPBot);

@@ -77,9 +77,9 @@ sealed class CubeDataProvider : IWaitForFrameworkDestruction, IInjectionListener
     void SetupCamera(SlotData slot)
     {
         int id = slot.icon.LastWeaponIndex;
-        if (targetingService.aani(TargetType.Player, slot.id) && _followTarget)
+        if (targetingService.IsMe(TargetType.Player, slot.id) && _followTarget)
         {
-            var playerRigidBody = rigidbodyLocator.pvt(TargetType.Player, id);
+            var playerRigidBody = rigidbodyLocator.GetRigidbody(TargetType.Player, id);
             if (playerRigidBody == null)
             {
                 _followTarget = false;

@@ -76,7 +76,7 @@ internal sealed class CubeEnemyRadar : MonoBehaviour, IRadarSensor, IPowerSource
         GameObject machineRoot = ObjectUtilities.GetRootObject(transform);
         ownerMachineId = machineRootContainer.GetId(TargetType.Player, machineRoot);
         ownerPlayerId = playerMachinesContainer.GetValue(TargetType.Player, ownerMachineId);
-        _isOnMyTeam = playerTeamsContainer.IsOnMyTeam(TargetType.Player, ownerPlayerId);
+        _isOnMyTeam = playerTeamsContainer.IsAlly(TargetType.Player, ownerPlayerId);
         _initialized = true;
         OnEnable();
 
@@ -158,7 +158,7 @@ internal sealed class CubeEnemyRadar : MonoBehaviour, IRadarSensor, IPowerSource
 
 	private bool isOpponent(int playerId)
 	{
-        return playerTeamsContainer.IsOnMyTeam(TargetType.Player, playerId) != _isOnMyTeam;
+        return playerTeamsContainer.IsAlly(TargetType.Player, playerId) != _isOnMyTeam;
 	}
 	
 	private void UpdatePlayerInRange(bool playerIsInRange, int playerId)

@@ -323,7 +323,7 @@ internal sealed class CubeGridBuilder
 						}
 						node2.GetNodeData().lnp = num;
 						node2.GetNodeData().lnq = num;
-						BotControllers.abvh(node, node2, connPoint);
+						BotControllers.ConnectNodes(node, node2, connPoint);
 						ulong item = (ulong)hashCode2 | (ulong)key << 32;
 						this.connections.Add(item);
 					}
@@ -380,7 +380,7 @@ internal sealed class CubeGridBuilder
 	{
 		connected = null;
 		Block block = node.GetNodeData();
-		if (block.lox(Quaternion.identity, connectionPoint.direction, connectionPoint.offset))
+		if (block.HasConnectionPoint(Quaternion.identity, connectionPoint.direction, connectionPoint.offset))
 		{
 			Vector3 vector = CubeCellState.GetOrientation(block.Orientation) * connectionPoint.direction;
 			Vector3 vector2 = CubeCellState.GetOrientation(block.Orientation) * connectionPoint.offset;

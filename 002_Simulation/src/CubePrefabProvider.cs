@@ -26,7 +26,7 @@ internal sealed class CubePrefabProvider
             return null;
         }
         int versusEntityID = CubeRules.GetValue(TargetType.Player, entityID);
-        if (!CubeLookup.Contain(TargetType.Player, versusEntityID))
+        if (!CubeLookup.IsActive(TargetType.Player, versusEntityID))
         {
             return null;
         }

@@ -50,7 +50,7 @@ internal sealed class DamageAnimationController : IInjectionListener
 
     private void OnHealthChanged(int a, int b, int c, TargetType g)
     {
-        if (TeamResolver.IsLocalTarget(TargetType.Player, b))
+        if (TeamResolver.IsMe(TargetType.Player, b))
         {
             view.UpdateBar(c);
         }
@@ -58,7 +58,7 @@ internal sealed class DamageAnimationController : IInjectionListener
 
     private void OnMaxHealthSet(int a, int b)
     {
-        if (TeamResolver.IsLocalTarget(TargetType.Player, a))
+        if (TeamResolver.IsMe(TargetType.Player, a))
         {
             view.InitHealth(b, b);
         }

@@ -46,7 +46,7 @@ internal sealed class DamageInfoManager : IInjectionListener, IWaitForFrameworkD
     void OnRadarAdded(int ownerId, CubeEnemyRadar radar)
     {
         int playerId = TargetIdResolver.GetValue(TargetType.Player, ownerId);
-        if (!TeamService.IsOnMyTeam(TargetType.Player, playerId) && !_targets.Contains(radar))
+        if (!TeamService.IsAlly(TargetType.Player, playerId) && !_targets.Contains(radar))
             _targets.Add(radar);
     }
 

@@ -31,7 +31,7 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
         if (displayConnectedCubes)
         {
             Vector3 position = T.position;
-            TargetType targetType = LayerTargetMapper.FindTargetType(T.gameObject.layer);
+            TargetType targetType = LayerTargetMapper.GetTargetType(T.gameObject.layer);
             Int3 cellIndex = GridConversion.ToCellIndex(position, targetType);
             CubeCell cubes = machineMap.GetCubeEntry(cellIndex);
             Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().Orientation);

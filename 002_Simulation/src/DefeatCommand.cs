@@ -77,7 +77,7 @@ internal sealed class DefeatCommand : ICommand, Svelto.Command.Dispatcher.IInjec
 	public void Execute()
 	{
 		this.ResultHandler.SetResult(GameStateResult.Lost);
-		this.Controls.kcb(false);
+		this.Controls.SetEnabled(false);
 		this.Resetter.Resume();
 		IServiceRequest serviceRequest = this.RequestFactory.Create<RoundResultRequest, bool>(false);
 		serviceRequest.Execute();

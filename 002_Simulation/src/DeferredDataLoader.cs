@@ -7,7 +7,7 @@ internal sealed class DeferredDataLoader : IInjectionListener, Svelto.Ticker.ITi
 			this.timer = 0f;
 		});
 
-		this.ScreenSource.__nf41ee92e693fa606403ea673(this.onScreenChanged);
+		this.ScreenSource.AddScreenChangedListener(this.onScreenChanged);
 	}
 
 	[Svelto.IoC.Inject]

@@ -5,21 +5,16 @@ internal sealed class DisableShieldProtoniumCoreSequence
     public void Subscribe(GameEventHub hub)
     {
         hub.AddTargetMovedListener(OnCoreDropped);
-        hub.AddResetListener(OnCoreExpired);
+        hub.AddResetListener(DisableShields);
     }
 
     public void Unsubscribe(GameEventHub hub)
     {
         hub.RemoveTargetMovedListener(OnCoreDropped);
-        hub.RemoveResetListener(OnCoreExpired);
+        hub.RemoveResetListener(DisableShields);
     }
 
     void OnCoreDropped(Vector3 position)
-    {
-        DisableShields();
-    }
-
-    void OnCoreExpired()
     {
         DisableShields();
     }

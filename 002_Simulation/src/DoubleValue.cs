@@ -9,11 +9,6 @@ internal sealed class DoubleValue : TypedValueBase
         return _value;
     }
 
-    public double gde()
-    {
-        return GetDouble();
-    }
-
     public void SetDouble(double value)
     {
         _value = value;

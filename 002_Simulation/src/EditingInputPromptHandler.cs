@@ -63,7 +63,7 @@ internal sealed class EditingInputPromptHandler : Svelto.ES.Legacy.IComponent, I
    return;
   }
   if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.LinuxPlayer) {
-   if (!IAuthenticationState.GetInstance().IsSteamLogin() || !Steamworks.SteamUtils.IsOverlayEnabled()) {
+   if (!IAuthenticationState.GetInstance().IsSteamSession() || !Steamworks.SteamUtils.IsOverlayEnabled()) {
     ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033432)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033406)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033376))), null, true);
     return;
    }

@@ -55,11 +55,6 @@ internal static class ErrorReporter2
 		ShowDialog(data, details, false);
 	}
 
-	internal static void ShowAsPopupErrorMessage(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowDialog(data, details, blocking);
-	}
-
 	internal static void ShowErrorDialog(ErrorDialogData data, string details, bool blocking)
 	{
 		ShowDialog(data, details, blocking);

@@ -27,7 +27,7 @@ sealed class FireWeaponEffectCommand : ICommand, Svelto.Command.Dispatcher.IInje
 
     public void Execute()
     {
-        var wasPresent = targetingService.aani(TargetType.Player, _packet.Flags);
+        var wasPresent = targetingService.IsMe(TargetType.Player, _packet.Flags);
         if (!wasPresent)
         {
             try

@@ -90,16 +90,6 @@ public static class FixedPointCodec
         return Unpack(value, (int)precision);
     }
 
-    public static short mvn(float value, CompressionPrecision precision)
-    {
-        return Compress(value, precision);
-    }
-
-    public static float mvo(short value, CompressionPrecision precision)
-    {
-        return Decompress(value, precision);
-    }
-
     public static CompressedVector3 Compress(Vector3 value, CompressionPrecision precision)
     {
         CompressedVector3 compressed = new CompressedVector3();
@@ -114,34 +104,9 @@ public static class FixedPointCodec
         return new Vector3(Decompress(compressed.x, precision), Decompress(compressed.y, precision), Decompress(compressed.z, precision));
     }
 
-    public static CompressedVector3 CompressVector3(Vector3 value, CompressionPrecision precision)
-    {
-        return Compress(value, precision);
-    }
-
-    public static Vector3 DecompressVector3(CompressedVector3 compressed, CompressionPrecision precision)
-    {
-        return Decompress(compressed, precision);
-    }
-
     public static CompressedVector3 CompressVector(Vector3 value, CompressionPrecision precision)
     {
         return Compress(value, precision);
-    }
-
-    public static Vector3 DecompressVector(CompressedVector3 compressed, CompressionPrecision precision)
-    {
-        return Decompress(compressed, precision);
-    }
-
-    public static CompressedVector3 mvx(Vector3 value, CompressionPrecision precision)
-    {
-        return Compress(value, precision);
-    }
-
-    public static Vector3 mvy(CompressedVector3 compressed, CompressionPrecision precision)
-    {
-        return Decompress(compressed, precision);
     }
 
     public static CompressedQuaternion CompressQuaternion(Quaternion rotation, CompressionPrecision precision)
@@ -163,13 +128,4 @@ public static class FixedPointCodec
         return new Quaternion(x, y, z, w);
     }
 
-    public static CompressedQuaternion mvv(Quaternion rotation, CompressionPrecision precision)
-    {
-        return CompressQuaternion(rotation, precision);
-    }
-
-    public static Quaternion mvw(CompressedQuaternion compressed, CompressionPrecision precision)
-    {
-        return DecompressQuaternion(compressed, precision);
-    }
 }

@@ -212,7 +212,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
         int playerId = player.GetPlayerId();
         int targetId = TargetIdProvider.GetSecondaryValue(TargetType.Player, playerId);
 
-        return TargetStatusProvider.wta(TargetType.Player, playerId) &&
+        return TargetStatusProvider.IsActive(TargetType.Player, playerId) &&
                TargetRegistry.wau(TargetType.Player, targetId);
     }
 

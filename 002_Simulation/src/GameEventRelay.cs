@@ -245,15 +245,15 @@ internal sealed class GameEventRelay : IWaitForFrameworkDestruction, IInjectionL
 
 	private void SubscribeToLaserVisuals(int tt, TargetType targettype, int target, float newBeamLength)
 	{
-		if (!OwnershipService.HasAuthorityOfPlayerForBuilding(TargetType.Player, target))
+		if (!OwnershipService.IsMe(TargetType.Player, target))
 		{
-			onLaser(target, newBeamLength, OwnershipService.HasAuthorityOfPlayerForBuilding(targettype, tt));
+			onLaser(target, newBeamLength, OwnershipService.IsMe(targettype, tt));
 		}
 	}
 
 	private void UpdateHomingSettings(int t, uint settings, bool isActive)
 	{
-		if (!OwnershipService.HasAuthorityOfPlayerForBuilding(TargetType.Player, t))
+		if (!OwnershipService.IsMe(TargetType.Player, t))
 		{
 			onHit(t, settings, settings, isActive);
 		}
@@ -261,7 +261,7 @@ internal sealed class GameEventRelay : IWaitForFrameworkDestruction, IInjectionL
 
 	private void BuildingHasBeenDestroyed(int t)
 	{
-		if (!OwnershipService.HasAuthorityOfPlayerForBuilding(TargetType.Player, t))
+		if (!OwnershipService.IsMe(TargetType.Player, t))
 		{
 			onDeath(t);
 		}
@@ -269,7 +269,7 @@ internal sealed class GameEventRelay : IWaitForFrameworkDestruction, IInjectionL
 
 	private void UpdateBuildingStats(int k, uint level, OverclockerLevelData data)
 	{
-		if (!OwnershipService.HasAuthorityOfPlayerForBuilding(TargetType.Player, k))
+		if (!OwnershipService.IsMe(TargetType.Player, k))
 		{
 			onOverChargeFeedback(k, level);
 		}

@@ -27,14 +27,14 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     void ITeamDeathMatchHandler.__ne4a902a95645c6fb8da81f18() {
-        if (this.IsOnPlanetDialogue() && this.teamDeathMatchAvailability.abxy() == GameModeAvailabilityState.Enabled) {
+        if (this.IsOnPlanetDialogue() && this.teamDeathMatchAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.TeamDeathMatch);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }
     }
 
     void IShortcutMenuHandler.__n4b5f1708e9eb9a3a90ad3a8c() {
-        if (this.sessionState.__n390160ac4b93eaebc44f4485()) {
+        if (this.sessionState.IsInGarage()) {
             if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching) {
                 LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517081315), true);
                 this.commandBuilder.Build<SubmitRequestCommand>().Inject(options).Execute();
@@ -43,7 +43,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     void IBuildShortcutHandler.__ne371e4fb54213ba8a2353866() {
-        if (this.sessionState.__n511e604dad5d7de71f286121() && this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
+        if (this.sessionState.IsInBuildMode() && this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
             LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517090801), true);
             this.commandBuilder.Build<BuildShortcutCommand>().Inject(options).Execute();
         }
@@ -60,14 +60,14 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     public void __n820701200139249aa257af5d() {
-        if (this.IsOnPlanetDialogue() && this.normalAvailability.amml() == GameModeAvailabilityState.Enabled) {
+        if (this.IsOnPlanetDialogue() && this.normalAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.Normal);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }
     }
 
     public void __n4f9f5e772c24fca8b9c696cb() {
-        if (this.sessionState.__n650548fcb3c4a4d1e4840a8b()) {
+        if (this.sessionState.IsInBuildMode()) {
             if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
                 this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.TestMode);
             }
@@ -81,14 +81,14 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     public void __nd1b23ffd53683dd2fb834d40() {
-        if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.ijg() == GameModeAvailabilityState.Enabled) {
+        if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.SuddenDeath);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }
     }
 
     public void __nd23e915efb1b0be0476491f8() {
-        if (this.IsOnPlanetDialogue() && this.pitAvailability.zlh() == GameModeAvailabilityState.Enabled) {
+        if (this.IsOnPlanetDialogue() && this.pitAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.psk(GameModeType.Pit);
             this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
         }

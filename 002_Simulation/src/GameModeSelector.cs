@@ -16,9 +16,4 @@ internal sealed class GameModeSelector
     {
         SetGameMode(gameMode);
     }
-
-    public GameModeType psl()
-    {
-        return GetGameMode();
-    }
 }

@@ -42,34 +42,14 @@ internal interface GameSessionState
 
 	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen);
 
-	void GoToScreen(GuiScreens screen)
-	{
-		ShowScreen(screen);
-	}
-
-	void NotifyButtonClick(GuiScreens screen)
-	{
-		ShowScreen(screen);
-	}
-
 	void __na83f7dfff24a0c77f758aae4(GuiScreens screen)
 	{
 		ShowScreen(screen);
 	}
 
-	void SwitchGuiScreen(GuiScreens screen)
-	{
-		ToggleScreen(screen);
-	}
-
 	void __n508bc669283463bb6c0c29f2(GuiScreens screen)
 	{
 		ToggleScreen(screen);
-	}
-
-	void CloseGuiScreen(bool showPrevious)
-	{
-		CloseCurrentScreen(showPrevious);
 	}
 
 	void EscapeOutOfGui(bool showPrevious)
@@ -102,28 +82,4 @@ internal interface GameSessionState
 		AddScreenChangedListener(listener);
 	}
 
-	void RemoveScreenStateChangeListener(Action listener)
-	{
-		RemoveScreenChangedListener(listener);
-	}
-
-	void __nf41ee92e693fa606403ea673(Action listener)
-	{
-		AddScreenChangedListener(listener);
-	}
-
-	bool __n390160ac4b93eaebc44f4485()
-	{
-		return IsInGarage();
-	}
-
-	bool __n511e604dad5d7de71f286121()
-	{
-		return IsInBuildMode();
-	}
-
-	bool __n650548fcb3c4a4d1e4840a8b()
-	{
-		return IsInBuildMode();
-	}
 }

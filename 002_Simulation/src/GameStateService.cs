@@ -39,9 +39,4 @@ internal interface GameStateService
 	{
 		SetValue(value);
 	}
-
-	uint __ndcd88be78a7c608ce6fb2cf9()
-	{
-		return GetValue();
-	}
 }

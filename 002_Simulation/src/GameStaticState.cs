@@ -142,7 +142,7 @@ internal sealed class WorldSwitchCoordinator:CubeDamageHandler , Svelto.Context.
  }
  void OnArmorEvent ( SlotData slot )
  {
-  if ( TargetValidator.aani ( Simulation.Hardware.Weapons.TargetType.Player,slot.id ) )
+  if ( TargetValidator.IsMe ( Simulation.Hardware.Weapons.TargetType.Player,slot.id ) )
   ShieldEnergy.zcj ();
  }
  void OnHit ( WeaponTargetState state )

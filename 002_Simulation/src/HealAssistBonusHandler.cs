@@ -59,7 +59,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
 
     private void onAddBinding(int unitId, int teamId)
     {
-        if (TeamState.aani(TargetType.Player, unitId) == false)
+        if (TeamState.IsMe(TargetType.Player, unitId) == false)
         {
             if (list.ContainsKey(unitId) == false)
             {
@@ -70,7 +70,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
 
     private void onAdd(int healTargetId, int healerId, int amount, TargetType healCategory)
     {
-        if (amount > 0 && healTargetId != healerId && TeamState.aani(TargetType.Player, healerId) == true && healCategory == TargetType.Player)
+        if (amount > 0 && healTargetId != healerId && TeamState.IsMe(TargetType.Player, healerId) == true && healCategory == TargetType.Player)
         {
             if (1 <= MessageBus.GetHealthRatio(TargetType.Player, healerId) && list[healTargetId].assistBonusGiven == false)
             {

@@ -66,7 +66,7 @@ internal class HitSoundPlayer : IInjectionListener
 	{
 		if (!this.GameState.IsSet())
 		{
-			bool flag = this.Teams.aanp(global::Simulation.Hardware.Weapons.TargetType.Player, data.MachineId);
+			bool flag = this.Teams.IsAlly(global::Simulation.Hardware.Weapons.TargetType.Player, data.MachineId);
 			if (flag)
 			{
 				this.Audio.Build<PlayAudioCommand>().Inject(AudioFabricEvent.StringEvents[this.GetAudioEventIndex()]).Execute();

@@ -21,9 +21,4 @@ internal sealed class HudPresenter
 			_onVisibilityChanged(enabled);
 		}
 	}
-
-	public void kcb(bool enabled)
-	{
-		SetEnabled(enabled);
-	}
 }

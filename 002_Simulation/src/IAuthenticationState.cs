@@ -17,23 +17,9 @@ internal sealed class IAuthenticationState
         return _instance;
     }
 
-    public static IAuthenticationState ypa()
-    {
-        return GetInstance();
-    }
-
     public bool IsSteamSession()
     {
         return SteamAPI.IsInitialized;
     }
 
-    public bool IsSteamLogin()
-    {
-        return IsSteamSession();
-    }
-
-    public bool ypb()
-    {
-        return IsSteamLogin();
-    }
 }

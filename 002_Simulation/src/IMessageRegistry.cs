@@ -31,11 +31,6 @@ internal interface IMessageRegistry
 		return IsOnline();
 	}
 
-	bool __n0e54b30825a970c9f8040225()
-	{
-		return IsOnline();
-	}
-
 	bool IsLoggedIn()
 	{
 		return HasActiveSession();
@@ -46,18 +41,8 @@ internal interface IMessageRegistry
 		SubscribeStatusChanged(onConnectionLost);
 	}
 
-	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetConnectedHandlers()
-	{
-		return GetReceivedEvent();
-	}
-
 	SmartWeakEvent.FastSmartWeakEvent<EventHandler> __n5d476f5ab06a5ce18f2c04c5()
 	{
 		return GetReceivedEvent();
-	}
-
-	SmartWeakEvent.FastSmartWeakEvent<EventHandler> GetDisconnectedHandlers()
-	{
-		return GetStatusEvent();
 	}
 }

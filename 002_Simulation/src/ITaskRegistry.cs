@@ -22,11 +22,6 @@ internal sealed class ITaskRegistry
 		this.names[b] = false;
 	}
 
-	public void aazx(int a, string b)
-	{
-		this.Register(a, b);
-	}
-
 	public event Action<int> aazt
 	{
 		add { this.RemovedListener += value; }

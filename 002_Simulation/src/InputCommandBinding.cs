@@ -48,7 +48,7 @@ internal sealed class InputCommandBinding : IWaitForFrameworkDestruction, IInjec
 	{
 		if (query != null && query != string.Empty)
 		{
-			this.ServiceBuilder.Build<SearchCommand>().zdh(query).Execute();
+			this.ServiceBuilder.Build<SearchCommand>().SetData(query).Execute();
 			return true;
 		}
 		return false;

@@ -146,65 +146,65 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
 
     public void ProcessMouseInput()
     {
-        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086637)))
+        if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086637)))
         {
             _disconnectToggled(true);
         }
-        else if (InputSystem.annf().anni(ObfuscatedStrings.GetString(1517086637)))
+        else if (InputSystem.GetInstance().GetButtonUp(ObfuscatedStrings.GetString(1517086637)))
         {
             _disconnectToggled(false);
         }
 
-        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086565)))
+        if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086565)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0))
             {
                 _normalGameRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086580)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086580)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1))
             {
                 _suddenDeathRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086520)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086520)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _characterSelectRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086507)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086507)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _rankedMatchRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086545)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086545)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {
                 _teamDeathMatchRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086603)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086603)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2))
             {
                 _shortcutMenuRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086658)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086658)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3))
             {
                 _buildShortcutRequested();
             }
         }
-        else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086484)))
+        else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086484)))
         {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4))
             {

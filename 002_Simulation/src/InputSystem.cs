@@ -32,21 +32,6 @@ internal sealed class InputSystem
 		return GetInstance();
 	}
 
-	public static InputSystem annf()
-	{
-		return GetInstance();
-	}
-
-	public bool annh(string actionName)
-	{
-		return GetButtonDown(actionName);
-	}
-
-	public bool anni(string actionName)
-	{
-		return GetButtonUp(actionName);
-	}
-
 	public bool GetButton(string actionName)
 	{
 		return GetPlayer().GetButton(actionName);

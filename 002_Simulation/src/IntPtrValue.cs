@@ -9,11 +9,6 @@ internal sealed class IntPtrValue : TypedValueBase
         return _value;
     }
 
-    public IntPtr acdm()
-    {
-        return GetPointer();
-    }
-
     public void SetPointer(IntPtr value)
     {
         _value = value;

@@ -22,16 +22,6 @@ internal static class LayerTargetMapper
         return GetTargetType(layer);
     }
 
-    public static TargetType FindTargetType(int layer)
-    {
-        return GetTargetType(layer);
-    }
-
-    public static TargetType hvl(int layer)
-    {
-        return GetTargetType(layer);
-    }
-
     public static bool IsPlayer(TargetType targetType)
     {
         return targetType == TargetType.Player;
@@ -42,22 +32,12 @@ internal static class LayerTargetMapper
         return targetType == TargetType.Player || targetType == TargetType.TeamBase || targetType == TargetType.FusionTower;
     }
 
-    public static bool ValidTargetToCheck(TargetType targetType)
-    {
-        return IsDamageable(targetType);
-    }
-
     public static bool IsTargetable(TargetType targetType)
     {
         return targetType != TargetType.Environment;
     }
 
     public static bool IsValidTarget(TargetType targetType)
-    {
-        return IsTargetable(targetType);
-    }
-
-    public static bool hvk(TargetType targetType)
     {
         return IsTargetable(targetType);
     }

@@ -22,11 +22,6 @@ internal sealed class Lifecycle
         return _started && _remaining > 0f;
     }
 
-    public bool pxa()
-    {
-        return IsActive();
-    }
-
     public void Restart()
     {
         _started = false;

@@ -22,7 +22,7 @@ internal sealed class LobbyStateWatcher : LobbyStateWriterBase, IInjectionListen
 
     // Sets up dependencies.
     public void OnDependenciesInjected() {
-        _model = Services.GetBrawlModel();
+        _model = Services.CreateState();
         _model.Subscribe<LoadoutChangedEvent, SquadRoster>(OnLobbyChanged, (Action<Exception>)null);
     }
 

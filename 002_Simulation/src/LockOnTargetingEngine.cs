@@ -330,7 +330,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         RaycastHit hit;
         bool hasHit = Physics.Raycast(ray.origin, ray.direction, out hit, maxRange, LayerMasks.DrivableSurfaceMask);
         bool isIgnored = false;
-        if (hasHit && LayerTargetMapper.hvl(hit.collider.gameObject.layer) == TargetType.Player)
+        if (hasHit && LayerTargetMapper.GetTargetType(hit.collider.gameObject.layer) == TargetType.Player)
         {
             Transform hitTransform = hit.collider.gameObject.transform;
             int hitMachineId = GetMachineId(hitTransform);
@@ -343,25 +343,25 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
 
         if (!isLocking)
         {
-            if (hasHit && LayerTargetMapper.hvl(hit.collider.gameObject.layer) == TargetType.Player && !isIgnored)
+            if (hasHit && LayerTargetMapper.GetTargetType(hit.collider.gameObject.layer) == TargetType.Player && !isIgnored)
             {
                 Transform hitTransform = hit.collider.gameObject.transform;
                 int hitMachineId = GetMachineId(hitTransform);
                 int hitPlayerId = TargetLinkIndex.GetValue(TargetType.Player, hitMachineId);
-                if (TargetingService.aanp(TargetType.Player, hitPlayerId))
+                if (TargetingService.IsAlly(TargetType.Player, hitPlayerId))
                     return;
                 StartLock(hitPlayerId, hitMachineId, ref hit, ref ray);
             }
             else if (autoAcquireEnabled)
                 SearchNearbyTargets();
         }
-        else if (!ActiveTargetChecker.wta(TargetType.Player, targetPlayerId))
+        else if (!ActiveTargetChecker.IsActive(TargetType.Player, targetPlayerId))
         {
             ResetLock();
         }
         else
         {
-            if ((targetBlock == null || targetBlock.lop() || retargetRequested) && targetMachineId >= 0)
+            if ((targetBlock == null || targetBlock.IsDestroyed() || retargetRequested) && targetMachineId >= 0)
             {
                 CubeWorld cubes = TargetHandlerRegistry.Get(TargetType.Player, targetMachineId);
                 HashSet<Block> blocks = cubes.GetActiveBlocks();
@@ -385,7 +385,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
 
             if (UpdateLock(hasHit, ref hit, ref ray, isIgnored) && hasHit)
             {
-                if (LayerTargetMapper.hvl(hit.collider.gameObject.layer) == TargetType.Player && !isIgnored)
+                if (LayerTargetMapper.GetTargetType(hit.collider.gameObject.layer) == TargetType.Player && !isIgnored)
                 {
                     int hitMachineId = GetMachineId(hit.collider.gameObject.transform);
                     if (hitMachineId != targetMachineId)
@@ -417,9 +417,9 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             int candidatePlayerId = playerIds[index];
             int candidateMachineId = TargetLinkIndex.GetSecondaryValue(TargetType.Player, candidatePlayerId);
             bool isIgnored = IsIgnoredMachine(candidateMachineId);
-            if (ActiveTargetChecker.wta(TargetType.Player, candidatePlayerId) && !isIgnored)
+            if (ActiveTargetChecker.IsActive(TargetType.Player, candidatePlayerId) && !isIgnored)
             {
-                Rigidbody rigidbody = RigidbodyLocator.pvt(TargetType.Player, candidateMachineId);
+                Rigidbody rigidbody = RigidbodyLocator.GetRigidbody(TargetType.Player, candidateMachineId);
                 Vector3 toTarget = (rigidbody.worldCenterOfMass - origin).normalized;
                 float alignment = Vector3.Dot(normalized, toTarget);
                 if (alignment > minAimDot)
@@ -452,12 +452,12 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         for (int index = 0; index < candidates.Count; ++index)
         {
             RaycastHit raycastHit;
-            if (Physics.Raycast(ray.origin, candidates[index].direction, out raycastHit, maxRange, LayerMasks.DrivableSurfaceMask) && LayerTargetMapper.hvl(raycastHit.collider.gameObject.layer) == TargetType.Player)
+            if (Physics.Raycast(ray.origin, candidates[index].direction, out raycastHit, maxRange, LayerMasks.DrivableSurfaceMask) && LayerTargetMapper.GetTargetType(raycastHit.collider.gameObject.layer) == TargetType.Player)
             {
                 Transform hitTransform = raycastHit.collider.gameObject.transform;
                 int hitMachineId = GetMachineId(hitTransform);
                 int hitPlayerId = TargetLinkIndex.GetValue(TargetType.Player, hitMachineId);
-                if (!TargetingService.aanp(TargetType.Player, hitPlayerId))
+                if (!TargetingService.IsAlly(TargetType.Player, hitPlayerId))
                 {
                     StartLock(hitPlayerId, hitMachineId, ref raycastHit, ref ray);
                     break;
@@ -484,7 +484,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         bool isObscured = false;
         bool hitTarget = false;
         float alignment = 1f;
-        if (hasHit && LayerTargetMapper.hvl(hit.collider.gameObject.layer) == TargetType.Player)
+        if (hasHit && LayerTargetMapper.GetTargetType(hit.collider.gameObject.layer) == TargetType.Player)
         {
             int hitMachineId = GetMachineId(hit.collider.gameObject.transform);
             Block block;
@@ -504,7 +504,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             RaycastHit raycastHit;
             if (targetRigidbody.gameObject.layer != LayerMasks.MarkerLayerIndex && Physics.Raycast(centerRay.origin, normalized, out raycastHit, maxRange, LayerMasks.DrivableSurfaceMask))
             {
-                TargetType layerType = LayerTargetMapper.hvl(raycastHit.collider.gameObject.layer);
+                TargetType layerType = LayerTargetMapper.GetTargetType(raycastHit.collider.gameObject.layer);
                 if (layerType == TargetType.Player)
                 {
                     int obstacleMachineId = GetMachineId(raycastHit.collider.gameObject.transform);
@@ -628,7 +628,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
     private bool TryFindTargetBlock(ref RaycastHit hit, ref Ray ray, int candidateMachineId, out Block block)
     {
         CubeWorld cubes = TargetHandlerRegistry.Get(TargetType.Player, candidateMachineId);
-        Rigidbody rigidbody = RigidbodyLocator.pvt(TargetType.Player, candidateMachineId);
+        Rigidbody rigidbody = RigidbodyLocator.GetRigidbody(TargetType.Player, candidateMachineId);
         scanRequest.Configure(hit.point, rigidbody, ray.origin, ray.direction, maxRange, cubes, TargetType.Player, new Byte3?());
         HitPoint[] hitPoints = new HitPoint[1];
         int count = VoxelScanner.ScanVoxels(scanRequest, hitPoints);

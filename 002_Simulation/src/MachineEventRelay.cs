@@ -180,7 +180,7 @@ internal sealed class MachineEventRelay : IWaitForFrameworkDestruction, IInjecti
 
 	public void RemoveMachine(int machineId)
 	{
-		if (this.MachineRegistry.wta(TargetType.Player, machineId))
+		if (this.MachineRegistry.IsActive(TargetType.Player, machineId))
 		{
 			this.MachineRegistry.wsz(TargetType.Player, machineId);
 			this.onIdUpdated.Invoke(machineId);

@@ -164,7 +164,7 @@ internal sealed class MachineFireController : IInjectionListener, ITickable, ITi
 		{
 			return;
 		}
-		if (!this.Targeting.wta(TargetType.Player, this.PlayerData.aane()))
+		if (!this.Targeting.IsActive(TargetType.Player, this.PlayerData.aane()))
 		{
 			return;
 		}

@@ -27,7 +27,7 @@ sealed class MachineInputDispatcher
     {
         foreach (KeyValuePair<int, TileFlagsSerializer.TileFlags> pair in inputs.TileFlagsByIndex)
         {
-            if (PlayerRegistry.IsLocallyControlled(TargetType.Player, pair.Key) == false && _clients.ContainsKey(pair.Key))
+            if (PlayerRegistry.IsMe(TargetType.Player, pair.Key) == false && _clients.ContainsKey(pair.Key))
             {
                 RecordInput(pair.Key, pair.Value);
 

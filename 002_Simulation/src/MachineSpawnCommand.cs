@@ -309,8 +309,8 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		this.BuildMachine(gameId, num2, playerMachine, gameObject, num);
 		this.EnergyController.SetSecondaryValue(TargetType.Player, gameId, num2);
 		int machineValue = playerMachine.Machine.aooe().GetCount();
-		Telemetry.LogIntFlag(machineValue, PlatformInfo.ahvx());
-		Telemetry.LogBoolPing(PlatformInfo.ahvx());
+		Telemetry.LogIntFlag(machineValue, PlatformInfo.IsMultiplayer());
+		Telemetry.LogBoolPing(PlatformInfo.IsMultiplayer());
 		this.PlaceMachine(gameId, num, playerMachine);
 		if (mirroredMachine != null)
 		{
@@ -330,9 +330,9 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 	{
 		this.TeamAssigner.Register(gameId, username);
 		this.MachineRegistry.Add(gameId, this.startArgs.boltCount);
-		this.SpawnTracker.aanj(TargetType.Player, gameId, playerId);
-		this.HealthSystem.wsy(TargetType.Player, gameId);
-		this.AccountSync.aazx(gameId, username);
+		this.SpawnTracker.RegisterTarget(TargetType.Player, gameId, playerId);
+		this.HealthSystem.Add(TargetType.Player, gameId);
+		this.AccountSync.Register(gameId, username);
 	}
 
 	private void OnMachineReady(int gameId, MachineState machine)
@@ -349,7 +349,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		this.PhysicsSync.RegisterHitHandler(TargetType.Player, targetId, machine.MovementState);
 		this.VisualsSync.Register(TargetType.Player, targetId, playgroundGameObject);
 		this.ArmourSystem.Register(TargetType.Player, targetId, machine.AimState);
-		this.PositionSync.pvr(TargetType.Player, targetId, machineRigidbody);
+		this.PositionSync.Register(TargetType.Player, targetId, machineRigidbody);
 		PlayerTarget playerTarget = new PlayerTarget(machine.Pieces[0].agnd, gameId, playerId, targetId, machine.Cooldown.BoundsSize.magnitude * 0.5f);
 		WeaponRaycast weaponRaycast = machineObject.GetComponentInChildren<WeaponRaycast>();
 		this.WeaponSystem.Register(targetId, weaponRaycast);

@@ -219,7 +219,7 @@ sealed class MapPingController : IEngine, IInjectionListener
 
             // this is a net-event
             eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.MapPingEvent,
-                new ActionData(targetingService.aane(), targetingService.aanm(TargetType.Player, targetingService.aane()), finalPingType, pointInWorldPosition));
+                new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType, pointInWorldPosition));
         }
     }
 
@@ -247,7 +247,7 @@ sealed class MapPingController : IEngine, IInjectionListener
                 Fabric.EventManager.Instance.PostEvent(PRONOUNCEMENT_BACKEND[(int) finalPingType], Fabric.EventAction.PlaySound);
 
                 eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.MapPingEvent,
-                    new ActionData(targetingService.aane(), targetingService.aanm(TargetType.Player, targetingService.aane()), finalPingType,
+                    new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType,
                         hit.point));
             }
         }

@@ -472,7 +472,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	
 	private IEnumerator LoadBattle(SessionDataBundle a)
 	{
-		yield return this.BattleLoader.feo(a);
+		yield return this.BattleLoader.PrepareSession(a);
 		((IServiceRequestFactory)this.LobbyRequestFactory).Create<apn>().Execute();
 		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
 		this.ScreenController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
@@ -640,7 +640,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	
 	private GameModeType GetGameMode()
 	{
-		return this.GameModeProvider.psl();
+		return this.GameModeProvider.GetGameMode();
 	}
 	
 	public int GetRequestedPlayers()

@@ -16,7 +16,7 @@ internal sealed class MegabotExpiredCommand : ICommand, IInjectableCommand<Megab
         var clientId = _data.ClientId;
         var spawnPoint = _data.SpawnPoint;
         var megabotId = Targets.GetSecondaryValue(TargetType.Player, clientId);
-        var rigidBody = Physics.GetMachineRigidBody(TargetType.Player, megabotId);
+        var rigidBody = Physics.GetRigidbody(TargetType.Player, megabotId);
         var com = rigidBody.worldCenterOfMass;
         var rot = rigidBody.rotation;
         var vel = rigidBody.velocity;

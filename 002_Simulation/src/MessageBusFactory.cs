@@ -9,9 +9,4 @@ internal sealed class MessageBusFactory
 	{
 		return Build();
 	}
-
-	public IMessageRegistry ajjj()
-	{
-		return Build();
-	}
 }

@@ -4,9 +4,4 @@ internal static class NameValidator
 	{
 		return value == null || value.Trim().Length == 0;
 	}
-
-	public static bool pjn(string value)
-	{
-		return IsNullOrWhiteSpace(value);
-	}
 }

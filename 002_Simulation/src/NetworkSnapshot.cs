@@ -35,11 +35,11 @@ internal sealed class NetworkSnapshot
       {
         NetworkSnapshot.WriteTimestamp(writer);
         writer.Write(this.Duration);
-        FixedPointCodec.CompressedVector3 velocity = FixedPointCodec.CompressVector3(this.Velocity, FixedPointCodec.CompressionPrecision.Standard);
+        FixedPointCodec.CompressedVector3 velocity = FixedPointCodec.Compress(this.Velocity, FixedPointCodec.CompressionPrecision.Standard);
         writer.Write(velocity.X);
         writer.Write(velocity.Y);
         writer.Write(velocity.Z);
-        FixedPointCodec.CompressedVector3 position = FixedPointCodec.CompressVector3(this.Pose.Position, FixedPointCodec.CompressionPrecision.Standard);
+        FixedPointCodec.CompressedVector3 position = FixedPointCodec.Compress(this.Pose.Position, FixedPointCodec.CompressionPrecision.Standard);
         writer.Write(position.X);
         writer.Write(position.Y);
         writer.Write(position.Z);
@@ -47,11 +47,11 @@ internal sealed class NetworkSnapshot
         writer.Write(rotation.A);
         writer.Write(rotation.B);
         writer.Write(rotation.C);
-        FixedPointCodec.CompressedVector3 angularVelocity = FixedPointCodec.CompressVector3(this.Pose.AngularVelocity, FixedPointCodec.CompressionPrecision.Standard);
+        FixedPointCodec.CompressedVector3 angularVelocity = FixedPointCodec.Compress(this.Pose.AngularVelocity, FixedPointCodec.CompressionPrecision.Standard);
         writer.Write(angularVelocity.X);
         writer.Write(angularVelocity.Y);
         writer.Write(angularVelocity.Z);
-        FixedPointCodec.CompressedVector3 centerOfMass = FixedPointCodec.CompressVector3(this.Pose.CenterOfMass, FixedPointCodec.CompressionPrecision.Fine);
+        FixedPointCodec.CompressedVector3 centerOfMass = FixedPointCodec.Compress(this.Pose.CenterOfMass, FixedPointCodec.CompressionPrecision.Fine);
         writer.Write(centerOfMass.X);
         writer.Write(centerOfMass.Y);
         writer.Write(centerOfMass.Z);
@@ -72,13 +72,13 @@ internal sealed class NetworkSnapshot
         velocity.X = binaryReader.ReadInt16();
         velocity.Y = binaryReader.ReadInt16();
         velocity.Z = binaryReader.ReadInt16();
-        this.Velocity = FixedPointCodec.DecompressVector3(velocity, FixedPointCodec.CompressionPrecision.Standard);
+        this.Velocity = FixedPointCodec.Decompress(velocity, FixedPointCodec.CompressionPrecision.Standard);
         this.Pose = new RigidbodySnapshots.RigidbodySnapshot();
         FixedPointCodec.CompressedVector3 position = new FixedPointCodec.CompressedVector3();
         position.X = binaryReader.ReadInt16();
         position.Y = binaryReader.ReadInt16();
         position.Z = binaryReader.ReadInt16();
-        this.Pose.Position = FixedPointCodec.DecompressVector3(position, FixedPointCodec.CompressionPrecision.Standard);
+        this.Pose.Position = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Standard);
         FixedPointCodec.CompressedQuaternion rotation = new FixedPointCodec.CompressedQuaternion();
         rotation.A = binaryReader.ReadInt16();
         rotation.B = binaryReader.ReadInt16();
@@ -88,12 +88,12 @@ internal sealed class NetworkSnapshot
         angularVelocity.X = binaryReader.ReadInt16();
         angularVelocity.Y = binaryReader.ReadInt16();
         angularVelocity.Z = binaryReader.ReadInt16();
-        this.Pose.AngularVelocity = FixedPointCodec.DecompressVector3(angularVelocity, FixedPointCodec.CompressionPrecision.Standard);
+        this.Pose.AngularVelocity = FixedPointCodec.Decompress(angularVelocity, FixedPointCodec.CompressionPrecision.Standard);
         FixedPointCodec.CompressedVector3 centerOfMass = new FixedPointCodec.CompressedVector3();
         centerOfMass.X = binaryReader.ReadInt16();
         centerOfMass.Y = binaryReader.ReadInt16();
         centerOfMass.Z = binaryReader.ReadInt16();
-        this.Pose.CenterOfMass = FixedPointCodec.DecompressVector3(centerOfMass, FixedPointCodec.CompressionPrecision.Fine);
+        this.Pose.CenterOfMass = FixedPointCodec.Decompress(centerOfMass, FixedPointCodec.CompressionPrecision.Fine);
         this.Pose.WorldCenterOfMass = this.Pose.Rotation * this.Pose.CenterOfMass + this.Pose.Position;
       }
     }

@@ -68,19 +68,9 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
         GlobalEventHub.Instance().Register(new BusMessage(this));
     }
 
-    internal short GetRequestPriority()
-    {
-        return Priority();
-    }
-
     internal byte GetRequestChannel()
     {
         return __n1bbc0eb04078e155248edce9();
-    }
-
-    internal byte GetRequestOperationCode()
-    {
-        return GetOperationCode();
     }
 
     internal OperationRequest GetOperationRequest()

@@ -12,9 +12,4 @@ internal sealed class NormalAvailability
 
         return GameModeAvailabilityState.Enabled;
     }
-
-    public GameModeAvailabilityState amml()
-    {
-        return GetAvailability();
-    }
 }

@@ -25,7 +25,7 @@ internal sealed class OverclockTargetTracker : IWaitForFrameworkDestruction, IIn
 
     private void OnAttackActionPerformed(MachineRemovedData attackEvent)
     {
-        if (!this.TargetClassifier.IsPlayerMemberInList(TargetType.Player, attackEvent.MachineId))
+        if (!this.TargetClassifier.IsTargetType(TargetType.Player, attackEvent.MachineId))
         {
             this.m_AllEnemyDamageWielders[attackEvent.MachineId].Clear();
             this.m_AllEnemyDamageWielders.Remove(attackEvent.MachineId);
@@ -41,7 +41,7 @@ internal sealed class OverclockTargetTracker : IWaitForFrameworkDestruction, IIn
 
     private void PostReload(int inventoryId, uint memberID, OverclockerLevelData upgraded)
     {
-        if (this.TargetClassifier.IsPlayerMemberInList(TargetType.Player, inventoryId))
+        if (this.TargetClassifier.IsTargetType(TargetType.Player, inventoryId))
         {
             for (int i = 0; i < this.m_PlayerListDamageWielders.Count; i++)
                 this.m_PlayerListDamageWielders[i].LevelUp(upgraded);
@@ -60,7 +60,7 @@ internal sealed class OverclockTargetTracker : IWaitForFrameworkDestruction, IIn
 
     private void SpawnSniper(SlotData gridReadyEvent)
     {
-        if (this.TargetClassifier.IsPlayerMemberInList(TargetType.Player, gridReadyEvent.id))
+        if (this.TargetClassifier.IsTargetType(TargetType.Player, gridReadyEvent.id))
         {
             MonoBehaviour[] componentsInChildren = gridReadyEvent.icon.Root.GetComponentsInChildren<MonoBehaviour>();
             foreach (MonoBehaviour monoBehaviour in componentsInChildren)

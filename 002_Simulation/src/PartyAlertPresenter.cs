@@ -22,7 +22,7 @@ internal sealed class PartyAlertPresenter : IWaitForFrameworkDestruction, IWaitF
     public void OnFrameworkInitialized()
     {
         TaskRunner.Instance.Run(new Func<IEnumerator>(_flashPartyBarAboveTimerIE));
-        _partyModel = PartyDataProvider.GetPartyModel();
+        _partyModel = PartyDataProvider.CreateState();
         _partyModel.Subscribe<LoadoutChangedEvent, SquadRoster>(_onPartyOptionsChanged, null);
         Localization.onLocalize += localizationChanged;
     }

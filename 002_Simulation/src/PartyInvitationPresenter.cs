@@ -96,13 +96,13 @@ internal sealed class PartyInvitationPresenter : IInjectionListener
             return;
         }
 
-        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517071382)))
+        if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517071382)))
         {
             AcceptInvite();
         }
         else
         {
-            if (!InputSystem.annf().annh(ObfuscatedStrings.GetString(1517072380)))
+            if (!InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517072380)))
             {
                 return;
             }

@@ -109,7 +109,7 @@ internal sealed class PartyInvitePresenter
 
     public void UpdateClickOutside()
     {
-        bool clickedOutside = InputSystem.annf().annh(ObfuscatedStrings.GetString(1517081059));
+        bool clickedOutside = InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517081059));
         if (!clickedOutside
             && Input.GetMouseButtonDown(0))
         {

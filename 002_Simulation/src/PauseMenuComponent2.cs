@@ -130,7 +130,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
     {
         if (PauseRules.IsActive())
         {
-            if (TargetRules.CurrentTargetType(TargetType.Player, TeamProvider.GetVehicleID()))
+            if (TargetRules.IsActive(TargetType.Player, TeamProvider.GetVehicleID()))
             {
                 _widget.Show(PauseMenuWidgetSimulation.PauseMenuState.Options);
                 _onUpdated();

@@ -115,7 +115,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	public TopBarStyle GetTopBarStyle()
 	{
 		// The same session-state check also picks the widget mode in Show and the QuitGame action.
-		if (this.OnlineState.__n511e604dad5d7de71f286121())
+		if (this.OnlineState.IsInBuildMode())
 		{
 			return TopBarStyle.OffScreen;
 		}
@@ -170,7 +170,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 
 	public ScreenOpenResult Show()
 	{
-		PauseMenuWidgetMothership.eca mode = (this.OnlineState.__n511e604dad5d7de71f286121() ? PauseMenuWidgetMothership.eca.ncw : PauseMenuWidgetMothership.eca.ncu);
+		PauseMenuWidgetMothership.eca mode = (this.OnlineState.IsInBuildMode() ? PauseMenuWidgetMothership.eca.ncw : PauseMenuWidgetMothership.eca.ncu);
 		this.mothership.Show(mode);
 		this.ScreenState.__n94017886a568f2541f74d0ef(true);
 		this.onShown();
@@ -226,7 +226,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 		// QuitGame leaves the match through a built command without asking.
 		if (a == ButtonType.QuitGame)
 		{
-			if (!this.OnlineState.__n511e604dad5d7de71f286121())
+			if (!this.OnlineState.IsInBuildMode())
 			{
 				this.ShowQuitConfirmation();
 			}

@@ -117,7 +117,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
 
     public ScreenOpenResult __n3dfdacb0feea44daec98062e()
     {
-        if (activeTargetChecker.wta(TargetType.Player, targetingService.aane()))
+        if (activeTargetChecker.IsActive(TargetType.Player, targetingService.aane()))
         {
             _pauseMenu.Show(PauseMenuWidgetSimulation.ecc.Classic);
         }

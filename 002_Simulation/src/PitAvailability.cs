@@ -12,9 +12,4 @@ internal sealed class PitAvailability
 
         return GameModeAvailabilityState.Enabled;
     }
-
-    public GameModeAvailabilityState zlh()
-    {
-        return GetAvailability();
-    }
 }

@@ -53,7 +53,7 @@ internal sealed class PitGameWonCommand : ICommand
 	public void Execute()
 	{
 		this.ResultHandler.SetResult(GameStateResult.Won);
-		this.Controls.kcb(true);
+		this.Controls.SetEnabled(true);
 		this.Resetter.Resume();
 		IServiceRequest serviceRequest = this.RequestFactory.Create<RoundResultRequest, bool>(true);
 		serviceRequest.Execute();

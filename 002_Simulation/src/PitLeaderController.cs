@@ -105,7 +105,7 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
     }
 
     bool IsActivePlayer(int playerID)
-    { return TeamQuery.wta(Simulation.Hardware.Weapons.TargetType.Player, playerID); }
+    { return TeamQuery.IsActive(Simulation.Hardware.Weapons.TargetType.Player, playerID); }
 
     void OnLeaderFxStopped(int playerID, int time)
     {
@@ -131,7 +131,7 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
         var artifact = GameObjectFactory.Build(ObfuscatedStrings.GetString(1517141540));
         var artifactTrans = artifact.transform;
         var playerSimulationDescriptor = SlotResolver.GetSecondaryValue(TargetType.Player, playerEntityDescriptor.id);
-        var player = ShipBodies.pvt(TargetType.Player, playerSimulationDescriptor);
+        var player = ShipBodies.GetRigidbody(TargetType.Player, playerSimulationDescriptor);
 
         artifactTrans.parent = player.transform;
         artifactTrans.localRotation = Quaternion.identity;
@@ -144,7 +144,7 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
         var playerID = playerEntityDescriptor.id;
 
         #region FX collection out of frame
-        if (TeamSlots.aani(TargetType.Player, playerID) == true)
+        if (TeamSlots.IsMe(TargetType.Player, playerID) == true)
         {
             _leaderRenderers = new FasterList<ParticleSystemRenderer>(_leaderEffects[playerID].GetComponentsInChildren<ParticleSystemRenderer>(true));
         }

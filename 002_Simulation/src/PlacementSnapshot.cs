@@ -38,9 +38,9 @@ internal sealed class PlacementSnapshot : SerializableBase
                 writer.Write(proj.Position.x);
                 writer.Write(proj.Position.y);
                 writer.Write(proj.Position.z);
-                writer.Write(FixedPointCodec.mvn(proj.Direction.x, FixedPointCodec.CompressionPrecision.Medium));
-                writer.Write(FixedPointCodec.mvn(proj.Direction.y, FixedPointCodec.CompressionPrecision.Medium));
-                writer.Write(FixedPointCodec.mvn(proj.Direction.z, FixedPointCodec.CompressionPrecision.Medium));
+                writer.Write(FixedPointCodec.Compress(proj.Direction.x, FixedPointCodec.CompressionPrecision.Medium));
+                writer.Write(FixedPointCodec.Compress(proj.Direction.y, FixedPointCodec.CompressionPrecision.Medium));
+                writer.Write(FixedPointCodec.Compress(proj.Direction.z, FixedPointCodec.CompressionPrecision.Medium));
                 
                 byte lethalBit = 0;
                 lethalBit |= (byte)(proj.canHitAir ? 1 : 0);
@@ -84,9 +84,9 @@ internal sealed class PlacementSnapshot : SerializableBase
                 proj.Position.x = reader.ReadByte();
                 proj.Position.y = reader.ReadByte();
                 proj.Position.z = reader.ReadByte();
-                proj.Direction.x = FixedPointCodec.mvo(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
-                proj.Direction.y = FixedPointCodec.mvo(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
-                proj.Direction.z = FixedPointCodec.mvo(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
+                proj.Direction.x = FixedPointCodec.Decompress(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
+                proj.Direction.y = FixedPointCodec.Decompress(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
+                proj.Direction.z = FixedPointCodec.Decompress(reader.ReadInt16(), FixedPointCodec.CompressionPrecision.Medium);
 
                 var lethalBit = reader.ReadByte();
                 proj.canHitAir = (lethalBit & 1) != 0;

@@ -28,11 +28,6 @@ internal class PlatformInfo : WorldSwitchService
 		return s_worldSwitchMode == WorldSwitchMode.SimulationMP;
 	}
 
-	public static bool ahvx()
-	{
-		return IsMultiplayer();
-	}
-
 	public static bool UseAnyBot()
 	{
 		return s_gameMode == GameModeType.PraticeMode;

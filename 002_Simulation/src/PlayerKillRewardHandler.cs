@@ -82,7 +82,7 @@ internal sealed class PlayerKillRewardHandler : IWaitForFrameworkDestruction, II
 
     private void OnPairLinked(int a, int b)
     {
-        if (!this.Players.aani(TargetType.Player, a))
+        if (!this.Players.IsMe(TargetType.Player, a))
         {
             return;
         }

@@ -118,7 +118,7 @@ internal sealed class PlayerRadarPresenter : IWaitForFrameworkDestruction, IInje
         {
             TrackedPlayer player = _trackedPlayers[machineId];
             player.IsSpotted = true;
-            if (!TeamService.IsOnMyTeam(TargetType.Player, playerId))
+            if (!TeamService.IsAlly(TargetType.Player, playerId))
                 _minimapView.PingSpottedPlayer(playerId);
         }
     }
@@ -325,7 +325,7 @@ internal sealed class PlayerRadarPresenter : IWaitForFrameworkDestruction, IInje
         int myPlatoonId = TeamInfoService.GetPlatoonId();
         int playerPlatoonId = TeamInfoService.GetPlatoonId(playerName);
         bool hasPlatoon = TeamInfoService.HasPlatoon(playerName);
-        _minimapView.RegisterPlayer(playerId, TeamService.IsOnMyTeam(TargetType.Player, playerId), hasPlatoon && myPlatoonId == playerPlatoonId);
+        _minimapView.RegisterPlayer(playerId, TeamService.IsAlly(TargetType.Player, playerId), hasPlatoon && myPlatoonId == playerPlatoonId);
     }
 
     IEnumerator UpdatePlayers()
@@ -353,7 +353,7 @@ internal sealed class PlayerRadarPresenter : IWaitForFrameworkDestruction, IInje
             return;
 
         TrackedPlayer player = _trackedPlayers[machineId];
-        if (TeamService.IsOnMyTeam(TargetType.Player, playerId))
+        if (TeamService.IsAlly(TargetType.Player, playerId))
         {
             SetPlayerEnabled(player, true);
             return;

@@ -33,11 +33,11 @@ internal sealed class PlayerSpawnMessage : SerializableBase {
     binaryWriter.Write((byte) teamId);
     binaryWriter.Write(playerName);
     binaryWriter.Write(ownerId);
-    FixedPointCodec.CompressedVector3 compressedPosition = FixedPointCodec.mvx(position, FixedPointCodec.CompressionPrecision.High);
+    FixedPointCodec.CompressedVector3 compressedPosition = FixedPointCodec.Compress(position, FixedPointCodec.CompressionPrecision.High);
     binaryWriter.Write(compressedPosition.mwc);
     binaryWriter.Write(compressedPosition.mwd);
     binaryWriter.Write(compressedPosition.mwe);
-    FixedPointCodec.CompressedQuaternion compressedRotation = FixedPointCodec.mvv(rotation, FixedPointCodec.CompressionPrecision.Low);
+    FixedPointCodec.CompressedQuaternion compressedRotation = FixedPointCodec.CompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Low);
     binaryWriter.Write(compressedRotation.mvz);
     binaryWriter.Write(compressedRotation.mwa);
     binaryWriter.Write(compressedRotation.mwb);
@@ -58,12 +58,12 @@ internal sealed class PlayerSpawnMessage : SerializableBase {
     compressedPosition.mwc = binaryReader.ReadInt16();
     compressedPosition.mwd = binaryReader.ReadInt16();
     compressedPosition.mwe = binaryReader.ReadInt16();
-    position = FixedPointCodec.mvy(compressedPosition, FixedPointCodec.CompressionPrecision.High);
+    position = FixedPointCodec.Decompress(compressedPosition, FixedPointCodec.CompressionPrecision.High);
     FixedPointCodec.CompressedQuaternion compressedRotation = new FixedPointCodec.CompressedQuaternion();
     compressedRotation.mvz = binaryReader.ReadInt16();
     compressedRotation.mwa = binaryReader.ReadInt16();
     compressedRotation.mwb = binaryReader.ReadInt16();
-    rotation = FixedPointCodec.mvw(compressedRotation, FixedPointCodec.CompressionPrecision.Low);
+    rotation = FixedPointCodec.DecompressQuaternion(compressedRotation, FixedPointCodec.CompressionPrecision.Low);
    }
   }
  }

@@ -56,7 +56,7 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
     protected virtual void OnCubeLegCreated(SlotData slotData)
     {
         var targetId = slotData.icon.LastWeaponIndex;
-        if (TeamResolver.IsLocalPlayerId(TargetType.Player, slotData.id))
+        if (TeamResolver.IsMe(TargetType.Player, slotData.id))
         {
             targetsById[targetId] = ComponentFactory.CreateComponent(typeof(CubeLegController),
                                                                      new object[]

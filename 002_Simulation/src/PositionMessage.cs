@@ -37,7 +37,7 @@ internal sealed class PositionMessage : SerializableBase
                 vector.x = reader.ReadInt16();
                 vector.y = reader.ReadInt16();
                 vector.z = reader.ReadInt16();
-                position = FixedPointCodec.DecompressVector(vector, FixedPointCodec.CompressionPrecision.Position);
+                position = FixedPointCodec.Decompress(vector, FixedPointCodec.CompressionPrecision.Position);
             }
         }
     }

@@ -104,7 +104,7 @@ internal sealed class PracticeCrateAwardPresenter : IWaitForFrameworkDestruction
     
     public void OnKillCounted(int killedID, int killerID)
     {
-        if (!TargetTracker.HasEntityInfoViewForID(TargetType.Player, killedID))
+        if (!TargetTracker.IsTargetType(TargetType.Player, killedID))
         {
             currentKillCount++;
             UpdateUI();
@@ -156,7 +156,7 @@ internal sealed class PracticeCrateAwardPresenter : IWaitForFrameworkDestruction
 
     void OnVersusServiceStopped(int roomID)
     {
-        if (TargetTracker.HasEntityInfoViewForID(TargetType.Player, roomID))
+        if (TargetTracker.IsTargetType(TargetType.Player, roomID))
         {
             currentKillStreak = 0;
         }

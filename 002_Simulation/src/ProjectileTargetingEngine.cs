@@ -377,7 +377,7 @@ internal sealed class ProjectileTargetingEngine
 
     var value = node.Launcher.currentStackIndex;
     var percentageOfHeat = value * 100 / node.Launcher.buffMaxStacks;
-    var isLocalTarget = TeamRelations.IsLocalTarget(targetType, targetID);
+    var isLocalTarget = TeamRelations.IsMe(targetType, targetID);
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, true, isOwner,
       location, Quaternion.identity, Vector3.up, false, isLocalTarget, true, false, null, percentageOfHeat, true,
       false);
@@ -398,8 +398,8 @@ internal sealed class ProjectileTargetingEngine
     var prefabs = GetPrefabs(block, target, node.Ammunition);
     SendShot(prefabs, target.point, targetType, node.Body.T.position, target.normal, node.Targeting.shooterId,
       node.Owner.itemDescriptor);
-    var isLocalTarget = TeamRelations.IsLocalTarget(targetType, targetId);
-    var isLocalShooter = TeamRelations.IsLocalTarget(targetType, node.Targeting.ownerId);
+    var isLocalTarget = TeamRelations.IsMe(targetType, targetId);
+    var isLocalShooter = TeamRelations.IsMe(targetType, node.Targeting.ownerId);
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, true, false,
       location, Quaternion.identity, target.normal, hasLiveCube, isLocalTarget, isLocalShooter, false, rigidBody, 0,
       true, false);

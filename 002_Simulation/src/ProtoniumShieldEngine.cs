@@ -142,7 +142,7 @@ internal sealed class ProtoniumShieldEngine : IWaitForFrameworkDestruction, IWai
 
         var playerID = TargetResolver.GetSecondaryValue(TargetType.Player, _id);
 
-        Rigidbody _rigidBody = RigidbodyLocator.getLocalPlayerRigidBody(TargetType.Player, playerID);
+        Rigidbody _rigidBody = RigidbodyLocator.GetRigidbody(TargetType.Player, playerID);
 
         if (_attachCoreToPlayer != null)
         {

@@ -53,7 +53,7 @@ internal sealed class RadarDetectionTracker : IWaitForFrameworkDestruction, IInj
     void OnRadarDetection (int ghostId, CubeEnemyRadar radarObj)
     {
         int playerId = TargetIdResolver.GetSecondaryValue (TargetType.Player, ghostId);
-        if (RadarLookup.IsJammerActive(playerId) == false && TeamResolver.IsLocalPlayerId (TargetType.Player, radarObj.ownerPlayerId) && _ignoredTargets.Contains (ghostId) == false)
+        if (RadarLookup.IsJammerActive(playerId) == false && TeamResolver.IsMe (TargetType.Player, radarObj.ownerPlayerId) && _ignoredTargets.Contains (ghostId) == false)
             HandleRadarDetection (ghostId);
     }
     

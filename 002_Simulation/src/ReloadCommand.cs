@@ -84,7 +84,7 @@ internal sealed class WeaponFireCommand : ICommand, IInjectableCommand, IInjecta
 		}
 		ShotReporter.ReleaseStart(shotMessage, Simulation.Hardware.Weapons.TargetType.Player);
 		bool hasHit = Raycaster.uqs(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
-		if (PlatformInfo.ahvx())
+		if (PlatformInfo.IsMultiplayer())
 		{
 			HitEffects.FireWeapon(Simulation.Hardware.Weapons.TargetType.Player, shotMessage.hitList[0], hasHit, shotMessage.weaponItem, shotMessage.shooterId, shotMessage.origin, shotMessage.direction, shotMessage.shotCount);
 		}
@@ -1014,7 +1014,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		onSessionReady = delegate
 		{
 		};
-		while (!AppLifecycle.pxa())
+		while (!AppLifecycle.IsActive())
 		{
 			yield return null;
 		}

@@ -350,7 +350,7 @@ internal class RemoteMachineSpawner
     {
         TargetPool.Register(instanceId, machine.LastWeaponIndex, machine.Pieces);
         RemoteMachineTicker ticker = machine.Pieces[0].Rigidbody.gameObject.AddComponent<RemoteMachineTicker>();
-        TimedEffect tickableComponent = new RemoteMotionPredictor(instanceId, TargetPool.GetArchetype(machine.LastWeaponIndex), machine.Pieces, machine.Raycast, TimeSource, CommandBuilder, machine.Parts);
+        TimedEffect tickableComponent = new RemoteMotionPredictor(instanceId, TargetPool.GetBuffer(machine.LastWeaponIndex), machine.Pieces, machine.Raycast, TimeSource, CommandBuilder, machine.Parts);
         ticker.updater = tickableComponent;
         EffectRegistry.RegisterTickable(instanceId, tickableComponent);
     }

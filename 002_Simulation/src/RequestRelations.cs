@@ -752,7 +752,7 @@ internal sealed class TargetTracker3
 
     public void RegisterTarget(int targetId)
     {
-        int num = targetingService.aanm(TargetType.Player, targetId);
+        int num = targetingService.GetTeam(TargetType.Player, targetId);
         if (this.IsOtherPlayer(num))
         {
             this.visibleTargets.Add(targetId);

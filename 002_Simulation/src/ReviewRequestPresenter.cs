@@ -29,12 +29,12 @@ sealed class ReviewRequestPresenter : IInjectionListener
 
     public bool TryOpenReviewPopup()
     {
-        if (!IAuthenticationState.ypa().ypb())
+        if (!IAuthenticationState.GetInstance().IsSteamSession())
         {
             return false;
         }
 
-        if (reviewRequestIsEnabled && GameState.__ndcd88be78a7c608ce6fb2cf9() == reviewRequestLastTargetFrame)
+        if (reviewRequestIsEnabled && GameState.GetValue() == reviewRequestLastTargetFrame)
         {
             PopupService.__na83f7dfff24a0c77f758aae4(GuiScreens.GenericPopUp);
             return true;
@@ -73,7 +73,7 @@ sealed class ReviewRequestPresenter : IInjectionListener
     {
         if (type == ButtonType.Confirm)
         {
-            if (IAuthenticationState.ypa().ypb() && SteamUtils.IsOverlayEnabled())
+            if (IAuthenticationState.GetInstance().IsSteamSession() && SteamUtils.IsOverlayEnabled())
             {
                 SteamFriends.ActivateGameOverlayToWebPage(ObfuscatedStrings.GetString(1517044217));
             }else{

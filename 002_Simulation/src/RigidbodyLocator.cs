@@ -22,11 +22,6 @@ internal sealed class RigidbodyLocator
         Register(targetType, id, rigidbody);
     }
 
-    public void pvr(TargetType targetType, int id, Rigidbody rigidbody)
-    {
-        Register(targetType, id, rigidbody);
-    }
-
     public Rigidbody GetRigidbody(TargetType targetType, int id)
     {
         Dictionary<int, Rigidbody> bodies;
@@ -36,28 +31,9 @@ internal sealed class RigidbodyLocator
         return null;
     }
 
-    public Rigidbody pvt(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
     public Rigidbody GetTarget(TargetType targetType, int id)
     {
         return GetRigidbody(targetType, id);
     }
 
-    public Rigidbody GetOutputRigidbody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody GetMachineRigidBody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody getLocalPlayerRigidBody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
 }

@@ -15,9 +15,4 @@ internal sealed class RobotShopModelView : MonoBehaviour, IInjectionListener
 	{
 		controller.SubscribeModelViewClose(this);
 	}
-
-	public void OnCloseClicked()
-	{
-		OnCloseRequestedEvent();
-	}
 }

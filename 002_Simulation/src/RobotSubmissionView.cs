@@ -58,13 +58,4 @@ internal sealed class RobotSubmissionView : MonoBehaviour, IInjectionListener
 		OnUploadConfirmedEvent(nameInput.value, descriptionInput.value);
 	}
 
-	public void OnCameraMoved()
-	{
-		CameraTransformationUpdated();
-	}
-
-	public void OnCameraStopped()
-	{
-		CameraTransformationUpdateStopped();
-	}
 }

@@ -14,11 +14,6 @@ internal sealed class SearchCommand : ICommand
 		return this;
 	}
 
-	public SearchCommand zdh(string name)
-	{
-		return SetData(name);
-	}
-
 	public void Execute()
 	{
 		ScreenService.OpenScreen(GuiScreens.Social);

@@ -17,7 +17,7 @@ internal sealed class ServerRequestService {
  {
   Exception fallbackError = new Exception(ObfuscatedStrings.GetString(1517042408));
   Dictionary<string, object> requestData = new Dictionary<string, object> { { ObfuscatedStrings.GetString(1517091265), requestName }, { ObfuscatedStrings.GetString(1517042370), flag }, { ObfuscatedStrings.GetString(1517042358), firstValue }, { ObfuscatedStrings.GetString(1517042340), secondValue }, { ObfuscatedStrings.GetString(1517042325), (ABTest.AbGroupName != null) ? ABTest.AbGroupName : string.Empty }, { ObfuscatedStrings.GetString(1517042309), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042292)) } };
-  if (IAuthenticationState.ypa().ypb()) {
+  if (IAuthenticationState.GetInstance().IsSteamSession()) {
    requestData[ObfuscatedStrings.GetString(1517042274)] = SteamUser.GetSteamID().m_SteamID;
   }
   ITaskRoutine result = TaskRunner.Instance.AllocateNewTaskRoutine().SetEnumeratorProvider(() => this.SendRequest(ObfuscatedStrings.GetString(1517042475), requestData, delegate(WWW response) {

@@ -21,9 +21,4 @@ internal abstract class SessionData
 	{
 		_session = session;
 	}
-
-	protected void OnPlayerDataLoaded(PlayerDataResult session)
-	{
-		StartSession(session);
-	}
 }

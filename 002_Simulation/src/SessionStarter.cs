@@ -98,7 +98,7 @@ internal class SessionStarter : Svelto.Context.IWaitForFrameworkDestruction, IIn
 	private void OnProgressChanged(int a, int b)
 	{
         int unitId = a; int delay = b;
-		if (this.TeamProvider.aani(Simulation.Hardware.Weapons.TargetType.Player, unitId))
+		if (this.TeamProvider.IsMe(Simulation.Hardware.Weapons.TargetType.Player, unitId))
 		{
 			this.countdownRoutine = TaskRunner.Instance.AllocateNewTaskRoutine().SetEnumeratorProvider(() => this.CountDown(unitId, delay));
 			this.countdownRoutine.Start(null, null);

@@ -19,7 +19,7 @@ sealed class ShieldPlacementCommand : ICommand, IInjectableCommand, IInjectableC
 
 	public void Execute()
 	{
-		if (PlayerIds.IsLocalPlayerId(TargetType.Player, _request.ownerId))
+		if (PlayerIds.IsMe(TargetType.Player, _request.ownerId))
 			return;
 
 		_spawnData.Initialize(Vector3.zero, Vector3.zero, null, _request.position, _request.rotation, _request.ownerId, true, false);

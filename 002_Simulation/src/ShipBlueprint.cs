@@ -54,12 +54,12 @@ internal sealed class ShipBlueprint : SerializableBase
             binaryWriter.Write((byte)this.SectionCount);
             for (int i = this.VoxelCount - 1; i >= 0; i--)
             {
-                binaryWriter.Write(FixedPointCodec.mvn(this.Positions[i].x, (FixedPointCodec.CompressionPrecision)32768));
-                binaryWriter.Write(FixedPointCodec.mvn(this.Positions[i].y, (FixedPointCodec.CompressionPrecision)32768));
-                binaryWriter.Write(FixedPointCodec.mvn(this.Positions[i].z, (FixedPointCodec.CompressionPrecision)32768));
-                binaryWriter.Write(FixedPointCodec.mvn(this.Normals[i].x, (FixedPointCodec.CompressionPrecision)255));
-                binaryWriter.Write(FixedPointCodec.mvn(this.Normals[i].y, (FixedPointCodec.CompressionPrecision)255));
-                binaryWriter.Write(FixedPointCodec.mvn(this.Normals[i].z, (FixedPointCodec.CompressionPrecision)255));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Positions[i].x, (FixedPointCodec.CompressionPrecision)32768));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Positions[i].y, (FixedPointCodec.CompressionPrecision)32768));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Positions[i].z, (FixedPointCodec.CompressionPrecision)32768));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Normals[i].x, (FixedPointCodec.CompressionPrecision)255));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Normals[i].y, (FixedPointCodec.CompressionPrecision)255));
+                binaryWriter.Write(FixedPointCodec.Compress(this.Normals[i].z, (FixedPointCodec.CompressionPrecision)255));
                 byte flags = 0;
                 flags |= (byte)(this.IsEmissive[i] ? 1 : 0);
                 flags |= (byte)((this.IsSolid[i] ? 1 : 0) << 1);
@@ -85,12 +85,12 @@ internal sealed class ShipBlueprint : SerializableBase
             {
                 UnityEngine.Vector3 position = UnityEngine.Vector3.zero;
                 UnityEngine.Vector3 normal = UnityEngine.Vector3.zero;
-                position.x = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
-                position.y = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
-                position.z = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
-                normal.x = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
-                normal.y = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
-                normal.z = FixedPointCodec.mvo(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
+                position.x = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
+                position.y = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
+                position.z = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)32768);
+                normal.x = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
+                normal.y = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
+                normal.z = FixedPointCodec.Decompress(binaryReader.ReadInt16(), (FixedPointCodec.CompressionPrecision)255);
                 byte flags = binaryReader.ReadByte();
                 bool isEmissive = (flags & 1) != 0;
                 bool isSolid = ((int)flags >> 1 & 1) != 0;

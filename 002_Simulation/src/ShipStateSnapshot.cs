@@ -55,7 +55,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
                 position.x = reader.ReadInt16();
                 position.y = reader.ReadInt16();
                 position.z = reader.ReadInt16();
-                positions[i] = FixedPointCodec.DecompressVector(position, FixedPointCodec.CompressionPrecision.Position);
+                positions[i] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 FixedPointCodec.CompressedQuaternion rotation = new FixedPointCodec.CompressedQuaternion();
                 rotation.x = reader.ReadInt16();

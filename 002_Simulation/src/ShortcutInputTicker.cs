@@ -28,48 +28,48 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
                     return;
                 }
             }
-            else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517081059)) && shortCutMode != ShortCutMode.AllExceptEsc && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 0))
+            else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517081059)) && shortCutMode != ShortCutMode.AllExceptEsc && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 0))
             {
                 sessionState.__nbf1cb894d03614c85c7c00e8();
             }
             if (shortCutMode == ShortCutMode.BuildShortCuts || shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
             {
-                if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086709)))
+                if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086709)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 1))
                     {
                         sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.CubeSelector);
                     }
                 }
-                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086693)))
+                else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086693)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 2))
                     {
                         sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RecyclerScreen);
                     }
                 }
-                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086673)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 3))
+                else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086673)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 3))
                 {
                     sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.ForgeScreen);
                 }
             }
             if (shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
             {
-                if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086637)))
+                if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086637)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 4))
                     {
                         sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.EnterPlanetDialogue);
                     }
                 }
-                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086658)))
+                else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086658)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                     {
                         sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.Garage);
                     }
                 }
-                else if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517086623)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
+                else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086623)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                 {
                     sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RobotShop);
                 }

@@ -72,7 +72,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 		TargetType targetType = projectileInfo.targetType;
 		if(LayerTargetMapper.IsPlayer(targetType))
 		{
-			Rigidbody weaponOutputRigidbody = RigidbodyProvider.GetOutputRigidbody(targetType, projectileInfo.vehicleInstanceID);
+			Rigidbody weaponOutputRigidbody = RigidbodyProvider.GetRigidbody(targetType, projectileInfo.vehicleInstanceID);
 			if(weaponOutputRigidbody != null)
 			{
 				CubeWorld cubeWorld = TargetLookup.Get(targetType, projectileInfo.vehicleInstanceID);

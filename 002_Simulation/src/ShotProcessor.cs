@@ -128,7 +128,7 @@ internal sealed class ShotProcessor
             if (TargetIndex.HasLink(TargetType.Player, machineId))
             {
                 int playerId = TargetIndex.GetValue(TargetType.Player, machineId);
-                if (TargetValidator.wta(TargetType.Player, playerId))
+                if (TargetValidator.IsActive(TargetType.Player, playerId))
                 {
                     cubeWorld = NodeDatabase.Get(TargetType.Player, machineId);
                     RegisterHit(cubeWorld, firstHit);
@@ -155,7 +155,7 @@ internal sealed class ShotProcessor
                 if (TargetIndex.HasLink(TargetType.Player, machineId))
                 {
                     int playerId = TargetIndex.GetValue(TargetType.Player, machineId);
-                    if (TargetValidator.wta(TargetType.Player, playerId))
+                    if (TargetValidator.IsActive(TargetType.Player, playerId))
                     {
                         cubeWorld = NodeDatabase.Get(TargetType.Player, machineId);
                         RegisterHit(cubeWorld, hit);
@@ -195,13 +195,13 @@ internal sealed class ShotProcessor
         {
             return false;
         }
-        Rigidbody rigidbody = PhysicsBodies.pvt(TargetType.Player, machineId);
+        Rigidbody rigidbody = PhysicsBodies.GetRigidbody(TargetType.Player, machineId);
         if (rigidbody == null)
         {
             return false;
         }
         int playerId = TargetIndex.GetValue(TargetType.Player, machineId);
-        bool isActive = AimSolver.aani(TargetType.Player, playerId);
+        bool isActive = AimSolver.IsMe(TargetType.Player, playerId);
         if (_destroyedCubes.Count > 0)
         {
             RestoreCubes(_destroyedCubes, cubeWorld, machineId);
@@ -255,7 +255,7 @@ internal sealed class ShotProcessor
             }
             cube.lnp = cube.lnq;
         }
-        Rigidbody rigidbody = PhysicsBodies.pvt(targetType, machineId);
+        Rigidbody rigidbody = PhysicsBodies.GetRigidbody(targetType, machineId);
         PhysicsProxyBuilder proxyBuilder = TargetLookup.GetShotHandler(targetType, machineId);
         if (_destroyedCubes.Count > 0)
         {

@@ -118,7 +118,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 					{
 						num2 *= -1f;
 					}
-					cubeSki.data.lae(Mathf.Clamp(laa + num2, -maxSteerAngle, maxSteerAngle));
+					cubeSki.data.SetSteer(Mathf.Clamp(laa + num2, -maxSteerAngle, maxSteerAngle));
 				}
 			}
 		}
@@ -133,11 +133,11 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 					float num3 = deltaTime * cubeSki2.steerDegreesPerSec;
 					if (Mathf.Abs(laa2) > num3)
 					{
-						cubeSki2.data.lae(laa2 - num3 * Mathf.Sign(laa2));
+						cubeSki2.data.SetSteer(laa2 - num3 * Mathf.Sign(laa2));
 					}
 					else
 					{
-						cubeSki2.data.lae(0f);
+						cubeSki2.data.SetSteer(0f);
 					}
 				}
 			}
@@ -262,7 +262,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 			{
 				if (this.visual.forwardAxis != 0f)
 				{
-					cubeSki.data.lag(this.visual.forwardAxis);
+					cubeSki.data.SetTorque(this.visual.forwardAxis);
 				}
 			}
 		}

@@ -277,7 +277,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.registry = this.SocialContext.GetRegistry();
 		if (!this.registry.IsConnected())
 		{
-			this.registry.GetConnectedHandlers().Add(new EventHandler(this.OnFirstConnected));
+			this.registry.GetReceivedEvent().Add(new EventHandler(this.OnFirstConnected));
 		}
 		else
 		{
@@ -497,9 +497,9 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.ChannelRegistry.ReleaseChannel(channel);
 		}
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnDisconnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnConnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnDisconnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnConnected));
 		MessageLog.GetInstance().ReleaseListener(this);
 		Localization.onLocalize = (Localization.OnLocalizeNotification)Delegate.Remove(Localization.onLocalize, new Localization.OnLocalizeNotification(this.OnLocalize));
 	}
@@ -645,7 +645,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal void SelectSavedChannel()
 	{
-		this.SetCurrentChannel(this.ChannelRegistry.GetSavedChannel());
+		this.SetCurrentChannel(this.ChannelRegistry.GetSecondaryChannel());
 	}
 
 	internal void SelectDefaultChannel()
@@ -701,8 +701,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.EnsureChannel(this.GetClanChannel(), ChatColourKey.Clan, null);
 		}
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnConnected));
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnConnected));
 		this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_CLEARED, null);
 	}
 
@@ -710,8 +710,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 	{
 		this.SetCurrentChannel(null);
 		this.ResetChatView();
-		this.registry.GetConnectedHandlers().Add(new EventHandler(this.OnConnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Add(new EventHandler(this.OnConnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnDisconnected));
 		TaskRunner.Instance.Run(this.ReconnectNextFrame());
 		this.ShowStatus("ChatMenuResetEmotes");
 	}
@@ -885,7 +885,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			if (this.HasSecondaryChannel())
 			{
-				this.RemoveChannel(this.ChannelRegistry.GetSavedChannel().GetName(), ChatColourKey.Clan);
+				this.RemoveChannel(this.ChannelRegistry.GetSecondaryChannel().GetName(), ChatColourKey.Clan);
 			}
 			if (clanName != null)
 			{
@@ -997,9 +997,9 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	private void OnFirstConnected(object sender, EventArgs e)
 	{
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
-		this.ChannelRegistry.InitialiseOnConnect(delegate()
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
+		this.ChannelRegistry.RejoinChannels(delegate()
 		{
 			this.OnSocialReady();
 			this.ShowStatus(Localization.Get("Reconnection"));
@@ -1022,8 +1022,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	private void OnAlreadyConnected()
 	{
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
 		this.ChannelRegistry.Initialise(new Action(this.OnSocialReady));
 	}
 

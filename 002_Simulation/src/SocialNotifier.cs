@@ -72,9 +72,9 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
     {
         messageCommand = PopupFactory.Build<ForwardStringCommand>();
 
-        messageRegistry = LoginStateSource.ajjj();
+        messageRegistry = LoginStateSource.Build();
 
-        if (!messageRegistry.__n0e54b30825a970c9f8040225())
+        if (!messageRegistry.IsOnline())
         {
             messageRegistry.__n5d476f5ab06a5ce18f2c04c5().Add(new System.EventHandler(OnSignInSuccessful));
         }

@@ -127,7 +127,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	public void OnFrameworkInitialized()
 	{
 		this._signalChain = new SignalChain(this._socialGUIView.transform);
-		this._communicationHandle = this.MessageHub.InstantiateLocalCommunication();
+		this._communicationHandle = this.MessageHub.CreateState();
 		this._communicationHandle.ListenTo<InvitationChange, NamedPosition>(new Action<NamedPosition>(this.OnGetLobbyInvite), null);
 		this._communicationHandle.ListenTo<ClanInvitationReceived, string>(delegate(string name)
 		{
@@ -260,7 +260,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	{
 		if (fail.errorCode != 38)
 		{
-			ErrorReporter2.ShowAsPopupErrorMessage(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
+			ErrorReporter2.ShowDialog(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
 		}
 	}
 

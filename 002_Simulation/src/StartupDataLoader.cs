@@ -10,6 +10,6 @@ internal sealed class StartupDataLoader : SessionData, IInjectionListener
 
 	void IInjectionListener.OnDependenciesInjected()
 	{
-		((IServiceRequestFactory)this.RequestFactory).Create<IAnswerableRequest>().SetAnswer(new ServiceAnswer<PlayerDataResult>(new Action<PlayerDataResult>(this.OnPlayerDataLoaded))).Execute();
+		((IServiceRequestFactory)this.RequestFactory).Create<IAnswerableRequest>().SetAnswer(new ServiceAnswer<PlayerDataResult>(new Action<PlayerDataResult>(this.StartSession))).Execute();
 	}
 }

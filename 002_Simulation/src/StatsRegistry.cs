@@ -37,13 +37,4 @@ internal sealed class StatsRegistry
 		Unregister(listener);
 	}
 
-	public void __nfc12ce9bb6d32b9e7125e537(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void __n2f0aa8567e8a73cb99fe6af6(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
 }

@@ -50,7 +50,7 @@ internal sealed class SteamOverlayService : ConfirmPopup
         }
         this.ShowLoadingScreen();
         this.isOpen = true;
-        bool flag = IAuthenticationState.ypa().ypb();
+        bool flag = IAuthenticationState.GetInstance().IsSteamSession();
         this.requestRoutine = new ServerRequestService().RequestAsync(Authentication.User.Instance().Username, flag, (!flag) ? 0UL : SteamUser.GetSteamID().m_SteamID, Authentication.User.Instance().UserBuildNo, address, delegate(string name, string url)
         {
             SteamFriends.ActivateGameOverlayToWebPage(url);

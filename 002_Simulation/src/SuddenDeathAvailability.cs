@@ -16,11 +16,6 @@ using Svelto.IoC;
             return GameModeAvailabilityState.PlayerLevelTooLow;
         }
 
-        public GameModeAvailabilityState ijg()
-        {
-            return GetAvailability();
-        }
-
         [Inject]
         public PlayerProgressSource ProfileProvider { private get; set; }
     }

@@ -180,6 +180,6 @@ internal sealed class SurrenderVoteController: IWaitForFrameworkDestruction, Sve
 
 	private void OnPlayerInitiatedVote()
 	{
-		this.view.PlayerInitiatedVote();
+		this.view.PlayerVoted();
 	}
 }

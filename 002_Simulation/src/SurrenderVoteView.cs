@@ -91,9 +91,4 @@ internal sealed class SurrenderVoteView : MonoBehaviour
 			voteButtons.SetActive(false);
 		}
 	}
-
-	public void PlayerInitiatedVote()
-	{
-		PlayerVoted();
-	}
 }

@@ -722,7 +722,7 @@ internal sealed partial class ChatCommandHandler
 
 		private bool HasValidArgumentCount(string arguments)
 		{
-			int count = ((!NameValidator.pjn(arguments)) ? arguments.Split(' ').Length : 0);
+			int count = ((!NameValidator.IsNullOrWhiteSpace(arguments)) ? arguments.Split(' ').Length : 0);
 			if (count < minArguments)
 			{
 				return false;

@@ -30,11 +30,6 @@ internal sealed class TargetPool
         _inputBuffers[playerId] = new ObjectRingBuffer<MachineInputState>(HistorySize);
     }
 
-    public ObjectRingBuffer<RigidbodySnapshots> GetArchetype(int bufferIndex)
-    {
-        return GetBuffer(bufferIndex);
-    }
-
     public ObjectRingBuffer<RigidbodySnapshots> GetBuffer(int bufferIndex)
     {
         ObjectRingBuffer<RigidbodySnapshots> buffer;

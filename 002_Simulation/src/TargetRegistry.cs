@@ -53,11 +53,6 @@ internal sealed class TargetRegistry
         return _idsByObject[type][target];
     }
 
-    public bool whc(TargetType type, GameObject target)
-    {
-        return ContainsObjectKey(type, target);
-    }
-
     public bool ContainsObjectKey(TargetType type, GameObject target)
     {
         if (!_idsByObject.ContainsKey(type))

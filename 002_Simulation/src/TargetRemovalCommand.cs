@@ -36,7 +36,7 @@ internal sealed class TargetRemovalCommand : ICommand, Svelto.Command.Dispatcher
 	
 	public void Execute()
 	{
-		if (this.TargetTable.aani(Simulation.Hardware.Weapons.TargetType.Player, this.request.amfz))
+		if (this.TargetTable.IsMe(Simulation.Hardware.Weapons.TargetType.Player, this.request.amfz))
 		{
 			this.TargetRemover.RaiseTierChanged(this.request.amfz);
 		}

@@ -137,7 +137,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
         }
 
         int targetComponentID;
-        if (!LayerTargetMapper.ValidTargetToCheck(targetType) ||
+        if (!LayerTargetMapper.IsDamageable(targetType) ||
             !SetIDs(collider, targetType, out targetComponentID, 
 				node.identity.IsHostile()))
         {
@@ -185,7 +185,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
             return;
         }
 
-        if (!LayerTargetMapper.ValidTargetToCheck(targetType))
+        if (!LayerTargetMapper.IsDamageable(targetType))
         {
             return;
         }
@@ -235,7 +235,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
 
         if (hostile)
         {
-            return TeamRules.IsOtherTeam(targetType, poolId);
+            return TeamRules.IsEnemy(targetType, poolId);
         }
 
         return !TeamRules.IsHostile(targetType, poolId);

@@ -53,7 +53,7 @@ internal sealed class TargetStateNotifier : Svelto.Context.IWaitForFrameworkDest
     }
 
     private void OnMachineRemoved(int machineId) {
-        if (this.Targeting.aani(TargetType.Player, machineId)) {
+        if (this.Targeting.IsMe(TargetType.Player, machineId)) {
             TaskRunner.Instance.Run(this.NotifyAfterDelay(3f, this.Targeting.aane()));
         }
     }
@@ -67,7 +67,7 @@ internal sealed class TargetStateNotifier : Svelto.Context.IWaitForFrameworkDest
     }
 
     private void OnPairLinked(int machineId, int linkedId) {
-        if (this.Targeting.aani(TargetType.Player, machineId)) {
+        if (this.Targeting.IsMe(TargetType.Player, machineId)) {
             TaskRunner.Instance.Run(this.NotifyAfterDelay(3f, linkedId));
         }
     }

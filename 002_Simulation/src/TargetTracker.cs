@@ -132,11 +132,11 @@ internal sealed class TargetTracker : IInjectionListener, ITickable {
  {
   GameObject indicator = this.ObjectPool.Use(this.prefab.name, this.indicatorFactory);
   int localIndex = this.TargetSelector.GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, this.PlayerProvider.aane());
-  Rigidbody localBody = this.RigidbodyLookup.pvt(Simulation.Hardware.Weapons.TargetType.Player, localIndex);
+  Rigidbody localBody = this.RigidbodyLookup.GetRigidbody(Simulation.Hardware.Weapons.TargetType.Player, localIndex);
   indicator.transform.parent = localBody.transform;
   indicator.transform.localPosition = localBody.centerOfMass;
   int targetIndex = this.TargetSelector.GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, targetId);
-  this.targetBodies[targetId] = this.RigidbodyLookup.pvt(Simulation.Hardware.Weapons.TargetType.Player, targetIndex);
+  this.targetBodies[targetId] = this.RigidbodyLookup.GetRigidbody(Simulation.Hardware.Weapons.TargetType.Player, targetIndex);
   Vector3 targetCenter = this.targetBodies[targetId].worldCenterOfMass;
   indicator.transform.LookAt(targetCenter, Vector3.up);
   indicator.SetActive(true);

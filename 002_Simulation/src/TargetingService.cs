@@ -101,11 +101,6 @@ public class TargetingService
         }
     }
 
-    public void aanj(TargetType targetType, int id, int linkedId)
-    {
-        RegisterTarget(targetType, id, linkedId);
-    }
-
     public void SetLayer(TargetType targetType, int id, int layer)
     {
         Table(_layers, targetType)[id] = layer;
@@ -143,11 +138,6 @@ public class TargetingService
     }
 
     public int GetTeamId(TargetType targetType, int id)
-    {
-        return GetTeam(targetType, id);
-    }
-
-    public int aanm(TargetType targetType, int id)
     {
         return GetTeam(targetType, id);
     }
@@ -194,29 +184,9 @@ public class TargetingService
         return IsTargetType(targetType, id) && !IsDead(targetType, id);
     }
 
-    public bool IsTargetValid(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
     public bool IsValidTarget(TargetType targetType, int id)
     {
         return IsActive(targetType, id);
-    }
-
-    public bool WeaponHitActive(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
-    public bool HasEntityInfoViewForID(TargetType targetType, int id)
-    {
-        return IsTargetType(targetType, id);
-    }
-
-    public bool IsPlayerMemberInList(TargetType targetType, int id)
-    {
-        return IsTargetType(targetType, id);
     }
 
     public bool IsSelf(int id)
@@ -239,31 +209,6 @@ public class TargetingService
         return IsMe(targetType, id);
     }
 
-    public bool IsLocalPlayerId(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
-    public bool IsLocalTarget(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
-    public bool IsLocallyControlled(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
-    public bool HasAuthorityOfPlayerForBuilding(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
-    public bool aani(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
     public bool IsAlly(TargetType targetType, int id)
     {
         int team = GetTeam(targetType, id);
@@ -275,25 +220,10 @@ public class TargetingService
         return IsAlly(targetType, id);
     }
 
-    public bool IsOnMyTeam(TargetType targetType, int id)
-    {
-        return IsAlly(targetType, id);
-    }
-
-    public bool aanp(TargetType targetType, int id)
-    {
-        return IsAlly(targetType, id);
-    }
-
     public bool IsEnemy(TargetType targetType, int id)
     {
         int team = GetTeam(targetType, id);
         return team != NoId && team != LocalTeam();
-    }
-
-    public bool IsOtherTeam(TargetType targetType, int id)
-    {
-        return IsEnemy(targetType, id);
     }
 
     public bool IsHostile(TargetType targetType, int id)

@@ -214,14 +214,14 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             targetType = target.kge;
 
             bool reportMiss = true;
-            if (LayerTargetMapper.hvk(targetType))
+            if (LayerTargetMapper.IsTargetable(targetType))
             {
-                Rigidbody rigidbody = RigidbodyProvider.pvt(targetType, target.kgf);
+                Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, target.kgf);
                 if (rigidbody != null)
                 {
                     int targetId = TargetResolver.GetValue(targetType, target.kgf);
-                    bool targetTeamMatch = TeamRelations.aani(targetType, targetId);
-                    bool ownerTeamMatch = TeamRelations.aani(TargetType.Player, health.__n6ea50a8090aff2708f4d059d());
+                    bool targetTeamMatch = TeamRelations.IsMe(targetType, targetId);
+                    bool ownerTeamMatch = TeamRelations.IsMe(TargetType.Player, health.__n6ea50a8090aff2708f4d059d());
                     Quaternion rotation = Quaternion.LookRotation(target.kgh);
                     if (!target.kgk && !target.kgi && !target.kgj)
                     {

@@ -57,7 +57,7 @@ sealed class TeamBaseLowHealthAlert : IWaitForFrameworkDestruction, IInjectionLi
     {
         if (targetType == TargetType.TeamBase)
         {
-            int aggregateBarrierID = TeamResolver.aanm(targetType, id);
+            int aggregateBarrierID = TeamResolver.GetTeam(targetType, id);
 
             if (!_usedFortressBar.Contains(aggregateBarrierID))
             {
@@ -65,7 +65,7 @@ sealed class TeamBaseLowHealthAlert : IWaitForFrameworkDestruction, IInjectionLi
 
                 if (percentRemaining <= timeCountAgainst)
                 {
-                    if (TeamResolver.aanp(targetType, id))
+                    if (TeamResolver.IsAlly(targetType, id))
                     {
                         AudioPlayer.Enqueue(AudioFabricEvent.Name(AudioFabricGameEvents.TeamBaseLowHealthVOAlly));
                     }

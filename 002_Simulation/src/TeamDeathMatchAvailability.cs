@@ -12,9 +12,4 @@ internal sealed class TeamDeathMatchAvailability
 
         return GameModeAvailabilityState.Enabled;
     }
-
-    public GameModeAvailabilityState abxy()
-    {
-        return GetAvailability();
-    }
 }

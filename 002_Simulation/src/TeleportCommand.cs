@@ -21,7 +21,7 @@ internal sealed class TeleportCommand : ICommand
 	{
 		int playerId = Targeting.GetLocalPlayerId();
 		int machineId = TargetLinks.GetSecondaryValue(TargetType.Player, playerId);
-		Rigidbody rigidbody = Rigidbodies.GetMachineRigidBody(TargetType.Player, machineId);
+		Rigidbody rigidbody = Rigidbodies.GetRigidbody(TargetType.Player, machineId);
 		if (rigidbody == null)
 		{
 			return;

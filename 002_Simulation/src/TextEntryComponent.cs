@@ -21,8 +21,8 @@ internal sealed class TextEntryComponent : ScreenComponentBase
     {
 		if (message.Message == MessageType.RefreshData) {
 			if (GetPresenter() != null) {
-				if (GetPresenter().GetDataCount() != 0) {
-					string startValue = GetPresenter().QueryData<string>(_componentIndex);
+				if (GetPresenter().GetPriority() != 0) {
+					string startValue = GetPresenter().ConvertKeyToType<string>(_componentIndex);
 					_view.SetTextEntryStartValue(startValue);
 				} else {
 					_view.SetTextEntryStartValue(string.Empty);

@@ -2,7 +2,7 @@ internal sealed class TimeScaleController : PauseStateService
 {
     public void SetPaused(bool isPaused)
 	{
-		if(PlatformInfo.ahvx() == false)
+		if(PlatformInfo.IsMultiplayer() == false)
 		{
 			if(isPaused)
 				UnityEngine.Time.timeScale = 0.00001f;

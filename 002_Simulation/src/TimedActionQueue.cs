@@ -14,9 +14,9 @@ internal abstract class TimedActionQueue
     {
         elapsedTime += d;
         
-        if (pendingQueue.Count > 0 && elapsedTime >= pendingQueue.First.Value.ykt())
+        if (pendingQueue.Count > 0 && elapsedTime >= pendingQueue.First.Value.GetTotalWeight())
         {
-            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.ykr();
+            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.GetWeights();
             ProcessCubeCounts(cubeCounts);
             DequeueFirst();
         }
@@ -40,7 +40,7 @@ internal abstract class TimedActionQueue
     {
         for (int count = pendingQueue.Count, i = 0; i < count; i++)
         {
-            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.ykr();
+            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.GetWeights();
             ProcessCubeCounts(cubeCounts);
             DequeueFirst();
         }

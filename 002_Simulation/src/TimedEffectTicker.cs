@@ -140,7 +140,7 @@ internal sealed class TimedEffectTicker : ITickable
         if (Mapper.HasLink(TargetType.Player, message.shooterId))
         {
             int targetId = Mapper.GetValue(TargetType.Player, message.shooterId);
-            if (Validator.IsTargetValid(TargetType.Player, targetId))
+            if (Validator.IsActive(TargetType.Player, targetId))
             {
                 if (_startEffects.ContainsKey(message.GetTimestamp()))
                 {
@@ -161,7 +161,7 @@ internal sealed class TimedEffectTicker : ITickable
         if (Mapper.HasLink(TargetType.Player, endEvent.shooterId))
         {
             int targetId = Mapper.GetValue(TargetType.Player, endEvent.shooterId);
-            if (Validator.IsTargetValid(TargetType.Player, targetId))
+            if (Validator.IsActive(TargetType.Player, targetId))
             {
                 if (_endEffects.ContainsKey(endEvent.timestamp))
                 {

@@ -79,10 +79,10 @@ internal sealed class TooltipNotifier : Svelto.Context.IWaitForFrameworkDestruct
 
 	private bool CheckLocalHit()
 	{
-		IList<int> localShooterAgentIDs = SlotProvider.GetLocalShooterAgentIDs(TargetType.Player);
+		IList<int> localShooterAgentIDs = SlotProvider.GetLivePlayerIds(TargetType.Player);
 		for (int index = 0; index < localShooterAgentIDs.Count; ++index)
 		{
-			if (TargetDetector.WeaponHitActive(TargetType.Player, localShooterAgentIDs[index]))
+			if (TargetDetector.IsActive(TargetType.Player, localShooterAgentIDs[index]))
 			{
 				return true;
 			}

@@ -49,7 +49,7 @@ internal sealed class TransformPacket2 : SerializableBase
                 rotation.x = binaryReader.ReadInt16();
                 rotation.y = binaryReader.ReadInt16();
                 rotation.z = binaryReader.ReadInt16();
-                this.position = FixedPointCodec.DecompressVector(snappedPosition, FixedPointCodec.CompressionPrecision.Position);
+                this.position = FixedPointCodec.Decompress(snappedPosition, FixedPointCodec.CompressionPrecision.Position);
                 this.Rotation = FixedPointCodec.DecompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Rotation);
                 this.kind = (TowerKind)binaryReader.ReadByte();
             }

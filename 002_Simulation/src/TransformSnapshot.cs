@@ -31,8 +31,8 @@ internal sealed class TransformSnapshot : SerializableBase
 		{
 			using (global::System.IO.BinaryWriter binaryWriter = new global::System.IO.BinaryWriter(memoryStream))
 			{
-				global::FixedPointCodec.CompressedVector3 compressedPosition = global::FixedPointCodec.mvx(this.Position, global::FixedPointCodec.CompressionPrecision.Position);
-				global::FixedPointCodec.CompressedQuaternion compressedRotation = global::FixedPointCodec.mvv(this.Rotation, global::FixedPointCodec.CompressionPrecision.Rotation);
+				global::FixedPointCodec.CompressedVector3 compressedPosition = global::FixedPointCodec.Compress(this.Position, global::FixedPointCodec.CompressionPrecision.Position);
+				global::FixedPointCodec.CompressedQuaternion compressedRotation = global::FixedPointCodec.CompressQuaternion(this.Rotation, global::FixedPointCodec.CompressionPrecision.Rotation);
 				binaryWriter.Write(compressedPosition.mwc);
 				binaryWriter.Write(compressedPosition.mwd);
 				binaryWriter.Write(compressedPosition.mwe);
@@ -60,8 +60,8 @@ internal sealed class TransformSnapshot : SerializableBase
 				compressedRotation.mvz = binaryReader.ReadInt16();
 				compressedRotation.mwa = binaryReader.ReadInt16();
 				compressedRotation.mwb = binaryReader.ReadInt16();
-				this.Position = global::FixedPointCodec.mvy(compressedPosition, global::FixedPointCodec.CompressionPrecision.Position);
-				this.Rotation = global::FixedPointCodec.mvw(compressedRotation, global::FixedPointCodec.CompressionPrecision.Rotation);
+				this.Position = global::FixedPointCodec.Decompress(compressedPosition, global::FixedPointCodec.CompressionPrecision.Position);
+				this.Rotation = global::FixedPointCodec.DecompressQuaternion(compressedRotation, global::FixedPointCodec.CompressionPrecision.Rotation);
 				this.Slot = binaryReader.ReadByte();
 			}
 		}

@@ -48,7 +48,7 @@ internal sealed class TransformSnapshot2 : SerializableBase
 
             stream.Write(BitConverter.GetBytes(boltCount), 0, 4);
 
-            var compPos = FixedPointCodec.CompressVector3(position, FixedPointCodec.CompressionPrecision.Position);
+            var compPos = FixedPointCodec.Compress(position, FixedPointCodec.CompressionPrecision.Position);
 
             stream.Write(BitConverter.GetBytes(compPos.x), 0, 2);
             stream.Write(BitConverter.GetBytes(compPos.y), 0, 2);
@@ -60,7 +60,7 @@ internal sealed class TransformSnapshot2 : SerializableBase
             stream.Write(BitConverter.GetBytes(compRot.y), 0, 2);
             stream.Write(BitConverter.GetBytes(compRot.z), 0, 2);
 
-            var compVel = FixedPointCodec.CompressVector3(Offset, FixedPointCodec.CompressionPrecision.Position);
+            var compVel = FixedPointCodec.Compress(Offset, FixedPointCodec.CompressionPrecision.Position);
 
             stream.Write(BitConverter.GetBytes(compVel.x), 0, 2);
             stream.Write(BitConverter.GetBytes(compVel.y), 0, 2);
@@ -101,7 +101,7 @@ internal sealed class TransformSnapshot2 : SerializableBase
                 compPos.y = reader.ReadInt16();
                 compPos.z = reader.ReadInt16();
 
-                position = FixedPointCodec.DecompressVector3(compPos, FixedPointCodec.CompressionPrecision.Position);
+                position = FixedPointCodec.Decompress(compPos, FixedPointCodec.CompressionPrecision.Position);
 
 
                 FixedPointCodec.CompressedQuaternion compRot = new FixedPointCodec.CompressedQuaternion();
@@ -120,7 +120,7 @@ internal sealed class TransformSnapshot2 : SerializableBase
                 compVel.y = reader.ReadInt16();
                 compVel.z = reader.ReadInt16();
 
-                Offset = FixedPointCodec.DecompressVector3(compVel, FixedPointCodec.CompressionPrecision.Position);
+                Offset = FixedPointCodec.Decompress(compVel, FixedPointCodec.CompressionPrecision.Position);
             }
         }
         finally

@@ -25,7 +25,7 @@ internal sealed class TurretSyncMessage : SerializableBase
         {
             using (var writer = new BinaryWriter(stream))
             {
-                var position = FixedPointCodec.CompressVector3(Positions[0], FixedPointCodec.CompressionPrecision.Position);
+                var position = FixedPointCodec.Compress(Positions[0], FixedPointCodec.CompressionPrecision.Position);
 
                 writer.Write(position.X);
 
@@ -41,7 +41,7 @@ internal sealed class TurretSyncMessage : SerializableBase
 
                 writer.Write(rotation.Z);
 
-                position = FixedPointCodec.CompressVector3(Positions[1], FixedPointCodec.CompressionPrecision.Position);
+                position = FixedPointCodec.Compress(Positions[1], FixedPointCodec.CompressionPrecision.Position);
 
                 writer.Write(position.X);
 
@@ -84,7 +84,7 @@ internal sealed class TurretSyncMessage : SerializableBase
 
                 position.Z = reader.ReadInt16();
 
-                Positions[0] = FixedPointCodec.DecompressVector3(position, FixedPointCodec.CompressionPrecision.Position);
+                Positions[0] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 var rotation = new FixedPointCodec.CompressedQuaternion();
 
@@ -104,7 +104,7 @@ internal sealed class TurretSyncMessage : SerializableBase
 
                 position.Z = reader.ReadInt16();
 
-                Positions[1] = FixedPointCodec.DecompressVector3(position, FixedPointCodec.CompressionPrecision.Position);
+                Positions[1] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 rotation = new FixedPointCodec.CompressedQuaternion();
 

@@ -82,7 +82,7 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue(((global::ByteVariable)source).GetByteValue());
 			break;
 		case 2:
-			this.SetValue((ushort)(int)((global::IntPtrValue)source).acdm());
+			this.SetValue((ushort)(int)((global::IntPtrValue)source).GetPointer());
 			break;
 		case 3:
 			this.SetValue((ushort)(uint)((global::CodeValue)source).GetValue7());
@@ -91,10 +91,10 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue((ushort)((global::IntegerValue)source).GetValue5());
 			break;
 		case 6:
-			this.SetValue(global::System.Convert.ToByte(((global::ByteValue)source).aewz()));
+			this.SetValue(global::System.Convert.ToByte(((global::ByteValue)source).GetByte()));
 			break;
 		case 7:
-			this.SetValue((ushort)((global::DoubleValue)source).gde());
+			this.SetValue((ushort)((global::DoubleValue)source).GetDouble());
 			break;
 		case 8:
 			this.SetValue((ushort)((global::CharBox)source).GetChar());
@@ -103,7 +103,7 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue((ushort)((global::UintValue)source).GetStoredValue());
 			break;
 		case 14:
-			this.SetValue((ushort)((global::BooleanValue)source).gbi());
+			this.SetValue((ushort)((global::BooleanValue)source).GetRawValue());
 			break;
 		case 15:
 			this.SetValue((ushort)((global::ShortValue)source).ReadShort());
@@ -121,7 +121,7 @@ internal sealed class UShortValue : TypedValueBase
 			this.SetValue((ushort)((global::FloatSerializableValue)source).GetFloat());
 			break;
 		case 23:
-			this.SetValue(global::System.Convert.ToUInt16(((global::BoxedValue2)source).aizo()));
+			this.SetValue(global::System.Convert.ToUInt16(((global::BoxedValue2)source).GetBoxedValue()));
 			break;
 		default:
 			throw new global::System.ArgumentOutOfRangeException();

@@ -115,7 +115,7 @@ internal sealed class VehiclePhysicsEngine : SingleNodeEngine<PlayerNode>, IPhys
             return false;
 
         int entityID = TargetPickerAccess.GetValue(TargetType.Player, targetId);
-        bool playerValidationOn = TargetFilterAccess.aani(TargetType.Player, entityID);
+        bool playerValidationOn = TargetFilterAccess.IsMe(TargetType.Player, entityID);
 
         return playerValidationOn;
     }

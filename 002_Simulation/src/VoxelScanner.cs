@@ -31,7 +31,7 @@ internal sealed class VoxelScanner
             CubeCell cell = request.GetVoxelGrid().GetCubeEntry(cellCoordinates);
             if (cell != null)
             {
-                if (!cell.sqb().lop())
+                if (!cell.sqb().IsDestroyed())
                 {
                     if (request.GetLastVoxel() == null || request.GetLastVoxel() != cell.sqb().position)
                     {

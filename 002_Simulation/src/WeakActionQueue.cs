@@ -10,12 +10,12 @@ internal abstract class WeakActionQueue : ObserverBase<WeakAction>
 
 	public void Enqueue(BrawlModel model, Action action, Action<Exception> onError)
 	{
-		this.fcq(model, new WeakAction(action), onError);
+		this.AddSubscriber(model, new WeakAction(action), onError);
 	}
 
 	public void InvokeAll()
 	{
-		IEnumerator<WeakAction> enumerator = this.fcr().GetEnumerator();
+		IEnumerator<WeakAction> enumerator = this.GetSubscribers().GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			enumerator.Current.Invoke();

@@ -32,7 +32,7 @@ internal sealed class WeaponFiredCommand: ICommand, Svelto.Command.Dispatcher.II
 		int machineId = this.data.agki;
 		this.Reloader.fhl(machineId);
 		this.Muzzle.MarkIgnored(machineId);
-		if (!this.Player.aanp(Simulation.Hardware.Weapons.TargetType.Player, machineId))
+		if (!this.Player.IsAlly(Simulation.Hardware.Weapons.TargetType.Player, machineId))
 		{
 			this.Recoil.SetActiveState(machineId, false);
 		}

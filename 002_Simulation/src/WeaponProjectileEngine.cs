@@ -255,11 +255,11 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				rocketEntityStateComponent.SetIsLocked(false);
 				AudioView cwbWeaponConfigComponent = cwbRocketEntityViewComponent.ion;
 				ProjectileMotion cwbMovementRocketEntityComponent = cwbRocketEntityViewComponent.iol;
-				Vector3 vector = Targets.pvt(TargetType.Player, cwbWeaponConfigComponent.__n271c675347e872f04ed1e144()).velocity;
+				Vector3 vector = Targets.GetRigidbody(TargetType.Player, cwbWeaponConfigComponent.__n271c675347e872f04ed1e144()).velocity;
 				cwbMovementRocketEntityComponent.SetTargetPosition(cwbMovementRocketEntityComponent.GetTargetPosition() + num * vector);
 				transform.position = cwbMovementRocketEntityComponent.GetTargetPosition();
 				rocketEntityComponent.SetPosition(Vector3.zero);
-				if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75() && rocketEntityComponent.__n22081fd4fca7a7011f34498e() > 0f && ActiveTargets.wta(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
+				if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75() && rocketEntityComponent.__n22081fd4fca7a7011f34498e() > 0f && ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
 				{
 					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
 					Vector3 vector2 = (lockPosition - transform.position).normalized;
@@ -283,7 +283,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	{
 		if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75())
 		{
-			if (ActiveTargets.wta(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
+			if (ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
 			{
 				ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
 				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
@@ -345,7 +345,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		if (result)
 		{
 			cwbRocketEntityViewComponent.iok.T.position = _hitPoint.kgg;
-			if (TeamRelations.aani(TargetType.Player, cwbRocketEntityViewComponent.ion.__n6ea50a8090aff2708f4d059d()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
+			if (TeamRelations.IsMe(TargetType.Player, cwbRocketEntityViewComponent.ion.__n6ea50a8090aff2708f4d059d()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
 			{
 				ApplyHit(cwbRocketEntityViewComponent, cwbRocketEntityViewComponent.iol.GetTargetPosition(), ref _hitPoint);
 			}
@@ -435,7 +435,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	{
 		if (_hitTargets.Count > 0)
 		{
-			Rigidbody body = Targets.pvt(targetType, _hitTargets[0].vkm);
+			Rigidbody body = Targets.GetRigidbody(targetType, _hitTargets[0].vkm);
 			Vector3 airUnitLocalImpactPosition = GridConversion.GetWorldPositionFromBody(_hitTargets[0].vkn, body, targetType);
 			Vector3 playerRelativeImpactPosition = airUnitHit.kgg - airUnitLocalImpactPosition;
 			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144(), playerRelativeImpactPosition, airUnitHit.kgh, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
@@ -511,7 +511,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private Vector3 GetLockPosition(int targetId, Byte3 relativeLockPosition)
 	{
-		Transform transform = Targets.pvt(TargetType.Player, targetId).transform;
+		Transform transform = Targets.GetRigidbody(TargetType.Player, targetId).transform;
 		Vector3 vector = transform.position + transform.rotation * GridConversion.ByteToWorldPosition(relativeLockPosition, TargetType.Player);
 		return vector;
 	}

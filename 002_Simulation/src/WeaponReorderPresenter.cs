@@ -142,7 +142,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 			if ((ScreenNavigator.CurrentScreenID == GuiScreens.BuildMode && (int)ScreenNavigator.LastScreenID != 0) ||
 				IsActive())
 			{
-				ScreenNavigator.SwitchGuiScreen(GuiScreens.ManageLoadoutScreen);
+				ScreenNavigator.ToggleScreen(GuiScreens.ManageLoadoutScreen);
 			}
 		}
 	}
@@ -160,7 +160,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 		swapStartIndex = loadoutEntityWeaponIndex;
 		string weaponSpriteName = ItemLabels.GetWeaponSpriteName(swapStartIndex);
 		weaponCursor.ShowSpriteAndActivate(weaponSpriteName);
-		ScreenNavigator.NotifyButtonClick(GuiScreens.ManageLoadoutScreen);
+		ScreenNavigator.ShowScreen(GuiScreens.ManageLoadoutScreen);
 	}
 
 	public void OnSlotChanged(int itemDescriptorKey)
@@ -179,7 +179,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 				weaponReorderView.HideConfirmDeleteDialog();
 				break;
 			case ButtonType.Confirm:
-				ScreenNavigator.CloseGuiScreen(true);
+				ScreenNavigator.CloseCurrentScreen(true);
 				break;
 			case ButtonType.WeaponReorderDeleteCancel:
 				m_selectedButton.CancelDelete();

@@ -88,7 +88,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
 
         if (collider.HasTargets == true)
         {
-            if (ShotValidator.IsTargetActive(collider.TargetType, collider.TargetPlayerId))
+            if (ShotValidator.IsActive(collider.TargetType, collider.TargetPlayerId))
             {
                 int ownerID = hge.Shields.machineId;
 
@@ -163,7 +163,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     {
         var targets = hge.Modules;
 
-        if (ShotValidator.IsTargetActive(targets.TargetType, targets.TargetPlayerId))
+        if (ShotValidator.IsActive(targets.TargetType, targets.TargetPlayerId))
         {
             CoreFireShot(hge, targets);
         }

@@ -32,7 +32,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		{
 			MachineEntityNode2 friendGroupGameObjectEntity = obj as MachineEntityNode2;
 			int playerID = this.OwnershipService.GetValue(TargetType.Player, friendGroupGameObjectEntity.ID);
-			friendGroupGameObjectEntity.movement.ownedByMe = this.TargetLookup.aani(TargetType.Player, playerID);
+			friendGroupGameObjectEntity.movement.ownedByMe = this.TargetLookup.IsMe(TargetType.Player, playerID);
 			friendGroupGameObjectEntity.movement.ownerId = playerID;
 			friendGroupGameObjectEntity.ownership.SetFlag(true);
 			if (friendGroupGameObjectEntity.movement.ownedByMe)

@@ -26,16 +26,6 @@ internal sealed class WeightedSpawnData
 		totalWeight = value;
 	}
 
-	public Dictionary<int, Dictionary<uint, uint>> ykr()
-	{
-		return GetWeights();
-	}
-
-	public float ykt()
-	{
-		return GetTotalWeight();
-	}
-
 	public void yku(float value)
 	{
 		SetTotalWeight(value);

@@ -20,21 +20,6 @@ internal sealed class WheelController
         set { isPowered = value; }
     }
 
-    public bool lad()
-    {
-        return HasSteer();
-    }
-
-    public void lae(float angle)
-    {
-        SetSteer(angle);
-    }
-
-    public void lag(float torque)
-    {
-        SetTorque(torque);
-    }
-
     public bool HasSteer()
     {
         return !(steerAngle == 0f);

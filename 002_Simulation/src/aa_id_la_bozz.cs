@@ -243,11 +243,11 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 		_machineState.LastWeaponIndex = neededHandlingIndex;
 		BuildAiEntity(neededHandlingIndex);
 		TargetingService.SetSecondaryValue(TargetType.Player, _entityId, neededHandlingIndex);
-		PlayerNameService.aazx(_entityId, _playerName);
+		PlayerNameService.Register(_entityId, _playerName);
 		NameLookupService.Register(_entityId, _playerName);
 		WeaponStateService.Add(_entityId, 0);
-		TargetPresentationService.aanj(TargetType.Player, _entityId, _machineId);
-		OwnershipService.wsy(TargetType.Player, _entityId);
+		TargetPresentationService.RegisterTarget(TargetType.Player, _entityId, _machineId);
+		OwnershipService.Add(TargetType.Player, _entityId);
 		_machineState.Root.SetActive(true);
 		ActivationService.ApplyHighlight(!_mayBeVisible, _machineState.Root);
 		UnityEngine.Quaternion spawnPointOrienation;
@@ -296,7 +296,7 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 		weaponRaycast = rb.GetComponent<AIWeaponRaycast>();
 		RaycastRegistry.Register(entityId, weaponRaycast);
 		PlayerLookupService.Register(TargetType.Player, entityId, gameObject);
-		RigidbodyRegistry.pvr(TargetType.Player, entityId, rb);
+		RigidbodyRegistry.Register(TargetType.Player, entityId, rb);
 		MovementConfigService.RegisterShotHandler(TargetType.Player, entityId, _machineState.HealthState);
 		MovementConfigService.RegisterHitHandler(TargetType.Player, entityId, _machineState.MovementState);
 		ScriptVisibilityService.Register(TargetType.Player, entityId, _machineState.AimState);
@@ -483,7 +483,7 @@ internal sealed class PlayerLabelUpdater  : LabelBehaviourBase {
 	}
 	
 	public override System.Collections.IEnumerator CalculateOverallRobotScore (UnityEngine.GameObject targetObject, UILabel label) {
-		while (!PlayerLookupService.whc(TargetType.Player, targetObject)) {
+		while (!PlayerLookupService.ContainsObjectKey(TargetType.Player, targetObject)) {
 			yield return null;
 		}
 		while (!NameFormatService.IsLoadComplete()) {
@@ -497,7 +497,7 @@ internal sealed class PlayerLabelUpdater  : LabelBehaviourBase {
 		rawName = NameLookupService.GetName(slotIndex);
 		string displayName;
 		displayName = NameDecorationService.GetRobotName(rawName);
-		if (!TargetPresentationService.aani(TargetType.Player, slotIndex)) {
+		if (!TargetPresentationService.IsMe(TargetType.Player, slotIndex)) {
 			displayName = NameFormatService.Normalize(displayName);
 		}
 		label.text = displayName;

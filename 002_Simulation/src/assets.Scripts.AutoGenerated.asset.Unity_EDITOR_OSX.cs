@@ -279,7 +279,7 @@ internal sealed class ScoreUpdateCommand : Svelto.Command.ICommand, Svelto.Comma
         StatsService.UpdateStat(_availableAmmo.GetOwnerId(), InGameStatId.Score, _availableAmmo.GetStatTicks());
         KillTracker.SetValue(_availableAmmo.GetOwnerId(), _availableAmmo.GetStatTicks());
 
-        if (TargetLookup.aani(Simulation.Hardware.Weapons.TargetType.Player, _availableAmmo.GetOwnerId()))
+        if (TargetLookup.IsMe(Simulation.Hardware.Weapons.TargetType.Player, _availableAmmo.GetOwnerId()))
         {
             var xp = _availableAmmo.GetStatTicks();
             

@@ -149,9 +149,9 @@ internal sealed class AutoAimEngine :
 
         int myID = agent.spk.__n6ea50a8090aff2708f4d059d();
 
-        IList<int> indices = TeamTargetRegistry.wtc(TargetType.Player);
+        IList<int> indices = TeamTargetRegistry.GetLivePlayerIds(TargetType.Player);
 
-        Vector3 myPosition = RigidbodyLocator.pvt(TargetType.Player, _localPlayerId).worldCenterOfMass;
+        Vector3 myPosition = RigidbodyLocator.GetRigidbody(TargetType.Player, _localPlayerId).worldCenterOfMass;
 
         float bestscore = float.PositiveInfinity;
         for (int tindex = 0; tindex < indices.Count; tindex++)
@@ -161,7 +161,7 @@ internal sealed class AutoAimEngine :
             if (index == myID)
                 continue;
             
-            if (!TargetFilter.aanp(TargetType.Player, index))
+            if (!TargetFilter.IsAlly(TargetType.Player, index))
                 continue;
 
             int playerId = TargetIdResolver.GetSecondaryValue(TargetType.Player, index);
@@ -169,7 +169,7 @@ internal sealed class AutoAimEngine :
             if (!PlayerValidator.wau(TargetType.Player, playerId))
                 continue;
 
-            Rigidbody m = RigidbodyLocator.pvt(TargetType.Player, playerId);
+            Rigidbody m = RigidbodyLocator.GetRigidbody(TargetType.Player, playerId);
             
             if (m == null)
                 continue;

@@ -216,7 +216,7 @@ internal sealed class EmpStunEffectsEngine :
 
                 int y = TeamResolver.GetValue(TargetType.Player, ID);
 
-                ownedByMe = TeamMateChecker.aanp(TargetType.Player, y);
+                ownedByMe = TeamMateChecker.IsAlly(TargetType.Player, y);
 
                 if (ownedByMe)
                 {
@@ -247,7 +247,7 @@ internal sealed class EmpStunEffectsEngine :
 
                 int y = TeamResolver.GetValue(TargetType.Player, ID);
 
-                ownedByMe = TeamMateChecker.aanp(TargetType.Player, y);
+                ownedByMe = TeamMateChecker.IsAlly(TargetType.Player, y);
 
                 if (ownedByMe)
                 {
@@ -278,7 +278,7 @@ internal sealed class EmpStunEffectsEngine :
 
             int y = TeamResolver.GetValue(TargetType.Player, data.machineId);
 
-            ownedByMe = TeamMateChecker.aanp(TargetType.Player, y);
+            ownedByMe = TeamMateChecker.IsAlly(TargetType.Player, y);
 
             if (!data.isStunned)
             {

@@ -105,7 +105,7 @@ internal sealed class PlayerMovementInputEventContext : Svelto.ES.Legacy.ICompon
 
     public void HandleCharacterInput(CharacterInputArgs tEvent)
     {
-        if (!this.lifecycle.pxa() || !this.targetingService.aanf())
+        if (!this.lifecycle.IsActive() || !this.targetingService.aanf())
         {
             return;
         }

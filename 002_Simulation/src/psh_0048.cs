@@ -333,7 +333,7 @@ internal sealed class PlayerTargetSyncer {
                 NetworkSnapshot snapshot = new NetworkSnapshot(reader.ReadBytes(NetworkSnapshot.Version()));
                 PhysicsBodyState bodyState = new PhysicsBodyState();
                 bodyState.Velocity = snapshot.Velocity;
-                if (!Targets.IsLocalTarget(Simulation.Hardware.Weapons.TargetType.Player, playerId) && Weapons.IsActive(Simulation.Hardware.Weapons.TargetType.Player, playerId)) {
+                if (!Targets.IsMe(Simulation.Hardware.Weapons.TargetType.Player, playerId) && Weapons.IsActive(Simulation.Hardware.Weapons.TargetType.Player, playerId)) {
                     RigidbodySnapshots snapshots = new RigidbodySnapshots(1, bodyState);
                     RigidbodySnapshots.RigidbodySnapshot first = snapshots.Snapshots[0];
                     first.Position = snapshot.Pose.Position;

@@ -63,9 +63,9 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         listView.ForceRefreshContents();
         listView.Clear();
         {
-            int itemCount = CountItemsOnPage(currentPage, GetPageSize());
+            int itemCount = CountItemsOnPage(currentPage, GetMaxItems());
             for (int i = 0; i < itemCount; i++) {
-                if (IsHeaderAt(i, currentPage, GetPageSize())) {
+                if (IsHeaderAt(i, currentPage, GetMaxItems())) {
                     (listView as Robocraft.GUI.GenericExpandeableListComponentView).AddNewHeaderItemAtBottom();
                 } else {
                     listView.AddItemAtBottom();
@@ -202,7 +202,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         return false;
     }
     internal void ToggleHeader(int index) {
-        Robocraft.GUI.ExpandeableListHeaderData header = GetHeaderAt(index, currentPage, GetPageSize());
+        Robocraft.GUI.ExpandeableListHeaderData header = GetHeaderAt(index, currentPage, GetMaxItems());
         header.expandedStatus = !header.expandedStatus;
         if (!header.expandedStatus) {
             _collapsedHeaders.Add(header.headerText);
@@ -220,7 +220,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
             if (listView.IsThisGameObjectOneOfMine(entry.View)) {
                 message.Consume();
                 int index = listView.GetIndexOfGameObjectInList(entry.View);
-                if (IsHeaderAt(index, currentPage, GetPageSize())) {
+                if (IsHeaderAt(index, currentPage, GetMaxItems())) {
                     ToggleHeader(index);
                 } else {
                     base.HandleMessage(message);
@@ -229,15 +229,15 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         }
     }
     protected override void RefreshItem(int index) {
-        if (IsHeaderAt(index, currentPage, GetPageSize())) {
-            Robocraft.GUI.ExpandeableListHeaderData header = GetHeaderAt(index, currentPage, GetPageSize());
+        if (IsHeaderAt(index, currentPage, GetMaxItems())) {
+            Robocraft.GUI.ExpandeableListHeaderData header = GetHeaderAt(index, currentPage, GetMaxItems());
             Robocraft.GUI.ListHeaderInfo info = new Robocraft.GUI.ListHeaderInfo(header.headerText, header.colorIndex, header.expandedStatus);
             listView.SetListData<Robocraft.GUI.ListHeaderInfo>(index, info);
         } else {
             int dataIndex;
             T data;
             bool isHeader;
-            dataIndex = GetDataIndex(index, currentPage, GetPageSize(), out isHeader);
+            dataIndex = GetDataIndex(index, currentPage, GetMaxItems(), out isHeader);
             data = GetPresenter().GetData<T>(dataIndex);
             listView.SetListData<T>(index, data);
         }

@@ -11,7 +11,7 @@ internal sealed class uv : ExpandableListPresenter<ResultEntry>
 			{
 				message.Consume();
 				int indexOfGameObjectInList = this.listView.GetIndexOfGameObjectInList(entryData.View);
-				if (this.IsHeaderAt(indexOfGameObjectInList, this.currentPage, this.GetPageSize()))
+				if (this.IsHeaderAt(indexOfGameObjectInList, this.currentPage, this.GetMaxItems()))
 				{
 					this.ToggleHeader(indexOfGameObjectInList);
 					return;

@@ -52,7 +52,7 @@ namespace Mothership
 
 			autoSave.RemoveMothershipListener(OnRobotSaved);
 
-			guiInputController.RemoveScreenStateChangeListener(OnScreenStateChange);
+			guiInputController.RemoveScreenChangedListener(OnScreenStateChange);
         }
 
         void OnScreenStateChange()

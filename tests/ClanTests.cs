@@ -14,38 +14,19 @@ public class ClanTests
     static readonly string Social = ObfuscatedStrings.GetString(1517151164);
 
     // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
-    sealed class Steps : MonoBehaviour
-    {
-        internal static Queue<Func<bool>> queue = new Queue<Func<bool>>();
-
-        void Update()
-        {
-            if (queue.Count > 0 && queue.Peek()())
-                queue.Dequeue();
-        }
-    }
-
     static void RunGarage(params Func<bool>[] steps)
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        Authentication.User.Instance().Username = "me";
         try
         {
-            Authentication.User.Instance().Username = "me";
-            Steps.queue = new Queue<Func<bool>>(steps);
-            new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, 60);
+            TestHost.RunGarage(60, steps);
         }
         finally
         {
-            Console.SetOut(console);
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
             SocialCache.clanInfo = null;
             SocialCache.clanCache = null;
         }
-        Assert.Empty(Steps.queue);
+        Assert.Equal(0, TestHost.StepsLeft);
     }
 
     // The clan screen the garage's canvas holds; messages sent down it reach the clan sections as the screen's widgets send them.
@@ -62,9 +43,7 @@ public class ClanTests
     // The data a section's list shows: the model its controller holds under the given field.
     static ClanSearchContext Model(ClanSectionViewBase view, string field)
     {
-        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-        object controller = typeof(ClanSectionViewBase).GetField("_controller", flags).GetValue(view);
-        return (ClanSearchContext)controller.GetType().GetField(field, flags).GetValue(controller);
+        return (ClanSearchContext)TestHost.Field(TestHost.Field(view, "_controller"), field);
     }
 
     static void Click(int buttonId)

@@ -1,37 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class GarageBuildingTests
 {
     // Plays the player's part in the garage scene: each step runs in the Update of the frame it names.
-    sealed class Player : MonoBehaviour
+    sealed class Player
     {
         public readonly Dictionary<int, Action> steps = new Dictionary<int, Action>();
-        int _frame;
-
-        void Update()
-        {
-            Action step;
-            if (steps.TryGetValue(++_frame, out step))
-                step();
-        }
     }
 
     const uint Cube = 1;
-    readonly Player _player = new GameObject("Player").AddComponent<Player>();
+    readonly Player _player = new Player();
 
-    static T Get<T>() where T : class
-    {
-        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
-        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
-    }
+    static T Get<T>() where T : class => Build<T>();
 
     // Points the mouse at a grid cell from the scene's camera and holds the mouse button for one frame.
     void Click(int frame, int button, Int3 cell)
@@ -61,22 +48,21 @@ public class GarageBuildingTests
         prefab.AddComponent<CubeInstance>().editorCube = new GameObject("EditorCube");
         Resources.Register(prefab.name, prefab);
         _player.steps[2] = () => Get<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        var steps = new Func<bool>[frames];
+        for (int frame = 1; frame <= frames; frame++)
+        {
+            Action step;
+            _player.steps.TryGetValue(frame, out step);
+            steps[frame - 1] = () => { step?.Invoke(); return true; };
+        }
         try
         {
-            Program.RunScene(new[] { "EditorContext" }, frames);
+            return TestHost.RunGarage(frames, steps);
         }
         finally
         {
-            Console.SetOut(console);
-            Input.ResetInputState();
-            EngineLoop.Reset();
             Resources.ClearRegistered();
-            GameServerStandIn.Clear();
         }
-        return output.ToString();
     }
 
     [Fact]

@@ -23,14 +23,12 @@ public class GarageRobotTests : IDisposable
         [Inject] internal GameSessionState Screens { get; set; }
     }
 
-    readonly TextWriter _console = Console.Out;
-    readonly StringWriter _output = new StringWriter();
     GameObject _context;
 
     public GarageRobotTests()
     {
         ClearCaches();
-        Console.SetOut(_output);
+        TestHost.Start();
     }
 
     static void ClearCaches()
@@ -46,9 +44,7 @@ public class GarageRobotTests : IDisposable
         if (_context != null)
             UnityEngine.Object.Destroy(_context);
         EngineLoop.RunFrame();
-        Console.SetOut(_console);
-        EngineLoop.Reset();
-        GameServerStandIn.Clear();
+        TestHost.Stop();
         ClearCaches();
     }
 

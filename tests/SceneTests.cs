@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using ExitGames.Client.Photon;
 using Mothership;
 using Mothership.GUI;
@@ -9,20 +8,10 @@ using Svelto.IoC;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestHost;
 
 public class SceneTests
 {
-    static object Field(object owner, string name)
-    {
-        for (Type type = owner.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (field != null)
-                return field.GetValue(owner);
-        }
-        throw new MissingFieldException(owner.GetType().Name, name);
-    }
-
     static T Presenter<T>(IContainer container) where T : class
     {
         return container.Build<T>();
@@ -37,8 +26,7 @@ public class SceneTests
     [Fact]
     public void EachSceneLoadsByNameWithItsViewsJoinedToTheirPresenters()
     {
-        TextWriter console = Console.Out;
-        Console.SetOut(new StringWriter());
+        TestHost.Start();
         try
         {
             Program.StartHost();
@@ -46,7 +34,7 @@ public class SceneTests
             SceneManager.LoadScene("EditorContext");
             RunFrames(3);
             var context = UnityEngine.Object.FindObjectOfType<EditorContext>();
-            var container = ((GameCompositionRoot3)Field(context, "_applicationRoot")).GetContainer();
+            var container = TestHost.Container();
             T View<T>() where T : Component => context.GetComponentInChildren<T>(true);
             Assert.Same(View<PaintToolView>(), Field(Presenter<PaintToolController>(container), "_toolEngine"));
             Assert.Same(View<RobotSettingsView>(), Field(Presenter<RobotControlSettingsPresenter>(container), "settingsView"));
@@ -85,11 +73,9 @@ public class SceneTests
         }
         finally
         {
-            Console.SetOut(console);
+            TestHost.Stop();
             SceneManager.sceneLoader = null;
             SceneObjects.Roots.Clear();
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
         }
     }
 }

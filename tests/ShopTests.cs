@@ -6,53 +6,20 @@ using ExitGames.Client.Photon;
 using Mothership;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class ShopTests
 {
     // The player: one action a frame, in order, while the host runs the garage scene.
-    sealed class PlayerInput : MonoBehaviour
-    {
-        internal readonly Queue<Action> Steps = new Queue<Action>();
-
-        void Update()
-        {
-            if (Steps.Count > 0)
-                Steps.Dequeue()();
-        }
-    }
-
     static string RunGarage(params Action[] steps)
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try
+        var frames = new List<Func<bool>> { () => true, () => true };
+        foreach (Action step in steps)
         {
-            var player = new GameObject("Player").AddComponent<PlayerInput>();
-            player.Steps.Enqueue(() => { });
-            player.Steps.Enqueue(() => { });
-            foreach (Action step in steps)
-            {
-                player.Steps.Enqueue(step);
-                player.Steps.Enqueue(() => { });
-            }
-            Program.RunScene(new[] { "EditorContext" }, player.Steps.Count + 2);
+            frames.Add(() => { step(); return true; });
+            frames.Add(() => true);
         }
-        finally
-        {
-            Console.SetOut(console);
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
-        }
-        return output.ToString();
-    }
-
-    // What the menus reach through the garage root: its container, as the scene's context holds it.
-    static T Build<T>() where T : class
-    {
-        var context = GameObject.Find("EditorContext").GetComponent<UnityContext<GameCompositionRoot3>>();
-        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(context);
-        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
+        return TestHost.RunGarage(frames.Count + 2, frames.ToArray());
     }
 
     static void Click(string path)

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using ExitGames.Client.Photon;
+using Svelto.IoC;
+using UnityEngine;
+
+// The tests' part of the host: runs the garage scene from EditorContext's start while a player object plays the test's steps, and reaches the garage root's container as the scene's context holds it.
+internal static class TestHost
+{
+    // Each frame retries the first step until it reports that it ran.
+    sealed class Player : MonoBehaviour
+    {
+        internal static Queue<Func<bool>> steps = new Queue<Func<bool>>();
+
+        void Update()
+        {
+            if (steps.Count > 0 && steps.Peek()())
+                steps.Dequeue();
+        }
+    }
+
+    static TextWriter _console;
+
+    internal static int StepsLeft { get { return Player.steps.Count; } }
+
+    // Sends what the program logs to the returned writer until Stop.
+    internal static StringWriter Start()
+    {
+        _console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        return output;
+    }
+
+    internal static void Stop()
+    {
+        Console.SetOut(_console);
+        Input.ResetInputState();
+        EngineLoop.Reset();
+        GameServerStandIn.Clear();
+    }
+
+    // Runs the garage scene for the given frames with the player's steps and returns what the program logged.
+    internal static string RunGarage(int frames, params Func<bool>[] steps)
+    {
+        StringWriter output = Start();
+        try
+        {
+            Player.steps = new Queue<Func<bool>>(steps);
+            new GameObject("Player").AddComponent<Player>();
+            Program.RunScene(new[] { "EditorContext" }, frames);
+        }
+        finally
+        {
+            Stop();
+        }
+        return output.ToString();
+    }
+
+    internal static IContainer Container()
+    {
+        return ((GameCompositionRoot3)Field(UnityEngine.Object.FindObjectOfType<EditorContext>(), "_applicationRoot")).GetContainer();
+    }
+
+    internal static T Build<T>() where T : class
+    {
+        return Container().Build<T>();
+    }
+
+    internal static object Field(object owner, string name)
+    {
+        for (Type type = owner.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field != null)
+                return field.GetValue(owner);
+        }
+        throw new MissingFieldException(owner.GetType().Name, name);
+    }
+}

@@ -20,7 +20,7 @@ internal sealed class AddFriendRequest : ServiceOperationBase<IList<Friend>>, IS
         _inviteName = inviteName;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest request = new OperationRequest();
 

@@ -5,10 +5,10 @@
 internal abstract class AntiCheatServiceRequest : NetworkTaskBase {
     public AntiCheatServiceRequest(string name, string target, int timeout) : base(name, target, timeout) {
     }
-    protected override short GetSortOrder() {
+    protected override short Priority() {
         return 9;
     }
-    protected override byte GetPriority() {
+    protected override byte GetChannel() {
         return 0;
     }
     public override void Execute() {

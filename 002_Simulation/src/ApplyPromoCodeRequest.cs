@@ -22,7 +22,7 @@ internal sealed class ApplyPromoCodeRequest : ServiceRequestBase<PromotionResult
 		return (byte)WebServicesOperationCode.ApplyPromoCode;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		Dictionary<byte, object> parameters = new Dictionary<byte, object>();
 		parameters[(byte)WebServicesParameterCode.PromoCode] = _code;

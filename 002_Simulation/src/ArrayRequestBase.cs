@@ -10,7 +10,7 @@ internal abstract class ArrayRequestBase<T> : ParsedRequestBase<T>
 		}, ObfuscatedStrings.GetString(1517074627));
 	}
 
-	protected override short GetPriority()
+	protected override short Priority()
 	{
 		return 1;
 	}

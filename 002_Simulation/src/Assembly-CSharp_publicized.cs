@@ -209,7 +209,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         this.progress = value;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {
@@ -237,7 +237,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         return result;
     }
 
-    protected override void HandleError(Exception e)
+    protected override void OnError(Exception e)
     {
         this.SetIsDone(true);
         this.SetProgress(1F);
@@ -245,7 +245,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         {
             this.OnResult(true);
         }
-        base.HandleError(e);
+        base.OnError(e);
     }
 }
 

@@ -52,13 +52,13 @@ internal sealed class AuthenticatedOperationRequest : ServiceRequestBase2<int>, 
         return (int)response.Parameters[13];
     }
 
-    protected override void HandleError(Exception exception)
+    protected override void OnError(Exception exception)
     {
         if (behaviour.errorCode == 2)
         {
             behaviour.serverReason = ObfuscatedStrings.GetString(1517088880);
         }
 
-        base.HandleError(exception);
+        base.OnError(exception);
     }
 }

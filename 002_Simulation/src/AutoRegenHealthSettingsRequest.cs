@@ -30,7 +30,7 @@ internal sealed class AutoRegenHealthSettingsRequest : BoolOperationBase<AutoReg
         }
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -6,7 +6,7 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override byte __n9b008ccc12e2470d44a10799() {
+    protected override byte GetOperationCode() {
         return 139;
     }
 
@@ -20,11 +20,11 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
         done = v;
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest __n5225dcb109fe254c3013f70e()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         return new ExitGames.Client.Photon.OperationRequest()
                {
-                OperationCode = __n9b008ccc12e2470d44a10799(),
+                OperationCode = GetOperationCode(),
                 Parameters = new System.Collections.Generic.Dictionary<byte, object>()
                }; 
     }

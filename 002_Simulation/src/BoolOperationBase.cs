@@ -45,9 +45,9 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         base.OnCompleted();
     }
 
-    protected override void __na23bb4b0745c2a3919e15fc4(Exception exception)
+    protected override void OnError(Exception exception)
     {
         _isDone = true;
-        base.__na23bb4b0745c2a3919e15fc4(exception);
+        base.OnError(exception);
     }
 }

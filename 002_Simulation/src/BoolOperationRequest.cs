@@ -15,7 +15,7 @@ internal sealed class BoolOperationRequest : ConnectionRequestBase<bool>, IServi
 		return 102;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

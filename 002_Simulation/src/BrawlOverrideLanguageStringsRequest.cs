@@ -31,7 +31,7 @@ internal sealed class BrawlOverrideLanguageStringsRequest : ServiceRequestBase<S
 	{
         this.language = a;
 	}
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.OperationCode = this.GetOperationCode();

@@ -24,7 +24,7 @@ internal sealed class CachedDictionaryRequest : ServiceOperationBase<Dictionary<
 		}
 	}
 	
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest result = new OperationRequest();
 		result.OperationCode = this.GetOperationCode();

@@ -29,7 +29,7 @@ internal sealed class CachedIntListRequest : BoolOperationBase<List<int>>, IRequ
         }
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var newRequest = new OperationRequest();
         newRequest.Parameters = new Dictionary<byte, object>();

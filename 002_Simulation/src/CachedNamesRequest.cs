@@ -19,7 +19,7 @@ internal sealed class CachedNamesRequest : ArrayRequestBase<System.Collections.G
         }
     }
 
-    protected override OperationRequest CreateOperationRequest() { return new OperationRequest(){ OperationCode = GetOperationCode() }; }
+    protected override OperationRequest BuildOperationRequest() { return new OperationRequest(){ OperationCode = GetOperationCode() }; }
 
     protected override System.Collections.Generic.HashSet<string> ParseResponse(OperationResponse response) 
     {

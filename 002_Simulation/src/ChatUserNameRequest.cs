@@ -16,7 +16,7 @@ internal sealed class ChatUserNameRequest : ArrayRequestBase<ChatUserNameResult>
         return 14;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
 

@@ -12,9 +12,9 @@ internal sealed class ClanInfoRequest : SocialRequestBase, IServiceRequest, IAns
         
     }
 
-    protected override byte GetRequestCode() { return 42; }
+    protected override byte GetOperationCode() { return 42; }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var requestParams = new Dictionary<byte, object>();
 
@@ -27,7 +27,7 @@ internal sealed class ClanInfoRequest : SocialRequestBase, IServiceRequest, IAns
         if (_clanInfo.GetClanType().HasValue)
             requestParams.Add(34, _clanInfo.GetClanType().Value);
 
-        return new OperationRequest { OperationCode = GetRequestCode(), Parameters = requestParams };
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = requestParams };
     }
 
     public void Inject(ClanInfo2 clanInfo)

@@ -22,7 +22,7 @@ internal sealed class ClanInfoRequest2 : ServiceOperationBase<ClanInfo[]>, IServ
         return (byte)SocialOperationCode.SearchClans;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         int[] clanTypes = new int[_searchParams.ClanTypes.Length];
         for (int i = 0; i < clanTypes.Length; i++)

@@ -15,7 +15,7 @@ internal sealed class ClanMemberRoleRequest : ServiceOperationBase<ClanMemberEnt
 		return 38;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		Dictionary<byte, object> optParams;
 

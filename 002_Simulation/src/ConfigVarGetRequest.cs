@@ -32,7 +32,7 @@ internal sealed class ConfigVarGetRequest : BoolOperationBase<SlotSet>, IService
         }
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -8,7 +8,7 @@ internal sealed class ControlSettingsRequest2 : ConnectionRequestBase<ControlSet
     {
     }
 
-    protected override byte OperationCode5()
+    protected override byte GetOperationCode()
     {
         return 115;
     }
@@ -27,7 +27,7 @@ internal sealed class ControlSettingsRequest2 : ConnectionRequestBase<ControlSet
         ((Dictionary<byte, object>)request.Parameters)[(byte)59] = (object)(int)binding.controlSettings.controlType;
         ((Dictionary<byte, object>)request.Parameters)[(byte)60] = (object)binding.controlSettings.verticalStrafing;
 
-        request.OperationCode = OperationCode5();
+        request.OperationCode = GetOperationCode();
 
         return request;
     }

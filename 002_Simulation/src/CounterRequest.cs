@@ -55,7 +55,7 @@ internal sealed class CounterRequest: ConnectionRequestBase<int>, IServiceReques
 		return this;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -26,7 +26,7 @@ internal sealed class CrateListRequest : ConnectionRequestBase<IndexHolder>, ISe
         }
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -13,7 +13,7 @@ internal sealed class CredentialsRequest : SocialRequestBase, IServiceRequest, I
 		return 46;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -79,7 +79,7 @@ internal sealed class CubeRarityRequest2 : ConnectionRequestBase<Svelto.DataStru
         return this;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

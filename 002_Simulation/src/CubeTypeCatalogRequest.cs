@@ -13,7 +13,7 @@ public CubeTypeCatalogRequest() : base(ObfuscatedStrings.GetString(1517074033), 
       },ObfuscatedStrings.GetString(1517074627));
 }
 
-protected override byte GetOpCode()
+protected override byte GetOperationCode()
 {
     return 136;
 }
@@ -25,9 +25,9 @@ void SetIsDone(bool value)
     _isDone = value;
 }
 
-protected override OperationRequest BuildRequest()
+protected override OperationRequest BuildOperationRequest()
 {
-    return RequestBuilder.CreateRequest(GetOpCode());
+    return RequestBuilder.CreateRequest(GetOperationCode());
 }
 
 protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ParseResponse(OperationResponse operationResponse)

@@ -47,7 +47,7 @@ internal sealed class CubeTypesRequest : ConnectionRequestBase<ReadOnlyDictionar
         return 2;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

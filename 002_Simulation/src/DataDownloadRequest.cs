@@ -56,7 +56,7 @@ internal sealed class DataDownloadRequest : ExitAwareOperation, IServiceRequest,
 		return this;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -5,7 +5,7 @@ internal abstract class DelayedFallbackTask : NetworkTaskBase
         serviceBehaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
     }
 
-    protected override short GetOrder()
+    protected override short Priority()
     {
         return 1;
     }

@@ -7,7 +7,7 @@ internal sealed class EmptyOperationRequest2 : ExitAwareOperation, ILeaveWorldRe
 	
 	protected override byte GetOperationCode() { return 132; }
 
-	protected override ExitGames.Client.Photon.OperationRequest CreateOperationRequest()
+	protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		
 		return new ExitGames.Client.Photon.OperationRequest

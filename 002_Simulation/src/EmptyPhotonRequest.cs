@@ -13,7 +13,7 @@ internal sealed class EmptyPhotonRequest : ConnectionRequestBase<PhotonResult>, 
         return 109;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

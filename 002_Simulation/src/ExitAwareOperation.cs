@@ -35,7 +35,7 @@ internal abstract class ExitAwareOperation : NetworkTaskBase
 		base.OnOperationResponse(photonResponse);
 	}
 	
-	protected override byte __n1bbc0eb04078e155248edce9()
+	protected override byte GetChannel()
 	{
 		return 0;
 	}

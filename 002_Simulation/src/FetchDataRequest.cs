@@ -28,7 +28,7 @@ internal sealed class FetchDataRequest : ServiceRequestBase<PowerCurve>, IReques
         _isDone = success;
     }
 
-    override protected OperationRequest CreateOperationRequest()
+    override protected OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

@@ -59,7 +59,7 @@ internal sealed class FetchFusionTowersRequest : ConnectionRequestBase<FusionTow
 		return this;
 	}
 	
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest op = new OperationRequest();
 		op.Parameters = new Dictionary<byte, object>();

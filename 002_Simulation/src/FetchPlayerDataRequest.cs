@@ -112,7 +112,7 @@ internal sealed class FetchPlayerDataRequest : ConnectionRequestBase<byte[]>, IS
 		return (byte[])response.Parameters[33];
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.OperationCode = GetOperationCode();

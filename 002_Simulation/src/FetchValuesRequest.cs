@@ -27,7 +27,7 @@ internal sealed class FetchValuesRequest : ServiceOperationBase<NameIndexMap>, S
         return (byte)57;
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest BuildRequest() {
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
         ExitGames.Client.Photon.OperationRequest opReq = new ExitGames.Client.Photon.OperationRequest();
         opReq.OperationCode = this.GetOperationCode();
         System.Collections.Generic.Dictionary<byte, object> ops = opReq.Parameters = new System.Collections.Generic.Dictionary<byte, object>();

@@ -18,7 +18,7 @@ internal sealed class FriendListRequest3 : ServiceOperationBase<IList<Friend>>, 
 		this._name = name;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

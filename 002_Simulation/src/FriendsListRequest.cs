@@ -16,7 +16,7 @@ sealed class FriendsListRequest :
     {
     }
 
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 3;
     }
@@ -29,10 +29,10 @@ sealed class FriendsListRequest :
         this.username = username;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var operationRequest = new OperationRequest();
-        operationRequest.OperationCode = OperationCode();
+        operationRequest.OperationCode = GetOperationCode();
         var parameters = new Dictionary<byte, object>();
         parameters[(byte)1] = username;
         operationRequest.Parameters = parameters;

@@ -9,7 +9,7 @@ internal sealed class FriendsRefreshRequest : SocialRequestBase, IGetFriendReque
 
 	protected override byte GetOperationCode() { return 44; }
 
-    protected override photon.OperationRequest CreateOperationRequest()
+    protected override photon.OperationRequest BuildOperationRequest()
 	{
         return new photon.OperationRequest(); 
 	}

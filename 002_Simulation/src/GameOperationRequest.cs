@@ -9,17 +9,17 @@ internal sealed class GameOperationRequest : ExitAwareOperation, IServiceRequest
 
     }
 
-    protected override byte OperationCode6()
+    protected override byte GetOperationCode()
     {
         return 124;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {
             Parameters = new Dictionary<byte, object>(),
-            OperationCode = OperationCode6()
+            OperationCode = GetOperationCode()
         };
 
     }

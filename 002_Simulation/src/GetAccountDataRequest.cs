@@ -8,7 +8,7 @@ internal sealed class GetAccountDataRequest : ConnectionRequestBase<AccountData>
   return 104;
  }
 
- protected override ExitGames.Client.Photon.OperationRequest CreateRequest() {
+ protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
   return new ExitGames.Client.Photon.OperationRequest {
    OperationCode = this.GetOperationCode()
   };

@@ -16,7 +16,7 @@ internal sealed class GetBrawlClientRequest : ServiceRequestBase<GetBrawlRequest
         return 134;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var operationRequest = new OperationRequest();
         operationRequest.OperationCode = GetOperationCode();

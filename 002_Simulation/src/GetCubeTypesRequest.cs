@@ -14,7 +14,7 @@ internal sealed class GetCubeTypesRequest : ArrayRequestBase<IEnumerable<cik>>, 
         }
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest CreateRequest()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         return new ExitGames.Client.Photon.OperationRequest();
     }

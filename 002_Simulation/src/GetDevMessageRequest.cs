@@ -14,7 +14,7 @@ internal sealed class GetDevMessageRequest : ConnectionRequestBase<string>, DevM
         return (byte)WebServicesOperationCode.GetDevMessage;
     }
 
-    override protected OperationRequest CreateOperationRequest()
+    override protected OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

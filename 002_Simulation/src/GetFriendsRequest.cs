@@ -34,7 +34,7 @@ internal sealed class GetFriendsRequest : ServiceOperationBase<FriendListHolder>
         }
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest BuildRequest() {
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
         ExitGames.Client.Photon.OperationRequest opReq = new ExitGames.Client.Photon.OperationRequest();
         opReq.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
         opReq.OperationCode = this.GetOperationCode();

@@ -15,7 +15,7 @@ internal sealed class GetLoginStatusRequest : ConnectionRequestBase<StatusMessag
 
     #region overrides
 
-    override protected OperationRequest CreateOperationRequest()
+    override protected OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

@@ -27,7 +27,7 @@ internal sealed class GetMapDataOperation : ConnectionRequestBase<Dictionary<uin
         return 16;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest request = new OperationRequest()
         {

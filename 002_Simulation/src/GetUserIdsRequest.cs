@@ -7,7 +7,7 @@ internal sealed class GetUserIdsRequest : ConnectionRequestBase<uint[]>, IUserId
 
 		protected override byte GetOperationCode() { return 83; }
 
-        protected override OperationRequest CreateOperationRequest() { return new OperationRequest { OperationCode = GetOperationCode() }; }
+        protected override OperationRequest BuildOperationRequest() { return new OperationRequest { OperationCode = GetOperationCode() }; }
 
         protected override uint[] ParseResponse(OperationResponse response)
         {

@@ -236,7 +236,7 @@ internal sealed class GetCubeCountsRequest : ConnectionRequestBase<ReadOnlyDicti
         return 108;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

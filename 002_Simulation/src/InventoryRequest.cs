@@ -11,7 +11,7 @@ internal sealed class InventoryRequest:ConnectionRequestBase<IdListHolder>, ISer
     {
        
     }
-    protected override byte OperationCode4()
+    protected override byte GetOperationCode()
     {
         return 114;
     }
@@ -21,13 +21,13 @@ internal sealed class InventoryRequest:ConnectionRequestBase<IdListHolder>, ISer
         _ownedProtoniumCores = ownedProtoniumCores;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest operationRequest = new OperationRequest();
         operationRequest.Parameters = new Dictionary<byte, object>();
         int[] intArray = _ownedProtoniumCores.GetIds().ToArray();
         operationRequest.Parameters[58] = intArray;
-        operationRequest.OperationCode = OperationCode4();
+        operationRequest.OperationCode = GetOperationCode();
 
         return operationRequest;
     }

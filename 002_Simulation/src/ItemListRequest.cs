@@ -46,7 +46,7 @@ internal sealed class ItemListRequest : ServiceOperationBase<ResultEntry[]>, ISe
         return 39;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest {OperationCode = GetOperationCode()};
     }

@@ -35,7 +35,7 @@ internal sealed class ItemsRequest : BoolOperationBase<ReadOnlyDictionary<uint, 
         return (byte)WebServicesOperationCode.GetSpecialItemList;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -17,16 +17,16 @@ sealed class ItemsRequest2 :
     {
     }
 
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 41;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
         parameters.Add((byte)1, username);
-        return new OperationRequest { OperationCode = OperationCode(), Parameters = parameters };
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = parameters };
     }
 
     protected override ClanMemberEntry[] ParseResponse(OperationResponse response)

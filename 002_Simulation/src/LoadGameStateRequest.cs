@@ -38,7 +38,7 @@ internal sealed class LoadGameStateRequest : BoolOperationBase<PowerCurve>, ISer
 		return powerCurve;
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -15,7 +15,7 @@ internal sealed class LoadSlotRequest : ServiceRequestBase<SlotInfo>, IServiceRe
         return (byte)WebServicesOperationCode.AddNewGarageSlotRequest;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -29,7 +29,7 @@ internal sealed class LoadStageRequest : BoolOperationBase<StageResult>, IServic
 		}
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -46,7 +46,7 @@ internal sealed class LoadStatsRequest : ServiceRequestBase<IntQuad>, IServiceRe
 		return this;
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		Dictionary<byte, object> dictionary = new Dictionary<byte, object>();

@@ -12,7 +12,7 @@ internal sealed class LoadoutUpdateRequest
     }
 
     // Methods
-    protected override byte GetOpCode()
+    protected override byte GetOperationCode()
     {
         return 17;
     }
@@ -28,8 +28,8 @@ internal sealed class LoadoutUpdateRequest
         GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster) SocialCache.Squad.Clone());
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
-        return new OperationRequest { OperationCode = this.GetOpCode(), Parameters = new Dictionary<byte, object> { { 3, this._data.role } } };
+        return new OperationRequest { OperationCode = this.GetOperationCode(), Parameters = new Dictionary<byte, object> { { 3, this._data.role } } };
     }
 }

@@ -23,7 +23,7 @@ internal sealed class LogoutRequest : SocialRequestBase, IServiceRequest<string>
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 37;
     }
@@ -34,7 +34,7 @@ internal sealed class LogoutRequest : SocialRequestBase, IServiceRequest<string>
         Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
         dictionary.Add(31, targetName);
         parameters = dictionary;
-        return new OperationRequest { OperationCode = OperationCode(), Parameters = parameters };
+        return new OperationRequest { OperationCode = GetOperationCode(), Parameters = parameters };
     }
 
     public void Inject(string a)

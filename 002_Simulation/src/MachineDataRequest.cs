@@ -56,7 +56,7 @@ internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovement
 		return this;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new Dictionary<byte, object>();

@@ -24,14 +24,14 @@ public virtual bool IsPreview()
     return false;
 }
 
-protected override byte GetOpCode ()
+protected override byte GetOperationCode ()
 {
     return 40;
 }
 
-protected override OperationRequest BuildRequest ()
+protected override OperationRequest BuildOperationRequest ()
 {
-    return new OperationRequest {Parameters = new Dictionary< byte, object >(), OperationCode = GetOpCode()};
+    return new OperationRequest {Parameters = new Dictionary< byte, object >(), OperationCode = GetOperationCode()};
 }
 
 protected override SpawnSnapshot ParseResponse(OperationResponse operationResponse)

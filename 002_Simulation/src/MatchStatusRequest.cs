@@ -30,7 +30,7 @@ internal sealed class MatchStatusRequest : ConnectionRequestBase<FeatureToggle>,
 		return GameStaticState.AnalyticsTracker;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest();
 	}

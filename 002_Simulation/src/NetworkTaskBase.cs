@@ -70,12 +70,12 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     internal byte GetRequestChannel()
     {
-        return __n1bbc0eb04078e155248edce9();
+        return GetChannel();
     }
 
     internal OperationRequest GetOperationRequest()
     {
-        OperationRequest request = BuildRequest();
+        OperationRequest request = BuildOperationRequest();
         if (request.OperationCode == 0)
         {
             request.OperationCode = GetOperationCode();
@@ -100,85 +100,15 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     protected virtual short Priority()
     {
-        return GetSortOrder();
-    }
-
-    protected virtual short GetSortOrder()
-    {
-        return GetOrder();
-    }
-
-    protected virtual short GetOrder()
-    {
         return 0;
     }
 
-    protected virtual byte __n1bbc0eb04078e155248edce9()
-    {
-        return GetChannel();
-    }
-
     protected virtual byte GetChannel()
-    {
-        return GetPriority();
-    }
-
-    protected virtual byte GetPriority()
     {
         return 0;
     }
 
     protected virtual byte GetOperationCode()
-    {
-        return OperationCode();
-    }
-
-    protected virtual byte OperationCode()
-    {
-        return __n9b008ccc12e2470d44a10799();
-    }
-
-    protected virtual byte __n9b008ccc12e2470d44a10799()
-    {
-        return GetRequestCode();
-    }
-
-    protected virtual byte GetRequestCode()
-    {
-        return GetOpCode();
-    }
-
-    protected virtual byte GetOpCode()
-    {
-        return OperationCode2();
-    }
-
-    protected virtual byte OperationCode2()
-    {
-        return OperationCode3();
-    }
-
-    protected virtual byte OperationCode3()
-    {
-        return OperationCode4();
-    }
-
-    protected virtual byte OperationCode4()
-    {
-        return OperationCode5();
-    }
-
-    protected virtual byte OperationCode5()
-    {
-        return OperationCode6();
-    }
-
-    protected virtual byte OperationCode6()
-    {
-        return GetPlatoonOperationCode();
-    }
-
-    protected virtual byte GetPlatoonOperationCode()
     {
         return RequestCode;
     }
@@ -188,32 +118,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
         get { throw new InvalidOperationException(GetType() + " names no operation code"); }
     }
 
-    protected virtual OperationRequest BuildRequest()
-    {
-        return CreateOperationRequest();
-    }
-
-    protected virtual OperationRequest CreateOperationRequest()
-    {
-        return CreateRequest();
-    }
-
-    protected virtual OperationRequest CreateRequest()
-    {
-        return BuildOperationRequest();
-    }
-
     protected virtual OperationRequest BuildOperationRequest()
-    {
-        return __n5225dcb109fe254c3013f70e();
-    }
-
-    protected virtual OperationRequest __n5225dcb109fe254c3013f70e()
-    {
-        return BuildOpRequest();
-    }
-
-    protected virtual OperationRequest BuildOpRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }
@@ -249,7 +154,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     {
         try
         {
-            OnResponse(response);
+            ReadResponse(response);
             OnFinished();
         }
         catch (Exception exception)
@@ -263,21 +168,6 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
         {
             answer.succeed();
         }
-    }
-
-    protected virtual void OnResponse(OperationResponse response)
-    {
-        OnResponseReceived(response);
-    }
-
-    protected virtual void OnResponseReceived(OperationResponse response)
-    {
-        HandleOperationResponse(response);
-    }
-
-    protected virtual void HandleOperationResponse(OperationResponse response)
-    {
-        ReadResponse(response);
     }
 
     protected virtual void ReadResponse(OperationResponse response)
@@ -309,21 +199,6 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     }
 
     protected virtual void OnError(Exception exception)
-    {
-        HandleError(exception);
-    }
-
-    protected virtual void HandleError(Exception exception)
-    {
-        HandleFailure(exception);
-    }
-
-    protected virtual void HandleFailure(Exception exception)
-    {
-        __na23bb4b0745c2a3919e15fc4(exception);
-    }
-
-    protected virtual void __na23bb4b0745c2a3919e15fc4(Exception exception)
     {
         _isSending = false;
         _behaviour.exceptionThrown = exception;

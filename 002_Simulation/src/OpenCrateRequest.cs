@@ -30,7 +30,7 @@ internal sealed class OpenCrateRequest : ExitAwareOperation, IServiceRequest, IA
         return request;
     }
 
-    protected override void OnResponseReceived(OperationResponse a_response)
+    protected override void ReadResponse(OperationResponse a_response)
     {
         Utility.Console.Log(ObfuscatedStrings.GetString(1517125988));
     }

@@ -8,7 +8,7 @@ abstract class OperationRequestBase : NetworkTaskBase
         jxs.SetAlternativeBehaviour(new Action(delegate { }), ObfuscatedStrings.GetString(1517074627));
     }
 
-    protected override byte __n1bbc0eb04078e155248edce9()
+    protected override byte GetChannel()
     {
         return 0;
     }
@@ -18,9 +18,9 @@ abstract class OperationRequestBase : NetworkTaskBase
         return -1;
     } 
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
-        return new OperationRequest { OperationCode = __n9b008ccc12e2470d44a10799() };
+        return new OperationRequest { OperationCode = GetOperationCode() };
     }
 
     public override void Execute()

@@ -6,16 +6,6 @@ internal abstract class OperationRequestBase2 : NetworkTaskBase
     {
     }
 
-    protected override short GetOrder()
-    {
-        return GetPriority();
-    }
-
-    protected new virtual short GetPriority()
-    {
-        return 0;
-    }
-
     public override void OnOperationResponse(OperationResponse response)
     {
         HandleResponse(response);

@@ -20,7 +20,7 @@ sealed class OverclockerLevelsTask : ConnectionRequestBase<ReadOnlyDictionary<ui
     }
 
     // operation data
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

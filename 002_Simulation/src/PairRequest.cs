@@ -13,7 +13,7 @@ internal sealed class PairRequest : ConnectionRequestBase<UintPair2>, IServiceRe
 		return 95;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

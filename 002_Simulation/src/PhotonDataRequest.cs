@@ -27,7 +27,7 @@ internal sealed class PhotonDataRequest : ExitAwareOperation, IServiceRequest, I
         ServiceHub.GetInstance().SetFlag(true);
     }
 
-    protected override OperationRequest BuildOpRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest request = new OperationRequest();
         request.Parameters = new Dictionary<byte, object> { { 64, _data } };

@@ -12,7 +12,7 @@ sealed class PhotonSendRequest : OperationRequestBase, IServiceRequest, IService
         return 2;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -67,12 +67,12 @@ sealed class GetClanInfoRequest2 :
         base.OnError(exception);
     }
 
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 43;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest();
     }

@@ -9,7 +9,7 @@ internal sealed class PlatoonInfoOperation : SocialRequestBase, IServiceRequest,
     {
     }
 
-    protected override byte GetPlatoonOperationCode()
+    protected override byte GetOperationCode()
     {
         return 11;
     }
@@ -29,7 +29,7 @@ internal sealed class PlatoonInfoOperation : SocialRequestBase, IServiceRequest,
         GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest operationRequest = new OperationRequest();
         return operationRequest;

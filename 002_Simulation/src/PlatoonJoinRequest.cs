@@ -14,7 +14,7 @@ internal sealed class PlatoonJoinRequest : SocialRequestBase, Svelto.ServiceLaye
     {
     }
 
-    protected override byte OperationCode() { return 10; }
+    protected override byte GetOperationCode() { return 10; }
     public void Inject(string value)
     {
         mPlatoonMemberName = value;
@@ -24,7 +24,7 @@ internal sealed class PlatoonJoinRequest : SocialRequestBase, Svelto.ServiceLaye
     {
         ExitGames.Client.Photon.OperationRequest request = new ExitGames.Client.Photon.OperationRequest();
 
-        request.OperationCode = OperationCode();
+        request.OperationCode = GetOperationCode();
         request.Parameters = new Dictionary<byte, object>();
 
         request.Parameters[(byte)1] = mPlatoonMemberName;
@@ -32,7 +32,7 @@ internal sealed class PlatoonJoinRequest : SocialRequestBase, Svelto.ServiceLaye
         return request;
     }
 
-    protected override void HandleOperationResponse(ExitGames.Client.Photon.OperationResponse response)
+    protected override void ReadResponse(ExitGames.Client.Photon.OperationResponse response)
     {
         Dictionary<byte, object> dict = response.Parameters;
 

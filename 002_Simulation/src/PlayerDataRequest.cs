@@ -18,7 +18,7 @@ sealed class PlayerDataRequest : CallbackTask<Dictionary<string, PlayerDataDepen
         return (byte)LobbyOperationCode.RequestPlayerData;
     }
 
-    protected override OperationRequest CreateRequest(){
+    protected override OperationRequest BuildOperationRequest(){
         string usertoken = System.Convert.ToBase64String(EasyAntiCheatClient.GetUserToken());
 
         var parameters = new Dictionary<byte, object>();

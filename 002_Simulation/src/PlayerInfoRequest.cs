@@ -36,7 +36,7 @@ internal sealed class PlayerInfoRequest : ConnectionRequestBase<ToggleState>, IS
         base.Execute();
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -14,14 +14,14 @@ internal sealed class PlayerNameRequest : SocialRequestBase, IServiceRequest, IA
         
     }
 
-    protected override byte GetRequestCode() { return 45; }
+    protected override byte GetOperationCode() { return 45; }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> requestParams = new Dictionary<byte, object>();
         requestParams.Add(1, _playerName);
 
-        return new OperationRequest {OperationCode = GetRequestCode(), Parameters = requestParams};
+        return new OperationRequest {OperationCode = GetOperationCode(), Parameters = requestParams};
     }
 
     public override void OnOperationResponse(OperationResponse response)

@@ -9,7 +9,7 @@ internal sealed class PlayerNameRequest2 : SocialRequestBase, IServiceRequest, I
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	protected override byte OperationCode()
+	protected override byte GetOperationCode()
 	{
 		return 14;
 	}
@@ -35,10 +35,10 @@ internal sealed class PlayerNameRequest2 : SocialRequestBase, IServiceRequest, I
 		}
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
-		operationRequest.OperationCode = this.OperationCode();
+		operationRequest.OperationCode = this.GetOperationCode();
 		operationRequest.Parameters = new Dictionary<byte, object>();
 		operationRequest.Parameters[1] = this._userId;
 		return operationRequest;

@@ -26,7 +26,7 @@ using Svelto.ServiceLayer;
             m_cubeId = cubeID;
         }
 
-        protected override OperationRequest CreateOperationRequest()
+        protected override OperationRequest BuildOperationRequest()
         {
             OperationRequest opRequest = new OperationRequest();
 

@@ -46,7 +46,7 @@ internal sealed class PlayerPremiumRequest : ConnectionRequestBase<ScaleFactorDa
         return 5;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -53,7 +53,7 @@ sealed class PlayerProfileRequest : ConnectionRequestBase<OverclockerConfig>, IS
         }
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

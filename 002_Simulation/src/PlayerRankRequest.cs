@@ -15,18 +15,18 @@ internal sealed class PlayerRankRequest : ConnectionRequestBase<uint[]>, IServic
     {
     }
 
-    protected override byte OperationCode2()
+    protected override byte GetOperationCode()
     {
         return 57;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> dictionary = new Dictionary<byte, object>();
         return new OperationRequest
         {
             Parameters = dictionary,
-            OperationCode = this.OperationCode2()
+            OperationCode = this.GetOperationCode()
         };
     }
 

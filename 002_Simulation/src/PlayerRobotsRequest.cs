@@ -32,7 +32,7 @@ sealed class PlayerRobotsRequest : ConnectionRequestBase<RobotDataResponse>, ISe
             return new RobotDataResponse() { LoadoutDictionary = data};
       }
 
-      protected override OperationRequest BuildRequest()
+      protected override OperationRequest BuildOperationRequest()
       {
             OperationRequest request = new OperationRequest();
             request.OperationCode = GetOperationCode();

@@ -16,7 +16,7 @@ internal sealed class PlayerStatsRequest : ConnectionRequestBase<GridPosition>, 
     {
     }
 
-    protected override byte OperationCode3()
+    protected override byte GetOperationCode()
     {
         return (byte)91;
     }
@@ -24,10 +24,10 @@ internal sealed class PlayerStatsRequest : ConnectionRequestBase<GridPosition>, 
     {
         roomId = id;
     }
-    protected override ExitGames.Client.Photon.OperationRequest BuildRequest()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         var request = new ExitGames.Client.Photon.OperationRequest();
-        request.OperationCode = OperationCode3();
+        request.OperationCode = GetOperationCode();
         request.Parameters = new Dictionary<byte, object>();
         request.Parameters[IdParameter] = roomId;
 

@@ -36,7 +36,7 @@ internal sealed class PreviousBattleRequest : ServiceOperationBase<GetNewPreviou
 			bIsQuantumCloak, bIsAPU, waitTime);
 	}
 
-	protected override photon.OperationRequest CreateOperationRequest()
+	protected override photon.OperationRequest BuildOperationRequest()
 	{
 		var eventContent = new Dictionary<byte, object> { { (byte)LoginPlayer.LoginPlayerOperations.USER_TOKEN_KEY, _userToken } };
 

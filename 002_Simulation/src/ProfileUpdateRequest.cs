@@ -18,7 +18,7 @@ internal sealed class ProfileUpdateRequest : ExitAwareOperation, IServiceRequest
 		this.state = new TimedState(source);
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new Dictionary<byte, object>();

@@ -128,7 +128,7 @@ internal sealed class PlayerTargetRequest : ExitAwareOperation, Svelto.ServiceLa
 		targetId = id;
 	}
 
-	protected override ExitGames.Client.Photon.OperationRequest BuildRequest()
+	protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		ExitGames.Client.Photon.OperationRequest val = new ExitGames.Client.Photon.OperationRequest();
 		val.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
@@ -698,7 +698,7 @@ internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collect
 		return (byte)3;
 	}
 
-	protected override ExitGames.Client.Photon.OperationRequest BuildRequest()
+	protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		ExitGames.Client.Photon.OperationRequest val = new ExitGames.Client.Photon.OperationRequest();
 		val.Parameters = new System.Collections.Generic.Dictionary<byte, object>();

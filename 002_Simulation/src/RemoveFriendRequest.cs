@@ -13,7 +13,7 @@ internal sealed class RemoveFriendRequest
     }
 
     // Methods
-    protected override byte GetOpCode()
+    protected override byte GetOperationCode()
     {
         return 2;
     }
@@ -23,10 +23,10 @@ internal sealed class RemoveFriendRequest
         this._friendName = friendName;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest request = new OperationRequest();
-        request.OperationCode = this.GetOpCode();
+        request.OperationCode = this.GetOperationCode();
         Dictionary<byte, object> item = new Dictionary<byte, object>();
         item[1] = (object) this._friendName;
         request.Parameters = item;

@@ -14,7 +14,7 @@ internal sealed class ResetProfileRequest : SocialRequestBase, IServiceRequest, 
         return 40;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

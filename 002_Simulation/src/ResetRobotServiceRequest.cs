@@ -7,7 +7,7 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override byte __n9b008ccc12e2470d44a10799()
+    protected override byte GetOperationCode()
     {
         return 128;
     }
@@ -17,7 +17,7 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
         this._input = payload;
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest __n5225dcb109fe254c3013f70e()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         return new ExitGames.Client.Photon.OperationRequest
         {
@@ -28,14 +28,14 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
                     System.Convert.ToInt32(this._input.abzm)
                 }
             },
-            OperationCode = this.__n9b008ccc12e2470d44a10799()
+            OperationCode = this.GetOperationCode()
         };
     }
 
-    protected override void __na23bb4b0745c2a3919e15fc4(System.Exception exception)
+    protected override void OnError(System.Exception exception)
     {
         this.ajch();
-        base.__na23bb4b0745c2a3919e15fc4(exception);
+        base.OnError(exception);
     }
 
     protected override uint ParseResponse(ExitGames.Client.Photon.OperationResponse response)

@@ -33,7 +33,7 @@ internal sealed class RobotValidationRequest : ServiceRequestBase<ValidateRobotF
 		this.done = value;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -20,7 +20,7 @@ internal sealed class RoomJoinRequest2 : DelayedFallbackTask, IServiceRequest, I
         return 5;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var dictionary = new Dictionary<byte, object>();
 

@@ -16,7 +16,7 @@ internal sealed class RoomStatusRequest: ConnectionRequestBase<cbf>, IServiceReq
 		return 61;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

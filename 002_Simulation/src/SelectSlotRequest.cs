@@ -19,7 +19,7 @@ internal sealed class SelectSlotRequest : BoolOperationBase<bool>, IServiceReque
 		return 120;
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest request = new OperationRequest();
 		request.OperationCode = GetOperationCode();

@@ -13,7 +13,7 @@ internal sealed class ServerStatusRequest : ServiceOperationBase<ServerStatusDat
 		return 50;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		Dictionary<byte, object> optParams;
 

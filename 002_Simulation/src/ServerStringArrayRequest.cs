@@ -21,7 +21,7 @@ internal sealed class ServerStringArrayRequest : ArrayRequestBase<string[]>, Sve
     {
         return 13;
     }
-    protected override ExitGames.Client.Photon.OperationRequest CreateOperationRequest()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         return new ExitGames.Client.Photon.OperationRequest();
     }

@@ -12,7 +12,7 @@ sealed class ServerTimeRequest : BoolOperationBase<DateTime>, IServiceRequest, I
         return 63;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

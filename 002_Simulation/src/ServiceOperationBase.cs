@@ -11,7 +11,7 @@ internal abstract class ServiceOperationBase<T> : ParsedRequestBase<T>
         return 1;
     }
 
-    protected override byte __n1bbc0eb04078e155248edce9()
+    protected override byte GetChannel()
     {
         return 0;
     }

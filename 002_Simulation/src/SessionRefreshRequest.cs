@@ -16,7 +16,7 @@ sealed class SessionRefreshRequest : SocialRequestBase, IServiceRequest, IAnswer
         return 13;
     }
 
-    protected override void OnResponse(OperationResponse response)
+    protected override void ReadResponse(OperationResponse response)
     {
         if (SocialCache.Squad.IsGroup() && SocialCache.Squad.OwnerName() == _ownerName)
         {
@@ -25,7 +25,7 @@ sealed class SessionRefreshRequest : SocialRequestBase, IServiceRequest, IAnswer
         }
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode() };
     }

@@ -14,7 +14,7 @@ internal sealed class SetActiveSlotRequest : ExitAwareOperation, Svelto.ServiceL
   this._slot = slot;
  }
 
- protected override ExitGames.Client.Photon.OperationRequest CreateRequest() {
+ protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
   ExitGames.Client.Photon.OperationRequest request = new ExitGames.Client.Photon.OperationRequest();
   request.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
   request.Parameters[(byte) 94] = this._slot;

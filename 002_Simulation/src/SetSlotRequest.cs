@@ -21,7 +21,7 @@ internal sealed class SetSlotRequest: ConnectionRequestBase<UintValueHolder>, IS
 		this.slot = dependency;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest operationRequest = new OperationRequest();
 		operationRequest.Parameters = new Dictionary<byte, object>();

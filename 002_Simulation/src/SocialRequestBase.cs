@@ -10,7 +10,7 @@ abstract class SocialRequestBase : NetworkTaskBase
         return 1;
     }
 
-    protected override byte __n1bbc0eb04078e155248edce9()
+    protected override byte GetChannel()
     {
         return 0;
     }

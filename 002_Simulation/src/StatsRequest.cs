@@ -51,7 +51,7 @@ internal sealed class StatsRequest : ConnectionRequestBase<IntTriple>, IServiceR
         return 5;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -42,7 +42,7 @@ internal sealed class StatusFlagsRequest : BoolOperationBase<ServiceStatusEvent>
         base.Execute();
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {
@@ -63,9 +63,9 @@ internal sealed class StatusFlagsRequest : BoolOperationBase<ServiceStatusEvent>
         return data;
     }
 
-    protected override void HandleFailure(System.Exception ex)
+    protected override void OnError(System.Exception ex)
     {
         this.Complete();
-        base.HandleFailure(ex);
+        base.OnError(ex);
     }
 }

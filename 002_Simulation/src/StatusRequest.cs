@@ -18,7 +18,7 @@ internal sealed class StatusRequest : BoolOperationBase<bool>, IServiceRequest, 
 		return value;
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest();
 	}

@@ -25,7 +25,7 @@ internal sealed class SubmitPayloadRequest : ExitAwareOperation, IServiceRequest
 		return eventContent;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		Dictionary<byte, object> eventContent = GetRequestData();
 

@@ -3,7 +3,7 @@ internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, 
     public SubmitPlayerProfileRequest() : base(ObfuscatedStrings.GetString(1517084299), ObfuscatedStrings.GetString(1517058718), 0) { }
 
 	[System.Runtime.CompilerServices.SpecialName]
-    protected override byte __n9b008ccc12e2470d44a10799() {
+    protected override byte GetOperationCode() {
         return 96;
     }
 
@@ -11,7 +11,7 @@ internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, 
         menuEntry = tokenProvider;
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest __n5225dcb109fe254c3013f70e() {
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
         return new ExitGames.Client.Photon.OperationRequest() {
             Parameters = new System.Collections.Generic.Dictionary<byte, object>
             {
@@ -21,7 +21,7 @@ internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, 
                 { 102, menuEntry.GetIcon().EncodeToPNG() },
                 { 99, LoadResourceText() }
             },
-            OperationCode = __n9b008ccc12e2470d44a10799()
+            OperationCode = GetOperationCode()
         };
     }
 

@@ -31,7 +31,7 @@ internal sealed class SyncTableRequest : ConnectionRequestBase<WeaponTargetMap>,
 		this.values = new Dictionary<uint, uint>(a);
 	}
 
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest request = new OperationRequest();
 		request.Parameters = new Dictionary<byte, object>();

@@ -15,7 +15,7 @@ internal sealed class ToggleFlagRequest : OperationRequestBase, IServiceRequest,
 		this.punchThrough = b;
 	}
 	
-	protected override OperationRequest BuildRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		var dictionary = new Dictionary<byte, object>();
 		dictionary.Add((byte)20, this.punchThrough);

@@ -44,7 +44,7 @@ sealed class TotalPlayerStatsRequest : ConnectionRequestBase<PlayerStatsData>, I
         }
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest()
         {

@@ -21,7 +21,7 @@ internal sealed class UpdateProfileRequest : DelayedFallbackTask, IServiceReques
         _data = data;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
         parameters[(byte)ChatParameterCode.UserName] = _data.UserName;

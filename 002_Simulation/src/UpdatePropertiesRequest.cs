@@ -8,7 +8,7 @@ internal sealed class UpdatePropertiesRequest : SocialRequestBase, global::Svelt
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	protected override byte OperationCode()
+	protected override byte GetOperationCode()
 	{
 		return 25;
 	}
@@ -28,7 +28,7 @@ internal sealed class UpdatePropertiesRequest : SocialRequestBase, global::Svelt
 		base.Execute();
 	}
 
-	protected override global::ExitGames.Client.Photon.OperationRequest BuildRequest()
+	protected override global::ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		return new global::ExitGames.Client.Photon.OperationRequest
 		{
@@ -39,7 +39,7 @@ internal sealed class UpdatePropertiesRequest : SocialRequestBase, global::Svelt
 					this.properties
 				}
 			},
-			OperationCode = this.OperationCode()
+			OperationCode = this.GetOperationCode()
 		};
 	}
 

@@ -12,7 +12,7 @@ internal sealed class ValidateGameGuidRequest : BoolOperationBase<bool>, IServic
         return 127;
     }
 
-    override protected OperationRequest CreateOperationRequest(){
+    override protected OperationRequest BuildOperationRequest(){
         return new OperationRequest() { Parameters = new Dictionary<byte, object>(), OperationCode = GetOperationCode() };
     }
 

@@ -47,7 +47,7 @@ internal sealed partial class WeaponStatsRequest : ConnectionRequestBase<IDictio
 		return 47;
 	}
 
-	protected override OperationRequest CreateRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

@@ -17,12 +17,12 @@ internal sealed class api : SocialRequestBase, IServiceRequest, IServiceRequest<
         _clanInfo = clanInfo;
     }
 
-    protected override byte GetPlatoonOperationCode()
+    protected override byte GetOperationCode()
     {
         return (byte)SocialOperationCode.CreateClan;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters[(byte)SocialParameterCode.ClanName] = _clanInfo.ClanName;

@@ -15,7 +15,7 @@ internal sealed class ayj : ServiceRequestBase<TargetFlags>, IServiceRequest, IA
         return (byte)WebServicesOperationCode.GetAccountRights;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

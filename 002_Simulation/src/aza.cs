@@ -21,7 +21,7 @@ internal sealed class aza : ExitAwareOperation, IServiceRequest, IServiceRequest
         return (byte)WebServicesOperationCode.UpdateThumbnailVersionRequest;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters[1] = _slotHandle.slot.ToString();

@@ -21,7 +21,7 @@ internal sealed class azb : ServiceRequestBase<string>, IServiceRequest, IServic
         return (byte)WebServicesOperationCode.SetRobotNameRequest;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters[1] = _slotName.Id;

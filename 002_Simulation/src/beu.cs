@@ -14,7 +14,7 @@ internal sealed class beu : DelayedFallbackTask, IServiceRequest, IAnswerOnCompl
         return (byte)ChatOperationCode.SubscribeAllJoinedChannels;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
 

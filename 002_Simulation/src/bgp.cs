@@ -15,7 +15,7 @@ internal sealed class bgp : ServiceRequestBase<LeagueResult>, IServiceRequest, I
         return (byte)WebServicesOperationCode.LoadLastGameLeagueChange;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

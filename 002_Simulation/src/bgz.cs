@@ -16,7 +16,7 @@ internal sealed class bgz : BoolOperationBase<IDictionary<int, WeaponStatsData>>
 		return (byte)WebServicesOperationCode.GetBrawlWeaponStats;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
 	}

@@ -30,7 +30,7 @@ internal sealed class bhg : BoolOperationBase<TimedEventInfo>, IServiceRequest, 
         return (byte)WebServicesOperationCode.GetGameClientSettings;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -15,7 +15,7 @@ internal sealed class bno : ServiceRequestBase<float>, IServiceRequest, IAnswerO
         return (byte)WebServicesOperationCode.LoadRecyclerPremiumMultiplier;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

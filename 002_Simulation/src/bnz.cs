@@ -44,7 +44,7 @@ internal sealed class bnz : BoolOperationBase<TimedLock>, IServiceRequest, IAbst
         return (byte)WebServicesOperationCode.GetPremiumTimespan;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -29,7 +29,7 @@ internal sealed class bxz : BoolOperationBase<ColorPalette>, IServiceRequest, IA
         return (byte)WebServicesOperationCode.GetDefaultColorPalette;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -15,7 +15,7 @@ internal sealed class cco : ServiceRequestBase<UnitVitals>, IServiceRequest, IAn
         return (byte)WebServicesOperationCode.LoadCurrentLeagueAndStars;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

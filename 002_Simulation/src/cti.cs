@@ -16,7 +16,7 @@ internal sealed class cti : ServiceRequestBase<uint[]>, IServiceRequest, IAnswer
         return (byte)WebServicesOperationCode.LoadWallet;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -33,7 +33,7 @@ internal sealed class cu : ConnectionRequestBase<SaveMachineResponse>, IServiceR
         _changes = changes;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters[49] = _changes.machineModel.Serialize();

@@ -21,7 +21,7 @@ internal sealed class dhs : DelayedFallbackTask, IServiceRequest, IAnswerOnCompl
         _data = data;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
         parameters[(byte)ChatParameterCode.ChannelName] = _data.ChannelName;

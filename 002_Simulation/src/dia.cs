@@ -81,9 +81,9 @@ internal sealed class dia : ServiceOperationBase<ClanMemberSnapshot>, IServiceRe
         base.OnCompleted();
     }
 
-    protected override void __na23bb4b0745c2a3919e15fc4(System.Exception exception)
+    protected override void OnError(System.Exception exception)
     {
         _isDone = true;
-        base.__na23bb4b0745c2a3919e15fc4(exception);
+        base.OnError(exception);
     }
 }

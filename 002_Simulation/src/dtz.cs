@@ -22,7 +22,7 @@ internal sealed class dtz : ServiceOperationBase<IList<Friend>>, IServiceRequest
         _friendName = friendName;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -27,12 +27,12 @@ internal sealed class lj : ServiceOperationBase<SquadRoster>, IServiceRequest, I
         base.Execute();
     }
 
-    protected override byte GetPlatoonOperationCode()
+    protected override byte GetOperationCode()
     {
         return (byte)SocialOperationCode.GetPlatoonData;
     }
 
-    protected override OperationRequest CreateRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest { OperationCode = GetOperationCode(), Parameters = new Dictionary<byte, object>() };
     }

@@ -21,7 +21,7 @@ internal sealed class vi : DelayedFallbackTask, IServiceRequest, IAnswerOnComple
         _data = data;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var parameters = new Dictionary<byte, object>();
         parameters[(byte)ChatParameterCode.ChannelName] = _data.ChannelName;

@@ -4,7 +4,7 @@ internal abstract class ArrayRequestBase<T> : ParsedRequestBase<T>
 {
 	public ArrayRequestBase(string requestName, string errorText, int options) : base(requestName, errorText, options)
 	{
-		ServiceBehaviour serviceBehaviour = base.Behaviour;
+		ServiceBehaviour serviceBehaviour = base.serviceBehaviour;
 		serviceBehaviour.SetAlternativeBehaviour(delegate()
 		{
 		}, ObfuscatedStrings.GetString(1517074627));

@@ -54,9 +54,9 @@ internal sealed class AuthenticatedOperationRequest : ServiceRequestBase2<int>, 
 
     protected override void OnError(Exception exception)
     {
-        if (behaviour.errorCode == 2)
+        if (serviceBehaviour.errorCode == 2)
         {
-            behaviour.serverReason = ObfuscatedStrings.GetString(1517088880);
+            serviceBehaviour.serverReason = ObfuscatedStrings.GetString(1517088880);
         }
 
         base.OnError(exception);

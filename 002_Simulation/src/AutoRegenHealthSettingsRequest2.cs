@@ -2,7 +2,7 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
 {
     public AutoRegenHealthSettingsRequest2() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517126178), 3)
     {
-        jxs.SetAlternativeBehaviour(delegate { return; }, ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour(delegate { return; }, ObfuscatedStrings.GetString(1517074627));
     }
 
     [System.Runtime.CompilerServices.SpecialName]

@@ -6,7 +6,7 @@ internal abstract class ConnectionRequestBase<T0> : ParsedRequestBase<T0>
 {
     public ConnectionRequestBase(string a, string b, int c) : base(a, b, c)
     {
-        ErrorBehaviourRegistry.SetAlternativeBehaviour(new System.Action(Application.Quit), ObfuscatedStrings.GetString(1517062150));
+        serviceBehaviour.SetAlternativeBehaviour(new System.Action(Application.Quit), ObfuscatedStrings.GetString(1517062150));
     }
 
     [System.Runtime.CompilerServices.SpecialName]

@@ -7,7 +7,7 @@ internal sealed class CubeTypeCatalogRequest : ServiceRequestBase<ReadOnlyDictio
 {
 public CubeTypeCatalogRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517127154), 3)
 {
-    ServiceBehaviour behaviour = Behaviour;
+    ServiceBehaviour behaviour = serviceBehaviour;
     behaviour.SetAlternativeBehaviour(delegate
       {
       },ObfuscatedStrings.GetString(1517074627));

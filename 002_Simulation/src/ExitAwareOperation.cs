@@ -6,7 +6,7 @@ internal abstract class ExitAwareOperation : NetworkTaskBase
 {
 	public ExitAwareOperation(string name, string body, int tag) : base(name, body, tag)
 	{
-		jxs.SetAlternativeBehaviour(new Action(delegate
+		serviceBehaviour.SetAlternativeBehaviour(new Action(delegate
 		{
 			Application.Quit();
 		}), ObfuscatedStrings.GetString(1517062150));

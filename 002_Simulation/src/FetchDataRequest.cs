@@ -13,7 +13,7 @@ internal sealed class FetchDataRequest : ServiceRequestBase<PowerCurve>, IReques
     public FetchDataRequest()
         : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517127091), 3)
     {
-        jxs.SetAlternativeBehaviour((() => { return; }), ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour((() => { return; }), ObfuscatedStrings.GetString(1517074627));
     }
 
     protected override byte GetOperationCode()

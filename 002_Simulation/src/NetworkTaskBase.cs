@@ -19,27 +19,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     protected object FailedAnswer { get; set; }
 
-    protected ServiceBehaviour jxs
-    {
-        get { return _behaviour; }
-    }
-
     protected ServiceBehaviour serviceBehaviour
-    {
-        get { return _behaviour; }
-    }
-
-    protected ServiceBehaviour behaviour
-    {
-        get { return _behaviour; }
-    }
-
-    protected ServiceBehaviour Behaviour
-    {
-        get { return _behaviour; }
-    }
-
-    protected ServiceBehaviour ErrorBehaviourRegistry
     {
         get { return _behaviour; }
     }

@@ -5,7 +5,7 @@ abstract class OperationRequestBase : NetworkTaskBase
 {
     public OperationRequestBase(string logLvl, string broadcastMessage, int pData) : base(logLvl, broadcastMessage, pData)
     {
-        jxs.SetAlternativeBehaviour(new Action(delegate { }), ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour(new Action(delegate { }), ObfuscatedStrings.GetString(1517074627));
     }
 
     protected override byte GetChannel()

@@ -2,7 +2,7 @@ internal abstract class ServiceOperationBase<T> : ParsedRequestBase<T>
 {
     public ServiceOperationBase(string errorTitle, string errorMessage, int code) : base(errorTitle, errorMessage, code)
     {
-        Svelto.ServiceLayer.ServiceBehaviour behaviour = jxs;
+        Svelto.ServiceLayer.ServiceBehaviour behaviour = serviceBehaviour;
         behaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
     }
 

@@ -2,7 +2,7 @@ abstract class SocialRequestBase : NetworkTaskBase
 {
     public SocialRequestBase(string serviceName, string operationName, int flags) : base(serviceName, operationName, flags)
     {
-        jxs.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
     }
 
     protected override short Priority()

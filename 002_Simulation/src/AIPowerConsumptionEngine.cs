@@ -45,7 +45,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 // Remove applies the same check before unsubscribing.
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers += OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers += OnWeaponFireEvent;
 
                     SetWeaponPowerConsumption(_node);
                 }
@@ -55,7 +55,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 ConfigHolder _node = node as ConfigHolder;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers += OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers += OnWeaponFireEvent;
 
                     SetWeaponPowerConsumption(_node);
                 }
@@ -88,7 +88,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 EmptyOperationRequest _node = node as EmptyOperationRequest;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers -= OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers -= OnWeaponFireEvent;
                 }
             }
             else if (node is ConfigHolder)
@@ -96,7 +96,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 ConfigHolder _node = node as ConfigHolder;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers -= OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers -= OnWeaponFireEvent;
                 }
             }
             else if (node is AIAgentDataComponentsNode)

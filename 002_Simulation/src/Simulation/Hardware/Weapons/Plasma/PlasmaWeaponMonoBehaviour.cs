@@ -204,22 +204,22 @@ namespace Simulation.Hardware.Weapons.Plasma
         /// The IHealthSource power flag holds the zoom state, and its power level holds the reload
         /// timer.
         /// </summary>
-        bool IHealthSource.GetPowerOn()
+        bool IHealthSource.GetIsReadyToFire()
         {
             return _isZooming;
         }
 
-        void IHealthSource.SetPowerOn(bool a)
+        void IHealthSource.SetIsReadyToFire(bool a)
         {
             _isZooming = a;
         }
 
-        float IHealthSource.GetPowerLevel()
+        float IHealthSource.GetReadyDelay()
         {
             return _reloadTimer;
         }
 
-        void IHealthSource.SetPowerLevel(float a)
+        void IHealthSource.SetReadyDelay(float a)
         {
             _reloadTimer = a;
         }
@@ -228,12 +228,12 @@ namespace Simulation.Hardware.Weapons.Plasma
         /// PowerChanged returns the shot-ready dispatcher and PowerStateChanged returns the
         /// shot-about-to-fire one; swapping them would send listeners the wrong firing stage.
         /// </summary>
-        Dispatcher<IHealthSource, int> IHealthSource.PowerChanged()
+        Dispatcher<IHealthSource, int> IHealthSource.GetShotIsReadyToFire()
         {
             return _shotIsReadyToFire;
         }
 
-        Dispatcher<IHealthSource, int> IHealthSource.PowerStateChanged()
+        Dispatcher<IHealthSource, int> IHealthSource.GetShotIsGoingToBeFired()
         {
             return _shotIsGoingToBeFired;
         }

@@ -321,22 +321,22 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         /// </summary>
         private bool _shotReadyWasAlreadyExecuted;
 
-        bool IHealthSource.IsPowerOn() { return _shotReadyWasAlreadyExecuted; }
+        bool IHealthSource.GetIsReadyToFire() { return _shotReadyWasAlreadyExecuted; }
 
-        void IHealthSource.SetPowerOn(bool value) { _shotReadyWasAlreadyExecuted = value; }
+        void IHealthSource.SetIsReadyToFire(bool value) { _shotReadyWasAlreadyExecuted = value; }
 
         /// <summary>
         /// This value is exposed as the power level through GetPowerLevel and SetPowerLevel.
         /// </summary>
         private float _readyToFireTime;
 
-        float IHealthSource.GetPowerLevel() { return _readyToFireTime; }
+        float IHealthSource.GetReadyDelay() { return _readyToFireTime; }
 
-        void IHealthSource.SetPowerLevel(float value) { _readyToFireTime = value; }
+        void IHealthSource.SetReadyDelay(float value) { _readyToFireTime = value; }
 
-        Dispatcher<IHealthSource, int> IHealthSource.PowerChanged() { return _shotIsReadyToFire; }
+        Dispatcher<IHealthSource, int> IHealthSource.GetShotIsReadyToFire() { return _shotIsReadyToFire; }
 
-        Dispatcher<IHealthSource, int> IHealthSource.PowerStateChanged() { return _shotIsGoingToBeFired; }
+        Dispatcher<IHealthSource, int> IHealthSource.GetShotIsGoingToBeFired() { return _shotIsGoingToBeFired; }
         #endregion
 
         #region IRecoilSource

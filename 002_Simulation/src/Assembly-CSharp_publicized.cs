@@ -466,7 +466,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         {
             this.setPreviousLeagueScoreDone = true;
             Utility.Console.Log(ObfuscatedStrings.GetString(1517039800));
-        }, new Action<ServiceBehaviour>(ErrorReporter2.anmd)));
+        }, new Action<ServiceBehaviour>(ErrorReporter2.ShowError)));
         setPreviousLeagueScoreRequest.Execute();
     }
 
@@ -685,7 +685,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
     {
         this.leagueRewardsInfoDone = false;
         this.leagueRewardsSummary = default(LeagueResult);
-        ErrorReporter2.anmd(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 
     internal enum AnimationKind

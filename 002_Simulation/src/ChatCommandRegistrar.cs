@@ -156,7 +156,7 @@ sealed class ChatCommandRegistrar : IWaitForFrameworkDestruction, IInjectionList
 
 	void OnServiceError(ServiceBehaviour behaviour)
 	{
-		ErrorReporter2.ReportError(behaviour);
+		ErrorReporter2.ShowError(behaviour);
 	}
 
 	void OnChannelListReceived(string[] channels)

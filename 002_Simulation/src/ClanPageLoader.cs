@@ -99,7 +99,7 @@ internal sealed class ClanPageLoader : ICommand, IInjectableCommand<UploadText>
 	public void OnClanLoadFailed(ServiceBehaviour behaviour)
 	{
 		LoadingIndicator.amgn(ObfuscatedStrings.GetString(1517030655));
-		ErrorReporter2.anme(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, delegate
+		ErrorReporter2.ShowError(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, delegate
 		{
 			LoadingIndicator.amgm(ObfuscatedStrings.GetString(1517030655), false);
 			behaviour.MainBehaviour();

@@ -54,6 +54,6 @@ internal sealed class ClanSearchController : ClanViewBase
 		_clanList.LoadHeaders(delegate
 		{
 			DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, string.Empty, string.Empty));
-		}, ErrorReporter2.ShowServiceError);
+		}, ErrorReporter2.ShowError);
 	}
 }

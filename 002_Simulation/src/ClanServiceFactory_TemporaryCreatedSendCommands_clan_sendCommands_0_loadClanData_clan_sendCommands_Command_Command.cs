@@ -209,7 +209,7 @@ internal sealed class ClanViewModel : RequestHandlerBase, IClanViewModel
         }, delegate (ServiceBehaviour behaviour)
         {
             headersLoaded = true;
-            ErrorReporter2.ReportError(behaviour);
+            ErrorReporter2.ShowError(behaviour);
         });
         RequestClanDetails(delegate (SquadRoster roster)
         {
@@ -218,7 +218,7 @@ internal sealed class ClanViewModel : RequestHandlerBase, IClanViewModel
         }, delegate (ServiceBehaviour behaviour)
         {
             detailsLoaded = true;
-            ErrorReporter2.ReportError(behaviour);
+            ErrorReporter2.ShowError(behaviour);
         });
         while (!headersLoaded || !detailsLoaded)
         {

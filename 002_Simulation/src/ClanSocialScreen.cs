@@ -393,7 +393,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			yourClanRequest.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(new Action<ClanMemberSnapshot>(this.HandleYourClanSuccess), new Action<ServiceBehaviour>(delegate(ServiceBehaviour failedBehaviour)
 			{
 				ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody);
-				ErrorReporter2.anme(definition, null, true);
+				ErrorReporter2.ShowError(definition, null, true);
 				this.LoadingScreen.amgn(ObfuscatedStrings.GetString(1517030655));
 			})));
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517048002)));
@@ -467,7 +467,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	private void OnAnotherClanDataRetrievedFailed (ServiceBehaviour failedBehaviour)
 	{
 		ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517075777)));
-		ErrorReporter2.anme(definition, null, true);
+		ErrorReporter2.ShowError(definition, null, true);
 		this.LoadingScreen.amgn(ObfuscatedStrings.GetString(1517030655));
 	}
 
@@ -580,7 +580,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	{
 		this.LoadingScreen.amgn(ObfuscatedStrings.GetString(1517030655));
 		ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody);
-		ErrorReporter2.anme(definition, null, true);
+		ErrorReporter2.ShowError(definition, null, true);
 	}
 
 	private void OnClanDetailsRetrievedFailed (ServiceBehaviour failedBehaviour)

@@ -150,14 +150,14 @@ internal class ConnectionBootstrapper : IWaitForFrameworkDestruction, IInjection
 		{
 			Action close = OnErrorClosed;
 			ErrorDialogData errorData = new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517137807)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517137781)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517075777)), close);
-			ErrorReporter2.anme(errorData, null, true);
+			ErrorReporter2.ShowError(errorData, null, true);
 		}
 	}
 	private void OnVerifyFailed(ServiceBehaviour error)
 	{
 		Action close = OnErrorClosed;
 		ErrorDialogData errorData = new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517137807)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517137781)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517075777)), close);
-		ErrorReporter2.anme(errorData, null, true);
+		ErrorReporter2.ShowError(errorData, null, true);
 	}
 	private void OnErrorClosed()
 	{

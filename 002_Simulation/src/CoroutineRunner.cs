@@ -25,7 +25,7 @@ internal sealed class CoroutineRunner
 			}
 			message.Append(cubes.count).Append(" x ").Append(cubes.name);
 		}
-		ErrorReporter2.ShowDialog(new ErrorDialogData(string.Empty, message.ToString()), null, false);
+		ErrorReporter2.ShowError(new ErrorDialogData(string.Empty, message.ToString()), null, false);
 	}
 
 	private IEnumerator DeliverRecord(Action<PersistedRecord> onRecordReady)

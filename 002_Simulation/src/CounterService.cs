@@ -102,7 +102,7 @@ internal sealed class CounterService : IInjectionListener, PlaybackService
 
     private void OnLoadFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.Report(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 
     private static void IgnoreValue(uint slotId)

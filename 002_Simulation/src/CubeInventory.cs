@@ -282,7 +282,7 @@ internal sealed class CubeInventory : IWaitForFrameworkInitialization, CameraRig
 				},
 			behaviour.Alternative);
 
-		ErrorReporter2.ShowErrorDialog(presentationService, null, true);
+		ErrorReporter2.ShowError(presentationService, null, true);
 	}
 
 	void OnGetCubesValues(Action callback, Dictionary<uint, uint> cubes)

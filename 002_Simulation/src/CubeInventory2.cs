@@ -282,7 +282,7 @@ internal sealed class CubeInventory2
 			Application.Quit();
 		};
 		ErrorDialogData error = new ErrorDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517062150)), MainBehaviour);
-		ErrorReporter2.anme(error, null, true);
+		ErrorReporter2.ShowError(error, null, true);
 	}
 
 	public void NotifyTotalChanged(long value)
@@ -405,7 +405,7 @@ internal sealed class CubeInventory2
 		};
 		this.HideLoadingScreen();
 		string retryText = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517078120));
-		ErrorReporter2.anme(new ErrorDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, retryText, serviceBehaviour.alternativeText, retry, serviceBehaviour.Alternative), null, true);
+		ErrorReporter2.ShowError(new ErrorDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, retryText, serviceBehaviour.alternativeText, retry, serviceBehaviour.Alternative), null, true);
 	}
 
 	public bool CanAddCube(CubeRecord cube)

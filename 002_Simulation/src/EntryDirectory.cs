@@ -91,7 +91,7 @@ internal sealed class EntryDirectory : IInjectionListener
 
 	private void OnEntriesFailed(ServiceBehaviour behaviour)
 	{
-		ErrorReporter2.ReportError(behaviour);
+		ErrorReporter2.ShowError(behaviour);
 	}
 
 	private bool _loaded;

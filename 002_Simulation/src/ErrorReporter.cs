@@ -37,7 +37,7 @@ internal static class ErrorReporter
 	public static void ShowError(string title, string description, string stackTrace, Dictionary<string, string> fields)
 	{
 		Report(title, description, stackTrace, fields);
-		ErrorReporter2.ShowDialog(new ErrorDialogData(title, description), null, true);
+		ErrorReporter2.ShowError(new ErrorDialogData(title, description), null, true);
 	}
 
 	public static void ShowErrorMessage(string title, string description, string stackTrace, Dictionary<string, string> fields)

@@ -16,7 +16,7 @@ internal static class ErrorReporter2
 		_gameObjectFactory = null;
 	}
 
-	internal static void ShowDialog(ErrorDialogData data, string details, bool blocking)
+	internal static void ShowError(ErrorDialogData data, string details, bool blocking)
 	{
 		Utility.Console.LogError(data.GetTitle() + " " + data.GetMessage() + (details != null ? " " + details : string.Empty), blocking);
 		if (_gameObjectFactory != null)
@@ -32,7 +32,7 @@ internal static class ErrorReporter2
 		{
 			mainAction = (Action)Delegate.Combine(mainAction, onClosed);
 		}
-		ShowDialog(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, mainAction, behaviour.Alternative), null, true);
+		ShowError(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, mainAction, behaviour.Alternative), null, true);
 	}
 
 	internal static void ShowError(ServiceBehaviour behaviour)
@@ -40,78 +40,8 @@ internal static class ErrorReporter2
 		ShowError(behaviour, null);
 	}
 
-	internal static void ShowError(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowDialog(data, details, blocking);
-	}
-
-	internal static void anme(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowDialog(data, details, blocking);
-	}
-
 	internal static void ShowNonBlockingMessage(ErrorDialogData data, string details, bool blocking)
 	{
-		ShowDialog(data, details, false);
-	}
-
-	internal static void ShowErrorDialog(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowDialog(data, details, blocking);
-	}
-
-	internal static void ReportError(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowDialog(data, details, blocking);
-	}
-
-	internal static void ShowRequestError(ServiceBehaviour behaviour, Action onClosed)
-	{
-		ShowError(behaviour, onClosed);
-	}
-
-	internal static void anmd(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void ShowServiceError(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void ShowBlockingMessage(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void ShowServerError(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void OnServiceError(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void AssertDev(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void Report(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void ReportError(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
-	}
-
-	internal static void HandleError(ServiceBehaviour behaviour)
-	{
-		ShowError(behaviour);
+		ShowError(data, details, false);
 	}
 }

@@ -38,7 +38,7 @@ internal sealed class FailedConnectCommand : ICommand, IInjectableCommand
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), reason, null, null);
 		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
-		ErrorReporter2.anme(dialogData, reason, true);
+		ErrorReporter2.ShowError(dialogData, reason, true);
 	}
 
 	private void OnConfirm()

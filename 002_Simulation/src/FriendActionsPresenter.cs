@@ -215,10 +215,10 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
             behaviour.SetAlternativeBehaviour(delegate
             {
             }, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517074627)));
-            ErrorReporter2.ShowServiceError(behaviour);
+            ErrorReporter2.ShowError(behaviour);
             return;
         }
-        ErrorReporter2.ShowErrorDialog(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036215)), errorCode.ToString()), null, true);
+        ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036215)), errorCode.ToString()), null, true);
     }
 
     private bool hasPendingInvite;

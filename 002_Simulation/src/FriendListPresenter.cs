@@ -159,7 +159,7 @@ internal class FriendListPresenter : RequestHandlerBase
         }, delegate(ServiceBehaviour b)
         {
             isLoaded = true;
-            ErrorReporter2.ReportError(b);
+            ErrorReporter2.ShowError(b);
         });
         RequestRoster(delegate(SquadRoster resp)
         {
@@ -168,7 +168,7 @@ internal class FriendListPresenter : RequestHandlerBase
         }, delegate(ServiceBehaviour b)
         {
             isFilterReady = true;
-            ErrorReporter2.ReportError(b);
+            ErrorReporter2.ShowError(b);
         });
         while (!(isLoaded && isFilterReady))
         {

@@ -326,7 +326,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
         else
         {
             errorDetails.SetAlternativeBehaviour(()=>{},StringTableBase<StringTable>.Instance.GetString(StringTableAutoEnums.STR_INFORM_SERVER_UNEXPECTED_ERROR));
-            ErrorReporter2.ShowServerError(errorDetails);
+            ErrorReporter2.ShowError(errorDetails);
         }
     }
 
@@ -336,7 +336,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
             StringTableBase<StringTable>.Instance.GetString(StringTableAutoEnums.STR_SOCIAL_SEND_INVITE_TITLE),
             a_Information);
 
-        ErrorReporter2.ShowErrorDialog(notificationParameters, null, true);
+        ErrorReporter2.ShowError(notificationParameters, null, true);
     }
 
     string GetPlayerName()

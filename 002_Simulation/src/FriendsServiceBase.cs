@@ -138,7 +138,7 @@ internal abstract class FriendsServiceBase : IWaitForFrameworkDestruction, IInje
         private void OnFriendLookupError(Svelto.ServiceLayer.ServiceBehaviour behaviour)
         {
             behaviour.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517074627)));
-            ErrorReporter2.HandleError(behaviour);
+            ErrorReporter2.ShowError(behaviour);
         }
 
         private void OnBlockListChanged(FriendListResponse blocking, bool isAdded)
@@ -163,7 +163,7 @@ internal abstract class FriendsServiceBase : IWaitForFrameworkDestruction, IInje
             }
             else
             {
-                ErrorReporter2.HandleError(request);
+                ErrorReporter2.ShowError(request);
             }
         }
 
@@ -192,7 +192,7 @@ internal abstract class FriendsServiceBase : IWaitForFrameworkDestruction, IInje
                     {
                         Chat.SendMessage(blocking.message);
                     }
-                }, ErrorReporter2.HandleError)).Execute();
+                }, ErrorReporter2.ShowError)).Execute();
             }
 
             return true;

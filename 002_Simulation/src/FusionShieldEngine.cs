@@ -77,7 +77,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
     {
         RadiusRequest answer = ServiceRequestFactory.Create<RadiusRequest>();
 
-        answer.SetAnswer(new ServiceAnswer<TimedEventInfo>(OnHealRateLoaded, behaviour => ErrorReporter2.anmd(behaviour)));
+        answer.SetAnswer(new ServiceAnswer<TimedEventInfo>(OnHealRateLoaded, behaviour => ErrorReporter2.ShowError(behaviour)));
 
         answer.Execute();
     }

@@ -89,7 +89,7 @@ internal sealed class GarageController
 
     void OnRenameFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.ShowRequestError(behaviour, () => Loading.Show(ObfuscatedStrings.GetString(1517038766), false));
+        ErrorReporter2.ShowError(behaviour, () => Loading.Show(ObfuscatedStrings.GetString(1517038766), false));
         Loading.Hide(ObfuscatedStrings.GetString(1517038766));
     }
 }

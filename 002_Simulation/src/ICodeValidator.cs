@@ -15,7 +15,7 @@ internal sealed class ICodeValidator
 			}
 			else
 			{
-				ErrorReporter2.ShowDialog(new ErrorDialogData(string.Empty, result.GetResultCode().ToString()), result.GetMessage(), false);
+				ErrorReporter2.ShowError(new ErrorDialogData(string.Empty, result.GetResultCode().ToString()), result.GetMessage(), false);
 				onFailed();
 			}
 		}, delegate(ServiceBehaviour behaviour)

@@ -22,6 +22,6 @@ internal sealed class JoinBrawlCommand : ICommand
 			BrawlJoinCommand command = Commands.Build<BrawlJoinCommand>();
 			command.SetGameMode(result.Details.GameMode);
 			command.Execute();
-		}, ErrorReporter2.ShowServiceError)).Execute();
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 }

@@ -115,7 +115,7 @@ internal abstract class LobbyStateWriterBase : IWaitForFrameworkDestruction
     
     protected void RequestState(Action<SquadRoster> onSuccess)
     {
-        ((IServiceRequestFactory)ServiceRequestFactory).Create<ClanInfoRequest4>().SetAnswer(new ServiceAnswer<SquadRoster>(onSuccess, behaviour => ErrorReporter2.ReportError(behaviour))).Execute();
+        ((IServiceRequestFactory)ServiceRequestFactory).Create<ClanInfoRequest4>().SetAnswer(new ServiceAnswer<SquadRoster>(onSuccess, behaviour => ErrorReporter2.ShowError(behaviour))).Execute();
     }
     
     private void _UpdatePingStateFromEventCommand()

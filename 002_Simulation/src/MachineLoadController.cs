@@ -56,7 +56,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
                 Debug.LogException(new Exception(ObfuscatedStrings.GetString(1517028834)));
             }
 
-            ErrorReporter2.ShowServiceError(serviceBehaviour);
+            ErrorReporter2.ShowError(serviceBehaviour);
             serviceBehaviour = null;
         }
 

@@ -354,7 +354,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 				}
 				this.JoinLobby(delegate
 				{
-			ErrorReporter2.anme(new ErrorDialogData(text, text2), null, false);
+			ErrorReporter2.ShowError(new ErrorDialogData(text, text2), null, false);
 				});
 			}
 		}
@@ -379,14 +379,14 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 					text2 = ObfuscatedStrings.GetString(1517040187);
 					description = ObfuscatedStrings.GetString(1517040144);
 				}
-				ErrorReporter2.anme(new ErrorDialogData(Localization.Get(text2), Localization.Get(description)), null, true);
+				ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(text2), Localization.Get(description)), null, true);
 			}, null);
 			this.lobbyEvents.__n5b7942be64cd12573f84105d<cju, LobbyStatus>(delegate(LobbyStatus a)
 			{
 				this.isCancelled = true;
 				this.StopMatchmaking();
 				this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
-				ErrorReporter2.anme(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517041143))), null, true);
+				ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517041143))), null, true);
 			}, null);
 			this.lobbyEvents.__n5b7942be64cd12573f84105d<bko, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinFailed), null);
 			this.lobbyEvents.__n5b7942be64cd12573f84105d<IDisposableHandler, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinRejected), null);
@@ -457,7 +457,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			ErrorReporter.aiwo(c.exceptionThrown);
 			this.StopMatchmaking();
 			this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
-			ErrorReporter2.anmd(c);
+			ErrorReporter2.ShowError(c);
 		}));
 		serviceRequest.Execute();
 	}
@@ -498,7 +498,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			this.StopMatchmaking();
 			this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
 			ErrorDialogData data = new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517040285)));
-		   ErrorReporter2.anme(data, null, true);
+		   ErrorReporter2.ShowError(data, null, true);
 		});
 		this.lobbyEvents.__nc19ff1825101f4b539de2d8a(delegate
 		{
@@ -506,7 +506,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			if (!this.isCancelled)
 			{
 				ErrorDialogData data = new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517041025)));
-			   ErrorReporter2.anme(data, null, true);
+			   ErrorReporter2.ShowError(data, null, true);
 			}
 		});
 		if (this.onReady != null)
@@ -566,7 +566,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 				this.ScreenController.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
 			};
 			ErrorDialogData data = new ErrorDialogData(title, description, shortCustomImageKey, longCustomImageKey, functionality, new Action(DoNothing));
-	       ErrorReporter2.anme(data, null, true);
+	       ErrorReporter2.ShowError(data, null, true);
 		}
 	}
 	
@@ -579,7 +579,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		{
 			Utility.Console.Log(ObfuscatedStrings.GetString(1517040870));
 		});
-	   ErrorReporter2.anme(data, null, true);
+	   ErrorReporter2.ShowError(data, null, true);
 	}
 	
 	private void OnJoinFailed(LobbyStatus a)
@@ -604,7 +604,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		this.isCancelled = true;
 		this.StopMatchmaking();
 		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
-	   ErrorReporter2.anme(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517040285)), Localization.Get(description)), null, true);
+	   ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517040285)), Localization.Get(description)), null, true);
 	}
 	
 	private void FinishAndInvoke(Action a)

@@ -349,7 +349,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
     {
         isErrorRaised = false;
 
-        ErrorReporter2.ShowBlockingMessage(aResponse);
+        ErrorReporter2.ShowError(aResponse);
     }
 
     void HandleBuildSubmissionError(ServiceBehaviour aResponse)

@@ -51,7 +51,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
             else
                 UnityEngine.Debug.LogException(new System.Exception("Error obtaining paint palette"));
 
-            ErrorReporter2.HandleError(_request);
+            ErrorReporter2.ShowError(_request);
             _request = null;
         }
         else

@@ -51,7 +51,7 @@ internal sealed class PracticeCrateAwardPresenter : IWaitForFrameworkDestruction
 
     void OnErrorAnswer(ServiceBehaviour serviceBehaviour)
     {
-        ErrorReporter2.OnServiceError(serviceBehaviour);
+        ErrorReporter2.ShowError(serviceBehaviour);
     }
 
     void OnGetAwardEngagementConfig(IndexHolder result)

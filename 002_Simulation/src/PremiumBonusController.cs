@@ -107,7 +107,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
         (ServiceBehaviour behaviour) =>
         {
           this.LoadingOverlay.HideLoading(ObfuscatedStrings.GetString(1517043361));
-          ErrorReporter2.ShowServiceError(behaviour);
+          ErrorReporter2.ShowError(behaviour);
         })).Execute();
       this.m_currentRecycler.Show();
     }

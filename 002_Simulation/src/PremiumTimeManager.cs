@@ -151,7 +151,7 @@ internal sealed class PremiumTimeManager : Svelto.Context.IWaitForFrameworkIniti
     }
 
     private void OnRequestFailed(ServiceBehaviour behaviour) {
-        ErrorReporter2.anmd(behaviour);
+        ErrorReporter2.ShowError(behaviour);
         this.HidePremiumView();
         this.requestPending = false;
     }

@@ -252,7 +252,7 @@ internal sealed class ShowConfirmPopupCommand : Svelto.Command.ICommand
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), ObfuscatedStrings.GetString(1517141164), null, null);
 		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
-		ErrorReporter2.anme(dialogData, null, true);
+		ErrorReporter2.ShowError(dialogData, null, true);
 		Telemetry.LogBareE();
 	}
 

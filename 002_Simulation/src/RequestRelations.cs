@@ -203,7 +203,7 @@ internal sealed class TaskSequence : IEnumerable
             {
                 this.onError();
             }
-            ErrorReporter2.anme(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517078120)), behaviour.alternativeText, () => {
+            ErrorReporter2.ShowError(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517078120)), behaviour.alternativeText, () => {
                 if (this.onRetry != null)
                 {
                     this.onRetry();

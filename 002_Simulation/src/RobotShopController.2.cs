@@ -35,7 +35,7 @@ internal sealed partial class RobotShopController
         {
             mRequestRunner = new ServiceRequestRunner(ServiceFactory);
         }
-        mRequestRunner.SendRequest(mFilterState, OnShopItemsLoaded, ErrorReporter2.anmd);
+        mRequestRunner.SendRequest(mFilterState, OnShopItemsLoaded, ErrorReporter2.ShowError);
     }
 
     private void OnShopItemsLoaded(ItemListDeserializer list)
@@ -47,7 +47,7 @@ internal sealed partial class RobotShopController
     internal void PurchaseItem(int index)
     {
         RobotShopItemState item = mShopItems[index];
-        ServiceFactory.Create<xt, int>(item.GetShopItem().GetVersion()).SetAnswer(new ServiceAnswer(() => Events.RaiseStateChanged(item), ErrorReporter2.anmd)).Execute();
+        ServiceFactory.Create<xt, int>(item.GetShopItem().GetVersion()).SetAnswer(new ServiceAnswer(() => Events.RaiseStateChanged(item), ErrorReporter2.ShowError)).Execute();
     }
 
     private sealed partial class RobotLoadEnumerator

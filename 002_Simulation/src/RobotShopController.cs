@@ -233,7 +233,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
                 UnityEngine.Debug.LogException(new Exception(ObfuscatedStrings.GetString(1517028834)));
             }
 
-            ErrorReporter2.anmd(serviceBehaviour);
+            ErrorReporter2.ShowError(serviceBehaviour);
 
             serviceBehaviour = null;
         }

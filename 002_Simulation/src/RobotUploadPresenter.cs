@@ -187,7 +187,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 			string title = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517074033));
 			string message = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517045605));
 			string buttonLabel = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517075777));
-			ErrorReporter2.ShowDialog(new ErrorDialogData(title, message, buttonLabel), null, true);
+			ErrorReporter2.ShowError(new ErrorDialogData(title, message, buttonLabel), null, true);
 		}
 		this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517044008));
 		this.RequestDispatcher.Load(null);

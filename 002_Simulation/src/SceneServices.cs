@@ -66,7 +66,7 @@ internal sealed class TimedServiceSender
 
     void OnFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.anmd(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 }
 

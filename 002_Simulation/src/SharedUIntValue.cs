@@ -78,6 +78,6 @@ internal sealed class SharedUIntValue : IInjectionListener, GameStateService
 	}
 	private void OnRequestFailed(ServiceBehaviour error)
 	{
-		ErrorReporter2.anmd(error);
+		ErrorReporter2.ShowError(error);
 	}
 }

@@ -48,7 +48,7 @@ internal sealed partial class ShowErrorCommand : ICommand, IInjectableCommand<ob
 		}
 		ErrorDialogData dialogData = new ErrorDialogData(title, message, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517075777)), new Action(this.OnDialogClosed));
 		this.ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
-		ErrorReporter2.ShowDialog(dialogData, null, true);
+		ErrorReporter2.ShowError(dialogData, null, true);
 	}
 	private void ApplySessionState()
 	{

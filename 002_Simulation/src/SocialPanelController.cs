@@ -260,7 +260,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	{
 		if (fail.errorCode != 38)
 		{
-			ErrorReporter2.ShowDialog(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
+			ErrorReporter2.ShowError(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
 		}
 	}
 

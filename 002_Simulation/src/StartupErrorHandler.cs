@@ -58,7 +58,7 @@ internal sealed class StartupErrorHandler: IWaitForFrameworkDestruction, IWaitFo
 	
 	void ShowDownloadFailedError(ServiceBehaviour service)
 	{
-		ErrorReporter2.Report(service);
+		ErrorReporter2.ShowError(service);
 	}
 
 	private void ShowServiceStartupError(string errorMessage)

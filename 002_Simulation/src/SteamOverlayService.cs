@@ -67,7 +67,7 @@ internal sealed class SteamOverlayService : ConfirmPopup
                 content = ObfuscatedStrings.GetString(1517048179);
             }
             string error = content;
-            ErrorReporter2.anme(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048146)), StringTableBase<StringTable>.Instance.GetString(error)), exception.StackTrace, true);
+            ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048146)), StringTableBase<StringTable>.Instance.GetString(error)), exception.StackTrace, true);
         });
     }
 

@@ -857,7 +857,7 @@ internal sealed partial class ChatCommandHandler
 
 	private void RequestPrivileges(Action<TargetFlags> onResult)
 	{
-		RequestFactory.Create<ccq>().SetAnswer(new ServiceAnswer<TargetFlags>(onResult, new Action<ServiceBehaviour>(ErrorReporter2.anmd))).Execute();
+		RequestFactory.Create<ccq>().SetAnswer(new ServiceAnswer<TargetFlags>(onResult, new Action<ServiceBehaviour>(ErrorReporter2.ShowError))).Execute();
 	}
 
 	private void ListCommands(TargetFlags flags)

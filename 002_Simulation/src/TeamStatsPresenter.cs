@@ -1031,7 +1031,7 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
                 catch (Exception)
                 {
                     ErrorReporter.ShowErrorMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739)), null, null);
-                    ErrorReporter2.ReportError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739))), null, true);
                 }
 
                 CubeTypeID cubeID = new CubeTypeID(num2);

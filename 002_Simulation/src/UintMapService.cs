@@ -61,7 +61,7 @@ internal sealed class UintMapService : IInjectionListener, ThresholdProvider
 
     private void OnLoadFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.Report(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 
     private void ProcessEntries()

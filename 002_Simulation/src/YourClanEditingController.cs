@@ -42,7 +42,7 @@ internal sealed class YourClanEditingController
 			request.Inject(changes);
 			request.SetAnswer(new ServiceAnswer(delegate
 			{
-			}, ErrorReporter2.ShowServiceError)).Execute();
+			}, ErrorReporter2.ShowError)).Execute();
 		}
 	}
 }

@@ -932,7 +932,7 @@ internal sealed class LocalPlayerAvatarController   : IInjectionListener {
 	public void Initialise (AvatarViewLocalPlayer avatarView) {
 		_avatarView = avatarView;
 		HideView();
-		ServiceRequestFactory.Create<AvatarServiceRequest>().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<FeatureToggle>(OnAvatarAnswer, b => ErrorReporter2.anmd(b))).Execute();
+		ServiceRequestFactory.Create<AvatarServiceRequest>().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<FeatureToggle>(OnAvatarAnswer, b => ErrorReporter2.ShowError(b))).Execute();
 	}
 	
 	public void OnAvatarAnswer (FeatureToggle getLastAvatarResponse) {

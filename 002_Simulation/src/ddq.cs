@@ -25,6 +25,6 @@ internal sealed class ddq : IInjectableCommand<NameValuePair>
 			{
 				SocialCache.Entries.Remove(_invitation.first);
 			}
-		}, ErrorReporter2.ShowServiceError)).Execute();
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 }

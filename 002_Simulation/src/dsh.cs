@@ -25,6 +25,6 @@ internal sealed class dsh : IInjectableCommand<UploadText>
 		request.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(delegate(ClanMemberSnapshot snapshot)
 		{
 			Commands.Build<ClanJoinFlow>().Inject(snapshot.clanInfo.ClanName).Execute();
-		}, ErrorReporter2.ShowServiceError)).Execute();
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 }

@@ -12,6 +12,6 @@ internal sealed class le : ICommand
 		((IServiceRequestFactory)RequestFactory).Create<IGetFriendRequest>().SetAnswer(new ServiceAnswer(delegate
 		{
 			SocialCache.Entries = null;
-		}, ErrorReporter2.ShowServiceError)).Execute();
+		}, ErrorReporter2.ShowError)).Execute();
 	}
 }

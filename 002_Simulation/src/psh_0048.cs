@@ -88,7 +88,7 @@ internal sealed class CubeTypeRepository : ConfigProvider {
         ((Svelto.ServiceLayer.IServiceRequest)request).Execute();
     }
     private void OnRequestFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
-        ErrorReporter2.ReportError(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
     private void OnCubeInfoLoaded(Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData> items) {
         foreach (System.Collections.Generic.KeyValuePair<CubeTypeID, BuildableItemData> entry in items) {

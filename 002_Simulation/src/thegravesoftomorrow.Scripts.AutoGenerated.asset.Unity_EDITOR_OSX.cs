@@ -466,7 +466,7 @@ internal sealed class CubeInventory3 : IInjectionListener
     {
         ErrorDialogData options = new ErrorDialogData(serviceBehaviour.errorTitle, serviceBehaviour.errorBody, StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517062150)), new System.Action(UnityEngine.Application.Quit));
 
-        ErrorReporter2.anme(options, null, true);
+        ErrorReporter2.ShowError(options, null, true);
     }
 
     public void Refresh()
@@ -565,7 +565,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
                 ErrorDialogData popup = new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517043473)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517043432)));
 
-                ErrorReporter2.anme(popup, null, true);
+                ErrorReporter2.ShowError(popup, null, true);
 
                 this.ClearCubes();
 
@@ -639,7 +639,7 @@ internal sealed class CubeInventory3 : IInjectionListener
 
         string _restart = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517078120));
 
-        ErrorReporter2.anme(new ErrorDialogData(_serviceBehaviour.errorTitle, _serviceBehaviour.errorBody, _restart, _serviceBehaviour.alternativeText, delegate()
+        ErrorReporter2.ShowError(new ErrorDialogData(_serviceBehaviour.errorTitle, _serviceBehaviour.errorBody, _restart, _serviceBehaviour.alternativeText, delegate()
         {
             this._createLoadingScreen();
             _serviceBehaviour.MainBehaviour.Invoke();

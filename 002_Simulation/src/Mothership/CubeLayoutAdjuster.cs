@@ -116,7 +116,7 @@ namespace Mothership
 
         void OnLoadFailed(ServiceBehaviour item)
         {
-            ErrorReporter2.AssertDev(item);
+            ErrorReporter2.ShowError(item);
         }
 
 		void CalculateMachineOffsetDontApply(uint id)

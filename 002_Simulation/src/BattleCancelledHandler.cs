@@ -7,7 +7,7 @@ internal sealed class BattleCancelledHandler : LobbyEventHandlerBase, IClanEvent
     {
     }
 
-    protected override void HandleEvent(EventData a)
+    protected override void OnEventReceived(EventData a)
     {
         this.InvokeAll();
     }

@@ -7,7 +7,7 @@ internal sealed class BattleFoundHandler : LobbyEventHandlerBase, IClanEventHand
     {
     }
 
-    protected override void HandleEvent(EventData a)
+    protected override void OnEventReceived(EventData a)
     {
         this.InvokeAll();
     }

@@ -15,7 +15,7 @@ internal sealed class BrawlChangedEventHandler : WebServicesEventRequestBase<int
         get { return WebServicesEventCode.BrawlChanged; }
     }
 
-    protected override void OnPhotonEvent(ExitGames.Client.Photon.EventData webServicesEvent)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData webServicesEvent)
     {
         var roomID = (int)webServicesEvent.Parameters[155];
         var isBrawling = (bool)webServicesEvent.Parameters[156];

@@ -9,7 +9,7 @@ internal sealed class ClanDataEventHandler : SocialEventRequestBase<ResultEntry[
 		return SocialEventCode.ClanInvitesChanged;
 	}
 
-	protected override void OnEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string clanName = (string)eventData.Parameters[(byte)SocialParameterCode.ClanName];
 		if (SocialCache.Entries == null)

@@ -8,7 +8,7 @@ internal sealed class ClanEventHandler : SocialEventRequestBase<bvy>, IClanEvent
 		return SocialEventCode.ClanJoinRequestAccepted;
 	}
 
-	protected override void OnEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		Broadcast(new bvy((string)eventData.Parameters[(byte)SocialParameterCode.ClanName]));
 	}

@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEventListener, IEventHandler3<ClanInfo>, ClanAvatarUpdate
 {
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var parameters = eventData.Parameters;
 

@@ -9,7 +9,7 @@ sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, Res
         return SocialEventCode.ClanInviteReceived;
     }
 
-    protected override void HandleEvent(EventData photonEvent)
+    protected override void OnEventReceived(EventData photonEvent)
     {
         Dictionary<byte, object> eventParameters = photonEvent.Parameters;
 

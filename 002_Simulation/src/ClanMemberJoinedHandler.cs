@@ -7,7 +7,7 @@ sealed class ClanMemberJoinedHandler : SocialEventMessageBase<ClanMemberEntry[],
 	{
 	}
 
-	protected override void HandleEvent(EventData photonEvent)
+	protected override void OnEventReceived(EventData photonEvent)
 	{
 		var _a0 = photonEvent.Parameters;
 		var _s1 = (string)_a0[(byte)1];

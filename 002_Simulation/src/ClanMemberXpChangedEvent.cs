@@ -11,7 +11,7 @@ internal sealed class ClanMemberXpChangedEvent : SocialEventRequestBase<NameInde
         }
     }
 
-    protected override void HandleEventData(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         string memberName = (string)eventData.Parameters[1];
         int xp = (int)eventData.Parameters[48];

@@ -8,7 +8,7 @@ internal sealed class ClanMembersEventHandler : SocialEventMessageBase<ClanMembe
 		return SocialEventCode.ClanMemberRankChanged;
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string memberName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		ClanRole role = (ClanRole)(int)eventData.Parameters[(byte)SocialParameterCode.ClanMemberRank];

@@ -8,7 +8,7 @@ internal sealed class ClanMembersRefreshHandler : SocialEventMessageBase<ClanMem
 		return SocialEventCode.ClanMemberLeft;
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string memberName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		ClanMemberEntry member;

@@ -17,7 +17,7 @@ internal sealed class ClanRenamedEventHandler : SocialEventRequestBase<ClanRenam
     /// <summary>
     /// Handles the clan renaming
     /// </summary>
-    protected override void OnPhotonEvent(ExitGames.Client.Photon.EventData socialEvent)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData socialEvent)
     {
         string clanName = (string)socialEvent.Parameters[31];
         string oldClanName = (string)socialEvent.Parameters[44];

@@ -13,7 +13,7 @@ IEnterBattleEventHandler
         return LobbyEventCode.EnterBattle;
     }
 
-    protected override void HandleEvent(ExitGames.Client.Photon.EventData operation)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData operation)
     {
         var parameters = operation.Parameters;
 

@@ -13,7 +13,7 @@ internal abstract class EventHandlerBase<T> : WeakActionBroadcaster<T>
         throw new InvalidOperationException(GetType() + " names no chat event code");
     }
 
-    public override int GetEventCodeId()
+    public override int GetPriority()
     {
         return (byte)GetEventCode();
     }

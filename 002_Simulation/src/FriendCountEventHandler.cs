@@ -12,7 +12,7 @@ internal sealed class FriendCountEventHandler : SocialEventRequestBase<int>
         }
     }
     
-    protected override void HandleEvent(EventData evt)
+    protected override void OnEventReceived(EventData evt)
     {
         var friendsOnline = (int)((Dictionary<byte, object>)evt.Parameters)[4];
         

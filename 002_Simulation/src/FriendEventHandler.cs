@@ -8,7 +8,7 @@ internal sealed class FriendEventHandler : SocialEventRequestBase<FriendInviteDe
 		return SocialEventCode.FriendInviteReceived;
 	}
 
-	protected override void OnEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		Friend friend = SocialCache.friends.Find(f => f.Name == friendName);

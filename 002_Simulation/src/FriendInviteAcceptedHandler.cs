@@ -10,7 +10,7 @@ sealed class FriendInviteAcceptedHandler : SocialEventRequestBase<FriendInviteDe
     }
 
     // Accept invitation to friend
-    protected override void OnEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         string friendName      = (string) eventData.Parameters[(byte) SocialParameterCode.UserName];
         Friend friendViewModel = SocialCache.friends.Find(f => f.Name == friendName);

@@ -16,7 +16,7 @@ internal sealed class FriendInviteCancelledHandler : SocialEventRequestBase<Frie
 		}
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string friendUserName = (string)eventData.Parameters[1];
 		Friend friend = SocialCache.friends.Find((Friend r) => r.Name == friendUserName);

@@ -9,7 +9,7 @@ internal sealed class FriendRemovedEventHandler : SocialEventRequestBase<FriendI
         return SocialEventCode.FriendRemoved;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         string argFriendName = (string)eventData.Parameters[(byte)1];
         Friend friend = SocialCache.friends.Find(r => r.Name == argFriendName);

@@ -9,7 +9,7 @@ internal sealed class FriendStatusEventHandler : SocialEventMessageBase<Friend, 
 		return SocialEventCode.FriendStatusChanged;
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string friendName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		bool isOnline = (bool)eventData.Parameters[(byte)SocialParameterCode.IsOnline];

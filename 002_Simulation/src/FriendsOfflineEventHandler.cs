@@ -12,7 +12,7 @@ internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<
         return SocialEventCode.AllFriendsOffline;
     }
 
-    protected override void OnEvent(EventData eventData) {
+    protected override void OnEventReceived(EventData eventData) {
         if (SocialCache.friends != null) {
             foreach (Friend friend in SocialCache.friends) {
                 friend.IsOnline = false;

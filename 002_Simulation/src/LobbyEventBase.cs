@@ -4,7 +4,7 @@ internal abstract class LobbyEventBase<TData, TResult> : EventMessageBase<TData,
 {
     public abstract LobbyEventCode GetEventCode();
 
-    public override int GetCode()
+    public override int GetPriority()
     {
         return (byte)GetEventCode();
     }

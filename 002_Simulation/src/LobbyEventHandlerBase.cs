@@ -4,7 +4,7 @@ internal abstract class LobbyEventHandlerBase : WeakActionQueue
 {
     public abstract LobbyEventCode GetEventCode();
 
-    public override int GetEventId()
+    public override int GetPriority()
     {
         return (byte) GetEventCode();
     }

@@ -4,7 +4,7 @@ internal abstract class LobbyEventRequestBase<T> : WeakActionBroadcaster<T>
 {
     public abstract LobbyEventCode GetEventCode();
 
-    public override int GetEventCodeId()
+    public override int GetPriority()
     {
         return (byte)this.GetEventCode();
     }

@@ -10,7 +10,7 @@ internal sealed class LobbyJoinQueueErrorHandler : LobbyEventRequestBase<LobbySt
         return LobbyEventCode.ErrorJoiningQueue;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         short num = (short)eventData.Parameters[21];
         string str = (string)eventData.Parameters[22];

@@ -80,7 +80,7 @@ internal abstract class SocialEventMessageBase<T0, T1> : EventMessageBase<T0, T1
 {
     public abstract SocialEventCode GetSocialEventCode();
 
-    public override int GetEventId()
+    public override int GetPriority()
     {
         return (byte) GetSocialEventCode();
     }

@@ -8,31 +8,6 @@ internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher whe
 
     public override int GetPriority()
     {
-        return GetCode();
-    }
-
-    public virtual int GetCode()
-    {
-        return GetEventId();
-    }
-
-    public virtual int GetEventId()
-    {
-        return GetEventCodeId();
-    }
-
-    public virtual int GetEventCodeId()
-    {
-        return ByteEventCode();
-    }
-
-    public virtual int ByteEventCode()
-    {
-        return EventCodeValue();
-    }
-
-    public virtual int EventCodeValue()
-    {
         return GetEventCode();
     }
 
@@ -53,36 +28,6 @@ internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher whe
     }
 
     protected override void OnEventReceived(EventData eventData)
-    {
-        HandleEvent(eventData);
-    }
-
-    protected virtual void HandleEvent(EventData eventData)
-    {
-        OnEvent(eventData);
-    }
-
-    protected virtual void OnEvent(EventData eventData)
-    {
-        __na077d1be4804ac9227947a37(eventData);
-    }
-
-    protected virtual void __na077d1be4804ac9227947a37(EventData eventData)
-    {
-        ParseEventData(eventData);
-    }
-
-    protected virtual void ParseEventData(EventData eventData)
-    {
-        OnPhotonEvent(eventData);
-    }
-
-    protected virtual void OnPhotonEvent(EventData eventData)
-    {
-        HandleEventData(eventData);
-    }
-
-    protected virtual void HandleEventData(EventData eventData)
     {
         throw new InvalidOperationException(GetType() + " does not read event " + eventData.Code);
     }

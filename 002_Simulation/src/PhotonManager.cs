@@ -32,7 +32,7 @@ internal sealed class FetchClansRequest : ServiceOperationBase<ClanMemberEntry[]
 internal abstract class SocialEventBase : WeakActionQueue {
     public abstract SocialServiceLayer.Photon.SocialEventCode GetEventCode();
 
-    public override int GetCode() {
+    public override int GetPriority() {
         return (byte)GetEventCode();
     }
 }

@@ -13,7 +13,7 @@ abstract class PhotonEventCodeBase<T> : WeakActionBroadcaster<T>
     {
     }
 
-    public override int ByteEventCode()
+    public override int GetPriority()
     {
         return (byte) this.__n2038ec41ebec3c0bb8e4aeba();
     }

@@ -9,7 +9,7 @@ internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPo
         return SocialEventCode.PlatoonInviteReceived;
     }
 
-    protected override void ParseEventData(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var parameters = eventData.Parameters;
         var platoonLeaderPlayerName = (string)parameters[(byte) SocialParameterCode.InviterName];

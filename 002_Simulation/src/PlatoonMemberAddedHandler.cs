@@ -9,7 +9,7 @@ internal sealed class PlatoonMemberAddedHandler : SocialEventBase, IClanEventHan
         return SocialEventCode.PlatoonMemberAdded;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         Dictionary<byte, object> parameters = eventData.Parameters;
 

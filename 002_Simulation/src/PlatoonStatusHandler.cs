@@ -8,7 +8,7 @@ internal sealed class PlatoonStatusHandler : SocialEventMessageBase<string, User
 		return SocialEventCode.PlatoonMemberStatusChanged;
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		LobbyPlayer.PlayerReadyState state = (LobbyPlayer.PlayerReadyState)(int)eventData.Parameters[(byte)SocialParameterCode.Status];

@@ -8,7 +8,7 @@ internal sealed class PlatoonUpdateHandler : SocialEventRequestBase<string>, IPl
 		return SocialEventCode.PlatoonInviteCancelled;
 	}
 
-	protected override void OnEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		SocialCache.PlatoonInvite = null;

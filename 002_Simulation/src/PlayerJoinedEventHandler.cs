@@ -12,7 +12,7 @@ sealed class PlayerJoinedEventHandler : EventHandlerBase<ResourceEntry>, IEventL
         return ChatEventCode.PlayerJoinedRoom;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var senderName = (string)eventData.Parameters[(byte)3];
         var senderID = (string)eventData.Parameters[(byte)22];

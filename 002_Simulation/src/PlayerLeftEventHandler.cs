@@ -11,7 +11,7 @@ sealed class PlayerLeftEventHandler : EventHandlerBase<NamePair>, IEventSubscrib
         return ChatEventCode.PlayerLeftRoom;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var channelName = (string)eventData.Parameters[(byte)3];
         var userName = (string)eventData.Parameters[(byte)22];

@@ -8,7 +8,7 @@ internal sealed class PlayerStateUpdateHandler : EventHandlerBase<ResourceRef>, 
 		return ChatEventCode.PlayerStateUpdate;
 	}
 
-    override protected void HandleEvent(ExitGames.Client.Photon.EventData eventData)
+    override protected void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         string playerName    = (string)eventData.Parameters[(byte)3];
         string playerStateID = (string)eventData.Parameters[(byte)22];

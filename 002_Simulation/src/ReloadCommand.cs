@@ -1146,7 +1146,7 @@ internal sealed class DevMessageEvent : PhotonEventCodeBase<string>, IEventListe
 		return Services.Web.Photon.WebServicesEventCode.DevMessage;
 	}
 
-	protected override void __na077d1be4804ac9227947a37(ExitGames.Client.Photon.EventData eventData)
+	protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
 	{
 		string message = (string)eventData.Parameters[(byte)2];
 		Broadcast(message);

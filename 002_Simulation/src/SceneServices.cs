@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ClanRemovalEventHandler : SocialEventBase, IClanEventHandler, IEventListener, IClanEventSource
 {
-    protected override void OnEvent(ExitGames.Client.Photon.EventData eventData)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         SocialCache.clanInfo = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();

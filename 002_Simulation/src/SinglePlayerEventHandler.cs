@@ -5,7 +5,7 @@ internal abstract class SinglePlayerEventHandler<T0> : WeakActionBroadcaster<T0>
     public abstract SinglePlayerServiceLayer.Photon.SinglePlayerEventCode GetEventCode();
 
     [SpecialName]
-    public override int EventCodeValue()
+    public override int GetPriority()
     {
         return (byte)GetEventCode();
     }

@@ -5,7 +5,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class SocialEventHandler : SocialEventRequestBase<SquadRoster>, IEventListener, IEventHandler3<SquadRoster>, LoadoutChangedEvent
 {
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         throw new NotImplementedException(ObfuscatedStrings.GetString(1517150021));
     }

@@ -3,7 +3,7 @@ using SocialServiceLayer.Photon;
 
 internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
 {
-    public override int GetEventCodeId()
+    public override int GetPriority()
     {
         return (byte)GetEventCode();
     }

@@ -14,7 +14,7 @@ internal sealed class SpawnRobotErrorHandler: SinglePlayerEventHandler<string>, 
 		return SinglePlayerEventCode.SpawnRobotError;
 	}
 
-	protected override void HandleEvent(EventData eventData)
+	protected override void OnEventReceived(EventData eventData)
 	{
 		string text = string.Empty;
 		this.Broadcast(text);

@@ -11,7 +11,7 @@ sealed class UserAvatarUpdatedHandler : WeakActionBroadcaster<TaggedEntry>, IEve
         return 14;
     }
 
-    protected override void OnEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         Dictionary<byte, object> parameters = eventData.Parameters;
         string userName = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.UserName);

@@ -4,7 +4,7 @@ internal abstract class WebServicesEventRequestBase<T0, T1> : EventMessageBase<T
 {
 	public abstract WebServicesEventCode EventCode { get; }
 
-	public override int GetCode()
+	public override int GetPriority()
 	{
 		return (byte)EventCode;
 	}

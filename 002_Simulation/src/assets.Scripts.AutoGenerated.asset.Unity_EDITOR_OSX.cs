@@ -238,7 +238,7 @@ internal sealed class BrawlVersionOutdatedHandler : LobbyEventRequestBase<LobbyS
         return LobbyServiceLayer.Photon.LobbyEventCode.BrawlVersionOutdated;
     }
 
-    protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517089257), ObfuscatedStrings.GetString(1517089199) + Authentication.User.Instance().Username + ObfuscatedStrings.GetString(1517089181), (string)null, (System.Collections.Generic.Dictionary<string, string>)null);
 

@@ -9,7 +9,7 @@ internal sealed class cir : LobbyEventBase<Host, NetworkConfig>, IEventListener,
         return LobbyEventCode.StartConnectionTest;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         string hostAddress = (string)eventData.Parameters[1];
         int hostPort = (int)eventData.Parameters[2];

@@ -9,7 +9,7 @@ internal sealed class czc : LobbyEventRequestBase<LobbyStatus>, IEventListener, 
         return LobbyEventCode.ErrorJoiningBattle;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         short status = (short)eventData.Parameters[21];
         string message = (string)eventData.Parameters[22];

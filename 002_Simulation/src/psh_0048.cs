@@ -382,7 +382,7 @@ internal sealed class PlatoonMemberLeftHandler : SocialEventMessageBase<string, 
     public override SocialServiceLayer.Photon.SocialEventCode GetSocialEventCode() {
         return SocialServiceLayer.Photon.SocialEventCode.PlatoonMemberLeft;
     }
-    protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData) {
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData) {
         string memberName = (string)eventData.Parameters[(byte)1];
         if (!SocialCache.Platoon.HasMember(memberName)) {
             return;

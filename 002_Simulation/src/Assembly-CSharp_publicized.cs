@@ -671,12 +671,12 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
 
     private IEnumerator WaitForSetPreviousScore()
     {
-        this.PlayerPrefsStore.amgm(ObfuscatedStrings.GetString(1517039822), false);
+        this.PlayerPrefsStore.Show(ObfuscatedStrings.GetString(1517039822), false);
         while (!this.setPreviousLeagueScoreDone)
         {
             yield return null;
         }
-        this.PlayerPrefsStore.amgn(ObfuscatedStrings.GetString(1517039822));
+        this.PlayerPrefsStore.Hide(ObfuscatedStrings.GetString(1517039822));
         this.Screen.Hide();
         this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
     }

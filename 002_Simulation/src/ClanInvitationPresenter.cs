@@ -156,7 +156,7 @@ sealed class ClanInvitationPresenter
 
     void SendClanInvite()
     {
-        LoadingOverlay.amgm("invite_player", false);
+        LoadingOverlay.Show("invite_player", false);
 
         IServiceRequestFactory requestFactory = RequestFactory;
         var requestClanInvite = requestFactory.Create<ClanInviteRequest>();
@@ -167,7 +167,7 @@ sealed class ClanInvitationPresenter
 
     void HandleSendClanInviteSuccess(ClanMemberEntry[] users)
     {
-        LoadingOverlay.amgn("invite_player");
+        LoadingOverlay.Hide("invite_player");
 
         _view.BroadcastDownGenericMessage(new GenericComponentMessage(MessageType.Show, ObfuscatedStrings.GetString(1517037987), ClanGUIStrings.CLAN_SUCCESSFUL_INVITE_POPUP));
         _view.BubbleUpGenericMessage(new GenericComponentMessage(MessageType.RefreshData, ObfuscatedStrings.GetString(1517037987), ObfuscatedStrings.GetString(1517037890)));
@@ -177,7 +177,7 @@ sealed class ClanInvitationPresenter
     {
         var bInvalidUser = true;
 
-        LoadingOverlay.amgn("invite_player");
+        LoadingOverlay.Hide("invite_player");
 
         var webServicesError = (bbm) serviceBehaviour.errorCode;
 

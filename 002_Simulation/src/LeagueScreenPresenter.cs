@@ -75,13 +75,13 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 	{
 		CubeCatalogRequest serviceQuery = RequestFactory.Create<CubeCatalogRequest>();
 		TaskService<UnitVitals> task = new TaskService<UnitVitals>(serviceQuery);
-		LoadingIndicator.ShowLoading(ObfuscatedStrings.GetString(1517039747), false);
+		LoadingIndicator.Show(ObfuscatedStrings.GetString(1517039747), false);
 		yield return task;
 		if (task.succeeded)
 		{
 			SetUpLeagueData(task.result);
 		}
-		LoadingIndicator.HideLoading(ObfuscatedStrings.GetString(1517039747));
+		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517039747));
 	}
 
 	public void BindLeagueScreen(Mothership.LeagueScreen viewToSet)

@@ -29,43 +29,4 @@ internal sealed class LoadingIndicator
 		}
 	}
 
-	public void ShowLoading(string key, bool keepShortCuts)
-	{
-		Show(key, keepShortCuts);
-	}
-
-	public void HideLoading(string key)
-	{
-		Hide(key);
-	}
-
-	public void ShowLoadingScreen(string key, bool keepShortCuts)
-	{
-		Show(key, keepShortCuts);
-	}
-
-	public void HideLoadingScreen(string key)
-	{
-		Hide(key);
-	}
-
-	public void amgm(string key, bool keepShortCuts)
-	{
-		Show(key, keepShortCuts);
-	}
-
-	public void amgn(string key)
-	{
-		Hide(key);
-	}
-
-	public void Begin(string key, bool keepShortCuts)
-	{
-		Show(key, keepShortCuts);
-	}
-
-	public void End(string key)
-	{
-		Hide(key);
-	}
 }

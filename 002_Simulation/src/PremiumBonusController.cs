@@ -95,7 +95,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
     internal void ShowScreen(ScreenType screenType)
     {
       this.m_currentRecycler = this.m_recyclers[(int) screenType];
-      this.LoadingOverlay.ShowLoading(ObfuscatedStrings.GetString(1517043361), false);
+      this.LoadingOverlay.Show(ObfuscatedStrings.GetString(1517043361), false);
       this.ServiceRequests.Create<ScaleRequest>().SetAnswer(new ServiceAnswer<float>(
         (float bonus) =>
         {
@@ -106,7 +106,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
         },
         (ServiceBehaviour behaviour) =>
         {
-          this.LoadingOverlay.HideLoading(ObfuscatedStrings.GetString(1517043361));
+          this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517043361));
           ErrorReporter2.ShowError(behaviour);
         })).Execute();
       this.m_currentRecycler.Show();
@@ -114,7 +114,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
 
     private void OnPremiumStatus(TimedLock status)
     {
-      this.LoadingOverlay.HideLoading(ObfuscatedStrings.GetString(1517043361));
+      this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517043361));
       this.UpdatePremium(status.IsActive());
     }
 

@@ -352,14 +352,14 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         internal void FinishLoad()
         {
             owner.Events.RaiseSessionReset();
-            owner.Loading.amgn(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
         }
 
         internal void OnLoadFailed(ServiceBehaviour behaviour)
         {
             owner.serviceBehaviour = behaviour;
             ErrorReporter.aiwn(ObfuscatedStrings.GetString(1517044386), ObfuscatedStrings.GetString(1517044256) + loadTimer.GetTimestamp(), null, null);
-            owner.Loading.amgn(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
         }
     }
 }

@@ -406,12 +406,12 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
 
     public override void PrepareRequest()
     {
-        Tasks.Begin(ObfuscatedStrings.GetString(1517041325), false);
+        Tasks.Show(ObfuscatedStrings.GetString(1517041325), false);
     }
 
     public override void FinishRequest()
     {
-        Tasks.End(ObfuscatedStrings.GetString(1517041325));
+        Tasks.Hide(ObfuscatedStrings.GetString(1517041325));
     }
 
     public override bool IsActive()

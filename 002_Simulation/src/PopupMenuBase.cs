@@ -60,19 +60,9 @@ internal abstract class PopupMenuBase
 		popupView.SetPosition(position);
 	}
 
-	protected void SetMenuPosition(Vector3 position)
-	{
-		SetPosition(position);
-	}
-
 	protected void AddItem(string label, string itemName)
 	{
 		popupView.AddItem(label, itemName);
-	}
-
-	protected void AddMenuItem(string label, string itemName)
-	{
-		AddItem(label, itemName);
 	}
 
 	protected void ClearItems()
@@ -80,24 +70,9 @@ internal abstract class PopupMenuBase
 		popupView.ClearItems();
 	}
 
-	protected void ClearMenuItems()
-	{
-		ClearItems();
-	}
-
 	protected virtual void Show()
 	{
 		popupView.Show();
-	}
-
-	protected void ShowMenu()
-	{
-		Show();
-	}
-
-	protected void ShowPopupMenu()
-	{
-		Show();
 	}
 
 	public virtual void Hide()

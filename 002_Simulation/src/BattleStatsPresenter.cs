@@ -395,7 +395,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
             }
         }
 
-        if (TeamService.IsLocal(TargetType.Player, playerId))
+        if (TeamService.IsMe(TargetType.Player, playerId))
         {
             HighlightTeam(playerId);
             SortByDefault(false);
@@ -462,7 +462,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
             clanName = string.Format(ObfuscatedStrings.GetString(1517041783), ObfuscatedStrings.GetString(1517073067), clanInfo.ClanName, ObfuscatedStrings.GetString(1517073019));
         }
 
-        battleStatsPlayerLayout.UpdatePlayerWidget(id, TeamService.IsLocal(TargetType.Player, battleStatsDataList[id].teamId), currentPlayer, playerName, battleStatsDataList[id].isAlive, battleStatsDataList[id].isReady, isPrivateMatches, clanName);
+        battleStatsPlayerLayout.UpdatePlayerWidget(id, TeamService.IsMe(TargetType.Player, battleStatsDataList[id].teamId), currentPlayer, playerName, battleStatsDataList[id].isAlive, battleStatsDataList[id].isReady, isPrivateMatches, clanName);
 
         foreach (KeyValuePair<InGameStatId, uint> kvp in battleStatsDataList[id].statValues)
             battleStatsPlayerLayout.SetStatsLabel(id, kvp.Key, kvp.Value);

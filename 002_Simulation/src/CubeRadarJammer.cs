@@ -139,7 +139,7 @@ internal class CubeRadarJammer : MonoBehaviour, IPowerSource
         GameObject go = ObjectUtilities.GetRootObject(transform);
         _machineId = machineRootContainer.GetId(TargetType.Player, go);
         _ownerId = playerMachinesContainer.GetValue(TargetType.Player, _machineId);
-        _isOnMyTeam = playerTeamsContainer.IsFriend(TargetType.Player, _ownerId);
+        _isOnMyTeam = playerTeamsContainer.IsAlly(TargetType.Player, _ownerId);
         _initialized = true;
 
         OnEnable();

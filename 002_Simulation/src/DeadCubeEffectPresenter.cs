@@ -139,8 +139,8 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
 
     void SpawnBlockEffects(FasterList<Block> blocks, Rigidbody rigidbody, TargetType targetType, int id)
     {
-        int targetTeam = TargetSelector.GetTeamId(targetType, id);
-        int localTeam = TargetSelector.GetTeamId(TargetType.Player, TargetSelector.GetLocalPlayerId());
+        int targetTeam = TargetSelector.GetTeam(targetType, id);
+        int localTeam = TargetSelector.GetTeam(TargetType.Player, TargetSelector.GetLocalPlayerId());
         int total = blocks.Count;
 
         if (total == 0)

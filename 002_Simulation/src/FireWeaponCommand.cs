@@ -99,7 +99,7 @@ internal sealed class FireWeaponCommand : Svelto.Command.ICommand, Svelto.Comman
 		int machineId = _dependency.agki;
 		AimService.ClearAim(machineId);
 		FireEffectService.UnmarkIgnored(machineId);
-		if (!TargetService.HasTarget(TargetType.Player, machineId))
+		if (!TargetService.IsTargetType(TargetType.Player, machineId))
 		{
 			WeaponStateService.SetActiveState(machineId, true);
 		}

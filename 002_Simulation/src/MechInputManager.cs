@@ -141,7 +141,7 @@ internal class MechInputManager : IWaitForFrameworkDestruction, IInjectionListen
 	{
 		int entityId = buildEntityInfo.icon.LastWeaponIndex;
 		this.hasAnyMech = true;
-		if (this.TargetFilterService.IsLocalPlayer(TargetType.Player, buildEntityInfo.id))
+		if (this.TargetFilterService.IsMe(TargetType.Player, buildEntityInfo.id))
 		{
 			this.hasPlayerMech = true;
 			this.mechs[entityId] = (this.FactoryService.CreateComponent(typeof(PlayerMechInput), new object[]

@@ -37,7 +37,7 @@ internal sealed class PlatoonMemberSection : LobbyStateWriterBase
 
     private void OnStepStarted(SlotData slot)
     {
-        if (TargetingService.IsValidTarget(TargetType.Player, slot.id))
+        if (TargetingService.IsActive(TargetType.Player, slot.id))
             PlayerNames.Add(slot.name);
 
         SaveState(null);

@@ -130,7 +130,7 @@ internal sealed class ShieldRegenEngine : IWaitForFrameworkDestruction, INodesEn
 
 	void PropertyChange(int machineId, uint cannonTypeId, bool changed)
 	{
-		if (TeamRules.IsLocalPlayer(TargetType.Player, machineId))
+		if (TeamRules.IsMe(TargetType.Player, machineId))
 		{
 			currentPlayerCannonTypeId = cannonTypeId;
 
@@ -140,7 +140,7 @@ internal sealed class ShieldRegenEngine : IWaitForFrameworkDestruction, INodesEn
 
 	void OnIDChanged(int machineId)
 	{
-		if (TeamRules.IsLocalPlayer(TargetType.Player, machineId))
+		if (TeamRules.IsMe(TargetType.Player, machineId))
 		{
 			outputWeaponNode.SetHeat(maxWeaponHeat);
 			UpdateWeaponHeat(outputWeaponNode.GetHeat());

@@ -127,7 +127,7 @@ internal sealed class TargetMarkerEngine : IEngine, INodesEngine, IInjectionList
     private void CreateMarker(int ownerId) {
         if (!_markers.ContainsKey(ownerId)) {
             int targetId = TargetSelector.GetValue(TargetType.Player, ownerId);
-            if (TargetVisibility.IsLocalPlayer(TargetType.Player, targetId)) {
+            if (TargetVisibility.IsMe(TargetType.Player, targetId)) {
                 _markers[ownerId] = new MarkerView { Marker = UnityEngine.Object.Instantiate(_graphics.GetLocalMarkerPrefab()).transform };
             } else {
                 GameObject marker;

@@ -238,6 +238,6 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
             return TeamRules.IsEnemy(targetType, poolId);
         }
 
-        return !TeamRules.IsHostile(targetType, poolId);
+        return !TeamRules.IsEnemy(targetType, poolId);
     }
 }

@@ -267,7 +267,7 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 
 	private void HandlePlayerSlot(SlotData slot)
 	{
-		if (this.TargetFilterService.IsLocalPlayer(TargetType.Player, slot.id))
+		if (this.TargetFilterService.IsMe(TargetType.Player, slot.id))
 		{
 			this.lastActivityTime = Time.time;
 			this.targetEventReceived = false;

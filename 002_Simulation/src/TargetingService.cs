@@ -137,11 +137,6 @@ public class TargetingService
         return Table(_teams, targetType).TryGetValue(id, out team) ? team : NoId;
     }
 
-    public int GetTeamId(TargetType targetType, int id)
-    {
-        return GetTeam(targetType, id);
-    }
-
     int LocalTeam()
     {
         return GetTeam(TargetType.Player, _localPlayerId);
@@ -168,11 +163,6 @@ public class TargetingService
         return Table(_teams, targetType).ContainsKey(id);
     }
 
-    public bool HasTarget(TargetType targetType, int id)
-    {
-        return IsTargetType(targetType, id);
-    }
-
     public bool IsDead(TargetType targetType, int id)
     {
         HashSet<int> set;
@@ -182,11 +172,6 @@ public class TargetingService
     public bool IsActive(TargetType targetType, int id)
     {
         return IsTargetType(targetType, id) && !IsDead(targetType, id);
-    }
-
-    public bool IsValidTarget(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
     }
 
     public bool IsSelf(int id)
@@ -199,36 +184,16 @@ public class TargetingService
         return targetType == TargetType.Player && id == _localPlayerId;
     }
 
-    public bool IsLocal(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
-    public bool IsLocalPlayer(TargetType targetType, int id)
-    {
-        return IsMe(targetType, id);
-    }
-
     public bool IsAlly(TargetType targetType, int id)
     {
         int team = GetTeam(targetType, id);
         return team != NoId && team == LocalTeam();
     }
 
-    public bool IsFriend(TargetType targetType, int id)
-    {
-        return IsAlly(targetType, id);
-    }
-
     public bool IsEnemy(TargetType targetType, int id)
     {
         int team = GetTeam(targetType, id);
         return team != NoId && team != LocalTeam();
-    }
-
-    public bool IsHostile(TargetType targetType, int id)
-    {
-        return IsEnemy(targetType, id);
     }
 
     public bool aanq(int team)

@@ -27,7 +27,7 @@ internal class AwardClockCyclesCommand : ICommand, IInjectableCommandWithStruct<
         if (ClockCalculator.TryComputeBonus(_playerId, _targetId, _category, _amount, out bonus) && bonus > 0f)
         {
             _award.Set(_playerId, bonus, _category);
-            Dispatcher.Dispatch(NetworkEvent.AwardClockCyclesRequest, _award);
+            Dispatcher.SendEvent(NetworkEvent.AwardClockCyclesRequest, _award);
         }
     }
 

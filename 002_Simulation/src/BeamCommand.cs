@@ -17,6 +17,6 @@ internal sealed class BeamCommand : ICommand, IInjectableCommand<WeaponFireMessa
 
 	public void Execute()
 	{
-		NetworkService.SendEventToServer(NetworkEvent.StopNanoBeam, _data);
+		NetworkService.SendEvent(NetworkEvent.StopNanoBeam, _data);
 	}
 }

@@ -21,7 +21,7 @@ internal sealed class ClassicModeShutdownCommand : ICommand
 	public void Execute()
 	{
 		CommandBuilder.Build<TeleportCommand>().Execute();
-		NetworkEvents.Dispatch(NetworkEvent.SelfDestructClassicMode, new SerializableBase());
+		NetworkEvents.SendEvent(NetworkEvent.SelfDestructClassicMode, new SerializableBase());
 		CommandBuilder.Build<SetSessionStateCommand>().Execute();
 	}
 }

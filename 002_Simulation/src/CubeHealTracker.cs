@@ -95,7 +95,7 @@ internal sealed class CubeHealTracker : IWaitForFrameworkDestruction, IInjection
 	{
 		if (_encounteredCubesDict.Count > 0)
 		{
-			NetworkSender.Dispatch(Network.Events.NetworkEvent.HealCubesBonusRequest, new GroupedLookupData(_encounteredCubesDict));
+			NetworkSender.SendEvent(Network.Events.NetworkEvent.HealCubesBonusRequest, new GroupedLookupData(_encounteredCubesDict));
 			_encounteredCubesDict.Clear();
 		}
 	}

@@ -87,7 +87,7 @@ internal sealed class DefendTheBaseBonusController : IInjectionListener, global:
 	{
 		if (this.pendingCubes.Count > 0)
 		{
-			this.Network.__nac94fd978c27123f49a3240e(NetworkEvent.DefendTheBaseBonusRequest, new global::TargetMapMessage(this.pendingCubes));
+			this.Network.SendEvent(NetworkEvent.DefendTheBaseBonusRequest, new global::TargetMapMessage(this.pendingCubes));
 		}
 		this.pendingCubes.Clear();
 		this.flushTimer = 5f;

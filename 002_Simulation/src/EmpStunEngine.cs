@@ -174,7 +174,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 				if (!machineNode.movementComponent.ownedByAi)
 				{
 					statusPacket.Set(machineId, true, machineNode.movementComponent.ownerId);
-					NetworkEventSender.__nac94fd978c27123f49a3240e(global::Network.Events.NetworkEvent.BroadcastSpawnEmpMachineEffect, statusPacket);
+					NetworkEventSender.SendEvent(global::Network.Events.NetworkEvent.BroadcastSpawnEmpMachineEffect, statusPacket);
 					machineStunnedData.SetValues(machineId, true);
 					LocalDispatcher.Dispatch(ref machineStunnedData);
 				}

@@ -22,6 +22,6 @@ internal sealed class FireWeaponAtPlayerCommand : ICommand, Svelto.Command.Dispa
 	public void Execute()
 	{
 		WeaponTargetService.QueueStart(_shot, TargetType.Player);
-		NetworkService.SendEventToServer(NetworkEvent.FireWeaponAtPlayer, _shot);
+		NetworkService.SendEvent(NetworkEvent.FireWeaponAtPlayer, _shot);
 	}
 }

@@ -44,7 +44,7 @@ internal sealed class FireWeaponEffectCommand2 : ICommand, Svelto.Command.Dispat
 
     public void Execute()
     {
-        NetworkEventDispatcher.Dispatch(NetworkEvent.FireWeaponEffect, packet);
+        NetworkEventDispatcher.SendEvent(NetworkEvent.FireWeaponEffect, packet);
     }
 
     private TransformPacket packet;

@@ -17,6 +17,6 @@ internal sealed class FusionTowerCommand2 : ICommand, Svelto.Command.Dispatcher.
 
     public void Execute()
     {
-        EventDispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.HealSelf, _healData);
+        EventDispatcher.SendEvent(NetworkEvent.HealSelf, _healData);
     }
 }

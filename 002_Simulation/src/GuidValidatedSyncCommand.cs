@@ -9,7 +9,7 @@ internal sealed class GuidValidatedSyncCommand : ICommand
 
 	public void Execute()
 	{
-		NetworkService.SendEventToServer(NetworkEvent.RequestTeamBaseModel, new NoPayloadData());
-		NetworkService.SendEventToServer(NetworkEvent.RequestFusionTowerModel, new NoPayloadData());
+		NetworkService.SendEvent(NetworkEvent.RequestTeamBaseModel, new NoPayloadData());
+		NetworkService.SendEvent(NetworkEvent.RequestFusionTowerModel, new NoPayloadData());
 	}
 }

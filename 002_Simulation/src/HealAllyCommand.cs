@@ -20,7 +20,7 @@ using Svelto.IoC;
         public void Execute()
         {
             TargetSelector.QueueEnd(m_data, TargetType.Player);
-            EventSender.Send(NetworkEvent.HealAlly, m_data);
+            EventSender.SendEvent(NetworkEvent.HealAlly, m_data);
         }
 
         EffectEndEvent m_data;

@@ -78,7 +78,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
                 ClockAwardData _param = new ClockAwardData(healTargetId, TeamState.aane(), 1u, CategoryKind.HealAssist);
                 CommandBuilder.Build<AwardClockCyclesCommand>().Inject(ref _param).Execute();
 
-                NetworkSender.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(healTargetId));
+                NetworkSender.SendEvent(Network.Events.NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(healTargetId));
             }
         }
     }

@@ -75,7 +75,7 @@ sealed class HealedCubesBonusRequestHandleEngine : TimedActionQueue, IWaitForFra
     protected override void ProcessCubeCounts(Dictionary<int, Dictionary<uint, uint>> dictionary)
     {
         _healCubesBonusRequest.ApplyTable(dictionary);
-        NetworkEventSender.__nac94fd978c27123f49a3240e(NetworkEvent.HealCubesBonusRequest, _healCubesBonusRequest);
+        NetworkEventSender.SendEvent(NetworkEvent.HealCubesBonusRequest, _healCubesBonusRequest);
         dictionary.Clear();
     }
 

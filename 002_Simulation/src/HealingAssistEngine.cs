@@ -130,7 +130,7 @@ internal sealed class HealingAssistEngine : IWaitForFrameworkDestruction, Svelto
     if ((double) this.Registry.GetHealthRatio(TargetType.Player, victimId) >= 1.0 && !dictionary[creditorId].assistBonusGiven)
     {
       dictionary[creditorId].assistBonusGiven = true;
-      this.Network.SendReliableEvent(NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(creditorId));
+      this.Network.SendEvent(NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(creditorId));
     }
   }
 }

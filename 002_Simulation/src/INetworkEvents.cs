@@ -23,21 +23,11 @@ internal sealed class INetworkEvents : IEventDispatcher
 		set { _localDispatcher = value; }
 	}
 
-	public void __n2e86a477797c7d8e55c2b9d3<T>(NetworkEvent networkEvent, ICommand command)
-	{
-		AddCommand<T>(networkEvent, command);
-	}
-
 	public void AddCommand<T>(NetworkEvent networkEvent, ICommand command)
 	{
 		_commandDispatcher.Add(networkEvent, command);
 		_payloadTypes[networkEvent] = typeof(T);
 		ListenToClients();
-	}
-
-	public void __nac94fd978c27123f49a3240e(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
 	}
 
 	public void __n84f4ec17b88a0fbecd955219(NetworkEvent networkEvent, SerializableBase data)
@@ -48,36 +38,6 @@ internal sealed class INetworkEvents : IEventDispatcher
 	public void SendEvent(NetworkEvent networkEvent, SerializableBase data)
 	{
 		SendPayload(networkEvent, data.Serialize(), DefaultNetworkChannels.ReliableChannel);
-	}
-
-	public void SendEventToServer(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
-	}
-
-	public void SendReliableEvent(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
-	}
-
-	public void Send(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
-	}
-
-	public void Dispatch(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
-	}
-
-	public void Broadcast(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
-	}
-
-	public void SetExternalEvent(NetworkEvent networkEvent, SerializableBase data)
-	{
-		SendEvent(networkEvent, data);
 	}
 
 	public void DispatchEvent<T>(NetworkEvent networkEvent, T sender, byte[] data)

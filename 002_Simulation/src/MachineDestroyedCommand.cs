@@ -25,7 +25,7 @@ internal sealed class MachineDestroyedCommand : ICommand, IInjectableCommand<Mac
 	
 	public void Execute()
 	{
-		Dispatcher.Dispatch(NetworkEvent.MachineDestroyed, onMachineDestroyed);
+		Dispatcher.SendEvent(NetworkEvent.MachineDestroyed, onMachineDestroyed);
 	}
 
 	public ICommand Inject(MachineDestroyedData value)

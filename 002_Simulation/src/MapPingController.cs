@@ -218,7 +218,7 @@ sealed class MapPingController : IEngine, IInjectionListener
             Fabric.EventManager.Instance.PostEvent(PRONOUNCEMENT_BACKEND[(int)finalPingType], Fabric.EventAction.PlaySound);
 
             // this is a net-event
-            eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.MapPingEvent,
+            eventDispatcher.SendEvent(Network.Events.NetworkEvent.MapPingEvent,
                 new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType, pointInWorldPosition));
         }
     }
@@ -246,7 +246,7 @@ sealed class MapPingController : IEngine, IInjectionListener
                 
                 Fabric.EventManager.Instance.PostEvent(PRONOUNCEMENT_BACKEND[(int) finalPingType], Fabric.EventAction.PlaySound);
 
-                eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.MapPingEvent,
+                eventDispatcher.SendEvent(Network.Events.NetworkEvent.MapPingEvent,
                     new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType,
                         hit.point));
             }

@@ -14,7 +14,7 @@ internal sealed class NetworkDisconnectComponent : IComponent, IEditingHandler, 
     {
         if (isDying)
         {
-            EventBus.SetExternalEvent(NetworkEvent.ClientUnregistered, new SerializableBase());
+            EventBus.SendEvent(NetworkEvent.ClientUnregistered, new SerializableBase());
             ContextReference.Target.RemoveComponent(this);
         }
     }

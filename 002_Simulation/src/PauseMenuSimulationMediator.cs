@@ -202,7 +202,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
         screenNavigator.__n9d3f0417253ce9f7e4c87349();
-        networkEventSender.__nac94fd978c27123f49a3240e(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
+        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
     }
 
     readonly GameEventObservable _selfDestructObservable;

@@ -93,6 +93,6 @@ internal sealed class PlayerKillRewardHandler : IWaitForFrameworkDestruction, II
     {
         ClockAwardData from = new ClockAwardData(a, this.Players.aane(), 1u, (CategoryKind)4);
         this.ContextFactory.Build<AwardClockCyclesCommand>().Inject(ref from).Execute();
-        this.EventBus.__nac94fd978c27123f49a3240e(NetworkEvent.KillBonusRequest, new SlotIndexMessage(a));
+        this.EventBus.SendEvent(NetworkEvent.KillBonusRequest, new SlotIndexMessage(a));
     }
 }

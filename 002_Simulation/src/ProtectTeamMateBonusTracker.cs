@@ -129,7 +129,7 @@ internal sealed class ProtectTeamMateBonusTracker : IWaitForFrameworkDestruction
         if (_pendingBonuses.Count == 0)
             return;
 
-        NetworkSender.SendEventToServer(NetworkEvent.ProtectTeamMateBonusRequest, new NestedMapData(_pendingBonuses));
+        NetworkSender.SendEvent(NetworkEvent.ProtectTeamMateBonusRequest, new NestedMapData(_pendingBonuses));
         _pendingBonuses.Clear();
     }
 

@@ -67,7 +67,7 @@ internal sealed class RadarDetectionTracker : IWaitForFrameworkDestruction, IInj
     {
         OwnerIdMessage firstTimeRadarDetection = new OwnerIdMessage (ghostId);
 
-        NetworkSender.Send (NetworkEvent.RequestFirstRadarDetection, firstTimeRadarDetection);
+        NetworkSender.SendEvent (NetworkEvent.RequestFirstRadarDetection, firstTimeRadarDetection);
     }
 
 }

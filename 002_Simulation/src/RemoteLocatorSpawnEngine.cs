@@ -97,7 +97,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
                 node.TimingData.GetStrength(), node.position.GetOwnerId(),
                 node.position.GetTargetId());
 
-            NetworkService.Broadcast(NetworkEvent.BroadcastSpawnEmpLocator, spawnRemoteLocatorData);
+            NetworkService.SendEvent(NetworkEvent.BroadcastSpawnEmpLocator, spawnRemoteLocatorData);
         }
     }
 

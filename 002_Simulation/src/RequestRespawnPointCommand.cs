@@ -15,6 +15,6 @@ internal sealed class RequestRespawnPointCommand : ICommand
 
     public void Execute()
     {
-        Network.SendEventToServer(NetworkEvent.RequestRespawnPoint, new SerializableBase());
+        Network.SendEvent(NetworkEvent.RequestRespawnPoint, new SerializableBase());
     }
 }

@@ -14,6 +14,6 @@ internal sealed class RequestSpawnPointCommand : ICommand
 	{
 		string username = Authentication.User.Instance().Username;
 		StringNetworkData data = new StringNetworkData(username);
-		NetworkService.SendEventToServer(NetworkEvent.RequestSpawnPoint, data);
+		NetworkService.SendEvent(NetworkEvent.RequestSpawnPoint, data);
 	}
 }

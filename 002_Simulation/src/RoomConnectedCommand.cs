@@ -13,6 +13,6 @@ internal sealed class RoomConnectedCommand : ICommand
 	public void Execute()
 	{
 		StringNetworkData data = new StringNetworkData(Session.GetSessionName());
-		NetworkService.SendEventToServer(NetworkEvent.ValidateGameGuid, data);
+		NetworkService.SendEvent(NetworkEvent.ValidateGameGuid, data);
 	}
 }

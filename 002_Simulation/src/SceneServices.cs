@@ -120,7 +120,7 @@ internal sealed class TestConnectionCommand : Svelto.Command.ICommand, Svelto.Co
 
         for (int num = 0; num < _count; num++)
         {
-            EventAccess.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.TestConnection, snapshot);
+            EventAccess.SendEvent(Network.Events.NetworkEvent.TestConnection, snapshot);
         }
     }
 

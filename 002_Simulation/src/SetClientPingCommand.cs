@@ -17,6 +17,6 @@ internal sealed class SetClientPingCommand : ICommand, Svelto.Command.Dispatcher
 
     public void Execute()
     {
-        Dispatcher.Dispatch(NetworkEvent.SetClientPing, _pingData);
+        Dispatcher.SendEvent(NetworkEvent.SetClientPing, _pingData);
     }
 }

@@ -89,7 +89,7 @@ internal sealed class ShieldPlacementEngine : IWaitForFrameworkInitialization, I
 
             shield.gameObject.SetActive(true);
             _shieldRequest = _shieldRequest.WithTransform(shield.transform.position, shield.transform.rotation, ownerId);
-            NetworkDispatcher.Dispatch(NetworkEvent.ShieldSpawned, _shieldRequest);
+            NetworkDispatcher.SendEvent(NetworkEvent.ShieldSpawned, _shieldRequest);
         }
     }
 }

@@ -23,6 +23,6 @@ internal sealed class SpawnedMachineRegistrar : ICommand, IInjectableCommand, II
 
     public void Execute()
     {
-        Network.SendEventToServer(NetworkEvent.RegisterNewMachine, _snapshot);
+        Network.SendEvent(NetworkEvent.RegisterNewMachine, _snapshot);
     }
 }

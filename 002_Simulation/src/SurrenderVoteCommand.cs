@@ -31,7 +31,7 @@ internal sealed class SurrenderVoteCommand : ICommand, IInjectableCommand<bool>
 	public void Execute()
 	{
 		BoolSerializable value = new BoolSerializable(this.vote);
-		this.EventDispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.SurrenderVoteCast, value);
+		this.EventDispatcher.SendEvent(NetworkEvent.SurrenderVoteCast, value);
 	}
 
 	private IEventDispatcher eventDispatcher;

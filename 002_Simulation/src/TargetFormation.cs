@@ -515,7 +515,7 @@ internal sealed class WeaponSelectCommand : ICommand, IInjectableCommand, IInjec
 
 	public void Execute()
 	{
-		Dispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.WeaponSelect, loadout);
+		Dispatcher.SendEvent(NetworkEvent.WeaponSelect, loadout);
 	}
 }
 
@@ -618,7 +618,7 @@ internal sealed class SurrenderCommand : ICommand, IInjectableCommand<int>
 	public void Execute()
 	{
 		IntFloatPacket2 packet = new IntFloatPacket2(id, Player.GetElapsedSeconds());
-		Dispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.SurrenderRequest, packet);
+		Dispatcher.SendEvent(NetworkEvent.SurrenderRequest, packet);
 		Navigation.RequestFinish();
 	}
 }

@@ -294,12 +294,12 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		this.networkData.agkj(this.TargetLookup.aane());
 		if (toggleVisible)
 		{
-			this.NetworkEvents.__nac94fd978c27123f49a3240e(NetworkEvent.BroadcastVisible, this.networkData);
+			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastVisible, this.networkData);
 			this.MaterialService.pnt(friendGroupGameObjectEntity.audio.__nae7d16d5235625ca9b4c499b(), this.ownMachineId);
 		}
 		else
 		{
-			this.NetworkEvents.__nac94fd978c27123f49a3240e(NetworkEvent.BroadcastInvisible, this.networkData);
+			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastInvisible, this.networkData);
 			this.MaterialService.pns(friendGroupGameObjectEntity.audio.__n681e34afff9b79b43cbc1cf0(), this.ownMachineId, this.ownMaterialSetter);
 		}
 		float d = 0f;

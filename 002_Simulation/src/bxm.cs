@@ -17,6 +17,6 @@ internal sealed class bxm : ICommand, IInjectableCommand<ItemSerializable>
 
 	public void Execute()
 	{
-		NetworkService.SendEventToServer(NetworkEvent.LockOnNotification, _data);
+		NetworkService.SendEvent(NetworkEvent.LockOnNotification, _data);
 	}
 }

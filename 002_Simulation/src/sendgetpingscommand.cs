@@ -23,7 +23,7 @@ internal sealed class SendGetPingsCommand : Svelto.Command.ICommand, Svelto.Comm
 
     public void Execute()
     {
-        this.eventDispatcher.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.GetClientPings, this._pingData);
+        this.eventDispatcher.SendEvent(Network.Events.NetworkEvent.GetClientPings, this._pingData);
     }
 
     public Svelto.Command.ICommand Inject(object payload)

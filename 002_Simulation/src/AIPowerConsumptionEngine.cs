@@ -66,7 +66,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 // Maximum power is the bot's CPU from the config infos indexed by player id, cast
                 // to uint and mapped through the power curve, so the config must have an entry for
                 // this id.
-                iNode.aiPowerConsumptionComponent.maxPower = _powerConsumptionConstantsProvider.GetMaxPower((uint)BotDataProvider.GetAiConfigInfos()[iNode.aiBotIdData.playerId].Cpu);
+                iNode.aiPowerConsumptionComponent.maxPower = _powerConsumptionConstantsProvider.Evaluate((uint)BotDataProvider.GetAiConfigInfos()[iNode.aiBotIdData.playerId].Cpu);
                 iNode.aiPowerConsumptionComponent.power = iNode.aiPowerConsumptionComponent.maxPower;
                 // Covers a weapon node added before its agent, whose consumption is already
                 // waiting in the cache.
@@ -200,7 +200,7 @@ using Simulation.SinglePlayer.PowerConsumption;
 
         float GetMaxPower(uint cpu)
         {
-            var maxPower = _powerConsumptionConstantsProvider.GetMaxPower(cpu);
+            var maxPower = _powerConsumptionConstantsProvider.Evaluate(cpu);
 
             return maxPower;
         }

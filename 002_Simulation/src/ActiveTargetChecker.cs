@@ -23,16 +23,6 @@ internal sealed class ActiveTargetChecker
             targets.Add(id);
     }
 
-    public void AddTarget(TargetType targetType, int id)
-    {
-        Add(targetType, id);
-    }
-
-    public void MarkActive(TargetType targetType, int id)
-    {
-        Add(targetType, id);
-    }
-
     public void RemoveHitPoints(TargetType targetType, int id)
     {
         Targets(targetType).Remove(id);
@@ -48,14 +38,8 @@ internal sealed class ActiveTargetChecker
         return Targets(targetType).Contains(id);
     }
 
-    public bool IsValidIndex(TargetType targetType, int id)
-    {
-        return IsActive(targetType, id);
-    }
-
     public IList<int> GetLivePlayerIds(TargetType targetType)
     {
         return Targets(targetType).AsReadOnly();
     }
-
 }

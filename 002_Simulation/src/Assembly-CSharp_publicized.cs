@@ -663,7 +663,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         if (this.setPreviousLeagueScoreDone)
         {
             this.Screen.Hide();
-            this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+            this.ScreenManager.CloseCurrentScreen(true);
             return;
         }
         TaskRunner.Instance.Run(this.WaitForSetPreviousScore());
@@ -678,7 +678,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         }
         this.PlayerPrefsStore.Hide(ObfuscatedStrings.GetString(1517039822));
         this.Screen.Hide();
-        this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+        this.ScreenManager.CloseCurrentScreen(true);
     }
 
     private void GetLeagueSummaryRequestFaultHandler(ServiceBehaviour behaviour)

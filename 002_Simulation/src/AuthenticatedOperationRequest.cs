@@ -19,7 +19,7 @@ internal sealed class AuthenticatedOperationRequest : ServiceRequestBase2<int>, 
 
     public void Inject(MatchSetup setup)
     {
-        NetworkSession.Instance().SetRoom(setup.room);
+        NetworkSession.GetInstance().SetRoom(setup.room);
         _setup = setup;
     }
 

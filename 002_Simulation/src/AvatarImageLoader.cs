@@ -24,9 +24,4 @@ internal sealed class AvatarImageLoader
 		}));
 		request.Execute();
 	}
-
-	public void mkp(string name, Action<Texture2D> onLoaded, Action<Texture2D> onFailed, bool forceReload)
-	{
-		LoadAvatar(name, onLoaded, onFailed, forceReload);
-	}
 }

@@ -4,9 +4,4 @@ internal abstract class BaseClientChatMessage : ChatMessageBase
 		: base(text, isOwn, isPinned, isHidden, body, flagged, author, colourKey)
 	{
 	}
-
-	public ChatColourKey GetColourKey()
-	{
-		return GetResultSource();
-	}
 }

@@ -29,16 +29,6 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         get { return GetAnswer(); }
     }
 
-    protected void LogExecution()
-    {
-        Complete();
-    }
-
-    protected void ajch()
-    {
-        Complete();
-    }
-
     protected override void OnCompleted()
     {
         _isDone = true;

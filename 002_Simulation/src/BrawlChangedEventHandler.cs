@@ -20,6 +20,6 @@ internal sealed class BrawlChangedEventHandler : WebServicesEventRequestBase<int
         var roomID = (int)webServicesEvent.Parameters[155];
         var isBrawling = (bool)webServicesEvent.Parameters[156];
 
-        RaiseAction(roomID, isBrawling);
+        RaiseEvent(roomID, isBrawling);
     }
 }

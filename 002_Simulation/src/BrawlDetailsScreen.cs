@@ -130,9 +130,9 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
 
         this.RefreshCanvas();
 
-        _brawlView.InitFallbackImage(view.fallbackBrawlImage);
+        _brawlView.SetFallbackImage(view.fallbackBrawlImage);
 
-        _brawlModel = BrawlModelProvider.GetModel();
+        _brawlModel = BrawlModelProvider.CreateHandler();
 
         _brawlModel.Subscribe<TeamComponent, int, bool>((int requestID, bool isPrivate) =>
         {
@@ -144,7 +144,7 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
 
     IEnumerator GetDungeonData(int requestID, bool isPrivate)
     {
-        this._brawlView.UnloadTempPlanetDescriptionText();
+        this._brawlView.Refresh();
 
         yield return BrawlLoaders.LoadLanguage(ServiceRequestFactory, LoadingOverlay);
 
@@ -156,7 +156,7 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
     {
         LoadingOverlay.Show(ObfuscatedStrings.GetString(1517036550), false);
 
-        _brawlView.GetPlanetMetaData(
+        _brawlView.Load(
             () =>
             {
                 LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517036550));
@@ -190,7 +190,7 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
 
         var gmt = _brawlView.GetValue<GameModeType>(9);
 
-        command.Configure(gmt);
+        command.SetGameMode(gmt);
 
         command.Execute();
     }

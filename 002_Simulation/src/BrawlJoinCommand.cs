@@ -16,14 +16,9 @@ internal sealed class BrawlJoinCommand : ICommand
 		_gameMode = gameMode;
 	}
 
-	public void Configure(GameModeType gameMode)
-	{
-		SetGameMode(gameMode);
-	}
-
 	public void Execute()
 	{
-		ModeSelector.psk(_gameMode);
+		ModeSelector.SetGameMode(_gameMode);
 		Screens.OpenScreen(GuiScreens.BattleCountdown);
 	}
 }

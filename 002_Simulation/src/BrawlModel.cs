@@ -12,21 +12,6 @@ internal interface BrawlModel : IDisposable
 
 	void Subscribe<TListener, TData1, TData2>(Action<TData1, TData2> a, Action<Exception> b = null) where TListener : IEventHandler<TData1, TData2>;
 
-	void AddResyncListener(Action a)
-	{
-		AddChanged(a);
-	}
-
-	void __n92e5ea536375804da64c5753(Action a)
-	{
-		AddChanged(a);
-	}
-
-	void __nc19ff1825101f4b539de2d8a(Action a)
-	{
-		AddCompleted(a);
-	}
-
 	void __n5b7942be64cd12573f84105d<TListener>(Action a, Action<Exception> b = null) where TListener : IClanEventHandler
 	{
 		Subscribe<TListener>(a, b);

@@ -35,19 +35,9 @@ internal sealed class BrawlView
         _fallbackImage = image;
     }
 
-    public void InitFallbackImage(Texture2D image)
-    {
-        SetFallbackImage(image);
-    }
-
     public void Refresh()
     {
         _result = null;
-    }
-
-    public void UnloadTempPlanetDescriptionText()
-    {
-        Refresh();
     }
 
     public void Load(Action onSuccess, Action<ServiceBehaviour> onFailure)
@@ -63,11 +53,6 @@ internal sealed class BrawlView
             }
         }, onFailure));
         request.Execute();
-    }
-
-    public void GetPlanetMetaData(Action onSuccess, Action<ServiceBehaviour> onFailure)
-    {
-        Load(onSuccess, onFailure);
     }
 
     public T GetValue<T>(int index)

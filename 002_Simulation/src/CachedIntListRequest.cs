@@ -21,7 +21,7 @@ internal sealed class CachedIntListRequest : BoolOperationBase<List<int>>, IRequ
                 request.succeed(GetResult());
             }
 
-            LogExecution();
+            Complete();
         }
         else
         {

@@ -57,11 +57,6 @@ internal class ChatChannel
 		_muted = muted;
 	}
 
-	public void __n9ce3938fcb7414f8e6b56440(bool muted)
-	{
-		SetMuted(muted);
-	}
-
 	public void Send(WhisperChatMessageData data, WeakAction<WhisperChatMessageData> onSuccess)
 	{
 		ChatClient client = CacheHub.Instance().GetConcreteCache();

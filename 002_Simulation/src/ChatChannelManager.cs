@@ -12,9 +12,4 @@ internal interface ChatChannelManager
 	{
 		JoinChannel(name, ChatColourKey.Custom, password, onJoined);
 	}
-
-	ChatChannel FindChannel(string name)
-	{
-		return FindChannelByName(name);
-	}
 }

@@ -82,11 +82,6 @@ internal sealed class ChatChannelRegistry : ChatChannelManager, IEnumerable<Chat
 		}
 	}
 
-	public void RemoveChannel(ChatChannel channel)
-	{
-		ReleaseChannel(channel);
-	}
-
 	public List<ChatChannel> GetAllChannels()
 	{
 		return _channels;

@@ -247,7 +247,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
                 }
                 else
                 {
-                    target.__n195fadd00e5b3c0407ccbbf8(arg, this);
+                    target.OnMessageReceived(arg, this);
                 }
             }
         }
@@ -281,7 +281,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
                 }
                 else
                 {
-                    target.__n195fadd00e5b3c0407ccbbf8(arg, this);
+                    target.OnMessageReceived(arg, this);
                 }
             }
         }

@@ -60,7 +60,7 @@ sealed class ChatCommandRegistrar : IWaitForFrameworkDestruction, IInjectionList
 			ClanService.JoinChannel(_n0, _te1, delegate(JoinedChatChannel b)
 			{
 				ChatOutput.SetCurrentChannel(b);
-				ChatOutput.ShowChannelMessage(Localization.Get(ObfuscatedStrings.GetString(1517072447)), b.GetChannelName(), b.GetColourKey());
+				ChatOutput.ShowChannelMessage(Localization.Get(ObfuscatedStrings.GetString(1517072447)), b.GetName(), b.GetColourKey());
 			});
 
 			return true;
@@ -138,7 +138,7 @@ sealed class ChatCommandRegistrar : IWaitForFrameworkDestruction, IInjectionList
 
 	bool OnRemoveChannelCommand(string message)
 	{
-		ChatChannel _i0 = ClanService.FindChannel(message);
+		ChatChannel _i0 = ClanService.FindChannelByName(message);
 		if (_i0 == null)
 		{
 			ChatOutput.ShowStatus(Localization.Get(ObfuscatedStrings.GetString(1517072528)));

@@ -112,11 +112,6 @@ internal sealed class ClanDataModel : ClanSearchContext
 		}
 	}
 
-	public IEnumerator __n1b67ef2b6b6faa983f7b1a50()
-	{
-		return LoadHeadersRoutine();
-	}
-
 	private void OnClanInfoChanged(ClanInfo clanInfo)
 	{
 		if (_viewMode == ClanViewMode.YourClan)

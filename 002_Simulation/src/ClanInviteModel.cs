@@ -73,11 +73,6 @@ internal sealed class ClanInviteModel : ClanSearchContext
 		}
 	}
 
-	public IEnumerator __n1b67ef2b6b6faa983f7b1a50()
-	{
-		return LoadHeadersRoutine();
-	}
-
 	private bool HasInvitation()
 	{
 		if (_viewMode != ClanViewMode.AnotherClan)

@@ -16,7 +16,7 @@ internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMem
 	{
 		base.RefreshContents();
 		int memberCount = 0;
-		for (int i = 0; i < this.GetDataSource().GetCount(); i++)
+		for (int i = 0; i < this.GetDataSource().GetPriority(); i++)
 		{
 			ClanMemberEntry member = this.GetDataSource().ConvertKeyToType<ClanMemberSortingData>(i).member;
 			if (member.GetMembershipStatus() == ClanMembershipStatus.Member)

@@ -171,7 +171,7 @@ internal sealed class ClanNotificationsPresenter : ComponentMessageHandler, IWai
 	private void LoadClanData()
 	{
 		ParallelTaskCollection parallelTaskCollection = new ParallelTaskCollection();
-		parallelTaskCollection.Add(this.clanContext.LoadData());
+		parallelTaskCollection.Add(this.clanContext.LoadHeadersRoutine());
 		parallelTaskCollection.onComplete += delegate()
 		{
 			this.BroadcastMessage(new GenericComponentMessage(MessageType.RefreshData, this.notificationsBoxView.Name, string.Empty));

@@ -2,11 +2,6 @@ internal interface ClanQueryService
 {
 	BrawlModel CreateState();
 
-	BrawlModel CreateClient()
-	{
-		return CreateState();
-	}
-
 	BrawlModel CreateModel()
 	{
 		return CreateState();

@@ -12,21 +12,6 @@ internal interface ClanSearchContext
 
 	IEnumerator LoadHeadersRoutine();
 
-	int GetCount()
-	{
-		return GetPriority();
-	}
-
-	T GetData<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
-	IEnumerator LoadData()
-	{
-		return LoadHeadersRoutine();
-	}
-
 	void Reset()
 	{
 	}

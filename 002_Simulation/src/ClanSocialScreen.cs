@@ -338,7 +338,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
-		loadTasks.Add(this.mClanDataModel.__n1b67ef2b6b6faa983f7b1a50());
+		loadTasks.Add(this.mClanDataModel.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanEmblemProvider.LoadHeadersRoutine());
 		yield return loadTasks;
 		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
@@ -352,10 +352,10 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		yield return this.RequestClanData();
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
-		loadTasks.Add(this.mClanDataModel.__n1b67ef2b6b6faa983f7b1a50());
+		loadTasks.Add(this.mClanDataModel.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanEmblemProvider.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanViewModel.LoadHeadersRoutine());
-		loadTasks.Add(this.mClanInviteModel.__n1b67ef2b6b6faa983f7b1a50());
+		loadTasks.Add(this.mClanInviteModel.LoadHeadersRoutine());
 		yield return loadTasks;
 		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
 		this.ProcessYourClanHandling(this.mClanViewModel.GetClanDetails());
@@ -572,7 +572,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			{
 				isInSquad = squadRoster.HasMember(sortingData.member.Name);
 			}
-			sortingData.SetMarked(squadRoster.CanEdit() && !this.mHasPendingClanInvite && this.mClanType == ClanViewMode.YourClan && this.ScreenManager.__ncf5a584ca3a0ea8421b5d053() != GuiScreens.BattleCountdown && !isInSquad && squadRoster.MemberCount() != 5 && sortingData.member.GetMembershipStatus() == lk.Accepted && Authentication.User.Instance().Username != sortingData.member.Name && sortingData.OnlineStatus);
+			sortingData.SetMarked(squadRoster.CanEdit() && !this.mHasPendingClanInvite && this.mClanType == ClanViewMode.YourClan && this.ScreenManager.GetCurrentScreen() != GuiScreens.BattleCountdown && !isInSquad && squadRoster.MemberCount() != 5 && sortingData.member.GetMembershipStatus() == lk.Accepted && Authentication.User.Instance().Username != sortingData.member.Name && sortingData.OnlineStatus);
 		}
 	}
 

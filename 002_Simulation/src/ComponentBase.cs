@@ -76,7 +76,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
     {
         listView.Clear();
         int first = currentPage * GetMaxItems();
-        int count = GetPresenter().GetCount() - first;
+        int count = GetPresenter().GetPriority() - first;
         if (count > GetMaxItems())
         {
             count = GetMaxItems();
@@ -99,7 +99,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
 
     protected virtual void RefreshItem(int index)
     {
-        listView.SetListData<T>(index, GetPresenter().GetData<T>(currentPage * GetMaxItems() + index));
+        listView.SetListData<T>(index, GetPresenter().ConvertKeyToType<T>(currentPage * GetMaxItems() + index));
     }
 
     public override void HandleMessage(GenericComponentMessage message)
@@ -110,7 +110,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
                 OnDataUpdated();
                 break;
             case MessageType.NextListPage:
-                if ((long)(currentPage + 1) * GetMaxItems() < GetPresenter().GetCount())
+                if ((long)(currentPage + 1) * GetMaxItems() < GetPresenter().GetPriority())
                 {
                     currentPage++;
                     RefreshContents();

@@ -104,7 +104,7 @@ internal class ConnectionBootstrapper : IWaitForFrameworkDestruction, IInjection
 	{
 		if (TeamRelations.IsMe(TargetType.Player, value.id))
 		{
-			Shortcuts.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
+			Shortcuts.SetShortCutMode(ShortCutMode.AllShortCuts);
 		}
 	}
 	private void OnRosterStarted()

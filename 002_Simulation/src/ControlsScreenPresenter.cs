@@ -215,11 +215,11 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
             case ButtonType.Confirm:
                 controlMapStorage.Save();
                 Stack.Broadcast();
-                Router.HideScreenBlocker(true);
+                Router.CloseCurrentScreen(true);
                 break;
             case ButtonType.Cancel:
                 controlMapStorage.Load();
-                Router.HideScreenBlocker(true);
+                Router.CloseCurrentScreen(true);
                 break;
             case ButtonType.Reset:
                 controlMapStorage.CreateDefault();

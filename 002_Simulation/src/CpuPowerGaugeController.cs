@@ -82,7 +82,7 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
         this.PowerCap.AddPowerChangedListener(new Action<uint>(this.OnCpuChanged));
         this.CubeTypes.AddCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeTypeChanged));
         this.PowerState.AddMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
-        this.PlacementMode.ihc(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
+        this.PlacementMode.AddModeChangedListener(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
     }
 
     void IInjectionListener.OnDependenciesInjected() {
@@ -94,7 +94,7 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
         this.PowerCap.RemovePowerChangedListener(new Action<uint>(this.OnCpuChanged));
         this.CubeTypes.RemoveCubeTypeChanged(new Action<CubeTypeID>(this.OnCubeTypeChanged));
         this.PowerState.RemoveMirrorToggleListener(new Action<bool>(this.OnMirrorToggled));
-        this.PlacementMode.ihd(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
+        this.PlacementMode.RemoveModeChangedListener(new Action<EditModeService.PlacementMode>(this.OnPlacementModeChanged));
     }
 
     private void OnPlacementModeChanged(EditModeService.PlacementMode mode) {

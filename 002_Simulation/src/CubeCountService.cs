@@ -39,9 +39,4 @@ internal sealed class CubeCountService
 
         return hasHit;
     }
-
-    public bool uqs(List<HitTarget> hits, int shooterId, float timestamp, TargetType targetType)
-    {
-        return RegisterHits(hits, shooterId, timestamp, targetType);
-    }
 }

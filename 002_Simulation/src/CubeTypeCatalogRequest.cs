@@ -39,6 +39,6 @@ protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ParseRespon
 
 internal void Refresh()
 {
-    SendRequest();
+    Execute();
 }
 }

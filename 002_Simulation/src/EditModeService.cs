@@ -32,16 +32,6 @@ internal sealed class EditModeService : IComponent, IEditingInputHandler, IEditi
         _onModeChanged -= listener;
     }
 
-    public void ihc(Action<PlacementMode> listener)
-    {
-        AddModeChangedListener(listener);
-    }
-
-    public void ihd(Action<PlacementMode> listener)
-    {
-        RemoveModeChangedListener(listener);
-    }
-
     public PlacementMode GetCurrentMode()
     {
         return _currentMode;

@@ -143,7 +143,7 @@ internal sealed class EnterPlanetDialoguePresenter : Svelto.ES.Legacy.IComponent
 
         if (buttonType == ButtonType.Cancel)
         {
-            ScreenManager.EnableMothershipSimulators(true);
+            ScreenManager.CloseCurrentScreen(true);
         }
     }
 

@@ -17,9 +17,4 @@ internal abstract class EventHandlerBase<T> : WeakActionBroadcaster<T>
     {
         return (byte)GetEventCode();
     }
-
-    protected void agxe(T data)
-    {
-        Broadcast(data);
-    }
 }

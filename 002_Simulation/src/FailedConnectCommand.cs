@@ -37,7 +37,7 @@ internal sealed class FailedConnectCommand : ICommand, IInjectableCommand
 			return;
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), reason, null, null);
-		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		ErrorReporter2.ShowError(dialogData, reason, true);
 	}
 

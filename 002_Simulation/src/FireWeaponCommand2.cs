@@ -31,7 +31,7 @@ internal sealed class FireWeaponCommand2 : ICommand, Svelto.Command.Dispatcher.I
 
         int targetIndex = SlotService.GetValue(TargetType.Player, _realValue.SlotIndex);
 
-        if (FiringRules.IsValidIndex(TargetType.Player, targetIndex))
+        if (FiringRules.IsActive(TargetType.Player, targetIndex))
         {
             bool res = !Targeting.IsActive(TargetType.Player, targetIndex);
             Quaternion lookDirect = Quaternion.LookRotation(_realValue.Direction);

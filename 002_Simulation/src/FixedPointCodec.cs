@@ -104,11 +104,6 @@ public static class FixedPointCodec
         return new Vector3(Decompress(compressed.x, precision), Decompress(compressed.y, precision), Decompress(compressed.z, precision));
     }
 
-    public static CompressedVector3 CompressVector(Vector3 value, CompressionPrecision precision)
-    {
-        return Compress(value, precision);
-    }
-
     public static CompressedQuaternion CompressQuaternion(Quaternion rotation, CompressionPrecision precision)
     {
         float sign = rotation.w < 0f ? -1f : 1f;
@@ -127,5 +122,4 @@ public static class FixedPointCodec
         float w = Mathf.Sqrt(Mathf.Max(0f, 1f - x * x - y * y - z * z));
         return new Quaternion(x, y, z, w);
     }
-
 }

@@ -102,7 +102,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         ((IServiceRequestFactory)this.RequestFactory).Create<ClanInfoRequest4>().SetAnswer(new ServiceAnswer<SquadRoster>(delegate(SquadRoster roster)
         {
             this.UiState.Hide(ObfuscatedStrings.GetString(1517033824));
-            if (!this.hasPendingInvite && this.selectedFriend.IsOnline && this.ScreenRouter.GetActiveScreen() != GuiScreens.BattleCountdown && (roster.MemberCount() <= 0 || (!roster.HasMember(this.selectedFriend.Name) && roster.CanEdit())))
+            if (!this.hasPendingInvite && this.selectedFriend.IsOnline && this.ScreenRouter.GetCurrentScreen() != GuiScreens.BattleCountdown && (roster.MemberCount() <= 0 || (!roster.HasMember(this.selectedFriend.Name) && roster.CanEdit())))
             {
                 this.AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033801)), ObfuscatedStrings.GetString(1517033778));
             }

@@ -207,7 +207,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
         friendListPresenter = new FriendListPresenter(RequestFactory);
         coreDetailsView = new CoreDetailsPresenter(RequestFactory);
         friendListController = Navigator.CreateModel();
-        friendListController.AddResyncListener(ResubmitFriendsList);
+        friendListController.AddChanged(ResubmitFriendsList);
 
         //listen for server changes which are relevant to the friend list view
         friendListController.Subscribe<IFriendInviteListener, FriendInviteDeclinedEvent>(OnPlayerLoginSuccessful, null);

@@ -22,7 +22,7 @@ internal sealed class FriendSectionInstaller : ViewInstaller
             var guiElementGameObject = (setup as MonoBehaviour).gameObject;
             var templateSetup = System.Activator.CreateInstance(setup.guiElementFactoryType);
             Container.Inject(templateSetup);
-            (templateSetup as ViewInstaller).Setup(guiElementGameObject);
+            (templateSetup as ViewInstaller).Install(guiElementGameObject);
         }
 
         controller.SetView(friendSectionView);

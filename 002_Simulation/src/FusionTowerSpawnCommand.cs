@@ -119,9 +119,9 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
       CubeRegistry.SetSecondaryValue(TargetType.FusionTower, index, targetId);
       ModelBinder.RegisterShotHandler(TargetType.FusionTower, targetId, towerModel.HealthState);
       NameBinder.Register(TargetType.FusionTower, targetId, towerModel.Root);
-      TargetBinder.RegisterBody(TargetType.FusionTower, targetId, towerModel.Pieces[0].Body);
+      TargetBinder.Register(TargetType.FusionTower, targetId, towerModel.Pieces[0].Body);
       HealthBinder.Register(TargetType.FusionTower, targetId, towerModel.AimState);
-      StateSetter.MarkActive(TargetType.FusionTower, index);
+      StateSetter.Add(TargetType.FusionTower, index);
       RangeBinder.RegisterTarget(TargetType.FusionTower, index, towerId);
     }
 

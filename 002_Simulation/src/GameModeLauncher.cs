@@ -21,15 +21,15 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     void IRankedMatchHandler.__ne9a7fedda19320f1f37e46fc() {
         if (this.IsOnPlanetDialogue() && this.rankedAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
-            this.gameModeSelector.psk(GameModeType.Ranked);
-            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+            this.gameModeSelector.SetGameMode(GameModeType.Ranked);
+            this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 
     void ITeamDeathMatchHandler.__ne4a902a95645c6fb8da81f18() {
         if (this.IsOnPlanetDialogue() && this.teamDeathMatchAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
-            this.gameModeSelector.psk(GameModeType.TeamDeathMatch);
-            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+            this.gameModeSelector.SetGameMode(GameModeType.TeamDeathMatch);
+            this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 
@@ -61,15 +61,15 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     public void __n820701200139249aa257af5d() {
         if (this.IsOnPlanetDialogue() && this.normalAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
-            this.gameModeSelector.psk(GameModeType.Normal);
-            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+            this.gameModeSelector.SetGameMode(GameModeType.Normal);
+            this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 
     public void __n4f9f5e772c24fca8b9c696cb() {
         if (this.sessionState.IsInBuildMode()) {
             if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
-                this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.TestMode);
+                this.sessionState.ShowScreen(GuiScreens.TestMode);
             }
         }
     }
@@ -82,15 +82,15 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     public void __nd1b23ffd53683dd2fb834d40() {
         if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
-            this.gameModeSelector.psk(GameModeType.SuddenDeath);
-            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+            this.gameModeSelector.SetGameMode(GameModeType.SuddenDeath);
+            this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 
     public void __nd23e915efb1b0be0476491f8() {
         if (this.IsOnPlanetDialogue() && this.pitAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
-            this.gameModeSelector.psk(GameModeType.Pit);
-            this.sessionState.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+            this.gameModeSelector.SetGameMode(GameModeType.Pit);
+            this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 }

@@ -11,9 +11,4 @@ internal sealed class GameModeSelector
     {
         return _gameMode;
     }
-
-    public void psk(GameModeType gameMode)
-    {
-        SetGameMode(gameMode);
-    }
 }

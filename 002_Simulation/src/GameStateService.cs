@@ -19,24 +19,4 @@ internal interface GameStateService
 		add { AddChangedListener(value); }
 		remove { RemoveChangedListener(value); }
 	}
-
-	void SubscribeIdChanged(Action<uint> listener)
-	{
-		AddChangedListener(listener);
-	}
-
-	void AddPendingClanListener(Action<uint> listener)
-	{
-		AddChangedListener(listener);
-	}
-
-	void RemovePendingClanListener(Action<uint> listener)
-	{
-		RemoveChangedListener(listener);
-	}
-
-	void UpdateValue(uint value)
-	{
-		SetValue(value);
-	}
 }

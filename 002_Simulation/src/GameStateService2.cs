@@ -33,18 +33,8 @@ internal interface GameStateService2
 
     void StopWhiteOut();
 
-    void __ne1c90898486caa2d894e380e()
-    {
-        StartWhiteOut();
-    }
-
     bool __n5774a8d6005d8e0a1c183f84()
     {
         return InsteadOfFadeTo_WhiteOut;
-    }
-
-    void __n28bfed5e7921c40912978b10()
-    {
-        StopWhiteOut();
     }
 }

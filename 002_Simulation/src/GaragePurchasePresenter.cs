@@ -67,10 +67,10 @@ internal sealed class GaragePurchasePresenter
         slotData.movementCategories = new FasterList<MovementCategory>();
 
         WalletService.AddSlot(slotData);
-        WalletService.SelectSlot(slot.Number);
+        WalletService.SetCurrentSlot(slot.Number);
         WalletService.RefreshSlots();
         WalletService.RefreshCurrentSlot();
-        WalletService.NotifySlotsChanged();
+        WalletService.NotifySlotChanged();
     }
 
     private void OnPurchaseFailed(ServiceBehaviour behaviour)

@@ -22,7 +22,7 @@ internal sealed class GarageStartup : IInjectionListener
                 {
                     UiActions.Refresh(new System.Action(() =>
                     {
-                        UiActions.Apply();
+                        UiActions.RefreshView();
                         ScreenManager.ShowScreen(GuiScreens.Garage);
                         return;
                     }

@@ -13,7 +13,7 @@ internal sealed class HUDPlayerLevelUpdater : MonoBehaviour
 
     void Start()
     {
-        playerLevel.SubscribeIdChanged(OnPlayerLevelUpdate);
+        playerLevel.AddChangedListener(OnPlayerLevelUpdate);
     }
 
     void OnDestroy()

@@ -27,11 +27,6 @@ internal sealed class InputSystem
 		return _instance;
 	}
 
-	public static InputSystem Instance()
-	{
-		return GetInstance();
-	}
-
 	public bool GetButton(string actionName)
 	{
 		return GetPlayer().GetButton(actionName);

@@ -4,9 +4,4 @@ internal sealed class JoinedChatChannel : ChatChannel
 		: base(name, colourKey, password)
 	{
 	}
-
-	public string GetChannelName()
-	{
-		return GetName();
-	}
 }

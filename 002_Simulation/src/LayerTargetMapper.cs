@@ -17,11 +17,6 @@ internal static class LayerTargetMapper
         return TargetType.Environment;
     }
 
-    public static TargetType DeduceTargetTypeFromLayer(int layer)
-    {
-        return GetTargetType(layer);
-    }
-
     public static bool IsPlayer(TargetType targetType)
     {
         return targetType == TargetType.Player;
@@ -35,11 +30,6 @@ internal static class LayerTargetMapper
     public static bool IsTargetable(TargetType targetType)
     {
         return targetType != TargetType.Environment;
-    }
-
-    public static bool IsValidTarget(TargetType targetType)
-    {
-        return IsTargetable(targetType);
     }
 
     public static bool IsTargetedExceptHomeBase(TargetType targetType)

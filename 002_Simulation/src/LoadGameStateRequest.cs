@@ -26,7 +26,7 @@ internal sealed class LoadGameStateRequest : BoolOperationBase<PowerCurve>, ISer
 			{
 				this.GetAnswer().succeed(GameStaticState.InventoryIndex);
 			}
-			this.ajch();
+			this.Complete();
 		}
 	}
 

@@ -17,6 +17,6 @@ internal sealed class LobbyJoinQueueErrorHandler : LobbyEventRequestBase<LobbySt
         ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517088772), str, (string)null, (Dictionary<string, string>)null);
         Utility.Console.LogError(str, true);
         Broadcast((LobbyStatus)num);
-        NetworkSession.pkb().pkf();
+        NetworkSession.GetInstance().pkf();
     }
 }

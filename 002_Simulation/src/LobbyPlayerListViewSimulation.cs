@@ -29,7 +29,7 @@ internal sealed class LobbyPlayerListViewSimulation : LobbyPlayerListView
 		{
 			// Only enemy robot names pass through the profanity filter, and enemies never get the
 			// me, team or platoon highlight.
-			this.enemyTeam.AddPlayer(playerData, this.profanityFilter.Filter(playerData.RobotName));
+			this.enemyTeam.AddPlayer(playerData, this.profanityFilter.Normalize(playerData.RobotName));
 			this.enemyTeam.SetPlayerColour(playerData.PlayerName, false, false, false, isBlocked);
 		}
 	}

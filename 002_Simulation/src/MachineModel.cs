@@ -89,11 +89,6 @@ internal sealed class MachineModel
 		this.colorData = data;
 	}
 
-	public void aooi(byte[] data)
-	{
-		this.LoadRobotColorData(data);
-	}
-
 	public byte[] GetColorData()
 	{
 		return this.colorData;

@@ -371,7 +371,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			{
 				this.isCancelled = true;
 				this.StopMatchmaking();
-				this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+				this.ScreenController.CloseCurrentScreen(true);
 				string text2 = ObfuscatedStrings.GetString(1517089068);
 				string description = ObfuscatedStrings.GetString(1517040208);
 				if (a == LobbyStatus.HostIsMasterClient)
@@ -385,7 +385,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			{
 				this.isCancelled = true;
 				this.StopMatchmaking();
-				this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+				this.ScreenController.CloseCurrentScreen(true);
 				ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517041143))), null, true);
 			}, null);
 			this.lobbyEvents.__n5b7942be64cd12573f84105d<bko, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinFailed), null);
@@ -456,7 +456,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			((IServiceRequestFactory)this.LobbyRequestFactory).Create<apn>().Execute();
 			ErrorReporter.aiwo(c.exceptionThrown);
 			this.StopMatchmaking();
-			this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+			this.ScreenController.CloseCurrentScreen(true);
 			ErrorReporter2.ShowError(c);
 		}));
 		serviceRequest.Execute();
@@ -474,7 +474,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	{
 		yield return this.BattleLoader.PrepareSession(a);
 		((IServiceRequestFactory)this.LobbyRequestFactory).Create<apn>().Execute();
-		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+		this.ScreenController.CloseCurrentScreen(true);
 		this.ScreenController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
 		this.BattleSetup.Raise(a);
 		LobbyRoomOptions data = new LobbyRoomOptions(a.playerData.mapName, a.playerData.gameMode == GameModeType.Ranked, a.playerData.gameMode);
@@ -496,11 +496,11 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		{
 			ErrorReporter.aiwo(new Exception(ObfuscatedStrings.GetString(1517040321) + b));
 			this.StopMatchmaking();
-			this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+			this.ScreenController.CloseCurrentScreen(true);
 			ErrorDialogData data = new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517040285)));
 		   ErrorReporter2.ShowError(data, null, true);
 		});
-		this.lobbyEvents.__nc19ff1825101f4b539de2d8a(delegate
+		this.lobbyEvents.AddCompleted(delegate
 		{
 			this.StopMatchmaking();
 			if (!this.isCancelled)
@@ -554,7 +554,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	{
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517040257), a.exceptionThrown.ToString(), null, null);
 		this.ConnectionService.rrp();
-		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+		this.ScreenController.CloseCurrentScreen(true);
 		if (!this.isCancelled)
 		{
 			string title = Localization.Get(ObfuscatedStrings.GetString(1517089068));
@@ -563,7 +563,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			string longCustomImageKey = Localization.Get(ObfuscatedStrings.GetString(1517074627));
 			Action functionality = delegate
 			{
-				this.ScreenController.__na83f7dfff24a0c77f758aae4(GuiScreens.BattleCountdown);
+				this.ScreenController.ShowScreen(GuiScreens.BattleCountdown);
 			};
 			ErrorDialogData data = new ErrorDialogData(title, description, shortCustomImageKey, longCustomImageKey, functionality, new Action(DoNothing));
 	       ErrorReporter2.ShowError(data, null, true);
@@ -574,7 +574,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	{
 		this.isCancelled = true;
 		this.StopMatchmaking();
-		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+		this.ScreenController.CloseCurrentScreen(true);
 		ErrorDialogData data = new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517040285)), Localization.Get(ObfuscatedStrings.GetString(1517041117)), Localization.Get(ObfuscatedStrings.GetString(1517075777)), delegate
 		{
 			Utility.Console.Log(ObfuscatedStrings.GetString(1517040870));
@@ -603,7 +603,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		}
 		this.isCancelled = true;
 		this.StopMatchmaking();
-		this.ScreenController.__n3f3bc1906474ab339b640ad8(true);
+		this.ScreenController.CloseCurrentScreen(true);
 	   ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517040285)), Localization.Get(description)), null, true);
 	}
 	

@@ -4,9 +4,4 @@ internal sealed class MessageBusFactory
 	{
 		return CacheHub.Instance().GetConcreteCache();
 	}
-
-	public IMessageRegistry GetRegistry()
-	{
-		return Build();
-	}
 }

@@ -13,7 +13,7 @@ internal sealed class MessageLog : IMessageListener
 	public MessageLog(IMessageRegistry messageRegistry)
 	{
 		registry = messageRegistry;
-		registry.AddListener(this);
+		registry.RegisterListener(this);
 	}
 
 	public static MessageLog GetInstance()
@@ -40,7 +40,7 @@ internal sealed class MessageLog : IMessageListener
 	{
 		if (registry != null)
 		{
-			registry.RemoveListener(this);
+			registry.UnregisterListener(this);
 		}
 	}
 

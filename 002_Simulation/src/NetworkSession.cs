@@ -21,16 +21,6 @@ internal sealed class NetworkSession
         return _instance;
     }
 
-    public static NetworkSession Instance()
-    {
-        return GetInstance();
-    }
-
-    public static NetworkSession pkb()
-    {
-        return GetInstance();
-    }
-
     public void pkc(BusMessage message)
     {
         _connection.agcb(message);

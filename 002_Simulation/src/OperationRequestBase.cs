@@ -25,6 +25,6 @@ abstract class OperationRequestBase : NetworkTaskBase
 
     public override void Execute()
     {
-        NetworkSession.pkb().pkc(new BusMessage(this));
+        NetworkSession.GetInstance().pkc(new BusMessage(this));
     }
 }

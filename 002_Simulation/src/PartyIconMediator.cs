@@ -64,7 +64,7 @@ internal sealed class PartyIconMediator : global::IInjectionListener, global::IM
 	{
 		if (message.nwo.aslg)
 		{
-			this.Avatars.mkp(message.nwl, new global::System.Action<global::UnityEngine.Texture2D>(this.SetAvatar), new global::System.Action<global::UnityEngine.Texture2D>(this.SetAvatar), false);
+			this.Avatars.LoadAvatar(message.nwl, new global::System.Action<global::UnityEngine.Texture2D>(this.SetAvatar), new global::System.Action<global::UnityEngine.Texture2D>(this.SetAvatar), false);
 		}
 		else
 		{

@@ -125,7 +125,7 @@ internal sealed class PartyInvitationPresenter : IInjectionListener
     {
         if (avatarInfo.Enabled)
         {
-            AvatarLoader.mkp(inviterName, new Action<Texture2D>(dialogView.SetInviterAvatar), new Action<Texture2D>(dialogView.SetInviterAvatar), false);
+            AvatarLoader.LoadAvatar(inviterName, new Action<Texture2D>(dialogView.SetInviterAvatar), new Action<Texture2D>(dialogView.SetInviterAvatar), false);
         }
         else
         {

@@ -235,14 +235,14 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
         }
 
         onShown();
-        InputLock.__n94017886a568f2541f74d0ef(true);
+        InputLock.SetPaused(true);
         return ScreenOpenResult.Normal;
     }
 
     public bool Exit()
     {
         widget.Hide();
-        InputLock.__n94017886a568f2541f74d0ef(false);
+        InputLock.SetPaused(false);
         return true;
     }
 
@@ -299,35 +299,35 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         CommandBuilder.Build<SetSessionStateCommand>().Inject(true).Execute();
-        ShortCut.__n9d3f0417253ce9f7e4c87349();
-        ShortCut.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+        ShortCut.CloseEndCurrentScreen();
+        ShortCut.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
     }
 
     private void OnSkipTutorialPressed()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         CommandBuilder.Build<SimulationTutorialCompleteCommand>().Execute();
-        ShortCut.__n9d3f0417253ce9f7e4c87349();
-        ShortCut.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+        ShortCut.CloseEndCurrentScreen();
+        ShortCut.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
     }
 
     private void OnCancelPressed()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-        ShortCut.__n9d3f0417253ce9f7e4c87349();
+        ShortCut.CloseEndCurrentScreen();
     }
 
     private void OnTeleportPressed()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-        Tutorial.__ne1c90898486caa2d894e380e();
+        Tutorial.StartWhiteOut();
         if (Tutorial.__n5774a8d6005d8e0a1c183f84())
         {
             TeleportCommand teleportCommand = CommandBuilder.Build<TeleportCommand>();
             teleportCommand.Execute();
         }
 
-        ShortCut.__n9d3f0417253ce9f7e4c87349();
+        ShortCut.CloseEndCurrentScreen();
         TaskRunner.Instance.Run(new Func<IEnumerator>(DelayedHideRoutine));
     }
 
@@ -335,6 +335,6 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
     {
         yield return new WaitForSecondsEnumerator(2.5f);
 
-        Tutorial.__n28bfed5e7921c40912978b10();
+        Tutorial.StopWhiteOut();
     }
 }

@@ -202,7 +202,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
     void OnCancelQuitPress()
     {
         Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-        ScreenNavigator.PopActiveGUI();
+        ScreenNavigator.CloseEndCurrentScreen();
     }
 
     void OnConfirmQuitPress()
@@ -213,7 +213,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
 
         _gameEventObservable.Dispatch();
 
-        ScreenNavigator.PopActiveGUI();
+        ScreenNavigator.CloseEndCurrentScreen();
 
         ResumeController.Stop();
     }
@@ -230,7 +230,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
             teleportCommand.Execute();
         }
 
-        ScreenNavigator.PopActiveGUI();
+        ScreenNavigator.CloseEndCurrentScreen();
 
         TaskRunner.Instance.Run(new Func<IEnumerator>(FadeWhiteOutOff));
     }
@@ -242,7 +242,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
         SurrenderCommand surrenderCommand = Factory.Build<SurrenderCommand>();
         surrenderCommand.Inject(TeamProvider.GetVehicleID()).Execute();
 
-        ScreenNavigator.PopActiveGUI();
+        ScreenNavigator.CloseEndCurrentScreen();
     }
 
     IEnumerator FadeWhiteOutOff()

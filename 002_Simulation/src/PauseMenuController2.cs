@@ -216,14 +216,14 @@ internal sealed class PauseMenuController2
             this._widget.Show(PauseMenuWidgetSimulation.Visibility.NoCloseButton);
         }
         this._onShown();
-        this.PauseService.Lock(true);
+        this.PauseService.SetPaused(true);
         return ScreenOpenResult.Ok;
     }
 
     public bool TryClose()
     {
         this._widget.Hide();
-        this.PauseService.Lock(false);
+        this.PauseService.SetPaused(false);
         return true;
     }
 
@@ -268,7 +268,7 @@ internal sealed class PauseMenuController2
         this.ScreenNavigator.CloseEndCurrentScreen();
 
 
-        this.ScreenNavigator.SetSelectorFilter(ShortCutMode.NoKeyboardInputAllowed);
+        this.ScreenNavigator.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         this.MatchController.Stop();
     }
 

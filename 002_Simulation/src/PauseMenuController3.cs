@@ -243,14 +243,14 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 	private void ResumeGame()
 	{
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-		this.Hud.__n9d3f0417253ce9f7e4c87349();
+		this.Hud.CloseEndCurrentScreen();
 	}
 
 	private void QuitGame()
 	{
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 		this.CommandBuilder.Build<SetSessionStateCommand>().Inject(true).Execute();
-		this.Hud.__n9d3f0417253ce9f7e4c87349();
+		this.Hud.CloseEndCurrentScreen();
 		this.quitObservable.Dispatch();
 		this.ScreenFlow.Stop();
 	}
@@ -258,19 +258,19 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 	private void Teleport()
 	{
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
-		this.SettingsStore.__ne1c90898486caa2d894e380e();
+		this.SettingsStore.StartWhiteOut();
 		if (this.SettingsStore.__n5774a8d6005d8e0a1c183f84())
 		{
 			TeleportCommand teleportCommand = this.CommandBuilder.Build<TeleportCommand>();
 			teleportCommand.Execute();
 		}
-		this.Hud.__n9d3f0417253ce9f7e4c87349();
+		this.Hud.CloseEndCurrentScreen();
 		TaskRunner.Instance.Run(new Func<IEnumerator>(this.DelayedTeleport));
 	}
 
 	private IEnumerator DelayedTeleport()
 	{
 		yield return new Svelto.Tasks.WaitForSecondsEnumerator(2.5f);
-		this.SettingsStore.__n28bfed5e7921c40912978b10();
+		this.SettingsStore.StopWhiteOut();
 	}
 }

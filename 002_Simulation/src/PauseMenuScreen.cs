@@ -172,7 +172,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	{
 		PauseMenuWidgetMothership.eca mode = (this.OnlineState.IsInBuildMode() ? PauseMenuWidgetMothership.eca.ncw : PauseMenuWidgetMothership.eca.ncu);
 		this.mothership.Show(mode);
-		this.ScreenState.__n94017886a568f2541f74d0ef(true);
+		this.ScreenState.SetPaused(true);
 		this.onShown();
 		return ScreenOpenResult.Show;
 	}
@@ -184,7 +184,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	public bool IsPartyOpen()
 	{
 		this.mothership.Hide();
-		this.ScreenState.__n94017886a568f2541f74d0ef(false);
+		this.ScreenState.SetPaused(false);
 		return true;
 	}
 
@@ -247,7 +247,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 		// Resume passes true to the session state instead of hiding the widget here.
 		if (a == ButtonType.ResumeGame)
 		{
-			this.OnlineState.__n3f3bc1906474ab339b640ad8(true);
+			this.OnlineState.CloseCurrentScreen(true);
 		}
 	}
 

@@ -164,7 +164,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        screenNavigator.CloseEndCurrentScreen();
     }
 
     void TeleportClick()
@@ -176,7 +176,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 
-        gamePlayState.__ne1c90898486caa2d894e380e();
+        gamePlayState.StartWhiteOut();
 
         if (gamePlayState.__n5774a8d6005d8e0a1c183f84())
         {
@@ -186,7 +186,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
             shutdownCommand.Execute();
         }
 
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        screenNavigator.CloseEndCurrentScreen();
 
         TaskRunner.Instance.Run(SelfDestructCoroutine);
     }
@@ -194,14 +194,14 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     IEnumerator SelfDestructCoroutine()
     {
         yield return new WaitForSecondsEnumerator(2.5f);
-        gamePlayState.__n28bfed5e7921c40912978b10();
+        gamePlayState.StopWhiteOut();
     }
 
     void ConfirmClick()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        screenNavigator.CloseEndCurrentScreen();
         networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
     }
 

@@ -14,6 +14,6 @@ internal sealed class PlayerStateUpdateHandler : EventHandlerBase<ResourceRef>, 
         string playerStateID = (string)eventData.Parameters[(byte)22];
         PlayerRole playerRole = (PlayerRole)(int)eventData.Parameters[(byte)23];
 
-        agxe(new ResourceRef(playerName, playerStateID, playerRole));
+        Broadcast(new ResourceRef(playerName, playerStateID, playerRole));
     }
 }

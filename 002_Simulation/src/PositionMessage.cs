@@ -18,7 +18,7 @@ internal sealed class PositionMessage : SerializableBase
         {
 		    using (BinaryWriter writer = new BinaryWriter(stream))
             {
-                var axes = FixedPointCodec.CompressVector(position, FixedPointCodec.CompressionPrecision.Position);
+                var axes = FixedPointCodec.Compress(position, FixedPointCodec.CompressionPrecision.Position);
                 writer.Write(axes.x);
                 writer.Write(axes.y);
                 writer.Write(axes.z);

@@ -56,11 +56,6 @@ internal sealed class PowerCurve
 		return _curve.Values[keys.Count - 1];
 	}
 
-	public float GetMaxPower(uint cpu)
-	{
-		return Evaluate(cpu);
-	}
-
 	public float GetMaxWeaponHeat(uint cannonTypeId)
 	{
 		float maxHeat;

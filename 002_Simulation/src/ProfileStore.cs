@@ -141,11 +141,6 @@ internal sealed class ProfileStore
 		}, ErrorReporter2.ShowError)).Execute();
 	}
 
-	public void Apply()
-	{
-		RefreshView();
-	}
-
 	public uint GetCurrentSlot()
 	{
 		return _currentSlot;
@@ -226,30 +221,15 @@ internal sealed class ProfileStore
 		_slots[slot.id] = slot;
 	}
 
-	public void SelectSlot(uint slotId)
-	{
-		SetCurrentSlot(slotId);
-	}
-
 	public void RefreshSlots()
 	{
 		Refresh(null);
-	}
-
-	public void RebuildTutorialGridSpotList()
-	{
-		RefreshSlots();
 	}
 
 	public void RefreshCurrentSlot()
 	{
 		LoadSlotData();
 		RefreshView();
-	}
-
-	public void NotifySlotsChanged()
-	{
-		NotifySlotChanged();
 	}
 
 	public void fsx(Action onReloaded)
@@ -259,11 +239,6 @@ internal sealed class ProfileStore
 		{
 			onReloaded();
 		}
-	}
-
-	public void fsw()
-	{
-		RefreshCurrentSlot();
 	}
 
 	public void fsg(bool enabled)

@@ -83,7 +83,7 @@ internal sealed class WeaponFireCommand : ICommand, IInjectableCommand, IInjecta
 			return;
 		}
 		ShotReporter.ReleaseStart(shotMessage, Simulation.Hardware.Weapons.TargetType.Player);
-		bool hasHit = Raycaster.uqs(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
+		bool hasHit = Raycaster.RegisterHits(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
 		if (PlatformInfo.IsMultiplayer())
 		{
 			HitEffects.FireWeapon(Simulation.Hardware.Weapons.TargetType.Player, shotMessage.hitList[0], hasHit, shotMessage.weaponItem, shotMessage.shooterId, shotMessage.origin, shotMessage.direction, shotMessage.shotCount);
@@ -251,7 +251,7 @@ internal sealed class ShowConfirmPopupCommand : Svelto.Command.ICommand
 			return;
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), ObfuscatedStrings.GetString(1517141164), null, null);
-		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		ErrorReporter2.ShowError(dialogData, null, true);
 		Telemetry.LogBareE();
 	}
@@ -998,7 +998,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 
 	private System.Collections.IEnumerator RunLoadingSequence()
 	{
-		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.OnlyEsc);
+		Navigator.SetShortCutMode(ShortCutMode.OnlyEsc);
 		PurchaseFlow.Enter();
 		LobbyPlayerListView playerListView = loadingScreen.GetComponent<LobbyPlayerListView>();
 		Container.Inject(playerListView);
@@ -1020,7 +1020,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		}
 		PurchaseFlow.Reset();
 		PurchaseFlow.Reset();
-		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
+		Navigator.SetShortCutMode(ShortCutMode.AllShortCuts);
 		loadingCompleted();
 	}
 

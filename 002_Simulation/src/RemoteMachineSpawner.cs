@@ -373,7 +373,7 @@ internal class RemoteMachineSpawner
         NameRegistry.Register(instanceId, name);
         CounterMap.Add(instanceId, teamNumber);
         TargetingService.RegisterTarget(TargetType.Player, instanceId, playerId);
-        ActiveTargetChecker.AddTarget(TargetType.Player, instanceId);
+        ActiveTargetChecker.Add(TargetType.Player, instanceId);
     }
 
     private void RegisterMachineTarget(int instanceId, int targetId, MachineState machine, int playerId)

@@ -34,7 +34,7 @@ internal sealed class ResetRobotServiceRequest : BoolOperationBase<uint>, Svelto
 
     protected override void OnError(System.Exception exception)
     {
-        this.ajch();
+        this.Complete();
         base.OnError(exception);
     }
 

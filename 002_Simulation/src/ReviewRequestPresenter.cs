@@ -36,7 +36,7 @@ sealed class ReviewRequestPresenter : IInjectionListener
 
         if (reviewRequestIsEnabled && GameState.GetValue() == reviewRequestLastTargetFrame)
         {
-            PopupService.__na83f7dfff24a0c77f758aae4(GuiScreens.GenericPopUp);
+            PopupService.ShowScreen(GuiScreens.GenericPopUp);
             return true;
         }
 
@@ -86,7 +86,7 @@ sealed class ReviewRequestPresenter : IInjectionListener
             Telemetry.LogFlagOff();
         }
 
-        PopupService.__n3f3bc1906474ab339b640ad8(true);
+        PopupService.CloseCurrentScreen(true);
     }
 
     public void ShowReview()

@@ -17,11 +17,6 @@ internal sealed class RigidbodyLocator
         bodies[id] = rigidbody;
     }
 
-    public void RegisterBody(TargetType targetType, int id, Rigidbody rigidbody)
-    {
-        Register(targetType, id, rigidbody);
-    }
-
     public Rigidbody GetRigidbody(TargetType targetType, int id)
     {
         Dictionary<int, Rigidbody> bodies;
@@ -30,10 +25,4 @@ internal sealed class RigidbodyLocator
             return rigidbody;
         return null;
     }
-
-    public Rigidbody GetTarget(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
 }

@@ -114,7 +114,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         DestroyDynamicShopObjects();
 
         mRobotShopMainView.Hide();
-        Profile.fsw();
+        Profile.RefreshCurrentSlot();
         SetRoboshopActive(false);
 
         return true;
@@ -134,7 +134,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
 
             mLastMachineModelRevision = robotData.hpw();
             MachineModel machineModel = new MachineModel(mLastMachineModelRevision);
-            machineModel.aooi(robotData.hqa());
+            machineModel.LoadRobotColorData(robotData.hqa());
             TaskRunner.Instance.Run(LoadMachine(machineModel, robotData.hqc(), robotData.hqe()));
         }
     }

@@ -41,16 +41,6 @@ internal class ScreenNavigator
 		shortCutService.OpenScreen(previous);
 	}
 
-	public void PopActiveGUI()
-	{
-		CloseEndCurrentScreen();
-	}
-
-	public void __n9d3f0417253ce9f7e4c87349()
-	{
-		CloseEndCurrentScreen();
-	}
-
 	public void PopTo(GuiScreens screen)
 	{
 		while (_history.Count > 0 && _history.Peek() != screen)
@@ -72,16 +62,6 @@ internal class ScreenNavigator
 	public void SetShortCutMode(ShortCutMode shortCutMode)
 	{
 		shortCutService.SetShortCutMode(shortCutMode);
-	}
-
-	public void SetSelectorFilter(ShortCutMode shortCutMode)
-	{
-		SetShortCutMode(shortCutMode);
-	}
-
-	public void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
-	{
-		SetShortCutMode(shortCutMode);
 	}
 
 	private static readonly Stack<GuiScreens> _history = new Stack<GuiScreens>();

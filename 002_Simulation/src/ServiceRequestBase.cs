@@ -8,9 +8,4 @@ internal abstract class ServiceRequestBase<T> : ParsedRequestBase<T>
     {
         ServiceHub.GetInstance().Publish(new BusMessage(this));
     }
-
-    protected void SendRequest()
-    {
-        Execute();
-    }
 }

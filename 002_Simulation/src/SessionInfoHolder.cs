@@ -9,7 +9,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        ClanNameService.AddPendingClanListener(UpdatePendingClanId);
+        ClanNameService.AddChangedListener(UpdatePendingClanId);
         RoleService.AddPowerChangedListener(UpdateRoleId);
         ClanService.AddPlayerNameListener(UpdatePlayerName);
         ClanService.AddClanChangedListener(RefreshClanId);
@@ -19,7 +19,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
         RoleService.RemovePowerChangedListener(UpdateRoleId);
-        ClanNameService.RemovePendingClanListener(UpdatePendingClanId);
+        ClanNameService.RemoveChangedListener(UpdatePendingClanId);
         ClanService.RemovePlayerNameListener(UpdatePlayerName);
         ClanService.RemoveClanChangedListener(RefreshClanId);
         ClanService.RemoveClanIdListener(UpdateClanId);

@@ -22,7 +22,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
             for (int i = 0; i < 3; i++)
             {
                 FixedPointCodec.CompressedVector3 position =
-                    FixedPointCodec.CompressVector(positions[i], FixedPointCodec.CompressionPrecision.Position);
+                    FixedPointCodec.Compress(positions[i], FixedPointCodec.CompressionPrecision.Position);
                 writer.Write(position.x);
                 writer.Write(position.y);
                 writer.Write(position.z);

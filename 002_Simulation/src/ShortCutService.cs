@@ -54,16 +54,6 @@ internal interface ShortCutService
 		mode = shortCutMode;
 	}
 
-	GuiScreens GetActiveScreen()
-	{
-		return GetCurrentScreen();
-	}
-
-	GuiScreens __ncf5a584ca3a0ea8421b5d053()
-	{
-		return GetCurrentScreen();
-	}
-
 	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
 	{
 		OpenScreen(screen);

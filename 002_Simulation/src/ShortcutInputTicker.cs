@@ -24,13 +24,13 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
             {
                 if (UnityEngine.Input.anyKeyDown)
                 {
-                    sessionState.__n3f3bc1906474ab339b640ad8(true);
+                    sessionState.CloseCurrentScreen(true);
                     return;
                 }
             }
             else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517081059)) && shortCutMode != ShortCutMode.AllExceptEsc && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 0))
             {
-                sessionState.__nbf1cb894d03614c85c7c00e8();
+                sessionState.HandleEscape();
             }
             if (shortCutMode == ShortCutMode.BuildShortCuts || shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
             {
@@ -38,19 +38,19 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 1))
                     {
-                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.CubeSelector);
+                        sessionState.ToggleScreen(GuiScreens.CubeSelector);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086693)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 2))
                     {
-                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RecyclerScreen);
+                        sessionState.ToggleScreen(GuiScreens.RecyclerScreen);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086673)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 3))
                 {
-                    sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.ForgeScreen);
+                    sessionState.ToggleScreen(GuiScreens.ForgeScreen);
                 }
             }
             if (shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
@@ -59,19 +59,19 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 4))
                     {
-                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.EnterPlanetDialogue);
+                        sessionState.ToggleScreen(GuiScreens.EnterPlanetDialogue);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086658)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                     {
-                        sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.Garage);
+                        sessionState.ToggleScreen(GuiScreens.Garage);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086623)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                 {
-                    sessionState.__n508bc669283463bb6c0c29f2(GuiScreens.RobotShop);
+                    sessionState.ToggleScreen(GuiScreens.RobotShop);
                 }
             }
         }

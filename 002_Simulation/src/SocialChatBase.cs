@@ -274,8 +274,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			SocialChatBase.SetSharedColours((ChatColours)Resources.Load("ChatColours"));
 			SocialChatBase.GetSharedColours().Initialise();
 		}
-		this.registry = this.SocialContext.GetRegistry();
-		if (!this.registry.IsConnected())
+		this.registry = this.SocialContext.Build();
+		if (!this.registry.IsOnline())
 		{
 			this.registry.GetReceivedEvent().Add(new EventHandler(this.OnFirstConnected));
 		}
@@ -292,7 +292,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.captureEvents.Subscribe<CapturingCurrencyEvents, ResourceEntry>(new Action<ResourceEntry>(this.OnResourceCaptured), null);
 		this.captureEvents.Subscribe<IEventSubscriber, NamePair>(new Action<NamePair>(this.OnNamedCapture), null);
 		this.ChatChannels.Load("View_PlayerToolTip");
-		this.clanEvents = this.ClanSubscriptions.CreateClient();
+		this.clanEvents = this.ClanSubscriptions.CreateState();
 		this.clanEvents.Subscribe<ClanBan, SocialPlayerBanStatusResult>(new Action<SocialPlayerBanStatusResult>(this.OnClanBan), null);
 		this.clanEvents.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.OnClanInfoReceived), null);
 		this.clanEvents.Subscribe<IClanEventSource>(delegate()
@@ -514,7 +514,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		if (baseClientChatMessage != null)
 		{
 			string channelName = baseClientChatMessage.GetBody();
-			ChatColourKey colourKey = baseClientChatMessage.GetColourKey();
+			ChatColourKey colourKey = baseClientChatMessage.GetResultSource();
 			if (this.ChannelRegistry.FindChannel(channelName, colourKey).IsMuted())
 			{
 				return;
@@ -569,7 +569,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			{
 				this.SendToChannel(text, label, channel);
 			};
-			this.registry.Connect(new EventHandler(this.OnSendFailed));
+			this.registry.SubscribeStatusChanged(new EventHandler(this.OnSendFailed));
 		}
 	}
 
@@ -626,7 +626,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_ACTIVITY_CLEARED, null);
 		}
 		ChatChannel channel = this.ChannelRegistry.FindChannel(name, colourKey);
-		this.ChannelRegistry.RemoveChannel(channel);
+		this.ChannelRegistry.ReleaseChannel(channel);
 		if (this.CurrentChannel.GetDisplayName().Equals(name, StringComparison.OrdinalIgnoreCase))
 		{
 			this.SwitchChannel(true, true);
@@ -761,7 +761,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal void CloseChannel(ChatChannel channel)
 	{
-		this.ChannelRegistry.RemoveChannel(channel);
+		this.ChannelRegistry.ReleaseChannel(channel);
 		if (this.CurrentChannel == channel)
 		{
 			this.SwitchChannel(true, true);
@@ -782,7 +782,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	protected void OnClanInfoReceived(SquadRoster roster)
 	{
-		if (!this.registry.IsConnected())
+		if (!this.registry.IsOnline())
 		{
 			return;
 		}
@@ -833,12 +833,12 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal bool IsConnected()
 	{
-		return this.registry != null && this.registry.IsConnected();
+		return this.registry != null && this.registry.IsOnline();
 	}
 
 	internal bool IsLoggedIn()
 	{
-		return this.registry != null && this.registry.IsLoggedIn();
+		return this.registry != null && this.registry.HasActiveSession();
 	}
 
 	protected virtual void OnSocialReady()
@@ -958,7 +958,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 	private IEnumerator ReconnectNextFrame()
 	{
 		yield return null;
-		this.registry.Connect(null);
+		this.registry.SubscribeStatusChanged(null);
 	}
 
 	private void ResetChatView()

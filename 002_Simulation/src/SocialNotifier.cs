@@ -76,14 +76,14 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
 
         if (!messageRegistry.IsOnline())
         {
-            messageRegistry.__n5d476f5ab06a5ce18f2c04c5().Add(new System.EventHandler(OnSignInSuccessful));
+            messageRegistry.GetReceivedEvent().Add(new System.EventHandler(OnSignInSuccessful));
         }
 
         brawlModel = FriendsSubscriptionSource.__n9189bc6e73634d0ae9f7db60();
 
-        brawlModel.__n92e5ea536375804da64c5753(new System.Action(OnGeneralAlert));
+        brawlModel.AddChanged(new System.Action(OnGeneralAlert));
 
-        brawlModel.__nc19ff1825101f4b539de2d8a(new System.Action(() => ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146139)))));
+        brawlModel.AddCompleted(new System.Action(() => ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146139)))));
 
         brawlModel.__n5b7942be64cd12573f84105d<byo, string, cuu>(new System.Action<string, cuu>((string playerName, cuu response) => {
             if (response.afig == InviteResponse.InviteResponseReceived && response.afih == LobbyPlayer.PlayerReadyState.Ready) ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517147024), ObfuscatedStrings.GetString(1517038979), playerName));
@@ -148,7 +148,7 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
 
     private void OnSignInSuccessful(object sender, System.EventArgs args)
     {
-        messageRegistry.__n5d476f5ab06a5ce18f2c04c5().Remove(new System.EventHandler(OnSignInSuccessful));
+        messageRegistry.GetReceivedEvent().Remove(new System.EventHandler(OnSignInSuccessful));
 
         ((Svelto.ServiceLayer.IServiceRequestFactory)ServiceRequests).Create<IItemRequest>().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<ResultEntry[]>(new System.Action<ResultEntry[]>(OnResultsReceived), new System.Action<Svelto.ServiceLayer.ServiceBehaviour>(OnResultsRequestFailed))).Execute();
 

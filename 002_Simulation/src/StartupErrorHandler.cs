@@ -22,7 +22,7 @@ internal sealed class StartupErrorHandler: IWaitForFrameworkDestruction, IWaitFo
 	
 	void IWaitForFrameworkInitialization.OnFrameworkInitialized()
 	{
-		_skuServiceHandle = ResourceLoader.GetModel();
+		_skuServiceHandle = ResourceLoader.CreateHandler();
 		_skuServiceHandle.Request<ClanComponent, string>(ShowServiceStartupError, null);
 		
 		((IServiceRequestFactory)ServiceFactory).Create<IRequestMarker2>().SetAnswer(new ServiceAnswer<StatusMessage>((a) =>

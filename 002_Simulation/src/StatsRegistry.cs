@@ -16,25 +16,4 @@ internal sealed class StatsRegistry
 	{
 		_listeners.Remove(listener);
 	}
-
-	public void RegisterListener(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void UnregisterListener(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
-
-	public void Subscribe(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void Unsubscribe(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
-
 }

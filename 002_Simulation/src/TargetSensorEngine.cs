@@ -125,7 +125,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
 
     private void UpdateOnTriggerEnter(PlayerCoreNode node, Collider collider, Vector3 contactPoint)
     {
-        var targetType = LayerTargetMapper.DeduceTargetTypeFromLayer(collider.gameObject.layer);
+        var targetType = LayerTargetMapper.GetTargetType(collider.gameObject.layer);
 
         if (targetType == Simulation.Hardware.Weapons.TargetType.Environment)
         {
@@ -178,7 +178,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
     private void UpdateOnTriggerExit(PlayerCoreNode node, Collider collider)
     {
         var targetType =
-            LayerTargetMapper.DeduceTargetTypeFromLayer(collider.gameObject.layer);
+            LayerTargetMapper.GetTargetType(collider.gameObject.layer);
 
         if (targetType == Simulation.Hardware.Weapons.TargetType.Environment)
         {

@@ -62,9 +62,9 @@ sealed class TeamBaseCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCo
         CubeRegistry.SetSecondaryValue(TargetType.TeamBase, index, index);
         ModelBinder.RegisterShotHandler(TargetType.TeamBase, index, teamBase.HealthState);
         NameBinder.Register(TargetType.TeamBase, index, teamBase.Root);
-        TargetBinder.RegisterBody(TargetType.TeamBase, index, teamBase.Pieces[0].Body);
+        TargetBinder.Register(TargetType.TeamBase, index, teamBase.Pieces[0].Body);
         HealthBinder.Register(TargetType.TeamBase, index, teamBase.AimState);
-        StateSetter.MarkActive(TargetType.TeamBase, index);
+        StateSetter.Add(TargetType.TeamBase, index);
         RangeBinder.RegisterTarget(TargetType.TeamBase, index, index);
     }
 }

@@ -82,7 +82,7 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
     {
         if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Custom || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Public || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Clan)
         {
-            channel.__n9ce3938fcb7414f8e6b56440(true);
+            channel.SetMuted(true);
         }
     }
 

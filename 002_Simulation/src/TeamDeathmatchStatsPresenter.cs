@@ -34,7 +34,7 @@ sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestruction, IInjec
 
     public void OnFrameworkDestroyed()
     {
-        ViewRegistry.Unsubscribe(this);
+        ViewRegistry.Unregister(this);
     }
     
     public void SetStyle(ScreenLayer toSet)
@@ -57,7 +57,7 @@ sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestruction, IInjec
         _teamDeathmatchStatsView = statsView;
         if (_killLimit > -1)
             _teamDeathmatchStatsView.SetKillLimit(_killLimit);
-        ViewRegistry.Subscribe(this);
+        ViewRegistry.Register(this);
     }
 
     public void UpdateTeamStats(IDictionary<int, int> teamScores, bool nextTeamWins)

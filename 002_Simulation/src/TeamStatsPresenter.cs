@@ -1115,7 +1115,7 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
 
     public void OnCollectPressed()
     {
-        this.ScreenService.EscapeOutOfGui(true);
+        this.ScreenService.CloseCurrentScreen(true);
     }
 
     private void PlayCurrentEntry()

@@ -133,7 +133,7 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 
     private void RefreshSession()
     {
-        this.TopBarService.__n3f3bc1906474ab339b640ad8(true);
+        this.TopBarService.CloseCurrentScreen(true);
     }
 
 	GuiScreens IGuiScreenView.GetScreenType() { return GetDefaultScreen(); }

@@ -70,19 +70,19 @@ internal abstract class TimedActionQueue
 
     protected void RemoveFromQueue(WeightedSpawnData item)
     {
-        item.yku(-1);
+        item.SetTotalWeight(-1);
         pendingQueue.Remove(item);
     }
 
     void DequeueFirst()
     {
-        pendingQueue.First.Value.yku(-1);
+        pendingQueue.First.Value.SetTotalWeight(-1);
         pendingQueue.RemoveFirst();
     }
 
     protected void EnqueueItem(WeightedSpawnData item)
     {
-        item.yku(elapsedTime + 5);
+        item.SetTotalWeight(elapsedTime + 5);
         pendingQueue.AddLast(item);
     }
 

@@ -20,7 +20,7 @@ internal sealed class TransformPacket2 : SerializableBase
         {
             using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
             {
-                FixedPointCodec.CompressedVector3 compressedPosition = FixedPointCodec.CompressVector(this.position, FixedPointCodec.CompressionPrecision.Position);
+                FixedPointCodec.CompressedVector3 compressedPosition = FixedPointCodec.Compress(this.position, FixedPointCodec.CompressionPrecision.Position);
                 FixedPointCodec.CompressedQuaternion compressedRotation = FixedPointCodec.CompressQuaternion(this.Rotation, FixedPointCodec.CompressionPrecision.Rotation);
                 binaryWriter.Write(compressedPosition.x);
                 binaryWriter.Write(compressedPosition.y);

@@ -159,7 +159,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
 
         registerCallback(typeof(PlayMaker.Tutorial.CheckActiveScreensRequest), request =>
         {
-            var activeScreen = Stage.GetActiveScreen() == GuiScreens.CubeSelector;
+            var activeScreen = Stage.GetCurrentScreen() == GuiScreens.CubeSelector;
             request.AssignResults(new PlayMaker.Tutorial.CheckActiveScreensRequestReturn(activeScreen));
             request.Execute();
         });
@@ -343,7 +343,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         {
             CubeLayoutRoot.GetInstance().GetRoot().gameObject.SetActive(true);
             Commands.Build<TutorialRobotCommand>().WithHidden(false).Execute();
-            ScreenAccess.RebuildTutorialGridSpotList();
+            ScreenAccess.RefreshSlots();
         }, typeof(PlayMaker.Tutorial.RebuildTutorialRobotNodeInputParameters));
 
         registerCallback(node =>

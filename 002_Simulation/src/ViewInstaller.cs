@@ -4,8 +4,4 @@ internal interface ViewInstaller
 {
 	void Install(GameObject root);
 
-	void Setup(GameObject root)
-	{
-		Install(root);
-	}
 }

@@ -137,7 +137,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 	public void Tick(float dt)
 	{
 		if (InputService.Contains(InputMask.UserInputCategory.BuildModeInputAxis, (UInt32)BuildModeInput.CancelInput) &&
-			InputSystem.Instance().GetButtonDown(ObfuscatedStrings.GetString(1517086415)))
+			InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086415)))
 		{
 			if ((ScreenNavigator.CurrentScreenID == GuiScreens.BuildMode && (int)ScreenNavigator.LastScreenID != 0) ||
 				IsActive())

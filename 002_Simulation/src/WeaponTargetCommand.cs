@@ -90,7 +90,7 @@ internal sealed class WeaponTargetCommand : ICommand, IInjectableCommand, IInjec
         }
 
         Applier.ReleaseStart(message, TargetType.TeamBase);
-        TargetDispatcher.uqs(message.hitList, message.shooterId, message.GetTimestamp(), TargetType.TeamBase);
+        TargetDispatcher.RegisterHits(message.hitList, message.shooterId, message.GetTimestamp(), TargetType.TeamBase);
         EffectSpawner.FireWeapon(TargetType.TeamBase, message.hitList[0], false, message.weaponItem, message.shooterId, message.origin, message.direction, 0);
     }
 }

@@ -162,7 +162,7 @@ internal static class WeaponTargeting
         buckets.Reset();
         candidates.Clear();
 
-        if (LayerTargetMapper.IsValidTarget(hit.targetType) && !hit.isDestroyed && !hit.isProtected && !hit.isInvalid)
+        if (LayerTargetMapper.IsTargetable(hit.targetType) && !hit.isDestroyed && !hit.isProtected && !hit.isInvalid)
         {
             CubeWorld world = context.grids.Get(hit.targetType, hit.targetId);
             Byte3 gridPosition = hit.hitInfo.position;
@@ -225,7 +225,7 @@ internal static class WeaponTargeting
             Collider collider = colliders[i];
             Transform trans = collider.transform;
             TargetType tag = LayerTargetMapper.GetTargetType(trans.gameObject.layer);
-            if (LayerTargetMapper.IsValidTarget(tag))
+            if (LayerTargetMapper.IsTargetable(tag))
             {
                 GameObject go = ObjectUtilities.GetRootObject(trans);
                 int key = context.idLookup.GetId(tag, go);

@@ -78,7 +78,7 @@ internal sealed class WeaponTargetingEngine :
 
 		if (validTargetType)
 		{
-			Rigidbody rigidbody = RigidbodyProvider.GetTarget(targetType, fireData.targetID);
+			Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, fireData.targetID);
 
 			if (rigidbody != null)
 			{
@@ -126,7 +126,7 @@ internal sealed class WeaponTargetingEngine :
 		if (targets.Count > 0)
 		{
 			HitTarget projectileTarget = targets[0];
-			Rigidbody projectileTargetRigidbody = RigidbodyProvider.GetTarget(targetType, projectileTarget.targetID);
+			Rigidbody projectileTargetRigidbody = RigidbodyProvider.GetRigidbody(targetType, projectileTarget.targetID);
 
 			Vector3 projectileTargetLeadVector = GridConversion.GetWorldPositionFromBody(projectileTarget.gridPosition, projectileTargetRigidbody, targetType);
 

@@ -8,9 +8,4 @@ internal abstract class WebServicesEventRequestBase<T0, T1> : EventMessageBase<T
 	{
 		return (byte)EventCode;
 	}
-
-	protected void RaiseAction(T0 value1, T1 value2)
-	{
-		RaiseEvent(value1, value2);
-	}
 }

@@ -26,11 +26,6 @@ internal sealed class WeightedSpawnData
 		totalWeight = value;
 	}
 
-	public void yku(float value)
-	{
-		SetTotalWeight(value);
-	}
-
 	public WeightedSpawnData(Dictionary<int, Dictionary<uint, uint>> weights, float totalWeight)
 	{
 		SetWeights(weights);

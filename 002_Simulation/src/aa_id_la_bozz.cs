@@ -937,7 +937,7 @@ internal sealed class LocalPlayerAvatarController   : IInjectionListener {
 	
 	public void OnAvatarAnswer (FeatureToggle getLastAvatarResponse) {
 		if (getLastAvatarResponse.Enabled) {
-			AvatarImageLoader.mkp(Authentication.User.Instance().Username, SetAvatarTexture, SetAvatarTexture, false);
+			AvatarImageLoader.LoadAvatar(Authentication.User.Instance().Username, SetAvatarTexture, SetAvatarTexture, false);
 		} else {
 			ShowPresetAvatar(getLastAvatarResponse.Priority);
 		}

@@ -246,7 +246,7 @@ internal sealed class BrawlVersionOutdatedHandler : LobbyEventRequestBase<LobbyS
         
         Broadcast(LobbyStatus.VersionOutdated);
         
-        NetworkSession.pkb().pkf();
+        NetworkSession.GetInstance().pkf();
     }
 }
 

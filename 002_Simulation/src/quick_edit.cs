@@ -8,8 +8,8 @@ internal sealed class ClanTypePopUp : ScreenComponentBase {
         return _popUpView;
     }
     public override void HandleMessage(Robocraft.GUI.GenericComponentMessage message) {
-        if (message.Message == Robocraft.GUI.MessageType.RefreshData && GetPresenter() != null && GetPresenter().GetCount() != 0) {
-            string selection = GetPresenter().GetData<string>(_selectedIndex);
+        if (message.Message == Robocraft.GUI.MessageType.RefreshData && GetPresenter() != null && GetPresenter().GetPriority() != 0) {
+            string selection = GetPresenter().ConvertKeyToType<string>(_selectedIndex);
             _popUpView.SetCurrentSelection(selection);
         }
         base.HandleMessage(message);
@@ -82,7 +82,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
     }
     private int CountItemsOnPage(int page, int pageSize) {
         int itemsOnPage, dataIndex, headerIndex, pageCounter;
-        int dataCount = GetPresenter().GetCount();
+        int dataCount = GetPresenter().GetPriority();
         itemsOnPage = 0;
         pageCounter = 0;
         dataIndex = 0;
@@ -91,7 +91,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         bool collapsed = false;
         while (searching) {
             while (itemsOnPage < pageSize && dataIndex < dataCount) {
-                if (headerIndex < _dataSource.GetCount() && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex).positionInData == dataIndex) {
                     collapsed = !GetHeader(headerIndex).expandedStatus;
                     itemsOnPage++;
                     headerIndex++;
@@ -114,7 +114,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         return 0;
     }
     private Robocraft.GUI.ExpandeableListHeaderData GetHeader(int index) {
-        return _dataSource.GetData<Robocraft.GUI.ExpandeableListHeaderData>(index);
+        return _dataSource.ConvertKeyToType<Robocraft.GUI.ExpandeableListHeaderData>(index);
     }
     private int GetDataIndex(int index, int page, int pageSize, out bool isHeader) {
         isHeader = false;
@@ -122,12 +122,12 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         int pageCounter = 0;
         int dataIndex = 0;
         int headerIndex = 0;
-        int dataCount = GetPresenter().GetCount();
+        int dataCount = GetPresenter().GetPriority();
         bool searching = true;
         bool collapsed = false;
         while (searching) {
             while (position < pageSize && dataIndex < dataCount) {
-                if (_dataSource.GetCount() > headerIndex && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (_dataSource.GetPriority() > headerIndex && GetHeader(headerIndex).positionInData == dataIndex) {
                     if (index == position && page == pageCounter) {
                         isHeader = true;
                         return -1;
@@ -163,11 +163,11 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         int pageCounter = 0;
         int dataIndex = 0;
         int headerIndex = 0;
-        int dataCount = GetPresenter().GetCount();
+        int dataCount = GetPresenter().GetPriority();
         bool collapsed = false;
         while (true) {
             while (position < pageSize && dataIndex < dataCount) {
-                if (headerIndex < _dataSource.GetCount() && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex).positionInData == dataIndex) {
                     if (index == position && page == pageCounter) {
                         return GetHeader(headerIndex);
                     }
@@ -181,7 +181,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
                     dataIndex++;
                 }
             }
-            if (headerIndex == _dataSource.GetCount()) {
+            if (headerIndex == _dataSource.GetPriority()) {
                 return null;
             }
             if (dataIndex >= dataCount) {
@@ -192,7 +192,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         }
     }
     internal bool SetHeaderExpanded(string headerText, bool expanded) {
-        for (int i = 0; i < _dataSource.GetCount(); i++) {
+        for (int i = 0; i < _dataSource.GetPriority(); i++) {
             Robocraft.GUI.ExpandeableListHeaderData header = GetHeader(i);
             if (header.headerText.Equals(headerText)) {
                 GetHeader(i).expandedStatus = expanded;
@@ -238,7 +238,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
             T data;
             bool isHeader;
             dataIndex = GetDataIndex(index, currentPage, GetMaxItems(), out isHeader);
-            data = GetPresenter().GetData<T>(dataIndex);
+            data = GetPresenter().ConvertKeyToType<T>(dataIndex);
             listView.SetListData<T>(index, data);
         }
     }

@@ -42,7 +42,7 @@ namespace Mothership
 
             autoSave.AddMothershipListener(OnRobotSaved);
 
-            guiInputController.AddScreenStateChangeListener(OnScreenStateChange);
+            guiInputController.AddScreenChangedListener(OnScreenStateChange);
         }
 
         void IWaitForFrameworkDestruction.OnFrameworkDestroyed() 

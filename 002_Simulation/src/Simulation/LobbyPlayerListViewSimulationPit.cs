@@ -26,7 +26,7 @@ namespace Simulation
 			}
 			else
 			{
-				enemyTeam.AddPlayer(playerData, profanityFilter.Filter(playerData.RobotName));
+				enemyTeam.AddPlayer(playerData, profanityFilter.Normalize(playerData.RobotName));
 				enemyTeam.SetPlayerColour(playerData.PlayerName, false, false, false, playerNamesContainer.ContainsName(playerData.PlayerName));
 			}
 		}

@@ -25,7 +25,7 @@ namespace Simulation
         {
             _animation = AnimationRoot.GetComponent<Animation>();
             Register();
-            _battleHudStyleController.RegisterListener(this);
+            _battleHudStyleController.Register(this);
         }
 
         [Inject]
@@ -45,7 +45,7 @@ namespace Simulation
         void OnDestroy()
         {
             Unregister();
-            _battleHudStyleController.UnregisterListener(this);
+            _battleHudStyleController.Unregister(this);
         }
 
         void Update()

@@ -8,12 +8,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			SpawnEnemyIntoTestModeNodeParameters arg = new SpawnEnemyIntoTestModeNodeParameters();
-			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
-		}
-
-		public void OnCommandExecutionFinished()
-		{
-			base.Finish();
+			GetCommandsSetup().Dispatch(Finish, arg);
 		}
 	}
 }

@@ -8,12 +8,7 @@ namespace PlayMaker.Tutorial
 		public override void OnBegin()
 		{
 			SwitchIntoBuildModeNodeInputParameters arg = new SwitchIntoBuildModeNodeInputParameters();
-			GetCommandsSetup().Dispatch(OnCommandExecutionFinished, arg);
-		}
-
-		public void OnCommandExecutionFinished()
-		{
-			base.Finish();
+			GetCommandsSetup().Dispatch(Finish, arg);
 		}
 	}
 }

@@ -134,6 +134,7 @@ internal sealed class TextNormalizer : Svelto.Context.IWaitForFrameworkDestructi
         }
     }
 
+
     void ParseWordsRegular(List<string> words)
     {
         foreach (string word in words)
@@ -166,6 +167,7 @@ internal sealed class TextNormalizer : Svelto.Context.IWaitForFrameworkDestructi
         }
     }
 
+
     public string Normalize(string textToParse)
     {
         if (!hasReceivedDependencies || !dictionaryLoaded)
@@ -188,6 +190,7 @@ internal sealed class TextNormalizer : Svelto.Context.IWaitForFrameworkDestructi
     {
         for (int i = 0; i < s.Length; i++) CheckRec(ref s, i, i, false, rootCharacter, 0);
     }
+
 
     void CheckRec(ref string s, int readIndex, int writeIndex, bool letterLocked, TrieNode parent, int ugCount)
     {

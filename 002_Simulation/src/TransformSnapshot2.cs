@@ -17,7 +17,6 @@ internal sealed class TransformSnapshot2 : SerializableBase
 
     public Vector3 Offset;
 
-
     public TransformSnapshot2(byte[] serializedBytes) : base(serializedBytes)
     {
     }

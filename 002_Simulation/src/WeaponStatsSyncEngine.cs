@@ -89,7 +89,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
 
     private void SetProjectileStats(ProjectileStats stats, WeaponStatsData statsData)
     {
-        stats.SetValue(statsData.projectileSpeed);
+        stats.SetCooldownTime(statsData.projectileSpeed);
     }
 
     private void SetMaxRangeStats(AudioComponent4 stats, WeaponStatsData statsData)

@@ -145,12 +145,12 @@ namespace Simulation.Hardware.Weapons.Plasma
         /// <summary>
         /// The single ProjectileStats value is the cooldown time.
         /// </summary>
-        float ProjectileStats.GetValue()
+        float ProjectileStats.GetCooldownTime()
         {
             return _cooldownTime;
         }
 
-        void ProjectileStats.SetValue(float a)
+        void ProjectileStats.SetCooldownTime(float a)
         {
             _cooldownTime = a;
         }

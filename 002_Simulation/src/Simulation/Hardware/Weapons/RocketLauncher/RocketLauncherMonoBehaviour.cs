@@ -129,9 +129,9 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         }
 
         #region ProjectileStats
-        float ProjectileStats.GetValue() { return _cooldownTime; }
+        float ProjectileStats.GetCooldownTime() { return _cooldownTime; }
 
-        void ProjectileStats.SetValue(float value) { _cooldownTime = value; }
+        void ProjectileStats.SetCooldownTime(float value) { _cooldownTime = value; }
         #endregion
 
         #region ProjectileVelocity

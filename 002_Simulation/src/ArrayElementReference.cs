@@ -28,11 +28,11 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
     {
         _indicesType = indicesType;
     }
-    public override object Get()
+    public override object GetValue()
     {
         return GetArray().GetValue(GetIndices());
     }
-    public override void Set(object value)
+    public override void SetValue(object value)
     {
         GetArray().SetValue(value, GetIndices());
     }
@@ -49,7 +49,7 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
     {
         return 12;
     }
-    public override TypedValueBase From(TypedValueBase serializer)
+    public override TypedValueBase Merge(TypedValueBase serializer)
     {
         SetValueType(serializer.GetValueType());
         switch (serializer.GetIndex())

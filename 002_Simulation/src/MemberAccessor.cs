@@ -53,7 +53,7 @@ internal sealed class MemberAccessor : MemberDescriptorBase
         return 19;
     }
 
-    public override TypedValueBase CopyFrom(TypedValueBase other)
+    public override TypedValueBase Merge(TypedValueBase other)
     {
         this.SetValueType(other.GetValueType());
         int kind = other.GetIndex();
@@ -81,7 +81,7 @@ internal sealed class MemberAccessor : MemberDescriptorBase
         return copy;
     }
 
-    public override bool IsSameAs(MemberDescriptorBase other)
+    public override bool Equals(MemberDescriptorBase other)
     {
         MemberAccessor accessor = (MemberAccessor)other;
         if (this.GetIndex() == accessor.GetIndex())

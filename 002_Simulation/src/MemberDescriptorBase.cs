@@ -1,25 +1,5 @@
 internal abstract class MemberDescriptorBase : TypedValueBase
 {
-	public override object GetValue()
-	{
-		return Get();
-	}
-
-	public virtual object Get()
-	{
-		return GetValue();
-	}
-
-	public override void SetValue(object value)
-	{
-		Set(value);
-	}
-
-	public virtual void Set(object value)
-	{
-		SetValue(value);
-	}
-
 	public override int GetIndex()
 	{
 		return GetKind();
@@ -30,28 +10,5 @@ internal abstract class MemberDescriptorBase : TypedValueBase
 		return GetIndex();
 	}
 
-	public override TypedValueBase Merge(TypedValueBase other)
-	{
-		return From(other);
-	}
-
-	public virtual TypedValueBase From(TypedValueBase other)
-	{
-		return CopyFrom(other);
-	}
-
-	public virtual TypedValueBase CopyFrom(TypedValueBase other)
-	{
-		return From(other);
-	}
-
-	public virtual bool Equals(MemberDescriptorBase other)
-	{
-		return IsSameAs(other);
-	}
-
-	public virtual bool IsSameAs(MemberDescriptorBase other)
-	{
-		return Equals(other);
-	}
+	public abstract bool Equals(MemberDescriptorBase other);
 }

@@ -25,7 +25,7 @@ internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEvent
         Broadcast(SocialCache.clanInfo);
     }
 
-    public override SocialEventCode ConnectionEventCode()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.ClanDataChanged;
     }

@@ -4,7 +4,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class FriendRemovedEventHandler : SocialEventRequestBase<FriendInviteDeclinedEvent>, IEventListener, IEventHandler3<FriendInviteDeclinedEvent>, UserUpdateCommand
 {
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.FriendRemoved;
     }

@@ -8,7 +8,7 @@ internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<
     }
 
     [SpecialName]
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2() {
+    public override SocialEventCode GetEventCode() {
         return SocialEventCode.AllFriendsOffline;
     }
 

@@ -4,7 +4,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPosition>, IPlatoonInviteEventHandler
 {
-    public override SocialEventCode GetSocialEventCode()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.PlatoonInviteReceived;
     }

@@ -11,7 +11,7 @@ internal sealed class SocialEventHandler : SocialEventRequestBase<SquadRoster>, 
     }
 
     [SpecialName]
-    public override SocialEventCode GetSocialEventCode()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.NotUsed;
     }

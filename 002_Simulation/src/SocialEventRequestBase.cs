@@ -10,26 +10,6 @@ internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
 
     public new virtual SocialEventCode GetEventCode()
     {
-        return __n1325e82fffbac0bdb1bc34b2();
-    }
-
-    public virtual SocialEventCode __n1325e82fffbac0bdb1bc34b2()
-    {
-        return GetSocialEventCode();
-    }
-
-    public virtual SocialEventCode GetSocialEventCode()
-    {
-        return ConnectionEventCode();
-    }
-
-    public virtual SocialEventCode ConnectionEventCode()
-    {
-        return GetRequestMessageId();
-    }
-
-    public virtual SocialEventCode GetRequestMessageId()
-    {
         return EventCode;
     }
 

@@ -3,7 +3,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class ClanMemberXpChangedEvent : SocialEventRequestBase<NameIndexPair>, IEventListener, IEventHandler3<NameIndexPair>, MemberStatusRequest
 {
-    public override SocialEventCode eventCode
+    public override SocialEventCode EventCode
     {
         get
         {

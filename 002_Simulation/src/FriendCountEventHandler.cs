@@ -4,7 +4,7 @@ using SocialServiceLayer.Photon;
 
 internal sealed class FriendCountEventHandler : SocialEventRequestBase<int>
 {
-    public override SocialEventCode code
+    public override SocialEventCode EventCode
     {
         get
         {

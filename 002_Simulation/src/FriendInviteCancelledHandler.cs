@@ -8,7 +8,7 @@ internal sealed class FriendInviteCancelledHandler : SocialEventRequestBase<Frie
 	{
 	}
 
-	public override SocialEventCode FriendEventId
+	public override SocialEventCode EventCode
 	{
 		get
 		{

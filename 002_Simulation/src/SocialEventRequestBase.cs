@@ -15,22 +15,6 @@ internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
 
     public virtual SocialEventCode EventCode
     {
-        get { return eventCode; }
-    }
-
-    public virtual SocialEventCode eventCode
-    {
-        get { return code; }
-    }
-
-    public virtual SocialEventCode code
-    {
-        get { return FriendEventId; }
-    }
-
-    public virtual SocialEventCode FriendEventId
-    {
         get { throw new InvalidOperationException(GetType() + " names no social event code"); }
     }
-
 }

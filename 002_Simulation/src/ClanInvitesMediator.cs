@@ -51,7 +51,7 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 		set { requestDispatcher = value; }
 	}
 
-	public override ClanSectionType GetSectionType()
+	public override ClanSectionType SectionType()
 	{
 		return ClanSectionType.ClanInvites;
 	}
@@ -89,7 +89,7 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 			{
 				UploadText joinData = new UploadText(inviteData.agnr, inviteData.agnq);
 				CommandBuilder.Build<dsh>().Inject(joinData).Execute();
-				SocialEventRouter.BubbleMessage(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
+				SocialMessageBus.BubbleMessage(new SocialMessage(SocialMessageType.ClanJoined, string.Empty, null));
 			}
 			if (inviteData.agns == cyt.cyv.Decline)
 			{

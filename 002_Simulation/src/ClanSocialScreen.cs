@@ -222,7 +222,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, ObfuscatedStrings.GetString(1517037890), ObfuscatedStrings.GetString(1517037987)));
 	}
 
-	public override void InitializeModels ()
+	public override void Initialize ()
 	{
 		this.mBrawlModel = this.ServiceProvider.__n9189bc6e73634d0ae9f7db60();
 		this.mClanDataModel = new ClanDataModel(this.RequestFactory, this.mBrawlModel);
@@ -237,7 +237,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.ConfigureModels();
 	}
 
-	public override void BindView (ClanSectionViewBase mClanSectionView)
+	public override void SetView (ClanSectionViewBase mClanSectionView)
 	{
 		YourClanView clanView = (object)mClanSectionView as YourClanView;
 		this.mYourClanActionBubbleSignal = new BubbleSignal<ClanScreenMessage>(((Component)mClanSectionView).transform);

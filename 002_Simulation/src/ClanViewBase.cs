@@ -9,11 +9,6 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 	[Inject]
 	internal ClanScreenPresenter SocialMessageBus { get; set; }
 
-	protected ClanScreenPresenter SocialEventRouter
-	{
-		get { return SocialMessageBus; }
-	}
-
 	protected UnityEngine.GameObject gameObject
 	{
 		get { return _view != null ? _view.gameObject : null; }
@@ -26,22 +21,9 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 
 	public virtual void Initialize()
 	{
-		InitializeModels();
 	}
 
-	public virtual void InitializeModels()
-	{
-	}
-
-	public virtual ClanSectionType SectionType()
-	{
-		return GetSectionType();
-	}
-
-	public virtual ClanSectionType GetSectionType()
-	{
-		return SectionType();
-	}
+	public abstract ClanSectionType SectionType();
 
 	void IClanSectionController.SetView(ClanSectionViewBase view)
 	{
@@ -52,16 +34,6 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 
 	public virtual void SetView(ClanSectionViewBase view)
 	{
-		OnViewAttached(view);
-	}
-
-	public virtual void OnViewAttached(ClanSectionViewBase view)
-	{
-		BindView(view);
-	}
-
-	public virtual void BindView(ClanSectionViewBase view)
-	{
 	}
 
 	public void HandleClanMessage(SocialMessage message)
@@ -70,11 +42,6 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 	}
 
 	public virtual void HandleSocialMessage(SocialMessage message)
-	{
-		OnSocialMessage(message);
-	}
-
-	public virtual void OnSocialMessage(SocialMessage message)
 	{
 	}
 

@@ -53,7 +53,7 @@ internal sealed class CreateClanPresenter : ClanViewBase
 		return ClanSectionType.CreateClan;
 	}
 
-	public override void OnSocialMessage(SocialMessage message)
+	public override void HandleSocialMessage(SocialMessage message)
 	{
 		if (message.messageDispatched == SocialMessageType.CreateClanButtonClicked)
 		{
@@ -149,7 +149,7 @@ internal sealed class CreateClanPresenter : ClanViewBase
 	{
 	}
 
-	public override void OnViewAttached(ClanSectionViewBase view)
+	public override void SetView(ClanSectionViewBase view)
 	{
 		_view = view as CreateClanView;
 		ClanViewPresenter.ShowErrorLabel(_view);
@@ -203,7 +203,7 @@ internal sealed class CreateClanPresenter : ClanViewBase
 		SocialMessage changeTabMessage = new SocialMessage(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan));
 		SocialMessageBus.SendClanMessage(changeTabMessage);
 
-		SocialEventRouter.BubbleMessage(new SocialMessage(SocialMessageType.ClanCreated, string.Empty, null));
+		SocialMessageBus.BubbleMessage(new SocialMessage(SocialMessageType.ClanCreated, string.Empty, null));
 		SocialMessageBus.DispatchSignal(new ClanCreatedMessage(null));
 
 		ObjectFactory.Build<ClanJoinFlow>().Inject(_clanName).Execute();

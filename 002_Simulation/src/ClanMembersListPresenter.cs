@@ -2,7 +2,7 @@ using Robocraft.GUI;
 
 internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMemberSortingData>
 {
-	public override int GetOrder()
+	public override int GetComponentId()
 	{
 		return 0;
 	}

@@ -37,19 +37,9 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
         return 0;
     }
 
-    public virtual int GetOrder()
-    {
-        return GetComponentId();
-    }
-
-    public virtual int GetHeaderInterval()
-    {
-        return int.MaxValue;
-    }
-
     public virtual int GetMaxItems()
     {
-        return GetHeaderInterval();
+        return int.MaxValue;
     }
 
     public virtual void ResetState()

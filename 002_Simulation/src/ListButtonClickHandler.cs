@@ -7,7 +7,7 @@ internal sealed class ListButtonClickHandler : ExpandableListPresenter<Component
         return 0;
     }
 
-    public override int GetHeaderInterval()
+    public override int GetMaxItems()
     {
         return 210;
     }
@@ -29,7 +29,7 @@ internal sealed class ListButtonClickHandler : ExpandableListPresenter<Component
         message.Consume();
         int index = OwnedObjectList.GetIndexOfGameObjectInList(entry.View);
 
-        if (IsHeaderAt(index, itemCount, GetHeaderInterval()))
+        if (IsHeaderAt(index, itemCount, GetMaxItems()))
         {
             ToggleHeader(index);
         }

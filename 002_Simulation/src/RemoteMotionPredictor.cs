@@ -117,9 +117,9 @@ internal sealed class RemoteMotionPredictor : TimedEffect
     {
         UnityEngine.Vector3[] vectors = new UnityEngine.Vector3[]
         {
-            history[2].amew[0].amez,
-            history[1].amew[0].amez,
-            history[0].amew[0].amez
+            history[2].Snapshots[0].Position,
+            history[1].Snapshots[0].Position,
+            history[0].Snapshots[0].Position
         };
         float[] array = new float[]
         {
@@ -140,14 +140,14 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         {
             return;
         }
-        UnityEngine.Vector3 point = (PredictPosition(recentSnapshots, dt) - recentSnapshots[0].amew[0].amez) / snapshotInterval;
+        UnityEngine.Vector3 point = (PredictPosition(recentSnapshots, dt) - recentSnapshots[0].Snapshots[0].Position) / snapshotInterval;
         UnityEngine.Vector3 vector = point;
         vector = AvoidObstacles(snapshotPosition, snapshotRotation, point);
         predictedPosition = snapshotPosition + dt * vector;
-        predictedRotation = UnityEngine.Quaternion.Euler(recentSnapshots[0].amew[0].amfc * 57.29578f * dt) * snapshotRotation;
+        predictedRotation = UnityEngine.Quaternion.Euler(recentSnapshots[0].Snapshots[0].AngularVelocity * 57.29578f * dt) * snapshotRotation;
         vector = AvoidObstacles(smoothedPosition, smoothedRotation, point);
         smoothedPosition += dt * vector;
-        smoothedRotation = UnityEngine.Quaternion.Euler(recentSnapshots[0].amew[0].amfc * 57.29578f * dt) * smoothedRotation;
+        smoothedRotation = UnityEngine.Quaternion.Euler(recentSnapshots[0].Snapshots[0].AngularVelocity * 57.29578f * dt) * smoothedRotation;
         smoothedPosition = UnityEngine.Vector3.Lerp(smoothedPosition, predictedPosition, smoothingFactor);
         smoothedRotation = UnityEngine.Quaternion.Slerp(smoothedRotation, predictedRotation, smoothingFactor);
     }
@@ -192,8 +192,8 @@ internal sealed class RemoteMotionPredictor : TimedEffect
             }
             timeSinceSnapshot = 0f;
             lastSnapshot = list[0];
-            snapshotPosition = list[0].amew[0].amez;
-            snapshotRotation = list[0].amew[0].amfa;
+            snapshotPosition = list[0].Snapshots[0].Position;
+            snapshotRotation = list[0].Snapshots[0].Rotation;
         }
         else
         {

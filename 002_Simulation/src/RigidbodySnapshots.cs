@@ -8,7 +8,6 @@ sealed class RigidbodySnapshots : IRangedItem
     public float Timestamp = -1f;
 
     public float fba { get { return Timestamp; } }
-    public List<RigidbodySnapshot> amew { get { return Snapshots; } }
 
     public RigidbodySnapshots()
     {
@@ -48,10 +47,6 @@ sealed class RigidbodySnapshots : IRangedItem
         public Quaternion Rotation;
         public Vector3 CenterOfMass;
         public Vector3 AngularVelocity;
-
-        public Vector3 amez { get { return Position; } }
-        public Quaternion amfa { get { return Rotation; } }
-        public Vector3 amfc { get { return AngularVelocity; } }
 
         public RigidbodySnapshot()
         {

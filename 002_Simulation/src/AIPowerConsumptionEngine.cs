@@ -45,7 +45,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 // Remove applies the same check before unsubscribing.
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers += OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers += OnWeaponFireEvent;
 
                     SetWeaponPowerConsumption(_node);
                 }
@@ -55,7 +55,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 ConfigHolder _node = node as ConfigHolder;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers += OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers += OnWeaponFireEvent;
 
                     SetWeaponPowerConsumption(_node);
                 }
@@ -66,7 +66,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 // Maximum power is the bot's CPU from the config infos indexed by player id, cast
                 // to uint and mapped through the power curve, so the config must have an entry for
                 // this id.
-                iNode.aiPowerConsumptionComponent.maxPower = _powerConsumptionConstantsProvider.GetMaxPower((uint)BotDataProvider.GetAiConfigInfos()[iNode.aiBotIdData.playerId].Cpu);
+                iNode.aiPowerConsumptionComponent.maxPower = _powerConsumptionConstantsProvider.Evaluate((uint)BotDataProvider.GetAiConfigInfos()[iNode.aiBotIdData.playerId].Cpu);
                 iNode.aiPowerConsumptionComponent.power = iNode.aiPowerConsumptionComponent.maxPower;
                 // Covers a weapon node added before its agent, whose consumption is already
                 // waiting in the cache.
@@ -88,7 +88,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 EmptyOperationRequest _node = node as EmptyOperationRequest;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers -= OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers -= OnWeaponFireEvent;
                 }
             }
             else if (node is ConfigHolder)
@@ -96,7 +96,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 ConfigHolder _node = node as ConfigHolder;
                 if (_node.cooldown.IsPlayer())
                 {
-                    _node.physics.PowerStateChanged().subscribers -= OnWeaponFireEvent;
+                    _node.physics.GetShotIsGoingToBeFired().subscribers -= OnWeaponFireEvent;
                 }
             }
             else if (node is AIAgentDataComponentsNode)
@@ -200,7 +200,7 @@ using Simulation.SinglePlayer.PowerConsumption;
 
         float GetMaxPower(uint cpu)
         {
-            var maxPower = _powerConsumptionConstantsProvider.GetMaxPower(cpu);
+            var maxPower = _powerConsumptionConstantsProvider.Evaluate(cpu);
 
             return maxPower;
         }

@@ -4,13 +4,13 @@ internal abstract class ArrayRequestBase<T> : ParsedRequestBase<T>
 {
 	public ArrayRequestBase(string requestName, string errorText, int options) : base(requestName, errorText, options)
 	{
-		ServiceBehaviour serviceBehaviour = base.Behaviour;
+		ServiceBehaviour serviceBehaviour = base.serviceBehaviour;
 		serviceBehaviour.SetAlternativeBehaviour(delegate()
 		{
 		}, ObfuscatedStrings.GetString(1517074627));
 	}
 
-	protected override short GetPriority()
+	protected override short Priority()
 	{
 		return 1;
 	}

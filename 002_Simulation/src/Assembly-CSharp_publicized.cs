@@ -106,7 +106,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.lad())
+            if (this.skis[i].data.HasSteer())
             {
                 return true;
             }
@@ -209,7 +209,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         this.progress = value;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {
@@ -237,7 +237,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         return result;
     }
 
-    protected override void HandleError(Exception e)
+    protected override void OnError(Exception e)
     {
         this.SetIsDone(true);
         this.SetProgress(1F);
@@ -245,7 +245,7 @@ internal sealed class LeagueRewardsRequest : ConnectionRequestBase<UserReviewSta
         {
             this.OnResult(true);
         }
-        base.HandleError(e);
+        base.OnError(e);
     }
 }
 
@@ -466,7 +466,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         {
             this.setPreviousLeagueScoreDone = true;
             Utility.Console.Log(ObfuscatedStrings.GetString(1517039800));
-        }, new Action<ServiceBehaviour>(ErrorReporter2.anmd)));
+        }, new Action<ServiceBehaviour>(ErrorReporter2.ShowError)));
         setPreviousLeagueScoreRequest.Execute();
     }
 
@@ -663,7 +663,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         if (this.setPreviousLeagueScoreDone)
         {
             this.Screen.Hide();
-            this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+            this.ScreenManager.CloseCurrentScreen(true);
             return;
         }
         TaskRunner.Instance.Run(this.WaitForSetPreviousScore());
@@ -671,21 +671,21 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
 
     private IEnumerator WaitForSetPreviousScore()
     {
-        this.PlayerPrefsStore.amgm(ObfuscatedStrings.GetString(1517039822), false);
+        this.PlayerPrefsStore.Show(ObfuscatedStrings.GetString(1517039822), false);
         while (!this.setPreviousLeagueScoreDone)
         {
             yield return null;
         }
-        this.PlayerPrefsStore.amgn(ObfuscatedStrings.GetString(1517039822));
+        this.PlayerPrefsStore.Hide(ObfuscatedStrings.GetString(1517039822));
         this.Screen.Hide();
-        this.ScreenManager.__n3f3bc1906474ab339b640ad8(true);
+        this.ScreenManager.CloseCurrentScreen(true);
     }
 
     private void GetLeagueSummaryRequestFaultHandler(ServiceBehaviour behaviour)
     {
         this.leagueRewardsInfoDone = false;
         this.leagueRewardsSummary = default(LeagueResult);
-        ErrorReporter2.anmd(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 
     internal enum AnimationKind

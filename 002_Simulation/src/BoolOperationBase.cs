@@ -29,25 +29,15 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         get { return GetAnswer(); }
     }
 
-    protected void LogExecution()
-    {
-        Complete();
-    }
-
-    protected void ajch()
-    {
-        Complete();
-    }
-
     protected override void OnCompleted()
     {
         _isDone = true;
         base.OnCompleted();
     }
 
-    protected override void __na23bb4b0745c2a3919e15fc4(Exception exception)
+    protected override void OnError(Exception exception)
     {
         _isDone = true;
-        base.__na23bb4b0745c2a3919e15fc4(exception);
+        base.OnError(exception);
     }
 }

@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEventListener, IEventHandler3<ClanInfo>, ClanAvatarUpdate
 {
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var parameters = eventData.Parameters;
 
@@ -25,7 +25,7 @@ internal sealed class ClanInfoHandler : SocialEventRequestBase<ClanInfo>, IEvent
         Broadcast(SocialCache.clanInfo);
     }
 
-    public override SocialEventCode ConnectionEventCode()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.ClanDataChanged;
     }

@@ -2,7 +2,7 @@ using Robocraft.GUI;
 
 internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMemberSortingData>
 {
-	public override int GetOrder()
+	public override int GetComponentId()
 	{
 		return 0;
 	}
@@ -16,9 +16,9 @@ internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMem
 	{
 		base.RefreshContents();
 		int memberCount = 0;
-		for (int i = 0; i < this.GetDataSource().GetCount(); i++)
+		for (int i = 0; i < this.GetDataSource().GetPriority(); i++)
 		{
-			ClanMemberEntry member = this.GetDataSource().GetItem<ClanMemberSortingData>(i).member;
+			ClanMemberEntry member = this.GetDataSource().ConvertKeyToType<ClanMemberSortingData>(i).member;
 			if (member.GetMembershipStatus() == ClanMembershipStatus.Member)
 			{
 				memberCount++;

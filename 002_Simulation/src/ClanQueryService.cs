@@ -2,37 +2,7 @@ internal interface ClanQueryService
 {
 	BrawlModel CreateState();
 
-	BrawlModel CreateClient()
-	{
-		return CreateState();
-	}
-
 	BrawlModel CreateModel()
-	{
-		return CreateState();
-	}
-
-	BrawlModel CreateWrapper()
-	{
-		return CreateState();
-	}
-
-	BrawlModel GetBrawlModel()
-	{
-		return CreateState();
-	}
-
-	BrawlModel GetPartyModel()
-	{
-		return CreateState();
-	}
-
-	BrawlModel InstantiateLocalCommunication()
-	{
-		return CreateState();
-	}
-
-	BrawlModel LoadMessagesAndNotWait()
 	{
 		return CreateState();
 	}

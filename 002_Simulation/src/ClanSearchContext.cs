@@ -12,36 +12,6 @@ internal interface ClanSearchContext
 
 	IEnumerator LoadHeadersRoutine();
 
-	int GetCount()
-	{
-		return GetPriority();
-	}
-
-	T GetData<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
-	int GetDataCount()
-	{
-		return GetPriority();
-	}
-
-	T GetItem<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
-	T QueryData<T>(int index)
-	{
-		return ConvertKeyToType<T>(index);
-	}
-
-	IEnumerator LoadData()
-	{
-		return LoadHeadersRoutine();
-	}
-
 	void Reset()
 	{
 	}

@@ -37,24 +37,9 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
         return 0;
     }
 
-    public virtual int GetOrder()
-    {
-        return GetComponentId();
-    }
-
-    public virtual int GetHeaderInterval()
-    {
-        return int.MaxValue;
-    }
-
     public virtual int GetMaxItems()
     {
-        return GetHeaderInterval();
-    }
-
-    protected int GetPageSize()
-    {
-        return GetMaxItems();
+        return int.MaxValue;
     }
 
     public virtual void ResetState()
@@ -80,11 +65,11 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
     protected virtual void RefreshContents()
     {
         listView.Clear();
-        int first = currentPage * GetPageSize();
-        int count = GetPresenter().GetCount() - first;
-        if (count > GetPageSize())
+        int first = currentPage * GetMaxItems();
+        int count = GetPresenter().GetPriority() - first;
+        if (count > GetMaxItems())
         {
-            count = GetPageSize();
+            count = GetMaxItems();
         }
         for (int i = 0; i < count; i++)
         {
@@ -104,7 +89,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
 
     protected virtual void RefreshItem(int index)
     {
-        listView.SetListData<T>(index, GetPresenter().GetData<T>(currentPage * GetPageSize() + index));
+        listView.SetListData<T>(index, GetPresenter().ConvertKeyToType<T>(currentPage * GetMaxItems() + index));
     }
 
     public override void HandleMessage(GenericComponentMessage message)
@@ -115,7 +100,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
                 OnDataUpdated();
                 break;
             case MessageType.NextListPage:
-                if ((long)(currentPage + 1) * GetPageSize() < GetPresenter().GetCount())
+                if ((long)(currentPage + 1) * GetMaxItems() < GetPresenter().GetPriority())
                 {
                     currentPage++;
                     RefreshContents();

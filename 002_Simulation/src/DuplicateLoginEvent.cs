@@ -11,6 +11,6 @@ internal sealed class DuplicateLoginEvent : PhotonEventCodeBase<string>, IEventL
 
     protected override void OnEventReceived(EventData eventData)
     {
-        ErrorReporter2.ShowDialog(new ErrorDialogData(ObfuscatedStrings.GetString(1517074033), StringTableBase<StringTable>.Instance.GetString("strDuplicateLogin"), StringTableBase<StringTable>.Instance.GetString("Exit"), Application.Quit), null, true);
+        ErrorReporter2.ShowError(new ErrorDialogData(ObfuscatedStrings.GetString(1517074033), StringTableBase<StringTable>.Instance.GetString("strDuplicateLogin"), StringTableBase<StringTable>.Instance.GetString("Exit"), Application.Quit), null, true);
     }
 }

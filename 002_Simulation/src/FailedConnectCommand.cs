@@ -37,8 +37,8 @@ internal sealed class FailedConnectCommand : ICommand, IInjectableCommand
 			return;
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), reason, null, null);
-		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
-		ErrorReporter2.anme(dialogData, reason, true);
+		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
+		ErrorReporter2.ShowError(dialogData, reason, true);
 	}
 
 	private void OnConfirm()

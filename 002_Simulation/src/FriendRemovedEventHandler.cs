@@ -4,12 +4,12 @@ using SocialServiceLayer.Photon;
 
 internal sealed class FriendRemovedEventHandler : SocialEventRequestBase<FriendInviteDeclinedEvent>, IEventListener, IEventHandler3<FriendInviteDeclinedEvent>, UserUpdateCommand
 {
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.FriendRemoved;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         string argFriendName = (string)eventData.Parameters[(byte)1];
         Friend friend = SocialCache.friends.Find(r => r.Name == argFriendName);

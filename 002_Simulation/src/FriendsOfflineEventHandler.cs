@@ -8,11 +8,11 @@ internal sealed class FriendsOfflineEventHandler : SocialEventRequestBase<IList<
     }
 
     [SpecialName]
-    public override SocialEventCode __n1325e82fffbac0bdb1bc34b2() {
+    public override SocialEventCode GetEventCode() {
         return SocialEventCode.AllFriendsOffline;
     }
 
-    protected override void OnEvent(EventData eventData) {
+    protected override void OnEventReceived(EventData eventData) {
         if (SocialCache.friends != null) {
             foreach (Friend friend in SocialCache.friends) {
                 friend.IsOnline = false;

@@ -77,7 +77,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
     {
         RadiusRequest answer = ServiceRequestFactory.Create<RadiusRequest>();
 
-        answer.SetAnswer(new ServiceAnswer<TimedEventInfo>(OnHealRateLoaded, behaviour => ErrorReporter2.anmd(behaviour)));
+        answer.SetAnswer(new ServiceAnswer<TimedEventInfo>(OnHealRateLoaded, behaviour => ErrorReporter2.ShowError(behaviour)));
 
         answer.Execute();
     }
@@ -212,7 +212,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
         int playerId = player.GetPlayerId();
         int targetId = TargetIdProvider.GetSecondaryValue(TargetType.Player, playerId);
 
-        return TargetStatusProvider.wta(TargetType.Player, playerId) &&
+        return TargetStatusProvider.IsActive(TargetType.Player, playerId) &&
                TargetRegistry.wau(TargetType.Player, targetId);
     }
 

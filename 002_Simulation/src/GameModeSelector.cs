@@ -11,14 +11,4 @@ internal sealed class GameModeSelector
     {
         return _gameMode;
     }
-
-    public void psk(GameModeType gameMode)
-    {
-        SetGameMode(gameMode);
-    }
-
-    public GameModeType psl()
-    {
-        return GetGameMode();
-    }
 }

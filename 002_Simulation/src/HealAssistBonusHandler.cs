@@ -59,7 +59,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
 
     private void onAddBinding(int unitId, int teamId)
     {
-        if (TeamState.aani(TargetType.Player, unitId) == false)
+        if (TeamState.IsMe(TargetType.Player, unitId) == false)
         {
             if (list.ContainsKey(unitId) == false)
             {
@@ -70,7 +70,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
 
     private void onAdd(int healTargetId, int healerId, int amount, TargetType healCategory)
     {
-        if (amount > 0 && healTargetId != healerId && TeamState.aani(TargetType.Player, healerId) == true && healCategory == TargetType.Player)
+        if (amount > 0 && healTargetId != healerId && TeamState.IsMe(TargetType.Player, healerId) == true && healCategory == TargetType.Player)
         {
             if (1 <= MessageBus.GetHealthRatio(TargetType.Player, healerId) && list[healTargetId].assistBonusGiven == false)
             {
@@ -78,7 +78,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
                 ClockAwardData _param = new ClockAwardData(healTargetId, TeamState.aane(), 1u, CategoryKind.HealAssist);
                 CommandBuilder.Build<AwardClockCyclesCommand>().Inject(ref _param).Execute();
 
-                NetworkSender.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(healTargetId));
+                NetworkSender.SendEvent(Network.Events.NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(healTargetId));
             }
         }
     }

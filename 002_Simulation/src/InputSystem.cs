@@ -27,26 +27,6 @@ internal sealed class InputSystem
 		return _instance;
 	}
 
-	public static InputSystem Instance()
-	{
-		return GetInstance();
-	}
-
-	public static InputSystem annf()
-	{
-		return GetInstance();
-	}
-
-	public bool annh(string actionName)
-	{
-		return GetButtonDown(actionName);
-	}
-
-	public bool anni(string actionName)
-	{
-		return GetButtonUp(actionName);
-	}
-
 	public bool GetButton(string actionName)
 	{
 		return GetPlayer().GetButton(actionName);

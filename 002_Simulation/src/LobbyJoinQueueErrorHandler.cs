@@ -10,13 +10,13 @@ internal sealed class LobbyJoinQueueErrorHandler : LobbyEventRequestBase<LobbySt
         return LobbyEventCode.ErrorJoiningQueue;
     }
 
-    protected override void HandleEvent(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         short num = (short)eventData.Parameters[21];
         string str = (string)eventData.Parameters[22];
         ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517088772), str, (string)null, (Dictionary<string, string>)null);
         Utility.Console.LogError(str, true);
         Broadcast((LobbyStatus)num);
-        NetworkSession.pkb().pkf();
+        NetworkSession.GetInstance().pkf();
     }
 }

@@ -5,10 +5,10 @@ abstract class OperationRequestBase : NetworkTaskBase
 {
     public OperationRequestBase(string logLvl, string broadcastMessage, int pData) : base(logLvl, broadcastMessage, pData)
     {
-        jxs.SetAlternativeBehaviour(new Action(delegate { }), ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour(new Action(delegate { }), ObfuscatedStrings.GetString(1517074627));
     }
 
-    protected override byte __n1bbc0eb04078e155248edce9()
+    protected override byte GetChannel()
     {
         return 0;
     }
@@ -18,13 +18,13 @@ abstract class OperationRequestBase : NetworkTaskBase
         return -1;
     } 
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
-        return new OperationRequest { OperationCode = __n9b008ccc12e2470d44a10799() };
+        return new OperationRequest { OperationCode = GetOperationCode() };
     }
 
     public override void Execute()
     {
-        NetworkSession.pkb().pkc(new BusMessage(this));
+        NetworkSession.GetInstance().pkc(new BusMessage(this));
     }
 }

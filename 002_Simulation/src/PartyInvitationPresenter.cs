@@ -96,13 +96,13 @@ internal sealed class PartyInvitationPresenter : IInjectionListener
             return;
         }
 
-        if (InputSystem.annf().annh(ObfuscatedStrings.GetString(1517071382)))
+        if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517071382)))
         {
             AcceptInvite();
         }
         else
         {
-            if (!InputSystem.annf().annh(ObfuscatedStrings.GetString(1517072380)))
+            if (!InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517072380)))
             {
                 return;
             }
@@ -125,7 +125,7 @@ internal sealed class PartyInvitationPresenter : IInjectionListener
     {
         if (avatarInfo.Enabled)
         {
-            AvatarLoader.mkp(inviterName, new Action<Texture2D>(dialogView.SetInviterAvatar), new Action<Texture2D>(dialogView.SetInviterAvatar), false);
+            AvatarLoader.LoadAvatar(inviterName, new Action<Texture2D>(dialogView.SetInviterAvatar), new Action<Texture2D>(dialogView.SetInviterAvatar), false);
         }
         else
         {

@@ -19,7 +19,7 @@ internal sealed class PartyInviteService
 		views.Add(view);
 		if (partyModel == null)
 		{
-			partyModel = PartyDataProvider.GetPartyModel();
+			partyModel = PartyDataProvider.CreateState();
 			partyModel.Subscribe<IPlatoonInviteListener, NamedPosition>(OnInviteReceived, null);
 		}
 	}

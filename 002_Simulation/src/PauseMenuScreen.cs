@@ -115,7 +115,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	public TopBarStyle GetTopBarStyle()
 	{
 		// The same session-state check also picks the widget mode in Show and the QuitGame action.
-		if (this.OnlineState.__n511e604dad5d7de71f286121())
+		if (this.OnlineState.IsInBuildMode())
 		{
 			return TopBarStyle.OffScreen;
 		}
@@ -170,9 +170,9 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 
 	public ScreenOpenResult Show()
 	{
-		PauseMenuWidgetMothership.eca mode = (this.OnlineState.__n511e604dad5d7de71f286121() ? PauseMenuWidgetMothership.eca.ncw : PauseMenuWidgetMothership.eca.ncu);
+		PauseMenuWidgetMothership.eca mode = (this.OnlineState.IsInBuildMode() ? PauseMenuWidgetMothership.eca.ncw : PauseMenuWidgetMothership.eca.ncu);
 		this.mothership.Show(mode);
-		this.ScreenState.__n94017886a568f2541f74d0ef(true);
+		this.ScreenState.SetPaused(true);
 		this.onShown();
 		return ScreenOpenResult.Show;
 	}
@@ -184,7 +184,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	public bool IsPartyOpen()
 	{
 		this.mothership.Hide();
-		this.ScreenState.__n94017886a568f2541f74d0ef(false);
+		this.ScreenState.SetPaused(false);
 		return true;
 	}
 
@@ -226,7 +226,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 		// QuitGame leaves the match through a built command without asking.
 		if (a == ButtonType.QuitGame)
 		{
-			if (!this.OnlineState.__n511e604dad5d7de71f286121())
+			if (!this.OnlineState.IsInBuildMode())
 			{
 				this.ShowQuitConfirmation();
 			}
@@ -247,7 +247,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 		// Resume passes true to the session state instead of hiding the widget here.
 		if (a == ButtonType.ResumeGame)
 		{
-			this.OnlineState.__n3f3bc1906474ab339b640ad8(true);
+			this.OnlineState.CloseCurrentScreen(true);
 		}
 	}
 

@@ -117,7 +117,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
 
     public ScreenOpenResult __n3dfdacb0feea44daec98062e()
     {
-        if (activeTargetChecker.wta(TargetType.Player, targetingService.aane()))
+        if (activeTargetChecker.IsActive(TargetType.Player, targetingService.aane()))
         {
             _pauseMenu.Show(PauseMenuWidgetSimulation.ecc.Classic);
         }
@@ -164,7 +164,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        screenNavigator.CloseEndCurrentScreen();
     }
 
     void TeleportClick()
@@ -176,7 +176,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 
-        gamePlayState.__ne1c90898486caa2d894e380e();
+        gamePlayState.StartWhiteOut();
 
         if (gamePlayState.__n5774a8d6005d8e0a1c183f84())
         {
@@ -186,7 +186,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
             shutdownCommand.Execute();
         }
 
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
+        screenNavigator.CloseEndCurrentScreen();
 
         TaskRunner.Instance.Run(SelfDestructCoroutine);
     }
@@ -194,15 +194,15 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     IEnumerator SelfDestructCoroutine()
     {
         yield return new WaitForSecondsEnumerator(2.5f);
-        gamePlayState.__n28bfed5e7921c40912978b10();
+        gamePlayState.StopWhiteOut();
     }
 
     void ConfirmClick()
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
-        screenNavigator.__n9d3f0417253ce9f7e4c87349();
-        networkEventSender.__nac94fd978c27123f49a3240e(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
+        screenNavigator.CloseEndCurrentScreen();
+        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
     }
 
     readonly GameEventObservable _selfDestructObservable;

@@ -13,7 +13,7 @@ abstract class PhotonEventCodeBase<T> : WeakActionBroadcaster<T>
     {
     }
 
-    public override int ByteEventCode()
+    public override int GetPriority()
     {
         return (byte) this.__n2038ec41ebec3c0bb8e4aeba();
     }
@@ -67,12 +67,12 @@ sealed class GetClanInfoRequest2 :
         base.OnError(exception);
     }
 
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return 43;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest();
     }

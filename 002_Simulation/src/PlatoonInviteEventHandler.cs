@@ -4,12 +4,12 @@ using SocialServiceLayer.Photon;
 
 internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPosition>, IPlatoonInviteEventHandler
 {
-    public override SocialEventCode GetSocialEventCode()
+    public override SocialEventCode GetEventCode()
     {
         return SocialEventCode.PlatoonInviteReceived;
     }
 
-    protected override void ParseEventData(EventData eventData)
+    protected override void OnEventReceived(EventData eventData)
     {
         var parameters = eventData.Parameters;
         var platoonLeaderPlayerName = (string)parameters[(byte) SocialParameterCode.InviterName];

@@ -8,12 +8,12 @@ internal sealed class PlayerStateUpdateHandler : EventHandlerBase<ResourceRef>, 
 		return ChatEventCode.PlayerStateUpdate;
 	}
 
-    override protected void HandleEvent(ExitGames.Client.Photon.EventData eventData)
+    override protected void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         string playerName    = (string)eventData.Parameters[(byte)3];
         string playerStateID = (string)eventData.Parameters[(byte)22];
         PlayerRole playerRole = (PlayerRole)(int)eventData.Parameters[(byte)23];
 
-        agxe(new ResourceRef(playerName, playerStateID, playerRole));
+        Broadcast(new ResourceRef(playerName, playerStateID, playerRole));
     }
 }

@@ -18,7 +18,7 @@ internal sealed class PositionMessage : SerializableBase
         {
 		    using (BinaryWriter writer = new BinaryWriter(stream))
             {
-                var axes = FixedPointCodec.CompressVector(position, FixedPointCodec.CompressionPrecision.Position);
+                var axes = FixedPointCodec.Compress(position, FixedPointCodec.CompressionPrecision.Position);
                 writer.Write(axes.x);
                 writer.Write(axes.y);
                 writer.Write(axes.z);
@@ -37,7 +37,7 @@ internal sealed class PositionMessage : SerializableBase
                 vector.x = reader.ReadInt16();
                 vector.y = reader.ReadInt16();
                 vector.z = reader.ReadInt16();
-                position = FixedPointCodec.DecompressVector(vector, FixedPointCodec.CompressionPrecision.Position);
+                position = FixedPointCodec.Decompress(vector, FixedPointCodec.CompressionPrecision.Position);
             }
         }
     }

@@ -84,7 +84,7 @@ internal sealed class WeaponFireCommand : ICommand, IInjectableCommand, IInjecta
 		}
 		ShotReporter.ReleaseStart(shotMessage, Simulation.Hardware.Weapons.TargetType.Player);
 		bool hasHit = Raycaster.RegisterHits(shotMessage.hitList, shotMessage.shooterId, shotMessage.GetTimestamp(), Simulation.Hardware.Weapons.TargetType.Player);
-		if (PlatformInfo.ahvx())
+		if (PlatformInfo.IsMultiplayer())
 		{
 			HitEffects.FireWeapon(Simulation.Hardware.Weapons.TargetType.Player, shotMessage.hitList[0], hasHit, shotMessage.weaponItem, shotMessage.shooterId, shotMessage.origin, shotMessage.direction, shotMessage.shotCount);
 		}
@@ -128,7 +128,7 @@ internal sealed class PlayerTargetRequest : ExitAwareOperation, Svelto.ServiceLa
 		targetId = id;
 	}
 
-	protected override ExitGames.Client.Photon.OperationRequest BuildRequest()
+	protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		ExitGames.Client.Photon.OperationRequest val = new ExitGames.Client.Photon.OperationRequest();
 		val.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
@@ -251,8 +251,8 @@ internal sealed class ShowConfirmPopupCommand : Svelto.Command.ICommand
 			return;
 		}
 		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), ObfuscatedStrings.GetString(1517141164), null, null);
-		ShortCutController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
-		ErrorReporter2.anme(dialogData, null, true);
+		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
+		ErrorReporter2.ShowError(dialogData, null, true);
 		Telemetry.LogBareE();
 	}
 
@@ -698,7 +698,7 @@ internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collect
 		return (byte)3;
 	}
 
-	protected override ExitGames.Client.Photon.OperationRequest BuildRequest()
+	protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
 	{
 		ExitGames.Client.Photon.OperationRequest val = new ExitGames.Client.Photon.OperationRequest();
 		val.Parameters = new System.Collections.Generic.Dictionary<byte, object>();
@@ -998,7 +998,7 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 
 	private System.Collections.IEnumerator RunLoadingSequence()
 	{
-		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.OnlyEsc);
+		Navigator.SetShortCutMode(ShortCutMode.OnlyEsc);
 		PurchaseFlow.Enter();
 		LobbyPlayerListView playerListView = loadingScreen.GetComponent<LobbyPlayerListView>();
 		Container.Inject(playerListView);
@@ -1014,13 +1014,13 @@ internal class LobbyLoadingBootstrapper : Svelto.Context.IWaitForFrameworkDestru
 		onSessionReady = delegate
 		{
 		};
-		while (!AppLifecycle.pxa())
+		while (!AppLifecycle.IsActive())
 		{
 			yield return null;
 		}
 		PurchaseFlow.Reset();
 		PurchaseFlow.Reset();
-		Navigator.__n9d48da143cef9eb45aefef72(ShortCutMode.AllShortCuts);
+		Navigator.SetShortCutMode(ShortCutMode.AllShortCuts);
 		loadingCompleted();
 	}
 
@@ -1146,7 +1146,7 @@ internal sealed class DevMessageEvent : PhotonEventCodeBase<string>, IEventListe
 		return Services.Web.Photon.WebServicesEventCode.DevMessage;
 	}
 
-	protected override void __na077d1be4804ac9227947a37(ExitGames.Client.Photon.EventData eventData)
+	protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
 	{
 		string message = (string)eventData.Parameters[(byte)2];
 		Broadcast(message);

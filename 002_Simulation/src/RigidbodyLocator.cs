@@ -17,16 +17,6 @@ internal sealed class RigidbodyLocator
         bodies[id] = rigidbody;
     }
 
-    public void RegisterBody(TargetType targetType, int id, Rigidbody rigidbody)
-    {
-        Register(targetType, id, rigidbody);
-    }
-
-    public void pvr(TargetType targetType, int id, Rigidbody rigidbody)
-    {
-        Register(targetType, id, rigidbody);
-    }
-
     public Rigidbody GetRigidbody(TargetType targetType, int id)
     {
         Dictionary<int, Rigidbody> bodies;
@@ -34,30 +24,5 @@ internal sealed class RigidbodyLocator
         if (_bodies.TryGetValue(targetType, out bodies) && bodies.TryGetValue(id, out rigidbody))
             return rigidbody;
         return null;
-    }
-
-    public Rigidbody pvt(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody GetTarget(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody GetOutputRigidbody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody GetMachineRigidBody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
-    }
-
-    public Rigidbody getLocalPlayerRigidBody(TargetType targetType, int id)
-    {
-        return GetRigidbody(targetType, id);
     }
 }

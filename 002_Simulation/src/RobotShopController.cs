@@ -114,7 +114,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         DestroyDynamicShopObjects();
 
         mRobotShopMainView.Hide();
-        Profile.fsw();
+        Profile.RefreshCurrentSlot();
         SetRoboshopActive(false);
 
         return true;
@@ -134,7 +134,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
 
             mLastMachineModelRevision = robotData.hpw();
             MachineModel machineModel = new MachineModel(mLastMachineModelRevision);
-            machineModel.aooi(robotData.hqa());
+            machineModel.LoadRobotColorData(robotData.hqa());
             TaskRunner.Instance.Run(LoadMachine(machineModel, robotData.hqc(), robotData.hqe()));
         }
     }
@@ -233,7 +233,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
                 UnityEngine.Debug.LogException(new Exception(ObfuscatedStrings.GetString(1517028834)));
             }
 
-            ErrorReporter2.anmd(serviceBehaviour);
+            ErrorReporter2.ShowError(serviceBehaviour);
 
             serviceBehaviour = null;
         }
@@ -352,14 +352,14 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         internal void FinishLoad()
         {
             owner.Events.RaiseSessionReset();
-            owner.Loading.amgn(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
         }
 
         internal void OnLoadFailed(ServiceBehaviour behaviour)
         {
             owner.serviceBehaviour = behaviour;
             ErrorReporter.aiwn(ObfuscatedStrings.GetString(1517044386), ObfuscatedStrings.GetString(1517044256) + loadTimer.GetTimestamp(), null, null);
-            owner.Loading.amgn(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
         }
     }
 }

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 
 internal sealed class ClanRemovalEventHandler : SocialEventBase, IClanEventHandler, IEventListener, IClanEventSource
 {
-    protected override void OnEvent(ExitGames.Client.Photon.EventData eventData)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         SocialCache.clanInfo = null;
         SocialCache.clanCache = new Dictionary<string, ClanMemberEntry>();
@@ -66,7 +66,7 @@ internal sealed class TimedServiceSender
 
     void OnFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.anmd(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
 }
 
@@ -120,7 +120,7 @@ internal sealed class TestConnectionCommand : Svelto.Command.ICommand, Svelto.Co
 
         for (int num = 0; num < _count; num++)
         {
-            EventAccess.__nac94fd978c27123f49a3240e(Network.Events.NetworkEvent.TestConnection, snapshot);
+            EventAccess.SendEvent(Network.Events.NetworkEvent.TestConnection, snapshot);
         }
     }
 

@@ -22,7 +22,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
             for (int i = 0; i < 3; i++)
             {
                 FixedPointCodec.CompressedVector3 position =
-                    FixedPointCodec.CompressVector(positions[i], FixedPointCodec.CompressionPrecision.Position);
+                    FixedPointCodec.Compress(positions[i], FixedPointCodec.CompressionPrecision.Position);
                 writer.Write(position.x);
                 writer.Write(position.y);
                 writer.Write(position.z);
@@ -55,7 +55,7 @@ internal sealed class ShipStateSnapshot : SerializableBase
                 position.x = reader.ReadInt16();
                 position.y = reader.ReadInt16();
                 position.z = reader.ReadInt16();
-                positions[i] = FixedPointCodec.DecompressVector(position, FixedPointCodec.CompressionPrecision.Position);
+                positions[i] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 FixedPointCodec.CompressedQuaternion rotation = new FixedPointCodec.CompressedQuaternion();
                 rotation.x = reader.ReadInt16();

@@ -274,10 +274,10 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			SocialChatBase.SetSharedColours((ChatColours)Resources.Load("ChatColours"));
 			SocialChatBase.GetSharedColours().Initialise();
 		}
-		this.registry = this.SocialContext.GetRegistry();
-		if (!this.registry.IsConnected())
+		this.registry = this.SocialContext.Build();
+		if (!this.registry.IsOnline())
 		{
-			this.registry.GetConnectedHandlers().Add(new EventHandler(this.OnFirstConnected));
+			this.registry.GetReceivedEvent().Add(new EventHandler(this.OnFirstConnected));
 		}
 		else
 		{
@@ -292,7 +292,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.captureEvents.Subscribe<CapturingCurrencyEvents, ResourceEntry>(new Action<ResourceEntry>(this.OnResourceCaptured), null);
 		this.captureEvents.Subscribe<IEventSubscriber, NamePair>(new Action<NamePair>(this.OnNamedCapture), null);
 		this.ChatChannels.Load("View_PlayerToolTip");
-		this.clanEvents = this.ClanSubscriptions.CreateClient();
+		this.clanEvents = this.ClanSubscriptions.CreateState();
 		this.clanEvents.Subscribe<ClanBan, SocialPlayerBanStatusResult>(new Action<SocialPlayerBanStatusResult>(this.OnClanBan), null);
 		this.clanEvents.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.OnClanInfoReceived), null);
 		this.clanEvents.Subscribe<IClanEventSource>(delegate()
@@ -497,9 +497,9 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.ChannelRegistry.ReleaseChannel(channel);
 		}
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnDisconnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnConnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnDisconnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnConnected));
 		MessageLog.GetInstance().ReleaseListener(this);
 		Localization.onLocalize = (Localization.OnLocalizeNotification)Delegate.Remove(Localization.onLocalize, new Localization.OnLocalizeNotification(this.OnLocalize));
 	}
@@ -514,7 +514,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		if (baseClientChatMessage != null)
 		{
 			string channelName = baseClientChatMessage.GetBody();
-			ChatColourKey colourKey = baseClientChatMessage.GetColourKey();
+			ChatColourKey colourKey = baseClientChatMessage.GetResultSource();
 			if (this.ChannelRegistry.FindChannel(channelName, colourKey).IsMuted())
 			{
 				return;
@@ -569,7 +569,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			{
 				this.SendToChannel(text, label, channel);
 			};
-			this.registry.Connect(new EventHandler(this.OnSendFailed));
+			this.registry.SubscribeStatusChanged(new EventHandler(this.OnSendFailed));
 		}
 	}
 
@@ -626,7 +626,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 			this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_ACTIVITY_CLEARED, null);
 		}
 		ChatChannel channel = this.ChannelRegistry.FindChannel(name, colourKey);
-		this.ChannelRegistry.RemoveChannel(channel);
+		this.ChannelRegistry.ReleaseChannel(channel);
 		if (this.CurrentChannel.GetDisplayName().Equals(name, StringComparison.OrdinalIgnoreCase))
 		{
 			this.SwitchChannel(true, true);
@@ -645,7 +645,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal void SelectSavedChannel()
 	{
-		this.SetCurrentChannel(this.ChannelRegistry.GetSavedChannel());
+		this.SetCurrentChannel(this.ChannelRegistry.GetSecondaryChannel());
 	}
 
 	internal void SelectDefaultChannel()
@@ -701,8 +701,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			this.EnsureChannel(this.GetClanChannel(), ChatColourKey.Clan, null);
 		}
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnConnected));
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnConnected));
 		this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_CLEARED, null);
 	}
 
@@ -710,8 +710,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 	{
 		this.SetCurrentChannel(null);
 		this.ResetChatView();
-		this.registry.GetConnectedHandlers().Add(new EventHandler(this.OnConnected));
-		this.registry.GetDisconnectedHandlers().Remove(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Add(new EventHandler(this.OnConnected));
+		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnDisconnected));
 		TaskRunner.Instance.Run(this.ReconnectNextFrame());
 		this.ShowStatus("ChatMenuResetEmotes");
 	}
@@ -761,7 +761,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal void CloseChannel(ChatChannel channel)
 	{
-		this.ChannelRegistry.RemoveChannel(channel);
+		this.ChannelRegistry.ReleaseChannel(channel);
 		if (this.CurrentChannel == channel)
 		{
 			this.SwitchChannel(true, true);
@@ -782,7 +782,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	protected void OnClanInfoReceived(SquadRoster roster)
 	{
-		if (!this.registry.IsConnected())
+		if (!this.registry.IsOnline())
 		{
 			return;
 		}
@@ -833,12 +833,12 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	internal bool IsConnected()
 	{
-		return this.registry != null && this.registry.IsConnected();
+		return this.registry != null && this.registry.IsOnline();
 	}
 
 	internal bool IsLoggedIn()
 	{
-		return this.registry != null && this.registry.IsLoggedIn();
+		return this.registry != null && this.registry.HasActiveSession();
 	}
 
 	protected virtual void OnSocialReady()
@@ -885,7 +885,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			if (this.HasSecondaryChannel())
 			{
-				this.RemoveChannel(this.ChannelRegistry.GetSavedChannel().GetName(), ChatColourKey.Clan);
+				this.RemoveChannel(this.ChannelRegistry.GetSecondaryChannel().GetName(), ChatColourKey.Clan);
 			}
 			if (clanName != null)
 			{
@@ -958,7 +958,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 	private IEnumerator ReconnectNextFrame()
 	{
 		yield return null;
-		this.registry.Connect(null);
+		this.registry.SubscribeStatusChanged(null);
 	}
 
 	private void ResetChatView()
@@ -997,9 +997,9 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	private void OnFirstConnected(object sender, EventArgs e)
 	{
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
-		this.ChannelRegistry.InitialiseOnConnect(delegate()
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
+		this.ChannelRegistry.RejoinChannels(delegate()
 		{
 			this.OnSocialReady();
 			this.ShowStatus(Localization.Get("Reconnection"));
@@ -1027,8 +1027,8 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 
 	private void OnAlreadyConnected()
 	{
-		this.registry.GetDisconnectedHandlers().Add(new EventHandler(this.OnDisconnected));
-		this.registry.GetConnectedHandlers().Remove(new EventHandler(this.OnFirstConnected));
+		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
 		this.ChannelRegistry.Initialise(new Action(this.OnSocialReady));
 	}
 

@@ -127,7 +127,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	public void OnFrameworkInitialized()
 	{
 		this._signalChain = new SignalChain(this._socialGUIView.transform);
-		this._communicationHandle = this.MessageHub.InstantiateLocalCommunication();
+		this._communicationHandle = this.MessageHub.CreateState();
 		this._communicationHandle.ListenTo<InvitationChange, NamedPosition>(new Action<NamedPosition>(this.OnGetLobbyInvite), null);
 		this._communicationHandle.ListenTo<ClanInvitationReceived, string>(delegate(string name)
 		{
@@ -248,11 +248,11 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 
 	private void CheckForLobbyInvite()
 	{
-		this.Preferences.ShowLoadingScreen(ObfuscatedStrings.GetString(1517039063), false);
+		this.Preferences.Show(ObfuscatedStrings.GetString(1517039063), false);
 		((IServiceRequestFactory)this.RequestFactory).Create<GetLobbyCurrentInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(delegate(NamedPosition response)
 		{
 			this._signalChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(response != null));
-			this.Preferences.HideLoadingScreen(ObfuscatedStrings.GetString(1517039063));
+			this.Preferences.Hide(ObfuscatedStrings.GetString(1517039063));
 		}, new Action<ServiceBehaviour>(this.OnFailedRequest))).Execute();
 	}
 
@@ -260,13 +260,13 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	{
 		if (fail.errorCode != 38)
 		{
-			ErrorReporter2.ShowAsPopupErrorMessage(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
+			ErrorReporter2.ShowError(new ErrorDialogData(fail.errorTitle, fail.errorBody), null, true);
 		}
 	}
 
 	private void OnFailedRequest(ServiceBehaviour fail)
 	{
-		this.Preferences.HideLoadingScreen(ObfuscatedStrings.GetString(1517039063));
+		this.Preferences.Hide(ObfuscatedStrings.GetString(1517039063));
 		this.OnFailedRequestNoLoadingScreen(fail);
 	}
 

@@ -2,7 +2,7 @@ abstract class SocialRequestBase : NetworkTaskBase
 {
     public SocialRequestBase(string serviceName, string operationName, int flags) : base(serviceName, operationName, flags)
     {
-        jxs.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
+        serviceBehaviour.SetAlternativeBehaviour(() => { }, ObfuscatedStrings.GetString(1517074627));
     }
 
     protected override short Priority()
@@ -10,7 +10,7 @@ abstract class SocialRequestBase : NetworkTaskBase
         return 1;
     }
 
-    protected override byte __n1bbc0eb04078e155248edce9()
+    protected override byte GetChannel()
     {
         return 0;
     }

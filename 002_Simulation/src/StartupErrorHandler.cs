@@ -22,7 +22,7 @@ internal sealed class StartupErrorHandler: IWaitForFrameworkDestruction, IWaitFo
 	
 	void IWaitForFrameworkInitialization.OnFrameworkInitialized()
 	{
-		_skuServiceHandle = ResourceLoader.GetModel();
+		_skuServiceHandle = ResourceLoader.CreateHandler();
 		_skuServiceHandle.Request<ClanComponent, string>(ShowServiceStartupError, null);
 		
 		((IServiceRequestFactory)ServiceFactory).Create<IRequestMarker2>().SetAnswer(new ServiceAnswer<StatusMessage>((a) =>
@@ -58,7 +58,7 @@ internal sealed class StartupErrorHandler: IWaitForFrameworkDestruction, IWaitFo
 	
 	void ShowDownloadFailedError(ServiceBehaviour service)
 	{
-		ErrorReporter2.Report(service);
+		ErrorReporter2.ShowError(service);
 	}
 
 	private void ShowServiceStartupError(string errorMessage)

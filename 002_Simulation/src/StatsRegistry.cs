@@ -16,34 +16,4 @@ internal sealed class StatsRegistry
 	{
 		_listeners.Remove(listener);
 	}
-
-	public void RegisterListener(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void UnregisterListener(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
-
-	public void Subscribe(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void Unsubscribe(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
-
-	public void __nfc12ce9bb6d32b9e7125e537(IStatsListener listener)
-	{
-		Register(listener);
-	}
-
-	public void __n2f0aa8567e8a73cb99fe6af6(IStatsListener listener)
-	{
-		Unregister(listener);
-	}
 }

@@ -50,7 +50,7 @@ internal sealed class SteamOverlayService : ConfirmPopup
         }
         this.ShowLoadingScreen();
         this.isOpen = true;
-        bool flag = IAuthenticationState.ypa().ypb();
+        bool flag = IAuthenticationState.GetInstance().IsSteamSession();
         this.requestRoutine = new ServerRequestService().RequestAsync(Authentication.User.Instance().Username, flag, (!flag) ? 0UL : SteamUser.GetSteamID().m_SteamID, Authentication.User.Instance().UserBuildNo, address, delegate(string name, string url)
         {
             SteamFriends.ActivateGameOverlayToWebPage(url);
@@ -67,7 +67,7 @@ internal sealed class SteamOverlayService : ConfirmPopup
                 content = ObfuscatedStrings.GetString(1517048179);
             }
             string error = content;
-            ErrorReporter2.anme(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048146)), StringTableBase<StringTable>.Instance.GetString(error)), exception.StackTrace, true);
+            ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048146)), StringTableBase<StringTable>.Instance.GetString(error)), exception.StackTrace, true);
         });
     }
 

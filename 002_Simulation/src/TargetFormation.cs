@@ -515,7 +515,7 @@ internal sealed class WeaponSelectCommand : ICommand, IInjectableCommand, IInjec
 
 	public void Execute()
 	{
-		Dispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.WeaponSelect, loadout);
+		Dispatcher.SendEvent(NetworkEvent.WeaponSelect, loadout);
 	}
 }
 
@@ -618,7 +618,7 @@ internal sealed class SurrenderCommand : ICommand, IInjectableCommand<int>
 	public void Execute()
 	{
 		IntFloatPacket2 packet = new IntFloatPacket2(id, Player.GetElapsedSeconds());
-		Dispatcher.__nac94fd978c27123f49a3240e(NetworkEvent.SurrenderRequest, packet);
+		Dispatcher.SendEvent(NetworkEvent.SurrenderRequest, packet);
 		Navigation.RequestFinish();
 	}
 }
@@ -722,7 +722,7 @@ internal sealed partial class ChatCommandHandler
 
 		private bool HasValidArgumentCount(string arguments)
 		{
-			int count = ((!NameValidator.pjn(arguments)) ? arguments.Split(' ').Length : 0);
+			int count = ((!NameValidator.IsNullOrWhiteSpace(arguments)) ? arguments.Split(' ').Length : 0);
 			if (count < minArguments)
 			{
 				return false;
@@ -857,7 +857,7 @@ internal sealed partial class ChatCommandHandler
 
 	private void RequestPrivileges(Action<TargetFlags> onResult)
 	{
-		RequestFactory.Create<ccq>().SetAnswer(new ServiceAnswer<TargetFlags>(onResult, new Action<ServiceBehaviour>(ErrorReporter2.anmd))).Execute();
+		RequestFactory.Create<ccq>().SetAnswer(new ServiceAnswer<TargetFlags>(onResult, new Action<ServiceBehaviour>(ErrorReporter2.ShowError))).Execute();
 	}
 
 	private void ListCommands(TargetFlags flags)

@@ -125,7 +125,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
 
     private void UpdateOnTriggerEnter(PlayerCoreNode node, Collider collider, Vector3 contactPoint)
     {
-        var targetType = LayerTargetMapper.DeduceTargetTypeFromLayer(collider.gameObject.layer);
+        var targetType = LayerTargetMapper.GetTargetType(collider.gameObject.layer);
 
         if (targetType == Simulation.Hardware.Weapons.TargetType.Environment)
         {
@@ -137,7 +137,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
         }
 
         int targetComponentID;
-        if (!LayerTargetMapper.ValidTargetToCheck(targetType) ||
+        if (!LayerTargetMapper.IsDamageable(targetType) ||
             !SetIDs(collider, targetType, out targetComponentID, 
 				node.identity.IsHostile()))
         {
@@ -178,14 +178,14 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
     private void UpdateOnTriggerExit(PlayerCoreNode node, Collider collider)
     {
         var targetType =
-            LayerTargetMapper.DeduceTargetTypeFromLayer(collider.gameObject.layer);
+            LayerTargetMapper.GetTargetType(collider.gameObject.layer);
 
         if (targetType == Simulation.Hardware.Weapons.TargetType.Environment)
         {
             return;
         }
 
-        if (!LayerTargetMapper.ValidTargetToCheck(targetType))
+        if (!LayerTargetMapper.IsDamageable(targetType))
         {
             return;
         }
@@ -235,9 +235,9 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
 
         if (hostile)
         {
-            return TeamRules.IsOtherTeam(targetType, poolId);
+            return TeamRules.IsEnemy(targetType, poolId);
         }
 
-        return !TeamRules.IsHostile(targetType, poolId);
+        return !TeamRules.IsEnemy(targetType, poolId);
     }
 }

@@ -14,9 +14,9 @@ internal abstract class TimedActionQueue
     {
         elapsedTime += d;
         
-        if (pendingQueue.Count > 0 && elapsedTime >= pendingQueue.First.Value.ykt())
+        if (pendingQueue.Count > 0 && elapsedTime >= pendingQueue.First.Value.GetTotalWeight())
         {
-            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.ykr();
+            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.GetWeights();
             ProcessCubeCounts(cubeCounts);
             DequeueFirst();
         }
@@ -40,7 +40,7 @@ internal abstract class TimedActionQueue
     {
         for (int count = pendingQueue.Count, i = 0; i < count; i++)
         {
-            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.ykr();
+            System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<uint, uint>> cubeCounts = pendingQueue.First.Value.GetWeights();
             ProcessCubeCounts(cubeCounts);
             DequeueFirst();
         }
@@ -70,19 +70,19 @@ internal abstract class TimedActionQueue
 
     protected void RemoveFromQueue(WeightedSpawnData item)
     {
-        item.yku(-1);
+        item.SetTotalWeight(-1);
         pendingQueue.Remove(item);
     }
 
     void DequeueFirst()
     {
-        pendingQueue.First.Value.yku(-1);
+        pendingQueue.First.Value.SetTotalWeight(-1);
         pendingQueue.RemoveFirst();
     }
 
     protected void EnqueueItem(WeightedSpawnData item)
     {
-        item.yku(elapsedTime + 5);
+        item.SetTotalWeight(elapsedTime + 5);
         pendingQueue.AddLast(item);
     }
 

@@ -137,12 +137,12 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 	public void Tick(float dt)
 	{
 		if (InputService.Contains(InputMask.UserInputCategory.BuildModeInputAxis, (UInt32)BuildModeInput.CancelInput) &&
-			InputSystem.Instance().GetButtonDown(ObfuscatedStrings.GetString(1517086415)))
+			InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086415)))
 		{
 			if ((ScreenNavigator.CurrentScreenID == GuiScreens.BuildMode && (int)ScreenNavigator.LastScreenID != 0) ||
 				IsActive())
 			{
-				ScreenNavigator.SwitchGuiScreen(GuiScreens.ManageLoadoutScreen);
+				ScreenNavigator.ToggleScreen(GuiScreens.ManageLoadoutScreen);
 			}
 		}
 	}
@@ -160,7 +160,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 		swapStartIndex = loadoutEntityWeaponIndex;
 		string weaponSpriteName = ItemLabels.GetWeaponSpriteName(swapStartIndex);
 		weaponCursor.ShowSpriteAndActivate(weaponSpriteName);
-		ScreenNavigator.NotifyButtonClick(GuiScreens.ManageLoadoutScreen);
+		ScreenNavigator.ShowScreen(GuiScreens.ManageLoadoutScreen);
 	}
 
 	public void OnSlotChanged(int itemDescriptorKey)
@@ -179,7 +179,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 				weaponReorderView.HideConfirmDeleteDialog();
 				break;
 			case ButtonType.Confirm:
-				ScreenNavigator.CloseGuiScreen(true);
+				ScreenNavigator.CloseCurrentScreen(true);
 				break;
 			case ButtonType.WeaponReorderDeleteCancel:
 				m_selectedButton.CancelDelete();

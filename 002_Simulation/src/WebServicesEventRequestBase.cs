@@ -4,13 +4,8 @@ internal abstract class WebServicesEventRequestBase<T0, T1> : EventMessageBase<T
 {
 	public abstract WebServicesEventCode EventCode { get; }
 
-	public override int GetCode()
+	public override int GetPriority()
 	{
 		return (byte)EventCode;
-	}
-
-	protected void RaiseAction(T0 value1, T1 value2)
-	{
-		RaiseEvent(value1, value2);
 	}
 }

@@ -238,7 +238,7 @@ internal sealed class BrawlVersionOutdatedHandler : LobbyEventRequestBase<LobbyS
         return LobbyServiceLayer.Photon.LobbyEventCode.BrawlVersionOutdated;
     }
 
-    protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData)
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
         ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517089257), ObfuscatedStrings.GetString(1517089199) + Authentication.User.Instance().Username + ObfuscatedStrings.GetString(1517089181), (string)null, (System.Collections.Generic.Dictionary<string, string>)null);
 
@@ -246,7 +246,7 @@ internal sealed class BrawlVersionOutdatedHandler : LobbyEventRequestBase<LobbyS
         
         Broadcast(LobbyStatus.VersionOutdated);
         
-        NetworkSession.pkb().pkf();
+        NetworkSession.GetInstance().pkf();
     }
 }
 
@@ -279,7 +279,7 @@ internal sealed class ScoreUpdateCommand : Svelto.Command.ICommand, Svelto.Comma
         StatsService.UpdateStat(_availableAmmo.GetOwnerId(), InGameStatId.Score, _availableAmmo.GetStatTicks());
         KillTracker.SetValue(_availableAmmo.GetOwnerId(), _availableAmmo.GetStatTicks());
 
-        if (TargetLookup.aani(Simulation.Hardware.Weapons.TargetType.Player, _availableAmmo.GetOwnerId()))
+        if (TargetLookup.IsMe(Simulation.Hardware.Weapons.TargetType.Player, _availableAmmo.GetOwnerId()))
         {
             var xp = _availableAmmo.GetStatTicks();
             

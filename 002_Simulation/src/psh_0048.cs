@@ -88,7 +88,7 @@ internal sealed class CubeTypeRepository : ConfigProvider {
         ((Svelto.ServiceLayer.IServiceRequest)request).Execute();
     }
     private void OnRequestFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
-        ErrorReporter2.ReportError(behaviour);
+        ErrorReporter2.ShowError(behaviour);
     }
     private void OnCubeInfoLoaded(Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData> items) {
         foreach (System.Collections.Generic.KeyValuePair<CubeTypeID, BuildableItemData> entry in items) {
@@ -333,7 +333,7 @@ internal sealed class PlayerTargetSyncer {
                 NetworkSnapshot snapshot = new NetworkSnapshot(reader.ReadBytes(NetworkSnapshot.Version()));
                 PhysicsBodyState bodyState = new PhysicsBodyState();
                 bodyState.Velocity = snapshot.Velocity;
-                if (!Targets.IsLocalTarget(Simulation.Hardware.Weapons.TargetType.Player, playerId) && Weapons.IsActive(Simulation.Hardware.Weapons.TargetType.Player, playerId)) {
+                if (!Targets.IsMe(Simulation.Hardware.Weapons.TargetType.Player, playerId) && Weapons.IsActive(Simulation.Hardware.Weapons.TargetType.Player, playerId)) {
                     RigidbodySnapshots snapshots = new RigidbodySnapshots(1, bodyState);
                     RigidbodySnapshots.RigidbodySnapshot first = snapshots.Snapshots[0];
                     first.Position = snapshot.Pose.Position;
@@ -382,7 +382,7 @@ internal sealed class PlatoonMemberLeftHandler : SocialEventMessageBase<string, 
     public override SocialServiceLayer.Photon.SocialEventCode GetSocialEventCode() {
         return SocialServiceLayer.Photon.SocialEventCode.PlatoonMemberLeft;
     }
-    protected override void HandleEvent(ExitGames.Client.Photon.EventData eventData) {
+    protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData) {
         string memberName = (string)eventData.Parameters[(byte)1];
         if (!SocialCache.Platoon.HasMember(memberName)) {
             return;

@@ -42,7 +42,7 @@ namespace Mothership
 
             autoSave.AddMothershipListener(OnRobotSaved);
 
-            guiInputController.AddScreenStateChangeListener(OnScreenStateChange);
+            guiInputController.AddScreenChangedListener(OnScreenStateChange);
         }
 
         void IWaitForFrameworkDestruction.OnFrameworkDestroyed() 
@@ -52,7 +52,7 @@ namespace Mothership
 
 			autoSave.RemoveMothershipListener(OnRobotSaved);
 
-			guiInputController.RemoveScreenStateChangeListener(OnScreenStateChange);
+			guiInputController.RemoveScreenChangedListener(OnScreenStateChange);
         }
 
         void OnScreenStateChange()
@@ -116,7 +116,7 @@ namespace Mothership
 
         void OnLoadFailed(ServiceBehaviour item)
         {
-            ErrorReporter2.AssertDev(item);
+            ErrorReporter2.ShowError(item);
         }
 
 		void CalculateMachineOffsetDontApply(uint id)

@@ -149,8 +149,8 @@ public class BattleModeTests
         });
     }
 
-    // After the match end the battle stats screen lists each seat with the stats and score the battle server served,
-    // and the local player's served score is added to the player's level progress.
+    // After the match end the battle stats screen lists each seat, the other team's first, with the stats and score
+    // the battle server served, and the local player's served score is added to the player's level progress.
     [Theory]
     [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon)]
     [InlineData("GameInstaller2", Network.Events.NetworkEvent.GameLost)]
@@ -169,11 +169,28 @@ public class BattleModeTests
             EngineLoop.RunFrame();
             Assert.Equal(GuiScreens.BattleStatsScreen, container.Build<ScreenNavigator>().CurrentScreen());
             var names = Array.FindAll(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.name == "PlayerName" && label.gameObject.activeInHierarchy);
-            Assert.Equal(new[] { "player", "rival" }, Array.ConvertAll(names, label => label.text));
-            Transform row = names[0].transform.parent;
+            Assert.Equal(new[] { "rival", "player" }, Array.ConvertAll(names, label => label.text));
+            Transform row = names[1].transform.parent;
             Assert.Equal(("2", "150"), (row.Find("Kill").GetComponent<UILabel>().text, row.Find("Score").GetComponent<UILabel>().text));
-            Assert.Equal("0", names[1].transform.parent.Find("Score").GetComponent<UILabel>().text);
+            Assert.Equal("0", names[0].transform.parent.Find("Score").GetComponent<UILabel>().text);
             Assert.Equal(150f, progress);
+        });
+    }
+
+    // The bot sees the player through the scene's colliders: its behaviour tree picks the player as its target and
+    // drives toward it, turning to the side the player is on.
+    [Fact]
+    public void TheBotSeesThePlayerAndChasesIt()
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            AIEnemyBehaviorTree bot = UnityEngine.Object.FindObjectOfType<AIEnemyBehaviorTree>();
+            AIInputWrapper input = bot.GetComponentInChildren<AIInputWrapper>();
+            Assert.True(bot.isHumanPlayerVisible);
+            Assert.Equal((1f, -1f), (input.forwardAxis, input.horizontalAxis));
         });
     }
 }

@@ -4,7 +4,7 @@ using Simulation.SinglePlayer.Visibility;
 using Svelto.DataStructures;
 using UnityEngine;
 
-internal sealed class AIEnemyBehaviorTree : BehaviorTree, IEnemyBehaviorTreeComponent
+internal sealed class AIEnemyBehaviorTree : BehaviorTree, IEnemyBehaviorTreeComponent, Simulation.SinglePlayer.Shooting.IAIEquippedWeaponComponent
 {
     private readonly FasterList<AIAgentDataComponentsNode> _aiFriends = new FasterList<AIAgentDataComponentsNode>();
     private readonly FasterList<AIAgentDataComponentsNode> _aiFoes = new FasterList<AIAgentDataComponentsNode>();
@@ -24,6 +24,8 @@ internal sealed class AIEnemyBehaviorTree : BehaviorTree, IEnemyBehaviorTreeComp
     public FasterList<AIAgentDataComponentsNode> visibleTargets { get { return _visibleTargets; } }
 
     public bool isHumanPlayerVisible { get; set; }
+
+    public ItemCategory itemCategory { get; set; }
 
     public int nextAgentToUpdateVisibility { get; set; }
 

@@ -20,6 +20,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Bind<dmb>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
         GetContainer().Bind<SessionData>().AsSingle<PracticeModeStarter>();
+        GetContainer().BindSelf<TutorialEventHub>();
         GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuController2>();
         GetContainer().Bind<CubeEditService>().AsSingle<DefaultCubeEditService>();
         GetContainer().Bind<BattleStatsPresenter>().AsSingle<BootstrapStep>();

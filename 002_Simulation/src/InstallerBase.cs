@@ -59,6 +59,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<ReadyGate>();
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
+		_container.BindSelf<TargetRegistry>();
+		_container.BindSelf<TargetHealthTracker>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
 		_container.BindSelf<PlayerSpawner2>();

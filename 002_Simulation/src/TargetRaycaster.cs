@@ -297,7 +297,7 @@ internal static class TargetRaycaster
             {
                 var hit = hits[i];
 
-                var localPosition = GridConversion.ByteToWorldPosition(hit.Cube.position, targetType);
+                var localPosition = GridConversion.ByteToWorldPosition(hit.kgl.Coordinates, targetType);
 
                 var worldPosition = bodyPosition + (bodyRotation * localPosition);
 

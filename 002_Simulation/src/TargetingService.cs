@@ -101,9 +101,9 @@ public class TargetingService
         }
     }
 
-    public void aanj(TargetType targetType, int id, int linkedId)
+    public void aanj(TargetType targetType, int id, int team)
     {
-        RegisterTarget(targetType, id, linkedId);
+        RegisterTeam(targetType, id, team);
     }
 
     public void SetLayer(TargetType targetType, int id, int layer)

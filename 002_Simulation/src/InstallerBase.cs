@@ -62,6 +62,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TutorialEventHub>();
 		_container.BindSelf<CubeStatistics>();
 		_container.BindSelf<CubeDestructionNotifier>();
+		_container.BindSelf<TargetRegistry>();
+		_container.BindSelf<TargetHealthTracker>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
 		_container.BindSelf<PlayerSpawner2>();

@@ -246,7 +246,7 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 		PlayerNameService.Register(_entityId, _playerName);
 		NameLookupService.Register(_entityId, _playerName);
 		WeaponStateService.Add(_entityId, 0);
-		TargetPresentationService.RegisterTarget(TargetType.Player, _entityId, _machineId);
+		TargetPresentationService.RegisterTeam(TargetType.Player, _entityId, _machineId);
 		OwnershipService.Add(TargetType.Player, _entityId);
 		_machineState.Root.SetActive(true);
 		ActivationService.ApplyHighlight(!_mayBeVisible, _machineState.Root);

@@ -71,4 +71,31 @@ public class DamageTests
             Assert.True(cubes.GetCubeObject(new Byte3(0, 0, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 1, 0)).activeSelf);
         });
     }
+
+    // After a DestroyCube shot, the battle server's HealSelf shot on the two lost cubes brings them back whole and active.
+    [Theory]
+    [InlineData("GameInstaller2")]
+    [InlineData("GameCompositionRoot2")]
+    public void AHealShotRestoresTheDestroyedCubes(string root)
+    {
+        StartTower(root, () =>
+        {
+            int machineId = BattlePlayTests.LocalMachine().machineId;
+            CubeWorld cubes = Cubes(root, machineId);
+            var shot = new ShotMessage { shooterId = machineId };
+            shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
+            Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
+            Assert.Equal(2, cubes.GetPendingCubeCount());
+            var heal = new HardwareTargetPacket(machineId, new List<HitTarget>
+            {
+                new HitTarget { cell = new Byte3(0, 2, 0), vko = 1000 },
+                new HitTarget { cell = new Byte3(0, 3, 0), vko = 1000 },
+            }, Simulation.Hardware.Weapons.TargetType.Player);
+            Send(Network.Events.NetworkEvent.HealSelf, heal.Serialize());
+            Assert.Equal(4, cubes.GetPendingCubeCount());
+            Block top = cubes.GetCubeEntry(new Byte3(0, 3, 0)).sqb();
+            Assert.Equal(top.maxHealth, top.health);
+            Assert.True(cubes.GetCubeObject(new Byte3(0, 2, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 3, 0)).activeSelf);
+        });
+    }
 }

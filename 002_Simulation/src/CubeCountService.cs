@@ -78,7 +78,6 @@ internal sealed class CubeCountService
         {
             Block cube = _destroyedCubes[i];
             cube.los().isMarked = true;
-            cube.los().DisconnectOutputs();
             cubeWorld.RemovePendingCube(cube);
             GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
             if (cubeObject != null)

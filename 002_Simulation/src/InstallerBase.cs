@@ -73,6 +73,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<ServiceContainer>().AsSingle<RequestRelationFactory>();
 		_container.BindSelf<MessageBus>();
 		_container.BindSelf<TargetingService>();
+		_container.Bind<IPlayerValidator>().AsSingle<PlayerValidator>();
+		_container.BindSelf<ActiveTargetChecker>();
+		_container.BindSelf<TargetHandlerRegistry2>();
 		_container.Bind<IDamageReceiver>().AsSingle<RaceProgressTracker>();
 	}
 

@@ -25,6 +25,9 @@ internal sealed class CubeCountService
     [Inject]
     internal CubeDestructionNotifier DamageEffects { private get; set; }
 
+    [Inject]
+    internal IPlayerValidator HitRegistry { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -83,6 +86,7 @@ internal sealed class CubeCountService
             if (cubeObject != null)
                 cubeObject.SetActive(false);
         }
+        HitRegistry.wat(_destroyedCubes, _damagedCubes, targetType, machineId);
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
         return true;
     }

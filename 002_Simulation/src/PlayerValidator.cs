@@ -5,8 +5,7 @@ using Svelto.DataStructures;
 using Svelto.IoC;
 
 // The health store of the machines' cubes: a cube's health lives in Block.health/maxHealth; this keeps, per machine, the cubes
-// below full health. Only the heal shot's members (ShotProcessor: wam, wat, was) and IsValidTarget do work yet; the others
-// (ammo, heal sources, wau) are not written and throw.
+// below full health, shares heal amounts out among them (nano weapons, fusion shield, auto regeneration) and heals them (heal shots).
 internal sealed class PlayerValidator : IPlayerValidator
 {
     readonly Dictionary<int, HashSet<Block>> _damagedCubes = new Dictionary<int, HashSet<Block>>();
@@ -58,11 +57,67 @@ internal sealed class PlayerValidator : IPlayerValidator
         }
     }
 
-    public bool wau(TargetType targetType, int playerId) { throw new NotSupportedException(); }
-    public bool HasAmmo(TargetType targetType, int vehicleId) { throw new NotSupportedException(); }
-    public void GetAmmo(TargetType targetType, int vehicleId, Block block, int amount, ref Dictionary<Block, int> ammoPerBlock) { throw new NotSupportedException(); }
-    public void ConsumeProjectiles(int vehicleId, Dictionary<Block, int> ammoPerBlock, List<HitTarget> projectiles) { throw new NotSupportedException(); }
-    public void GetDamagePointSourcesForAgent(int machineId, int amount, ref List<HitTarget> pointSources) { throw new NotSupportedException(); }
-    public void wan(TargetType targetType, int machineId, int amount, ref Dictionary<Block, int> healedCubes) { throw new NotSupportedException(); }
-    public void waq(int machineId, Dictionary<Block, int> healedCubes, List<HitTarget> hitTargets) { throw new NotSupportedException(); }
+    // Whether the machine has a cube to heal.
+    public bool wau(TargetType targetType, int playerId)
+    {
+        HashSet<Block> damaged;
+        return _damagedCubes.TryGetValue(playerId, out damaged) && damaged.Count > 0;
+    }
+
+    public bool HasAmmo(TargetType targetType, int vehicleId)
+    {
+        return wau(targetType, vehicleId);
+    }
+
+    // Shares amount out among the hit cube first, then the machine's other cubes below full health.
+    public void GetAmmo(TargetType targetType, int vehicleId, Block block, int amount, ref Dictionary<Block, int> ammoPerBlock)
+    {
+        if (block != null)
+            amount = Share(block, amount, ammoPerBlock);
+        wan(targetType, vehicleId, amount, ref ammoPerBlock);
+    }
+
+    public void ConsumeProjectiles(int vehicleId, Dictionary<Block, int> ammoPerBlock, List<HitTarget> projectiles)
+    {
+        waq(vehicleId, ammoPerBlock, projectiles);
+    }
+
+    public void GetDamagePointSourcesForAgent(int machineId, int amount, ref List<HitTarget> pointSources)
+    {
+        var healedCubes = new Dictionary<Block, int>();
+        wan(TargetType.Player, machineId, amount, ref healedCubes);
+        waq(machineId, healedCubes, pointSources);
+    }
+
+    public void wan(TargetType targetType, int machineId, int amount, ref Dictionary<Block, int> healedCubes)
+    {
+        HashSet<Block> damaged;
+        if (!_damagedCubes.TryGetValue(machineId, out damaged))
+            return;
+        foreach (Block cube in damaged)
+        {
+            if (amount <= 0)
+                break;
+            amount = Share(cube, amount, healedCubes);
+        }
+    }
+
+    // A cube takes what it misses, a destroyed one only whole; returns what is left of amount.
+    static int Share(Block cube, int amount, Dictionary<Block, int> healedCubes)
+    {
+        int given;
+        healedCubes.TryGetValue(cube, out given);
+        int missing = cube.maxHealth - cube.health - given;
+        if (missing <= 0 || (cube.health <= 0 && given == 0 && amount < missing))
+            return amount;
+        int heal = Math.Min(amount, missing);
+        healedCubes[cube] = given + heal;
+        return amount - heal;
+    }
+
+    public void waq(int machineId, Dictionary<Block, int> healedCubes, List<HitTarget> hitTargets)
+    {
+        foreach (KeyValuePair<Block, int> healed in healedCubes)
+            hitTargets.Add(new HitTarget { targetId = machineId, cell = healed.Key.position, vko = healed.Value });
+    }
 }

@@ -25,6 +25,9 @@ internal sealed class CubeCountService
     [Inject]
     internal CubeDestructionNotifier DamageEffects { private get; set; }
 
+    [Inject]
+    internal IPlayerValidator HitRegistry { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -78,12 +81,12 @@ internal sealed class CubeCountService
         {
             Block cube = _destroyedCubes[i];
             cube.los().isMarked = true;
-            cube.los().DisconnectOutputs();
             cubeWorld.RemovePendingCube(cube);
             GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
             if (cubeObject != null)
                 cubeObject.SetActive(false);
         }
+        HitRegistry.wat(_destroyedCubes, _damagedCubes, targetType, machineId);
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
         return true;
     }

@@ -95,6 +95,57 @@ public class SocialTests
     }
 
     [Fact]
+    public void AFriendInviteIsSentAndDecliningAndCancellingInvitesSendTheirRequestsAndUpdateTheList()
+    {
+        GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>
+        {
+            { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("asker", FriendInviteStatus.InvitePending) } },
+            { 9, new Hashtable[0] }
+        }, null);
+        GameServerStandIn.RegisterResponse(Social, 1, 0, new Dictionary<byte, object> { { 2, false } }, null);
+        GameServerStandIn.RegisterResponse(Social, 0, 0, new Dictionary<byte, object>
+            { { 1, "newpal" }, { 9, new Hashtable { { ObfuscatedStrings.GetString(1517074101), false }, { ObfuscatedStrings.GetString(1517074050), 0 } } } }, null);
+        foreach (byte operation in new byte[] { 2, 5 })
+            GameServerStandIn.RegisterResponse(Social, operation, 0, new Dictionary<byte, object>(), null);
+        FriendListView view = null;
+        Mothership.AddFriendView popup = null;
+        Friend invited = null;
+        IList<OperationRequest> sent = null;
+        void Click(string name, string button) => view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
+            new FriendListEntryDataContainer(null, SocialCache.friends.Find(friend => friend.Name == name), button)));
+        RunGarage(
+            () =>
+            {
+                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
+                popup = UnityEngine.Object.FindObjectOfType<Mothership.AddFriendView>();
+                if (view == null || popup == null)
+                    return false;
+                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("newpal")));
+                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517030610)));
+                return true;
+            },
+            () =>
+            {
+                invited = SocialCache.friends.Find(friend => friend.Name == "newpal");
+                if (invited == null)
+                    return false;
+                Click("asker", "btn_Accept");
+                Click("newpal", "btn_Accept");
+                return true;
+            },
+            () =>
+            {
+                sent = GameServerStandIn.ReceivedRequests(Social);
+                return view.FriendList.GetPriority() == 1;
+            });
+        Assert.Contains(sent, request => request.OperationCode == 0 && "newpal".Equals(request.Parameters[1]));
+        Assert.Equal(FriendInviteStatus.InviteSent, invited.InviteStatus);
+        Assert.Contains(sent, request => request.OperationCode == 2 && "asker".Equals(request.Parameters[1]));
+        Assert.Contains(sent, request => request.OperationCode == 5 && "newpal".Equals(request.Parameters[1]));
+        Assert.Equal("ally", view.FriendList.ConvertKeyToType<ComponentViewData>(0).name);
+    }
+
+    [Fact]
     public void TheChatJoinsTheClanChannelSendsToItAndShowsAReceivedMessage()
     {
         string chat = ObfuscatedStrings.GetString(1517074806);

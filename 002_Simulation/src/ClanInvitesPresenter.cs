@@ -62,7 +62,7 @@ internal sealed class ClanInvitesPresenter
 
 	private void BuildDeclineAllButton(ClanInvitesView view)
 	{
-		ViewReferences references = GuiFactory.BuildByType(GUIComponentType.Button, null, view.DeclineAllButtonTemplate, true);
+		ViewReferences references = GuiFactory.CreateElement(GUIComponentType.Button, null, view.DeclineAllButtonTemplate, true);
 		references.EntityView.SetName(ObfuscatedStrings.GetString(1517032999));
 		references.EntityView.Activate();
 		references.EntityData.ReparentOnly(view.gameObject.transform);
@@ -70,7 +70,7 @@ internal sealed class ClanInvitesPresenter
 
 	private void BuildInviteesList(ClanInvitesView view, ClanSearchContext listContext, ClanSearchContext dataContext)
 	{
-		ViewReferences references = GuiFactory.BuildByName(ObfuscatedStrings.GetString(1517033321), listContext, view.InviteesListTemplate, true);
+		ViewReferences references = GuiFactory.CreateList(ObfuscatedStrings.GetString(1517033321), listContext, view.InviteesListTemplate, true);
 		references.EntityView.SetName(ObfuscatedStrings.GetString(1517032976));
 		(references.EntityData as GenericExpandeableListComponentView).SetListItemTemplate(view.InviteesListItemTemplate.name, view.InviteesListItemTemplate);
 		(references.EntityData as GenericExpandeableListComponentView).SetListItemHeader(view.InviteesListHeaderItemTemplate, view.InviteesListHeaderItemTemplate.name);

@@ -64,7 +64,7 @@ internal sealed class ClanSearchViewController
 
 	private void BuildSearchTextEntry(Mothership.SearchClansView view)
 	{
-		ViewReferences textEntry = GuiFactory.BuildByType(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
+		ViewReferences textEntry = GuiFactory.CreateElement(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
 		textEntry.EntityView.SetName(ObfuscatedStrings.GetString(1517037608));
 		((IAnchorableUIElement)(textEntry.EntityData)).AnchorThisElementUnder(((UIRect)(view.SearchTextEntryContainerArea.GetComponent<UIWidget>())));
 		textEntry.EntityView.Activate();
@@ -72,10 +72,10 @@ internal sealed class ClanSearchViewController
 
 	private void BuildClanList(Mothership.SearchClansView view, ClanSearchContext context)
 	{
-		ViewReferences loadMoreButton = GuiFactory.BuildByType(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
+		ViewReferences loadMoreButton = GuiFactory.CreateElement(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
 		(loadMoreButton.EntityView as GuiComponent).SetName(ObfuscatedStrings.GetString(1517037653));
 		(loadMoreButton.EntityView as GuiComponent).Activate();
-		ViewReferences clanList = GuiFactory.BuildByName(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
+		ViewReferences clanList = GuiFactory.CreateList(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
 		clanList.EntityView.SetName(ObfuscatedStrings.GetString(1517037625));
 		((Robocraft.GUI.GenericListComponentView)(clanList.EntityData)).SetListItemTemplate(view.ClanListItemTemplate.name, view.ClanListItemTemplate);
 		((Robocraft.GUI.ClanSearchListComponentView)(clanList.EntityData)).SetLoadMoreItemsButton(loadMoreButton.ViewObject);

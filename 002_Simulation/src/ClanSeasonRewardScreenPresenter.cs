@@ -35,10 +35,10 @@ internal sealed class ClanSeasonRewardScreenPresenter
 
     public void BindView(ClanSeasonRewardScreenView view, ClanSeasonDataProvider dataProvider)
     {
-        ViewReferences viewReferences = ComponentFactory.BuildByType(GUIComponentType.Button, null, view.confirmButton, false);
+        ViewReferences viewReferences = ComponentFactory.CreateElement(GUIComponentType.Button, null, view.confirmButton, false);
         viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
         viewReferences.EntityView.Activate();
-        viewReferences = ComponentFactory.BuildByType(GUIComponentType.Image, dataProvider, view.clanAvatar, false);
+        viewReferences = ComponentFactory.CreateElement(GUIComponentType.Image, dataProvider, view.clanAvatar, false);
         viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CLAN_AVATAR_NAME);
         viewReferences.EntityView.Activate();
         ((aqu)viewReferences.EntityView).pwr(2);
@@ -52,7 +52,7 @@ internal sealed class ClanSeasonRewardScreenPresenter
 
     private void BindTextLabel(GameObject labelObject, ClanSeasonDataProvider dataProvider, int dataIndex, string componentName)
     {
-        ViewReferences viewReferences = ComponentFactory.BuildByType(GUIComponentType.TextLabel, dataProvider, labelObject, false);
+        ViewReferences viewReferences = ComponentFactory.CreateElement(GUIComponentType.TextLabel, dataProvider, labelObject, false);
         viewReferences.EntityView.SetName(componentName);
         viewReferences.EntityView.Activate();
         ((GenericTextLabelComponent)viewReferences.EntityView).SetDataIndex(dataIndex);

@@ -25,7 +25,7 @@ internal sealed class ClanViewErrorHandler
 
     public void ShowErrorLabel(CreateClanView a)
     {
-        ViewReferences viewReferences = this.GuiFactory.BuildByType(GUIComponentType.TextLabel, null, a.errorLabelTemplate, true);
+        ViewReferences viewReferences = this.GuiFactory.CreateElement(GUIComponentType.TextLabel, null, a.errorLabelTemplate, true);
         viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517035359));
         viewReferences.EntityView.Activate();
         viewReferences.EntityData.ReparentOnly(a.errorLabelTemplate.transform.parent);

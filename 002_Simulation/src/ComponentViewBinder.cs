@@ -16,7 +16,7 @@ internal sealed class ComponentViewBinder
 			if (!TryGetComponentType(child, out type))
 				continue;
 
-			ViewReferences references = GuiFactory.BuildByType(type, context, child.gameObject, false);
+			ViewReferences references = GuiFactory.CreateElement(type, context, child.gameObject, false);
 			references.EntityView.SetName(child.gameObject.name);
 			references.EntityView.Activate();
 		}

@@ -26,7 +26,7 @@ internal sealed class DefaultGuiComponentFactory : GuiComponentFactory
 		_registeredComponents[name] = new KeyValuePair<Type, Type>(viewType, componentType);
 	}
 
-	public ViewReferences BuildByType(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate)
+	public ViewReferences CreateElement(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate)
 	{
 		KeyValuePair<Type, Type> types;
 		if (!_componentsByType.TryGetValue(type, out types))
@@ -35,7 +35,7 @@ internal sealed class DefaultGuiComponentFactory : GuiComponentFactory
 		return Build(types.Key, types.Value, dataSource, template, instantiate);
 	}
 
-	public ViewReferences BuildByName(string name, ClanSearchContext dataSource, GameObject template, bool instantiate)
+	public ViewReferences CreateList(string name, ClanSearchContext dataSource, GameObject template, bool instantiate)
 	{
 		KeyValuePair<Type, Type> types;
 		if (!_registeredComponents.TryGetValue(name, out types))

@@ -6,7 +6,7 @@ internal interface GuiComponentFactory
 {
 	void RegisterObjectInjectionCallback(string name, Type viewType, Type componentType);
 
-	ViewReferences BuildByType(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate);
+	ViewReferences CreateElement(GUIComponentType type, ClanSearchContext dataSource, GameObject template, bool instantiate);
 
-	ViewReferences BuildByName(string name, ClanSearchContext dataSource, GameObject template, bool instantiate);
+	ViewReferences CreateList(string name, ClanSearchContext dataSource, GameObject template, bool instantiate);
 }

@@ -41,24 +41,24 @@ internal sealed class ClanInvitationViewBinder : ViewInstaller
         component.InjectController(presenter);
         presenter.SetView(component);
         ViewReferences viewReferences = ComponentFactory.CreateElement(GUIComponentType.Button, null, component.inviteClanButton, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517038074));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517038074));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(component.inviteClanButton.transform.parent);
         viewReferences = ComponentFactory.CreateElement(GUIComponentType.Button, null, component.closeClanInvitationButton, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517038049));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517038049));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(component.closeClanInvitationButton.transform.parent);
         viewReferences = ComponentFactory.CreateElement(GUIComponentType.Button, null, component.dismissSuccesfulPopupButton, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517038017));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517038017));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(component.dismissSuccesfulPopupButton.transform.parent);
         viewReferences = ComponentFactory.CreateElement(GUIComponentType.TextEntry, null, component.playerNameTextField, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517030448));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517030448));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(component.playerNameTextField.transform.parent);
         viewReferences = ComponentFactory.CreateElement(GUIComponentType.TextLabel, null, component.errorLabel, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517037916));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517037916));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(root.transform);
     }
 

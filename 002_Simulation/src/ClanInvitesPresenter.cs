@@ -63,19 +63,19 @@ internal sealed class ClanInvitesPresenter
 	private void BuildDeclineAllButton(ClanInvitesView view)
 	{
 		ViewReferences references = GuiFactory.CreateElement(GUIComponentType.Button, null, view.DeclineAllButtonTemplate, true);
-		references.EntityView.SetName(ObfuscatedStrings.GetString(1517032999));
-		references.EntityView.Activate();
+		references.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517032999));
+		references.EntityView.ApplyModifications();
 		references.EntityData.ReparentOnly(view.gameObject.transform);
 	}
 
 	private void BuildInviteesList(ClanInvitesView view, ClanSearchContext listContext, ClanSearchContext dataContext)
 	{
 		ViewReferences references = GuiFactory.CreateList(ObfuscatedStrings.GetString(1517033321), listContext, view.InviteesListTemplate, true);
-		references.EntityView.SetName(ObfuscatedStrings.GetString(1517032976));
+		references.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517032976));
 		(references.EntityData as GenericExpandeableListComponentView).SetListItemTemplate(view.InviteesListItemTemplate.name, view.InviteesListItemTemplate);
 		(references.EntityData as GenericExpandeableListComponentView).SetListItemHeader(view.InviteesListHeaderItemTemplate, view.InviteesListHeaderItemTemplate.name);
 		(references.EntityView as ExpandableListPresenter<ResultEntry>).SetDataSource(dataContext);
 		((IAnchorableUIElement)references.EntityData).AnchorThisElementUnder(view.InviteesListContainerArea.GetComponent<UIWidget>());
-		references.EntityView.Activate();
+		references.EntityView.ApplyModifications();
 	}
 }

@@ -65,24 +65,24 @@ internal sealed class ClanSearchViewController
 	private void BuildSearchTextEntry(Mothership.SearchClansView view)
 	{
 		ViewReferences textEntry = GuiFactory.CreateElement(Robocraft.GUI.GUIComponentType.TextEntry, null, view.SearchTextEntryTemplate, true);
-		textEntry.EntityView.SetName(ObfuscatedStrings.GetString(1517037608));
+		textEntry.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517037608));
 		((IAnchorableUIElement)(textEntry.EntityData)).AnchorThisElementUnder(((UIRect)(view.SearchTextEntryContainerArea.GetComponent<UIWidget>())));
-		textEntry.EntityView.Activate();
+		textEntry.EntityView.ApplyModifications();
 	}
 
 	private void BuildClanList(Mothership.SearchClansView view, ClanSearchContext context)
 	{
 		ViewReferences loadMoreButton = GuiFactory.CreateElement(Robocraft.GUI.GUIComponentType.Button, null, view.LoadMoreButtonTemplate, true);
-		(loadMoreButton.EntityView as GuiComponent).SetName(ObfuscatedStrings.GetString(1517037653));
-		(loadMoreButton.EntityView as GuiComponent).Activate();
+		(loadMoreButton.EntityView as GuiComponent).RenameGUIElement(ObfuscatedStrings.GetString(1517037653));
+		(loadMoreButton.EntityView as GuiComponent).ApplyModifications();
 		ViewReferences clanList = GuiFactory.CreateList(ObfuscatedStrings.GetString(1517033367), context, view.ClanListTemplate, true);
-		clanList.EntityView.SetName(ObfuscatedStrings.GetString(1517037625));
+		clanList.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517037625));
 		((Robocraft.GUI.GenericListComponentView)(clanList.EntityData)).SetListItemTemplate(view.ClanListItemTemplate.name, view.ClanListItemTemplate);
 		((Robocraft.GUI.ClanSearchListComponentView)(clanList.EntityData)).SetLoadMoreItemsButton(loadMoreButton.ViewObject);
 		UIRect containerArea = view.ClanListContainerArea.GetComponent<UIWidget>();
 		((IAnchorableUIElement)(clanList.EntityData)).AnchorThisElementUnder(containerArea);
 		((Robocraft.GUI.GenericButtonComponentView)(loadMoreButton.EntityData)).ReparentOnly(clanList.ViewObject.transform);
-		clanList.EntityView.Activate();
+		clanList.EntityView.ApplyModifications();
 	}
 
 	private GuiComponentFactory guiFactory;

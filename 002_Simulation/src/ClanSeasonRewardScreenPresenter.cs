@@ -36,11 +36,11 @@ internal sealed class ClanSeasonRewardScreenPresenter
     public void BindView(ClanSeasonRewardScreenView view, ClanSeasonDataProvider dataProvider)
     {
         ViewReferences viewReferences = ComponentFactory.CreateElement(GUIComponentType.Button, null, view.confirmButton, false);
-        viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ClanSeasonRewardScreenComponentNames.CONFIRM_BUTTON_NAME);
+        viewReferences.EntityView.ApplyModifications();
         viewReferences = ComponentFactory.CreateElement(GUIComponentType.Image, dataProvider, view.clanAvatar, false);
-        viewReferences.EntityView.SetName(ClanSeasonRewardScreenComponentNames.CLAN_AVATAR_NAME);
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ClanSeasonRewardScreenComponentNames.CLAN_AVATAR_NAME);
+        viewReferences.EntityView.ApplyModifications();
         ((aqu)viewReferences.EntityView).pwr(2);
         BindTextLabel(view.clanSeasonLabel, dataProvider, 0, ClanSeasonRewardScreenComponentNames.CLAN_SEASON_LABEL_NAME);
         BindTextLabel(view.robitsLabel, dataProvider, 3, ClanSeasonRewardScreenComponentNames.ROBITS_REWARD_LABEL_NAME);
@@ -53,8 +53,8 @@ internal sealed class ClanSeasonRewardScreenPresenter
     private void BindTextLabel(GameObject labelObject, ClanSeasonDataProvider dataProvider, int dataIndex, string componentName)
     {
         ViewReferences viewReferences = ComponentFactory.CreateElement(GUIComponentType.TextLabel, dataProvider, labelObject, false);
-        viewReferences.EntityView.SetName(componentName);
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(componentName);
+        viewReferences.EntityView.ApplyModifications();
         ((GenericTextLabelComponent)viewReferences.EntityView).SetDataIndex(dataIndex);
     }
 

@@ -26,8 +26,8 @@ internal sealed class ClanViewErrorHandler
     public void ShowErrorLabel(CreateClanView a)
     {
         ViewReferences viewReferences = this.GuiFactory.CreateElement(GUIComponentType.TextLabel, null, a.errorLabelTemplate, true);
-        viewReferences.EntityView.SetName(ObfuscatedStrings.GetString(1517035359));
-        viewReferences.EntityView.Activate();
+        viewReferences.EntityView.RenameGUIElement(ObfuscatedStrings.GetString(1517035359));
+        viewReferences.EntityView.ApplyModifications();
         viewReferences.EntityData.ReparentOnly(a.errorLabelTemplate.transform.parent);
     }
 }

@@ -17,8 +17,8 @@ internal sealed class ComponentViewBinder
 				continue;
 
 			ViewReferences references = GuiFactory.CreateElement(type, context, child.gameObject, false);
-			references.EntityView.SetName(child.gameObject.name);
-			references.EntityView.Activate();
+			references.EntityView.RenameGUIElement(child.gameObject.name);
+			references.EntityView.ApplyModifications();
 		}
 	}
 

@@ -1,6 +1,6 @@
 internal interface EntityViewHolder
 {
-    void SetName(string name);
+    void RenameGUIElement(string name);
 
-    void Activate();
+    void ApplyModifications();
 }

@@ -17,9 +17,9 @@ internal sealed class GenericButtonComponent : ScreenComponentBase
 		_view = view as GenericButtonComponentView;
 	}
 
-	public override void Activate()
+	public override void ApplyModifications()
 	{
-		base.Activate();
+		base.ApplyModifications();
 		if (!_listening && _view.button != null)
 		{
 			EventDelegate.Add(_view.button.onClick, OnClicked);

@@ -20,7 +20,7 @@ internal abstract class ScreenComponentBase : GuiComponentBase, GuiComponent
         return _name;
     }
 
-    public void SetName(string name)
+    public void RenameGUIElement(string name)
     {
         _name = name;
     }
@@ -52,7 +52,7 @@ internal abstract class ScreenComponentBase : GuiComponentBase, GuiComponent
     {
     }
 
-    public virtual void Activate()
+    public virtual void ApplyModifications()
     {
         GetView().Setup();
         GetView().Show();

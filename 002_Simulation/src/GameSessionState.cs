@@ -12,7 +12,7 @@ internal interface GameSessionState
 
 	void ShowScreen(GuiScreens screen);
 
-	void ToggleScreen(GuiScreens screen);
+	void SwitchGuiScreen(GuiScreens screen);
 
 	void CloseCurrentScreen(bool showPrevious);
 

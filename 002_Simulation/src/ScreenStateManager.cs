@@ -121,7 +121,7 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 		SwitchTo(screen);
 	}
 
-	public void ToggleScreen(GuiScreens screen)
+	public void SwitchGuiScreen(GuiScreens screen)
 	{
 		if (screen == _currentScreen)
 		{

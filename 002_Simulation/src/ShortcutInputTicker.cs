@@ -38,19 +38,19 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 1))
                     {
-                        sessionState.ToggleScreen(GuiScreens.CubeSelector);
+                        sessionState.SwitchGuiScreen(GuiScreens.CubeSelector);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086693)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 2))
                     {
-                        sessionState.ToggleScreen(GuiScreens.RecyclerScreen);
+                        sessionState.SwitchGuiScreen(GuiScreens.RecyclerScreen);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086673)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 3))
                 {
-                    sessionState.ToggleScreen(GuiScreens.ForgeScreen);
+                    sessionState.SwitchGuiScreen(GuiScreens.ForgeScreen);
                 }
             }
             if (shortCutMode == ShortCutMode.AllShortCuts || shortCutMode == ShortCutMode.OnlyGUINoSwitching || shortCutMode == ShortCutMode.AllExceptEsc)
@@ -59,19 +59,19 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 4))
                     {
-                        sessionState.ToggleScreen(GuiScreens.EnterPlanetDialogue);
+                        sessionState.SwitchGuiScreen(GuiScreens.EnterPlanetDialogue);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086658)))
                 {
                     if (InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                     {
-                        sessionState.ToggleScreen(GuiScreens.Garage);
+                        sessionState.SwitchGuiScreen(GuiScreens.Garage);
                     }
                 }
                 else if (InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086623)) && InputMaskService.IsInputAllowed(InputMask.UserInputCategory.GUIShortcutInputAxis, 5))
                 {
-                    sessionState.ToggleScreen(GuiScreens.RobotShop);
+                    sessionState.SwitchGuiScreen(GuiScreens.RobotShop);
                 }
             }
         }

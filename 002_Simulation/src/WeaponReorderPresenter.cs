@@ -142,7 +142,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 			if ((ScreenNavigator.CurrentScreenID == GuiScreens.BuildMode && (int)ScreenNavigator.LastScreenID != 0) ||
 				IsActive())
 			{
-				ScreenNavigator.ToggleScreen(GuiScreens.ManageLoadoutScreen);
+				ScreenNavigator.SwitchGuiScreen(GuiScreens.ManageLoadoutScreen);
 			}
 		}
 	}

@@ -16,9 +16,9 @@ internal sealed class ComponentViewBinder
 			if (!TryGetComponentType(child, out type))
 				continue;
 
-			ViewReferences references = GuiFactory.BuildByType(type, context, child.gameObject, false);
-			references.EntityView.SetName(child.gameObject.name);
-			references.EntityView.Activate();
+			ViewReferences references = GuiFactory.CreateElement(type, context, child.gameObject, false);
+			references.EntityView.RenameGUIElement(child.gameObject.name);
+			references.EntityView.ApplyModifications();
 		}
 	}
 

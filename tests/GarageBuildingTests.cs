@@ -2,54 +2,32 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ExitGames.Client.Photon;
-using Svelto.IoC;
 using UnityEngine;
 using Xunit;
 
 public class GarageBuildingTests
 {
-    // Plays the player's part in the garage scene: each step runs in the Update of the frame it names.
-    sealed class Player : MonoBehaviour
-    {
-        public readonly Dictionary<int, Action> steps = new Dictionary<int, Action>();
-        int _frame;
-
-        void Update()
-        {
-            Action step;
-            if (steps.TryGetValue(++_frame, out step))
-                step();
-        }
-    }
-
     const uint Cube = 1;
-    readonly Player _player = new GameObject("Player").AddComponent<Player>();
-
-    static T Get<T>() where T : class
-    {
-        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
-        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
-    }
+    // The player's part in the garage scene: each step runs in the frame it names.
+    readonly Dictionary<int, Action> _steps = new Dictionary<int, Action>();
 
     // Points the mouse at a grid cell from the scene's camera and holds the mouse button for one frame.
     void Click(int frame, int button, Int3 cell)
     {
-        _player.steps[frame] = () =>
+        _steps[frame] = () =>
         {
             Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(cell, Simulation.Hardware.Weapons.TargetType.Player));
             Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
             Input.SetMouseButton(button, true);
         };
-        _player.steps[frame + 1] = () => Input.SetMouseButton(button, false);
+        _steps[frame + 1] = () => Input.SetMouseButton(button, false);
     }
 
     void Press(int frame, int buttonId)
     {
-        _player.steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
-        _player.steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
+        _steps[frame] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
+        _steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
     // The catalogue holds the cubes (one by default), each with its blank prefab; the player owns the first ones and has picked the first.
@@ -72,26 +50,25 @@ public class GarageBuildingTests
         }
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
-        _player.steps[2] = () => Get<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        _steps[2] = () => TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
+        int frame = 0;
         try
         {
-            Program.RunScene(new[] { "EditorContext" }, frames);
+            return TestHost.RunGarage(frames, () =>
+            {
+                Action step;
+                if (_steps.TryGetValue(++frame, out step))
+                    step();
+                return false;
+            });
         }
         finally
         {
-            Console.SetOut(console);
-            Input.ResetInputState();
-            EngineLoop.Reset();
             Resources.ClearRegistered();
-            GameServerStandIn.Clear();
             GameStaticState.CubeTypeDefinitions = null;
             GameStaticState.HashKeys = null;
             GameStaticState.EntityLookup.Clear();
         }
-        return output.ToString();
     }
 
     [Fact]
@@ -99,7 +76,7 @@ public class GarageBuildingTests
     {
         uint placed = 0;
         Click(3, 0, new Int3(10, 0, 10));
-        _player.steps[5] = () => placed = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().GetPersistentCubeData().cubeType.ID;
+        _steps[5] = () => placed = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().GetPersistentCubeData().cubeType.ID;
         string output = Run(6);
         Assert.True(placed == Cube, output);
     }
@@ -111,7 +88,7 @@ public class GarageBuildingTests
         Click(3, 0, new Int3(10, 0, 10));
         Click(5, 0, new Int3(20, 0, 20));
         Click(7, 0, new Int3(300, 0, 10));
-        _player.steps[9] = () => count = Get<CubeWorld>().GetActiveCount();
+        _steps[9] = () => count = TestHost.Build<CubeWorld>().GetActiveCount();
         string output = Run(10);
         Assert.True(count == 1, output);
     }
@@ -121,9 +98,9 @@ public class GarageBuildingTests
     {
         int placed = -1, left = -1;
         Click(3, 0, new Int3(10, 0, 10));
-        _player.steps[5] = () => placed = Get<CubeWorld>().GetActiveCount();
+        _steps[5] = () => placed = TestHost.Build<CubeWorld>().GetActiveCount();
         Click(6, 1, new Int3(10, 0, 10));
-        _player.steps[8] = () => left = Get<CubeWorld>().GetActiveCount();
+        _steps[8] = () => left = TestHost.Build<CubeWorld>().GetActiveCount();
         string output = Run(9);
         Assert.True(placed == 1, output);
         Assert.Equal(0, left);
@@ -135,7 +112,7 @@ public class GarageBuildingTests
         float angle = -1f;
         Press(3, 1517080897);
         Click(5, 0, new Int3(10, 0, 10));
-        _player.steps[7] = () => angle = Get<CubeWorld>().GetCubeObject(new Int3(10, 0, 10)).transform.rotation.eulerAngles.y;
+        _steps[7] = () => angle = TestHost.Build<CubeWorld>().GetCubeObject(new Int3(10, 0, 10)).transform.rotation.eulerAngles.y;
         string output = Run(8);
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
@@ -149,8 +126,8 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
         Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
-        _player.steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
-        _player.steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
+        _steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
+        _steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
         Click(9, 0, new Int3(10, 0, 10));
     }
 
@@ -159,7 +136,7 @@ public class GarageBuildingTests
     {
         Block cube = null;
         PlaceAndPaint();
-        _player.steps[11] = () => cube = Get<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
+        _steps[11] = () => cube = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
         GameStaticState.MatchmakingState = null;
         Assert.True(cube != null && cube.colorIndex == 1, output);
@@ -170,8 +147,8 @@ public class GarageBuildingTests
     public void TheCubeSelectorScreenShowsTheScenesSelector()
     {
         bool active = false;
-        _player.steps[3] = () => Get<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
-        _player.steps[4] = () => active = Get<CubeSelectorScreen>().IsActive() && UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>() != null;
+        _steps[3] = () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
+        _steps[4] = () => active = TestHost.Build<CubeSelectorScreen>().IsActive() && UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>() != null;
         string output = Run(5);
         Assert.True(active, output);
     }
@@ -182,7 +159,7 @@ public class GarageBuildingTests
         bool mirrored = false;
         Press(3, 1517081046);
         Click(5, 0, new Int3(10, 0, 10));
-        _player.steps[7] = () => mirrored = Get<CubeWorld>().HasCube(new Int3(Get<CubeWorld>().GetGridSize().x - 11, 0, 10)) && Get<CubeWorld>().GetActiveCount() == 2;
+        _steps[7] = () => mirrored = TestHost.Build<CubeWorld>().HasCube(new Int3(TestHost.Build<CubeWorld>().GetGridSize().x - 11, 0, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2;
         Press(8, 1517081046);
         string output = Run(10);
         Assert.True(mirrored, output);
@@ -194,15 +171,15 @@ public class GarageBuildingTests
     {
         var listed = new List<uint>();
         Mothership.Inventory.CubeSelector selector = null;
-        _player.steps[3] = () =>
+        _steps[3] = () =>
         {
             for (uint id = Cube; id < Cube + 3; id++)
-                Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
-            Get<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
-            selector = Get<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
+                TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
+            TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
+            selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
         };
-        _player.steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
-        _player.steps[6] = () =>
+        _steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
+        _steps[6] = () =>
         {
             foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
                 listed.Add(cell.cube.ID);
@@ -219,9 +196,9 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         PlaceAndPaint();
-        _player.steps[11] = () => Get<MothershipSessionController>().ForceSave(null);
+        _steps[11] = () => TestHost.Build<MothershipSessionController>().ForceSave(null);
         OperationRequest colours = null;
-        _player.steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
+        _steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
         string output = Run(14);
         GameStaticState.MatchmakingState = null;
         Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
@@ -256,12 +233,11 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
         GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
-        UnityEngine.Object.DontDestroyOnLoad(_player.gameObject);
-        _player.steps[5] = () => Get<GameSessionState>().ShowScreen(GuiScreens.TestMode);
-        _player.steps[14] = () =>
+        _steps[1] = () => UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("Player"));
+        _steps[5] = () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.TestMode);
+        _steps[14] = () =>
         {
-            object root = typeof(UnityContext<GameInstaller2>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(UnityEngine.Object.FindObjectOfType<UnityContext<GameInstaller2>>());
+            object root = TestHost.Field(UnityEngine.Object.FindObjectOfType<UnityContext<GameInstaller2>>(), "_applicationRoot");
             MachineState robot = ((GameInstaller2)root).GetContainer().Build<PlayerRosterBuilder>().GetPlayer("player");
             built = robot.Root.GetComponentsInChildren<CubeInstance>(true).Length;
         };
@@ -277,16 +253,16 @@ public class GarageBuildingTests
     public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
     {
         bool stacked = false;
-        _player.steps[3] = () =>
+        _steps[3] = () =>
         {
-            List<ConnectionPoint> points = Get<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
+            List<ConnectionPoint> points = TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
             points.Add(new ConnectionPoint { direction = Vector3.up });
             points.Add(new ConnectionPoint { direction = Vector3.down });
         };
         Click(4, 0, new Int3(10, 0, 10));
         Click(16, 0, new Int3(10, 0, 10));
-        _player.steps[18] = () => stacked = Get<CubeWorld>().HasCube(new Int3(10, 1, 10)) && Get<CubeWorld>().GetActiveCount() == 2
-            && !Get<StructureConnectivity>().HasMultipleGroups();
+        _steps[18] = () => stacked = TestHost.Build<CubeWorld>().HasCube(new Int3(10, 1, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2
+            && !TestHost.Build<StructureConnectivity>().HasMultipleGroups();
         string output = Run(19);
         Assert.True(stacked, output);
     }

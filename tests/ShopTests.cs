@@ -10,53 +10,25 @@ using Xunit;
 
 public class ShopTests
 {
-    // The player: one action a frame, in order, while the host runs the garage scene.
-    sealed class PlayerInput : MonoBehaviour
-    {
-        internal readonly Queue<Action> Steps = new Queue<Action>();
-
-        void Update()
-        {
-            if (Steps.Count > 0)
-                Steps.Dequeue()();
-        }
-    }
-
+    // The player: after two idle frames, one action every other frame while the host runs the garage scene.
     static string RunGarage(params Action[] steps)
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        var played = new List<Func<bool>> { () => true, () => true };
+        foreach (Action step in steps)
+        {
+            played.Add(() => { step(); return true; });
+            played.Add(() => true);
+        }
         try
         {
-            var player = new GameObject("Player").AddComponent<PlayerInput>();
-            player.Steps.Enqueue(() => { });
-            player.Steps.Enqueue(() => { });
-            foreach (Action step in steps)
-            {
-                player.Steps.Enqueue(step);
-                player.Steps.Enqueue(() => { });
-            }
-            Program.RunScene(new[] { "EditorContext" }, player.Steps.Count + 2);
+            return TestHost.RunGarage(played.Count + 2, played.ToArray());
         }
         finally
         {
-            Console.SetOut(console);
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
             GameStaticState.CubeTypeDefinitions = null;
             GameStaticState.CubeRarityById = null;
             GameStaticState.UpgradeIdMap = null;
         }
-        return output.ToString();
-    }
-
-    // What the menus reach through the garage root: its container, as the scene's context holds it.
-    static T Build<T>() where T : class
-    {
-        var context = GameObject.Find("EditorContext").GetComponent<UnityContext<GameCompositionRoot3>>();
-        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(context);
-        return ((GameCompositionRoot3)root).GetContainer().Build<T>();
     }
 
     static void Click(string path)
@@ -162,13 +134,13 @@ public class ShopTests
         EnterCodeScreen screen = null;
         uint owned = 0;
         string output = RunGarage(
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
             () => (screen = UnityEngine.Object.FindObjectOfType<EnterCodeScreen>()).codeInput.value = "",
             () => Click("Submit"),
             () => screen.codeInput.value = "GIFT",
             () => Click("Submit"),
             () => Click("Ok"),
-            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+            () => owned = ((CubeInventory)TestHost.Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.DoesNotContain("NullReferenceException", output);
         Assert.Equal(new object[] { "", "GIFT" }, codes);
         Assert.Contains("no such code", output);
@@ -182,7 +154,7 @@ public class ShopTests
         GameServerStandIn.RegisterResponse(58, 0, new Dictionary<byte, object> { { 1, 3 }, { 2, 2 }, { 3, true } }, null);
         LeagueScreen screen = null;
         RunGarage(
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.LeagueScreen),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.LeagueScreen),
             () => screen = UnityEngine.Object.FindObjectOfType<LeagueScreen>());
         Assert.True(screen.IsActive());
         Assert.Equal(new[] { false, false, false, true, false, false }, screen.leagues.Select(league => league.activeSelf));
@@ -219,16 +191,16 @@ public class ShopTests
             recycler.GetComponentsInChildren<Mothership.Recycler.RecyclerDoActionButton>(true).First(b => b.actionType == action);
         uint owned = 0;
         RunGarage(
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.EnterCodeScreen),
             () => UnityEngine.Object.FindObjectOfType<EnterCodeScreen>().codeInput.value = "GIFT",
             () => Click("Submit"),
             () => Click("Ok"),
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.RecyclerScreen),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.RecyclerScreen),
             () => recycler = UnityEngine.Object.FindObjectsOfType<Mothership.Recycler.CubeRecycler>().Single(r => r.IsActive()),
             () => recycler.Listen(new Mothership.Recycler.AddCubesToCartRequest { CubeType = new CubeTypeID(42), quantity = 1 }),
             () => button(Mothership.Recycler.RecyclerActionType.RecycleItemsInitiate).OnClick(),
             () => button(Mothership.Recycler.RecyclerActionType.RecycleItemsConfirmed).OnClick(),
-            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+            () => owned = ((CubeInventory)TestHost.Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, recycled);
         // The server answers the cube's new count (four of the five are left), which the inventory takes as it is.
         Assert.Equal(4u, owned);
@@ -260,7 +232,7 @@ public class ShopTests
             () => button(Mothership.Forge.ForgeActionType.ForgeItemsInitiate).OnClick(),
             () => totalShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().totalRobitsCostLabel.text,
             () => button(Mothership.Forge.ForgeActionType.ForgeItemsConfirmed).OnClick(),
-            () => owned = ((CubeInventory)Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
+            () => owned = ((CubeInventory)TestHost.Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.Equal("70", totalShown);
         Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, forged);
         // The server answers the new count: the three owned and the forged one.
@@ -294,7 +266,7 @@ public class ShopTests
         LeagueRewardsScreen screen = null;
         bool[] leagues = null;
         RunGarage(
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.LeagueRewardsScreen),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.LeagueRewardsScreen),
             () => screen = UnityEngine.Object.FindObjectOfType<LeagueRewardsScreen>(),
             () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { },
             () => leagues = screen.panelsLeagues.Select(league => league.activeSelf).ToArray());
@@ -311,10 +283,10 @@ public class ShopTests
         bool shown = false;
         GuiScreens afterConfirm = GuiScreens.Undefined;
         RunGarage(
-            () => Build<GameSessionState>().ShowScreen(GuiScreens.GenericPopUp),
+            () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.GenericPopUp),
             () => shown = (view = UnityEngine.Object.FindObjectOfType<Mothership.ReviewRequestView>()).IsActive(),
             () => view.transform.Find("Yes").GetComponent<UIGenericButtonBroadcaster>().OnClick(),
-            () => afterConfirm = Build<GameSessionState>().GetCurrentScreen());
+            () => afterConfirm = TestHost.Build<GameSessionState>().GetCurrentScreen());
         Assert.True(shown);
         Assert.False(view.IsActive());
         Assert.NotEqual(GuiScreens.GenericPopUp, afterConfirm);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
@@ -12,38 +11,18 @@ public class SocialTests
     static readonly string Social = ObfuscatedStrings.GetString(1517151164);
 
     // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
-    sealed class Steps : MonoBehaviour
-    {
-        internal static Queue<Func<bool>> queue = new Queue<Func<bool>>();
-
-        void Update()
-        {
-            if (queue.Count > 0 && queue.Peek()())
-                queue.Dequeue();
-        }
-    }
-
     static string RunGarage(params Func<bool>[] steps)
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
+        Authentication.User.Instance().Username = "me";
+        SocialCache.friends = null;
         try
         {
-            Authentication.User.Instance().Username = "me";
-            SocialCache.friends = null;
-            Steps.queue = new Queue<Func<bool>>(steps);
-            new GameObject("Steps").AddComponent<Steps>();
-            Program.RunScene(new[] { "EditorContext" }, 120);
+            return TestHost.RunGarage(120, steps);
         }
         finally
         {
-            Console.SetOut(console);
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
             SocialCache.friends = null;
         }
-        return output.ToString();
     }
 
     static EventData Event(SocialEventCode code, params object[] keysAndValues)

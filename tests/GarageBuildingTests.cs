@@ -52,23 +52,13 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
         _steps[2] = () => TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
         int frame = 0;
-        try
+        return TestHost.RunGarage(frames, () =>
         {
-            return TestHost.RunGarage(frames, () =>
-            {
-                Action step;
-                if (_steps.TryGetValue(++frame, out step))
-                    step();
-                return false;
-            });
-        }
-        finally
-        {
-            Resources.ClearRegistered();
-            GameStaticState.CubeTypeDefinitions = null;
-            GameStaticState.HashKeys = null;
-            GameStaticState.EntityLookup.Clear();
-        }
+            Action step;
+            if (_steps.TryGetValue(++frame, out step))
+                step();
+            return false;
+        });
     }
 
     [Fact]
@@ -138,7 +128,6 @@ public class GarageBuildingTests
         PlaceAndPaint();
         _steps[11] = () => cube = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
-        GameStaticState.MatchmakingState = null;
         Assert.True(cube != null && cube.colorIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
     }
@@ -200,7 +189,6 @@ public class GarageBuildingTests
         OperationRequest colours = null;
         _steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
         string output = Run(14);
-        GameStaticState.MatchmakingState = null;
         Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
         Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
     }
@@ -242,7 +230,6 @@ public class GarageBuildingTests
             built = robot.Root.GetComponentsInChildren<CubeInstance>(true).Length;
         };
         string output = Run(15);
-        Authentication.User.Instance().Username = null;
         new PlatformInfo().SetGameMode(GameModeType.Normal, null);
         Assert.True(built == 1, output);
     }

@@ -27,16 +27,7 @@ public class GarageRobotTests : IDisposable
 
     public GarageRobotTests()
     {
-        ClearCaches();
         TestHost.Start();
-    }
-
-    static void ClearCaches()
-    {
-        GameStaticState.CubeTypeDefinitions = null;
-        GameStaticState.HashKeys = null;
-        GameStaticState.EntityLookup.Clear();
-        Authentication.User.Instance().Username = null;
     }
 
     public void Dispose()
@@ -45,7 +36,6 @@ public class GarageRobotTests : IDisposable
             UnityEngine.Object.Destroy(_context);
         EngineLoop.RunFrame();
         TestHost.Stop();
-        ClearCaches();
     }
 
     // The garage is entered after the login scene has signed the player in.

@@ -19,16 +19,7 @@ public class ShopTests
             played.Add(() => { step(); return true; });
             played.Add(() => true);
         }
-        try
-        {
-            return TestHost.RunGarage(played.Count + 2, played.ToArray());
-        }
-        finally
-        {
-            GameStaticState.CubeTypeDefinitions = null;
-            GameStaticState.CubeRarityById = null;
-            GameStaticState.UpgradeIdMap = null;
-        }
+        return TestHost.RunGarage(played.Count + 2, played.ToArray());
     }
 
     static void Click(string path)

@@ -40,6 +40,14 @@ internal static class TestHost
         Input.ResetInputState();
         EngineLoop.Reset();
         GameServerStandIn.Clear();
+        Resources.ClearRegistered();
+        GameStaticState.CubeTypeDefinitions = null;
+        GameStaticState.HashKeys = null;
+        GameStaticState.EntityLookup.Clear();
+        GameStaticState.CubeRarityById = null;
+        GameStaticState.UpgradeIdMap = null;
+        GameStaticState.MatchmakingState = null;
+        Authentication.User.Instance().Username = null;
     }
 
     // Runs the garage scene for the given frames with the player's steps and returns what the program logged.

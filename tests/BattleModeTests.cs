@@ -1,39 +1,14 @@
 using System;
-using System.IO;
-using System.Reflection;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
 public class BattleModeTests
 {
-    // Starts a practice root as the host does, with the battle's entry data served, and calls check with the root's
-    // container while the scene still runs.
+    // Starts a practice root as the host does and calls check with the root's container while the scene still runs.
     static void StartPractice(string root, Action<Svelto.IoC.IContainer> check)
     {
-        TextWriter console = Console.Out;
-        Console.SetOut(new StringWriter());
-        try
-        {
-            Program.StartHost();
-            BattleSceneRoots.Load(root);
-            BattleScene.Load(root, Program.FindBehaviour(root));
-            for (int frame = 0; frame < 10; frame++)
-                EngineLoop.RunFrame();
-            UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
-            var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
-            check(installer.GetContainer());
-        }
-        finally
-        {
-            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
-            SceneObjects.Roots.Clear();
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
-            BattleServerStandIn.Clear();
-            Console.SetOut(console);
-        }
+        TestHost.RunBattle(root, () => check(TestHost.BattleContainer(root)));
     }
 
     // The local player's pings place their markers on the minimap and count against the root's cooldown: once the

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using ExitGames.Client.Photon;
 using UnityEngine.Networking;
 using UnityEngine;
 using Xunit;
@@ -12,41 +10,16 @@ public class BattlePlayTests
         public byte[] data;
     }
 
-    // Starts a battle root as the host does with the battle's entry data served, spawns the local machine where an online
-    // root's battle server places it, and calls check while the scene still runs.
+    // Starts a battle root as the host does, spawns the local machine where an online root's battle server places it,
+    // and calls check while the scene still runs.
     internal static void StartBattle(string root, Action check, Action<GameObject> fitCube = null, Action beforeSpawn = null, byte[] robot = null)
     {
-        TextWriter console = Console.Out;
-        Console.SetOut(new StringWriter());
-        try
+        TestHost.RunBattle(root, () =>
         {
-            Program.StartHost();
-            BattleSceneRoots.Load(root, robot ?? BattleSceneRoots.OneCube);
-            fitCube?.Invoke(Resources.Load<GameObject>("1").GetComponent<CubeInstance>().simulationCube);
-            BattleScene.Load(root, Program.FindBehaviour(root));
-            for (int frame = 0; frame < 10; frame++)
-            {
-                beforeSpawn?.Invoke();
-                EngineLoop.RunFrame();
-            }
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
             check();
-        }
-        finally
-        {
-            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 0f);
-            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 0f);
-            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
-            SceneObjects.Roots.Clear();
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
-            BattleServerStandIn.Clear();
-            new PlatformInfo().SetGameMode(GameModeType.Normal, null);
-            GameStaticState.MatchmakingState = null;
-            GameStaticState.CubeTypeDefinitions = null;
-            Console.SetOut(console);
-        }
+        }, robot, fitCube, beforeSpawn);
     }
 
     internal static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()

@@ -1,41 +1,10 @@
 using System;
-using System.IO;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
 public class BattleRootTests
 {
-    // Starts a battle root as the host does, with the battle's entry data served, runs frames, and calls check
-    // while the scene still runs.
-    static void StartBattle(string root, int frames, Action check)
-    {
-        TextWriter console = Console.Out;
-        Console.SetOut(new StringWriter());
-        try
-        {
-            Program.StartHost();
-            BattleSceneRoots.Load(root);
-            BattleScene.Load(root, Program.FindBehaviour(root));
-            for (int frame = 0; frame < frames; frame++)
-                EngineLoop.RunFrame();
-            check();
-        }
-        finally
-        {
-            SceneObjects.Roots.ForEach(UnityEngine.Object.Destroy);
-            SceneObjects.Roots.Clear();
-            EngineLoop.Reset();
-            GameServerStandIn.Clear();
-            BattleServerStandIn.Clear();
-            new PlatformInfo().SetGameMode(GameModeType.Normal, null);
-            GameStaticState.MatchmakingState = null;
-            GameStaticState.CubeTypeDefinitions = null;
-            Console.SetOut(console);
-        }
-    }
-
     static void AssertEachSeatsRobotIsBuiltAndTheBattleStarts()
     {
         Assert.True(UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>() == null);
@@ -48,20 +17,20 @@ public class BattleRootTests
     [InlineData("GameCompositionRoot")]
     public void AnOnlineRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle(string root)
     {
-        StartBattle(root, 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
+        TestHost.RunBattle(root, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
     }
 
     [Fact]
     public void APracticeRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
     {
-        StartBattle("GameCompositionRoot2", 10, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
+        TestHost.RunBattle("GameCompositionRoot2", AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
     }
 
     // GameInstaller2 starts the battle from its own start check once the roster has started, with no lobby loading screen.
     [Fact]
     public void TheOtherPracticeRootConnectsToTheBattleOnceEachSeatsRobotIsBuilt()
     {
-        StartBattle("GameInstaller2", 10, () => Assert.Contains(NetworkClient.allClients, client => client.isConnected));
+        TestHost.RunBattle("GameInstaller2", () => Assert.Contains(NetworkClient.allClients, client => client.isConnected));
     }
 
     sealed class EventMessage : UnityEngine.Networking.MessageBase
@@ -72,7 +41,7 @@ public class BattleRootTests
     [Fact]
     public void ABattleEventFromTheBattleServerReachesItsCommand()
     {
-        StartBattle("GameInstaller", 10, () =>
+        TestHost.RunBattle("GameInstaller", () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new dtr(1).Serialize() });
             var sent = Assert.Single(BattleServerStandIn.ReceivedMessages());
@@ -85,7 +54,7 @@ public class BattleRootTests
     [Fact]
     public void AServedSpawnPointSpawnsTheLocalMachine()
     {
-        StartBattle("GameInstaller", 10, () =>
+        TestHost.RunBattle("GameInstaller", () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
@@ -99,7 +68,7 @@ public class BattleRootTests
     [Fact]
     public void AServedNewMachineSpawnsTheRemotePlayersMachine()
     {
-        StartBattle("GameInstaller", 10, () =>
+        TestHost.RunBattle("GameInstaller", () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
             EngineLoop.RunFrame();

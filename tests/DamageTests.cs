@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
@@ -14,13 +13,6 @@ public class DamageTests
 
     // A robot of four cubes of type 1 stacked from the ground up; the one nearest its centre (the second) is its root.
     static readonly byte[] Tower = { 4, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 0, 2, 0, 0, 0, 1, 0, 0, 0, 0, 3, 0, 0, 0 };
-
-    static T Get<T>(string root) where T : class
-    {
-        UnityContext context = GameObject.Find(root).GetComponent<UnityContext>();
-        var installer = (InstallerBase)context.GetType().GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
-        return installer.GetContainer().Build<T>();
-    }
 
     static void Send(Network.Events.NetworkEvent networkEvent, byte[] data)
     {
@@ -37,7 +29,7 @@ public class DamageTests
             null,
             () =>
             {
-                ConfigProvider cubeTypes = Get<ConfigProvider>(root);
+                ConfigProvider cubeTypes = TestHost.BattleContainer(root).Build<ConfigProvider>();
                 if (cubeTypes.GetCubeTypeIds() == null || cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints.Count > 0)
                     return;
                 List<ConnectionPoint> points = cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints;
@@ -48,7 +40,7 @@ public class DamageTests
 
     static CubeWorld Cubes(string root, int machineId)
     {
-        return Get<TargetHandlerRegistry>(root).Get(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+        return TestHost.BattleContainer(root).Build<TargetHandlerRegistry>().Get(Simulation.Hardware.Weapons.TargetType.Player, machineId);
     }
 
     // The battle server's DestroyCube shot on the third cube destroys it, and the fourth, cut off from the root, falls away.

@@ -230,7 +230,6 @@ public class GarageBuildingTests
             built = robot.Root.GetComponentsInChildren<CubeInstance>(true).Length;
         };
         string output = Run(15);
-        new PlatformInfo().SetGameMode(GameModeType.Normal, null);
         Assert.True(built == 1, output);
     }
 

@@ -5,6 +5,7 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
 using UnityEngine;
+using UnityEngine.Networking;
 
 // The tests' part of the host: runs the garage scene from EditorContext's start while a player object plays the test's steps, and reaches the garage root's container as the scene's context holds it.
 internal static class TestHost
@@ -48,6 +49,9 @@ internal static class TestHost
         GameStaticState.UpgradeIdMap = null;
         GameStaticState.MatchmakingState = null;
         Authentication.User.Instance().Username = null;
+        SceneObjects.Roots.Clear();
+        BattleServerStandIn.Clear();
+        new PlatformInfo().SetGameMode(GameModeType.Normal, null);
     }
 
     // Runs the garage scene for the given frames with the player's steps and returns what the program logged.
@@ -65,6 +69,36 @@ internal static class TestHost
             Stop();
         }
         return output.ToString();
+    }
+
+    // Starts a battle root as the host does, with the battle's entry data served (the player's robot given, else one cube whose
+    // asset fitCube may fit), runs ten frames, each after beforeFrame, and calls check while the scene still runs.
+    internal static void RunBattle(string root, Action check, byte[] robot = null, Action<GameObject> fitCube = null, Action beforeFrame = null)
+    {
+        Start();
+        try
+        {
+            Program.StartHost();
+            BattleSceneRoots.Load(root, robot ?? BattleSceneRoots.OneCube);
+            fitCube?.Invoke(Resources.Load<GameObject>("1").GetComponent<CubeInstance>().simulationCube);
+            BattleScene.Load(root, Program.FindBehaviour(root));
+            for (int frame = 0; frame < 10; frame++)
+            {
+                beforeFrame?.Invoke();
+                EngineLoop.RunFrame();
+            }
+            check();
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // The battle root's container, as the root's context holds it.
+    internal static IContainer BattleContainer(string root)
+    {
+        return ((InstallerBase)Field(GameObject.Find(root).GetComponent<UnityContext>(), "_applicationRoot")).GetContainer();
     }
 
     internal static IContainer Container()

@@ -2,7 +2,6 @@ using Object = UnityEngine.Object;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using PlayMaker.Tutorial;
-using Svelto.IoC;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,9 +18,7 @@ public class GarageTutorialTests
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
 
-            IContainer container = ((GameCompositionRoot3)typeof(UnityContext<GameCompositionRoot3>)
-                .GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .GetValue(Object.FindObjectOfType<EditorContext>())).GetContainer();
+            var container = TestHost.Container();
 
             bool finished = false;
             container.Build<MessageDispatcher>().Dispatch(() => finished = true, new ChangeToolModeNodeInputParameters(EditModeService.PlacementMode.Paint));
@@ -39,13 +36,6 @@ public class GarageTutorialTests
         }
     }
 
-    static IContainer Garage()
-    {
-        return ((GameCompositionRoot3)typeof(UnityContext<GameCompositionRoot3>)
-            .GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(Object.FindObjectOfType<EditorContext>())).GetContainer();
-    }
-
     [Fact]
     public void ANewPlayersGarageTutorialStartsAndWaitsForTheCubeSelector()
     {
@@ -61,7 +51,7 @@ public class GarageTutorialTests
             {
                 EngineLoop.RunFrame();
                 if (frame == 1)
-                    Garage().Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
+                    TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
                 fsm = System.Array.Find(Object.FindObjectsOfType<PlayMakerFSM>(), machine => machine.name == nameof(PlayMakerFSM));
             }
             Assert.NotNull(fsm);

@@ -1,22 +1,13 @@
 using ExitGames.Client.Photon;
 using System.Collections.Generic;
-using System.Reflection;
 using SocialServiceLayer.Photon;
 using Mothership;
-using Svelto.IoC;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class OptionsTests
 {
-    static IContainer Garage()
-    {
-        object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(Object.FindObjectOfType<EditorContext>());
-        return ((GameCompositionRoot3)root).GetContainer();
-    }
-
     static void LoadGarage()
     {
         Program.StartHost();
@@ -39,7 +30,7 @@ public class OptionsTests
         try
         {
             LoadGarage();
-            Garage().Build<GameSessionState>().ShowScreen(GuiScreens.SettingsScreen);
+            TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.SettingsScreen);
             AudioSettingsView view = Object.FindObjectOfType<AudioSettingsView>();
             view.masterSlider.value = 0.25f;
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);

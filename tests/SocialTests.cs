@@ -249,9 +249,7 @@ public class SocialTests
         RunGarage(
             () =>
             {
-                object root = typeof(UnityContext<GameCompositionRoot3>).GetField("_applicationRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .GetValue(UnityEngine.Object.FindObjectOfType<EditorContext>());
-                Svelto.IoC.IContainer container = ((GameCompositionRoot3)root).GetContainer();
+                Svelto.IoC.IContainer container = TestHost.Container();
                 screens = container.Build<GameSessionState>();
                 countdown = container.Build<LobbyService>();
                 container.Build<GameModeSelector>().SetGameMode(GameModeType.Normal);

@@ -11,13 +11,10 @@ public class GarageTutorialTests
     [Fact]
     public void TheGarageTutorialsStepsReachTheGarageThroughItsDispatcher()
     {
-        Program.StartHost();
+        TestHost.Start();
         try
         {
-            SceneManager.LoadScene("EditorContext");
-            for (int frame = 0; frame < 3; frame++)
-                EngineLoop.RunFrame();
-
+            TestHost.LoadScene("EditorContext");
             var container = TestHost.Container();
 
             bool finished = false;
@@ -29,10 +26,7 @@ public class GarageTutorialTests
         {
             SceneObjects.Roots.ForEach(Object.Destroy);
             EngineLoop.RunFrame();
-            EngineLoop.Reset();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
-            GameServerStandIn.Clear();
+            TestHost.Stop();
         }
     }
 
@@ -42,6 +36,7 @@ public class GarageTutorialTests
         GameServerStandIn.RegisterResponse(122, 0, new Dictionary<byte, object> { { 140, false }, { 141, false }, { 142, false } }, null);
         GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, System.DateTime.UtcNow.ToFileTimeUtc() } }, null);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        TestHost.Start();
         Program.StartHost();
         try
         {
@@ -70,10 +65,7 @@ public class GarageTutorialTests
         {
             SceneObjects.Roots.ForEach(Object.Destroy);
             EngineLoop.RunFrame();
-            EngineLoop.Reset();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
-            GameServerStandIn.Clear();
+            TestHost.Stop();
             GameStaticState.IsTrainingMode = GameStaticState.IsOfflineMode = GameStaticState.IsBetaBuild = null;
         }
     }

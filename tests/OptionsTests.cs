@@ -8,14 +8,6 @@ using Xunit;
 
 public class OptionsTests
 {
-    static void LoadGarage()
-    {
-        Program.StartHost();
-        SceneManager.LoadScene("EditorContext");
-        for (int frame = 0; frame < 3; frame++)
-            EngineLoop.RunFrame();
-    }
-
     static void CloseGarage()
     {
         SceneObjects.Roots.ForEach(Object.Destroy);
@@ -29,13 +21,13 @@ public class OptionsTests
     {
         try
         {
-            LoadGarage();
+            TestHost.LoadScene("EditorContext");
             TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.SettingsScreen);
             AudioSettingsView view = Object.FindObjectOfType<AudioSettingsView>();
             view.masterSlider.value = 0.25f;
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);
             CloseGarage();
-            LoadGarage();
+            TestHost.LoadScene("EditorContext");
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioSettingsView>().masterSlider.value);
         }
@@ -55,7 +47,7 @@ public class OptionsTests
         string sound = AudioFabricEvent.Name(AudioFabricGameEvents.GUI_Party_Request_Pending);
         try
         {
-            LoadGarage();
+            TestHost.LoadScene("EditorContext");
             Assert.DoesNotContain(Fabric.EventManager.Instance.PostedEvents, posted => posted.EventName == sound);
             var invite = new Dictionary<byte, object>
             {

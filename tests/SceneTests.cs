@@ -29,10 +29,7 @@ public class SceneTests
         TestHost.Start();
         try
         {
-            Program.StartHost();
-
-            SceneManager.LoadScene("EditorContext");
-            RunFrames(3);
+            LoadScene("EditorContext");
             var context = UnityEngine.Object.FindObjectOfType<EditorContext>();
             var container = TestHost.Container();
             T View<T>() where T : Component => context.GetComponentInChildren<T>(true);
@@ -74,8 +71,6 @@ public class SceneTests
         finally
         {
             TestHost.Stop();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
         }
     }
 }

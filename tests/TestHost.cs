@@ -52,6 +52,16 @@ internal static class TestHost
         SceneObjects.Roots.Clear();
         BattleServerStandIn.Clear();
         new PlatformInfo().SetGameMode(GameModeType.Normal, null);
+        UnityEngine.SceneManagement.SceneManager.sceneLoader = null;
+    }
+
+    // Starts the host, loads the named scene as the program does and runs its first three frames.
+    internal static void LoadScene(string name)
+    {
+        Program.StartHost();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(name);
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
     }
 
     // Runs the garage scene for the given frames with the player's steps and returns what the program logged.

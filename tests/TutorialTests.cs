@@ -2,7 +2,6 @@ using System.Reflection;
 using ExitGames.Client.Photon;
 using Svelto.IoC;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class TutorialTests
@@ -11,13 +10,11 @@ public class TutorialTests
     public void TheBattleTutorialRunsItsStepsAndCompletesWhenTheTargetRobotIsDestroyed()
     {
         GameStaticState.IsTutorialCompleted = null;
-        Program.StartHost();
+        TestHost.Start();
         try
         {
-            SceneManager.LoadScene("EditorContextTutorial");
+            TestHost.LoadScene("EditorContextTutorial");
             UnityContext context = Object.FindObjectOfType<EditorContextTutorial>();
-            for (int frame = 0; frame < 3; frame++)
-                EngineLoop.RunFrame();
             PlayMakerFSM fsm = Object.FindObjectOfType<PlayMakerFSM>();
             Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
             EngineLoop.RunFrame();
@@ -36,10 +33,7 @@ public class TutorialTests
         }
         finally
         {
-            EngineLoop.Reset();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
-            GameServerStandIn.Clear();
+            TestHost.Stop();
             GameStaticState.IsTutorialCompleted = null;
         }
     }

@@ -11,29 +11,16 @@ using Xunit;
 
 public class SessionTests : IDisposable
 {
-    readonly TextWriter _console = Console.Out;
-    readonly StringWriter _output = new StringWriter();
-
-    public SessionTests()
-    {
-        Console.SetOut(_output);
-    }
+    readonly StringWriter _output = TestHost.Start();
 
     public void Dispose()
     {
-        Console.SetOut(_console);
-        EngineLoop.Reset();
-        SceneManager.sceneLoader = null;
-        SceneObjects.Roots.Clear();
-        GameServerStandIn.Clear();
-        GameStaticState.CubeTypeDefinitions = null;
+        TestHost.Stop();
         GameStaticState.ItemDefinitionsById = null;
         GameStaticState.ActiveProfile = null;
         GameStaticState.RoomPropertyCache = null;
-        GameStaticState.MatchmakingState = null;
         GameStaticState.NetworkClock = null;
         GameStaticState.PrimaryCache = null;
-        GameStaticState.CubeRarityById = null;
         GameStaticState.FusionTowerCache = null;
         GameStaticState.OverclockerLevels = null;
         GameStaticState.SceneRegistry = null;

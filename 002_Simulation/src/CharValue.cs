@@ -4,24 +4,14 @@ internal sealed class CharValue : TypedValueBase
 {
     char _value;
 
-    public char GetCharValue()
+    public override object GetValue()
     {
         return _value;
     }
 
-    public void SetCharValue(char value)
-    {
-        _value = value;
-    }
-
-    public override object GetValue()
-    {
-        return GetCharValue();
-    }
-
     public override void SetValue(object value)
     {
-        SetCharValue(Convert.ToChar(value));
+        _value = Convert.ToChar(value);
     }
 
     public override int GetIndex()
@@ -39,7 +29,7 @@ internal sealed class CharValue : TypedValueBase
     public override TypedValueBase Clone()
     {
         CharValue copy = new CharValue();
-        copy.SetCharValue(_value);
+        copy._value = _value;
         copy.SetValueType(GetValueType());
         return copy;
     }

@@ -67,7 +67,7 @@ namespace Login
                 ShowLoadingScreen(true);
                 try
                 {
-                    RoboAuthService.Authenticate(Username.value, Password.value, OnLoginSuccess, OnLoginError);
+                    RoboAuthService.Authenticate(Username.value, Password.value, OnSteamLoginSuccess, OnLoginError);
                 }
                 catch (TypeInitializationException exception)
                 {
@@ -89,11 +89,6 @@ namespace Login
         }
 
         public void OnSteamLoginSuccess(Dictionary<string, object> response)
-        {
-            OnLoginSuccess(response);
-        }
-
-        void OnLoginSuccess(Dictionary<string, object> response)
         {
             Show(false);
             ShowLoadingScreen(false);

@@ -2,7 +2,6 @@ using Object = UnityEngine.Object;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using PlayMaker.Tutorial;
-using Svelto.IoC;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -12,16 +11,11 @@ public class GarageTutorialTests
     [Fact]
     public void TheGarageTutorialsStepsReachTheGarageThroughItsDispatcher()
     {
-        Program.StartHost();
+        TestHost.Start();
         try
         {
-            SceneManager.LoadScene("EditorContext");
-            for (int frame = 0; frame < 3; frame++)
-                EngineLoop.RunFrame();
-
-            IContainer container = ((GameCompositionRoot3)typeof(UnityContext<GameCompositionRoot3>)
-                .GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .GetValue(Object.FindObjectOfType<EditorContext>())).GetContainer();
+            TestHost.LoadScene("EditorContext");
+            var container = TestHost.Container();
 
             bool finished = false;
             container.Build<MessageDispatcher>().Dispatch(() => finished = true, new ChangeToolModeNodeInputParameters(EditModeService.PlacementMode.Paint));
@@ -32,18 +26,8 @@ public class GarageTutorialTests
         {
             SceneObjects.Roots.ForEach(Object.Destroy);
             EngineLoop.RunFrame();
-            EngineLoop.Reset();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
-            GameServerStandIn.Clear();
+            TestHost.Stop();
         }
-    }
-
-    static IContainer Garage()
-    {
-        return ((GameCompositionRoot3)typeof(UnityContext<GameCompositionRoot3>)
-            .GetField("_applicationRoot", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(Object.FindObjectOfType<EditorContext>())).GetContainer();
     }
 
     [Fact]
@@ -52,6 +36,7 @@ public class GarageTutorialTests
         GameServerStandIn.RegisterResponse(122, 0, new Dictionary<byte, object> { { 140, false }, { 141, false }, { 142, false } }, null);
         GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, System.DateTime.UtcNow.ToFileTimeUtc() } }, null);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        TestHost.Start();
         Program.StartHost();
         try
         {
@@ -61,7 +46,7 @@ public class GarageTutorialTests
             {
                 EngineLoop.RunFrame();
                 if (frame == 1)
-                    Garage().Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
+                    TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
                 fsm = System.Array.Find(Object.FindObjectsOfType<PlayMakerFSM>(), machine => machine.name == nameof(PlayMakerFSM));
             }
             Assert.NotNull(fsm);
@@ -80,10 +65,7 @@ public class GarageTutorialTests
         {
             SceneObjects.Roots.ForEach(Object.Destroy);
             EngineLoop.RunFrame();
-            EngineLoop.Reset();
-            SceneManager.sceneLoader = null;
-            SceneObjects.Roots.Clear();
-            GameServerStandIn.Clear();
+            TestHost.Stop();
             GameStaticState.IsTrainingMode = GameStaticState.IsOfflineMode = GameStaticState.IsBetaBuild = null;
         }
     }

@@ -125,6 +125,49 @@ public class SocialTests
     }
 
     [Fact]
+    public void RemovingAFriendFromItsMenuSendsTheRemoveRequestAndTheFriendLeavesTheList()
+    {
+        GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>
+            { { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("pal", FriendInviteStatus.Accepted) } }, { 9, new Hashtable[0] } }, null);
+        GameServerStandIn.RegisterResponse(Social, 3, 0, new Dictionary<byte, object>(), null);
+        FriendListView view = null;
+        Robocraft.GUI.GenericPopupMenuView menu = null;
+        IList<OperationRequest> sent = null;
+        string[] left = null;
+        RunGarage(
+            () =>
+            {
+                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
+                if (view == null)
+                    return false;
+                // The row's cancel button, clicked as NGUI clicks it.
+                var button = new GameObject("btn_Cancel").AddComponent<UIButton>();
+                EventDelegate.Add(button.onClick, () => view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
+                    new FriendListEntryDataContainer(null, SocialCache.friends.Find(friend => friend.Name == "ally"), "btn_Cancel"))));
+                button.OnClick();
+                return true;
+            },
+            () =>
+            {
+                menu = Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), found => found.popupMenu == Robocraft.GUI.PopupMenuType.Friend);
+                if (menu == null || !menu.gameObject.activeSelf)
+                    return false;
+                menu.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517036915)));
+                menu.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517033524)));
+                return true;
+            },
+            () =>
+            {
+                sent = GameServerStandIn.ReceivedRequests(Social);
+                left = SocialCache.friends.Select(friend => friend.Name).ToArray();
+                return left.Length == 1;
+            });
+        Assert.Contains(sent, request => request.OperationCode == 3 && "ally".Equals(request.Parameters[1]));
+        Assert.Equal(new[] { "pal" }, left);
+        Assert.False(menu.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheChatJoinsTheClanChannelSendsToItAndShowsAReceivedMessage()
     {
         string chat = ObfuscatedStrings.GetString(1517074806);

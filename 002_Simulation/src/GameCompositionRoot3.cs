@@ -90,6 +90,9 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         partyMenu.GetComponent<Robocraft.GUI.GenericPopupMenuView>().popupMenu = Robocraft.GUI.PopupMenuType.Party;
         PartyPopupMenuSetup partyMenuSetup = this.GetContainer().Inject(new PartyPopupMenuSetup());
         partyMenuSetup.Setup(partyMenu);
+        GameObject friendMenu = this.m_gameObjectFactory.Build(ObfuscatedStrings.GetString(1517029376));
+        friendMenu.GetComponent<Robocraft.GUI.GenericPopupMenuView>().popupMenu = Robocraft.GUI.PopupMenuType.Friend;
+        this.GetContainer().Build<FriendActionsPresenter>().AttachView(friendMenu.GetComponent<Robocraft.GUI.GenericPopupMenuView>());
         this.m_contextNotifier.NotifyFrameworkInitialized();
         PlatformInfo platformInfo = (object) this.GetContainer().Build<WorldSwitchService>() as PlatformInfo;
         platformInfo.Initialise();

@@ -31,6 +31,9 @@ public class UIButton : UIButtonColor
             return;
         }
         current = this;
+        // As NGUI does during a click: the camera that caught it and the touch at the pointer.
+        UICamera.currentCamera = UICamera.mainCamera ?? Camera.main;
+        UICamera.currentTouch = new UICamera.MouseOrTouch { pos = Input.mousePosition, current = gameObject, pressed = gameObject };
         try
         {
             EventDelegate.Execute(onClick);
@@ -38,6 +41,8 @@ public class UIButton : UIButtonColor
         finally
         {
             current = null;
+            UICamera.currentCamera = null;
+            UICamera.currentTouch = null;
         }
     }
 }

@@ -125,6 +125,27 @@ public class SocialTests
     }
 
     [Fact]
+    public void InvitingAnUnknownNameShowsTheServersErrorOnThePopup()
+    {
+        GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object> { { 5, new Friend[0] }, { 9, new Hashtable[0] } }, null);
+        GameServerStandIn.RegisterResponse(Social, 0, 1, new Dictionary<byte, object>(), "no such player");
+        GenericTextLabelComponentView label = null;
+        RunGarage(
+            () =>
+            {
+                var popup = UnityEngine.Object.FindObjectOfType<Mothership.AddFriendView>();
+                if (popup == null)
+                    return false;
+                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("nobody")));
+                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517030610)));
+                label = popup.GetComponentInChildren<GenericTextLabelComponentView>(true);
+                return true;
+            },
+            () => label.gameObject.activeSelf);
+        Assert.Equal("no such player", label.textLabel.text);
+    }
+
+    [Fact]
     public void RemovingAFriendFromItsMenuSendsTheRemoveRequestAndTheFriendLeavesTheList()
     {
         GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>

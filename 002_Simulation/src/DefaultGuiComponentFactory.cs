@@ -61,6 +61,9 @@ internal sealed class DefaultGuiComponentFactory : GuiComponentFactory
 		ScreenComponentBase component = (ScreenComponentBase)Activator.CreateInstance(componentType, true);
 		Container.Inject(component);
 		component.SetView(view);
+		GenericComponentViewBase listener = view as GenericComponentViewBase;
+		if (listener != null)
+			listener.Component = component;
 		if (dataSource != null)
 			component.SetPresenter(dataSource);
 

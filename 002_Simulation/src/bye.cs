@@ -52,7 +52,7 @@ internal sealed class bye
 			_view.gameObject.SetActive(false);
 		}, delegate(ServiceBehaviour behaviour)
 		{
-			_errorText.PackData(behaviour.errorBody);
+			_errorText.PackData(behaviour.serverReason);
 			SignalChain chain = new SignalChain(_view.transform);
 			chain.DeepBroadcast(new GenericComponentMessage(MessageType.Show, string.Empty, ObfuscatedStrings.GetString(1517031413)));
 			chain.DeepBroadcast(new GenericComponentMessage(MessageType.SetData, ObfuscatedStrings.GetString(1517031413), string.Empty, _errorText));

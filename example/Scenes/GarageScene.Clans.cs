@@ -30,6 +30,7 @@ public static class GarageSceneClans
     {
         foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             if (field.FieldType == typeof(GameObject))
-                field.SetValue(view, field.Name.EndsWith("ContainerArea") ? Widget<UIWidget>(view.gameObject, field.Name).gameObject : Child(view.gameObject, field.Name));
+                field.SetValue(view, field.Name.EndsWith("ContainerArea") ? Widget<UIWidget>(view.gameObject, field.Name).gameObject
+                    : field.Name.EndsWith("Label") ? Widget<UILabel>(view.gameObject, field.Name).gameObject : Child(view.gameObject, field.Name));
     }
 }

@@ -3,8 +3,20 @@ using UnityEngine;
 
 namespace Robocraft.GUI
 {
-	internal abstract class GenericComponentViewBase : MonoBehaviour
+	internal abstract class GenericComponentViewBase : MonoBehaviour, IChainListener
 	{
+		internal ScreenComponentBase Component;
+
+		// A component takes the messages that name it, as their target or as the name they are about (Show, then SetData, name the error label each way).
+		public void Listen(object message)
+		{
+			GenericComponentMessage componentMessage = message as GenericComponentMessage;
+			if (Component != null && componentMessage != null && (componentMessage.Target == Component.GetName() || componentMessage.Originator == Component.GetName()))
+			{
+				Component.HandleMessage(componentMessage);
+			}
+		}
+
 		public void BubbleMessageUp(GenericComponentMessage message)
 		{
 			new BubbleSignal<IChainRoot>(base.transform).Dispatch(message);

@@ -32,7 +32,6 @@ internal sealed class CharacterInputDispatcher : IComponent, IInputHandler2
 
 	public void ProcessMouseInput()
 	{
-		this.inputState.ResetAxes();
 		for (int i = 0; i < Axes.Length; i++)
 		{
 			this.inputState.SetAxis(Axes[i], InputSystem.GetInstance().GetAxis(Axes[i].ToString()));

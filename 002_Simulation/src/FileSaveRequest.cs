@@ -1,7 +1,7 @@
 using System.IO;
 using Svelto.ServiceLayer;
 
-internal sealed class FileSaveRequest : IServiceRequest, IAnswerOnComplete<byte[]>, IServiceRequest<byte[]>, IInjectableRequest
+internal sealed class FileSaveRequest : IServiceRequest, IAnswerOnComplete<byte[]>, IServiceRequest<byte[]>, IInjectableRequest, dff
 {
     public FileSaveRequest()
     {

@@ -74,7 +74,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<ThumbnailStoreCommand, dvb, ThumbnailData>();
         this.AddRelation<IToggleFlagRequest, ToggleFlagRequest, bool>();
         this.AddRelation<ILocalFileRequest, LocalFileReadRequest>();
-        this.AddRelation<IInjectableRequest, FileSaveRequest, byte[]>();
+        this.AddRelation<dff, FileSaveRequest, byte[]>();
         this.AddRelation<RoundResultRequest, SetFlagRequest, bool>();
         this.AddRelation<anf, chp>();
         this.AddRelation<FetchItemIdsRequest, cti>();

@@ -231,20 +231,48 @@ public class ShopTests
         Assert.Null(forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>());
     }
 
+    // Nothing in the client fills the crate list (CrateDataReader.ReadCrates has no caller, see README), so the test
+    // puts one crate, read by the client's reader, where the crate screen takes it; and the catalogue's parse reads no
+    // name key, so the test gives cube 42 one. The screen is shown by hand: no screen is registered for it.
     [Fact]
-    public void TheCrateScreenAsksForTheServedCrateCountAndGoesOnToOpenOne()
+    public void OpeningACrateSendsItsNameAndItsCubeReachesTheInventoryAndTheCollectedList()
     {
-        GameServerStandIn.RegisterResponse(77, 0, new Dictionary<byte, object> { { 84, 2 } }, null);
-        string state = null;
-        int cratesLeft = 0;
-        RunGarage(() =>
+        ServeCatalogueAndInventory();
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        writer.Write((short)1);
+        writer.Write("Crate1");
+        writer.Write(new byte[] { (byte)Loot.CrateCategory.Gold, (byte)Loot.CrateSource.Shop, 0, 0, 1 });
+        writer.Write(42u);
+        writer.Write((ushort)2);
+        writer.Write(new byte[] { (byte)Loot.CubeRarity.Rare, 0 });
+        GameStaticState.PendingNotifications = CrateDataReader.ReadCrates(stream.ToArray());
+        int crates = 1;
+        var opened = new List<object>();
+        GameServerStandIn.RegisterHandler(77, request => new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 84, crates } } });
+        GameServerStandIn.RegisterHandler(78, request =>
         {
-            PlayMakerFSM crates = GameObject.Find("OpenCrateScreen").GetComponent<PlayMakerFSM>();
-            state = crates.ActiveStateName;
-            cratesLeft = ((PlayMaker.HasMoreCratesToUnlockNode)crates.Fsm.GetState("HasMoreCratesToUnlock").Actions[0]).numCratesRemaining.Value;
+            opened.Add(request.Parameters[84]);
+            crates--;
+            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 73, new Dictionary<string, int> { { "2A", 5 } } } } };
         });
-        Assert.Equal("OpenCrate", state);
-        Assert.Equal(2, cratesLeft);
+        Transform screen = null;
+        SalvageCrateCollectListItem row = null;
+        uint owned = 0;
+        int cratesLeft = -1;
+        RunGarage(
+            () => TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(42)).nameStrKey = "CUBE_42",
+            () => (screen = UnityEngine.Object.FindObjectOfType<EditorContext>().transform.Find("OpenCrateScreen")).gameObject.SetActive(true),
+            () => { },
+            () => { },
+            () => row = screen.GetComponentsInChildren<SalvageCrateCollectListItem>().Single(),
+            () => owned = ((CubeInventory)TestHost.Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)),
+            () => cratesLeft = GameStaticState.PendingNotifications.Count);
+        Assert.Equal(new object[] { new[] { "Crate1" } }, opened);
+        Assert.Equal(5u, owned);
+        Assert.Equal(0, cratesLeft);
+        Assert.Equal("CUBE_42", row.cubeName.text);
+        Assert.Equal("x2", row.cubeAmount.text);
     }
 
     [Fact]

@@ -47,6 +47,7 @@ internal static class TestHost
         GameStaticState.EntityLookup.Clear();
         GameStaticState.CubeRarityById = null;
         GameStaticState.UpgradeIdMap = null;
+        GameStaticState.PendingNotifications = null;
         GameStaticState.MatchmakingState = null;
         Authentication.User.Instance().Username = null;
         SceneObjects.Roots.Clear();

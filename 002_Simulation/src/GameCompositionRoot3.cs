@@ -533,6 +533,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Build<PlayMakerRequestRouter>().Initialize(tutorial);
         container.Build<PlayMakerRequestRouter>().Initialize(container.Build<SalvageCrateController>());
         container.Build<MessageDispatcher>().Subscribe(tutorial);
+        container.Build<MessageDispatcher>().Subscribe(container.Build<SalvageCrateController>());
     }
 
     public string FormatTimestamp(DateTime timestamp)

@@ -3,8 +3,8 @@
 // labels, stars and buy button the item view fills; the enter-code screen with its code field, submit button and
 // confirm dialog; the league screen with its panels, stars and league badges; under each recycler screen, its cube
 // grid with the cell template, its cart with the rarity totals and dialogs, and its recycle and confirm buttons; the
-// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine; the
-// league rewards screen's blank clips.
+// forge screens with their cart rows, dialogs and forge and confirm buttons; the crate screen's state machine and
+// collected list; the league rewards screen's blank clips.
 using System.Collections.Generic;
 using Mothership;
 using Mothership.Forge;
@@ -60,7 +60,9 @@ public static class GarageShopScene
             animation.AddClip(new AnimationClip(), name);
     }
 
-    // The crate screen's state machine: its first state asks whether crates are left and goes on to open one or to done.
+    // The crate screen, hidden until shown: its state machine asks whether crates are left, waits for the last crate's
+    // flush, opens the next crate, reads its first cube's name, rarity and quantity and hands that cube to the collected
+    // list, then asks again; when none are left it waits for the last flush. The collected list with its row template.
     static void LoadCrateScreen(GameObject context)
     {
         GameObject crates = Child(context, "OpenCrateScreen");
@@ -72,9 +74,36 @@ public static class GarageShopScene
             falseEvent = new HutongGames.PlayMaker.FsmEvent("NoCratesLeft"),
             numCratesRemaining = new HutongGames.PlayMaker.FsmInt()
         };
-        fsm.AddState("HasMoreCratesToUnlock").AddAction(hasMore).AddTransition("CratesLeft", "OpenCrate").AddTransition("NoCratesLeft", "Done");
-        fsm.AddState("OpenCrate");
-        fsm.AddState("Done");
+        fsm.AddState("HasMoreCratesToUnlock").AddAction(hasMore).AddTransition("CratesLeft", "CanProceed").AddTransition("NoCratesLeft", "Done");
+        fsm.AddState("CanProceed").AddAction(new PlayMaker.CanProceedToNextCrateNode { trueEvent = new HutongGames.PlayMaker.FsmEvent("Proceed") })
+            .AddTransition("Proceed", "OpenCrate");
+        fsm.AddState("OpenCrate").AddAction(new PlayMaker.AdvanceToNextCrateNode()).AddTransition(HutongGames.PlayMaker.FsmEvent.FinishedName, "RevealCube");
+        var slot = new HutongGames.PlayMaker.FsmInt();
+        fsm.AddState("RevealCube")
+            .AddAction(new PlayMaker.GetCrateTypeNode { crateEnum = new HutongGames.PlayMaker.FsmEnum() })
+            .AddAction(new PlayMaker.GetCubeNameNode { cubeName = new HutongGames.PlayMaker.FsmString(), inputIndex = slot })
+            .AddAction(new PlayMaker.GetCubeRarityNode { cubeRarity = new HutongGames.PlayMaker.FsmEnum(), inputIndex = slot })
+            .AddAction(new PlayMaker.GetCubeQuantityNode { cubeQuantity = new HutongGames.PlayMaker.FsmInt(), inputIndex = slot })
+            .AddAction(new PlayMaker.GetCubeIsPremiumNode { cubeIsPremium = new HutongGames.PlayMaker.FsmBool(), inputIndex = slot })
+            .AddAction(new PlayMaker.ReceiveSingleCubeNode { cubeSlotIndex = slot })
+            .AddTransition(HutongGames.PlayMaker.FsmEvent.FinishedName, "HasMoreCratesToUnlock");
+        fsm.AddState("Done").AddAction(new PlayMaker.FinishedReachedStateNode());
+        GameObject collected = Child(crates, "Collected");
+        var list = collected.AddComponent<SalvageCrateCollectListDisplay>();
+        list.panel = Child(collected, "Panel");
+        list.panel.AddComponent<UISliderPanelMover>();
+        list.slider = Child(collected, "Slider").AddComponent<UISlider>();
+        GameObject row = Child(list.panel, "Row");
+        row.AddComponent<UIWidget>();
+        var item = row.AddComponent<SalvageCrateCollectListItem>();
+        item.cubeName = Child(row, "Name").AddComponent<UILabel>();
+        item.cubeAmount = Child(row, "Amount").AddComponent<UILabel>();
+        item.backgrounds = new GameObject[5];
+        for (int i = 0; i < item.backgrounds.Length; i++)
+            item.backgrounds[i] = Child(row, "Background" + i);
+        row.SetActive(false);
+        list.listItemTemplate = row;
+        crates.SetActive(false);
     }
 
     static void LoadForge(GameObject forge)

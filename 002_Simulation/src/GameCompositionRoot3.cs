@@ -177,6 +177,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<CubeInventory>();
         container.Bind<ICubeDataSource>().AsSingle<CubeRecycleCache>();
         container.Bind<ICubeRarityProvider>().AsSingle<CubeCatalog>();
+        container.BindSelf<CubeCatalog>();
         container.Bind<ICubeRarityCache>().AsSingle<CubeRarityCache>();
         container.Bind<ICubeStorage>().AsSingle<CubeStorage>();
         container.Bind<IFrameworkDestructionHook>().AsSingle<AudioVolumeController>();

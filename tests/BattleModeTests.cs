@@ -152,6 +152,26 @@ public class BattleModeTests
         });
     }
 
+    // The match end sets the outcome, so the stats screen's OK button is enabled; OK leaves the battle for the garage.
+    [Theory]
+    [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon)]
+    [InlineData("GameInstaller2", Network.Events.NetworkEvent.GameLost)]
+    public void AfterTheMatchEndTheStatsScreensOkLoadsTheGarage(string root, Network.Events.NetworkEvent end)
+    {
+        StartPractice(root, container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            EngineLoop.RunFrame();
+            EngineLoop.RunFrame();
+            string loaded = null;
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            UIButton ok = UnityEngine.Object.FindObjectOfType<BattleStatsPlayerLayout>().okButton;
+            Assert.True(ok.isEnabled);
+            ok.OnClick();
+            Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+
     // The bot sees the player through the scene's colliders: its behaviour tree picks the player as its target and
     // drives toward it, turning to the side the player is on.
     [Fact]

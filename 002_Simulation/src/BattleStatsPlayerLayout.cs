@@ -30,7 +30,7 @@ internal class BattleStatsPlayerLayout : MonoBehaviour, IInjectionListener
 		presenter.Initialize(this);
 	}
 
-	private void Start()
+	private void Awake()
 	{
 		OnGameStart();
 	}
@@ -63,6 +63,11 @@ internal class BattleStatsPlayerLayout : MonoBehaviour, IInjectionListener
 	public void SetOKButtonEnabled(bool enabled)
 	{
 		okButton.isEnabled = enabled;
+	}
+
+	public void OnOKClicked()
+	{
+		presenter.Open();
 	}
 
 	public void PlaceOKButton()

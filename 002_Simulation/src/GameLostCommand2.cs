@@ -16,6 +16,13 @@ internal sealed class GameLostCommand2 : ICommand
 	}
 
 	[Inject]
+	public GameOutcome ResultHandler
+	{
+		private get;
+		set;
+	}
+
+	[Inject]
 	public ScreenNavigator ScreenNavigator
 	{
 		private get;
@@ -31,6 +38,7 @@ internal sealed class GameLostCommand2 : ICommand
 
 	public void Execute()
 	{
+		this.ResultHandler.SetResult(Simulation.GameStateResult.Lost);
 		IServiceRequest serviceRequest = this.RequestFactory.Create<RoundResultRequest, bool>(false);
 		serviceRequest.Execute();
 		GameObject gameObject = this.GameObjectFactory.Build(ObfuscatedStrings.GetString(1517141049));

@@ -15,6 +15,13 @@ internal sealed class GameWonCommand2 : ICommand
 	}
 
 	[Inject]
+	public GameOutcome ResultHandler
+	{
+		private get;
+		set;
+	}
+
+	[Inject]
 	public ScreenNavigator ScreenNavigator
 	{
 		private get;
@@ -30,6 +37,7 @@ internal sealed class GameWonCommand2 : ICommand
 
 	public void Execute()
 	{
+		this.ResultHandler.SetResult(Simulation.GameStateResult.Won);
 		IServiceRequest serviceRequest = this.RequestFactory.Create<RoundResultRequest, bool>(true);
 		serviceRequest.Execute();
 		GameObject gameObject = this.GameObjectFactory.Build(ObfuscatedStrings.GetString(1517141111));

@@ -57,6 +57,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.Bind<IOverclockerView>().AsSingle<OverclockerView>();
 		_container.BindSelf<PlayerRosterBuilder>();
 		_container.BindSelf<ReadyGate>();
+		_container.BindSelf<GameOutcome>();
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
 		_container.BindSelf<TutorialEventHub>();

@@ -10,7 +10,7 @@ public static partial class BattleScene
     {
         BattleStatsPlayerLayout layout = Prefab(ObfuscatedStrings.GetString(1517133965)).AddComponent<BattleStatsPlayerLayout>();
         layout.playerGrid = Child(layout.gameObject, "PlayerGrid").transform;
-        layout.okButton = Widget<UIButton>(layout.gameObject, "OKButton");
+        layout.okButton = Button(layout.gameObject, "OKButton", layout.OnOKClicked);
         layout.playerWidgetTemplate = Child(layout.gameObject, "PlayerRow");
         layout.playerWidgetTemplate.AddComponent<UISprite>();
         Widget<UILabel>(layout.playerWidgetTemplate, "PlayerName");

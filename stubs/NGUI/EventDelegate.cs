@@ -1,6 +1,7 @@
 // Stand-in for NGUI's EventDelegate.
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();

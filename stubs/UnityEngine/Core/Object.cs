@@ -369,7 +369,33 @@ namespace UnityEngine
             {
                 return mapped;
             }
+            if ((object)obj == null && value != null && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+            {
+                return RemapSerializedCall(value, map);
+            }
             return value;
+        }
+
+        // A serialized call (a plain object holding a delegate, as a button's click list holds) that targets a cloned
+        // component is copied to target that component's clone.
+        private static object RemapSerializedCall(object value, Dictionary<Object, Object> map)
+        {
+            object copy = value;
+            foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                Delegate call = field.GetValue(value) as Delegate;
+                Object target = (call != null) ? call.Target as Object : null;
+                Object mapped;
+                if ((object)target != null && map.TryGetValue(target, out mapped))
+                {
+                    if (ReferenceEquals(copy, value))
+                    {
+                        copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+                    }
+                    field.SetValue(copy, Delegate.CreateDelegate(call.GetType(), mapped, call.Method));
+                }
+            }
+            return copy;
         }
 
         private static void RemapFields(Component component, Dictionary<Object, Object> map)

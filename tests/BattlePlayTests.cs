@@ -81,4 +81,23 @@ public class BattlePlayTests
             Assert.Equal(1f, LocalMachine().GetComponent<Simulation.MachineInputMonoBehaviour>().fire1);
         });
     }
+
+    // A part holder on a cube of the robot builds the part's entity from the part's implementors when the machine spawns.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameInstaller2")]
+    public void APartHolderOnTheRobotsCubeBuildsThePartsEntity(string root)
+    {
+        StartBattle(root, () =>
+        {
+            var weapon = LocalMachine().GetComponentInChildren<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
+            var nodes = (System.Collections.IDictionary)TestHost.Field(TestHost.BattleContainer(root).Build<Svelto.ECS.IEntityFactory>(), "_nodesByTypeAndID");
+            var node = (ConfigHolder)((System.Collections.IDictionary)nodes[typeof(ConfigHolder)])[weapon.gameObject.GetInstanceID()];
+            Assert.Same(weapon, node.Config);
+        }, cube =>
+        {
+            cube.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
+            cube.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
+        });
+    }
 }

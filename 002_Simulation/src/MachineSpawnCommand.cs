@@ -391,6 +391,15 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 			playerTarget
 		});
 		this.EntityFactory.BuildEntity(targetId, entityDescriptor);
+		for (int i = 0; i < machine.Transforms.Count; i++)
+		{
+			GameObject part = machine.Transforms[i].gameObject;
+			IEntityDescriptorHolder holder = part.GetComponent<IEntityDescriptorHolder>();
+			if (holder != null)
+			{
+				this.EntityFactory.BuildEntity(part.GetInstanceID(), holder.BuildDescriptorType(part.GetComponents<MonoBehaviour>()));
+			}
+		}
 	}
 
 	private void PlaceMachine(int gameId, int playerId, MachineState machine)

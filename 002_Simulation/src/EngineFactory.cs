@@ -31,9 +31,9 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new FadeEffectEngine());
 		Add(new FlightInputEngine());
 		Add(new HealedCubesBonusRequestHandleEngine());
-		Add(new HitEffectsEngine());
+		Add(new HitEffectsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new ImpactEffectsEngine());
-		Add(new ItemVisualsEngine());
+		Add(new ItemVisualsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new MachineStunEngine());
 		Add(new NanoBeamTargetingEngine());
 		Add(new NodeDeactivationEngine());
@@ -61,7 +61,7 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new VortexEffectEngine());
 		Add(new WeaponAccuracyEngine());
 		Add(new WeaponDamageApplyEngine());
-		Add(new WeaponEffectsEngine());
+		Add(new WeaponEffectsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new WeaponSpinStatsEngine());
 		Add(new WeaponStatsSyncEngine());
 		Add(new WeaponTargetingEngine());

@@ -66,6 +66,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetHealthTracker>();
 		_container.BindSelf<RigidbodyLocator>();
 		_container.BindSelf<MachineFireController>();
+		_container.BindSelf<ProjectileDispatcher>();
 		_container.BindSelf<PlayerSpawner2>();
 		MachineStunnedObservable stunnedMachines = new MachineStunnedObservable();
 		_container.Bind<MachineStunnedObservable>().AsSingle<MachineStunnedObservable>(stunnedMachines);

@@ -71,6 +71,17 @@ public class GarageBuildingTests
         Assert.True(placed == Cube, output);
     }
 
+    // A cube placed by hand is the player's own, not a locked one: the robot may start.
+    [Fact]
+    public void AHandBuiltRobotPassesThePreGameCheck()
+    {
+        bool canStart = false;
+        Click(3, 0, new Int3(10, 0, 10));
+        _steps[5] = () => canStart = TestHost.Build<PreGameValidator>().CanStart();
+        string output = Run(6);
+        Assert.True(canStart, output);
+    }
+
     [Fact]
     public void ThePlacementRulesRefuseACubeThatIsNotConnectedOrOutOfTheGrid()
     {

@@ -15,6 +15,9 @@ internal sealed class CubeLockStore : azd
     [Inject]
     internal CubeColorManager CubeColours { private get; set; }
 
+    [Inject]
+    internal MachineLoadController MachineLoader { private get; set; }
+
     public bool srj()
     {
         return _lockedBlocks.Count > 0;
@@ -33,7 +36,8 @@ internal sealed class CubeLockStore : azd
 
     public void AddBlock(Block block)
     {
-        _lockedBlocks.Add(block);
+        if (MachineLoader.IsLoading())
+            _lockedBlocks.Add(block);
     }
 
     public void RemoveBlock(Block block)

@@ -185,6 +185,23 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(7, Sent(32).Parameters[31]);
     }
 
+    // Robot 7's saved colours (op 33, one palette index a cube) come back on its cubes when the garage loads it.
+    [Fact]
+    public void TheRobotsSavedColoursComeBackWhenItLoads()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new int[0], 1, 2);
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 200, 0, 0, 0, 0, 0, 0, 0, 0, 0 } } }, null);
+        GameServerStandIn.RegisterResponse(33, 0, new Dictionary<byte, object> { { 33, new byte[] { 1, 0 } } }, null);
+        Probe probe = StartGarage(3);
+        Assert.Equal("pilot", Sent(33).Parameters[30]);
+        Assert.Equal(7, Sent(33).Parameters[31]);
+        Block cube = probe.Grid.GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
+        Assert.Equal(1, cube.colorIndex);
+        Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
+        Assert.Equal(0, probe.Grid.GetCubeEntry(new Int3(11, 0, 10)).GetBlock().colorIndex);
+    }
+
     static OperationRequest Sent(byte operationCode)
     {
         return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);

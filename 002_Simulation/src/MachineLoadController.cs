@@ -25,6 +25,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
     [Inject] internal IServiceRequestFactory ServiceRequests { private get; set; }
     [Inject] internal ProfileStore Garage { private get; set; }
     [Inject] internal BlockPool Cubes { private get; set; }
+    [Inject] internal CubeColorManager CubeColours { private get; set; }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
     public void AddTickListener(Action<uint> listener) {
@@ -79,11 +80,41 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
     void LoadMachine(uint? machineId) {
         IsLoading(true);
         ServiceRequests.Create<cvt, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(
-            context => StartMachineRoutine(context.machineModel, null, context.lastTick),
+            LoadColours,
             behaviour => {
                 serviceBehaviour = behaviour;
                 IsLoading(false);
             })).Execute();
+    }
+
+    void LoadColours(MachineMovementContext context) {
+        MachineModel model = context.machineModel;
+        ServiceRequests.Create<IResponseHandler, NamedCount>(new NamedCount(Authentication.User.Instance().Username, context.lastTick)).SetAnswer(new ServiceAnswer<byte[]>(
+            colours => {
+                model.LoadRobotColorData(colours);
+                StartMachineRoutine(model, () => ApplyColours(model), context.lastTick);
+            },
+            behaviour => StartMachineRoutine(model, null, context.lastTick))).Execute();
+    }
+
+    void ApplyColours(MachineModel model) {
+        byte[] colours = model.GetColorData();
+        if (colorPalette == null || colours == null) {
+            return;
+        }
+        KeyedItemList cubes = model.MachineModelAssets();
+        Svelto.DataStructures.FasterList<Block> coloured = new Svelto.DataStructures.FasterList<Block>();
+        for (int i = 0; i < cubes.GetCount() && i < colours.Length; i++) {
+            CubeCell cell = WorldContext.GetCubeEntry(cubes[i].Offset);
+            if (cell == null || colours[i] >= colorPalette.GetCount()) {
+                continue;
+            }
+            Block block = cell.GetBlock();
+            block.colorIndex = colours[i];
+            block.colour = colorPalette[colours[i]];
+            coloured.Add(block);
+        }
+        CubeColours.RefreshCubeColors(coloured);
     }
 
     bool isLoading;

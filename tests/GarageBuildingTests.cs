@@ -204,6 +204,34 @@ public class GarageBuildingTests
         Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
     }
 
+    // Opening the battle dialogue saves the robot built by hand (op 41): the server's INSUFFICIENT_CPU answer shows the CPU
+    // dialogue; a valid robot's answer shows none and the dialogue's battle button is enabled.
+    [Fact]
+    public void ARobotOverTheCpuLimitIsRefusedWhenTheBattleDialogueOpensAndAValidOnePasses()
+    {
+        Assert.True(OpenBattleDialogue(Mothership.ValidationErrorCode.INSUFFICIENT_CPU).refused);
+        Assert.Equal((false, true), OpenBattleDialogue(Mothership.ValidationErrorCode.SUCCESS));
+    }
+
+    (bool refused, bool battleEnabled) OpenBattleDialogue(Mothership.ValidationErrorCode answer)
+    {
+        _steps.Clear();
+        ServeRobot();
+        GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, (int)answer } }, null);
+        GameServerStandIn.RegisterResponse(32, 0, null, null);
+        Click(3, 0, new Int3(10, 0, 10));
+        _steps[5] = () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.EnterPlanetDialogue);
+        bool refused = false, battleEnabled = false;
+        _steps[8] = () =>
+        {
+            string title = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031182));
+            refused = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().Any(d => d.graphicHolder.activeSelf && d.title.text == title);
+            battleEnabled = UnityEngine.Object.FindObjectOfType<Mothership.EnterPlanetDialogue>().battleOnlineButton.isEnabled;
+        };
+        Run(9);
+        return (refused, battleEnabled);
+    }
+
     // The garage loads robot 7: the cubes of the given types, in a row from cell (10, 0, 10).
     static void ServeRobot(params uint[] cubeTypes)
     {

@@ -1,6 +1,6 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
-// build cursor moves, the two cube launchers, the HUD's CPU gauge, and each cube selector's cube list and category
-// buttons, under the context so that its root injects them.
+// build cursor moves, the two cube launchers, the HUD's CPU gauge, the battle dialogue (EnterPlanetDialogue) with its
+// battle button, and each cube selector's cube list and category buttons, under the context so that its root injects them.
 using Mothership.Inventory;
 using UnityEngine;
 
@@ -21,6 +21,7 @@ public static class GarageSceneBuilding
         gauge.CurrentCpuSlider = new GameObject("CurrentCpuSlider").AddComponent<UISprite>();
         gauge.CpuAfterPlacementSlider = new GameObject("CpuAfterPlacementSlider").AddComponent<UISprite>();
         gauge.transform.SetParent(context.transform);
+        SceneObjects.Add<Mothership.EnterPlanetDialogue>(context, dialogue => dialogue.battleOnlineButton = SceneObjects.Widget<UIButton>(dialogue.gameObject, "BattleOnline"));
         foreach (CubeSelector selector in context.GetComponentsInChildren<CubeSelector>(true))
         {
             SceneObjects.Add<CubeSelectorLayout>(selector.gameObject, layout => layout.cubeWidget = SceneObjects.Widget<SetCurrentCubeTypeCommand>(layout.gameObject, "CubeCell"));

@@ -1,5 +1,5 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
-// build cursor moves, the two cube launchers, the HUD's CPU gauge, the battle dialogue (EnterPlanetDialogue) with its
+// build cursor moves, the two cube launchers, the battle dialogue (EnterPlanetDialogue) with its
 // battle button, and each cube selector's cube list and category buttons, under the context so that its root injects them.
 using Mothership.Inventory;
 using UnityEngine;
@@ -16,11 +16,6 @@ public static class GarageSceneBuilding
         new GameObject("GhostCube", typeof(Mothership.GhostCube)).transform.SetParent(context.transform);
         new GameObject("CubeLauncher", typeof(Mothership.StandardCubeLauncher)).transform.SetParent(context.transform);
         new GameObject("MirrorCubeLauncher", typeof(Mothership.MirrorCubeLauncher)).transform.SetParent(context.transform);
-        var gauge = new GameObject("CPUPowerGauge").AddComponent<Mothership.GUI.HUDCPUPowerGauge>();
-        gauge.CurrentCpuLabel = gauge.gameObject.AddComponent<UILabel>();
-        gauge.CurrentCpuSlider = new GameObject("CurrentCpuSlider").AddComponent<UISprite>();
-        gauge.CpuAfterPlacementSlider = new GameObject("CpuAfterPlacementSlider").AddComponent<UISprite>();
-        gauge.transform.SetParent(context.transform);
         SceneObjects.Add<Mothership.EnterPlanetDialogue>(context, dialogue => dialogue.battleOnlineButton = SceneObjects.Widget<UIButton>(dialogue.gameObject, "BattleOnline"));
         foreach (CubeSelector selector in context.GetComponentsInChildren<CubeSelector>(true))
         {

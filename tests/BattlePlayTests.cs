@@ -81,4 +81,29 @@ public class BattlePlayTests
             Assert.Equal(1f, LocalMachine().GetComponent<Simulation.MachineInputMonoBehaviour>().fire1);
         });
     }
+
+    // The robot's cube carries a radar: the enemy within its range (a served machine online, the bot in practice) is detected,
+    // the client asks the battle server to mark it and the minimap shows it.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    public void ARadarOnTheRobotMarksAnEnemyInRange(string root)
+    {
+        StartBattle(root, () =>
+        {
+            if (root == "GameInstaller")
+                BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
+            for (int frame = 0; frame < 40; frame++)
+                EngineLoop.RunFrame();
+            var sent = Assert.Single(BattleServerStandIn.ReceivedMessages(), message => message.Key == (short)(1000 + (int)Network.Events.NetworkEvent.RequestFirstRadarDetection));
+            int enemy = new OwnerIdMessage((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value)).GetOwnerId();
+            Assert.False(TestHost.BattleContainer(root).Build<TargetingService>().IsAlly(Simulation.Hardware.Weapons.TargetType.Player, enemy));
+            Assert.True(TestHost.BattleContainer(root).Build<PlayerRadarPresenter>().IsPlayerEnabled(enemy));
+        }, cube =>
+        {
+            CubeEnemyRadar radar = cube.AddComponent<CubeEnemyRadar>();
+            radar.horizTrans = radar.vertTrans = cube.transform;
+            radar.indicators = new GameObject[0];
+        });
+    }
 }

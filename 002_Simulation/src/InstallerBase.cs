@@ -79,6 +79,17 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<ActiveTargetChecker>();
 		_container.BindSelf<TargetHandlerRegistry2>();
 		_container.Bind<IDamageReceiver>().AsSingle<RaceProgressTracker>();
+		IntObservable3 becameInvisible = new IntObservable3();
+		IntObservable2 becameVisible = new IntObservable2();
+		_container.Bind<IntObservable3>().AsSingle<IntObservable3>(becameInvisible);
+		_container.Bind<IntObservable2>().AsSingle<IntObservable2>(becameVisible);
+		_container.Bind<PlayerCountObserver>().AsSingle<PlayerCountObserver>(new PlayerCountObserver(becameInvisible));
+		_container.Bind<IntraNamespaceIntObserver>().AsSingle<IntraNamespaceIntObserver>(new IntraNamespaceIntObserver(becameVisible));
+		_container.BindSelf<EnemyRadarNotifier>();
+		_container.BindSelf<RadarTracker>();
+		_container.BindSelf<RadarDetectionTracker>();
+		_container.BindSelf<PlayerRadarPresenter>();
+		_container.BindSelf<NameRegistry>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)
@@ -156,6 +167,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			BuildServices();
 			OnContextBuilt();
 			_container.Build<CubeStatistics>();
+			_container.Build<RadarDetectionTracker>();
+			tickables.Add(_container.Build<RadarTracker>());
 			tickables.Add(_container.Inject(new ShortcutInputTicker(guiManager)));
 			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
 			_guiEnginesRoot.AddEngine(characterInput);

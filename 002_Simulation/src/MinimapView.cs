@@ -1,7 +1,8 @@
 using System.Collections.Generic;
+using Svelto.IoC;
 using UnityEngine;
 
-internal sealed class MinimapView : MonoBehaviour
+internal sealed class MinimapView : MonoBehaviour, IInjectionListener
 {
 	public float pingDuration = 2f;
 
@@ -20,6 +21,14 @@ internal sealed class MinimapView : MonoBehaviour
 	private Vector2 _enemyBasePosition;
 
 	private Texture _texture;
+
+	[Inject]
+	internal PlayerRadarPresenter radarPresenter { private get; set; }
+
+	void IInjectionListener.OnDependenciesInjected()
+	{
+		radarPresenter.SetMinimapView(this);
+	}
 
 	public void RegisterMainPlayer()
 	{

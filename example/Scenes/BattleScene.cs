@@ -1,5 +1,5 @@
 // A battle scene: the context that starts the battle root named, the multiplayer loading screen that the lobby
-// loading finds, the pause menu, and the battle's UI canvas with the minimap.
+// loading finds, the pause menu, the camera the radar's minimap turns with, and the battle's UI canvas with the minimap.
 using System;
 using UnityEngine;
 using static SceneObjects;
@@ -19,6 +19,7 @@ public static partial class BattleScene
         GameObject root = Root(name);
         PauseMenu(root);
         SpawnPoints(root);
+        Widget<SimulationCamera>(root, "SimulationCamera");
         root.AddComponent(context);
     }
 
@@ -49,7 +50,7 @@ public static partial class BattleScene
     public static void RegisterPrefabs()
     {
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517030249));
-        Add<MinimapView2>(Child(canvas, "UI Root"), MinimapCorners);
+        Add<MinimapView2>(Child(canvas, "UI Root"), MinimapCorners).gameObject.AddComponent<MinimapView>();
         RegisterModePrefabs();
     }
 }

@@ -1,12 +1,13 @@
 using Svelto.Command;
 using Svelto.IoC;
+using Svelto.ServiceLayer;
 
 internal sealed class SearchCommand : ICommand
 {
 	string _name;
 
 	[Inject]
-	internal ShortCutService ScreenService { private get; set; }
+	internal ServiceContainer RequestFactory { private get; set; }
 
 	public SearchCommand SetData(string name)
 	{
@@ -16,6 +17,6 @@ internal sealed class SearchCommand : ICommand
 
 	public void Execute()
 	{
-		ScreenService.OpenScreen(GuiScreens.Social);
+		RequestFactory.Create<crd, string>(_name).SetAnswer(new ServiceAnswer(ErrorReporter2.ShowError)).Execute();
 	}
 }

@@ -19,14 +19,14 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<CubeInfoRequest, CubeTypesRequest>();
         this.AddRelation<jw, FetchScoreTableRequest>();
         this.AddRelation<IStatsRequest, StatsRequest>();
-        this.AddRelation<IPlayerPremiumRequest, PlayerPremiumRequest>();
+        this.AddRelation<ddc, PlayerPremiumRequest>();
         this.AddRelation<EntryListRequest, ItemsRequest>();
         this.AddRelation<PremiumStatusRequest, bnz>();
         this.AddRelation<IGetMapDataRequest, GetMapDataOperation>();
         this.AddRelation<IPlayerInfoRequest, PlayerInfoRequest>();
         this.AddRelation<ColorPaletteRequest, bxz>();
         this.AddRelation<IResponseHandler, FetchPlayerDataRequest, NamedCount>();
-        this.AddRelation<IGetFriendStratInfoOperation, DataDownloadRequest, StratUserData>();
+        this.AddRelation<drh, DataDownloadRequest, StratUserData>();
         this.AddRelation<RadiusRequest, bhg>();
         this.AddRelation<chu, jf>();
         this.AddRelation<AutoRegenSettingsRequest, AutoRegenHealthSettingsRequest>();
@@ -60,7 +60,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<ddb, dhg>();
         this.AddRelation<SubmitRatingRequest, ConfigUploadRequest, ShotCounters>();
         this.AddRelation<IGetMatchConfigRequest, GetMatchConfigRequest>();
-        this.AddRelation<IGetCodes, PairRequest>();
+        this.AddRelation<kv, PairRequest>();
         this.AddRelation<IStatsRequest2, PlayerStatsRequest, int>();
         this.AddRelation<cmx, wf, fg>();
         this.AddRelation<xt, aps, int>();
@@ -72,7 +72,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<ShopThumbnailRequest, RemoteTextureRequest, string>();
         this.AddRelation<ThumbnailServiceRequest, bhd, ThumbnailRequest>();
         this.AddRelation<ThumbnailStoreCommand, dvb, ThumbnailData>();
-        this.AddRelation<IToggleFlagRequest, ToggleFlagRequest, bool>();
+        this.AddRelation<aiv, ToggleFlagRequest, bool>();
         this.AddRelation<ILocalFileRequest, LocalFileReadRequest>();
         this.AddRelation<dff, FileSaveRequest, byte[]>();
         this.AddRelation<RoundResultRequest, SetFlagRequest, bool>();
@@ -105,7 +105,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<dua, bgp>();
         this.AddRelation<IRequestMarker5, EmptyPhotonRequest>();
         this.AddRelation<uy, RoomStatusRequest>();
-        this.AddRelation<IOpenCrateRequest, OpenCrateRequest, int>();
+        this.AddRelation<wu, OpenCrateRequest, int>();
         this.AddRelation<amn, CounterRequest>();
         this.AddRelation<avy, FriendListRequest>();
         this.AddRelation<IClearInviteHandler, ClearInviteRequest, NamedString>();
@@ -114,12 +114,12 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<CubeCountsRequest, GetCubeCountsRequest>();
         this.AddRelation<AvatarServiceRequest, MatchStatusRequest>();
         this.AddRelation<cym, ayz, FeatureToggle>();
-        this.AddRelation<IDeregisterCardRequest, SubmitPayloadRequest, byte[]>();
+        this.AddRelation<dxi, SubmitPayloadRequest, byte[]>();
         this.AddRelation<IDataRequest, InventoryRequest, IdListHolder>();
         this.AddRelation<bco, ControlSettingsRequest2, ControlBinding>();
         this.AddRelation<mf, ControlSettingsRequest>();
         this.AddRelation<dqm, ccx>();
-        this.AddRelation<IPracticeModeService, PracticeModeRequest>();
+        this.AddRelation<cyf, PracticeModeRequest>();
         this.AddRelation<IRequestMarker, CachedIntListRequest>();
         this.AddRelation<SettingsRequest, StatusFlagsRequest>();
         this.AddRelation<dyd, ccw>();

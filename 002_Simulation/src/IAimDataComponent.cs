@@ -1,6 +1,4 @@
 internal interface IAimDataComponent
 {
     WeaponRaycast GetAimData();
-
-    WeaponRaycast GetAimAssist();
 }

@@ -26,7 +26,7 @@ internal sealed class RemotePlayerNode : NodeWithID
 
     public IBeamPrefabSource ping;
 
-    public IAimDataComponent rank;
+    public RankComponent rank;
 
     public AnimationComponent2 avatar;
 

@@ -1,0 +1,4 @@
+internal interface RankComponent
+{
+    WeaponRaycast GetAimAssist();
+}

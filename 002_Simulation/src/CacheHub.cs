@@ -28,7 +28,7 @@ sealed class CacheHub
 
     public void AddEntry(BusMessage message)
     {
-        _bus.Add(message);
+        _bus.AddListener(message);
     }
 
     public ChatClient GetConcreteCache()

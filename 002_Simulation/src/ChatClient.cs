@@ -160,7 +160,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
         }
     }
 
-    protected override int __n1a42d8f5ab08ed50ddec9af2()
+    protected override int GetMaxSendAttempts()
     {
         return 200;
     }
@@ -170,12 +170,12 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
         return ObfuscatedStrings.GetString(1517074806);
     }
 
-    protected override string ServiceDescription()
+    protected override string GetRegion()
     {
         return ObfuscatedStrings.GetString(1517074791);
     }
 
-    protected override int ProtocolVersion()
+    protected override int GetChannelCount()
     {
         return 2;
     }
@@ -185,42 +185,42 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
         return 0;
     }
 
-    protected override int ReconnectDelayMs()
+    protected override int GetPingIntervalMilliseconds()
     {
         return 10000;
     }
 
-    protected override byte MaxBatchSize()
+    protected override byte GetMaxPriority()
     {
         return 50;
     }
 
-    protected override int MaxHistorySize()
+    protected override int GetMessageBufferSize()
     {
         return 200;
     }
 
-    protected override int RequestTimeoutMs()
+    protected override int GetTimeoutMilliseconds()
     {
         return 30000;
     }
 
-    protected override float RetryIntervalSeconds()
+    protected override float GetDefaultDelay()
     {
         return 1f;
     }
 
-    protected override string ChannelPrefix()
+    protected override string GetAppId()
     {
         return ObfuscatedStrings.GetString(1517074776);
     }
 
-    protected override string __ndfb2f32a504834cedcdd6f46()
+    protected override string GetAppVersion()
     {
         return ObfuscatedStrings.GetString(1517074752);
     }
 
-    protected override int MaxMessagesPerSecond()
+    protected override int GetMaxQueuedMessages()
     {
         return 100;
     }

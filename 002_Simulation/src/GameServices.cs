@@ -29,7 +29,7 @@ internal sealed class GameServices
 
     public void Register(BusMessage message)
     {
-        _bus.agcb(message);
+        _bus.AddListener(message);
     }
 
     public IReadOnlyBus GetRoot()
@@ -39,6 +39,6 @@ internal sealed class GameServices
 
     internal static void Shutdown()
     {
-        GetInstance()._bus.agcm();
+        GetInstance()._bus.Clear();
     }
 }

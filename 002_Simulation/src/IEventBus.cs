@@ -47,7 +47,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         return _connected;
     }
 
-    public void __n0fd420852c5ebe28d3922bc0(PhotonEventRouterBase router)
+    public void RegisterEventBroadcastListener(PhotonEventRouterBase router)
     {
         if (!_eventRouters.Contains(router))
         {
@@ -55,27 +55,12 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         }
     }
 
-    public void RegisterEventBroadcastListener(PhotonEventRouterBase router)
-    {
-        __n0fd420852c5ebe28d3922bc0(router);
-    }
-
     public void AddListener(BusMessage message)
-    {
-        agcb(message);
-    }
-
-    public void Add(BusMessage message)
-    {
-        agcb(message);
-    }
-
-    public void agcb(BusMessage message)
     {
         NetworkTaskBase request = message.Request;
         if (_pendingRequests.Count >= GetMaxQueuedMessages())
         {
-            request.OnSendFailed(new Exception(GetAppName() + ": too many requests are waiting to be sent"));
+            request.OnSendFailed(new Exception(ServiceName() + ": too many requests are waiting to be sent"));
             return;
         }
         _pendingRequests.Enqueue(request);
@@ -110,21 +95,16 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         _peer.DisconnectTimeout = GetTimeoutMilliseconds();
         _peer.TimePingInterval = GetPingIntervalMilliseconds();
         _peer.ChannelCount = (byte)Math.Max(1, GetChannelCount());
-        _connecting = _peer.Connect(ServerAddress, GetAppName());
+        _connecting = _peer.Connect(ServerAddress, ServiceName());
         if (!_connecting)
         {
-            FailAll(new Exception(GetAppName() + ": could not connect to " + ServerAddress));
+            FailAll(new Exception(ServiceName() + ": could not connect to " + ServerAddress));
             return;
         }
         StartPump();
     }
 
     public void Clear()
-    {
-        agcm();
-    }
-
-    public void agcm()
     {
         _pendingRequests.Clear();
         _requestsInFlight.Clear();
@@ -177,7 +157,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
                 return;
             }
         }
-        throw new Exception(GetAppName() + ": no event listener registered for " + typeof(TEventListener));
+        throw new Exception(ServiceName() + ": no event listener registered for " + typeof(TEventListener));
     }
 
     public void Service()
@@ -229,14 +209,14 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             bool wasOnline = _connected || _connecting;
             _connecting = false;
             _connected = false;
-            FailAll(new Exception(GetAppName() + ": connection closed (" + statusCode + ")"));
+            FailAll(new Exception(ServiceName() + ": connection closed (" + statusCode + ")"));
             if (wasOnline)
             {
                 _connectionLost.Raise(this, EventArgs.Empty);
             }
             return;
         }
-        DebugReturn(DebugLevel.WARNING, GetAppName() + ": " + statusCode);
+        DebugReturn(DebugLevel.WARNING, ServiceName() + ": " + statusCode);
     }
 
     public virtual void OnOperationResponse(OperationResponse operationResponse)
@@ -244,7 +224,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         Queue<NetworkTaskBase> requests;
         if (!_requestsInFlight.TryGetValue(operationResponse.OperationCode, out requests) || requests.Count == 0)
         {
-            DebugReturn(DebugLevel.WARNING, GetAppName() + ": no request is waiting for the response to operation " + operationResponse.OperationCode);
+            DebugReturn(DebugLevel.WARNING, ServiceName() + ": no request is waiting for the response to operation " + operationResponse.OperationCode);
             return;
         }
         NetworkTaskBase request = requests.Dequeue();
@@ -275,7 +255,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
                 return;
             }
         }
-        DebugReturn(DebugLevel.WARNING, GetAppName() + ": no handler for event " + eventData.Code);
+        DebugReturn(DebugLevel.WARNING, ServiceName() + ": no handler for event " + eventData.Code);
     }
 
     protected virtual void RegisterSerializableTypes()
@@ -288,71 +268,6 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
 
     protected virtual string GetAppId()
     {
-        return ChannelPrefix();
-    }
-
-    protected virtual string GetAppName()
-    {
-        return ServiceName();
-    }
-
-    protected virtual string GetAppVersion()
-    {
-        return __ndfb2f32a504834cedcdd6f46();
-    }
-
-    protected virtual string GetRegion()
-    {
-        return ServiceDescription();
-    }
-
-    protected virtual int GetMaxQueuedMessages()
-    {
-        return MaxMessagesPerSecond();
-    }
-
-    protected virtual int GetMessageBufferSize()
-    {
-        return MaxHistorySize();
-    }
-
-    protected virtual int GetTimeoutMilliseconds()
-    {
-        return RequestTimeoutMs();
-    }
-
-    protected virtual int GetMaxSendAttempts()
-    {
-        return __n1a42d8f5ab08ed50ddec9af2();
-    }
-
-    protected virtual int GetChannelCount()
-    {
-        return ProtocolVersion();
-    }
-
-    protected virtual float GetDefaultDelay()
-    {
-        return RetryIntervalSeconds();
-    }
-
-    protected virtual byte GetPriorityLevel()
-    {
-        return DefaultChannel();
-    }
-
-    protected virtual byte GetMaxPriority()
-    {
-        return MaxBatchSize();
-    }
-
-    protected virtual int GetPingIntervalMilliseconds()
-    {
-        return ReconnectDelayMs();
-    }
-
-    protected virtual string ChannelPrefix()
-    {
         return string.Empty;
     }
 
@@ -361,42 +276,42 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         return GetType().Name;
     }
 
-    protected virtual string __ndfb2f32a504834cedcdd6f46()
+    protected virtual string GetAppVersion()
     {
         return string.Empty;
     }
 
-    protected virtual string ServiceDescription()
+    protected virtual string GetRegion()
     {
         return string.Empty;
     }
 
-    protected virtual int MaxMessagesPerSecond()
+    protected virtual int GetMaxQueuedMessages()
     {
         return 100;
     }
 
-    protected virtual int MaxHistorySize()
+    protected virtual int GetMessageBufferSize()
     {
         return 200;
     }
 
-    protected virtual int RequestTimeoutMs()
+    protected virtual int GetTimeoutMilliseconds()
     {
         return 30000;
     }
 
-    protected virtual int __n1a42d8f5ab08ed50ddec9af2()
+    protected virtual int GetMaxSendAttempts()
     {
         return 1;
     }
 
-    protected virtual int ProtocolVersion()
+    protected virtual int GetChannelCount()
     {
         return 1;
     }
 
-    protected virtual float RetryIntervalSeconds()
+    protected virtual float GetDefaultDelay()
     {
         return 0f;
     }
@@ -406,12 +321,12 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         return 0;
     }
 
-    protected virtual byte MaxBatchSize()
+    protected virtual byte GetMaxPriority()
     {
         return 1;
     }
 
-    protected virtual int ReconnectDelayMs()
+    protected virtual int GetPingIntervalMilliseconds()
     {
         return 10000;
     }
@@ -434,7 +349,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             byte channel = (byte)Math.Min(request.GetRequestChannel(), _peer.ChannelCount - 1);
             if (!_peer.OpCustom(operation, _sendReliable, channel, false))
             {
-                request.OnSendFailed(new Exception(GetAppName() + ": operation " + operation.OperationCode + " could not be sent"));
+                request.OnSendFailed(new Exception(ServiceName() + ": operation " + operation.OperationCode + " could not be sent"));
                 continue;
             }
             Queue<NetworkTaskBase> requests;

@@ -23,12 +23,12 @@ internal sealed class NetworkSession
 
     public void pkc(BusMessage message)
     {
-        _connection.agcb(message);
+        _connection.AddListener(message);
     }
 
     public void pkf()
     {
-        _connection.agcm();
+        _connection.Clear();
     }
 
     public void SetRoom(SquadRoster room)
@@ -54,6 +54,6 @@ internal sealed class NetworkSession
     internal static void Reset()
     {
         GetInstance()._room = null;
-        GetInstance()._connection.agcm();
+        GetInstance()._connection.Clear();
     }
 }

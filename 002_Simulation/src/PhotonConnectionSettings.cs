@@ -10,7 +10,7 @@ internal sealed class PhotonConnectionSettings : IEventBus
 		return ObfuscatedStrings.GetString(1517076286);
 	}
 
-	protected override string GetAppName() {
+	protected override string ServiceName() {
 		return ObfuscatedStrings.GetString(1517151164);
 	}
 
@@ -50,7 +50,7 @@ internal sealed class PhotonConnectionSettings : IEventBus
 		return 0f;
 	}
 
-	protected override byte GetPriorityLevel()
+	protected override byte DefaultChannel()
 	{
 		return 8;
 	}

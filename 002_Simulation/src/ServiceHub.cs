@@ -33,7 +33,7 @@ internal sealed class ServiceHub
 
     public void Publish(BusMessage message)
     {
-        eventBus.agcb(message);
+        eventBus.AddListener(message);
     }
 
     public IReadOnlyBus GetBus()
@@ -43,6 +43,6 @@ internal sealed class ServiceHub
 
     internal static void ResetAll()
     {
-        GetInstance().eventBus.agcm();
+        GetInstance().eventBus.Clear();
     }
 }

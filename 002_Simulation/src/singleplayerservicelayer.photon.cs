@@ -2,6 +2,6 @@ internal sealed class SinglePlayerPhotonEventRouter : PhotonEventRouter<SinglePl
 {
     public SinglePlayerPhotonEventRouter(cul peer) : base(peer)
     {
-        GameServices.GetInstance().GetRoot().__n0fd420852c5ebe28d3922bc0(this);
+        GameServices.GetInstance().GetRoot().RegisterEventBroadcastListener(this);
     }
 }

@@ -94,7 +94,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.lab)
+            if (this.skis[i].PhysicsState.lab)
             {
                 return true;
             }
@@ -106,7 +106,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.HasSteer())
+            if (this.skis[i].PhysicsState.HasSteer())
             {
                 return true;
             }

@@ -56,11 +56,6 @@ internal sealed class AutoRegenHealthSettingsRequest : BoolOperationBase<AutoReg
         return new AutoRegenHealthSettingsData(GameStaticState.AutoRegenHealthSettings);
     }
 
-    public void __n4a6f95820b040565d24b6cb8()
-    {
-        ClearCachedSettings();
-    }
-
     public void ClearCachedSettings()
     {
         GameStaticState.AutoRegenHealthSettings = null;

@@ -36,10 +36,5 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
         return data;
     }
 
-    internal void Restart()
-    {
-        OnFinished();
-    }
-
     bool done;
 }

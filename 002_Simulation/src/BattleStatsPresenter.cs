@@ -303,12 +303,12 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
     private void _subscribeToFriendEvents()
     {
         cachedFriendModel = FriendService.CreateState();
-        cachedFriendModel.AddObserver<IFriendEventSubscriber, FriendInviteDeclinedEvent>(friendEvent =>
+        cachedFriendModel.Subscribe<IFriendEventSubscriber, FriendInviteDeclinedEvent>(friendEvent =>
             {
                 _onFriendInviteEvent(friendEvent);
             }, null);
 
-        cachedFriendModel.AddObserver<IEventSubscriber2, FriendInviteDeclinedEvent>(friendEvent =>
+        cachedFriendModel.Subscribe<IEventSubscriber2, FriendInviteDeclinedEvent>(friendEvent =>
             {
                 _onFriendInviteEvent(friendEvent);
             }, null);

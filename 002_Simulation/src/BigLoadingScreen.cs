@@ -28,6 +28,6 @@ public class BigLoadingScreen : MonoBehaviour, IInjectionListener {
 			return;
 		}
 		display.egi(base.gameObject);
-		guiInputController.__n804377c8a206b5ebe2ba9f5b(GuiScreens.WorldSwitchLoading);
+		guiInputController.OpenScreen(GuiScreens.WorldSwitchLoading);
 	}
 }

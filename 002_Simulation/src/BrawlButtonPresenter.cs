@@ -133,7 +133,7 @@ internal sealed class BrawlButtonPresenter
 
         this._view.SetFallbackImage(this._button.fallbackBrawlImage);
         this._model = this.BrawlService.CreateHandler();
-        this._model.Listen<TeamComponent, int, bool>(new Action<int, bool>(this.OnBrawlStateChanged), null);
+        this._model.Subscribe<TeamComponent, int, bool>(new Action<int, bool>(this.OnBrawlStateChanged), null);
         this.LoadBrawl();
     }
 

@@ -1,9 +1,4 @@
 internal interface BrawlModelProvider
 {
 	BrawlModel CreateHandler();
-
-	BrawlModel CreateModel()
-	{
-		return CreateHandler();
-	}
 }

@@ -46,8 +46,4 @@ internal sealed class BrawlOverrideLanguageStringsRequest : ServiceRequestBase<S
 		this.SetDone(true);
 		return new BrawlOverrideLanguageStrings(formatsOverrides);
     }
-    internal void HandleCompletion()
-    {
-        OnFinished();
-    }
 }

@@ -16,6 +16,4 @@ internal interface CameraRig
     void AddOwned(CubeTypeID cubeID, UInt32 count);
     void SetOwned(CubeTypeID cubeID, UInt32 count);
     bool IsOwned(CubeTypeID cubeID);
-
-    void __n060e2a0a3be92288c0b54686(Action<CubeTypeID, UInt32> listener) { AddCountListener(listener); }
 }

@@ -49,7 +49,7 @@ internal sealed class ClanEmblemProvider : ClanSearchContext
 
 	private void LoadOwnClanEmblem()
 	{
-		this.gameDataProvider.RequestData<ClanAvatarUpdate, ClanInfo>(delegate (ClanInfo clanInfo)
+		this.gameDataProvider.Subscribe<ClanAvatarUpdate, ClanInfo>(delegate (ClanInfo clanInfo)
 		{
 			this.avatarLoader.LoadAvatar(clanInfo.ClanName, new System.Action<Texture2D>(this.OnEmblemLoaded), delegate (Texture2D texture)
 			{

@@ -118,9 +118,9 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 	{
 		this.invitesList = new ServiceItemList(this.ClanService);
 		this.invitesAdapter = new ExpandableListAdapter(this.ClanService);
-		this.inviteModel = this.RequestDispatcher.__n9189bc6e73634d0ae9f7db60();
-		this.inviteModel.__n5b7942be64cd12573f84105d<cmz, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnInviteChanged), null);
-		this.inviteModel.__n5b7942be64cd12573f84105d<hw, ResultEntry[]>(new Action<ResultEntry[]>(this.OnInvitesChanged), null);
+		this.inviteModel = this.RequestDispatcher.CreateState();
+		this.inviteModel.Subscribe<cmz, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnInviteChanged), null);
+		this.inviteModel.Subscribe<hw, ResultEntry[]>(new Action<ResultEntry[]>(this.OnInvitesChanged), null);
 	}
 
 	private void RefreshLists()

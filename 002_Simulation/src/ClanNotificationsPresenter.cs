@@ -65,7 +65,7 @@ internal sealed class ClanNotificationsPresenter : ComponentMessageHandler, IWai
 		this.clanContext = new ClanMembersContext(this.RequestFactory);
 		this.ViewBinder.Bind(view, this.clanContext);
 		this.RefreshClanInfo();
-		this.clanModel = this.DataBroker.CreateModel();
+		this.clanModel = this.DataBroker.CreateState();
 		this.SubscribeToClanEvents();
 	}
 

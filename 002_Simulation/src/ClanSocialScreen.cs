@@ -224,7 +224,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	public override void Initialize ()
 	{
-		this.mBrawlModel = this.ServiceProvider.__n9189bc6e73634d0ae9f7db60();
+		this.mBrawlModel = this.ServiceProvider.CreateState();
 		this.mClanDataModel = new ClanDataModel(this.RequestFactory, this.mBrawlModel);
 		this.mClanEmblemProvider = new ClanEmblemProvider(this.RequestFactory, this.mBrawlModel, this.ClanConfig);
 		this.mClanViewModel = new ClanViewModel(this.RequestFactory, this.mBrawlModel);
@@ -262,12 +262,12 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	private void InitialisePromptBubblePart ()
 	{
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new Action<ClanMemberEntry[], AuthResult>(this.HandleClanMemberListRetrieved), null);
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<IClanEventSource>(new Action(this.HandleClanLeft), null);
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<atd, bvy>(new Action<bvy>(this.HandleClanNotification), null);
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.HandleLoadoutChanged), null);
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.HandleMembersLoaded), null);
-		this.mBrawlModel.__n5b7942be64cd12573f84105d<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(delegate(ClanMemberEntry[] members, ClanMemberEntry changedMember)
+		this.mBrawlModel.Subscribe<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new Action<ClanMemberEntry[], AuthResult>(this.HandleClanMemberListRetrieved), null);
+		this.mBrawlModel.Subscribe<IClanEventSource>(new Action(this.HandleClanLeft), null);
+		this.mBrawlModel.Subscribe<atd, bvy>(new Action<bvy>(this.HandleClanNotification), null);
+		this.mBrawlModel.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.HandleLoadoutChanged), null);
+		this.mBrawlModel.Subscribe<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.HandleMembersLoaded), null);
+		this.mBrawlModel.Subscribe<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(delegate(ClanMemberEntry[] members, ClanMemberEntry changedMember)
 		{
 			Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.StringEvents[131], Fabric.EventAction.PlaySound, null, this.gameObject);
 			this.HandleClanMemberListRetrieved(members, null);

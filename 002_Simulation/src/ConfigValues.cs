@@ -72,7 +72,7 @@ using System.Collections.Generic;
                 return true;
             }
 
-            ErrorReporter.LogError(ObfuscatedStrings.GetString(1517077222) + key + ObfuscatedStrings.GetString(1517062428), (string)null, (string)null, (Dictionary<string, string>)null);
+            ErrorReporter.Report(ObfuscatedStrings.GetString(1517077222) + key + ObfuscatedStrings.GetString(1517062428), (string)null, (string)null, (Dictionary<string, string>)null);
             value = default(T);
             return false;
         }

@@ -39,5 +39,4 @@ internal interface CooldownTimer : IComponent
     void RemoveObject(GameObject target) { GetCreatedPools().Remove(target); }
 
     void SetPingOwner(GameObject ping, int ownerId) { GetStackCounts()[ping] = ownerId; }
-    void SetCooldownTime(float time) { SetDelay(time); }
 }

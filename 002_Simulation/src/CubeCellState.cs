@@ -15,11 +15,6 @@ internal sealed class CubeCellState
 
     public uint Stamp;
 
-    public bool acqu
-    {
-        get { return IsActive; }
-    }
-
     public CubeCellState()
     {
     }

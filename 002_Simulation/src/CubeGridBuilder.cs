@@ -110,7 +110,7 @@ internal sealed class CubeGridBuilder
 				block.maxHealth = this.configProvider.GetHealth(sequence);
 				block.lok = cell.RotationIndex;
 				node.SetNodeData(block);
-				node.isMarked = cell.acqu;
+				node.isMarked = cell.IsActive;
 				int hashCode = block.position.GetHashCode();
 				this.blocksByHash.Add(hashCode, block);
 				List<ConnectionPoint> connectionPoints = node.GetConnectionPoints();
@@ -292,7 +292,7 @@ internal sealed class CubeGridBuilder
 			GraphNode node = this.pendingNodes.Dequeue();
 			if (node == null || node.GetNodeData() == null)
 			{
-				ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517138640), string.Empty, string.Empty, null);
+				ErrorReporter.Report(ObfuscatedStrings.GetString(1517138640), string.Empty, string.Empty, null);
 			}
 			int hashCode2 = node.GetNodeData().position.GetHashCode();
 			List<ConnectionPoint> list = node.GetConnectionPoints();

@@ -103,7 +103,7 @@ internal sealed class CubeInventory : IWaitForFrameworkInitialization, CameraRig
 				var errorMessage = string.Format(ObfuscatedStrings.GetString(1517078255),
 												 Authentication.User.Instance().Username,
 												 cubeID.ID.ToString("X"));
-				ErrorReporter.ReportBug("GTE_BUG_Cube_Spoiler_API", errorMessage, null, null);
+				ErrorReporter.Report("GTE_BUG_Cube_Spoiler_API", errorMessage, null, null);
 
 				currentCubeAmount = 0;
 			}

@@ -36,9 +36,4 @@ protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ParseRespon
     SetIsDone(true);
     return returnValue;
 }
-
-internal void Refresh()
-{
-    Execute();
-}
 }

@@ -74,11 +74,6 @@ internal sealed class CubeTypesRequest : ConnectionRequestBase<ReadOnlyDictionar
             _onComplete(true);
     }
 
-    public void __n4a6f95820b040565d24b6cb8()
-    {
-        ClearCache();
-    }
-
     public void ClearCache()
     {
         GameStaticState.CubeTypeDefinitions = null;

@@ -107,7 +107,7 @@ internal sealed class DefeatCommand : ICommand, Svelto.Command.Dispatcher.IInjec
 			yield return null;
 		}
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.Gui_LevelUp_Close), EventAction.PlaySound);
-		this.ScreenNavigator.__n804377c8a206b5ebe2ba9f5b(GuiScreens.BattleStatsScreen);
+		this.ScreenNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 
 	private dtr defeatData;

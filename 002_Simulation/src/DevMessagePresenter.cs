@@ -14,7 +14,7 @@ internal sealed class DevMessagePresenter : IWaitForFrameworkDestruction, IInjec
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        _brawlModel = ProfileStore.CreateModel();
+        _brawlModel = ProfileStore.CreateHandler();
         _brawlModel.Subscribe<MachineComponent, string>(OnMessageReceived, null);
         
         ((IServiceRequestFactory)RequestFactory).Create<DevMessageRequest>()

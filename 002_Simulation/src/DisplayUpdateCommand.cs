@@ -5,7 +5,7 @@ internal sealed class DisplayUpdateCommand : pf
 	public override void Execute()
 	{
 		base.Execute();
-		this.PrefabLoader.__ndb679681ea56bfabde3d97fd(irb, irc, ird, ire);
+		this.PrefabLoader.SetAtlasData(irb, irc, ird, ire);
 		this.ViewInitializer.SetAtlases(this.irb, this.irc, this.ird, this.ire);
 	}
 	

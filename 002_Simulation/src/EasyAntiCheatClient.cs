@@ -79,7 +79,7 @@ internal class EasyAntiCheatClient : MonoBehaviour
 		}
 		if (elapsedSeconds >= TIMEOUT_IN_SECONDS)
 		{
-			ErrorReporter.ReportError(ObfuscatedStrings.GetString(1517080410), ObfuscatedStrings.GetString(1517080395), null, null);
+			ErrorReporter.Report(ObfuscatedStrings.GetString(1517080410), ObfuscatedStrings.GetString(1517080395), null, null);
 		}
 		Utility.Console.Log(ObfuscatedStrings.GetString(1517080362));
 		onReadyCallback();

@@ -47,11 +47,6 @@ internal sealed class EditModeService : IComponent, IEditingInputHandler, IEditi
         return _currentMode;
     }
 
-    public void ChangeToolModeForTutorial(PlacementMode mode)
-    {
-        SetMode(mode);
-    }
-
     public void EnableToolMode(PlacementMode mode)
     {
         _disabledModes.Remove(mode);
@@ -97,10 +92,10 @@ internal sealed class EditModeService : IComponent, IEditingInputHandler, IEditi
         if (_disabledModes.Contains(mode))
             return;
 
-        SetMode(mode);
+        ChangeToolModeForTutorial(mode);
     }
 
-    void SetMode(PlacementMode mode)
+    public void ChangeToolModeForTutorial(PlacementMode mode)
     {
         if (_currentMode == mode)
             return;

@@ -9,26 +9,6 @@ internal static class ErrorReporter
 		Debug.LogError(Format(title, description, stackTrace, fields));
 	}
 
-	public static void ReportError(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
-	}
-
-	public static void ReportBug(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
-	}
-
-	public static void ReportException(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
-	}
-
-	public static void LogError(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
-	}
-
 	public static void LogWarning(string title, string description, string stackTrace, Dictionary<string, string> fields)
 	{
 		Debug.LogWarning(Format(title, description, stackTrace, fields));
@@ -38,21 +18,6 @@ internal static class ErrorReporter
 	{
 		Report(title, description, stackTrace, fields);
 		ErrorReporter2.ShowError(new ErrorDialogData(title, description), null, true);
-	}
-
-	public static void ShowErrorMessage(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		ShowError(title, description, stackTrace, fields);
-	}
-
-	public static void aiwn(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
-	}
-
-	public static void aiwo(string title, string description, string stackTrace, Dictionary<string, string> fields)
-	{
-		Report(title, description, stackTrace, fields);
 	}
 
 	public static void aiwo(Exception exception)

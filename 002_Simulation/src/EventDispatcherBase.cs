@@ -72,7 +72,7 @@ abstract class EventDispatcherBase<T0> : IDisposable, BrawlModel where T0 : stru
         {
 			throw new Exception(ObfuscatedStrings.GetString(1517051549) + typeof(TListener));
         }
-        listener.AddListener(this, a, b);
+        listener.AddSubscriber(this, a, b);
         _listeners.Add(new Svelto.DataStructures.WeakReference<WeakEventDispatcher>((WeakEventDispatcher)listener));
     }
 

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 internal abstract class EventMessageBase<T0, T1> : PhotonEventDispatcher<Action<T0, T1>>
 {
-    public void AddListener(BrawlModel model, Action<T0, T1> action, Action<Exception> onError)
-    {
-        AddSubscriber(model, action, onError);
-    }
 
     public void RaiseEvent(T0 value1, T1 value2)
     {

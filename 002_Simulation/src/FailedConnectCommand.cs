@@ -36,7 +36,7 @@ internal sealed class FailedConnectCommand : ICommand, IInjectableCommand
 		{
 			return;
 		}
-		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), reason, null, null);
+		ErrorReporter.Report(ObfuscatedStrings.GetString(1517141192), reason, null, null);
 		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		ErrorReporter2.ShowError(dialogData, reason, true);
 	}

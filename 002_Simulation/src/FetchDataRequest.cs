@@ -48,9 +48,4 @@ internal sealed class FetchDataRequest : ServiceRequestBase<PowerCurve>, IReques
         return ppd;
     }
     #endregion
-
-    internal void Complete()
-    {
-        OnFinished();
-    }
 }

@@ -11,9 +11,4 @@ internal sealed class FriendInviteDeclinedEvent
 		PlayerName = playerName;
 		FriendList = friendList;
 	}
-
-	public string ajez
-	{
-		get { return PlayerName; }
-	}
 }

@@ -206,7 +206,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
     {
         friendListPresenter = new FriendListPresenter(RequestFactory);
         coreDetailsView = new CoreDetailsPresenter(RequestFactory);
-        friendListController = Navigator.CreateModel();
+        friendListController = Navigator.CreateState();
         friendListController.AddChanged(ResubmitFriendsList);
 
         //listen for server changes which are relevant to the friend list view

@@ -45,6 +45,6 @@ internal sealed class GameLostCommand2 : ICommand
 			yield return null;
 		}
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.Gui_LevelUp_Close), EventAction.PlaySound);
-		this.ScreenNavigator.__n804377c8a206b5ebe2ba9f5b(GuiScreens.BattleStatsScreen);
+		this.ScreenNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 }

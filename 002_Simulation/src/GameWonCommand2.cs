@@ -43,6 +43,6 @@ internal sealed class GameWonCommand2 : ICommand
 		{
 			yield return null;
 		}
-		this.ScreenNavigator.__n804377c8a206b5ebe2ba9f5b(GuiScreens.BattleStatsScreen);
+		this.ScreenNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 }

@@ -46,9 +46,4 @@ internal sealed class GetBrawlClientRequest : ServiceRequestBase<GetBrawlRequest
         isDone = true;
         return reply;
     }
-
-    internal void CompleteRequest()
-    {
-        OnFinished();
-    }
 }

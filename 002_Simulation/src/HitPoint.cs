@@ -18,7 +18,6 @@ internal struct HitPoint
     public TargetType targetType;
     public int targetId;
     public int targetID;
-    public int hitId { get { return TargetId; } set { TargetId = value; } }
     public int vehicleInstanceID;
     public Block cube;
     public Block cubeHit;

@@ -8,8 +8,4 @@ internal interface ITargetEventListener
     void AddStateListener(Action<Int32, Boolean> listener);
 
     void RemoveStateListener(Action<Int32, Boolean> listener);
-
-    void AddTargetEventListener(Action<Int32, Boolean> listener) { AddStateListener(listener); }
-
-    void RemoveTargetEventListener(Action<Int32, Boolean> listener) { RemoveStateListener(listener); }
 }

@@ -47,11 +47,6 @@ internal sealed class LoadGameStateRequest : BoolOperationBase<PowerCurve>, ISer
 		};
 	}
 
-	public void __n4a6f95820b040565d24b6cb8()
-	{
-		ClearCachedResult();
-	}
-
 	public void ClearCachedResult()
 	{
 		GameStaticState.InventoryIndex = null;

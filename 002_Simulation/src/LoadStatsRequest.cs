@@ -82,11 +82,6 @@ internal sealed class LoadStatsRequest : ServiceRequestBase<IntQuad>, IServiceRe
 		}
 	}
 
-	internal void Complete()
-	{
-		this.FinishTask();
-	}
-
 	public void UpdatePrestigeData()
 	{
 		this.SetDone(false);

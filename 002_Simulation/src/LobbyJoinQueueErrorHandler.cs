@@ -14,7 +14,7 @@ internal sealed class LobbyJoinQueueErrorHandler : LobbyEventRequestBase<LobbySt
     {
         short num = (short)eventData.Parameters[21];
         string str = (string)eventData.Parameters[22];
-        ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517088772), str, (string)null, (Dictionary<string, string>)null);
+        ErrorReporter.Report(ObfuscatedStrings.GetString(1517088772), str, (string)null, (Dictionary<string, string>)null);
         Utility.Console.LogError(str, true);
         Broadcast((LobbyStatus)num);
         NetworkSession.GetInstance().pkf();

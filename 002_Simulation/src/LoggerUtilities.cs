@@ -31,6 +31,6 @@ public static class LoggerUtilities
             title = split[0];
             dumpType = split[1];
         }
-        ErrorReporter.LogError(title, dumpType, description, parameters);
+        ErrorReporter.Report(title, dumpType, description, parameters);
     }
 }

@@ -231,8 +231,8 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	{
 		this.SaveAutoJoin(false);
 		
-		this.squadEvents = this.FrameworkEventsFactory.__n9189bc6e73634d0ae9f7db60();
-		this.squadEvents.__n5b7942be64cd12573f84105d<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.OnSquadChanged), null);
+		this.squadEvents = this.FrameworkEventsFactory.CreateState();
+		this.squadEvents.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.OnSquadChanged), null);
 	}
 	
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -366,8 +366,8 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		this.LoadingIndicator.ShowLoadingScreen(true);
 		if (this.lobbyEvents == null)
 		{
-			this.lobbyEvents = this.MatchEventsFactory.__n9189bc6e73634d0ae9f7db60();
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<aii, LobbyStatus>(delegate(LobbyStatus a)
+			this.lobbyEvents = this.MatchEventsFactory.Create();
+			this.lobbyEvents.Subscribe<aii, LobbyStatus>(delegate(LobbyStatus a)
 			{
 				this.isCancelled = true;
 				this.StopMatchmaking();
@@ -381,16 +381,16 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 				}
 				ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(text2), Localization.Get(description)), null, true);
 			}, null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<cju, LobbyStatus>(delegate(LobbyStatus a)
+			this.lobbyEvents.Subscribe<cju, LobbyStatus>(delegate(LobbyStatus a)
 			{
 				this.isCancelled = true;
 				this.StopMatchmaking();
 				this.ScreenController.CloseCurrentScreen(true);
 				ErrorReporter2.ShowError(new ErrorDialogData(Localization.Get(ObfuscatedStrings.GetString(1517089068)), Localization.Get(ObfuscatedStrings.GetString(1517041143))), null, true);
 			}, null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<bko, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinFailed), null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<IDisposableHandler, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinRejected), null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<wp, LobbyServiceLayer.Host, NetworkConfig>(delegate(LobbyServiceLayer.Host a, NetworkConfig b)
+			this.lobbyEvents.Subscribe<bko, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinFailed), null);
+			this.lobbyEvents.Subscribe<IDisposableHandler, LobbyStatus>(new Action<LobbyStatus>(this.OnJoinRejected), null);
+			this.lobbyEvents.Subscribe<wp, LobbyServiceLayer.Host, NetworkConfig>(delegate(LobbyServiceLayer.Host a, NetworkConfig b)
 			{
 				string hostAddress = a.hostAddress;
 				if (string.IsNullOrEmpty(hostAddress))
@@ -411,13 +411,13 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 							hostAddress
 						}
 					};
-					ErrorReporter.aiwo(text, null, null, fields);
+					ErrorReporter.Report(text, null, null, fields);
 				}
 				WeaponActionRequest startHosting = new WeaponActionRequest(hostAddress, a.hostPort, b);
 				this.Builder.Build<WeaponActionCommand>().Inject(startHosting).Execute();
 			}, null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<tu>(new Action(this.NotifyConnectionStarted), null);
-			this.lobbyEvents.__n5b7942be64cd12573f84105d<rq>(new Action(this.NotifyConnectionStopped), null);
+			this.lobbyEvents.Subscribe<tu>(new Action(this.NotifyConnectionStarted), null);
+			this.lobbyEvents.Subscribe<rq>(new Action(this.NotifyConnectionStopped), null);
 		}
 		BrawlRequest serviceRequest = 
 			this.WebRequestFactory.Create<BrawlRequest>();
@@ -492,7 +492,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		}
 		this.ConnectionService.rro();
 		this.ConnectionService.rsb(a);
-		this.lobbyEvents.__n5b7942be64cd12573f84105d<cmb, SessionDataBundle>(new Action<SessionDataBundle>(this.OnSessionDataReceived), delegate(Exception b)
+		this.lobbyEvents.Subscribe<cmb, SessionDataBundle>(new Action<SessionDataBundle>(this.OnSessionDataReceived), delegate(Exception b)
 		{
 			ErrorReporter.aiwo(new Exception(ObfuscatedStrings.GetString(1517040321) + b));
 			this.StopMatchmaking();
@@ -552,7 +552,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 	
 	private void OnServiceFailed(ServiceBehaviour a)
 	{
-		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517040257), a.exceptionThrown.ToString(), null, null);
+		ErrorReporter.Report(ObfuscatedStrings.GetString(1517040257), a.exceptionThrown.ToString(), null, null);
 		this.ConnectionService.rrp();
 		this.ScreenController.CloseCurrentScreen(true);
 		if (!this.isCancelled)

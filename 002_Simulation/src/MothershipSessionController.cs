@@ -417,7 +417,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
                 MachineLoader.GetWeaponList()));
             submitChangesContainerRequest.SetAnswer(new ServiceAnswer<SaveMachineResponse>(HandleQuitSubmitComplete, (aResponse) => {
                 Utility.Console.LogError(ObfuscatedStrings.GetString(1517031796) + aResponse.errorBody, true);
-                ErrorReporter.ReportException(ObfuscatedStrings.GetString(1517031796), aResponse.errorBody, null, null);
+                ErrorReporter.Report(ObfuscatedStrings.GetString(1517031796), aResponse.errorBody, null, null);
                 Application.Quit(); }));
             submitChangesContainerRequest.Execute();
         }

@@ -21,6 +21,6 @@ internal sealed class OpenAvatarSelectionCommand : ICommand
 
     public void Execute()
 	{
-		ScreenNavigator.__n804377c8a206b5ebe2ba9f5b(GuiScreens.AvatarSelection);
+		ScreenNavigator.OpenScreen(GuiScreens.AvatarSelection);
 	}
 }

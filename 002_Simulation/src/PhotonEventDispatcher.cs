@@ -32,7 +32,7 @@ internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher whe
         throw new InvalidOperationException(GetType() + " does not read event " + eventData.Code);
     }
 
-    protected void AddSubscriber(BrawlModel model, TAction action, Action<Exception> onError)
+    internal void AddSubscriber(BrawlModel model, TAction action, Action<Exception> onError)
     {
         List<TAction> actions;
         if (!_subscribers.TryGetValue(model, out actions))

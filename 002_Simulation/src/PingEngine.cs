@@ -23,7 +23,7 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
                 _cooldownTimer.SetCurrentStackCount(_cooldownTimer.GetCurrentStackCount() + 1);
                 if (_cooldownTimer.GetCurrentStackCount() >= _cooldownTimer.GetMaxStackCount())
                 {
-                    _cooldownTimer.SetCooldownTime(_cooldownTimer.GetDuration());
+                    _cooldownTimer.SetDelay(_cooldownTimer.GetDuration());
                     cooldownEventSource.Raise(_cooldownTimer.GetDuration());
                 }
             }

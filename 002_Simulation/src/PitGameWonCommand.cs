@@ -73,6 +73,6 @@ internal sealed class PitGameWonCommand : ICommand
 		{
 			yield return null;
 		}
-		this.ScreenNavigator.__n804377c8a206b5ebe2ba9f5b(GuiScreens.BattleStatsScreen);
+		this.ScreenNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 }

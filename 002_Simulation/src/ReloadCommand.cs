@@ -250,7 +250,7 @@ internal sealed class ShowConfirmPopupCommand : Svelto.Command.ICommand
 		{
 			return;
 		}
-		ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517141192), ObfuscatedStrings.GetString(1517141164), null, null);
+		ErrorReporter.Report(ObfuscatedStrings.GetString(1517141192), ObfuscatedStrings.GetString(1517141164), null, null);
 		ShortCutController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		ErrorReporter2.ShowError(dialogData, null, true);
 		Telemetry.LogBareE();

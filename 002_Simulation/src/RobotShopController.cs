@@ -358,7 +358,7 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         internal void OnLoadFailed(ServiceBehaviour behaviour)
         {
             owner.serviceBehaviour = behaviour;
-            ErrorReporter.aiwn(ObfuscatedStrings.GetString(1517044386), ObfuscatedStrings.GetString(1517044256) + loadTimer.GetTimestamp(), null, null);
+            ErrorReporter.Report(ObfuscatedStrings.GetString(1517044386), ObfuscatedStrings.GetString(1517044256) + loadTimer.GetTimestamp(), null, null);
             owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
         }
     }

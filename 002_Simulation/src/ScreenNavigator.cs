@@ -16,11 +16,6 @@ internal class ScreenNavigator
 		shortCutService.OpenScreen(screen);
 	}
 
-	public void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
-	{
-		ShowScreen(screen);
-	}
-
 	public GuiScreens CurrentScreen()
 	{
 		return shortCutService.GetCurrentScreen();

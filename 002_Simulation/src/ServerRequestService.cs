@@ -32,7 +32,7 @@ internal sealed class ServerRequestService {
  {
   string baseUrl;
   if (!ConfigValues.TryGetValue(ObfuscatedStrings.GetString(1517076715), out baseUrl)) {
-   ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517042435), (string) null, (Dictionary<string, string>) null);
+   ErrorReporter.Report(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517042435), (string) null, (Dictionary<string, string>) null);
    yield break;
   }
   WWW www;
@@ -51,18 +51,18 @@ internal sealed class ServerRequestService {
  private static void HandleResponse(Action<string, string> onSuccess, Action<Exception> onFailure, WWW www, Exception fallbackError)
  {
   if (!www.responseHeaders.ContainsKey(ObfuscatedStrings.GetString(1517065765))) {
-   ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517043111), (string) null, (Dictionary<string, string>) null);
+   ErrorReporter.Report(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517043111), (string) null, (Dictionary<string, string>) null);
    onFailure(fallbackError);
    return;
   }
   if (www.bytes.Length <= 0) {
-   ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517043158), (string) null, (Dictionary<string, string>) null);
+   ErrorReporter.Report(ObfuscatedStrings.GetString(1517042455), ObfuscatedStrings.GetString(1517043158), (string) null, (Dictionary<string, string>) null);
    onFailure(fallbackError);
    return;
   }
   Dictionary<string, object> response = Json.Deserialize(Encoding.UTF8.GetString(www.bytes)) as Dictionary<string, object>;
   if (response == null) {
-   ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), string.Format(ObfuscatedStrings.GetString(1517042256), www.responseHeaders[ObfuscatedStrings.GetString(1517065765)]), (string) null, (Dictionary<string, string>) null);
+   ErrorReporter.Report(ObfuscatedStrings.GetString(1517042455), string.Format(ObfuscatedStrings.GetString(1517042256), www.responseHeaders[ObfuscatedStrings.GetString(1517065765)]), (string) null, (Dictionary<string, string>) null);
    onFailure(fallbackError);
    return;
   }
@@ -87,7 +87,7 @@ internal sealed class ServerRequestService {
   if (payload.ContainsKey(ObfuscatedStrings.GetString(1517042186))) {
    message = StringTableBase<StringTable>.Instance.GetString((string) payload[ObfuscatedStrings.GetString(1517042186)]);
   }
-  ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517042455), string.Format(ObfuscatedStrings.GetString(1517043198), status, message), (string) null, (Dictionary<string, string>) null);
+  ErrorReporter.Report(ObfuscatedStrings.GetString(1517042455), string.Format(ObfuscatedStrings.GetString(1517043198), status, message), (string) null, (Dictionary<string, string>) null);
   onFailure(new Exception(message));
  }
 

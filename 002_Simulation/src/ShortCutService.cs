@@ -53,9 +53,4 @@ internal interface ShortCutService
 	{
 		mode = shortCutMode;
 	}
-
-	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
-	{
-		OpenScreen(screen);
-	}
 }

@@ -48,7 +48,7 @@ internal sealed class SlotIdentifierLoader : IServiceRequest, IAnswerOnComplete<
                 }
                 catch (Exception e)
                 {
-                    ErrorReporter.ReportError(ObfuscatedStrings.GetString(1517059395), ObfuscatedStrings.GetString(1517059345) + e.ToString(), null, null);
+                    ErrorReporter.Report(ObfuscatedStrings.GetString(1517059395), ObfuscatedStrings.GetString(1517059345) + e.ToString(), null, null);
                     File.Delete(filePath);
                 }
             }

@@ -79,55 +79,55 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
             messageRegistry.GetReceivedEvent().Add(new System.EventHandler(OnSignInSuccessful));
         }
 
-        brawlModel = FriendsSubscriptionSource.__n9189bc6e73634d0ae9f7db60();
+        brawlModel = FriendsSubscriptionSource.CreateState();
 
         brawlModel.AddChanged(new System.Action(OnGeneralAlert));
 
         brawlModel.AddCompleted(new System.Action(() => ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146139)))));
 
-        brawlModel.__n5b7942be64cd12573f84105d<byo, string, cuu>(new System.Action<string, cuu>((string playerName, cuu response) => {
+        brawlModel.Subscribe<byo, string, cuu>(new System.Action<string, cuu>((string playerName, cuu response) => {
             if (response.afig == InviteResponse.InviteResponseReceived && response.afih == LobbyPlayer.PlayerReadyState.Ready) ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517147024), ObfuscatedStrings.GetString(1517038979), playerName));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<IPhotonHandler, string, LobbyPlayer.PlayerReadyState>(new System.Action<string, LobbyPlayer.PlayerReadyState>(OnPlayerReadyStateChanged), null);
+        brawlModel.Subscribe<IPhotonHandler, string, LobbyPlayer.PlayerReadyState>(new System.Action<string, LobbyPlayer.PlayerReadyState>(OnPlayerReadyStateChanged), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<dib, string>(new System.Action<string>((string playerName) => {
+        brawlModel.Subscribe<dib, string>(new System.Action<string>((string playerName) => {
             if (playerName != Authentication.User.Instance().Username) ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517146963), ObfuscatedStrings.GetString(1517038979), playerName));
             else ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146928)));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<IEventHandler2>(new System.Action(() => {
+        brawlModel.Subscribe<IEventHandler2>(new System.Action(() => {
             ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517147003)));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<cvx, NamedPosition>(new System.Action<NamedPosition>(OnNamedInviteReceived), null);
+        brawlModel.Subscribe<cvx, NamedPosition>(new System.Action<NamedPosition>(OnNamedInviteReceived), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<arg>(new System.Action(() => {
+        brawlModel.Subscribe<arg>(new System.Action(() => {
             ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517147079)));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<dgx, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>((FriendInviteDeclinedEvent declinedEvent) => {
-            ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146867)).Replace(ObfuscatedStrings.GetString(1517146180), declinedEvent.ajez));
+        brawlModel.Subscribe<dgx, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>((FriendInviteDeclinedEvent declinedEvent) => {
+            ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146867)).Replace(ObfuscatedStrings.GetString(1517146180), declinedEvent.PlayerName));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<dhi, Friend, System.Collections.Generic.IList<Friend>>(new System.Action<Friend, System.Collections.Generic.IList<Friend>>((Friend friend, System.Collections.Generic.IList<Friend> friends) => {
+        brawlModel.Subscribe<dhi, Friend, System.Collections.Generic.IList<Friend>>(new System.Action<Friend, System.Collections.Generic.IList<Friend>>((Friend friend, System.Collections.Generic.IList<Friend> friends) => {
             if (friend.IsOnline) ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146832)).Replace(ObfuscatedStrings.GetString(1517146814), friend.Name));
             else ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146799)).Replace(ObfuscatedStrings.GetString(1517146814), friend.Name));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<IEventSubscriber2, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>(OnFriendInviteDeclined), null);
+        brawlModel.Subscribe<IEventSubscriber2, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>(OnFriendInviteDeclined), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<cmz, ResultEntry, ResultEntry[]>(new System.Action<ResultEntry, ResultEntry[]>((ResultEntry entry, ResultEntry[] entries) => {
+        brawlModel.Subscribe<cmz, ResultEntry, ResultEntry[]>(new System.Action<ResultEntry, ResultEntry[]>((ResultEntry entry, ResultEntry[] entries) => {
             ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146774)).Replace(ObfuscatedStrings.GetString(1517146180), entry.Title).Replace(ObfuscatedStrings.GetString(1517146746), entry.Description));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new System.Action<ClanMemberEntry[], AuthResult>(OnMembersSorted), null);
+        brawlModel.Subscribe<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new System.Action<ClanMemberEntry[], AuthResult>(OnMembersSorted), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new System.Action<ClanMemberEntry[], ClanMemberEntry>((ClanMemberEntry[] members, ClanMemberEntry member) => {
+        brawlModel.Subscribe<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new System.Action<ClanMemberEntry[], ClanMemberEntry>((ClanMemberEntry[] members, ClanMemberEntry member) => {
             ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146731)).Replace(ObfuscatedStrings.GetString(1517146814), member.Name));
         }), null);
 
-        brawlModel.__n5b7942be64cd12573f84105d<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new System.Action<ClanMemberEntry[], ClanMemberEntry>(OnMemberRemoved), null);
+        brawlModel.Subscribe<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new System.Action<ClanMemberEntry[], ClanMemberEntry>(OnMemberRemoved), null);
     }
 
     public void OnFrameworkDestroyed()
@@ -190,7 +190,7 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
 
     private void OnFriendInviteDeclined(FriendInviteDeclinedEvent declinedEvent)
     {
-        ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517146902), ObfuscatedStrings.GetString(1517038979), declinedEvent.ajez));
+        ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517146902), ObfuscatedStrings.GetString(1517038979), declinedEvent.PlayerName));
     }
 
     private void OnMemberRemoved(ClanMemberEntry[] members, ClanMemberEntry member)

@@ -23,7 +23,7 @@ internal sealed class StartupErrorHandler: IWaitForFrameworkDestruction, IWaitFo
 	void IWaitForFrameworkInitialization.OnFrameworkInitialized()
 	{
 		_skuServiceHandle = ResourceLoader.CreateHandler();
-		_skuServiceHandle.Request<ClanComponent, string>(ShowServiceStartupError, null);
+		_skuServiceHandle.Subscribe<ClanComponent, string>(ShowServiceStartupError, null);
 		
 		((IServiceRequestFactory)ServiceFactory).Create<IRequestMarker2>().SetAnswer(new ServiceAnswer<StatusMessage>((a) =>
 		{

@@ -55,7 +55,7 @@ internal sealed class SyncTableRequest : ConnectionRequestBase<WeaponTargetMap>,
 		ItemDefinition definition = new ItemDefinition();
 		// Convert.ToUInt32 throws OverflowException if the tick count is negative or above
 		// uint.MaxValue.
-		definition.hph = Convert.ToUInt32(ticks);
+		definition.FeatureTotal = Convert.ToUInt32(ticks);
 		GameStaticState.LastSyncTicks = ticks;
 		if (GameStaticState.UpgradeIdMap == null)
 		{

@@ -59,7 +59,7 @@ internal sealed class TargetLinkIndex
 	{
 		if (!withTargetMap[tType].ContainsKey(attacker) && !lastSelfMap[tType].ContainsKey(attacker))
 		{
-			ErrorReporter.ReportError(ObfuscatedStrings.GetString(1517053264), attacker.ToString(), UnityEngine.StackTraceUtility.ExtractStackTrace(), null);
+			ErrorReporter.Report(ObfuscatedStrings.GetString(1517053264), attacker.ToString(), UnityEngine.StackTraceUtility.ExtractStackTrace(), null);
 		}
 		return withTargetMap[tType][attacker];
 	}

@@ -78,7 +78,7 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 		this.LifecycleService.OnStarted += this.HandleLifecycleStarted;
 		if (!GameModeChecks.IsPitMode(PlatformInfo.GetGameMode()))
 		{
-			this.PauseNotifierService.AddTargetEventListener(new Action<int, bool>(this.HandleTargetEvent));
+			this.PauseNotifierService.AddStateListener(new Action<int, bool>(this.HandleTargetEvent));
 		}
 		if (PlatformInfo.IsMultiplayer())
 		{
@@ -98,7 +98,7 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 		}
 		if (this.PauseNotifierService != null)
 		{
-			this.PauseNotifierService.RemoveTargetEventListener(new Action<int, bool>(this.HandleTargetEvent));
+			this.PauseNotifierService.RemoveStateListener(new Action<int, bool>(this.HandleTargetEvent));
 		}
 	}
 

@@ -1030,7 +1030,7 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
                 }
                 catch (Exception)
                 {
-                    ErrorReporter.ShowErrorMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739)), null, null);
+                    ErrorReporter.ShowError(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739)), null, null);
                     ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042786)), StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042739))), null, true);
                 }
 

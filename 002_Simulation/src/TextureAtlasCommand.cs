@@ -22,7 +22,7 @@ internal sealed class TextureAtlasCommand : Svelto.Command.ICommand
 
     public void Execute()
     {
-        AtlasBuilder.__ndb679681ea56bfabde3d97fd(firstTexture, firstRects, secondTexture, secondRects);
+        AtlasBuilder.SetAtlasData(firstTexture, firstRects, secondTexture, secondRects);
     }
 
     UnityEngine.Texture2D firstTexture;

@@ -90,11 +90,6 @@ internal sealed partial class WeaponStatsRequest : ConnectionRequestBase<IDictio
 		}
 	}
 
-	public void __n4a6f95820b040565d24b6cb8()
-	{
-		ClearCache();
-	}
-
 	public void ClearCache()
 	{
 		GameStaticState.WeaponStatsById = null;

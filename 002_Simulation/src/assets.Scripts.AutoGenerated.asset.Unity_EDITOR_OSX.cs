@@ -240,7 +240,7 @@ internal sealed class BrawlVersionOutdatedHandler : LobbyEventRequestBase<LobbyS
 
     protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData)
     {
-        ErrorReporter.aiwo(ObfuscatedStrings.GetString(1517089257), ObfuscatedStrings.GetString(1517089199) + Authentication.User.Instance().Username + ObfuscatedStrings.GetString(1517089181), (string)null, (System.Collections.Generic.Dictionary<string, string>)null);
+        ErrorReporter.Report(ObfuscatedStrings.GetString(1517089257), ObfuscatedStrings.GetString(1517089199) + Authentication.User.Instance().Username + ObfuscatedStrings.GetString(1517089181), (string)null, (System.Collections.Generic.Dictionary<string, string>)null);
 
         Utility.Console.Log(ObfuscatedStrings.GetString(1517089114));
         

@@ -277,7 +277,7 @@ internal sealed class CubeInventory3 : IInjectionListener
     // Svelto.Context.IWaitForFrameworkInitialization
     void IInjectionListener.OnDependenciesInjected()
     {
-        this.CubeService.__n060e2a0a3be92288c0b54686(new System.Action<CubeTypeID, uint>(this._onAmountUpdate));
+        this.CubeService.AddCountListener(new System.Action<CubeTypeID, uint>(this._onAmountUpdate));
 
         for(int i = 0; i < this._totalPowerLevelForItemRarity.Length; ++i)
         {

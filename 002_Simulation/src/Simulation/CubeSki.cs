@@ -27,17 +27,7 @@ namespace Simulation
 		private WheelColliderData _wheelData;
 		public UnityEngine.Transform CachedTransform { get; private set; }
 
-		public UnityEngine.Transform T
-		{
-			get { return CachedTransform; }
-		}
-
 		internal WheelController PhysicsState { get; private set; }
-
-		internal WheelController data
-		{
-			get { return PhysicsState; }
-		}
 
 		internal bool backOfMachine { get; set; }
 

@@ -404,7 +404,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
 
     public void ShowScreen()
     {
-        this.ScreenManager.__n804377c8a206b5ebe2ba9f5b(GuiScreens.LeagueRewardsScreen);
+        this.ScreenManager.OpenScreen(GuiScreens.LeagueRewardsScreen);
     }
 
     public ScreenOpenResult __n3dfdacb0feea44daec98062e()

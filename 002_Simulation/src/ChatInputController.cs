@@ -102,8 +102,8 @@ internal sealed class ChatInputController
     {
         GetChatInput().Bubble(new ContentKey(ContentKey.ContentKind.InputStarted, null));
         GetChatInput().input.value = _savedText;
-        _previousShortCutMode = ShortCutService.__n558a5cae453ed1e46cc4ffcd();
-        ShortCutService.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+        _previousShortCutMode = ShortCutService.GetShortCutMode();
+        ShortCutService.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
         _wasVisibilityEnabled = InputService.IsEnabled;
         InputService.IsEnabled = false;
     }
@@ -112,7 +112,7 @@ internal sealed class ChatInputController
     {
         _savedText = GetChatInput().input.value;
         GetChatInput().input.value = string.Empty;
-        ShortCutService.__n9d48da143cef9eb45aefef72(_previousShortCutMode);
+        ShortCutService.SetShortCutMode(_previousShortCutMode);
         InputService.IsEnabled = _wasVisibilityEnabled;
     }
 

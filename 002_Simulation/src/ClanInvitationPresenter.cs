@@ -136,12 +136,12 @@ sealed class ClanInvitationPresenter
 
             if (isAllow)
             {
-                _previousShortCutMode = ShortCutService.__n558a5cae453ed1e46cc4ffcd();
-                ShortCutService.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+                _previousShortCutMode = ShortCutService.GetShortCutMode();
+                ShortCutService.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
             }
             else
             {
-                ShortCutService.__n9d48da143cef9eb45aefef72(_previousShortCutMode);
+                ShortCutService.SetShortCutMode(_previousShortCutMode);
             }
         }
     }

@@ -36,7 +36,7 @@ internal sealed class DeferredDataLoader : IInjectionListener, Svelto.Ticker.ITi
 
 	private void onScreenChanged()
 	{
-		GuiScreens currentScreen = this.ScreenSource.__ncf5a584ca3a0ea8421b5d053();
+		GuiScreens currentScreen = this.ScreenSource.GetCurrentScreen();
 		if (currentScreen == GuiScreens.Garage || currentScreen == GuiScreens.RobotShop ||
 			currentScreen == GuiScreens.PauseMenu || currentScreen == GuiScreens.EnterPlanetDialogue ||
 			currentScreen == GuiScreens.CubeDepot || currentScreen == GuiScreens.ForgeScreen ||

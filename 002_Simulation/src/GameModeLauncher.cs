@@ -35,7 +35,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     void IShortcutMenuHandler.__n4b5f1708e9eb9a3a90ad3a8c() {
         if (this.sessionState.IsInGarage()) {
-            if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching) {
+            if (this.sessionState.GetShortCutMode() == ShortCutMode.AllShortCuts || this.sessionState.GetShortCutMode() == ShortCutMode.OnlyGUINoSwitching) {
                 LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517081315), true);
                 this.commandBuilder.Build<SubmitRequestCommand>().Inject(options).Execute();
             }
@@ -43,7 +43,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     void IBuildShortcutHandler.__ne371e4fb54213ba8a2353866() {
-        if (this.sessionState.IsInBuildMode() && this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
+        if (this.sessionState.IsInBuildMode() && this.sessionState.GetShortCutMode() == ShortCutMode.BuildShortCuts) {
             LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517090801), true);
             this.commandBuilder.Build<BuildShortcutCommand>().Inject(options).Execute();
         }
@@ -56,7 +56,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     private bool IsOnPlanetDialogue() {
-        return (this.sessionState.__ncf5a584ca3a0ea8421b5d053() == GuiScreens.EnterPlanetDialogue);
+        return (this.sessionState.GetCurrentScreen() == GuiScreens.EnterPlanetDialogue);
     }
 
     public void __n820701200139249aa257af5d() {
@@ -68,7 +68,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
 
     public void __n4f9f5e772c24fca8b9c696cb() {
         if (this.sessionState.IsInBuildMode()) {
-            if (this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.AllShortCuts || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.__n558a5cae453ed1e46cc4ffcd() == ShortCutMode.BuildShortCuts) {
+            if (this.sessionState.GetShortCutMode() == ShortCutMode.AllShortCuts || this.sessionState.GetShortCutMode() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.GetShortCutMode() == ShortCutMode.BuildShortCuts) {
                 this.sessionState.ShowScreen(GuiScreens.TestMode);
             }
         }

@@ -34,12 +34,6 @@ internal interface GameSessionState
 
 	bool IsOverlayOpen();
 
-	GuiScreens __ncf5a584ca3a0ea8421b5d053();
-
-	ShortCutMode __n558a5cae453ed1e46cc4ffcd();
-
-	void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode);
-
-	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen);
+	void OpenScreen(GuiScreens screen);
 
 }

@@ -126,10 +126,10 @@ internal sealed class GarageSlotsLogic : IInjectionListener, Svelto.Ticker.ITick
         if (selected)
         {
             this._slots[this._selectedSlotIndex].robotNameInput.value = this.GetActiveLoadoutName();
-            this.sessionState.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+            this.sessionState.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
             return;
         }
-        this.sessionState.__n9d48da143cef9eb45aefef72(ShortCutMode.OnlyGUINoSwitching);
+        this.sessionState.SetShortCutMode(ShortCutMode.OnlyGUINoSwitching);
     }
 
     public void OnSlotSelected(uint number)

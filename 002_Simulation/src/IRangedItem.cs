@@ -1,4 +1,4 @@
 internal interface IRangedItem
 {
-    float fba { get; }
+    float Timestamp { get; }
 }

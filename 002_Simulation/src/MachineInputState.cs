@@ -10,7 +10,7 @@ internal sealed class MachineInputState : IRangedItem
     public bool strafeRight;
     public float timestamp = -1f;
 
-    public float fba { get { return timestamp; } }
+    public float Timestamp { get { return timestamp; } }
 
     public void SetHorizontalAxis(float value)
     {

@@ -475,7 +475,7 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 		yield return this.BattleLoader.PrepareSession(a);
 		((IServiceRequestFactory)this.LobbyRequestFactory).Create<apn>().Execute();
 		this.ScreenController.CloseCurrentScreen(true);
-		this.ScreenController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+		this.ScreenController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		this.BattleSetup.Raise(a);
 		LobbyRoomOptions data = new LobbyRoomOptions(a.playerData.mapName, a.playerData.gameMode == GameModeType.Ranked, a.playerData.gameMode);
 		this.Builder.Build<StartSessionCommand>().Inject(data).Execute();

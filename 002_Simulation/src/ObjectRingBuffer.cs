@@ -67,7 +67,7 @@ internal sealed class ObjectRingBuffer<T0> where T0 : IRangedItem, new()
 		for (int i = 0; i < this.entries.Count; i++)
 		{
 			T0 t = this.entries[i];
-			if (t.fba >= startTime && t.fba < endTime)
+			if (t.Timestamp >= startTime && t.Timestamp < endTime)
 			{
 				list.Add(t);
 			}

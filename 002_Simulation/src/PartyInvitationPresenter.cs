@@ -91,7 +91,7 @@ internal sealed class PartyInvitationPresenter : IInjectionListener
 
     internal void ProcessShortCut()
     {
-        if (ShortCutModeSource.__n558a5cae453ed1e46cc4ffcd() != ShortCutMode.AllShortCuts && ShortCutModeSource.__n558a5cae453ed1e46cc4ffcd() != ShortCutMode.OnlyGUINoSwitching && ShortCutModeSource.__n558a5cae453ed1e46cc4ffcd() != ShortCutMode.BuildShortCuts)
+        if (ShortCutModeSource.GetShortCutMode() != ShortCutMode.AllShortCuts && ShortCutModeSource.GetShortCutMode() != ShortCutMode.OnlyGUINoSwitching && ShortCutModeSource.GetShortCutMode() != ShortCutMode.BuildShortCuts)
         {
             return;
         }

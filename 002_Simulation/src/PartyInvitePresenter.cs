@@ -91,14 +91,14 @@ internal sealed class PartyInvitePresenter
             mGenericComponentMessage.Message = MessageType.SetUnfocus;
             mViewControllerSignalChain.DeepBroadcast(mGenericComponentMessage);
             mGuiView.Hide();
-            KeyboardController.__n9d48da143cef9eb45aefef72(previousShortCutMode);
+            KeyboardController.SetShortCutMode(previousShortCutMode);
         }
     }
 
     private void ShowView(WidgetHolder holder)
     {
-        previousShortCutMode = KeyboardController.__n558a5cae453ed1e46cc4ffcd();
-        KeyboardController.__n9d48da143cef9eb45aefef72(ShortCutMode.NoKeyboardInputAllowed);
+        previousShortCutMode = KeyboardController.GetShortCutMode();
+        KeyboardController.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 
         mGuiView.ShowNoErrorMsg();
         mGuiView.Show(holder.widget);

@@ -123,11 +123,11 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         };
         float[] array = new float[]
         {
-            history[2].fba,
-            history[1].fba,
-            history[0].fba
+            history[2].Timestamp,
+            history[1].Timestamp,
+            history[0].Timestamp
         };
-        return vx.kiz(array, vectors, history[0].fba + dt);
+        return vx.kiz(array, vectors, history[0].Timestamp + dt);
     }
 
     public void UpdatePrediction(float dt)
@@ -136,7 +136,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         {
             return;
         }
-        if (recentSnapshots[0].fba < 0f || recentSnapshots[1].fba < 0f || recentSnapshots[2].fba < 0f)
+        if (recentSnapshots[0].Timestamp < 0f || recentSnapshots[1].Timestamp < 0f || recentSnapshots[2].Timestamp < 0f)
         {
             return;
         }
@@ -185,7 +185,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         list[0] = history.Get(num);
         if (list[0] != lastSnapshot)
         {
-            snapshotInterval = list[0].fba - list[1].fba;
+            snapshotInterval = list[0].Timestamp - list[1].Timestamp;
             if (snapshotInterval <= 0.0001f)
             {
                 snapshotInterval = 0.0001f;

@@ -5,9 +5,7 @@ sealed class RigidbodySnapshots : IRangedItem
 {
     public List<RigidbodySnapshot> Snapshots;
     public PhysicsBodyState BodyState;
-    public float Timestamp = -1f;
-
-    public float fba { get { return Timestamp; } }
+    public float Timestamp { get; set; } = -1f;
 
     public RigidbodySnapshots()
     {

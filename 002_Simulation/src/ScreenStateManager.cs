@@ -258,31 +258,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 		return view != null && !view.IsFullScreen();
 	}
 
-	public GuiScreens GetActiveScreen()
-	{
-		return _currentScreen;
-	}
-
-	public GuiScreens __ncf5a584ca3a0ea8421b5d053()
-	{
-		return _currentScreen;
-	}
-
-	public ShortCutMode __n558a5cae453ed1e46cc4ffcd()
-	{
-		return _shortCutMode;
-	}
-
-	public void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
-	{
-		_shortCutMode = shortCutMode;
-	}
-
-	public void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
-	{
-		OpenScreen(screen);
-	}
-
 	private void SwitchTo(GuiScreens screen)
 	{
 		IGuiScreenView current = GetScreen(_currentScreen);

@@ -43,14 +43,4 @@ internal interface ShortCutService
 	{
 		mode = shortCutMode;
 	}
-
-	ShortCutMode __n558a5cae453ed1e46cc4ffcd()
-	{
-		return mode;
-	}
-
-	void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
-	{
-		mode = shortCutMode;
-	}
 }

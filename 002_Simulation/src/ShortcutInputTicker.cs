@@ -17,7 +17,7 @@ internal sealed class ShortcutInputTicker : Svelto.Ticker.ITickable
 
     public void Tick(float ats)
     {
-        ShortCutMode shortCutMode = sessionState.__n558a5cae453ed1e46cc4ffcd();
+        ShortCutMode shortCutMode = sessionState.GetShortCutMode();
         if (shortCutMode != ShortCutMode.NoKeyboardInputAllowed)
         {
             if (shortCutMode == ShortCutMode.AnyKeyClear)

@@ -32,9 +32,4 @@ internal interface GameStateService2
     void StartWhiteOut();
 
     void StopWhiteOut();
-
-    bool __n5774a8d6005d8e0a1c183f84()
-    {
-        return InsteadOfFadeTo_WhiteOut;
-    }
 }

@@ -321,7 +321,7 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
     {
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         Tutorial.StartWhiteOut();
-        if (Tutorial.__n5774a8d6005d8e0a1c183f84())
+        if (Tutorial.InsteadOfFadeTo_WhiteOut)
         {
             TeleportCommand teleportCommand = CommandBuilder.Build<TeleportCommand>();
             teleportCommand.Execute();

@@ -259,7 +259,7 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 	{
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
 		this.SettingsStore.StartWhiteOut();
-		if (this.SettingsStore.__n5774a8d6005d8e0a1c183f84())
+		if (this.SettingsStore.InsteadOfFadeTo_WhiteOut)
 		{
 			TeleportCommand teleportCommand = this.CommandBuilder.Build<TeleportCommand>();
 			teleportCommand.Execute();

@@ -178,7 +178,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
 
         gamePlayState.StartWhiteOut();
 
-        if (gamePlayState.__n5774a8d6005d8e0a1c183f84())
+        if (gamePlayState.InsteadOfFadeTo_WhiteOut)
         {
             _selfDestructObservable.Dispatch();
 

@@ -94,7 +94,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.lab)
+            if (this.skis[i].PhysicsState.lab)
             {
                 return true;
             }
@@ -106,7 +106,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].data.HasSteer())
+            if (this.skis[i].PhysicsState.HasSteer())
             {
                 return true;
             }
@@ -404,7 +404,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
 
     public void ShowScreen()
     {
-        this.ScreenManager.__n804377c8a206b5ebe2ba9f5b(GuiScreens.LeagueRewardsScreen);
+        this.ScreenManager.OpenScreen(GuiScreens.LeagueRewardsScreen);
     }
 
     public ScreenOpenResult __n3dfdacb0feea44daec98062e()

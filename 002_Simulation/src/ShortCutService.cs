@@ -43,19 +43,4 @@ internal interface ShortCutService
 	{
 		mode = shortCutMode;
 	}
-
-	ShortCutMode __n558a5cae453ed1e46cc4ffcd()
-	{
-		return mode;
-	}
-
-	void __n9d48da143cef9eb45aefef72(ShortCutMode shortCutMode)
-	{
-		mode = shortCutMode;
-	}
-
-	void __n804377c8a206b5ebe2ba9f5b(GuiScreens screen)
-	{
-		OpenScreen(screen);
-	}
 }

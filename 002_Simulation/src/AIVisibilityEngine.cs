@@ -209,7 +209,7 @@ internal sealed class AIVisibilityEngine:IEngine, INodesEngine, IInjectionListen
         if (TargetRaycaster.FindTargetDirect(ref target2camera, ref _raycastQuery, ref hit) &&
             hit.status == RaySphereTestStatus.PlayerHit)
         {
-            var targetID = _raycastQuery.IdMapper.GetValue(TargetType.Player, hit.hitId);
+            var targetID = _raycastQuery.IdMapper.GetValue(TargetType.Player, hit.targetId);
 
             if (targetID == target.aiMovementData.playeId)
             {
@@ -246,7 +246,7 @@ internal sealed class AIVisibilityEngine:IEngine, INodesEngine, IInjectionListen
         if (TargetRaycaster.FindTargetDirect(ref target2camera, ref _raycastQuery, ref hit) &&
             hit.status == RaySphereTestStatus.PlayerHit)
         {
-            var targetID = _raycastQuery.IdMapper.GetValue(TargetType.Player, hit.hitId);
+            var targetID = _raycastQuery.IdMapper.GetValue(TargetType.Player, hit.targetId);
 
             if (targetID == target.playerId)
             {

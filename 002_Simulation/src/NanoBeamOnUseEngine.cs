@@ -204,7 +204,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         var hit = new HitPoint();
         FindBeamTarget(node.presence, ref ray, ref hit, ref beamResult);
 
-        float distanceToBeamSource = Vector3.Distance(hit.hitPoint, ray.Origin);
+        float distanceToBeamSource = Vector3.Distance(hit.point, ray.Origin);
         if (beamResult.didHit == false)
             distanceToBeamSource = Vector3.Distance(ray.Origin, node.rank.GetAimAssist().aimPoint);
 
@@ -213,7 +213,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         if (beamResult.hitMachine && beamResult.isProtected == false)
         {
             cubeWorld = SurfaceLookup.Get(hit.targetType, hit.targetId);
-            hitCube = CubeFaceHelper.GetCubeAtPosition(hit.cubeHit.position, cubeWorld);
+            hitCube = CubeFaceHelper.GetCubeAtPosition(hit.kgl.Coordinates, cubeWorld);
         }
 
         UpdateBeamGfx(node, ref beamResult, hit.normal, distanceToBeamSource, hitCube);

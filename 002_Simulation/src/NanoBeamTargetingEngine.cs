@@ -127,6 +127,6 @@ internal sealed class NanoBeamTargetingEngine : Svelto.ECS.IEngine, Svelto.ECS.I
         query.Team = this.Targeting.aane();
         query.SkipShields = false;
         TargetRaycaster.FindTargetDirect(ref ray, ref query, hits, false);
-        return hits[0].kgk;
+        return hits[0].HitsAlly;
     }
 }

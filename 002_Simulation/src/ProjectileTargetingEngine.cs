@@ -393,7 +393,7 @@ internal sealed class ProjectileTargetingEngine
     var cubes = TargetLookup.Get(targetType, target.targetId);
     var targetId = TeamRegistry.GetValue(targetType, target.targetId);
     var rigidBody = BodyLookup.GetRigidbody(targetType, target.targetId);
-    var block = CubeFaceHelper.GetCubeAtPosition(target.cube.position, cubes);
+    var block = CubeFaceHelper.GetCubeAtPosition(target.kgl.Coordinates, cubes);
     var hasLiveCube = block.health > 0;
     var prefabs = GetPrefabs(block, target, node.Ammunition);
     SendShot(prefabs, target.point, targetType, node.Body.T.position, target.normal, node.Targeting.shooterId,

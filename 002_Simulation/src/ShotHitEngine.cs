@@ -49,12 +49,12 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 
 	protected override void	Add(weaponsProjectileOutputWeapon node)
 	{
-		node.weaponsProjectileOutput.ShotFired().subscribers += OnWaepaonOutputEvent;
+		node.weaponsProjectileOutput.HitsChanged().subscribers += OnWaepaonOutputEvent;
 	}
 
 	protected override void	Remove(weaponsProjectileOutputWeapon node)
 	{
-		node.weaponsProjectileOutput.ShotFired().subscribers -= OnWaepaonOutputEvent;
+		node.weaponsProjectileOutput.HitsChanged().subscribers -= OnWaepaonOutputEvent;
 	}
 
 	void OnWaepaonOutputEvent(ShieldData raiser, int value)
@@ -72,15 +72,15 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 		TargetType targetType = projectileInfo.targetType;
 		if(LayerTargetMapper.IsPlayer(targetType))
 		{
-			Rigidbody weaponOutputRigidbody = RigidbodyProvider.GetRigidbody(targetType, projectileInfo.vehicleInstanceID);
+			Rigidbody weaponOutputRigidbody = RigidbodyProvider.GetRigidbody(targetType, projectileInfo.targetId);
 			if(weaponOutputRigidbody != null)
 			{
-				CubeWorld cubeWorld = TargetLookup.Get(targetType, projectileInfo.vehicleInstanceID);
-				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.hitLocation.position, cubeWorld);
+				CubeWorld cubeWorld = TargetLookup.Get(targetType, projectileInfo.targetId);
+				Block hitBlock = CubeFaceHelper.GetCubeAtPosition(projectileInfo.kgl.Coordinates, cubeWorld);
 
 				bool validTarget = true;
 				MachineEntityNode2 outputVehicleInfoNode;
-				if(engineNodesDB.QueryNode<MachineEntityNode2>(projectileInfo.vehicleInstanceID, out outputVehicleInfoNode))
+				if(engineNodesDB.QueryNode<MachineEntityNode2>(projectileInfo.targetId, out outputVehicleInfoNode))
 				{
 					validTarget = outputVehicleInfoNode.ownership.GetFlag();
 				}
@@ -95,7 +95,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 						{
 							Vector3 worldOffset = GridConversion.GetWorldPositionFromBody(projectileInfosToFire[0].gunBarrelConvertedOffset, weaponOutputRigidbody, targetType);
 							Vector3 worldDispersionAmount = projectileInfo.movementDispersionOffset - worldOffset;
-							_weaponLaunchForceHelper.AddForceToDispatch(projectileInfo.vehicleInstanceID, weaponsProjectileState.GetDispersionMultiplier(), weaponsProjectileState.GetTargetOffsetMultiplier(), projectileInfosToFire, worldDispersionAmount, projectileInfo.powerRequirement, weaponsProjectileOutput.weaponItem.itemDescriptor.itemSize, TargetType.Player, TeamProvider.GetElapsedSeconds());
+							_weaponLaunchForceHelper.AddForceToDispatch(projectileInfo.targetId, weaponsProjectileState.GetDispersionMultiplier(), weaponsProjectileState.GetTargetOffsetMultiplier(), projectileInfosToFire, worldDispersionAmount, projectileInfo.powerRequirement, weaponsProjectileOutput.weaponItem.itemDescriptor.itemSize, TargetType.Player, TeamProvider.GetElapsedSeconds());
 
 							_execute.Inject(_weaponLaunchForceHelper);
 							_execute.Execute ();
@@ -108,7 +108,7 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 
 	void CreateProjectileInfoArray(HitPoint projectileInfo, DamageStats weaponsOutputAngles, Block hitBlock, List<HitTarget> projectileInfosToFire, weaponsProjectileOutputWeapon weaponsProjectileOutput)
 	{
-		bool hasAmmo = AmmoStorage.HasAmmo(projectileInfo.targetType, projectileInfo.vehicleInstanceID);
+		bool hasAmmo = AmmoStorage.HasAmmo(projectileInfo.targetType, projectileInfo.targetId);
 		if(hasAmmo)
 		{
 			if(weaponsProjectileOutput.weaponsProjectileState.IsReloading())
@@ -118,10 +118,10 @@ internal sealed class ShotHitEngine : SingleNodeEngine<weaponsProjectileOutputWe
 			}
 
 			rateOfFireProjectileCountArray.Clear();
-			AmmoStorage.GetAmmo(projectileInfo.targetType, projectileInfo.vehicleInstanceID, hitBlock, Mathf.CeilToInt(weaponsOutputAngles.GetDepressionAngleLimits() * weaponsOutputAngles.GetProjectileCountBeforeServerConfirmation() * weaponsOutputAngles.GetSustainedBarrelRotationSpeed()), ref rateOfFireProjectileCountArray);
+			AmmoStorage.GetAmmo(projectileInfo.targetType, projectileInfo.targetId, hitBlock, Mathf.CeilToInt(weaponsOutputAngles.GetDepressionAngleLimits() * weaponsOutputAngles.GetProjectileCountBeforeServerConfirmation() * weaponsOutputAngles.GetSustainedBarrelRotationSpeed()), ref rateOfFireProjectileCountArray);
 			if(rateOfFireProjectileCountArray.Count > 0)
 			{
-				AmmoStorage.ConsumeProjectiles(projectileInfo.vehicleInstanceID, rateOfFireProjectileCountArray, projectileInfosToFire);
+				AmmoStorage.ConsumeProjectiles(projectileInfo.targetId, rateOfFireProjectileCountArray, projectileInfosToFire);
 			}
 		}
 	}

@@ -218,9 +218,9 @@ internal static class TargetRaycaster
                 else if (checkShields && !found && targetType == Simulation.Hardware.Weapons.TargetType.FusionShield && rayHit.collider != null && rayHit.collider.tag == query.Tag)
                 {
                     HitPoint hitPoint = hits[0];
-                    hitPoint.Point = rayHit.point;
-                    hitPoint.Normal = rayHit.normal;
-                    hitPoint.TargetType = Simulation.Hardware.Weapons.TargetType.FusionShield;
+                    hitPoint.point = rayHit.point;
+                    hitPoint.normal = rayHit.normal;
+                    hitPoint.targetType = Simulation.Hardware.Weapons.TargetType.FusionShield;
                     hits[0] = hitPoint;
                     found = true;
                 }
@@ -232,9 +232,9 @@ internal static class TargetRaycaster
                     if (hitForward)
                     {
                         HitPoint hitPoint = hits[0];
-                        hitPoint.Point = rayHit.point;
-                        hitPoint.Normal = rayHit.normal;
-                        hitPoint.TargetType = Simulation.Hardware.Weapons.TargetType.Environment;
+                        hitPoint.point = rayHit.point;
+                        hitPoint.normal = rayHit.normal;
+                        hitPoint.targetType = Simulation.Hardware.Weapons.TargetType.Environment;
                         hits[0] = hitPoint;
                         found = true;
                     }
@@ -261,7 +261,7 @@ internal static class TargetRaycaster
 
             for (int i = 0; i < hitCount; i++)
             {
-                var ownerId = query.IdMapper.GetValue(Simulation.Hardware.Weapons.TargetType.Player, hits[i].TargetId);
+                var ownerId = query.IdMapper.GetValue(Simulation.Hardware.Weapons.TargetType.Player, hits[i].targetId);
 
                 found |= hits[i].HitsSelf = ownerId == query.Team;
             }
@@ -301,10 +301,10 @@ internal static class TargetRaycaster
 
                 var worldPosition = bodyPosition + (bodyRotation * localPosition);
 
-                hit.TargetId = targetId;
-                hit.Point = worldPosition;
-                hit.Normal = rayHit.normal;
-                hit.TargetType = targetType;
+                hit.targetId = targetId;
+                hit.point = worldPosition;
+                hit.normal = rayHit.normal;
+                hit.targetType = targetType;
                 hits[i] = hit;
             }
         }

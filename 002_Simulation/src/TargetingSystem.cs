@@ -159,7 +159,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             node.Stats.SetHitCount(count);
             DispatchTargetsFound(node);
             HandleHit(node, targets[0]);
-            node.HealthData.T.position = targets[0].kgg;
+            node.HealthData.T.position = targets[0].point;
             node.Sound.__n825d15c1fdb3c0ebffabc3ba(true);
         }
     }
@@ -211,36 +211,36 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         AudioView health = node.Health;
         if (health.__n40a9190bf12b72eadee5f11f())
         {
-            targetType = target.kge;
+            targetType = target.targetType;
 
             bool reportMiss = true;
             if (LayerTargetMapper.IsTargetable(targetType))
             {
-                Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, target.kgf);
+                Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, target.targetId);
                 if (rigidbody != null)
                 {
-                    int targetId = TargetResolver.GetValue(targetType, target.kgf);
+                    int targetId = TargetResolver.GetValue(targetType, target.targetId);
                     bool targetTeamMatch = TeamRelations.IsMe(targetType, targetId);
                     bool ownerTeamMatch = TeamRelations.IsMe(TargetType.Player, health.__n6ea50a8090aff2708f4d059d());
-                    Quaternion rotation = Quaternion.LookRotation(target.kgh);
-                    if (!target.kgk && !target.kgi && !target.kgj)
+                    Quaternion rotation = Quaternion.LookRotation(target.normal);
+                    if (!target.HitsAlly && !target.HitsSelf && !target.HitsAllyStructure)
                     {
                         reportMiss = false;
-                        CubeWorld entityDescriptor = ProjectileLookup.Get(targetType, target.kgf);
+                        CubeWorld entityDescriptor = ProjectileLookup.Get(targetType, target.targetId);
                         Block block = CubeFaceHelper.GetCubeAtPosition(target.kgl.Coordinates, entityDescriptor);
                         bool blockAlive = IsBlockAlive(block);
-                        DispatchCubeHit(target.kgg, rotation, blockAlive, target.kgi, targetType, node, targetTeamMatch, ownerTeamMatch);
+                        DispatchCubeHit(target.point, rotation, blockAlive, target.HitsSelf, targetType, node, targetTeamMatch, ownerTeamMatch);
                     }
-                    else if (target.kgk)
+                    else if (target.HitsAlly)
                     {
-                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.point, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
                         bool isOwned = true;
                         MachineEntityNode2 machineNode;
-                        if (GetNodesDB().QueryNode<MachineEntityNode2>(target.kgf, out machineNode))
+                        if (GetNodesDB().QueryNode<MachineEntityNode2>(target.targetId, out machineNode))
                         {
                             isOwned = machineNode.ownership.GetFlag();
                         }
-                        if (HitBoxResolver.wau(TargetType.Player, target.kgf) && isOwned)
+                        if (HitBoxResolver.wau(TargetType.Player, target.targetId) && isOwned)
                         {
                             node.Effects.GetHitSecondaryImpact().Dispatch(ref hitInfo);
                         }
@@ -249,9 +249,9 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             }
             if (reportMiss)
             {
-                Quaternion rotation2 = Quaternion.LookRotation(target.kgh);
+                Quaternion rotation2 = Quaternion.LookRotation(target.normal);
                 DispatchHitWithoutBeam(ref target, rotation2, targetType, node);
-                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.Input.itemDescriptor, target.kgg, target.kgh, true, target.kgi || target.kgj || target.kgk, DamageProfile.GetElapsedSeconds(), targetType);
+                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.Input.itemDescriptor, target.point, target.normal, true, target.HitsSelf || target.HitsAllyStructure || target.HitsAlly, DamageProfile.GetElapsedSeconds(), targetType);
                 fireMissCommand.Inject(shotState).Execute();
             }
         }
@@ -287,19 +287,19 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void DispatchHitWithoutBeam(ref HitPoint target, Quaternion rotation, TargetType targetType, PlayerNode5 node)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.kgg, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.point, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
         Crew effects = node.Effects;
         switch (targetType)
         {
             case TargetType.Player:
-                if (target.kgi || target.kgk || target.kgj)
+                if (target.HitsSelf || target.HitsAlly || target.HitsAllyStructure)
                 {
                     effects.GetHitAlly().Dispatch(ref hitInfo);
                 }
                 break;
             case TargetType.TeamBase:
             case TargetType.FusionTower:
-                if (target.kgj)
+                if (target.HitsAllyStructure)
                 {
                     effects.GetHitAlly().Dispatch(ref hitInfo);
                 }

@@ -339,12 +339,12 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		Vector3 direction;
 		float distance;
 		FillRay(previousPosition, currentPosition, out direction, out distance, ref _targetRay);
-		_hitPoint.kgg = previousPosition;
-		_hitPoint.kgh = -direction;
+		_hitPoint.point = previousPosition;
+		_hitPoint.normal = -direction;
 		bool result = TargetRaycaster.FindTarget(ref _targetRay, ref _targetRay, ref raycastParameters, ref _hitPoint);
 		if (result)
 		{
-			cwbRocketEntityViewComponent.iok.T.position = _hitPoint.kgg;
+			cwbRocketEntityViewComponent.iok.T.position = _hitPoint.point;
 			if (TeamRelations.IsMe(TargetType.Player, cwbRocketEntityViewComponent.ion.__n6ea50a8090aff2708f4d059d()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
 			{
 				ApplyHit(cwbRocketEntityViewComponent, cwbRocketEntityViewComponent.iol.GetTargetPosition(), ref _hitPoint);
@@ -355,8 +355,8 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private void ApplyHit(ProjectileNode cwbRocketEntityViewComponent, Vector3 rocketRotation, ref HitPoint hitParameters)
 	{
-		Vector3 hitInfo = hitParameters.kgg;
-		Vector3 hitNormal = hitParameters.kgh;
+		Vector3 hitInfo = hitParameters.point;
+		Vector3 hitNormal = hitParameters.normal;
 		WeaponTargeting.ShotParams shotParams = new WeaponTargeting.ShotParams();
 		shotParams.origin = hitInfo;
 		shotParams.radius = cwbRocketEntityViewComponent.ior.__n1d97ce1d0a41f6996d482cef();
@@ -379,16 +379,16 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				flyingTarget = TargetType.Player;
 			}
 			bool useCircularTargetPicker = _lastHitBlock != null && _lastHitBlock.health > 0;
-			HitInfo p = new HitInfo(flyingTarget, cwbRocketEntityViewComponent.iov.itemDescriptor, homingMissile, true, false, hitParameters.kgg, Quaternion.identity, hitParameters.kgh, useCircularTargetPicker, false, hasToUpdateTargetWaypoint, false, null, 0, true, false);
+			HitInfo p = new HitInfo(flyingTarget, cwbRocketEntityViewComponent.iov.itemDescriptor, homingMissile, true, false, hitParameters.point, Quaternion.identity, hitParameters.normal, useCircularTargetPicker, false, hasToUpdateTargetWaypoint, false, null, 0, true, false);
 			DispatchHitEffects(cwbRocketEntityViewComponent, ref p);
 		}
 		if (!flag3 && !flag && !flag2)
 		{
 			bool hasToUpdateTargetWaypoint2 = cwbRocketEntityViewComponent.ion.__n8b995c88f7907b4ef0b39d6e();
-			bool enableHeightCheck = hitParameters.kgk;
-			HitInfo p2 = new HitInfo(hitParameters.kge, cwbRocketEntityViewComponent.iov.itemDescriptor, false, true, hitParameters.kgi, hitInfo, Quaternion.identity, hitNormal, false, false, hasToUpdateTargetWaypoint2, enableHeightCheck, null, 0, true, false);
+			bool enableHeightCheck = hitParameters.HitsAlly;
+			HitInfo p2 = new HitInfo(hitParameters.targetType, cwbRocketEntityViewComponent.iov.itemDescriptor, false, true, hitParameters.HitsSelf, hitInfo, Quaternion.identity, hitNormal, false, false, hasToUpdateTargetWaypoint2, enableHeightCheck, null, 0, true, false);
 			DispatchHitEffects(cwbRocketEntityViewComponent, ref p2);
-			SendMissMessage(cwbRocketEntityViewComponent, hitInfo, hitNormal, true, hitParameters.kgi, hitParameters.kge);
+			SendMissMessage(cwbRocketEntityViewComponent, hitInfo, hitNormal, true, hitParameters.HitsSelf, hitParameters.targetType);
 		}
 	}
 	private bool ProcessTargetHits(ProjectileNode cwbRocketEntityViewComponent, HitPoint airUnitHit, Dictionary<int, FasterList<Block>> airUnitHits, TargetType airUnitTargetType)
@@ -437,8 +437,8 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		{
 			Rigidbody body = Targets.GetRigidbody(targetType, _hitTargets[0].targetId);
 			Vector3 airUnitLocalImpactPosition = GridConversion.GetWorldPositionFromBody(_hitTargets[0].cell, body, targetType);
-			Vector3 playerRelativeImpactPosition = airUnitHit.kgg - airUnitLocalImpactPosition;
-			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144(), playerRelativeImpactPosition, airUnitHit.kgh, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
+			Vector3 playerRelativeImpactPosition = airUnitHit.point - airUnitLocalImpactPosition;
+			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144(), playerRelativeImpactPosition, airUnitHit.normal, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
 			ExecuteFireCommand(targetType, _shotMessage);
 		}
 	}

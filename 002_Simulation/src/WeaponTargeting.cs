@@ -165,7 +165,7 @@ internal static class WeaponTargeting
         if (LayerTargetMapper.IsTargetable(hit.targetType) && !hit.isDestroyed && !hit.isProtected && !hit.isInvalid)
         {
             CubeWorld world = context.grids.Get(hit.targetType, hit.targetId);
-            Byte3 gridPosition = hit.hitInfo.position;
+            Byte3 gridPosition = hit.kgl.Coordinates;
             if (shot.radius == 0f)
             {
                 AddHitBlock(hit.targetType, hit.targetId, world, gridPosition);
@@ -258,7 +258,7 @@ internal static class WeaponTargeting
                 int num = VoxelScanner.ScanVoxels(scanRequest, hitBuffer);
                 if (num > 0)
                 {
-                    Byte3 gridPosition = hitBuffer[0].hitInfo.position;
+                    Byte3 gridPosition = hitBuffer[0].kgl.Coordinates;
                     Vector3 v = GridConversion.GetWorldPositionFromBody(gridPosition, context.rigidbodies.GetRigidbody(tag, key), tag);
                     data = new TargetHit();
                     data.offset = v - center;
@@ -298,7 +298,7 @@ internal static class WeaponTargeting
             int num3 = VoxelScanner.ScanVoxels(scanRequest, hitBuffer);
             if (num3 > 0)
             {
-                AddHitBlock(hit.targetType, hit.targetId, world, hitBuffer[0].hitInfo.position);
+                AddHitBlock(hit.targetType, hit.targetId, world, hitBuffer[0].kgl.Coordinates);
             }
         }
     }

@@ -46,7 +46,7 @@ internal sealed class WeaponTargetingEngine :
 
 			_nodes.Add(node.ID, node);
 
-			node.enemyFireComponent.enemyFire.subscribers += SubscribedFire;
+			node.enemyFireComponent.HitsChanged().subscribers += SubscribedFire;
 		}
 	}
 
@@ -58,7 +58,7 @@ internal sealed class WeaponTargetingEngine :
 
 			_nodes.Remove(node.ID);
 
-			node.enemyFireComponent.enemyFire.subscribers -= SubscribedFire;
+			node.enemyFireComponent.HitsChanged().subscribers -= SubscribedFire;
 		}
 	}
 
@@ -66,7 +66,7 @@ internal sealed class WeaponTargetingEngine :
 	{
 		TargetNode3 nodeRef = _nodes[entityID];
 
-		FillFireData(nodeRef, newValue.value[0]);
+		FillFireData(nodeRef, newValue.GetHitPoints()[0]);
 	}
 
 	void FillFireData(TargetNode3 nodeData, HitPoint fireData)
@@ -78,11 +78,11 @@ internal sealed class WeaponTargetingEngine :
 
 		if (validTargetType)
 		{
-			Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, fireData.targetID);
+			Rigidbody rigidbody = RigidbodyProvider.GetRigidbody(targetType, fireData.targetId);
 
 			if (rigidbody != null)
 			{
-				CubeWorld cubeVolume = TargetRegistry.Get(targetType, fireData.targetID);
+				CubeWorld cubeVolume = TargetRegistry.Get(targetType, fireData.targetId);
 
 				if (!fireData.useTurret && !fireData.continuousFire && enemyGunComponentData.reload() && !fireData.scipFiring)
 				{
@@ -104,7 +104,7 @@ internal sealed class WeaponTargetingEngine :
 	List<HitTarget> GetTargets(HitPoint fireData, CubeWorld cubeVolume, DamageStats gunComponent)
 	{
 		TargetType targetType = fireData.targetType;
-		int targetID = fireData.targetID;
+		int targetID = fireData.targetId;
 		var moreTargetingInformation = fireData.kgl;
 
 		m_targetList.Clear();

@@ -191,15 +191,15 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
     {
         bool recordHit = true;
 
-        var quatAfterCollision = Quaternion.LookRotation(hit.Normal);
+        var quatAfterCollision = Quaternion.LookRotation(hit.normal);
 
-        var targetType = hit.TargetType;
+        var targetType = hit.targetType;
 
         if (LayerTargetMapper.IsDamageable(targetType))
         {
             bool firstHitOnTarget = true;
 
-            int targetId = hit.TargetId;
+            int targetId = hit.targetId;
 
             if (hitTargets.Contains(targetId))
             {
@@ -210,7 +210,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
                 hitTargets.Add(targetId);
             }
 
-            int mappedId = TargetIdMapper.GetValue(targetType, hit.TargetId);
+            int mappedId = TargetIdMapper.GetValue(targetType, hit.targetId);
 
             var targetIsAlly = TeamChecker.IsAlly(targetType, mappedId);
 
@@ -222,13 +222,13 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
                 Block block = null;
 
-                var cubeWorld = ItemCatalog.Get(targetType, hit.TargetId);
+                var cubeWorld = ItemCatalog.Get(targetType, hit.targetId);
 
-                block = CubeFaceHelper.GetCubeAtPosition(hit.Cube.position, cubeWorld);
+                block = CubeFaceHelper.GetCubeAtPosition(hit.kgl.Coordinates, cubeWorld);
 
                 bool cubeAlive = IsCubeAlive(block);
 
-                PlayHitEffect(hit.Point, quatAfterCollision, cubeAlive, hit.HitsSelf, targetType, node, targetIsAlly, shooterIsAlly, firstHitOnTarget);
+                PlayHitEffect(hit.point, quatAfterCollision, cubeAlive, hit.HitsSelf, targetType, node, targetIsAlly, shooterIsAlly, firstHitOnTarget);
 
                 if (node.Health.IsLocallyOwned())
                 {
@@ -262,9 +262,9 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void RecordHit(HitPoint hit, TargetType targetType)
     {
-        HitPoints.Add(hit.Point);
+        HitPoints.Add(hit.point);
 
-        HitNormals.Add(hit.Normal);
+        HitNormals.Add(hit.normal);
 
         HitVisible.Add(true);
 
@@ -338,7 +338,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
     void PlayImpactEffect(ref HitPoint hit, Quaternion rotation, TargetType targetType, PlayerNode5 node, bool playEffect)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.GetFiringPlayerId(), true, false, hit.Point, rotation,
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.GetFiringPlayerId(), true, false, hit.point, rotation,
                       Vector3.up, false, false, false, false, null, 0, playEffect, false);
 
         Crew effects = node.Effects;

@@ -125,4 +125,22 @@ public class BattlePlayTests
             radar.indicators = new GameObject[0];
         });
     }
+
+    // A machine that an EMP stunned (the battle server's SpawnEmpMachineEffect, which the stunning client broadcast) is stunned here too.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("GameCompositionRoot2")]
+    public void TheBattleServersEmpEffectStunsTheMachine(string root)
+    {
+        StartBattle(root, () =>
+        {
+            var container = TestHost.BattleContainer(root);
+            int machineId = container.Build<TargetLinkIndex>().GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, container.Build<TargetingService>().GetLocalPlayerId());
+            StatusPacket stun = new StatusPacket();
+            stun.Set(machineId, true, 0);
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnEmpMachineEffect), new EventMessage { data = stun.Serialize() });
+            EngineLoop.RunFrame();
+            Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
+        });
+    }
 }

@@ -143,4 +143,18 @@ public class BattlePlayTests
             Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
         });
     }
+
+    // Another player's shield module (the battle server's SpawnShield) puts its shield up where that player placed it.
+    [Fact]
+    public void AnotherPlayersShieldGoesUpWhereTheServerPlacesIt()
+    {
+        StartBattle("GameInstaller", () =>
+        {
+            ShieldRequest shield = new ShieldRequest().WithTransform(new Vector3(4f, 0f, 5f), Quaternion.identity, 7);
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnShield), new EventMessage { data = shield.Serialize() });
+            EngineLoop.RunFrame();
+            ShieldEntity up = Assert.Single(UnityEngine.Object.FindObjectsOfType<ShieldEntity>(), entity => entity.gameObject.activeSelf);
+            Assert.Equal(new Vector3(4f, 0f, 5f), up.transform.position);
+        });
+    }
 }

@@ -92,6 +92,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<RadarDetectionTracker>();
 		_container.BindSelf<PlayerRadarPresenter>();
 		_container.BindSelf<NameRegistry>();
+		_container.BindSelf<ShieldEntityFactory>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)

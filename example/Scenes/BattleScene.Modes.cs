@@ -29,6 +29,7 @@ public static partial class BattleScene
     {
         Prefab(ObfuscatedStrings.GetString(1517141111)).AddComponent<Animation>();
         Prefab(ObfuscatedStrings.GetString(1517141049)).AddComponent<Animation>();
+        Prefab(ObfuscatedStrings.GetString(1517135236)).AddComponent<ShieldEntity>();
         RegisterStatsPrefab();
     }
 }

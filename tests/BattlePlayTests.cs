@@ -157,4 +157,32 @@ public class BattlePlayTests
             Assert.Equal(new Vector3(4f, 0f, 5f), up.transform.position);
         });
     }
+
+    // An enemy's EMP module (the robot's cube carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
+    // counts down and stuns the local machine within its range.
+    [Fact]
+    public void AnEnemysEmpLocatorStunsTheMachineInRange()
+    {
+        StartBattle("GameInstaller", () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
+            EngineLoop.RunFrame();
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnEmpLocator), new EventMessage { data = new TransformSyncData().Set(new Vector3(1f, 2f, 3f), 0f, 0f, 0f, 7, 0).Serialize() });
+            for (int frame = 0; frame < 3; frame++)
+                EngineLoop.RunFrame();
+            Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
+        }, cube =>
+        {
+            cube.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
+            cube.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
+        }, () =>
+        {
+            foreach (int name in new[] { 1517135633, 1517135615 })
+            {
+                var locator = Resources.Load<GameObject>(ObfuscatedStrings.GetString(name)).GetComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
+                locator.rangeMeters = 5f;
+                locator.stunDurationSeconds = 3f;
+            }
+        });
+    }
 }

@@ -93,6 +93,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<PlayerRadarPresenter>();
 		_container.BindSelf<NameRegistry>();
 		_container.BindSelf<ShieldEntityFactory>();
+		_container.BindSelf<bya>();
+		_container.BindSelf<LocatorController>();
+		_container.BindSelf<EmpTargetingLocatorPool>();
 	}
 
 	void ICompositionRoot.OnContextCreated(UnityContext contextHolder)
@@ -179,6 +182,10 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(new IntObservable4(), new IntraNamespaceBoolObserver(new FlagObservable())));
 			enginesRoot.AddEngine(fireInputEngine);
 			tickables.Add(fireInputEngine);
+			enginesRoot.AddEngine(_container.Inject(new RemoteLocatorSpawnEngine(new RemoteLocatorObserver(_container.Build<bya>()))));
+			EmpStunEngine2 empStunEngine2 = _container.Inject(new EmpStunEngine2());
+			enginesRoot.AddEngine(empStunEngine2);
+			tickables.Add(empStunEngine2);
 
 			for (int i = 0; i < tickables.Count; i++)
 			{

@@ -374,6 +374,18 @@ internal class RemoteMachineSpawner
         CounterMap.Add(instanceId, teamNumber);
         TargetingService.RegisterTarget(TargetType.Player, instanceId, playerId);
         ActiveTargetChecker.Add(TargetType.Player, instanceId);
+
+        for (int i = 0; i < machine.Transforms.Count; i++)
+        {
+            GameObject part = machine.Transforms[i].gameObject;
+            BaseModuleMonoBehaviour module = part.GetComponent<BaseModuleMonoBehaviour>();
+            if (module != null)
+                module.SetOwner(instanceId, teamNumber, TargetLinkIndex.ToEvenKey(instanceId), false, !TargetingService.IsAlly(TargetType.Player, instanceId), false);
+
+            IEntityDescriptorHolder holder = part.GetComponent<IEntityDescriptorHolder>();
+            if (holder != null)
+                EntityFactory.BuildEntity(part.GetInstanceID(), holder.BuildDescriptorType(part.GetComponents<MonoBehaviour>()));
+        }
     }
 
     private void RegisterMachineTarget(int instanceId, int targetId, MachineState machine, int playerId)

@@ -59,6 +59,7 @@ internal sealed class ServiceWiring : IStartable
 		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
 		this.networkEvents.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, this.commandBuilder.Build<StunnedMachineCommand>());
 		this.networkEvents.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, this.commandBuilder.Build<ShieldPlacementCommand>());
+		this.networkEvents.AddCommand<TransformSyncData>(NetworkEvent.SpawnEmpLocator, this.commandBuilder.Build<EmpLocatorCommand>());
 	}
 
 	private void registerLocalCommands(ConnectionDispatcher dispatcher)

@@ -1,5 +1,5 @@
 // The battle's spawning points, minimap corners and mode prefabs: the win and loss screens that the match end builds
-// by name (their animation is art the host does not hold).
+// by name (their animation is art the host does not hold), and the module prefabs built by name (the shield, the EMP locators).
 using UnityEngine;
 using static SceneObjects;
 
@@ -30,6 +30,12 @@ public static partial class BattleScene
         Prefab(ObfuscatedStrings.GetString(1517141111)).AddComponent<Animation>();
         Prefab(ObfuscatedStrings.GetString(1517141049)).AddComponent<Animation>();
         Prefab(ObfuscatedStrings.GetString(1517135236)).AddComponent<ShieldEntity>();
+        foreach (int locator in new[] { 1517135633, 1517135615 })
+        {
+            GameObject prefab = Prefab(ObfuscatedStrings.GetString(locator));
+            prefab.AddComponent<Simulation.EmpTargetingLocatorEntityDescriptorHolder>();
+            prefab.AddComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
+        }
         RegisterStatsPrefab();
     }
 }

@@ -45,12 +45,12 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
     public void ShowMenu(string memberName, ClanRole viewerRole, ClanRole memberRole, bool isSelf, bool requiresCheck)
     {
         Vector3 position = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(Mathf.Clamp01(UICamera.currentTouch.pos.x / Screen.width), Mathf.Clamp01(UICamera.currentTouch.pos.y / Screen.height), 0f));
-        SetPosition(position);
+        SetMenuPosition(position);
 
         _memberName = memberName;
         _memberRole = memberRole;
 
-        ClearItems();
+        ClearMenuItems();
 
         _menuMode = MemberMenuMode.None;
 
@@ -136,35 +136,35 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
                 AddOption(1517033763, PromoteButton);
                 AddOption(1517033701, DemoteButton);
                 AddOption(1517033647, RemoveButton);
-                Show();
+                ShowPopupMenu();
                 break;
             case MemberMenuMode.LeaderToMember:
                 AddOption(1517033589, PromoteButton);
                 AddOption(1517033647, RemoveButton);
-                Show();
+                ShowPopupMenu();
                 break;
             case MemberMenuMode.LeaderSelf:
                 AddOption(1517033647, LeaveButton);
-                Show();
+                ShowPopupMenu();
                 break;
             case MemberMenuMode.OfficerToMember:
                 AddOption(1517033647, RemoveButton);
-                Show();
+                ShowPopupMenu();
                 break;
             case MemberMenuMode.OfficerSelf:
                 AddOption(1517033647, LeaveButton);
-                Show();
+                ShowPopupMenu();
                 break;
             default:
                 if (canInvite)
-                    Show();
+                    ShowPopupMenu();
                 break;
         }
     }
 
     void AddOption(int textKeyId, string buttonName)
     {
-        AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(textKeyId)), buttonName);
+        AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(textKeyId)), buttonName);
     }
 
     internal override void OnGenericMessage(GenericComponentMessage message)

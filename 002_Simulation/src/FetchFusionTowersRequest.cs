@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
-internal sealed class FetchFusionTowersRequest : ConnectionRequestBase<FusionTowersData>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<FusionTowersData>, bqf
+internal sealed class FetchFusionTowersRequest : ConnectionRequestBase<FusionTowersData>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<FusionTowersData>, GetFusionTowersRequest
 {
 	public FetchFusionTowersRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517154158), 0)
 	{

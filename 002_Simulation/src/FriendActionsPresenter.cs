@@ -76,9 +76,9 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
     internal void OpenFriendMenu(Friend friend)
     {
         Vector3 pos = UICamera.currentCamera.ViewportToWorldPoint(new Vector3(Mathf.Clamp01(UICamera.currentTouch.pos.x / (float)Screen.width), Mathf.Clamp01(UICamera.currentTouch.pos.y / (float)Screen.height), 0f));
-        this.SetPosition(pos);
+        this.SetMenuPosition(pos);
         this.selectedFriend = friend;
-        this.ClearItems();
+        this.ClearMenuItems();
         this.UiState.Show(ObfuscatedStrings.GetString(1517033824), false);
         ((IServiceRequestFactory)this.RequestFactory).Create<PendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
@@ -92,8 +92,8 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
     private void OnRequestFailed(ServiceBehaviour behaviour)
     {
         this.UiState.Hide(ObfuscatedStrings.GetString(1517033824));
-        this.AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036933)), ObfuscatedStrings.GetString(1517036915));
-        base.Show();
+        this.AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036933)), ObfuscatedStrings.GetString(1517036915));
+        base.ShowPopupMenu();
     }
 
     private void OnPendingInviteLoaded(NamedPosition result)
@@ -104,10 +104,10 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
             this.UiState.Hide(ObfuscatedStrings.GetString(1517033824));
             if (!this.hasPendingInvite && this.selectedFriend.IsOnline && this.ScreenRouter.GetCurrentScreen() != GuiScreens.BattleCountdown && (roster.MemberCount() <= 0 || (!roster.HasMember(this.selectedFriend.Name) && roster.CanEdit())))
             {
-                this.AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033801)), ObfuscatedStrings.GetString(1517033778));
+                this.AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033801)), ObfuscatedStrings.GetString(1517033778));
             }
-            this.AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036933)), ObfuscatedStrings.GetString(1517036915));
-            base.Show();
+            this.AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036933)), ObfuscatedStrings.GetString(1517036915));
+            base.ShowPopupMenu();
         }, new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
 

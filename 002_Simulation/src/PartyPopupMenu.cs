@@ -28,30 +28,30 @@ internal sealed class PartyPopupMenu : PopupMenuBase
     void BuildMenu(UIWidget widget, PartyPopupMenuItems items)
     {
         var position = new Vector3(widget.worldCorners[2].x, widget.worldCenter.y, 0);
-        SetPosition(position);
-        ClearItems();
+        SetMenuPosition(position);
+        ClearMenuItems();
 
         if (HasItem(PartyPopupMenuItems.CancelPendingInvitation, items))
         {
-            AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042655)), ObfuscatedStrings.GetString(1517042626));
+            AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042655)), ObfuscatedStrings.GetString(1517042626));
         }
 
         if (HasItem(PartyPopupMenuItems.RemoveFromParty, items))
         {
-            AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042596)), ObfuscatedStrings.GetString(1517042575));
+            AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042596)), ObfuscatedStrings.GetString(1517042575));
         }
 
         if (HasItem(PartyPopupMenuItems.ChangeAvatar, items))
         {
-            AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042555)), ObfuscatedStrings.GetString(1517042529));
+            AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042555)), ObfuscatedStrings.GetString(1517042529));
         }
 
         if (HasItem(PartyPopupMenuItems.LeaveParty, items))
         {
-            AddItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042508)), ObfuscatedStrings.GetString(1517042490));
+            AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517042508)), ObfuscatedStrings.GetString(1517042490));
         }
 
-        Show();
+        ShowPopupMenu();
     }
 
     internal override void OnViewCreated(Robocraft.GUI.GenericPopupMenuView view)
@@ -138,10 +138,10 @@ internal sealed class PartyPopupMenu : PopupMenuBase
         }
     }
 
-    protected override void Show()
+    protected override void ShowPopupMenu()
     {
         this.ShortcutManager.PushShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
-        base.Show();
+        base.ShowPopupMenu();
     }
 
     public override void Hide()

@@ -55,22 +55,22 @@ internal abstract class PopupMenuBase
 	{
 	}
 
-	protected void SetPosition(Vector3 position)
+	protected void SetMenuPosition(Vector3 position)
 	{
 		popupView.SetPosition(position);
 	}
 
-	protected void AddItem(string label, string itemName)
+	protected void AddMenuItem(string label, string itemName)
 	{
 		popupView.AddItem(label, itemName);
 	}
 
-	protected void ClearItems()
+	protected void ClearMenuItems()
 	{
 		popupView.ClearItems();
 	}
 
-	protected virtual void Show()
+	protected virtual void ShowPopupMenu()
 	{
 		popupView.Show();
 	}

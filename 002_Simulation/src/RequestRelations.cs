@@ -95,7 +95,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<GetTotalPlayerStatsRequest, TotalPlayerStatsRequest>();
         this.AddRelation<IDragDataRequest, RobotDragDataRequest>();
         this.AddRelation<IMapStartRequest, MapStartRequest>();
-        this.AddRelation<bqf, FetchFusionTowersRequest>();
+        this.AddRelation<GetFusionTowersRequest, FetchFusionTowersRequest>();
         this.AddRelation<der, djc>();
         this.AddRelation<ClockRequest, ServerTimeRequest>();
         this.AddRelation<bvi, cyc>();

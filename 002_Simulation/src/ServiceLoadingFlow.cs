@@ -66,7 +66,7 @@ sealed class ServiceLoadingFlow
             .SetAnswer(new ServiceAnswer<SpawnConfig>(null, preinstallError)) as ITask);
         set1Tasks.Add(factory.Create<CubeRarityRequest>()
             .SetAnswer(new ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<uint, CubeRarityData>>(null, preinstallError)) as ITask);
-        set1Tasks.Add(factory.Create<bqf>()
+        set1Tasks.Add(factory.Create<GetFusionTowersRequest>()
             .SetAnswer(new ServiceAnswer<FusionTowersData>(null, preinstallError)) as ITask);
         set1Tasks.Add(factory.Create<GetOverclockerLevelsRequest>()
                                 .SetAnswer(new ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<uint, OverclockerLevelData>>(null, preinstallError)) as ITask);

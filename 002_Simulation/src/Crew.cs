@@ -14,4 +14,5 @@ internal interface Crew
     Dispatcher<Crew, HitInfo> PlayerGhostHitEffect();
     Dispatcher<Crew, HitInfo> GetCubeDestroyedDispatcher();
     Dispatcher<Crew, HitInfo> GetMissDispatcher();
+    Dispatcher<Crew, HitInfo> __nbb50baa55847446fee849c12();
 }

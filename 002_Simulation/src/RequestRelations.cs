@@ -498,7 +498,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     private void Subscribe(Crew crew)
     {
         crew.GetHitEnemy().subscribers += this.OnShotFired;
-        crew.GetHitSecondaryImpact().subscribers += this.OnShotFired;
+        crew.__nbb50baa55847446fee849c12().subscribers += this.OnShotFired;
         crew.GetHitEnvironment().subscribers += this.OnShotHit;
         crew.GetHitProtonium().subscribers += this.OnShotEnded;
     }
@@ -506,7 +506,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     private void Unsubscribe(Crew crew)
     {
         crew.GetHitEnemy().subscribers -= this.OnShotFired;
-        crew.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
+        crew.__nbb50baa55847446fee849c12().subscribers -= this.OnShotFired;
         crew.GetHitEnvironment().subscribers -= this.OnShotHit;
         crew.GetHitProtonium().subscribers -= this.OnShotEnded;
     }

@@ -79,6 +79,7 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         Dispatcher<Crew, HitInfo> _cubeDestroyed;
         Dispatcher<Crew, HitInfo> _miss;
+        Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
 
         /// <summary>
         /// This is null until it is assigned through INanoBeamHolder.SetGfxController.
@@ -125,6 +126,7 @@ namespace Simulation.Hardware.Weapons.Nano
             _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
+            _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
         }
 
         GameObject AnimationComponent2.GetFirstObject()
@@ -315,6 +317,11 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher()
         {
             return _miss;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12()
+        {
+            return _nbb50baa55847446fee849c12;
         }
 
         string INamedEntity.GetDisplayName()

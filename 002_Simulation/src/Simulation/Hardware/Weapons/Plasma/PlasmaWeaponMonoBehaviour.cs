@@ -78,6 +78,7 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
+        private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
 
         /// <summary>
         /// These fields are plain storage that start at zero, false or null, and they are only read
@@ -408,6 +409,11 @@ namespace Simulation.Hardware.Weapons.Plasma
             return _miss;
         }
 
+        Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12()
+        {
+            return _nbb50baa55847446fee849c12;
+        }
+
         /// <summary>
         /// The display name and the label are the firing and no-fire audio event names.
         /// </summary>
@@ -443,6 +449,7 @@ namespace Simulation.Hardware.Weapons.Plasma
             _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
+            _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
         }
     }
 }

@@ -57,6 +57,7 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
+            _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
         }
 
         /// <summary>
@@ -254,11 +255,13 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
+        private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
 
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact() { return _hitSecondaryImpact; }
         Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect() { return _hitPlayerGhost; }
         Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher() { return _cubeDestroyed; }
         Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher() { return _miss; }
+        Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12() { return _nbb50baa55847446fee849c12; }
         #endregion
 
         /// <summary>

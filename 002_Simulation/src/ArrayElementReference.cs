@@ -49,7 +49,7 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
     {
         return 12;
     }
-    public override TypedValueBase Merge(TypedValueBase serializer)
+    public override TypedValueBase CopyFrom(TypedValueBase serializer)
     {
         SetValueType(serializer.GetValueType());
         switch (serializer.GetIndex())

@@ -41,7 +41,7 @@ internal sealed class ArrayValue : TypedValueBase {
   return 9;
  }
 
- public override TypedValueBase Merge(TypedValueBase source)
+ public override TypedValueBase CopyFrom(TypedValueBase source)
  {
   this.SetValueType(source.GetValueType());
   switch (source.GetIndex()) {

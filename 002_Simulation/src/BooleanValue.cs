@@ -29,7 +29,7 @@ internal sealed class BooleanValue : TypedValueBase
         return 14;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue(other.GetValue());

@@ -45,7 +45,7 @@ internal sealed class BoxedValue2 : TypedValueBase
         return 23;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValue(other.GetValue());
         return this;

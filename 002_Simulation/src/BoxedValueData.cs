@@ -27,7 +27,7 @@ internal sealed class BoxedValueData : TypedValueBase
     public override void SetValue(object value) { SetValue3(value); }
     public override int GetIndex() { return 16; }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue3(other.GetValue());

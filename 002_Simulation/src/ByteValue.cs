@@ -29,7 +29,7 @@ internal sealed class ByteValue : TypedValueBase
         return 6;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue(other.GetValue());

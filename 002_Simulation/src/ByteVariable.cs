@@ -78,7 +78,7 @@ internal sealed class ByteVariable : TypedValueBase
     }
 
     //copy the properties of sourceObj to this object.
-    public override TypedValueBase Merge(TypedValueBase target)
+    public override TypedValueBase CopyFrom(TypedValueBase target)
     {
         SetValueType(target.GetValueType());
 

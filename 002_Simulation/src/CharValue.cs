@@ -19,7 +19,7 @@ internal sealed class CharValue : TypedValueBase
         return 19;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue(other.GetValue());

@@ -291,7 +291,7 @@ internal sealed class ReferenceValue : ValueSlotBase
         return 0;
     }
 
-    public override TypedValueBase Merge(TypedValueBase source)
+    public override TypedValueBase CopyFrom(TypedValueBase source)
     {
         SetValueType(source.GetValueType());
         int num = source.GetIndex();
@@ -357,7 +357,7 @@ internal sealed class BoxedValue : TypedValueBase
         return 5;
     }
 
-    public override TypedValueBase Merge(TypedValueBase source)
+    public override TypedValueBase CopyFrom(TypedValueBase source)
     {
         SetValueType(source.GetValueType());
         switch (source.GetIndex())

@@ -51,12 +51,7 @@ internal sealed class CodeValue : TypedValueBase
 		return 3;
 	}
 
-	public override TypedValueBase Merge(TypedValueBase a)
-	{
-		return this.CopyFrom(a);
-	}
-
-	public TypedValueBase CopyFrom(TypedValueBase a)
+	public override TypedValueBase CopyFrom(TypedValueBase a)
 	{
 		// The type tag is copied before the switch, so an unsupported index throws after the tag
 		// has already changed.

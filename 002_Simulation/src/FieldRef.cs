@@ -32,7 +32,7 @@ sealed class FieldRef : ValueSlotBase
         return 21;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         int index = other.GetIndex();

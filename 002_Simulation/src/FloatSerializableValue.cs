@@ -37,7 +37,7 @@ internal sealed class FloatSerializableValue : TypedValueBase
 		return 22;
 	}
 
-	public override TypedValueBase Merge(TypedValueBase source)
+	public override TypedValueBase CopyFrom(TypedValueBase source)
 	{
 		SetValueType(source.GetValueType());
 		switch (source.GetIndex())

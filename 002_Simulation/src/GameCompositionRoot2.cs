@@ -17,7 +17,6 @@ internal sealed class GameCompositionRoot2 : InstallerBase
     {
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
         GetContainer().Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
-        GetContainer().Bind<dmb>().AsSingle<GameServiceFactory>();
         GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
         GetContainer().Bind<SessionData>().AsSingle<PracticeModeStarter>();
         GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuController2>();

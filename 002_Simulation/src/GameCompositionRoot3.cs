@@ -210,7 +210,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         IServiceContext serviceContext = new IServiceContext(registrationModule);
         container.Bind<BrawlModelProvider>().AsSingle<HandlerFactory>(new HandlerFactory(serviceContext));
         container.Bind<ServiceFactory>().AsSingle<DefaultServiceFactory>();
-        container.Bind<dmb>().AsSingle<GameServiceFactory>();
+        container.Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
         SignalObservable signalObservable = new SignalObservable();
         SignalObserver signalObserver = new SignalObserver(signalObservable);
         container.Bind<ISignalHandler>().AsSingle<SignalHandler>(new SignalHandler(signalObserver));

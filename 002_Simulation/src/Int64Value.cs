@@ -51,7 +51,7 @@ internal sealed class Int64Value : TypedValueBase
         return 20;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         switch (other.GetIndex())

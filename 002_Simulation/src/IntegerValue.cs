@@ -69,7 +69,7 @@ sealed class IntegerValue : TypedValueBase
 		return 4;
 	}
 
-	override public TypedValueBase Merge(TypedValueBase value)
+	override public TypedValueBase CopyFrom(TypedValueBase value)
 	{
 		SetValueType(value.GetValueType());
 

@@ -53,7 +53,7 @@ internal sealed class MemberAccessor : MemberDescriptorBase
         return 19;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         this.SetValueType(other.GetValueType());
         int kind = other.GetIndex();

@@ -35,7 +35,7 @@ internal sealed class MethodReference : TypedValueBase
 		return 13;
 	}
 
-	public override TypedValueBase Merge(TypedValueBase other)
+	public override TypedValueBase CopyFrom(TypedValueBase other)
 	{
 		SetValueType(other.GetValueType());
 		int num = other.GetIndex();

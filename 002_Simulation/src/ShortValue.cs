@@ -74,7 +74,7 @@ sealed class ShortValue : TypedValueBase
         return 15;
     }
 
-    public override TypedValueBase Merge (TypedValueBase combiningSource)
+    public override TypedValueBase CopyFrom (TypedValueBase combiningSource)
     {
         SetValueType(combiningSource.GetValueType());
         switch (combiningSource.GetIndex())

@@ -34,7 +34,7 @@ internal sealed class StringValue : TypedValueBase
         return 17;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         SetValue(other.GetValue());

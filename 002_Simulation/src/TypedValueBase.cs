@@ -10,7 +10,7 @@ internal abstract class TypedValueBase
 
     public abstract int GetIndex();
 
-    public abstract TypedValueBase Merge(TypedValueBase other);
+    public abstract TypedValueBase CopyFrom(TypedValueBase other);
 
     public abstract TypedValueBase Clone();
 

@@ -73,7 +73,7 @@ internal sealed class UShortValue : TypedValueBase
 		return 18;
 	}
 
-	public override TypedValueBase Merge(TypedValueBase source)
+	public override TypedValueBase CopyFrom(TypedValueBase source)
 	{
 		this.SetValueType(source.GetValueType());
 		switch (source.GetIndex())

@@ -67,7 +67,7 @@ internal sealed class UintValue : TypedValueBase
         return 10;
     }
 
-    public override TypedValueBase Merge(TypedValueBase other)
+    public override TypedValueBase CopyFrom(TypedValueBase other)
     {
         SetValueType(other.GetValueType());
         switch (other.GetIndex())

@@ -13,10 +13,10 @@ internal interface CubeLocationService
     void AddLocationToValidCubesList(Vector3 position, Quaternion rotation,
                                                                              CubeTypeID cubeType, bool force);
 
-    bool __nf9a7220f6868efc9c50f7cde(Vector3 position, Quaternion rotation,
+    bool CanPlace(Vector3 position, Quaternion rotation,
                                                                        CubeTypeID cubeType);
 
-    InvalidPlacementType __nb896b4cee433c97c4bba8d18(Vector3 position, Quaternion rotation,
+    InvalidPlacementType GetPlacementError(Vector3 position, Quaternion rotation,
                                                                         CubeTypeID cubeType);
 
     bool HasFilledAllListedCubeLocations();

@@ -10,7 +10,7 @@ internal sealed class DispatchRequestCommand : ICommand, Svelto.Command.Dispatch
 
     void ICommand.Execute()
     {
-        CommandService.__n3a7c7b6e703967c401674266(metadata.GetIndex(), metadata.GetData());
+        CommandService.Dispatch(metadata.GetIndex(), metadata.GetData());
     }
 
     public ICommand Inject(object value)

@@ -14,7 +14,7 @@ internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWa
         return 1f;
     }
 
-    void INodeRegistry.__n3a7c7b6e703967c401674266(int index, ColorRgba color)
+    void INodeRegistry.Dispatch(int index, ColorRgba color)
     {
     }
 

@@ -28,7 +28,7 @@ internal sealed class GhostCubePlacementRule : PlacementRuleBase2
 		Vector3 position = a.finalGridPos.ToVector3();
 		CubeTypeID id = a.currentCube;
 		Quaternion finalCubeRotation = a.GetFinalCubeRotation();
-		if (this.PlacementValidator.__nf9a7220f6868efc9c50f7cde(position, finalCubeRotation, id))
+		if (this.PlacementValidator.CanPlace(position, finalCubeRotation, id))
 		{
 			return true;
 		}
@@ -39,11 +39,11 @@ internal sealed class GhostCubePlacementRule : PlacementRuleBase2
 		Vector3 position = a.finalGridPos.ToVector3();
 		CubeTypeID id = a.currentCube;
 		Quaternion finalCubeRotation = a.GetFinalCubeRotation();
-		if (this.PlacementValidator.__nf9a7220f6868efc9c50f7cde(position, finalCubeRotation, id))
+		if (this.PlacementValidator.CanPlace(position, finalCubeRotation, id))
 		{
 			return base.CheckPlacement(a);
 		}
-		InvalidPlacementType argument = this.PlacementValidator.__nb896b4cee433c97c4bba8d18(position, finalCubeRotation, id);
+		InvalidPlacementType argument = this.PlacementValidator.GetPlacementError(position, finalCubeRotation, id);
 		InvalidPlacementDispatcher.Dispatch(ref argument);
 		return false;
 	}

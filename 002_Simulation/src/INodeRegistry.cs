@@ -6,7 +6,7 @@ internal interface INodeRegistry
 
     float __n0b3b0a847c2ae8479452a2a1(int index);
 
-    void __n3a7c7b6e703967c401674266(int index, ColorRgba color);
+    void Dispatch(int index, ColorRgba color);
 
     void __nf7d280dfc98c91c75319a6bb(gm item);
 

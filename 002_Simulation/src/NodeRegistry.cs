@@ -19,7 +19,7 @@ internal sealed class NodeRegistry : INodeRegistry
         return Mathf.Max(color.Red, Mathf.Max(color.Green, color.Blue));
     }
 
-    void INodeRegistry.__n3a7c7b6e703967c401674266(int index, ColorRgba color)
+    void INodeRegistry.Dispatch(int index, ColorRgba color)
     {
         _colors[index] = color;
     }

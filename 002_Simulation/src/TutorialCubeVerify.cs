@@ -24,7 +24,7 @@ sealed class TutorialCubeVerify : CubeLocationService
         return true;
     }
 
-    public bool __nf9a7220f6868efc9c50f7cde(Vector3 targetPosition, Quaternion rotation, CubeTypeID targetTypeId)
+    public bool CanPlace(Vector3 targetPosition, Quaternion rotation, CubeTypeID targetTypeId)
     {
         var intVec = new Int3(targetPosition);
         foreach (var hit in _wasHit)
@@ -44,7 +44,7 @@ sealed class TutorialCubeVerify : CubeLocationService
         return false;
     }
 
-    public InvalidPlacementType __nb896b4cee433c97c4bba8d18(Vector3 targetPosition, Quaternion rotation, CubeTypeID targetTypeId)
+    public InvalidPlacementType GetPlacementError(Vector3 targetPosition, Quaternion rotation, CubeTypeID targetTypeId)
     {
         var intVec = new Int3(targetPosition);
         

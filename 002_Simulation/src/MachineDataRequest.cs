@@ -5,7 +5,7 @@ using Svelto.DataStructures;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
 
-internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovementContext>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<MachineMovementContext>, IServiceRequest<uint?>, cvt
+internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovementContext>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<MachineMovementContext>, IServiceRequest<uint?>, LoadMachineMovementRequest
 {
 	public MachineDataRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517129487), 3)
 	{

@@ -79,7 +79,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
 
     void LoadMachine(uint? machineId) {
         IsLoading(true);
-        ServiceRequests.Create<cvt, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+        ServiceRequests.Create<LoadMachineMovementRequest, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(
             LoadColours,
             behaviour => {
                 serviceBehaviour = behaviour;

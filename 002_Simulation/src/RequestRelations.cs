@@ -33,7 +33,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<ConfigVarGetServiceRequest, ConfigVarGetRequest>();
         this.AddRelation<IRobotRequest, PlayerRobotsRequest, RobotDataRequest>();
         this.AddRelation<IRequestCompletion, LoadGameStateRequest>();
-        this.AddRelation<cvt, MachineDataRequest, uint?>();
+        this.AddRelation<LoadMachineMovementRequest, MachineDataRequest, uint?>();
         this.AddRelation<cqg, SetSlotRequest, UintValueHolder>();
         this.AddRelation<aev, cop, uint>();
         this.AddRelation<dqp, cu, akg>();
@@ -55,7 +55,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<bgf, aed, int>();
         this.AddRelation<ek, gk, SequenceNumber>();
         this.AddRelation<jq, ProfileUpdateRequest, TimedState>();
-        this.AddRelation<dhk, SubmitPlayerProfileRequest, MenuEntry>();
+        this.AddRelation<UploadRobotRequest, SubmitPlayerProfileRequest, MenuEntry>();
         this.AddRelation<yb, jo>();
         this.AddRelation<ddb, dhg>();
         this.AddRelation<SubmitRatingRequest, ConfigUploadRequest, ShotCounters>();

@@ -75,7 +75,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		{
 			this.LoadingOverlay.Show(ObfuscatedStrings.GetString(1517044008), false);
 			MenuEntry value = new MenuEntry((int)this.ProfileService.GetSelectedRobotId(), name, description, this._thumbnail);
-			dhk uploadRobotRequest = this.ServiceRequests.Create<dhk, MenuEntry>(value);
+			UploadRobotRequest uploadRobotRequest = this.ServiceRequests.Create<UploadRobotRequest, MenuEntry>(value);
 			uploadRobotRequest.SetAnswer(new ServiceAnswer<bool>(new Action<bool>(this.OnUploadCompleted), delegate(ServiceBehaviour errorInfo)
 			{
 				this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517044008));

@@ -1,4 +1,4 @@
-internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<bool>, Svelto.ServiceLayer.IServiceRequest<MenuEntry>, dhk
+internal sealed class SubmitPlayerProfileRequest : ConnectionRequestBase<bool>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<bool>, Svelto.ServiceLayer.IServiceRequest<MenuEntry>, UploadRobotRequest
 {
     public SubmitPlayerProfileRequest() : base(ObfuscatedStrings.GetString(1517084299), ObfuscatedStrings.GetString(1517058718), 0) { }
 

@@ -32,7 +32,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
     void _OnMachineLoaded(uint machineId)
     {
         Timeline.Show(ObfuscatedStrings.GetString(1517047624), false);
-        IServiceRequest request = RequestFactory.Create<cvt, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(context =>
+        IServiceRequest request = RequestFactory.Create<LoadMachineMovementRequest, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(context =>
         {
             Timeline.Hide(ObfuscatedStrings.GetString(1517047624));
             _weaponOrders = context.movementSettings;

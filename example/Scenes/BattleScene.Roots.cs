@@ -60,7 +60,7 @@ public static class BattleSceneRoots
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
         }, null);
-        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+        new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
         var cube = new GameObject("1");
         CubeInstance cubeInstance = cube.AddComponent<CubeInstance>();

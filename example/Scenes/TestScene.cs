@@ -8,7 +8,7 @@ public static class TestScene
 
     public static void Load()
     {
-        new RelationRegistrar().Create<cvt, uint?>(null).SetAnswer(new ServiceAnswer<MachineMovementContext>(robot =>
+        new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).SetAnswer(new ServiceAnswer<MachineMovementContext>(robot =>
             BattleSceneRoots.EnterBattle(BattleSceneRoots.Seat(Authentication.User.Instance().Username, 0, robot.machineModel.Serialize())))).Execute();
         BattleScene.Load("GameInstaller2", Program.FindBehaviour("GameInstaller2"));
     }

@@ -19,6 +19,6 @@ public static class TutorialScene
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
         }, null);
-        new RelationRegistrar().Create<cvt, uint?>(null).Execute();
+        new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
     }
 }

@@ -122,7 +122,7 @@ namespace Mothership
 		void CalculateMachineOffsetDontApply(uint id)
 		{
 			IServiceRequest request;
-			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+			request = serviceFactory.Create<LoadMachineMovementRequest, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
 				_machineOffset = machineMap.ComputeModelOffset(result.machineModel);
@@ -140,7 +140,7 @@ namespace Mothership
 		void CalculateMachineOffsetAndApply(uint id)
 		{
 			IServiceRequest request;
-			request = serviceFactory.Create<cvt, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
+			request = serviceFactory.Create<LoadMachineMovementRequest, uint?>(id).SetAnswer(new ServiceAnswer<MachineMovementContext>(
 			delegate(MachineMovementContext result) 
 			{
 				_machineOffset = machineMap.ComputeModelOffset(result.machineModel);

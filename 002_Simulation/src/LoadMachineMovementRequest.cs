@@ -1,0 +1,6 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+internal interface LoadMachineMovementRequest : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<MachineMovementContext>, IServiceRequest<uint?>
+{
+}

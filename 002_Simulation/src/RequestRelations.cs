@@ -33,7 +33,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<ConfigVarGetServiceRequest, ConfigVarGetRequest>();
         this.AddRelation<IRobotRequest, PlayerRobotsRequest, RobotDataRequest>();
         this.AddRelation<IRequestCompletion, LoadGameStateRequest>();
-        this.AddRelation<cvt, MachineDataRequest, uint?>();
+        this.AddRelation<LoadMachineMovementRequest, MachineDataRequest, uint?>();
         this.AddRelation<cqg, SetSlotRequest, UintValueHolder>();
         this.AddRelation<aev, cop, uint>();
         this.AddRelation<dqp, cu, akg>();
@@ -55,7 +55,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<bgf, aed, int>();
         this.AddRelation<ek, gk, SequenceNumber>();
         this.AddRelation<jq, ProfileUpdateRequest, TimedState>();
-        this.AddRelation<dhk, SubmitPlayerProfileRequest, MenuEntry>();
+        this.AddRelation<UploadRobotRequest, SubmitPlayerProfileRequest, MenuEntry>();
         this.AddRelation<yb, jo>();
         this.AddRelation<ddb, dhg>();
         this.AddRelation<SubmitRatingRequest, ConfigUploadRequest, ShotCounters>();
@@ -95,7 +95,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
         this.AddRelation<GetTotalPlayerStatsRequest, TotalPlayerStatsRequest>();
         this.AddRelation<IDragDataRequest, RobotDragDataRequest>();
         this.AddRelation<IMapStartRequest, MapStartRequest>();
-        this.AddRelation<bqf, FetchFusionTowersRequest>();
+        this.AddRelation<GetFusionTowersRequest, FetchFusionTowersRequest>();
         this.AddRelation<der, djc>();
         this.AddRelation<ClockRequest, ServerTimeRequest>();
         this.AddRelation<bvi, cyc>();
@@ -498,7 +498,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     private void Subscribe(Crew crew)
     {
         crew.GetHitEnemy().subscribers += this.OnShotFired;
-        crew.GetHitSecondaryImpact().subscribers += this.OnShotFired;
+        crew.__nbb50baa55847446fee849c12().subscribers += this.OnShotFired;
         crew.GetHitEnvironment().subscribers += this.OnShotHit;
         crew.GetHitProtonium().subscribers += this.OnShotEnded;
     }
@@ -506,7 +506,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     private void Unsubscribe(Crew crew)
     {
         crew.GetHitEnemy().subscribers -= this.OnShotFired;
-        crew.GetHitSecondaryImpact().subscribers -= this.OnShotFired;
+        crew.__nbb50baa55847446fee849c12().subscribers -= this.OnShotFired;
         crew.GetHitEnvironment().subscribers -= this.OnShotHit;
         crew.GetHitProtonium().subscribers -= this.OnShotEnded;
     }

@@ -18,8 +18,8 @@ internal sealed class ForEachTargetCommand : Svelto.Command.ICommand, Svelto.Com
         for (int i = 0; i < _statGroups.GetStatGroups().Count; i++) {
             LootBatch batch = _statGroups.GetStatGroups()[i];
             for (int j = 0; j < batch.GetEntries().Count; j++) {
-                jp entry = batch.GetEntries()[j];
-                Dispatcher.UpdateStat(batch.GetLevel(), entry.gvf(), entry.gvg());
+                StatEntry entry = batch.GetEntries()[j];
+                Dispatcher.UpdateStat(batch.GetLevel(), entry.GetStatId(), entry.GetValue());
             }
         }
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 internal sealed class LootBatch
 {
-    public LootBatch(int level, List<jp> entries)
+    public LootBatch(int level, List<StatEntry> entries)
     {
         SetLevel(level);
         SetEntries(entries);
@@ -18,17 +18,17 @@ internal sealed class LootBatch
         this.level = value;
     }
 
-    public List<jp> GetEntries()
+    public List<StatEntry> GetEntries()
     {
         return this.entries;
     }
 
-    private void SetEntries(List<jp> value)
+    private void SetEntries(List<StatEntry> value)
     {
         this.entries = value;
     }
 
     int level;
 
-    List<jp> entries;
+    List<StatEntry> entries;
 }

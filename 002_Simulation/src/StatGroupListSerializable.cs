@@ -37,9 +37,9 @@ internal sealed class StatGroupListSerializable : SerializableBase
 					binaryWriter.Write(global::System.Convert.ToByte(group.GetEntries().Count));
 					for (int j = 0; j < group.GetEntries().Count; j++)
 					{
-						jp jp = group.GetEntries()[j];
-						binaryWriter.Write(global::System.Convert.ToByte((uint)((int)jp.gvf())));
-						binaryWriter.Write(jp.gvg());
+						StatEntry jp = group.GetEntries()[j];
+						binaryWriter.Write(global::System.Convert.ToByte((uint)((int)jp.GetStatId())));
+						binaryWriter.Write(jp.GetValue());
 					}
 				}
 				result = memoryStream.ToArray();
@@ -60,12 +60,12 @@ internal sealed class StatGroupListSerializable : SerializableBase
 				{
 					int display = global::System.Convert.ToInt32(binaryReader.ReadByte());
 					int num2 = global::System.Convert.ToInt32(binaryReader.ReadByte());
-					List<jp> list = new List<jp>();
+					List<StatEntry> list = new List<StatEntry>();
 					for (int j = 0; j < num2; j++)
 					{
 						InGameStatId statType = (InGameStatId)global::System.Convert.ToUInt32(binaryReader.ReadByte());
 						uint statValue = binaryReader.ReadUInt32();
-						list.Add(new jp(statType, statValue));
+						list.Add(new StatEntry(statType, statValue));
 					}
 					this.GetStatGroups().Add(new LootBatch(display, list));
 				}

@@ -1,21 +1,21 @@
-internal sealed class jp
+internal sealed class StatEntry
 {
 	private readonly InGameStatId _statType;
 
 	private readonly uint _statValue;
 
-	public jp(InGameStatId statType, uint statValue)
+	public StatEntry(InGameStatId statType, uint statValue)
 	{
 		_statType = statType;
 		_statValue = statValue;
 	}
 
-	public InGameStatId gvf()
+	public InGameStatId GetStatId()
 	{
 		return _statType;
 	}
 
-	public uint gvg()
+	public uint GetValue()
 	{
 		return _statValue;
 	}

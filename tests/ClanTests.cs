@@ -65,7 +65,7 @@ public class ClanTests
     {
         return new Hashtable
         {
-            { ObfuscatedStrings.GetString(1517147517), name }, { ObfuscatedStrings.GetString(1517147500), (int)lk.Accepted },
+            { ObfuscatedStrings.GetString(1517147517), name }, { ObfuscatedStrings.GetString(1517147500), (int)MembershipStatus.Accepted },
             { ObfuscatedStrings.GetString(1517074101), true }, { ObfuscatedStrings.GetString(1517147486), (int)role },
             { ObfuscatedStrings.GetString(1517147473), true }, { ObfuscatedStrings.GetString(1517147456), 0 }
         };

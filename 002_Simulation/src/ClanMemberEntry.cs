@@ -3,13 +3,13 @@ using ExitGames.Client.Photon;
 internal sealed class ClanMemberEntry : SocialServiceLayer.IClanMemberListSortingData
 {
     public readonly string Name;
-    private lk _membershipStatus;
+    private MembershipStatus _membershipStatus;
     private FeatureToggle _rankInfo;
     private ClanRole _role;
     private bool _isOnline;
     private int _seasonXp;
 
-    public ClanMemberEntry(string name, lk membershipStatus, FeatureToggle rankInfo, ClanRole role, bool isOnline, int seasonXp)
+    public ClanMemberEntry(string name, MembershipStatus membershipStatus, FeatureToggle rankInfo, ClanRole role, bool isOnline, int seasonXp)
     {
         Name = name;
         SetMembershipStatus(membershipStatus);
@@ -26,7 +26,7 @@ internal sealed class ClanMemberEntry : SocialServiceLayer.IClanMemberListSortin
 
     public bool IsInvited
     {
-        get { return GetMembershipStatus() == lk.Invited; }
+        get { return GetMembershipStatus() == MembershipStatus.Invited; }
     }
 
     public bool IsLeader
@@ -42,7 +42,7 @@ internal sealed class ClanMemberEntry : SocialServiceLayer.IClanMemberListSortin
     public static ClanMemberEntry FromHashtable(Hashtable data)
     {
         string name = (string)data[ObfuscatedStrings.GetString(1517147517)];
-        lk membershipStatus = (lk)(int)data[ObfuscatedStrings.GetString(1517147500)];
+        MembershipStatus membershipStatus = (MembershipStatus)(int)data[ObfuscatedStrings.GetString(1517147500)];
         bool enabled = (bool)data[ObfuscatedStrings.GetString(1517074101)];
         int priority = enabled ? 0 : (int)data[ObfuscatedStrings.GetString(1517074050)];
         ClanRole role = (ClanRole)(int)data[ObfuscatedStrings.GetString(1517147486)];
@@ -51,12 +51,12 @@ internal sealed class ClanMemberEntry : SocialServiceLayer.IClanMemberListSortin
         return new ClanMemberEntry(name, membershipStatus, new FeatureToggle(enabled, priority), role, isOnline, seasonXp);
     }
 
-    public lk GetMembershipStatus()
+    public MembershipStatus GetMembershipStatus()
     {
         return _membershipStatus;
     }
 
-    public void SetMembershipStatus(lk value)
+    public void SetMembershipStatus(MembershipStatus value)
     {
         _membershipStatus = value;
     }

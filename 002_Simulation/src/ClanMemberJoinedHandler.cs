@@ -18,7 +18,7 @@ sealed class ClanMemberJoinedHandler : SocialEventMessageBase<ClanMemberEntry[],
 			_i4 = 0;
 		else
 			_i4 = (int)_a0[(byte)14];
-		lk _se5 = (lk)(int)_a0[(byte)37];
+		MembershipStatus _se5 = (MembershipStatus)(int)_a0[(byte)37];
 		int _i6 = (int)_a0[(byte)48];
 		if (SocialCache.clanCache.ContainsKey(_s1) == true)
 		{

@@ -1,4 +1,4 @@
 internal static class ClanMembershipStatus
 {
-	public const lk Member = lk.Accepted;
+	public const MembershipStatus Member = MembershipStatus.Accepted;
 }

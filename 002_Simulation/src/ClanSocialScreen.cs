@@ -486,7 +486,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			if (clanMemberEntry.Name == clanMemberNickname)
 			{
 				clanMemberRole = clanMemberEntry.GetRole();
-				clanMemberIsInvited = (clanMemberEntry.GetMembershipStatus() == lk.Invited);
+				clanMemberIsInvited = (clanMemberEntry.GetMembershipStatus() == MembershipStatus.Invited);
 				clanMemberIsOnline = clanMemberEntry.GetIsOnline();
 				break;
 			}
@@ -572,7 +572,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			{
 				isInSquad = squadRoster.HasMember(sortingData.member.Name);
 			}
-			sortingData.SetMarked(squadRoster.CanEdit() && !this.mHasPendingClanInvite && this.mClanType == ClanViewMode.YourClan && this.ScreenManager.GetCurrentScreen() != GuiScreens.BattleCountdown && !isInSquad && squadRoster.MemberCount() != 5 && sortingData.member.GetMembershipStatus() == lk.Accepted && Authentication.User.Instance().Username != sortingData.member.Name && sortingData.OnlineStatus);
+			sortingData.SetMarked(squadRoster.CanEdit() && !this.mHasPendingClanInvite && this.mClanType == ClanViewMode.YourClan && this.ScreenManager.GetCurrentScreen() != GuiScreens.BattleCountdown && !isInSquad && squadRoster.MemberCount() != 5 && sortingData.member.GetMembershipStatus() == MembershipStatus.Accepted && Authentication.User.Instance().Username != sortingData.member.Name && sortingData.OnlineStatus);
 		}
 	}
 

@@ -24,7 +24,7 @@ internal sealed class FetchClansRequest : ServiceOperationBase<ClanMemberEntry[]
             value = (int)response[14];
         }
         int memberCount = (int)response[48];
-        ClanMemberEntry entry = new ClanMemberEntry(name, lk.Invited, new FeatureToggle(isOpen, value), ClanRole.Member, false, memberCount);
+        ClanMemberEntry entry = new ClanMemberEntry(name, MembershipStatus.Invited, new FeatureToggle(isOpen, value), ClanRole.Member, false, memberCount);
         SocialCache.clanCache.Add(entry.Name, entry);
         return DictionaryCollectionExtensions.ToArray<string, ClanMemberEntry>(SocialCache.clanCache.Values);
     }

@@ -1,0 +1,5 @@
+public enum MembershipStatus
+{
+	Invited,
+	Accepted
+}

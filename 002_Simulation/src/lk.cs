@@ -1,5 +1,0 @@
-public enum lk
-{
-	Invited,
-	Accepted
-}

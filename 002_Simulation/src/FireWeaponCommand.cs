@@ -90,13 +90,13 @@ internal sealed class FireWeaponCommand : Svelto.Command.ICommand, Svelto.Comman
 
 	Svelto.Command.ICommand Svelto.Command.IInjectableCommand<object>.Inject(object dependency)
 	{
-		_dependency = dependency as cxz;
+		_dependency = dependency as VisibilityChangeData;
 		return this;
 	}
 
 	void Svelto.Command.ICommand.Execute()
 	{
-		int machineId = _dependency.agki;
+		int machineId = _dependency.MachineId;
 		AimService.ClearAim(machineId);
 		FireEffectService.UnmarkIgnored(machineId);
 		if (!TargetService.IsTargetType(TargetType.Player, machineId))
@@ -106,7 +106,7 @@ internal sealed class FireWeaponCommand : Svelto.Command.ICommand, Svelto.Comman
 		EventDispatcher.Dispatch(ref machineId);
 	}
 
-	private cxz _dependency;
+	private VisibilityChangeData _dependency;
 	private TargetingService _targetService;
 	private TargetRegistry _weaponRegistry;
 	private AimController _aimService;

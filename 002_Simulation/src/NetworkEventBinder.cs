@@ -147,8 +147,8 @@ internal abstract class NetworkEventBinder
         _eventDispatcher.AddCommand<PlacementMessage2>(NetworkEvent.SendPlayerBuffs, _commandBuilder.Build<DispatchRequestCommand>());
         _eventDispatcher.AddCommand<ItemSerializable>(NetworkEvent.LockOnNotificationBroadcast, _commandBuilder.Build<LockOnNotificationCommand>());
         _eventDispatcher.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, _commandBuilder.Build<ShieldPlacementCommand>());
-        _eventDispatcher.AddCommand<cxz>(NetworkEvent.MakeInvisible, _commandBuilder.Build<WeaponFiredCommand>());
-        _eventDispatcher.AddCommand<cxz>(NetworkEvent.MakeVisible, _commandBuilder.Build<FireWeaponCommand>());
+        _eventDispatcher.AddCommand<VisibilityChangeData>(NetworkEvent.MakeInvisible, _commandBuilder.Build<WeaponFiredCommand>());
+        _eventDispatcher.AddCommand<VisibilityChangeData>(NetworkEvent.MakeVisible, _commandBuilder.Build<FireWeaponCommand>());
         _eventDispatcher.AddCommand<ReadyStatePacket>(NetworkEvent.ActivateTeleportEffect, _commandBuilder.Build<TeleportEffectCommand>());
         _eventDispatcher.AddCommand<TransformSyncData>(NetworkEvent.SpawnEmpLocator, _commandBuilder.Build<EmpLocatorCommand>());
         _eventDispatcher.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, _commandBuilder.Build<StunnedMachineCommand>());

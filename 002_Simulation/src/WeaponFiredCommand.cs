@@ -3,7 +3,7 @@ using Svelto.IoC;
 
 internal sealed class WeaponFiredCommand: ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
-	private cxz data;
+	private VisibilityChangeData data;
 
 	private TargetingService player;
 
@@ -23,13 +23,13 @@ internal sealed class WeaponFiredCommand: ICommand, Svelto.Command.Dispatcher.II
 
 	ICommand IInjectableCommand<object>.Inject(object dependency)
 	{
-		this.data = dependency as cxz;
+		this.data = dependency as VisibilityChangeData;
 		return this;
 	}
 
 	void ICommand.Execute()
 	{
-		int machineId = this.data.agki;
+		int machineId = this.data.MachineId;
 		this.Reloader.fhl(machineId);
 		this.Muzzle.MarkIgnored(machineId);
 		if (!this.Player.IsAlly(Simulation.Hardware.Weapons.TargetType.Player, machineId))

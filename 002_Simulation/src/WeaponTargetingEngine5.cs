@@ -365,7 +365,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 	
 	private Action<Material, int> remoteMaterialSetter;
 	
-	private cxz networkData = new cxz();
+	private VisibilityChangeData networkData = new VisibilityChangeData();
 	private ccp visibilityData = default(ccp);
 	
 	private TargetingService targetLookup;

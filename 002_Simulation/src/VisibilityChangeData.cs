@@ -1,20 +1,20 @@
 using System.IO;
 
-internal sealed class cxz : SerializableBase
+internal sealed class VisibilityChangeData : SerializableBase
 {
-    public int agki;
+    public int MachineId;
 
-    public cxz()
+    public VisibilityChangeData()
     {
     }
 
-    public cxz(byte[] data) : base(data)
+    public VisibilityChangeData(byte[] data) : base(data)
     {
     }
 
     public void agkj(int machineId)
     {
-        agki = machineId;
+        MachineId = machineId;
     }
 
     public override byte[] Serialize()
@@ -22,7 +22,7 @@ internal sealed class cxz : SerializableBase
         using (MemoryStream stream = new MemoryStream())
         using (BinaryWriter writer = new BinaryWriter(stream))
         {
-            writer.Write(agki);
+            writer.Write(MachineId);
             return stream.ToArray();
         }
     }
@@ -32,7 +32,7 @@ internal sealed class cxz : SerializableBase
         using (MemoryStream stream = new MemoryStream(data))
         using (BinaryReader reader = new BinaryReader(stream))
         {
-            agki = reader.ReadInt32();
+            MachineId = reader.ReadInt32();
         }
     }
 }

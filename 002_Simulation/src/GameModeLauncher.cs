@@ -66,7 +66,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    public void __n4f9f5e772c24fca8b9c696cb() {
+    public void OpenTestMode() {
         if (this.sessionState.IsInBuildMode()) {
             if (this.sessionState.GetShortCutMode() == ShortCutMode.AllShortCuts || this.sessionState.GetShortCutMode() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.GetShortCutMode() == ShortCutMode.BuildShortCuts) {
                 this.sessionState.ShowScreen(GuiScreens.TestMode);
@@ -74,20 +74,20 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    public void __n5a63fb09e3e5fd190eb8adee() {
+    public void OpenCharacterSelect() {
         if (this.IsOnPlanetDialogue()) {
             this.commandBuilder.Build<OpenAvatarSelectionCommand>().Execute();
         }
     }
 
-    public void __nd1b23ffd53683dd2fb834d40() {
+    public void StartSuddenDeath() {
         if (this.IsOnPlanetDialogue() && this.suddenDeathAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.SetGameMode(GameModeType.SuddenDeath);
             this.sessionState.ShowScreen(GuiScreens.BattleCountdown);
         }
     }
 
-    public void __nd23e915efb1b0be0476491f8() {
+    public void StartPitGame() {
         if (this.IsOnPlanetDialogue() && this.pitAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.SetGameMode(GameModeType.Pit);
             this.sessionState.ShowScreen(GuiScreens.BattleCountdown);

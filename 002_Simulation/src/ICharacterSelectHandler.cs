@@ -5,5 +5,5 @@ using Svelto.ES.Legacy;
 
 internal interface ICharacterSelectHandler : IComponent, IEditingHandler
 {
-    void __n5a63fb09e3e5fd190eb8adee();
+    void OpenCharacterSelect();
 }

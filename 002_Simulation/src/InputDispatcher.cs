@@ -60,19 +60,19 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is ISuddenDeathHandler)
         {
-            _suddenDeathRequested += (handler as ISuddenDeathHandler).__nd1b23ffd53683dd2fb834d40;
+            _suddenDeathRequested += (handler as ISuddenDeathHandler).StartSuddenDeath;
         }
         if (handler is ICharacterSelectHandler)
         {
-            _characterSelectRequested += (handler as ICharacterSelectHandler).__n5a63fb09e3e5fd190eb8adee;
+            _characterSelectRequested += (handler as ICharacterSelectHandler).OpenCharacterSelect;
         }
         if (handler is ITestModeHandler)
         {
-            _testModeRequested += (handler as ITestModeHandler).__n4f9f5e772c24fca8b9c696cb;
+            _testModeRequested += (handler as ITestModeHandler).OpenTestMode;
         }
         if (handler is IPitGameHandler)
         {
-            _pitGameRequested += (handler as IPitGameHandler).__nd23e915efb1b0be0476491f8;
+            _pitGameRequested += (handler as IPitGameHandler).StartPitGame;
         }
         if (handler is IRankedMatchHandler)
         {
@@ -108,19 +108,19 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is ISuddenDeathHandler)
         {
-            _suddenDeathRequested -= (handler as ISuddenDeathHandler).__nd1b23ffd53683dd2fb834d40;
+            _suddenDeathRequested -= (handler as ISuddenDeathHandler).StartSuddenDeath;
         }
         if (handler is ICharacterSelectHandler)
         {
-            _characterSelectRequested -= (handler as ICharacterSelectHandler).__n5a63fb09e3e5fd190eb8adee;
+            _characterSelectRequested -= (handler as ICharacterSelectHandler).OpenCharacterSelect;
         }
         if (handler is ITestModeHandler)
         {
-            _testModeRequested -= (handler as ITestModeHandler).__n4f9f5e772c24fca8b9c696cb;
+            _testModeRequested -= (handler as ITestModeHandler).OpenTestMode;
         }
         if (handler is IPitGameHandler)
         {
-            _pitGameRequested -= (handler as IPitGameHandler).__nd23e915efb1b0be0476491f8;
+            _pitGameRequested -= (handler as IPitGameHandler).StartPitGame;
         }
         if (handler is IRankedMatchHandler)
         {

@@ -120,7 +120,7 @@ internal sealed class PremiumTimeManager : Svelto.Context.IWaitForFrameworkIniti
     public void RequestPremiumStatus(bool forceRefresh) {
         PremiumStatusRequest request = this.RequestFactory.Create<PremiumStatusRequest>();
         if (forceRefresh) {
-            request.__n4a6f95820b040565d24b6cb8();
+            request.Refresh();
         }
         request.SetAnswer(new ServiceAnswer<TimedLock>(new Action<TimedLock>(this.OnPremiumStatusReceived), new Action<ServiceBehaviour>(this.OnRequestFailed)));
         request.Execute();

@@ -15,7 +15,7 @@ internal sealed class bnz : BoolOperationBase<TimedLock>, IServiceRequest, IAbst
     {
     }
 
-    public void __n4a6f95820b040565d24b6cb8()
+    public void Refresh()
     {
         _cachedStatus = null;
     }

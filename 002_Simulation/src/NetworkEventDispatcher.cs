@@ -14,7 +14,7 @@ internal interface NetworkEventDispatcher
 	/// The generic overload adds a type argument T, constrained by the where clause to
 	/// SerializableBase, alongside the event and command.
 	/// </summary>
-	void BindCommand(NetworkEvent networkEvent, ICommand command);	void __n2e86a477797c7d8e55c2b9d3<T>(NetworkEvent networkEvent, Svelto.Command.ICommand command) where T : SerializableBase;
+	void BindCommand(NetworkEvent networkEvent, ICommand command);	void BindCommand<T>(NetworkEvent networkEvent, Svelto.Command.ICommand command) where T : SerializableBase;
 	/// <summary>
 	/// Entry points differ only by addressing: a single player, team or squad id, an index, an
 	/// array of ids, no target at all, or a raw payload of T with its bytes.

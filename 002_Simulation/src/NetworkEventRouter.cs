@@ -27,7 +27,7 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
         _commandDispatcher.Add(networkEvent, command);
     }
 
-    public void __n2e86a477797c7d8e55c2b9d3<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableBase
+    public void BindCommand<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableBase
     {
         _commandDispatcher.Add(networkEvent, command);
 

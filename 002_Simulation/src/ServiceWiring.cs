@@ -31,8 +31,8 @@ internal sealed class ServiceWiring : IStartable
 
 	private void registerNetworkCommands(IEventDispatcher dispatcher)
 	{
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.MachineDestroyed, this.commandBuilder.Build<ApplyDataCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<SerializableBase>(NetworkEvent.RequestRespawnPoint, this.commandBuilder.Build<ctg>());
+		this.eventDispatcher.BindCommand<dtr>(NetworkEvent.MachineDestroyed, this.commandBuilder.Build<ApplyDataCommand>());
+		this.eventDispatcher.BindCommand<SerializableBase>(NetworkEvent.RequestRespawnPoint, this.commandBuilder.Build<ctg>());
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, this.commandBuilder.Build<FreeRespawnPointCommand>());
 		dispatcher.AddCommand<dtr>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
@@ -43,20 +43,20 @@ internal sealed class ServiceWiring : IStartable
 		this.networkEvents.AddCommand<dtr>(NetworkEvent.GameLost, this.commandBuilder.Build<GameLostCommand2>());
 		this.networkEvents.AddCommand<InGameStatEntry>(NetworkEvent.UpdateGameStats, this.commandBuilder.Build<ScoreUpdateCommand>());
 		this.networkEvents.AddCommand<SpawnDataSerializable>(NetworkEvent.GameModeSettings, this.commandBuilder.Build<ApplyEffectCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<StringNetworkData>(NetworkEvent.RequestSpawnPoint, this.commandBuilder.Build<SpawnPointCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<ShotMessage>(NetworkEvent.FireWeaponAtPlayer, this.commandBuilder.Build<DestroyCubeCommand>());
+		this.eventDispatcher.BindCommand<StringNetworkData>(NetworkEvent.RequestSpawnPoint, this.commandBuilder.Build<SpawnPointCommand>());
+		this.eventDispatcher.BindCommand<ShotMessage>(NetworkEvent.FireWeaponAtPlayer, this.commandBuilder.Build<DestroyCubeCommand>());
 		this.networkEvents.AddCommand<ShotMessage>(NetworkEvent.DestroyCube, this.commandBuilder.Build<WeaponFireCommand>());
 		this.networkEvents.AddCommand<CountAndValueData>(NetworkEvent.AwardedClockCyclesConfirmed, this.commandBuilder.Build<DataCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<ClockAward>(NetworkEvent.AwardClockCyclesRequest, this.commandBuilder.Build<cya>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<OwnerIdMessage>(NetworkEvent.RequestFirstRadarDetection, this.commandBuilder.Build<cch>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<HardwareTargetPacket>(NetworkEvent.HealSelf, this.commandBuilder.Build<SayMessageCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<IntListPayload>(NetworkEvent.AssistBonusRequest, this.commandBuilder.Build<KillAssistCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.DestroyCubesBonusRequest, this.commandBuilder.Build<DestroyedCubesStat>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.ProtectTeamMateBonusRequest, this.commandBuilder.Build<DestroyedCubesStatRecorder>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<NestedUintMap>(NetworkEvent.HealCubesBonusRequest, this.commandBuilder.Build<HealCubesStatRecorder>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<SmallIntPacket>(NetworkEvent.HeallingAssistBonusRequest, this.commandBuilder.Build<HealAssistCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<dtr>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
-		this.eventDispatcher.__n2e86a477797c7d8e55c2b9d3<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
+		this.eventDispatcher.BindCommand<ClockAward>(NetworkEvent.AwardClockCyclesRequest, this.commandBuilder.Build<cya>());
+		this.eventDispatcher.BindCommand<OwnerIdMessage>(NetworkEvent.RequestFirstRadarDetection, this.commandBuilder.Build<cch>());
+		this.eventDispatcher.BindCommand<HardwareTargetPacket>(NetworkEvent.HealSelf, this.commandBuilder.Build<SayMessageCommand>());
+		this.eventDispatcher.BindCommand<IntListPayload>(NetworkEvent.AssistBonusRequest, this.commandBuilder.Build<KillAssistCommand>());
+		this.eventDispatcher.BindCommand<NestedUintMap>(NetworkEvent.DestroyCubesBonusRequest, this.commandBuilder.Build<DestroyedCubesStat>());
+		this.eventDispatcher.BindCommand<NestedUintMap>(NetworkEvent.ProtectTeamMateBonusRequest, this.commandBuilder.Build<DestroyedCubesStatRecorder>());
+		this.eventDispatcher.BindCommand<NestedUintMap>(NetworkEvent.HealCubesBonusRequest, this.commandBuilder.Build<HealCubesStatRecorder>());
+		this.eventDispatcher.BindCommand<SmallIntPacket>(NetworkEvent.HeallingAssistBonusRequest, this.commandBuilder.Build<HealAssistCommand>());
+		this.eventDispatcher.BindCommand<dtr>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
+		this.eventDispatcher.BindCommand<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
 		this.networkEvents.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, this.commandBuilder.Build<StunnedMachineCommand>());
 		this.networkEvents.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, this.commandBuilder.Build<ShieldPlacementCommand>());
 		this.networkEvents.AddCommand<TransformSyncData>(NetworkEvent.SpawnEmpLocator, this.commandBuilder.Build<EmpLocatorCommand>());

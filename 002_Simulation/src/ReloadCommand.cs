@@ -640,7 +640,7 @@ internal sealed partial class PitLeaderboardPresenter : Svelto.Context.IWaitForF
 	}
 }
 
-internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collections.Generic.IDictionary<uint, uint>>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<System.Collections.Generic.IDictionary<uint, uint>>, jw
+internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collections.Generic.IDictionary<uint, uint>>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<System.Collections.Generic.IDictionary<uint, uint>>, GetFlagBadgeRequirement
 {
 	private System.Action<bool> completeListener;
 

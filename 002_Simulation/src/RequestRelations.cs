@@ -17,7 +17,7 @@ internal abstract class RequestRelations : ServiceRequestFactory
     public RequestRelations()
     {
         this.AddRelation<CubeInfoRequest, CubeTypesRequest>();
-        this.AddRelation<jw, FetchScoreTableRequest>();
+        this.AddRelation<GetFlagBadgeRequirement, FetchScoreTableRequest>();
         this.AddRelation<IStatsRequest, StatsRequest>();
         this.AddRelation<ddc, PlayerPremiumRequest>();
         this.AddRelation<EntryListRequest, ItemsRequest>();

@@ -87,7 +87,7 @@ sealed class ServiceLoadingFlow
         set2Tasks.Add(factory.Create<IGetMapDataRequest>()
             .SetAnswer(new ServiceAnswer<System.Collections.Generic.Dictionary<uint, uint>>(null, preinstallError)) as ITask);
 
-        set2Tasks.Add(factory.Create<jw>()
+        set2Tasks.Add(factory.Create<GetFlagBadgeRequirement>()
                 .SetAnswer(new ServiceAnswer<System.Collections.Generic.IDictionary<uint, uint>>(null, preinstallError)) as ITask);
         set2Tasks.Add(factory.Create<GetCheckSum>()
                 .SetAnswer(new ServiceAnswer<long>(null, preinstallError)) as ITask);

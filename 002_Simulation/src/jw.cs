@@ -1,3 +1,0 @@
-internal interface jw : Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IAnswerOnComplete<System.Collections.Generic.IDictionary<uint, uint>>
-{
-}

@@ -351,12 +351,12 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         return ShortCutMode.AnyKeyClear;
     }
 
-    public bool __n5a334a07dde07290adfaf436()
+    public bool IsFullScreen()
     {
         return true;
     }
 
-    public bool __n9d4d3bd0985350aedeeac81e()
+    public bool HasBackground()
     {
         return false;
     }
@@ -370,7 +370,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         return false;
     }
 
-    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Default;
     }
@@ -407,7 +407,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         this.ScreenManager.OpenScreen(GuiScreens.LeagueRewardsScreen);
     }
 
-    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    public ScreenOpenResult Show()
     {
         this.SetAnimationPaths();
         this.Screen.HideEverything();
@@ -415,7 +415,7 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         return ScreenOpenResult.Completed;
     }
 
-    public bool TryExit()
+    public bool Hide()
     {
         this.StartExitAnimation();
         if (this.leagueRewardsSummary.CurrentLeague > this.leagueRewardsSummary.PreviousLeague)
@@ -433,29 +433,9 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         return false;
     }
 
-    public bool __n2a1eaffef232efeaee1f63b5()
-    {
-        return null != this.Screen && this.Screen.IsActive();
-    }
-
-    public ScreenLayer GetLayer()
-    {
-        return this.__nc4cd1be69b984d0d0ebee02e();
-    }
-
-    public ScreenOpenResult Show()
-    {
-        return this.__n3dfdacb0feea44daec98062e();
-    }
-
-    public bool Hide()
-    {
-        return this.TryExit();
-    }
-
     public bool IsActive()
     {
-        return this.__n2a1eaffef232efeaee1f63b5();
+        return null != this.Screen && this.Screen.IsActive();
     }
 
     private void StartExitAnimation()

@@ -54,31 +54,31 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public GuiScreens __n2860d2376d879c65f2143adc()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.Garage;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public TopBarStyle __n846da924eda2ad31b234bcc0()
+    public TopBarStyle GetTopBarStyle()
     {
         return TopBarStyle.FullScreenInterface;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public ShortCutMode __n6f1c2c374555324581645cba()
+    public ShortCutMode GetShortCutMode()
     {
         return ShortCutMode.OnlyGUINoSwitching;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __n5a334a07dde07290adfaf436()
+    public bool IsFullScreen()
     {
         return false;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __n9d4d3bd0985350aedeeac81e()
+    public bool HasBackground()
     {
         return true;
     }
@@ -95,12 +95,12 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.jry;
     }
 
-    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    public ScreenOpenResult Show()
     {
         ScreenOpenResult result = this.profileStore.fse();
         if (result == ScreenOpenResult.jwr)
@@ -110,7 +110,7 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
         return result;
     }
 
-    public bool __nb562a117a93866964fda876b()
+    public bool Hide()
     {
         bool num = this.profileStore.fsf();
         if (num)
@@ -120,18 +120,8 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
         return num;
     }
 
-    public bool __n2a1eaffef232efeaee1f63b5()
+    public bool IsActive()
     {
         return this.profileStore != null && this.profileStore.fsr();
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return __n2860d2376d879c65f2143adc(); }
-    TopBarStyle IGuiScreenView.GetTopBarStyle() { return __n846da924eda2ad31b234bcc0(); }
-    ShortCutMode IGuiScreenView.GetShortCutMode() { return __n6f1c2c374555324581645cba(); }
-    bool IGuiScreenView.IsFullScreen() { return __n5a334a07dde07290adfaf436(); }
-    bool IGuiScreenView.HasBackground() { return __n9d4d3bd0985350aedeeac81e(); }
-    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
-    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
-    bool IGuiScreenView.Hide() { return __nb562a117a93866964fda876b(); }
-    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

@@ -91,17 +91,17 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         return ShortCutMode.OnlyEsc;
     }
 
-    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Overlay;
     }
 
-    public bool __n5a334a07dde07290adfaf436()
+    public bool IsFullScreen()
     {
         return true;
     }
 
-    public bool __n9d4d3bd0985350aedeeac81e()
+    public bool HasBackground()
     {
         return false;
     }
@@ -115,7 +115,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         return false;
     }
 
-    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    public ScreenOpenResult Show()
     {
         if (activeTargetChecker.IsActive(TargetType.Player, targetingService.aane()))
         {
@@ -130,13 +130,13 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         return ScreenOpenResult.Success;
     }
 
-    public bool OnClose()
+    public bool Hide()
     {
         _pauseMenu.Hide();
         return true;
     }
 
-    public bool __n2a1eaffef232efeaee1f63b5()
+    public bool IsActive()
     {
         if (_pauseMenu == null)
             return false;
@@ -208,9 +208,4 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
     readonly GameEventObservable _selfDestructObservable;
     PauseMenuWidgetSimulation _pauseMenu;
     Action _onShowAction = delegate { };
-
-    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
-    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
-    bool IGuiScreenView.Hide() { return OnClose(); }
-    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

@@ -12,7 +12,7 @@ internal sealed class RecentLoginCheckCommand : TestModeScreen
 		set { _serviceRequestFactory = value; }
 	}
 
-	public override ScreenOpenResult __n3dfdacb0feea44daec98062e()
+	public override ScreenOpenResult Show()
 	{
 		if (ModeChecker.CanStart())
 		{

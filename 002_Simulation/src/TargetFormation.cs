@@ -414,27 +414,27 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		onOpened -= callback;
 	}
 
-	public GuiScreens Screen()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.RobotShop;
 	}
 
-	public TopBarStyle BarStyle()
+	public TopBarStyle GetTopBarStyle()
 	{
 		return TopBarStyle.FullScreenInterface;
 	}
 
-	public ShortCutMode ShortcutMode()
+	public ShortCutMode GetShortCutMode()
 	{
 		return ShortCutMode.OnlyGUINoSwitching;
 	}
 
-	public bool __n5a334a07dde07290adfaf436()
+	public bool IsFullScreen()
 	{
 		return false;
 	}
 
-	public bool __n9d4d3bd0985350aedeeac81e()
+	public bool HasBackground()
 	{
 		return true;
 	}
@@ -449,12 +449,12 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		return false;
 	}
 
-	public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+	public ScreenLayer GetLayer()
 	{
 		return default(ScreenLayer);
 	}
 
-	public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+	public ScreenOpenResult Show()
 	{
 		ScreenOpenResult result = Services.ShowShop();
 		if (result == default(ScreenOpenResult))
@@ -464,13 +464,13 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		return result;
 	}
 
-	public bool Close()
+	public bool Hide()
 	{
 		bool result = Services.HideShop();
 		return result;
 	}
 
-	public bool __n2a1eaffef232efeaee1f63b5()
+	public bool IsActive()
 	{
 		if (Services == null)
 		{
@@ -478,14 +478,6 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 		}
 		return Services.IsShopViewActive();
 	}
-
-	GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
-	TopBarStyle IGuiScreenView.GetTopBarStyle() { return BarStyle(); }
-	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutMode(); }
-	ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
-	ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
-	bool IGuiScreenView.Hide() { return Close(); }
-	bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }
 
 internal sealed class WeaponSelectCommand : ICommand, IInjectableCommand, IInjectableCommand<object>

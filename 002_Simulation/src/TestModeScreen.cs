@@ -65,7 +65,7 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 		}
 	}
 
-	public GuiScreens GetDefaultScreen()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.TestMode;
 	}
@@ -80,12 +80,12 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 		return ShortCutMode.OnlyEsc;
 	}
 
-	public bool __n5a334a07dde07290adfaf436()
+	public bool IsFullScreen()
 	{
 		return false;
 	}
 
-	public bool __n9d4d3bd0985350aedeeac81e()
+	public bool HasBackground()
 	{
 		return false;
 	}
@@ -100,17 +100,17 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 		return false;
 	}
 
-	public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+	public ScreenLayer GetLayer()
 	{
 		return ScreenLayer.ShowInGame;
 	}
 
-	public bool __n2a1eaffef232efeaee1f63b5()
+	public bool IsActive()
 	{
 		return false;
 	}
 
-	public virtual ScreenOpenResult __n3dfdacb0feea44daec98062e()
+	public virtual ScreenOpenResult Show()
 	{
 		if (this.ModeChecker.CanStart())
 		{
@@ -120,7 +120,7 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
 		return ScreenOpenResult.Battle;
 	}
 
-	public bool CanBeClosed()
+	public bool Hide()
 	{
 		return true;
 	}
@@ -135,10 +135,4 @@ internal class TestModeScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView, ISc
     {
         this.TopBarService.CloseCurrentScreen(true);
     }
-
-	GuiScreens IGuiScreenView.GetScreenType() { return GetDefaultScreen(); }
-	ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
-	ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
-	bool IGuiScreenView.Hide() { return CanBeClosed(); }
-	bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }

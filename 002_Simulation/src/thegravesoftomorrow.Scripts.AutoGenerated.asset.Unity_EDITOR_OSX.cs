@@ -111,35 +111,35 @@ internal sealed class SettingsScreenPresenter : Svelto.ES.Legacy.IComponent, IGu
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public GuiScreens Screen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.SettingsScreen;
     }
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public TopBarStyle TopBar()
+    public TopBarStyle GetTopBarStyle()
     {
         return TopBarStyle.OffScreen;
     }
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public ShortCutMode ShortCuts()
+    public ShortCutMode GetShortCutMode()
     {
         return ShortCutMode.OnlyEsc;
     }
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __n5a334a07dde07290adfaf436()
+    public bool IsFullScreen()
     {
         return true;
     }
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public bool __n9d4d3bd0985350aedeeac81e()
+    public bool HasBackground()
     {
         return false;
     }
@@ -157,12 +157,12 @@ internal sealed class SettingsScreenPresenter : Svelto.ES.Legacy.IComponent, IGu
 
     // ScreenComponent
     [System.Runtime.CompilerServices.SpecialName]
-    public ScreenLayer __nc4cd1be69b984d0d0ebee02e()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.None;
     }
 
-    public ScreenOpenResult __n3dfdacb0feea44daec98062e()
+    public ScreenOpenResult Show()
     {
         settingsScreen.Show();
         this.TopBarUpdated();
@@ -170,14 +170,14 @@ internal sealed class SettingsScreenPresenter : Svelto.ES.Legacy.IComponent, IGu
         return ScreenOpenResult.Success;
     }
 
-    public bool ExitScreen()
+    public bool Hide()
     {
         settingsScreen.Hide();
 
         return true;
     }
 
-    public bool __n2a1eaffef232efeaee1f63b5()
+    public bool IsActive()
     {
         if(settingsScreen == null)
         {
@@ -186,14 +186,6 @@ internal sealed class SettingsScreenPresenter : Svelto.ES.Legacy.IComponent, IGu
 
         return settingsScreen.IsActive();
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
-    TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBar(); }
-    ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortCuts(); }
-    ScreenLayer IGuiScreenView.GetLayer() { return __nc4cd1be69b984d0d0ebee02e(); }
-    ScreenOpenResult IGuiScreenView.Show() { return __n3dfdacb0feea44daec98062e(); }
-    bool IGuiScreenView.Hide() { return ExitScreen(); }
-    bool IGuiScreenView.IsActive() { return __n2a1eaffef232efeaee1f63b5(); }
 }
 
 internal sealed class ConfigEntityDescriptor : Svelto.ECS.EntityDescriptor

@@ -32,7 +32,7 @@ internal sealed class CubeSelectorScreen : IComponent, IGuiScreenView
 	{
 		this._onVisible = (Action)Delegate.Remove(this._onVisible, eventReceiver);
 	}
-	public GuiScreens GetScreenId()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.CubeSelector;
 	}
@@ -64,14 +64,14 @@ internal sealed class CubeSelectorScreen : IComponent, IGuiScreenView
 		return ScreenLayer.Menu;
 	}
 
-	public ScreenOpenResult Activate()
+	public ScreenOpenResult Show()
 	{
 		ScreenType screenType = this.ScreenStateProvider.IsInGarage() ? ScreenType.LibraryStandard : ScreenType.LibraryPrestige;
 		this.ScreenNavigator.Show(screenType);
 		this._onVisible();
 		return ScreenOpenResult.Opened;
 	}
-	public bool Deactivate()
+	public bool Hide()
 	{
 		this.ScreenNavigator.Hide();
 		return true;
@@ -80,8 +80,4 @@ internal sealed class CubeSelectorScreen : IComponent, IGuiScreenView
 	{
 		return this.ScreenNavigator != null && this.ScreenNavigator.IsShown();
 	}
-
-	GuiScreens IGuiScreenView.GetScreenType() { return GetScreenId(); }
-	ScreenOpenResult IGuiScreenView.Show() { return Activate(); }
-	bool IGuiScreenView.Hide() { return Deactivate(); }
 }

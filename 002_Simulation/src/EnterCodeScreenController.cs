@@ -41,7 +41,7 @@ internal sealed class EnterCodeScreenController : IComponent, IGuiScreenView
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public GuiScreens GetScreenId()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.EnterCodeScreen;
     }
@@ -126,14 +126,11 @@ internal sealed class EnterCodeScreenController : IComponent, IGuiScreenView
         return default(ScreenOpenResult);
     }
 
-    public bool Close()
+    public bool Hide()
     {
         Screen.Hide();
         return true;
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return GetScreenId(); }
-    bool IGuiScreenView.Hide() { return Close(); }
 
     public bool IsActive()
     {

@@ -79,9 +79,7 @@ internal sealed class EnterPlanetDialoguePresenter : Svelto.ES.Legacy.IComponent
 
     #endregion
 
-    public GuiScreens GetScreen() { return GuiScreens.EnterPlanetDialogue; }
-    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
-    bool IGuiScreenView.IsActive() { return CanShow(); }
+    public GuiScreens GetScreenType() { return GuiScreens.EnterPlanetDialogue; }
     public TopBarStyle GetTopBarStyle() { return TopBarStyle.FullScreenInterface; }
     public ShortCutMode GetShortCutMode() { return ShortCutMode.AllShortCuts; }
     public bool UsesTopBar() { return true; }
@@ -95,7 +93,7 @@ internal sealed class EnterPlanetDialoguePresenter : Svelto.ES.Legacy.IComponent
         _enterPlanetDialogue = dialogue;
     }
 
-    public bool CanShow()
+    public bool IsActive()
     {
         if (_enterPlanetDialogue == null)
             return false;

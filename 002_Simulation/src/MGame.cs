@@ -255,7 +255,7 @@ internal sealed class GenericPopUpScreen : Svelto.ES.Legacy.IComponent, IGuiScre
         set { _popUpController = value; }
     }
 
-    public GuiScreens GetScreen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.GenericPopUp;
     }
@@ -297,15 +297,11 @@ internal sealed class GenericPopUpScreen : Svelto.ES.Legacy.IComponent, IGuiScre
         return ScreenOpenResult.Success;
     }
 
-    public bool TryClose()
+    public bool Hide()
     {
         PopUpController.HideReview();
         return true;
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
-
-    bool IGuiScreenView.Hide() { return TryClose(); }
 
     public bool IsActive()
     {

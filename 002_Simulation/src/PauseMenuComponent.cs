@@ -178,7 +178,7 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
     }
 
     [SpecialName]
-    public GuiScreens GetScreen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.PauseMenu;
     }
@@ -239,16 +239,12 @@ internal sealed class PauseMenuComponent : IComponent, IGuiScreenView, IGuiScree
         return ScreenOpenResult.Normal;
     }
 
-    public bool Exit()
+    public bool Hide()
     {
         widget.Hide();
         InputLock.SetPaused(false);
         return true;
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
-
-    bool IGuiScreenView.Hide() { return Exit(); }
 
     public bool IsActive()
     {

@@ -89,7 +89,7 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
         _widget = widget;
     }
 
-    public GuiScreens GetScreen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.PauseMenu;
     }
@@ -119,14 +119,14 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
         return false;
     }
 
-    public ScreenLayer GetScreenLayer()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Full;
     }
 
     public void OnFocusChanged(bool focused) { }
 
-    public ScreenOpenResult OnGuiActivationPriority()
+    public ScreenOpenResult Show()
     {
         if (PauseRules.IsActive())
         {
@@ -140,19 +140,11 @@ internal sealed class PauseMenuComponent2 : IComponent, IGuiScreenView, IGuiScre
         return ScreenOpenResult.Hide;
     }
 
-    public bool ExitState()
+    public bool Hide()
     {
         _widget.Hide();
         return true;
     }
-
-    GuiScreens IGuiScreenView.GetScreenType() { return GetScreen(); }
-
-    ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
-
-    ScreenOpenResult IGuiScreenView.Show() { return OnGuiActivationPriority(); }
-
-    bool IGuiScreenView.Hide() { return ExitState(); }
     
     public bool IsActive()
     {

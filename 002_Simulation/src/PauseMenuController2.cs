@@ -185,7 +185,7 @@ internal sealed class PauseMenuController2
         return false;
     }
 
-    public ScreenLayer GetScreenLayer()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Popup;
     }
@@ -220,16 +220,12 @@ internal sealed class PauseMenuController2
         return ScreenOpenResult.Ok;
     }
 
-    public bool TryClose()
+    public bool Hide()
     {
         this._widget.Hide();
         this.PauseService.SetPaused(false);
         return true;
     }
-
-    ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
-
-    bool IGuiScreenView.Hide() { return TryClose(); }
 
     public bool IsActive()
     {

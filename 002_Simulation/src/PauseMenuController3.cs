@@ -148,19 +148,19 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 	}
 
 	[SpecialName]
-	public GuiScreens Screen()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.PauseMenu;
 	}
 
 	[SpecialName]
-	public TopBarStyle BarStyle()
+	public TopBarStyle GetTopBarStyle()
 	{
 		return TopBarStyle.OffScreen;
 	}
 
 	[SpecialName]
-	public ShortCutMode ShortCut()
+	public ShortCutMode GetShortCutMode()
 	{
 		return ShortCutMode.OnlyEsc;
 	}
@@ -182,7 +182,7 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 	}
 
 	[SpecialName]
-	public ScreenLayer Layer()
+	public ScreenLayer GetLayer()
 	{
 		return ScreenLayer.Popup;
 	}
@@ -198,21 +198,11 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 		return ScreenOpenResult.Back;
 	}
 
-	public bool CloseMenu()
+	public bool Hide()
 	{
 		this.widget.Hide();
 		return true;
 	}
-
-	GuiScreens IGuiScreenView.GetScreenType() { return Screen(); }
-
-	TopBarStyle IGuiScreenView.GetTopBarStyle() { return BarStyle(); }
-
-	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortCut(); }
-
-	ScreenLayer IGuiScreenView.GetLayer() { return Layer(); }
-
-	bool IGuiScreenView.Hide() { return CloseMenu(); }
 
 	public bool IsActive()
 	{

@@ -1,9 +1,9 @@
 /*
  * Drives the pause menu screen for the GUI screen system. Show picks a widget mode from a
  * session-state check, shows the bound widget, turns the pause state on and raises onShown;
- * IsPartyOpen hides the widget and turns the pause state off. HandleButton turns menu buttons into
+ * Hide hides the widget and turns the pause state off. HandleButton turns menu buttons into
  * quit confirmation, leaving the match, quitting the application or resuming. BindView must supply
- * a PauseMenuWidgetMothership before Show, IsPartyOpen or HandleButton is used.
+ * a PauseMenuWidgetMothership before Show, Hide or HandleButton is used.
  */
 using System;
 using System.Collections.Generic;
@@ -106,7 +106,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public GuiScreens GetCurrentScreen()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.PauseMenu;
 	}
@@ -151,7 +151,7 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public ScreenLayer GetScreenLayer()
+	public ScreenLayer GetLayer()
 	{
 		return ScreenLayer.Mampswap;
 	}
@@ -181,18 +181,12 @@ internal sealed class PauseMenuScreen : IComponent, IGuiScreenView, IGuiScreen
 	/// Despite the name, this closes the menu: it hides the widget, turns the pause state off and
 	/// always returns true.
 	/// </summary>
-	public bool IsPartyOpen()
+	public bool Hide()
 	{
 		this.mothership.Hide();
 		this.ScreenState.SetPaused(false);
 		return true;
 	}
-
-	GuiScreens IGuiScreenView.GetScreenType() { return GetCurrentScreen(); }
-
-	ScreenLayer IGuiScreenView.GetLayer() { return GetScreenLayer(); }
-
-	bool IGuiScreenView.Hide() { return IsPartyOpen(); }
 
 	public bool IsActive()
 	{

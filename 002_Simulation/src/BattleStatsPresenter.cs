@@ -160,7 +160,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
 
     #region Menu navigation
 
-    public ScreenOpenResult Enable()
+    public ScreenOpenResult Show()
     {
         battleStatsPlayerLayout.Show();
         battleStatsPlayerLayout.SetOKButtonEnabled(MatchState.IsSet());
@@ -175,7 +175,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
         return ScreenOpenResult.Success;
     }
 
-    public bool TryHide()
+    public bool Hide()
     {
         if (isBattleOver) return false;
         if (!battleStatsPlayerLayout.IsVisible()) return false;
@@ -184,34 +184,25 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
         return true;
     }
 
-    public bool IsShowing()
+    public bool IsActive()
     {
         if (battleStatsPlayerLayout == null) return false;
         return battleStatsPlayerLayout.gameObject.activeSelf;
     }
 
-    public GuiScreens ScreenType
+    public GuiScreens GetScreenType()
     {
-        get
-        {
-            return GuiScreens.BattleStatsScreen;
-        }
+        return GuiScreens.BattleStatsScreen;
     }
 
-    public TopBarStyle TopBarStyle
+    public TopBarStyle GetTopBarStyle()
     {
-        get
-        {
-            return TopBarStyle.FullScreenInterface;
-        }
+        return TopBarStyle.FullScreenInterface;
     }
 
-    public ShortCutMode ShortcutMode
+    public ShortCutMode GetShortCutMode()
     {
-        get
-        {
-            return ShortCutMode.NoKeyboardInputAllowed;
-        }
+        return ShortCutMode.NoKeyboardInputAllowed;
     }
 
     public bool needsObservers
@@ -244,13 +235,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
 
     public ScreenLayer menuType { get; private set; }
 
-    GuiScreens IGuiScreenView.GetScreenType() { return ScreenType; }
-    TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBarStyle; }
-    ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutMode; }
     ScreenLayer IGuiScreenView.GetLayer() { return menuType; }
-    ScreenOpenResult IGuiScreenView.Show() { return Enable(); }
-    bool IGuiScreenView.Hide() { return TryHide(); }
-    bool IGuiScreenView.IsActive() { return IsShowing(); }
 
     #endregion
 

@@ -50,14 +50,9 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
         }
     }
 
-    public GuiScreens GetScreenId()
-    {
-        return GuiScreens.BrawlDetails;
-    }
-
     public GuiScreens GetScreenType()
     {
-        return GetScreenId();
+        return GuiScreens.BrawlDetails;
     }
 
     public ScreenLayer GetLayer()
@@ -89,26 +84,16 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
     {
     }
 
-    public bool IsVisible()
+    public bool IsActive()
     {
         return this.view != null && this.view.gameObject.activeSelf;
     }
 
-    public ScreenOpenResult OnShow()
+    public ScreenOpenResult Show()
     {
         this.view.gameObject.SetActive(true);
 
         return ScreenOpenResult.Success;
-    }
-
-    public ScreenOpenResult Show()
-    {
-        return OnShow();
-    }
-
-    public bool IsActive()
-    {
-        return IsVisible();
     }
 
     public bool Hide()

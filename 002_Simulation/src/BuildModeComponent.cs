@@ -34,7 +34,7 @@ internal sealed class BuildModeComponent : Svelto.ES.Legacy.IComponent, IGuiScre
         set { _playerProfile = value; }
     }
 
-    public GuiScreens GetScreen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.BuildMode;
     }
@@ -74,19 +74,9 @@ internal sealed class BuildModeComponent : Svelto.ES.Legacy.IComponent, IGuiScre
         return default(ScreenLayer);
     }
 
-    public ScreenOpenResult OpenScreen()
+    public ScreenOpenResult Show()
     {
         return PremiumService.OpenScreen();
-    }
-
-    GuiScreens IGuiScreenView.GetScreenType()
-    {
-        return GetScreen();
-    }
-
-    ScreenOpenResult IGuiScreenView.Show()
-    {
-        return OpenScreen();
     }
 
     bool IGuiScreenView.Hide()

@@ -79,9 +79,9 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
 
 #region IGuiScreenView
 
-    public GuiScreens ScreenId { get { return GuiScreens.ControlsScreen; } }
-    public TopBarStyle HeaderStyle { get { return TopBarStyle.OffScreen; } }
-    public ShortCutMode ShortcutPolicy { get { return ShortCutMode.OnlyEsc; } }
+    public GuiScreens GetScreenType() { return GuiScreens.ControlsScreen; }
+    public TopBarStyle GetTopBarStyle() { return TopBarStyle.OffScreen; }
+    public ShortCutMode GetShortCutMode() { return ShortCutMode.OnlyEsc; }
     public bool UseFullscreenBlur { get { return true; } }
 
     public bool GameIsPaused
@@ -93,17 +93,9 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
     }
     public bool IsTransparent { get { return false; } }
     public void OnFocusChanged(bool hasFocus) { }
-    public ScreenLayer Layer { get { return ScreenLayer.Default; } }
+    public ScreenLayer GetLayer() { return ScreenLayer.Default; }
 
-    public GuiScreens GetScreenType() { return ScreenId; }
-    public TopBarStyle GetTopBarStyle() { return HeaderStyle; }
-    public ShortCutMode GetShortCutMode() { return ShortcutPolicy; }
-    public ScreenLayer GetLayer() { return Layer; }
-    public ScreenOpenResult Show() { return Enter(); }
-    public bool Hide() { return HideScreen(); }
-    public bool IsActive() { return Visible(); }
-
-    public ScreenOpenResult Enter()
+    public ScreenOpenResult Show()
     {
         mouseFriendlyNames = inputBindingBuilder.GetMouseNameMap();
         joystickFriendlyNames = inputBindingBuilder.GetJoystickNameMap();
@@ -156,7 +148,7 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
         return ScreenOpenResult.KEEP_SCREEN;
     }
 
-    public bool HideScreen()
+    public bool Hide()
     {
         InputSystem.GetInstance().RemoveControllerConnectedListener(OnControllerConnected);
         InputSystem.GetInstance().RemoveControllerDisconnectedListener(OnControllerDisconnected);
@@ -165,7 +157,7 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
         return true;
     }
 
-    public bool Visible()
+    public bool IsActive()
     {
         if (Screen == null)
             return false;

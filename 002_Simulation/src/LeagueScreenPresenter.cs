@@ -37,13 +37,13 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 
 	public bool IsModal => false;
 
-	public GuiScreens ScreenType => GuiScreens.LeagueScreen;
+	public GuiScreens GetScreenType() => GuiScreens.LeagueScreen;
 
-	public TopBarStyle TopBarStyle => TopBarStyle.FullScreenInterface;
+	public TopBarStyle GetTopBarStyle() => TopBarStyle.FullScreenInterface;
 
-	public ShortCutMode ShortcutModeWhileOpen => ShortCutMode.OnlyGUINoSwitching;
+	public ShortCutMode GetShortCutMode() => ShortCutMode.OnlyGUINoSwitching;
 
-	public ScreenLayer Layer => ScreenLayer.Default;
+	public ScreenLayer GetLayer() => ScreenLayer.Default;
 
 	public bool hidePlayContextUI => true;
 
@@ -65,7 +65,7 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 		return ScreenOpenResult.Yield;
 	}
 
-	public bool CloseScreen()
+	public bool Hide()
 	{
 		m_View.Hide();
 		return true;
@@ -103,10 +103,5 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 		}
 	}
 
-	GuiScreens IGuiScreenView.GetScreenType() { return ScreenType; }
-	TopBarStyle IGuiScreenView.GetTopBarStyle() { return TopBarStyle; }
-	ShortCutMode IGuiScreenView.GetShortCutMode() { return ShortcutModeWhileOpen; }
-	ScreenLayer IGuiScreenView.GetLayer() { return Layer; }
-	bool IGuiScreenView.Hide() { return CloseScreen(); }
 	bool IGuiScreenView.IsActive() { return m_View != null && m_View.IsActive(); }
 }

@@ -84,7 +84,7 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
         return m_simTutorialScreen != null;
     }
 
-    public ScreenLayer GetScreenLayer()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Default;
     }
@@ -174,28 +174,13 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
         m_simTutorialScreen.HideScreen();
     }
 
-    ScreenLayer IGuiScreenView.GetLayer()
-    {
-        return GetScreenLayer();
-    }
-
-    ScreenOpenResult IGuiScreenView.Show()
-    {
-        return OpenScreen();
-    }
-
-    bool IGuiScreenView.Hide()
-    {
-        return CloseScreen();
-    }
-
-    public ScreenOpenResult OpenScreen()
+    public ScreenOpenResult Show()
     {
         m_simTutorialScreen.Show();
         return ScreenOpenResult.Opened;
     }
 
-    public bool CloseScreen()
+    public bool Hide()
     {
         m_simTutorialScreen.HideScreen();
         return true;

@@ -984,14 +984,9 @@ sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestructi
         return false;
     }
 
-    public ScreenLayer GetScreenLayer()
+    public ScreenLayer GetLayer()
     {
         return ScreenLayer.Normal;
-    }
-
-    ScreenLayer IGuiScreenView.GetLayer()
-    {
-        return GetScreenLayer();
     }
 
     public bool IsScreenReady()

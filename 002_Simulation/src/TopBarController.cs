@@ -36,29 +36,14 @@ internal class TopBarController : IComponent, IGuiScreenView, IRoboGuiComponent,
         OnHidden -= listener;
     }
 
-    public GuiScreens GetScreen()
+    public GuiScreens GetScreenType()
     {
         return GuiScreens.TopBar;
     }
 
-    public TopBarStyle GetStyle()
+    public TopBarStyle GetTopBarStyle()
     {
         return TopBarStyle.Default;
-    }
-
-    GuiScreens IGuiScreenView.GetScreenType()
-    {
-        return GetScreen();
-    }
-
-    TopBarStyle IGuiScreenView.GetTopBarStyle()
-    {
-        return GetStyle();
-    }
-
-    bool IGuiScreenView.Hide()
-    {
-        return HideTopBar();
     }
 
     public ShortCutMode GetShortCutMode()
@@ -112,7 +97,7 @@ internal class TopBarController : IComponent, IGuiScreenView, IRoboGuiComponent,
         topBar = _tBar;
     }
 
-    public bool HideTopBar()
+    public bool Hide()
     {
         topBar.Hide();
         OnHidden();

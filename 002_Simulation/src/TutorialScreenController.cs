@@ -122,7 +122,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         return _mothershipTutorialScreen != null;
     }
 
-    public ScreenLayer GetScreenLayer() { return ScreenLayer.Default; }
+    public ScreenLayer GetLayer() { return ScreenLayer.Default; }
 
     public void OnDependenciesInjected()
     {
@@ -437,31 +437,16 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         _mothershipTutorialScreen.HideScreen();
     }
 
-    public ScreenOpenResult ShowScreen()
+    public ScreenOpenResult Show()
     {
         _mothershipTutorialScreen.Show();
         return ScreenOpenResult.Success;
     }
 
-    public bool TryHideScreen()
+    public bool Hide()
     {
         _mothershipTutorialScreen.HideScreen();
         return true;
-    }
-
-    ScreenLayer IGuiScreenView.GetLayer()
-    {
-        return ScreenLayer.Default;
-    }
-
-    ScreenOpenResult IGuiScreenView.Show()
-    {
-        return ShowScreen();
-    }
-
-    bool IGuiScreenView.Hide()
-    {
-        return TryHideScreen();
     }
 
     MothershipTutorialScreen _mothershipTutorialScreen;

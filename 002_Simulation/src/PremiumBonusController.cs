@@ -167,7 +167,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
       this.m_currentRecycler = null;
     }
 
-    internal bool IsScreenActive()
+    public bool IsActive()
     {
       if (this.m_currentRecycler != null)
         return this.m_currentRecycler.IsActive();
@@ -195,6 +195,4 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
       this.HideScreen();
       return true;
     }
-
-    bool IGuiScreenView.IsActive() { return this.IsScreenActive(); }
 }

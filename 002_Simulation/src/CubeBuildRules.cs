@@ -15,12 +15,7 @@ using Svelto.IoC;
             return CubeDataProvider.IsCubeUnlocked(cubeType);
         }
 
-        bool CubeFilterBase.CanDisplay(CubeTypeID cubeType, CubeCategory category)
-        {
-            return IsCubeBuildable(cubeType, category);
-        }
-
-        public bool IsCubeBuildable(CubeTypeID cubeType, CubeCategory category)
+        public bool CanDisplay(CubeTypeID cubeType, CubeCategory category)
         {
             // Active and category must both hold before visibility is checked; any failure falls
             // through to false.

@@ -14,12 +14,7 @@ internal sealed class CubeVisibilityFilter : CubeFilterBase
         return false;
     }
 
-    bool CubeFilterBase.CanDisplay(CubeTypeID id, CubeCategory category)
-    {
-        return IsCubeAvailable(id, category);
-    }
-
-    public bool IsCubeAvailable(CubeTypeID id, CubeCategory category)
+    public bool CanDisplay(CubeTypeID id, CubeCategory category)
     {
         if (CubeRegistry.TryGetCubeTypeData(id).active && CubeRegistry.TryGetCubeTypeData(id).cubeData.category == category)
         {

@@ -53,11 +53,6 @@ internal sealed class CodeValue : TypedValueBase
 
 	public override TypedValueBase Merge(TypedValueBase a)
 	{
-		return this.CopyFrom(a);
-	}
-
-	public TypedValueBase CopyFrom(TypedValueBase a)
-	{
 		// The type tag is copied before the switch, so an unsupported index throws after the tag
 		// has already changed.
 		base.SetValueType(a.GetValueType());

@@ -10,12 +10,12 @@ internal sealed class NodeRegistry : INodeRegistry
 
     float INodeRegistry.__n67c7a00bff8f1a34903e8498(int index)
     {
-        return GetColor(index).Alpha;
+        return Find(index).Alpha;
     }
 
     float INodeRegistry.__n0b3b0a847c2ae8479452a2a1(int index)
     {
-        ColorRgba color = GetColor(index);
+        ColorRgba color = Find(index);
         return Mathf.Max(color.Red, Mathf.Max(color.Green, color.Blue));
     }
 
@@ -40,12 +40,7 @@ internal sealed class NodeRegistry : INodeRegistry
         }
     }
 
-    ColorRgba INodeRegistry.Find(int index)
-    {
-        return GetColor(index);
-    }
-
-    private ColorRgba GetColor(int index)
+    public ColorRgba Find(int index)
     {
         ColorRgba color;
         if (_colors.TryGetValue(index, out color) == false)

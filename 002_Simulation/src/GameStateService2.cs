@@ -1,6 +1,6 @@
 /*
  * Registers callbacks for start, stop, pause and resume through add and remove pairs, and offers
- * Begin, End, elapsed time and a finished check.
+ * StartWhiteOut, StopWhiteOut, elapsed time and the InsteadOfFadeTo_WhiteOut check.
  */
 using System;
 
@@ -22,10 +22,6 @@ internal interface GameStateService2
 
     void RemoveOnResume(Action callback);
     float GetElapsedTime();
-    Boolean IsFinished();
-
-    void Begin();
-    void End();
 
     bool InsteadOfFadeTo_WhiteOut { get; }
 

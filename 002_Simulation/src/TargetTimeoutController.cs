@@ -25,49 +25,49 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddReadyListener(Action listener)
+	public void AddOnStart(Action listener)
 	{
 		this.onReady += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveReadyListener(Action listener)
+	public void RemoveOnStart(Action listener)
 	{
 		this.onReady -= listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddRefreshListener(Action listener)
+	public void AddOnPause(Action listener)
 	{
 		this.onRefresh += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveRefreshListener(Action listener)
+	public void RemoveOnPause(Action listener)
 	{
 		this.onRefresh -= listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddResetListener(Action listener)
+	public void AddOnResume(Action listener)
 	{
 		this.onReset += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveResetListener(Action listener)
+	public void RemoveOnResume(Action listener)
 	{
 		this.onReset -= listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddTimeoutListener(Action listener)
+	public void AddOnStop(Action listener)
 	{
 		this.onTimeout += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveTimeoutListener(Action listener)
+	public void RemoveOnStop(Action listener)
 	{
 		this.onTimeout -= listener;
 	}
@@ -167,102 +167,27 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 		}
 	}
 
-	public float GetTimeoutSeconds()
+	public float GetElapsedTime()
 	{
 		return 10f;
 	}
 
-	public bool IsExpired()
+	public bool InsteadOfFadeTo_WhiteOut
 	{
-		return !PlatformInfo.IsMultiplayer() || (this.targetEventReceived || (Time.time > this.lastActivityTime + 10f));
+		get
+		{
+			return !PlatformInfo.IsMultiplayer() || (this.targetEventReceived || (Time.time > this.lastActivityTime + 10f));
+		}
 	}
 
-	public void RaiseRefresh()
+	public void StartWhiteOut()
 	{
 		this.onRefresh();
 	}
 
-	public void RaiseReset()
+	public void StopWhiteOut()
 	{
 		this.onReset();
-	}
-
-	void GameStateService2.AddOnStart(Action callback)
-	{
-		this.AddReadyListener(callback);
-	}
-
-	void GameStateService2.RemoveOnStart(Action callback)
-	{
-		this.RemoveReadyListener(callback);
-	}
-
-	void GameStateService2.AddOnStop(Action callback)
-	{
-		this.AddTimeoutListener(callback);
-	}
-
-	void GameStateService2.RemoveOnStop(Action callback)
-	{
-		this.RemoveTimeoutListener(callback);
-	}
-
-	void GameStateService2.AddOnPause(Action callback)
-	{
-		this.AddRefreshListener(callback);
-	}
-
-	void GameStateService2.RemoveOnPause(Action callback)
-	{
-		this.RemoveRefreshListener(callback);
-	}
-
-	void GameStateService2.AddOnResume(Action callback)
-	{
-		this.AddResetListener(callback);
-	}
-
-	void GameStateService2.RemoveOnResume(Action callback)
-	{
-		this.RemoveResetListener(callback);
-	}
-
-	float GameStateService2.GetElapsedTime()
-	{
-		return this.GetTimeoutSeconds();
-	}
-
-	bool GameStateService2.IsFinished()
-	{
-		return this.IsExpired();
-	}
-
-	void GameStateService2.Begin()
-	{
-		this.RaiseRefresh();
-	}
-
-	void GameStateService2.End()
-	{
-		this.RaiseReset();
-	}
-
-	bool GameStateService2.InsteadOfFadeTo_WhiteOut
-	{
-		get
-		{
-			return this.IsExpired();
-		}
-	}
-
-	void GameStateService2.StartWhiteOut()
-	{
-		this.RaiseRefresh();
-	}
-
-	void GameStateService2.StopWhiteOut()
-	{
-		this.RaiseReset();
 	}
 
 	private void HandlePlayerSlot(SlotData slot)

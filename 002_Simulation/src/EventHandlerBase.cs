@@ -5,11 +5,6 @@ internal abstract class EventHandlerBase<T> : WeakActionBroadcaster<T>
 {
     public virtual ChatEventCode GetEventCode()
     {
-        return EventCode();
-    }
-
-    public virtual ChatEventCode EventCode()
-    {
         throw new InvalidOperationException(GetType() + " names no chat event code");
     }
 

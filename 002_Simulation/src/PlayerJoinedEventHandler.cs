@@ -7,7 +7,7 @@ sealed class PlayerJoinedEventHandler : EventHandlerBase<ResourceEntry>, IEventL
     public PlayerJoinedEventHandler() : base()
     {}
 
-    public override ChatEventCode EventCode()
+    public override ChatEventCode GetEventCode()
     {
         return ChatEventCode.PlayerJoinedRoom;
     }

@@ -6,7 +6,7 @@ sealed class PlayerLeftEventHandler : EventHandlerBase<NamePair>, IEventSubscrib
     public PlayerLeftEventHandler() : base()
     {}
 
-    public override ChatEventCode EventCode()
+    public override ChatEventCode GetEventCode()
     {
         return ChatEventCode.PlayerLeftRoom;
     }

@@ -85,7 +85,7 @@ public class BattleModeTests
     {
         StartPractice(root, container =>
         {
-            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new GameLostDependency(1).Serialize() });
             EngineLoop.RunFrame();
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<Animation>(), shown => shown.name.StartsWith(ObfuscatedStrings.GetString(screen)));
         });
@@ -139,7 +139,7 @@ public class BattleModeTests
             EngineLoop.RunFrame();
             int player = container.Build<TargetingService>().GetLocalPlayerId();
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.UpdateGameStats), new EventMessage { data = new InGameStatEntry(player, InGameStatId.Kill, 2, 150).Serialize() });
-            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new GameLostDependency(1).Serialize() });
             EngineLoop.RunFrame();
             EngineLoop.RunFrame();
             Assert.Equal(GuiScreens.BattleStatsScreen, container.Build<ScreenNavigator>().CurrentScreen());
@@ -160,7 +160,7 @@ public class BattleModeTests
     {
         StartPractice(root, container =>
         {
-            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new dtr(1).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)end), new EventMessage { data = new GameLostDependency(1).Serialize() });
             EngineLoop.RunFrame();
             EngineLoop.RunFrame();
             string loaded = null;

@@ -43,7 +43,7 @@ public class BattleRootTests
     {
         TestHost.RunBattle("GameInstaller", () =>
         {
-            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new dtr(1).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new GameLostDependency(1).Serialize() });
             var sent = Assert.Single(BattleServerStandIn.ReceivedMessages());
             Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), sent.Key);
             var request = new StringNetworkData((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));

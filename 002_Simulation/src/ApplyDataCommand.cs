@@ -16,6 +16,6 @@ internal sealed class ApplyDataCommand : ICommand, Svelto.Command.Dispatcher.IIn
 
 	public void Execute()
 	{
-		ItemService.RaiseProgressChanged(((dtr)_data).amfz, 8);
+		ItemService.RaiseProgressChanged(((GameLostDependency)_data).TeamId, 8);
 	}
 }

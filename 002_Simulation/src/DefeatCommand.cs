@@ -86,14 +86,14 @@ internal sealed class DefeatCommand : ICommand, Svelto.Command.Dispatcher.IInjec
 
 	public ICommand Inject(object data)
 	{
-		this.defeatData = (data as dtr);
+		this.defeatData = (data as GameLostDependency);
 		return this;
 	}
 
 	private void ShowDefeatScreen()
 	{
 		GameObject gameObject = this.GameObjectFactory.Build(ObfuscatedStrings.GetString(1517141049));
-		IList<int> list = this.TargetSelector.aanu(TargetType.Player, this.defeatData.amfz);
+		IList<int> list = this.TargetSelector.aanu(TargetType.Player, this.defeatData.TeamId);
 		int turretDesignId = list[0];
 		gameObject.GetComponent<VictoryLabelSetter>().SetVictoryLabel(string.Format(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517141024)), this.LabelFormatter.GetName(turretDesignId)));
 		EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.Pit_End_Defeated), EventAction.PlaySound);
@@ -110,5 +110,5 @@ internal sealed class DefeatCommand : ICommand, Svelto.Command.Dispatcher.IInjec
 		this.ScreenNavigator.ShowScreen(GuiScreens.BattleStatsScreen);
 	}
 
-	private dtr defeatData;
+	private GameLostDependency defeatData;
 }

@@ -60,7 +60,7 @@ internal sealed class GameLostCommand : ICommand, IInjectableCommand, Svelto.Com
 
 	public ICommand Inject(object dependency)
 	{
-		this._dependency = (dependency as dtr);
+		this._dependency = (dependency as GameLostDependency);
 		return this;
 	}
 
@@ -68,7 +68,7 @@ internal sealed class GameLostCommand : ICommand, IInjectableCommand, Svelto.Com
 	{
 		this.GameState.SetResult(GameStateResult.Lost);
 		this.Session.Resume();
-		this.TransitionService.SpawnSupernovaEffect(this._dependency.amfz, new Action(this.ContinueGameLost));
+		this.TransitionService.SpawnSupernovaEffect(this._dependency.TeamId, new Action(this.ContinueGameLost));
 	}
 
 	private void ContinueGameLost()
@@ -77,7 +77,7 @@ internal sealed class GameLostCommand : ICommand, IInjectableCommand, Svelto.Com
 		command.Execute();
 	}
 
-	private dtr _dependency;
+	private GameLostDependency _dependency;
 
 	private CommandBuilder _commandFactory;
 

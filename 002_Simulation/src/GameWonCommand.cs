@@ -5,7 +5,7 @@ using Svelto.IoC;
 
 internal sealed class GameWonCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
-	private dtr data;
+	private GameLostDependency data;
 
 	private CommandBuilder commandBuilder;
 
@@ -103,7 +103,7 @@ internal sealed class GameWonCommand : ICommand, Svelto.Command.Dispatcher.IInje
 
 	public ICommand Inject(object dependency)
 	{
-		this.data = dependency as dtr;
+		this.data = dependency as GameLostDependency;
 		return this;
 	}
 
@@ -116,7 +116,7 @@ internal sealed class GameWonCommand : ICommand, Svelto.Command.Dispatcher.IInje
 			ICommand command = this.CommandBuilder.Build<StateCommand>();
 			command.Execute();
 		}
-		this.EffectPlayer.SpawnSupernovaEffect(this.data.amfz, new Action(this.OnEffectFinished));
+		this.EffectPlayer.SpawnSupernovaEffect(this.data.TeamId, new Action(this.OnEffectFinished));
 	}
 
 	private void OnEffectFinished()

@@ -202,7 +202,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
         screenNavigator.CloseEndCurrentScreen();
-        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new dtr(targetingService.aane()));
+        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new GameLostDependency(targetingService.aane()));
     }
 
     readonly GameEventObservable _selfDestructObservable;

@@ -31,16 +31,16 @@ internal sealed class ServiceWiring : IStartable
 
 	private void registerNetworkCommands(IEventDispatcher dispatcher)
 	{
-		this.eventDispatcher.BindCommand<dtr>(NetworkEvent.MachineDestroyed, this.commandBuilder.Build<ApplyDataCommand>());
+		this.eventDispatcher.BindCommand<GameLostDependency>(NetworkEvent.MachineDestroyed, this.commandBuilder.Build<ApplyDataCommand>());
 		this.eventDispatcher.BindCommand<SerializableBase>(NetworkEvent.RequestRespawnPoint, this.commandBuilder.Build<ctg>());
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, this.commandBuilder.Build<FreeRespawnPointCommand>());
-		dispatcher.AddCommand<dtr>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
+		dispatcher.AddCommand<GameLostDependency>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
 		dispatcher.AddCommand<TransformSnapshot2>(NetworkEvent.RegisterNewMachine, this.commandBuilder.Build<DispatchCommand>());
 		this.networkEvents.AddCommand<TeamDeathMatchStateData>(NetworkEvent.TeamDeathMatchState, this.commandBuilder.Build<ApplyStateCommand>());
 		this.networkEvents.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
-		this.networkEvents.AddCommand<dtr>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());
-		this.networkEvents.AddCommand<dtr>(NetworkEvent.GameLost, this.commandBuilder.Build<GameLostCommand2>());
+		this.networkEvents.AddCommand<GameLostDependency>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());
+		this.networkEvents.AddCommand<GameLostDependency>(NetworkEvent.GameLost, this.commandBuilder.Build<GameLostCommand2>());
 		this.networkEvents.AddCommand<InGameStatEntry>(NetworkEvent.UpdateGameStats, this.commandBuilder.Build<ScoreUpdateCommand>());
 		this.networkEvents.AddCommand<SpawnDataSerializable>(NetworkEvent.GameModeSettings, this.commandBuilder.Build<ApplyEffectCommand>());
 		this.eventDispatcher.BindCommand<StringNetworkData>(NetworkEvent.RequestSpawnPoint, this.commandBuilder.Build<SpawnPointCommand>());
@@ -55,7 +55,7 @@ internal sealed class ServiceWiring : IStartable
 		this.eventDispatcher.BindCommand<NestedUintMap>(NetworkEvent.ProtectTeamMateBonusRequest, this.commandBuilder.Build<DestroyedCubesStatRecorder>());
 		this.eventDispatcher.BindCommand<NestedUintMap>(NetworkEvent.HealCubesBonusRequest, this.commandBuilder.Build<HealCubesStatRecorder>());
 		this.eventDispatcher.BindCommand<SmallIntPacket>(NetworkEvent.HeallingAssistBonusRequest, this.commandBuilder.Build<HealAssistCommand>());
-		this.eventDispatcher.BindCommand<dtr>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
+		this.eventDispatcher.BindCommand<GameLostDependency>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
 		this.eventDispatcher.BindCommand<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
 		this.networkEvents.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, this.commandBuilder.Build<StunnedMachineCommand>());
 		this.networkEvents.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, this.commandBuilder.Build<ShieldPlacementCommand>());

@@ -4,7 +4,7 @@ internal sealed class TargetRemovalCommand : ICommand, Svelto.Command.Dispatcher
 {
 	public ICommand Inject(object target)
 	{
-		this.request = (target as dtr);
+		this.request = (target as GameLostDependency);
 		return this;
 	}
 	
@@ -36,13 +36,13 @@ internal sealed class TargetRemovalCommand : ICommand, Svelto.Command.Dispatcher
 	
 	public void Execute()
 	{
-		if (this.TargetTable.IsMe(Simulation.Hardware.Weapons.TargetType.Player, this.request.amfz))
+		if (this.TargetTable.IsMe(Simulation.Hardware.Weapons.TargetType.Player, this.request.TeamId))
 		{
-			this.TargetRemover.RaiseTierChanged(this.request.amfz);
+			this.TargetRemover.RaiseTierChanged(this.request.TeamId);
 		}
 	}
 
-	internal dtr request;
+	internal GameLostDependency request;
 
 	private TargetingService targetTable;
 	

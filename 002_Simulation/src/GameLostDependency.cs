@@ -1,19 +1,19 @@
 using System.IO;
 
-internal sealed class dtr : SerializableBase
+internal sealed class GameLostDependency : SerializableBase
 {
-	public int amfz;
+	public int TeamId;
 
-	public dtr()
+	public GameLostDependency()
 	{
 	}
 
-	public dtr(int playerId)
+	public GameLostDependency(int playerId)
 	{
-		amfz = playerId;
+		TeamId = playerId;
 	}
 
-	public dtr(byte[] data) : base(data)
+	public GameLostDependency(byte[] data) : base(data)
 	{
 	}
 
@@ -23,7 +23,7 @@ internal sealed class dtr : SerializableBase
 		{
 			using (var writer = new BinaryWriter(stream))
 			{
-				writer.Write(amfz);
+				writer.Write(TeamId);
 				return stream.ToArray();
 			}
 		}
@@ -35,7 +35,7 @@ internal sealed class dtr : SerializableBase
 		{
 			using (var reader = new BinaryReader(stream))
 			{
-				amfz = reader.ReadInt32();
+				TeamId = reader.ReadInt32();
 			}
 		}
 	}

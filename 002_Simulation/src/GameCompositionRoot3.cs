@@ -215,7 +215,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         SignalObserver signalObserver = new SignalObserver(signalObservable);
         container.Bind<ISignalHandler>().AsSingle<SignalHandler>(new SignalHandler(signalObserver));
         container.Bind<ServiceDispatcher>().AsSingle<ServiceRelationRegistry>();
-        container.Bind<cvl>().AsSingle<RobotShopController>();
+        container.Bind<IRobotShop>().AsSingle<RobotShopController>();
         container.Bind<SocialChatBase>().AsSingle<FreeModeOnStart>();
         container.BindSelf<ChatCommandRegistrar>();
         container.BindSelf<ChatService>();
@@ -227,7 +227,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.Bind<PopupMessagePresenter>().AsSingle<PopupMessagePresenter>(new PopupMessagePresenter(invalidPlacementObserver, new TutorialMessageObserver(tutorialObservable)));
         container.Bind<BuildModeShortcutHintsPresenter>().AsSingle<BuildModeShortcutHintsPresenter>(new BuildModeShortcutHintsPresenter(new BuildModeShortcutHintsObserver(shortcutHintsObservable)));
         container.BindSelf<CubeHighlightService>();
-        container.Bind<cvl>().AsSingle<RobotShopController>();
+        container.Bind<IRobotShop>().AsSingle<RobotShopController>();
         container.Bind<GameSessionState>().AsSingle<ScreenStateManager>();
         container.Bind<ShortCutService>().AsSingle<ScreenStateManager>();
         container.Bind<SessionData>().AsSingle<SessionDataStore>();

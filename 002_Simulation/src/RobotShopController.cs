@@ -8,7 +8,7 @@ using Svelto.ServiceLayer;
 using Svelto.Tasks;
 using UnityEngine;
 
-internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrameworkDestruction, Svelto.Context.IWaitForFrameworkInitialization, IInjectionListener, cvl
+internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrameworkDestruction, Svelto.Context.IWaitForFrameworkInitialization, IInjectionListener, IRobotShop
 {
     #region Private Members
 

@@ -389,10 +389,10 @@ internal sealed class ShopScreenComponent : IComponent, IGuiScreenView
 	{
 	};
 
-	private cvl services;
+	private IRobotShop services;
 
 	[Inject]
-	internal cvl Services
+	internal IRobotShop Services
 	{
 		private get
 		{

@@ -1,4 +1,4 @@
-internal interface cvl
+internal interface IRobotShop
 {
 	void SetRoboshopActive(bool active);
 

@@ -651,12 +651,12 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
 
     private IEnumerator WaitForSetPreviousScore()
     {
-        this.PlayerPrefsStore.Show(ObfuscatedStrings.GetString(1517039822), false);
+        this.PlayerPrefsStore.ShowLoadingScreen(ObfuscatedStrings.GetString(1517039822), false);
         while (!this.setPreviousLeagueScoreDone)
         {
             yield return null;
         }
-        this.PlayerPrefsStore.Hide(ObfuscatedStrings.GetString(1517039822));
+        this.PlayerPrefsStore.HideLoadingScreen(ObfuscatedStrings.GetString(1517039822));
         this.Screen.Hide();
         this.ScreenManager.CloseCurrentScreen(true);
     }

@@ -152,14 +152,14 @@ internal sealed class BrawlButtonPresenter
 
     private void LoadBrawl()
     {
-        this.LoadingIndicator.Show(ObfuscatedStrings.GetString(1517036550), false);
+        this.LoadingIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517036550), false);
 
 
         this._view
             .Load(
                 delegate
                 {
-                    this.LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517036550));
+                    this.LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517036550));
 
                     bool isLocked = this._view.GetValue<bool>(0);
                     this.SetLocked(isLocked);
@@ -176,7 +176,7 @@ internal sealed class BrawlButtonPresenter
 
     private void OnLoadFailed(ServiceBehaviour behaviour)
     {
-        this.LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517036550));
+        this.LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517036550));
 
         ErrorReporter2.ShowError(
             new ErrorDialogData(

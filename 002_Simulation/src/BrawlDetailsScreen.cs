@@ -139,16 +139,16 @@ internal sealed class BrawlDetailsScreen : IWaitForFrameworkDestruction, IWaitFo
 
     private void RefreshCanvas()
     {
-        LoadingOverlay.Show(ObfuscatedStrings.GetString(1517036550), false);
+        LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517036550), false);
 
         _brawlView.Load(
             () =>
             {
-                LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517036550));
+                LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517036550));
             },
             (sb) =>
             {
-                LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517036550));
+                LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517036550));
 
                 ErrorReporter2.ShowError(new ErrorDialogData(
                     ObfuscatedStrings.GetString(1517037123),

@@ -156,7 +156,7 @@ sealed class ClanInvitationPresenter
 
     void SendClanInvite()
     {
-        LoadingOverlay.Show("invite_player", false);
+        LoadingOverlay.ShowLoadingScreen("invite_player", false);
 
         IServiceRequestFactory requestFactory = RequestFactory;
         var requestClanInvite = requestFactory.Create<ClanInviteRequest>();
@@ -167,7 +167,7 @@ sealed class ClanInvitationPresenter
 
     void HandleSendClanInviteSuccess(ClanMemberEntry[] users)
     {
-        LoadingOverlay.Hide("invite_player");
+        LoadingOverlay.HideLoadingScreen("invite_player");
 
         _view.BroadcastDownGenericMessage(new GenericComponentMessage(MessageType.Show, ObfuscatedStrings.GetString(1517037987), ClanGUIStrings.CLAN_SUCCESSFUL_INVITE_POPUP));
         _view.BubbleUpGenericMessage(new GenericComponentMessage(MessageType.RefreshData, ObfuscatedStrings.GetString(1517037987), ObfuscatedStrings.GetString(1517037890)));
@@ -177,7 +177,7 @@ sealed class ClanInvitationPresenter
     {
         var bInvalidUser = true;
 
-        LoadingOverlay.Hide("invite_player");
+        LoadingOverlay.HideLoadingScreen("invite_player");
 
         var webServicesError = (bbm) serviceBehaviour.errorCode;
 

@@ -83,7 +83,7 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
 
         if (requiresCheck && !memberName.Equals(Authentication.User.Instance().Username))
         {
-            LoadingIndicator.Show(CheckLoadingKey, false);
+            LoadingIndicator.ShowLoadingScreen(CheckLoadingKey, false);
 
             ((IServiceRequestFactory)RequestFactory).Create<ClanInfoRequest4>()
                 .SetAnswer(new ServiceAnswer<SquadRoster>(roster => OnCheckResult(roster, requiresCheck, memberName), OnCheckFailed))
@@ -97,7 +97,7 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
 
     void OnCheckFailed(ServiceBehaviour behaviour)
     {
-        LoadingIndicator.Hide(CheckLoadingKey);
+        LoadingIndicator.HideLoadingScreen(CheckLoadingKey);
         RebuildActionButtons(false);
     }
 
@@ -111,13 +111,13 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
             return;
         }
 
-        LoadingIndicator.Hide(CheckLoadingKey);
+        LoadingIndicator.HideLoadingScreen(CheckLoadingKey);
         RebuildActionButtons(false);
     }
 
     void OnPendingInviteLoaded(NamedPosition pendingInvite)
     {
-        LoadingIndicator.Hide(CheckLoadingKey);
+        LoadingIndicator.HideLoadingScreen(CheckLoadingKey);
 
         if (pendingInvite == null && ScreenManager.GetCurrentScreen() != GuiScreens.BattleCountdown)
             RebuildActionButtons(true);
@@ -243,39 +243,39 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
 
     void ChangeRole(ClanRole role)
     {
-        LoadingIndicator.Show(ActionLoadingKey, false);
+        LoadingIndicator.ShowLoadingScreen(ActionLoadingKey, false);
 
         IChangeClanMemberRankRequest request = ((IServiceRequestFactory)RequestFactory).Create<IChangeClanMemberRankRequest>();
         request.Inject(new ChangeClanMemberRankDependency(_memberName, role));
         request.SetAnswer(new ServiceAnswer<ClanMemberEntry[]>(members =>
         {
-            LoadingIndicator.Hide(ActionLoadingKey);
+            LoadingIndicator.HideLoadingScreen(ActionLoadingKey);
             RefreshClanScreen();
         }, OnActionFailed)).Execute();
     }
 
     void RemoveMember()
     {
-        LoadingIndicator.Show(ActionLoadingKey, false);
+        LoadingIndicator.ShowLoadingScreen(ActionLoadingKey, false);
 
         IItemsRequest request = ((IServiceRequestFactory)RequestFactory).Create<IItemsRequest>();
         request.Inject(_memberName);
         request.SetAnswer(new ServiceAnswer<ClanMemberEntry[]>(members =>
         {
-            LoadingIndicator.Hide(ActionLoadingKey);
+            LoadingIndicator.HideLoadingScreen(ActionLoadingKey);
             RefreshClanScreen();
         }, OnActionFailed)).Execute();
     }
 
     void LeaveClan()
     {
-        LoadingIndicator.Show(ActionLoadingKey, false);
+        LoadingIndicator.ShowLoadingScreen(ActionLoadingKey, false);
 
         IPlayerNameHolder request = ((IServiceRequestFactory)RequestFactory).Create<IPlayerNameHolder>();
         request.Inject(_memberName);
         request.SetAnswer(new ServiceAnswer(() =>
         {
-            LoadingIndicator.Hide(ActionLoadingKey);
+            LoadingIndicator.HideLoadingScreen(ActionLoadingKey);
             RefreshClanScreen();
         }, OnActionFailed)).Execute();
     }
@@ -287,7 +287,7 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
 
     void OnActionFailed(ServiceBehaviour behaviour)
     {
-        LoadingIndicator.Hide(ActionLoadingKey);
+        LoadingIndicator.HideLoadingScreen(ActionLoadingKey);
 
         ErrorDialogData errorData = new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517075777)));
         ErrorReporter2.ShowError(errorData, null, true);

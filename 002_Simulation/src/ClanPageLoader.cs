@@ -77,7 +77,7 @@ internal sealed class ClanPageLoader : ICommand, IInjectableCommand<UploadText>
 	
 	public void Execute()
 	{
-		LoadingIndicator.Show(ObfuscatedStrings.GetString(1517030655), false);
+		LoadingIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 		IClanInfoRequest2 createClanServiceRequest = ((IServiceRequestFactory)ServiceRequests).Create<IClanInfoRequest2>();
 		createClanServiceRequest.Inject(uploadText.Title);
 		createClanServiceRequest.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(this.OnClanLoaded, this.OnClanLoadFailed));
@@ -92,16 +92,16 @@ internal sealed class ClanPageLoader : ICommand, IInjectableCommand<UploadText>
 		TabView.SendClanMessage(new Mothership.SocialMessage(Mothership.SocialMessageType.AllInvitationsDealtWith, string.Empty, null));
 		TabView.DispatchSignal<Robocraft.GUI.GenericComponentMessage>(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.RefreshData, string.Empty, ObfuscatedStrings.GetString(1517030643)));
 		TabView.DispatchSignal<ClanCreatedMessage>(new ClanCreatedMessage(null));
-		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517030655));
+		LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		SceneBuilder.Build<ClanJoinFlow>().Inject(answer.clanInfo.ClanName).Execute();
 	}
 	
 	public void OnClanLoadFailed(ServiceBehaviour behaviour)
 	{
-		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517030655));
+		LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		ErrorReporter2.ShowError(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.mainText, behaviour.alternativeText, delegate
 		{
-			LoadingIndicator.Show(ObfuscatedStrings.GetString(1517030655), false);
+			LoadingIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 			behaviour.MainBehaviour();
 		}, behaviour.Alternative), null, true);
 	}

@@ -238,7 +238,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 	{
 		m_EnteredClansScreenTimestamp = DateTime.UtcNow;
 		m_ClanInfoRequested = (m_ClanInvitesRequested = false);
-		BusyIndicator.Show(ObfuscatedStrings.GetString(1517033299), false);
+		BusyIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517033299), false);
 		ClanInfoRequest6 findMyClanQuery = ((IServiceRequestFactory)RequestFactoryHost).Create<ClanInfoRequest6>();
 		findMyClanQuery.SetAnswer(new ServiceAnswer<SocialServiceLayer.ClanInfo>(OnClanInfoReceived, HandleErrorInLoadingData));
 		IItemRequest requestMyClanInvitationsQuery = ((IServiceRequestFactory)RequestFactoryHost).Create<IItemRequest>();
@@ -252,7 +252,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 		{
 			yield return null;
 		}
-		BusyIndicator.Hide(ObfuscatedStrings.GetString(1517033299));
+		BusyIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517033299));
 	}
 
 	private void ChallengesSeenDurationNotification_OnChanged(ResultEntry[] challenges)
@@ -365,11 +365,11 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 
 	private void HandleErrorInLoadingData(ServiceBehaviour errorObject)
 	{
-		BusyIndicator.Hide(ObfuscatedStrings.GetString(1517030655));
+		BusyIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		string buttonText = "Ok";
 		ErrorReporter2.ShowError(new ErrorDialogData(errorObject.errorTitle, errorObject.errorBody, buttonText, errorObject.alternativeText, delegate
 		{
-			BusyIndicator.Show(ObfuscatedStrings.GetString(1517030655), false);
+			BusyIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 			errorObject.MainBehaviour();
 		}, errorObject.Alternative), null, true);
 	}

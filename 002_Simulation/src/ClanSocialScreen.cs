@@ -197,7 +197,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	public void RequestClanDetails()
 	{
-		this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+		this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 		ClanInfoRequest5 clanInfoRequest = ((IServiceRequestFactory)this.RequestFactory).Create<ClanInfoRequest5>();
 		clanInfoRequest.Inject(this.mClanIdentifier);
 		clanInfoRequest.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(new Action<ClanMemberSnapshot>(this.HandleJoinClanSuccess), new Action<ServiceBehaviour>(this.OnClanDetailsRetrievedFailed))).Execute();
@@ -335,20 +335,20 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	private IEnumerator RefreshClanSummaryRoutine (bool forceReload)
 	{
-		this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+		this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
 		loadTasks.Add(this.mClanDataModel.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanEmblemProvider.LoadHeadersRoutine());
 		yield return loadTasks;
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		this.ProcessYourClanHandling(null);
 	}
 
 	private IEnumerator RefreshClanDataRoutine (bool forceReload)
 	{
 		this.ConfigureModels();
-		this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+		this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 		yield return this.RequestClanData();
 		this.mClanDataModel.ysm(forceReload);
 		ParallelTaskCollection loadTasks = new ParallelTaskCollection();
@@ -357,7 +357,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		loadTasks.Add(this.mClanViewModel.LoadHeadersRoutine());
 		loadTasks.Add(this.mClanInviteModel.LoadHeadersRoutine());
 		yield return loadTasks;
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		this.ProcessYourClanHandling(this.mClanViewModel.GetClanDetails());
 	}
 
@@ -380,7 +380,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 			break;
 		case ClanViewMode.AnotherClan:
 		{
-			this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+			this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 			AnotherClanRequest anotherClanRequest = ((IServiceRequestFactory)this.RequestFactory).Create<AnotherClanRequest>();
 			anotherClanRequest.Inject(this.mClanIdentifier);
 			anotherClanRequest.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(new Action<ClanMemberSnapshot>(this.HandleAnotherClanSuccess), new Action<ServiceBehaviour>(this.OnAnotherClanDataRetrievedFailed)));
@@ -388,13 +388,13 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		}
 		case ClanViewMode.YourClan:
 		{
-			this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+			this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 			YourClanRequest yourClanRequest = ((IServiceRequestFactory)this.RequestFactory).Create<YourClanRequest>();
 			yourClanRequest.SetAnswer(new ServiceAnswer<ClanMemberSnapshot>(new Action<ClanMemberSnapshot>(this.HandleYourClanSuccess), new Action<ServiceBehaviour>(delegate(ServiceBehaviour failedBehaviour)
 			{
 				ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody);
 				ErrorReporter2.ShowError(definition, null, true);
-				this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+				this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 			})));
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517048002)));
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Show, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517047965)));
@@ -461,14 +461,14 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		{
 			this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Hide, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517047980)));
 		}
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 
 	private void OnAnotherClanDataRetrievedFailed (ServiceBehaviour failedBehaviour)
 	{
 		ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517075777)));
 		ErrorReporter2.ShowError(definition, null, true);
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 
 	private void ShowMemberContextMenu (string clanMemberNickname)
@@ -501,7 +501,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	private void LeaveClan()
 	{
-		this.LoadingScreen.Show(ObfuscatedStrings.GetString(1517030655), false);
+		this.LoadingScreen.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 		LeaveClanRequest leaveClanRequest = ((IServiceRequestFactory)this.RequestFactory).Create<LeaveClanRequest>();
 		leaveClanRequest.SetAnswer(new ServiceAnswer(new Action(this.HandleLeaveClanSuccess), new Action<ServiceBehaviour>(this.OnLeaveClanFailed))).Execute();
 		this.DispatchGenericMessage(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.Hide, ObfuscatedStrings.GetString(1517086368), ObfuscatedStrings.GetString(1517037687)));
@@ -542,7 +542,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		{
 			this.mIsClanPending = false;
 		}
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 
 	private void ProcessYourClanHandling (SquadRoster data)
@@ -578,14 +578,14 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	private void OnLeaveClanFailed (ServiceBehaviour failedBehaviour)
 	{
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		ErrorDialogData definition = new ErrorDialogData(failedBehaviour.errorTitle, failedBehaviour.errorBody);
 		ErrorReporter2.ShowError(definition, null, true);
 	}
 
 	private void OnClanDetailsRetrievedFailed (ServiceBehaviour failedBehaviour)
 	{
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		bbm errorCode = (bbm)failedBehaviour.errorCode;
 		bool flag = true;
 		switch (errorCode)
@@ -615,7 +615,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 
 	private void HandleJoinClanSuccess (ClanMemberSnapshot response)
 	{
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 		this.JoinClan(response.clanInfo.ClanName);
 	}
 
@@ -629,7 +629,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.SocialMessenger.SendClanMessage(message);
 		this.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
 		this.ServiceBuilder.Build<ResetSessionCommand2>().Execute();
-		this.LoadingScreen.Hide(ObfuscatedStrings.GetString(1517030655));
+		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 
 	private sealed class ClanViewState

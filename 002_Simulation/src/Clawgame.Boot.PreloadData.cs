@@ -8,7 +8,7 @@ internal static class BrawlLoaders
 {
     public static IEnumerator LoadGameData(bool reload, LoadingIndicator host)
     {
-        host.Show(ObfuscatedStrings.GetString(1517058830), false);
+        host.ShowLoadingScreen(ObfuscatedStrings.GetString(1517058830), false);
         ComponentRelations container = new ComponentRelations();
         CubeInfoRequest cubeTypeRequest = container.Create<CubeInfoRequest>();
         ICompletionTask weaponStatsRequest = container.Create<ICompletionTask>();
@@ -36,12 +36,12 @@ internal static class BrawlLoaders
 
         yield return cubeTypesTask.succeeded && weaponStatsTask.succeeded && settingsTask.succeeded && autoRegenTask.succeeded;
 
-        host.Hide(ObfuscatedStrings.GetString(1517058830));
+        host.HideLoadingScreen(ObfuscatedStrings.GetString(1517058830));
     }
 
     public static IEnumerator LoadLanguage(IServiceRequestFactory requestFactory, LoadingIndicator host)
     {
-        host.Show(ObfuscatedStrings.GetString(1517058904), false);
+        host.ShowLoadingScreen(ObfuscatedStrings.GetString(1517058904), false);
         IBrawlLanguageRequest languageRequest = requestFactory.Create<IBrawlLanguageRequest>();
         languageRequest.__n4a6f95820b040565d24b6cb8();
         languageRequest.Inject(Localization.language);
@@ -60,7 +60,7 @@ internal static class BrawlLoaders
                 Localization.Set(entry.Key, entry.Value);
             }
         }
-        host.Hide(ObfuscatedStrings.GetString(1517058904));
+        host.HideLoadingScreen(ObfuscatedStrings.GetString(1517058904));
     }
 
     /// <summary>

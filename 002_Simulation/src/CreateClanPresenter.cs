@@ -117,7 +117,7 @@ internal sealed class CreateClanPresenter : ClanViewBase
 		_clanInfo.ClanAvatar = _clanAvatar;
 		_clanInfo.ClanSize = 1;
 
-		LoadingIndicator.Show(ObfuscatedStrings.GetString(1517030655), false);
+		LoadingIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030655), false);
 
 		CreateClanRequest request = ((IServiceRequestFactory)RequestFactory).Create<CreateClanRequest>();
 		request.Inject(_clanInfo);
@@ -142,7 +142,7 @@ internal sealed class CreateClanPresenter : ClanViewBase
 		}
 
 		DisplayErrorMessage();
-		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517030655));
+		LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 
 	public override void OnRemoved()
@@ -208,6 +208,6 @@ internal sealed class CreateClanPresenter : ClanViewBase
 
 		ObjectFactory.Build<ClanJoinFlow>().Inject(_clanName).Execute();
 
-		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517030655));
+		LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
 	}
 }

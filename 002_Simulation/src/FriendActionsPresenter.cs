@@ -79,7 +79,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         this.SetMenuPosition(pos);
         this.selectedFriend = friend;
         this.ClearMenuItems();
-        this.UiState.Show(ObfuscatedStrings.GetString(1517033824), false);
+        this.UiState.ShowLoadingScreen(ObfuscatedStrings.GetString(1517033824), false);
         ((IServiceRequestFactory)this.RequestFactory).Create<PendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
 
@@ -91,7 +91,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
 
     private void OnRequestFailed(ServiceBehaviour behaviour)
     {
-        this.UiState.Hide(ObfuscatedStrings.GetString(1517033824));
+        this.UiState.HideLoadingScreen(ObfuscatedStrings.GetString(1517033824));
         this.AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517036933)), ObfuscatedStrings.GetString(1517036915));
         base.ShowPopupMenu();
     }
@@ -101,7 +101,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         this.hasPendingInvite = result != null;
         ((IServiceRequestFactory)this.RequestFactory).Create<ClanInfoRequest4>().SetAnswer(new ServiceAnswer<SquadRoster>(delegate(SquadRoster roster)
         {
-            this.UiState.Hide(ObfuscatedStrings.GetString(1517033824));
+            this.UiState.HideLoadingScreen(ObfuscatedStrings.GetString(1517033824));
             if (!this.hasPendingInvite && this.selectedFriend.IsOnline && this.ScreenRouter.GetCurrentScreen() != GuiScreens.BattleCountdown && (roster.MemberCount() <= 0 || (!roster.HasMember(this.selectedFriend.Name) && roster.CanEdit())))
             {
                 this.AddMenuItem(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517033801)), ObfuscatedStrings.GetString(1517033778));
@@ -192,10 +192,10 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
 
     public void InviteFriend(Friend friend)
     {
-        this.UiState.Show(ObfuscatedStrings.GetString(1517030426), false);
+        this.UiState.ShowLoadingScreen(ObfuscatedStrings.GetString(1517030426), false);
         IServiceRequest serviceRequest = ((IServiceRequestFactory)this.RequestFactory).Create<FriendLookupRequest, string>(friend.Name).SetAnswer(new ServiceAnswer<IList<Friend>>(delegate(IList<Friend> friends)
         {
-            this.UiState.Hide(ObfuscatedStrings.GetString(1517030426));
+            this.UiState.HideLoadingScreen(ObfuscatedStrings.GetString(1517030426));
             this.SocialService.Dispatch(new SocialMessage(SocialMessageType.Refresh, string.Empty, friends));
         }, new System.Action<ServiceBehaviour>(this.OnInviteFailed)));
         serviceRequest.Execute();

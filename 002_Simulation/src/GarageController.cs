@@ -73,7 +73,7 @@ internal sealed class GarageController
         if (!Inventory.TrySetSlotName(name))
             return;
 
-        Loading.Show(ObfuscatedStrings.GetString(1517038766), false);
+        Loading.ShowLoadingScreen(ObfuscatedStrings.GetString(1517038766), false);
 
         IRenameSlotRequest request = ServiceRequestFactory.Create<IRenameSlotRequest, IdNamePair>(
             new IdNamePair(Inventory.GetCurrentSlot(), name));
@@ -84,12 +84,12 @@ internal sealed class GarageController
 
     void OnRenameSucceeded(string name)
     {
-        Loading.Hide(ObfuscatedStrings.GetString(1517038766));
+        Loading.HideLoadingScreen(ObfuscatedStrings.GetString(1517038766));
     }
 
     void OnRenameFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter2.ShowError(behaviour, () => Loading.Show(ObfuscatedStrings.GetString(1517038766), false));
-        Loading.Hide(ObfuscatedStrings.GetString(1517038766));
+        ErrorReporter2.ShowError(behaviour, () => Loading.ShowLoadingScreen(ObfuscatedStrings.GetString(1517038766), false));
+        Loading.HideLoadingScreen(ObfuscatedStrings.GetString(1517038766));
     }
 }

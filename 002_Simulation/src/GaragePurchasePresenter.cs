@@ -48,7 +48,7 @@ internal sealed class GaragePurchasePresenter
 
     public void RequestPurchase()
     {
-        LoadingOverlay.Show(ObfuscatedStrings.GetString(1517084344), false);
+        LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517084344), false);
 
         ISlotRequest request = RequestFactory.Create<ISlotRequest>();
         request.SetAnswer(new ServiceAnswer<SlotInfo>(OnSlotPurchased, OnPurchaseFailed));
@@ -57,7 +57,7 @@ internal sealed class GaragePurchasePresenter
 
     private void OnSlotPurchased(SlotInfo slot)
     {
-        LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517084344));
+        LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517084344));
 
         ItemSlotData slotData = new ItemSlotData(slot.Number);
         slotData.displayName = slot.Label;
@@ -75,12 +75,12 @@ internal sealed class GaragePurchasePresenter
 
     private void OnPurchaseFailed(ServiceBehaviour behaviour)
     {
-        LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517084344));
+        LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517084344));
         ErrorReporter2.ShowError(behaviour, OnErrorAcknowledged);
     }
 
     private void OnErrorAcknowledged()
     {
-        LoadingOverlay.Show(ObfuscatedStrings.GetString(1517084344), false);
+        LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517084344), false);
     }
 }

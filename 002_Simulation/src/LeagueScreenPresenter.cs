@@ -75,13 +75,13 @@ internal sealed class LeagueScreenPresenter : IComponent, IGuiScreenView
 	{
 		CubeCatalogRequest serviceQuery = RequestFactory.Create<CubeCatalogRequest>();
 		TaskService<UnitVitals> task = new TaskService<UnitVitals>(serviceQuery);
-		LoadingIndicator.Show(ObfuscatedStrings.GetString(1517039747), false);
+		LoadingIndicator.ShowLoadingScreen(ObfuscatedStrings.GetString(1517039747), false);
 		yield return task;
 		if (task.succeeded)
 		{
 			SetUpLeagueData(task.result);
 		}
-		LoadingIndicator.Hide(ObfuscatedStrings.GetString(1517039747));
+		LoadingIndicator.HideLoadingScreen(ObfuscatedStrings.GetString(1517039747));
 	}
 
 	public void BindLeagueScreen(Mothership.LeagueScreen viewToSet)

@@ -10,7 +10,7 @@ internal sealed class LoadingIndicator
 	[Inject]
 	internal ShortCutService ShortCuts { private get; set; }
 
-	public void Show(string key, bool keepShortCuts)
+	public void ShowLoadingScreen(string key, bool keepShortCuts)
 	{
 		bool wasLoading = _activeKeys.Count > 0;
 		_activeKeys.Add(key);
@@ -21,7 +21,7 @@ internal sealed class LoadingIndicator
 		}
 	}
 
-	public void Hide(string key)
+	public void HideLoadingScreen(string key)
 	{
 		if (_activeKeys.Remove(key) && _activeKeys.Count == 0 && ShortCuts != null && ShortCuts.GetShortCutMode() == ShortCutMode.NoKeyboardInputAllowed)
 		{

@@ -98,7 +98,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
     internal void ShowScreen(ScreenType screenType)
     {
       this.m_currentRecycler = this.m_recyclers[(int) screenType];
-      this.LoadingOverlay.Show(ObfuscatedStrings.GetString(1517043361), false);
+      this.LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517043361), false);
       this.ServiceRequests.Create<ScaleRequest>().SetAnswer(new ServiceAnswer<float>(
         (float bonus) =>
         {
@@ -109,7 +109,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
         },
         (ServiceBehaviour behaviour) =>
         {
-          this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517043361));
+          this.LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517043361));
           ErrorReporter2.ShowError(behaviour);
         })).Execute();
       this.m_currentRecycler.Show();
@@ -117,7 +117,7 @@ internal sealed class PremiumBonusController : IWaitForFrameworkDestruction, IIn
 
     private void OnPremiumStatus(TimedLock status)
     {
-      this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517043361));
+      this.LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517043361));
       this.UpdatePremium(status.IsActive());
     }
 

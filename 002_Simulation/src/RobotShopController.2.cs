@@ -60,7 +60,7 @@ internal sealed partial class RobotShopController
             {
                 case 0:
                     state = -1;
-                    owner.Loading.Show(ObfuscatedStrings.GetString(1517044282), false);
+                    owner.Loading.ShowLoadingScreen(ObfuscatedStrings.GetString(1517044282), false);
                     loadTimer = new TimedState();
                     loadTimer.SetTimestamp(creatorId);
                     cells = machine.GetCubeList().AsReadOnly();

@@ -352,14 +352,14 @@ internal sealed partial class RobotShopController : Svelto.Context.IWaitForFrame
         internal void FinishLoad()
         {
             owner.Events.RaiseSessionReset();
-            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.HideLoadingScreen(ObfuscatedStrings.GetString(1517044282));
         }
 
         internal void OnLoadFailed(ServiceBehaviour behaviour)
         {
             owner.serviceBehaviour = behaviour;
             ErrorReporter.Report(ObfuscatedStrings.GetString(1517044386), ObfuscatedStrings.GetString(1517044256) + loadTimer.GetTimestamp(), null, null);
-            owner.Loading.Hide(ObfuscatedStrings.GetString(1517044282));
+            owner.Loading.HideLoadingScreen(ObfuscatedStrings.GetString(1517044282));
         }
     }
 }

@@ -73,12 +73,12 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		this._submissionView = view;
 		this._submissionView.OnUploadConfirmedEvent += delegate(string name, string description)
 		{
-			this.LoadingOverlay.Show(ObfuscatedStrings.GetString(1517044008), false);
+			this.LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517044008), false);
 			MenuEntry value = new MenuEntry((int)this.ProfileService.GetSelectedRobotId(), name, description, this._thumbnail);
 			UploadRobotRequest uploadRobotRequest = this.ServiceRequests.Create<UploadRobotRequest, MenuEntry>(value);
 			uploadRobotRequest.SetAnswer(new ServiceAnswer<bool>(new Action<bool>(this.OnUploadCompleted), delegate(ServiceBehaviour errorInfo)
 			{
-				this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517044008));
+				this.LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517044008));
 				ErrorReporter2.ShowError(errorInfo);
 			}));
 			uploadRobotRequest.Execute();
@@ -189,7 +189,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 			string buttonLabel = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517075777));
 			ErrorReporter2.ShowError(new ErrorDialogData(title, message, buttonLabel), null, true);
 		}
-		this.LoadingOverlay.Hide(ObfuscatedStrings.GetString(1517044008));
+		this.LoadingOverlay.HideLoadingScreen(ObfuscatedStrings.GetString(1517044008));
 		this.RequestDispatcher.Load(null);
 	}
 	private void OnMatchStarted()

@@ -248,11 +248,11 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 
 	private void CheckForLobbyInvite()
 	{
-		this.Preferences.Show(ObfuscatedStrings.GetString(1517039063), false);
+		this.Preferences.ShowLoadingScreen(ObfuscatedStrings.GetString(1517039063), false);
 		((IServiceRequestFactory)this.RequestFactory).Create<GetLobbyCurrentInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(delegate(NamedPosition response)
 		{
 			this._signalChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(response != null));
-			this.Preferences.Hide(ObfuscatedStrings.GetString(1517039063));
+			this.Preferences.HideLoadingScreen(ObfuscatedStrings.GetString(1517039063));
 		}, new Action<ServiceBehaviour>(this.OnFailedRequest))).Execute();
 	}
 
@@ -266,7 +266,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 
 	private void OnFailedRequest(ServiceBehaviour fail)
 	{
-		this.Preferences.Hide(ObfuscatedStrings.GetString(1517039063));
+		this.Preferences.HideLoadingScreen(ObfuscatedStrings.GetString(1517039063));
 		this.OnFailedRequestNoLoadingScreen(fail);
 	}
 

@@ -406,12 +406,12 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
 
     public override void PrepareRequest()
     {
-        Tasks.Show(ObfuscatedStrings.GetString(1517041325), false);
+        Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517041325), false);
     }
 
     public override void FinishRequest()
     {
-        Tasks.Hide(ObfuscatedStrings.GetString(1517041325));
+        Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517041325));
     }
 
     public override bool IsActive()

@@ -296,18 +296,18 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
         var analyticsRequest = ServiceRequests.Create<AnalyticsRequest>();
         TaskService stageTask = new TaskService(analyticsRequest);
 
-        Tasks.Show(ObfuscatedStrings.GetString(1517082072), false);
+        Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517082072), false);
 
         yield return new TaskSequence(stageTask,
-            () => { Tasks.Show(ObfuscatedStrings.GetString(1517082072), false); },
-            () => { Tasks.Hide(ObfuscatedStrings.GetString(1517082072)); }).GetEnumerator();
+            () => { Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517082072), false); },
+            () => { Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517082072)); }).GetEnumerator();
 
-        Tasks.Hide(ObfuscatedStrings.GetString(1517082072));
+        Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517082072));
     }
 
     public IEnumerator LoadClockAndSettings()
     {
-        Tasks.Show(ObfuscatedStrings.GetString(1517082072), false);
+        Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517082072), false);
 
         ParallelTaskCollection parallelTasks = new ParallelTaskCollection();
 
@@ -318,11 +318,11 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
         TaskService<ServiceStatusEvent> settingsTask = new TaskService<ServiceStatusEvent>(settingsRequest);
 
         var clockRunner = new TaskSequence(clockTask,
-            () => { Tasks.Show(ObfuscatedStrings.GetString(1517082072), false); },
-            () => { Tasks.Hide(ObfuscatedStrings.GetString(1517082072)); });
+            () => { Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517082072), false); },
+            () => { Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517082072)); });
         var settingsRunner = new TaskSequence(settingsTask,
-            () => { Tasks.Show(ObfuscatedStrings.GetString(1517082072), false); },
-            () => { Tasks.Hide(ObfuscatedStrings.GetString(1517082072)); });
+            () => { Tasks.ShowLoadingScreen(ObfuscatedStrings.GetString(1517082072), false); },
+            () => { Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517082072)); });
 
         parallelTasks.Add(clockRunner);
         parallelTasks.Add(settingsRunner);
@@ -337,7 +337,7 @@ internal abstract class TutorialController : ITutorialStatus, ITutorialNodeRegis
         else
             _tutorialSettings = new ServiceStatusEvent(false, false, false);
 
-        Tasks.Hide(ObfuscatedStrings.GetString(1517082072));
+        Tasks.HideLoadingScreen(ObfuscatedStrings.GetString(1517082072));
     }
 
     public void BuildGameObject(PlayMakerCommandContext p)

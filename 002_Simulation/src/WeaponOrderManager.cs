@@ -31,10 +31,10 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
 
     void _OnMachineLoaded(uint machineId)
     {
-        Timeline.Show(ObfuscatedStrings.GetString(1517047624), false);
+        Timeline.ShowLoadingScreen(ObfuscatedStrings.GetString(1517047624), false);
         IServiceRequest request = RequestFactory.Create<LoadMachineMovementRequest, uint?>(machineId).SetAnswer(new ServiceAnswer<MachineMovementContext>(context =>
         {
-            Timeline.Hide(ObfuscatedStrings.GetString(1517047624));
+            Timeline.HideLoadingScreen(ObfuscatedStrings.GetString(1517047624));
             _weaponOrders = context.movementSettings;
             _whenWeaponCountIsUpdated();
         }, _OnLoadFailed));
@@ -43,7 +43,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
 
     void _OnLoadFailed(ServiceBehaviour behaviour)
     {
-        Timeline.Hide(ObfuscatedStrings.GetString(1517047624));
+        Timeline.HideLoadingScreen(ObfuscatedStrings.GetString(1517047624));
         ErrorReporter2.ShowError(behaviour, _OnErrorClosed);
     }
 
@@ -129,7 +129,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
 
     void _OnErrorClosed()
     {
-        Timeline.Show(ObfuscatedStrings.GetString(1517047624), false);
+        Timeline.ShowLoadingScreen(ObfuscatedStrings.GetString(1517047624), false);
     }
 
     [Inject]

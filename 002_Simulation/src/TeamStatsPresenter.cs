@@ -497,8 +497,8 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         }
 
         Ray ray = this.mainCamera.ScreenPointToRay(this.screenCenter);
-        Vector3 extents = aimNode.animationComponent.GetExtents();
-        int machineID = aimNode.chunkState.GetMachineId();
+        Vector3 extents = aimNode.extentsNode.GetExtents();
+        int machineID = aimNode.ownerNode.GetMachineId();
         float radius;
 
         if (!this.radiusCache.TryGetValue(machineID, out radius))
@@ -519,7 +519,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
             this.radiusCache.Add(machineID, radius);
         }
 
-        Rigidbody teleportRigidbody = aimNode.controlState.GetRigidbody();
+        Rigidbody teleportRigidbody = aimNode.gameObjectNode.GetRigidbody();
         Vector3 surfaceNormal = Vector3.up;
         Quaternion rotation = teleportRigidbody.rotation;
         Vector3 position;
@@ -573,13 +573,13 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
             this.noGroundFound = false;
         }
 
-        aimNode.modelView.destination = position;
-        aimNode.modelView.distance = distance;
-        aimNode.modelView.teleportActivated = true;
-        aimNode.modelView.teleportStarted.Dispatch(ref entityID);
-        this.effectPacket.SetState(true, aimNode.chunkState.GetPlayerId(), entityID);
+        aimNode.teleportNode.destination = position;
+        aimNode.teleportNode.distance = distance;
+        aimNode.teleportNode.teleportActivated = true;
+        aimNode.teleportNode.teleportStarted.Dispatch(ref entityID);
+        this.effectPacket.SetState(true, aimNode.ownerNode.GetPlayerId(), entityID);
         this.TeleportService.SendEvent(NetworkEvent.BroadcastActivateTeleportEffect, this.effectPacket);
-        aimNode.statsState.activationConfirmed.Dispatch(ref entityID);
+        aimNode.confirmationNode.activationConfirmed.Dispatch(ref entityID);
     }
 
     private void MoveOutOfCollision(float radius, Rigidbody teleportRigidbody, ref Vector3 position, ref Vector3 checkPosition, RaycastHit aimHit, RaycastHit groundHit, bool hitSurface, bool hitGround, ref Vector3 direction, ref float distance)
@@ -624,7 +624,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
     {
         aimHit = default(RaycastHit);
         groundHit = default(RaycastHit);
-        float maxRange = aimNode.viewState.GetMaxRange();
+        float maxRange = aimNode.rangeNode.GetMaxRange();
         hitSurface = Physics.Raycast(ray, out aimHit, maxRange, LayerMasks.ArmorConnectorMask, QueryTriggerInteraction.Collide);
         hitGround = false;
 
@@ -644,7 +644,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         surfaceNormal = aimHit.normal;
         Vector3 rayStart = position + Vector3.up * extents.y;
         Vector3 centerOfMass = teleportRigidbody.centerOfMass;
-        float bottom = aimNode.animationComponent.GetCenter().y - extents.y * 0.5f;
+        float bottom = aimNode.extentsNode.GetCenter().y - extents.y * 0.5f;
         float centerHeight = centerOfMass.y - bottom;
         centerOfMass.y -= 0.2f + centerHeight;
         hitGround = Physics.Raycast(rayStart, Vector3.down, out groundHit, 16f, LayerMasks.BlockArmorMask);
@@ -892,6 +892,66 @@ sealed class AssistBonusEngine : IWaitForFrameworkDestruction, IEngine, INodesEn
     private MachineEventRelay messageService;
     private TargetHealthTracker assistService;
     private IEventDispatcher networkService;
+}
+sealed class LobbyRoomOptions
+{
+    private string name;
+    private bool isPrivate;
+    private GameModeType gameMode;
+    private bool isReady;
+
+    public string GetName()
+    {
+        return this.name;
+    }
+
+    private void SetName(string value)
+    {
+        this.name = value;
+    }
+
+    public bool GetIsPrivate()
+    {
+        return this.isPrivate;
+    }
+
+    private void SetIsPrivate(bool value)
+    {
+        this.isPrivate = value;
+    }
+
+    public GameModeType GetGameMode()
+    {
+        return this.gameMode;
+    }
+
+    private void SetGameMode(GameModeType value)
+    {
+        this.gameMode = value;
+    }
+
+    public bool GetIsReady()
+    {
+        return this.isReady;
+    }
+
+    private void SetIsReady(bool value)
+    {
+        this.isReady = value;
+    }
+
+    public LobbyRoomOptions(string robotId, bool reload)
+    {
+        this.SetName(robotId);
+        this.SetIsReady(false);
+    }
+
+    public LobbyRoomOptions(string robotId, bool reload, GameModeType gameMode)
+    {
+        this.SetName(robotId);
+        this.SetIsPrivate(reload);
+        this.SetGameMode(gameMode);
+    }
 }
 sealed partial class PromoCodeItemsAwardedPresenter : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, Svelto.ES.Legacy.IComponent, IGuiScreenView
 {

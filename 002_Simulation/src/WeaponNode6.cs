@@ -2,17 +2,17 @@ using Svelto.ECS;
 
 internal sealed class WeaponNode6 : NodeWithID
 {
-	public ChunkState chunkState;
+	public ChunkState ownerNode;
 	
 	public ActivationEvent activationEvent;
 	
-	public ViewState viewState;
+	public ViewState rangeNode;
 	
-	public ControlState controlState;
+	public ControlState gameObjectNode;
 	
-	public AnimationComponent animationComponent;
+	public AnimationComponent extentsNode;
 
-	public ModelView modelView;
+	public ModelView teleportNode;
 	
-	public StatsState statsState;
+	public StatsState confirmationNode;
 }

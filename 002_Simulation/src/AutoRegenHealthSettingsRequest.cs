@@ -56,7 +56,7 @@ internal sealed class AutoRegenHealthSettingsRequest : BoolOperationBase<AutoReg
         return new AutoRegenHealthSettingsData(GameStaticState.AutoRegenHealthSettings);
     }
 
-    public void ClearCachedSettings()
+    public void ClearCache()
     {
         GameStaticState.AutoRegenHealthSettings = null;
     }

@@ -16,10 +16,10 @@ internal static class BrawlLoaders
         AutoRegenSettingsRequest autoRegenRequest = container.Create<AutoRegenSettingsRequest>();
         if (reload)
         {
-            cubeTypeRequest.__n4a6f95820b040565d24b6cb8();
-            weaponStatsRequest.__n4a6f95820b040565d24b6cb8();
-            settingsRequest.__n4a6f95820b040565d24b6cb8();
-            autoRegenRequest.__n4a6f95820b040565d24b6cb8();
+            cubeTypeRequest.ClearCache();
+            weaponStatsRequest.ClearCache();
+            settingsRequest.ClearCache();
+            autoRegenRequest.ClearCache();
         }
         TaskService<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>> cubeTypesTask = new TaskService<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(cubeTypeRequest);
         TaskService<IDictionary<int, WeaponStatsData>> weaponStatsTask = new TaskService<IDictionary<int, WeaponStatsData>>(weaponStatsRequest);
@@ -43,7 +43,7 @@ internal static class BrawlLoaders
     {
         host.ShowLoadingScreen(ObfuscatedStrings.GetString(1517058904), false);
         IBrawlLanguageRequest languageRequest = requestFactory.Create<IBrawlLanguageRequest>();
-        languageRequest.__n4a6f95820b040565d24b6cb8();
+        languageRequest.ClearCache();
         languageRequest.Inject(Localization.language);
         TaskService<BrawlOverrideLanguageStrings> stringsTask = new TaskService<BrawlOverrideLanguageStrings>(languageRequest);
 
@@ -78,7 +78,7 @@ internal static class BrawlLoaders
         }
 
         BrawlRequest versionRequest = serviceFactory.Create<BrawlRequest>();
-        versionRequest.__n4a6f95820b040565d24b6cb8();
+        versionRequest.ClearCache();
         TaskService<GetBrawlRequestResult> comparisonTask = new TaskService<GetBrawlRequestResult>(versionRequest);
         yield return comparisonTask;
 

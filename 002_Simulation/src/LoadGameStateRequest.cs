@@ -47,7 +47,7 @@ internal sealed class LoadGameStateRequest : BoolOperationBase<PowerCurve>, ISer
 		};
 	}
 
-	public void ClearCachedResult()
+	public void ClearCache()
 	{
 		GameStaticState.InventoryIndex = null;
 	}

@@ -8,4 +8,8 @@ internal abstract class ServiceRequestBase<T> : ParsedRequestBase<T>
     {
         ServiceHub.GetInstance().Publish(new BusMessage(this));
     }
+
+    public void ClearCache()
+    {
+    }
 }

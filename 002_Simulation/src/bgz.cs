@@ -5,7 +5,7 @@ using Svelto.DataStructures;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
 
-internal sealed class bgz : BoolOperationBase<IDictionary<int, WeaponStatsData>>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<IDictionary<int, WeaponStatsData>>, ICompletionTask
+internal sealed class bgz : ServiceRequestBase<IDictionary<int, WeaponStatsData>>, IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<IDictionary<int, WeaponStatsData>>, ICompletionTask
 {
 	public bgz() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517130410), 3)
 	{

@@ -19,7 +19,7 @@ internal sealed class ClanMembersListPresenter : ExpandableListPresenter<ClanMem
 		for (int i = 0; i < this.GetDataSource().GetPriority(); i++)
 		{
 			ClanMemberEntry member = this.GetDataSource().ConvertKeyToType<ClanMemberSortingData>(i).member;
-			if (member.GetMembershipStatus() == ClanMembershipStatus.Member)
+			if (member.GetMembershipStatus() == MembershipStatus.Accepted)
 			{
 				memberCount++;
 			}

@@ -1,4 +1,0 @@
-internal static class ClanMembershipStatus
-{
-	public const MembershipStatus Member = MembershipStatus.Accepted;
-}

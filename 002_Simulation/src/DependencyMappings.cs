@@ -1,4 +1,4 @@
-sealed class DependencyMappings: BindingModuleBase, BindingModuleBase2, ado
+sealed class DependencyMappings: BindingModuleBase, BindingModuleBase2, ServiceLayerRequestErrorHandler
 {
     public DependencyMappings()
     {

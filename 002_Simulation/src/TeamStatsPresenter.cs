@@ -118,7 +118,7 @@ sealed class ToggleFlag
 }
 sealed class LobbyEventListener : PhotonEventRouter<LobbyServiceLayer.Photon.LobbyEventCode>
 {
-    public LobbyEventListener(BindingModuleBase2 errorHandler) : base(errorHandler)
+    public LobbyEventListener(ServiceLayerRequestErrorHandler errorHandler) : base(errorHandler)
     {
         NetworkSession.GetInstance().GetEventDispatcher().RegisterEventBroadcastListener(this);
     }

@@ -4,7 +4,7 @@ internal sealed class WeaponNode6 : NodeWithID
 {
 	public ChunkState ownerNode;
 	
-	public ActivationEvent activationEvent;
+	public ActivationEvent Input;
 	
 	public ViewState rangeNode;
 	

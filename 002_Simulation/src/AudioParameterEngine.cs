@@ -15,24 +15,24 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 	protected override void Add(VehicleComponentsNode node)
 	{
 		FasterList<VehicleComponentsNode> fasterList;
-		if (!this.nodesByMachine.TryGetValue(node.VehicleData.GetScore(), out fasterList))
+		if (!this.nodesByMachine.TryGetValue(node.VehicleData.GetMachineId(), out fasterList))
 		{
 			fasterList = new FasterList<VehicleComponentsNode>();
-			this.nodesByMachine[node.VehicleData.GetScore()] = fasterList;
+			this.nodesByMachine[node.VehicleData.GetMachineId()] = fasterList;
 		}
 		fasterList.Add(node);
-		this.UpdateAudioLevel(fasterList, node.VehicleData.GetScore());
+		this.UpdateAudioLevel(fasterList, node.VehicleData.GetMachineId());
 		node.Physics.GetFaceChanged().subscribers += new Action<FaceChangeEvent, int>(this.OnFaceChanged);
 	}
 
 	protected override void Remove(VehicleComponentsNode node)
 	{
 		FasterList<VehicleComponentsNode> fasterList;
-		if (this.nodesByMachine.TryGetValue(node.VehicleData.GetScore(), out fasterList))
+		if (this.nodesByMachine.TryGetValue(node.VehicleData.GetMachineId(), out fasterList))
 		{
 			fasterList.UnorderredRemove(node);
 		}
-		this.UpdateAudioLevel(fasterList, node.VehicleData.GetScore());
+		this.UpdateAudioLevel(fasterList, node.VehicleData.GetMachineId());
 		node.Physics.GetFaceChanged().subscribers -= new Action<FaceChangeEvent, int>(this.OnFaceChanged);
 	}
 
@@ -42,11 +42,11 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 		if (this.GetNodesDB().QueryNode<VehicleComponentsNode>(nodeId, out value))
 		{
 			FasterList<VehicleComponentsNode> nodes;
-			if (this.nodesByMachine.TryGetValue(value.VehicleData.GetScore(), out nodes))
+			if (this.nodesByMachine.TryGetValue(value.VehicleData.GetMachineId(), out nodes))
 			{
 				nodes.UnorderredRemove(value);
 			}
-			this.UpdateAudioLevel(nodes, value.VehicleData.GetScore());
+			this.UpdateAudioLevel(nodes, value.VehicleData.GetMachineId());
 		}
 	}
 
@@ -57,7 +57,7 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 		for (int i = 0; i < nodes.Count; i++)
 		{
 			VehicleComponentsNode node = nodes[i];
-			if (node.VehicleData.GetScore() == machineId && !node.Physics.__n9389e8ef499b28cc36663699())
+			if (node.VehicleData.GetMachineId() == machineId && !node.Physics.__n9389e8ef499b28cc36663699())
 			{
 				num++;
 				num2 += (float)node.Health.audioLevel;

@@ -16,7 +16,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         for (int i = 0; i < nodes.Count; i++) {
             WeaponNode3 inertialMoveNode = nodes[i];
             MachineStunNode humanDataNode;
-            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetScore(), out humanDataNode) && !inertialMoveNode.input.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.drive.rb != null) {
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetMachineId(), out humanDataNode) && !inertialMoveNode.input.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.drive.rb != null) {
                 if (inertialMoveNode.identity.IsLocal() || inertialMoveNode.identity.__n81487d3761a6f530519c35fa()) {
                     if (inertialMoveNode.transform.isEnabled) {
                         if (this.SteeringState.IsFollowingTarget() && inertialMoveNode.identity.IsLocal()) {
@@ -59,15 +59,15 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         this.sideFaceCounts.Clear();
         for (int i = 0; i < nodes.Count; i++) {
             WeaponNode3 inertialMoveNode = nodes[i];
-            if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.identity.GetScore())) {
-                this.sideFaceCounts.Add(inertialMoveNode.identity.GetScore(), 0);
+            if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.identity.GetMachineId())) {
+                this.sideFaceCounts.Add(inertialMoveNode.identity.GetMachineId(), 0);
             }
             if (!inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
-                int count = this.sideFaceCounts[inertialMoveNode.identity.GetScore()];
-                this.sideFaceCounts[inertialMoveNode.identity.GetScore()] = count + 1;
+                int count = this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()];
+                this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()] = count + 1;
             }
             MachineStunNode humanDataNode;
-            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetScore(), out humanDataNode)) {
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetMachineId(), out humanDataNode)) {
                 if (!inertialMoveNode.input.offScreen && !humanDataNode.stunComponent.stunned) {
                     if (!this.SteeringState.IsFollowingTarget()) {
                         this.EnableInputsAndBoosterForLocalGameMode(inertialMoveNode);
@@ -119,7 +119,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         chairAngle = this.SteeringState.GetYAxisRotation();
 
         SteeringNode customCubeInputNode;
-        if (this.GetNodesDB().QueryNode<SteeringNode>(inertialMoveNode.identity.GetScore(), out customCubeInputNode) && customCubeInputNode.ajdu.customAngleUsed) {
+        if (this.GetNodesDB().QueryNode<SteeringNode>(inertialMoveNode.identity.GetMachineId(), out customCubeInputNode) && customCubeInputNode.ajdu.customAngleUsed) {
             chairAngle = customCubeInputNode.ajdu.angleToStraight;
             float diffAngle;
             UnityEngine.Quaternion chairDiffRotation;

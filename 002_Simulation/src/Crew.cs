@@ -15,4 +15,7 @@ internal interface Crew
     Dispatcher<Crew, HitInfo> GetCubeDestroyedDispatcher();
     Dispatcher<Crew, HitInfo> GetMissDispatcher();
     Dispatcher<Crew, HitInfo> __nbb50baa55847446fee849c12();
+    Dispatcher<Crew, HitInfo> onPlayerHit { get; }
+    Dispatcher<Crew, HitInfo> onCubeHit { get; }
+    Dispatcher<Crew, HitInfo> onMachineHit { get; }
 }

@@ -381,7 +381,7 @@ internal sealed class ProjectileTargetingEngine
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, true, isOwner,
       location, Quaternion.identity, Vector3.up, false, isLocalTarget, true, false, null, percentageOfHeat, true,
       false);
-    node.Events.GetHitEnemy().Dispatch(ref descriptor);
+    node.Events.onPlayerHit.Dispatch(ref descriptor);
   }
 
   private void DoEffectStructureHit(HitPoint target, WeaponNode2 node)
@@ -406,9 +406,9 @@ internal sealed class ProjectileTargetingEngine
     if (targetType == TargetType.TeamBase || targetType == TargetType.FusionTower)
       node.Events.GetHitProtonium().Dispatch(ref descriptor);
     else if (hasLiveCube)
-      node.Events.GetHitEnemy().Dispatch(ref descriptor);
+      node.Events.onCubeHit.Dispatch(ref descriptor);
     else
-      node.Events.GetHitEnemy().Dispatch(ref descriptor);
+      node.Events.onMachineHit.Dispatch(ref descriptor);
   }
 
   private void DoEffectMiss(Vector3 location, Vector3 normal, bool isFriend, TargetType targetType, WeaponNode2 node)

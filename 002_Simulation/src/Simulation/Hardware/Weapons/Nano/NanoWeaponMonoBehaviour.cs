@@ -80,6 +80,9 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> _cubeDestroyed;
         Dispatcher<Crew, HitInfo> _miss;
         Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
+        Dispatcher<Crew, HitInfo> _playerHit;
+        Dispatcher<Crew, HitInfo> _cubeHit;
+        Dispatcher<Crew, HitInfo> _machineHit;
 
         /// <summary>
         /// This is null until it is assigned through INanoBeamHolder.SetGfxController.
@@ -127,6 +130,9 @@ namespace Simulation.Hardware.Weapons.Nano
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
+            _playerHit = new Dispatcher<Crew, HitInfo>(this);
+            _cubeHit = new Dispatcher<Crew, HitInfo>(this);
+            _machineHit = new Dispatcher<Crew, HitInfo>(this);
         }
 
         GameObject AnimationComponent2.GetFirstObject()
@@ -322,6 +328,21 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12()
         {
             return _nbb50baa55847446fee849c12;
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.onPlayerHit
+        {
+            get { return _playerHit; }
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.onCubeHit
+        {
+            get { return _cubeHit; }
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.onMachineHit
+        {
+            get { return _machineHit; }
         }
 
         string INamedEntity.GetDisplayName()

@@ -79,6 +79,9 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
         private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
+        private Dispatcher<Crew, HitInfo> _playerHit;
+        private Dispatcher<Crew, HitInfo> _cubeHit;
+        private Dispatcher<Crew, HitInfo> _machineHit;
 
         /// <summary>
         /// These fields are plain storage that start at zero, false or null, and they are only read
@@ -414,6 +417,21 @@ namespace Simulation.Hardware.Weapons.Plasma
             return _nbb50baa55847446fee849c12;
         }
 
+        Dispatcher<Crew, HitInfo> Crew.onPlayerHit
+        {
+            get { return _playerHit; }
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.onCubeHit
+        {
+            get { return _cubeHit; }
+        }
+
+        Dispatcher<Crew, HitInfo> Crew.onMachineHit
+        {
+            get { return _machineHit; }
+        }
+
         /// <summary>
         /// The display name and the label are the firing and no-fire audio event names.
         /// </summary>
@@ -450,6 +468,9 @@ namespace Simulation.Hardware.Weapons.Plasma
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
+            _playerHit = new Dispatcher<Crew, HitInfo>(this);
+            _cubeHit = new Dispatcher<Crew, HitInfo>(this);
+            _machineHit = new Dispatcher<Crew, HitInfo>(this);
         }
     }
 }

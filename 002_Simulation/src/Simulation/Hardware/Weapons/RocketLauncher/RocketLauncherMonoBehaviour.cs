@@ -58,6 +58,9 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
+            _playerHit = new Dispatcher<Crew, HitInfo>(this);
+            _cubeHit = new Dispatcher<Crew, HitInfo>(this);
+            _machineHit = new Dispatcher<Crew, HitInfo>(this);
         }
 
         /// <summary>
@@ -256,12 +259,18 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
         private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
+        private Dispatcher<Crew, HitInfo> _playerHit;
+        private Dispatcher<Crew, HitInfo> _cubeHit;
+        private Dispatcher<Crew, HitInfo> _machineHit;
 
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact() { return _hitSecondaryImpact; }
         Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect() { return _hitPlayerGhost; }
         Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher() { return _cubeDestroyed; }
         Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher() { return _miss; }
         Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12() { return _nbb50baa55847446fee849c12; }
+        Dispatcher<Crew, HitInfo> Crew.onPlayerHit { get { return _playerHit; } }
+        Dispatcher<Crew, HitInfo> Crew.onCubeHit { get { return _cubeHit; } }
+        Dispatcher<Crew, HitInfo> Crew.onMachineHit { get { return _machineHit; } }
         #endregion
 
         /// <summary>

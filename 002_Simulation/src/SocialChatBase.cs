@@ -999,7 +999,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 	{
 		this.registry.GetStatusEvent().Add(new EventHandler(this.OnDisconnected));
 		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
-		this.ChannelRegistry.RejoinChannels(delegate()
+		this.ChannelRegistry.Initialise(delegate()
 		{
 			this.OnSocialReady();
 			this.ShowStatus(Localization.Get("Reconnection"));

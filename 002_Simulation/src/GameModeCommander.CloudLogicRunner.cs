@@ -30,7 +30,7 @@ internal sealed class SpinLoopAudioEngine : SingleNodeEngine<WeaponSpinNode2>, I
         {
             vehicle = nodes[i];
             config = configNodes[vehicle.ID] as SpinConfigNode;
-            gap = config.weaponData.GetOutput().spinAmount;
+            gap = config.weaponData.GetOutput().elapsedSpinningPercentage;
 
             if (gap > 0f)
             {

@@ -10,8 +10,7 @@ internal sealed class TargetSearchSettings
     public float percentAdjustAdd;
     public float minResistanceAdd;
     public int partLevelAdd;
-    public float spinAmount;
-    public float elapsedSpinningPercentage { get { return spinAmount; } set { spinAmount = value; } }
+    public float elapsedSpinningPercentage;
     public float currentSpinValue;
     public float elapsedCurrentSpinUpTime;
     public bool isGoingUp;

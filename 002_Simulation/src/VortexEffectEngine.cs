@@ -54,7 +54,7 @@ sealed class VortexEffectEngine : SingleNodeEngine<VortexNode>, IQueryableNodeEn
     {
         SpinConfigNode spinNode = GetNodesDB().QueryIndexableNodes<SpinConfigNode>()[node.ID] as SpinConfigNode;
 
-        return spinNode.weaponData.GetOutput().spinAmount;
+        return spinNode.weaponData.GetOutput().elapsedSpinningPercentage;
     }
 
     void UpdateVortex(VortexNode node)

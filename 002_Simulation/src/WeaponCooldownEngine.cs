@@ -403,13 +403,13 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 		{
 			TargetSearchSettings spinningData = spinNode.weaponData.GetOutput();
 
-			if (spinningData.spinAmount == 0)
+			if (spinningData.elapsedSpinningPercentage == 0)
 			{
 				return;
 			}
 
 			IWeaponSpinStatsComponent ammoSpinDataStruct = spinNode.weaponStats;
-			spinMultiplier = Mathf.Lerp(ammoSpinDataStruct.spinInitialCooldown, kMinSpinCooldownMultiplier, spinningData.spinAmount);
+			spinMultiplier = Mathf.Lerp(ammoSpinDataStruct.spinInitialCooldown, kMinSpinCooldownMultiplier, spinningData.elapsedSpinningPercentage);
 		}
 
 		ActorNode ammoEntityView = null;

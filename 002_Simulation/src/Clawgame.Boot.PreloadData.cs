@@ -16,10 +16,10 @@ internal static class BrawlLoaders
         AutoRegenSettingsRequest autoRegenRequest = container.Create<AutoRegenSettingsRequest>();
         if (reload)
         {
-            cubeTypeRequest.__n4a6f95820b040565d24b6cb8();
-            weaponStatsRequest.__n4a6f95820b040565d24b6cb8();
-            settingsRequest.__n4a6f95820b040565d24b6cb8();
-            autoRegenRequest.__n4a6f95820b040565d24b6cb8();
+            cubeTypeRequest.ClearCache();
+            weaponStatsRequest.ClearCache();
+            settingsRequest.ClearCachedResult();
+            autoRegenRequest.ClearCachedSettings();
         }
         TaskService<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>> cubeTypesTask = new TaskService<Svelto.DataStructures.ReadOnlyDictionary<CubeTypeID, BuildableItemData>>(cubeTypeRequest);
         TaskService<IDictionary<int, WeaponStatsData>> weaponStatsTask = new TaskService<IDictionary<int, WeaponStatsData>>(weaponStatsRequest);

@@ -4,7 +4,7 @@ using Svelto.Tasks;
 
 internal interface CubeInfoRequest : IServiceRequest, ITask, IAnswerOnComplete<ReadOnlyDictionary<CubeTypeID, BuildableItemData>>
 {
-    void __n4a6f95820b040565d24b6cb8()
+    void ClearCache()
     {
     }
 }

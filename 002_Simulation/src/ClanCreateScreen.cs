@@ -33,11 +33,6 @@ internal sealed class ClanCreateScreen : IGuiScreenView
         return ScreenOpenResult.Normal;
     }
 
-    public bool IsLocked()
-    {
-        return false;
-    }
-
     public ScreenLayer GetLayer()
     {
         return ScreenLayer.Default;
@@ -47,10 +42,6 @@ internal sealed class ClanCreateScreen : IGuiScreenView
     {
         _active = false;
         return true;
-    }
-
-    public void SetInteractable(bool interactable)
-    {
     }
 
     public bool IsActive()

@@ -23,25 +23,10 @@ internal sealed class PaintHistoryService : IGuiScreenView
         return ShortCutMode.OnlyEsc;
     }
 
-    bool IGuiScreenView.IsFullScreen()
-    {
-        return false;
-    }
-
-    bool IGuiScreenView.HasBackground()
-    {
-        return false;
-    }
-
     ScreenOpenResult IGuiScreenView.Show()
     {
         _active = true;
         return ScreenOpenResult.Normal;
-    }
-
-    public bool IsLocked()
-    {
-        return false;
     }
 
     public ScreenLayer GetLayer()
@@ -53,10 +38,6 @@ internal sealed class PaintHistoryService : IGuiScreenView
     {
         _active = false;
         return true;
-    }
-
-    public void SetInteractable(bool interactable)
-    {
     }
 
     public bool IsActive()

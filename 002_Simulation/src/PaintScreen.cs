@@ -22,11 +22,6 @@ internal sealed class PaintScreen : IGuiScreenView
 		return ScreenLayer.Default;
 	}
 
-	public bool IsFullScreen()
-	{
-		return false;
-	}
-
 	public ScreenOpenResult Show()
 	{
 		_active = true;

@@ -139,7 +139,7 @@ public class GarageBuildingTests
         PlaceAndPaint();
         _steps[11] = () => cube = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         string output = Run(12);
-        Assert.True(cube != null && cube.colorIndex == 1, output);
+        Assert.True(cube != null && cube.colourIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
     }
 

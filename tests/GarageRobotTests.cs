@@ -197,9 +197,9 @@ public class GarageRobotTests : IDisposable
         Assert.Equal("pilot", Sent(33).Parameters[30]);
         Assert.Equal(7, Sent(33).Parameters[31]);
         Block cube = probe.Grid.GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
-        Assert.Equal(1, cube.colorIndex);
+        Assert.Equal(1, cube.colourIndex);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
-        Assert.Equal(0, probe.Grid.GetCubeEntry(new Int3(11, 0, 10)).GetBlock().colorIndex);
+        Assert.Equal(0, probe.Grid.GetCubeEntry(new Int3(11, 0, 10)).GetBlock().colourIndex);
     }
 
     static OperationRequest Sent(byte operationCode)

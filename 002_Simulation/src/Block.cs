@@ -18,7 +18,7 @@ internal sealed class Block
     public int cpuLoad;
     public float mass;
     public bool isDisabled;
-    public int colorIndex;
+    public int colourIndex;
     public int previousColourIndex;
     public int originalColorIndex;
     public CubeColor colour;
@@ -29,6 +29,8 @@ internal sealed class Block
     public float lnm;
     public float lnn;
     public float lno;
+    public int lnp;
+    public int lnq;
     public int lnr;
     public int lnx;
     public int lny;
@@ -69,30 +71,11 @@ internal sealed class Block
 
     public byte RotationIndex { get { return (byte)_orientation; } }
 
-    public int wearout { get { return health; } set { health = value; } }
-    public int maxWearout { get { return maxHealth; } set { maxHealth = value; } }
-
-    public int lnp { get { return health; } set { health = value; } }
-    public int lnq { get { return maxHealth; } set { maxHealth = value; } }
-
-    public int colourIndex { get { return colorIndex; } set { colorIndex = value; } }
-    public int lok { get { return colorIndex; } set { colorIndex = value; } }
-    public Color lof { get { return color; } set { color = value; } }
-
     public CubeTypeID type { get { return _data.cubeType; } }
 
-    public PersistentCubeData GetCubeData() { return _data; }
     public PersistentCubeData GetPersistentCubeData() { return _data; }
-    public PersistentCubeData GetPersistentData() { return _data; }
-    public PersistentCubeData GetCubeInfo() { return _data; }
-    public PersistentCubeData GetCubeType() { return _data; }
-    public PersistentCubeData GetDefinition() { return _data; }
-    public PersistentCubeData GetCube() { return _data; }
-    public PersistentCubeData loq() { return _data; }
 
     public GraphNode GetGraphNode() { return _node; }
-    public GraphNode GetNode() { return _node; }
-    public GraphNode los() { return _node; }
 
     public void lou(CubeInstance instance)
     {

@@ -17,7 +17,7 @@ internal sealed class BrushService
 		if (cubeCell == null)
 			return false;
 		Block block = cubeCell.GetBlock();
-		block.colorIndex = this.colorState.GetLevel();
+		block.colourIndex = this.colorState.GetLevel();
 		block.colour = this.colorState.GetStyle();
 		this.cubeColors.SetCubeColor(block, block.colour);
 		return true;

@@ -607,7 +607,7 @@ internal sealed class ChunkMeshBuilder
 			value.Rotation = rotation2;
 			value.Scale = lossyScale;
 			value.Filters = list.ToArray();
-			value.MaterialIndex = (byte)block.lok;
+			value.MaterialIndex = (byte)block.colourIndex;
 			b.Add(hashCode, value);
 		}
 	}
@@ -638,13 +638,13 @@ internal sealed class ChunkMeshBuilder
 		for (int j = 0; j < a.Count; j++)
 		{
 			Block block2 = a[j].Handler;
-			GraphNode node = block2.los();
+			GraphNode node = block2.GetGraphNode();
 			int hashCode2 = block2.position.GetHashCode();
 			if (!b.TryGetValue(hashCode2, out var value2))
 			{
 				continue;
 			}
-			FasterList<GraphNode> fasterList = block2.los().GetOutputs();
+			FasterList<GraphNode> fasterList = block2.GetGraphNode().GetOutputs();
 			for (int num3 = fasterList.Count - 1; num3 >= 0; num3--)
 			{
 				GraphNode output = fasterList[num3];
@@ -665,7 +665,7 @@ internal sealed class ChunkMeshBuilder
 					ConnectionPoint connectionPoint = node.GetConnectionPoint(output);
 					Vector3 vector = orientation * connectionPoint.direction;
 					int num5 = (int)CubeFaceHelper.GetNearestFace(vector);
-					if (CubeExtensions.IsOccludingFaceAligned(connectedBlock.loq(), CubeCellState.GetOrientation(connectedBlock.Orientation), ((Int3)block2.position - (Int3)connectedBlock.position).ToVector3()))
+					if (CubeExtensions.IsOccludingFaceAligned(connectedBlock.GetPersistentCubeData(), CubeCellState.GetOrientation(connectedBlock.Orientation), ((Int3)block2.position - (Int3)connectedBlock.position).ToVector3()))
 					{
 						indexPixels[cO2.AtlasOffset + num5].a = byte.MaxValue;
 					}

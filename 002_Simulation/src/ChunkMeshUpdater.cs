@@ -66,7 +66,7 @@ internal sealed class ChunkMeshUpdater : MonoBehaviour
 			{
 				continue;
 			}
-			GraphNode node = block.los();
+			GraphNode node = block.GetGraphNode();
 			FasterList<GraphNode> outputs = node.GetOutputs();
 			Quaternion orientation = CubeCellState.GetOrientation(block.Orientation);
 			for (int j = 0; j < outputs.Count; j++)

@@ -83,7 +83,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
     {
         var go = CubeViewProvider.GetCubeObject(cube.position);
         cube.loj = ShaderColorProvider.GetLevel();
-        cube.lok = ShaderColorProvider.GetCount();
+        cube.colourIndex = ShaderColorProvider.GetCount();
         go.GetComponent<Mothership.CubeColorUpdater>().SetColor(ShaderColorProvider.GetLevel());
     }
 

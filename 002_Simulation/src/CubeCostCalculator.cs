@@ -11,7 +11,7 @@ internal sealed class CubeCostCalculator
     public FasterList<Block> FindDisconnectedCubes(Block removedCube, FasterList<uint> groupIndices)
     {
         _removedNodes.Clear();
-        _removedNodes.Add(removedCube.GetNode());
+        _removedNodes.Add(removedCube.GetGraphNode());
         CollectDisconnectedGroups(groupIndices);
         return _disconnectedCubes;
     }
@@ -93,7 +93,7 @@ internal sealed class CubeCostCalculator
             Block cube = node.GetNodeData();
             node.isMarked = true;
             _disconnectedCubes.Add(cube);
-            groupCost += _costProvider.GetCpuRating(cube.GetCubeInfo().cubeType);
+            groupCost += _costProvider.GetCpuRating(cube.GetPersistentCubeData().cubeType);
         }
         groupIndices.Add(startIndex);
         groupIndices.Add((uint)_groupNodes.Count);

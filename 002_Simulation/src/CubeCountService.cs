@@ -80,7 +80,7 @@ internal sealed class CubeCountService
         for (int i = 0; i < _destroyedCubes.Count; i++)
         {
             Block cube = _destroyedCubes[i];
-            cube.los().isMarked = true;
+            cube.GetGraphNode().isMarked = true;
             cubeWorld.RemovePendingCube(cube);
             GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
             if (cubeObject != null)

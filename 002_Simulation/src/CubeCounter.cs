@@ -12,10 +12,10 @@ internal sealed class CubeCounter {
   CubeTypeCounts counts = new CubeTypeCounts();
   for (int i = 0; i < blocks.Count; i++) {
    Block block = blocks[i];
-   if (!this.IsCountedCategory(block.loq().category)) {
+   if (!this.IsCountedCategory(block.GetPersistentCubeData().category)) {
     continue;
    }
-   CubeTypeID cubeType = block.loq().cubeType;
+   CubeTypeID cubeType = block.GetPersistentCubeData().cubeType;
    if (!counts.countsByType.ContainsKey(cubeType)) {
     counts.countsByType[cubeType] = 0;
    }
@@ -28,10 +28,10 @@ internal sealed class CubeCounter {
  {
   for (int i = 0; i < blocks.Count; i++) {
    Block block = blocks[i];
-   if (!this.IsCountedCategory(block.loq().category)) {
+   if (!this.IsCountedCategory(block.GetPersistentCubeData().category)) {
     continue;
    }
-   counts.countsByType[block.loq().cubeType]--;
+   counts.countsByType[block.GetPersistentCubeData().cubeType]--;
   }
  }
 
@@ -39,10 +39,10 @@ internal sealed class CubeCounter {
  {
   for (int i = 0; i < blocks.Count; i++) {
    Block block = blocks[i];
-   if (!this.IsCountedCategory(block.loq().category)) {
+   if (!this.IsCountedCategory(block.GetPersistentCubeData().category)) {
     continue;
    }
-   counts.countsByType[block.loq().cubeType]++;
+   counts.countsByType[block.GetPersistentCubeData().cubeType]++;
   }
  }
 

@@ -43,7 +43,7 @@ sealed class CubeGrid : CubeWorld {
 
     CubeCell CreateCell(ref Byte3 position, Block block, GameObject cubeObject) {
         CubeCell cell = new CubeCell(cubeObject, block, position, true);
-        List<ConnectionPoint> connectionPoints = block.GetDefinition().GetConnectionPoints();
+        List<ConnectionPoint> connectionPoints = block.GetPersistentCubeData().GetConnectionPoints();
 
         for (int i = 0; i < connectionPoints.Count; i++) {
             ConnectionPoint connectionPoint = connectionPoints[i];
@@ -248,12 +248,12 @@ sealed class CubeGrid : CubeWorld {
                 GameObject cubeObject = value.GetGameObject();
                 CubeCellState cubeData = new CubeCellState();
 
-                cubeData.Sequence = (uint)block.GetCubeInfo().cubeType;
+                cubeData.Sequence = (uint)block.GetPersistentCubeData().cubeType;
                 cubeData.Offset = value.GetPosition();
                 cubeData.Face = (byte)CubeCellState.FindOrientationIndex(cubeObject.transform.rotation);
                 cubeData.RotationIndex = block.RotationIndex;
                 machineModel.GetCubeList().TryAdd(cubeData);
-                colorData.Add((byte)block.colorIndex);
+                colorData.Add((byte)block.colourIndex);
             }
         }
 

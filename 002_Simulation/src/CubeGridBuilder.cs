@@ -54,7 +54,7 @@ internal sealed class CubeGridBuilder
 			CubeCell cell = world.GetCubeEntry(block.position);
 			if (!block.log)
 			{
-				if (!block.loq().isGoReused)
+				if (!block.GetPersistentCubeData().isGoReused)
 				{
 					UnityEngine.Object.DestroyImmediate(cell.spy());
 				}
@@ -108,7 +108,7 @@ internal sealed class CubeGridBuilder
 				Block block = new Block(node, this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence).cubeData, cell.Offset, (int)cell.Face);
 				block.health = this.configProvider.GetHealth(sequence);
 				block.maxHealth = this.configProvider.GetHealth(sequence);
-				block.lok = cell.RotationIndex;
+				block.colourIndex = cell.RotationIndex;
 				node.SetNodeData(block);
 				node.isMarked = cell.IsActive;
 				int hashCode = block.position.GetHashCode();
@@ -168,7 +168,7 @@ internal sealed class CubeGridBuilder
 				}
 				block.lou(x.GetComponent<CubeInstance>());
 				this.SetupColliders(block, x, targetType);
-				if (block.loq().apip != null)
+				if (block.GetPersistentCubeData().apip != null)
 				{
 					this.AssignDescriptor(x, block);
 				}
@@ -186,7 +186,7 @@ internal sealed class CubeGridBuilder
 
 	private void AssignDescriptor(GameObject gameObject, Block block)
 	{
-		PersistentCubeData persistentCubeData = block.loq();
+		PersistentCubeData persistentCubeData = block.GetPersistentCubeData();
 		ItemDescriptor apip = persistentCubeData.apip;
 		if (apip is BoosterDescriptor)
 		{
@@ -209,7 +209,7 @@ internal sealed class CubeGridBuilder
 	{
 		Collider[] componentsInChildren = gameObject.GetComponentsInChildren<Collider>(true);
 		block.loi = new ColliderInfo[componentsInChildren.Length];
-		bool isGoReused = block.loq().isGoReused;
+		bool isGoReused = block.GetPersistentCubeData().isGoReused;
 		if (isGoReused)
 		{
 			gameObject.transform.position = GridConversion.ByteToWorldPosition(block.position, targetType);
@@ -280,7 +280,7 @@ internal sealed class CubeGridBuilder
 		int num = 0;
 		int hashCode = this.rootBlock.position.GetHashCode();
 		this.rootBlock.log = true;
-		int num2 = this.configProvider.GetShields(this.rootBlock.loq().cubeType.ID);
+		int num2 = this.configProvider.GetShields(this.rootBlock.GetPersistentCubeData().cubeType.ID);
 		this.rootBlock.lnp = num2;
 		this.rootBlock.lnq = num2;
 		structure.abve = this.GetNode(hashCode);
@@ -373,7 +373,7 @@ internal sealed class CubeGridBuilder
 
 	private GraphNode GetNode(int hash)
 	{
-		return this.blocksByHash[hash].los();
+		return this.blocksByHash[hash].GetGraphNode();
 	}
 
 	private bool TryGetConnectedCell(GraphNode node, ConnectionPoint connectionPoint, out CubeCellState connected)

@@ -57,7 +57,7 @@ internal sealed class CubeHealTracker : IWaitForFrameworkDestruction, IInjection
 			}
 
 			Block block = encounteredCubes[i];
-			uint hash = block.GetCube().cubeType.ID;
+			uint hash = block.GetPersistentCubeData().cubeType.ID;
 			if (!encounteredCubesDictPerPlayer.ContainsKey(hash))
 			{
 				encounteredCubesDictPerPlayer.Add(hash, 0);

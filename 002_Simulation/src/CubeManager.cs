@@ -331,7 +331,7 @@ sealed class CubeManager : BlockPool
         graphNode.SetNodeData(newBlock);
         graphNode.isMarked = false;
         Block cubeInstance = newBlock;
-        int num = newBlock.colorIndex = CubeTypes.GetHealth(toAdd.ID);
+        int num = newBlock.colourIndex = CubeTypes.GetHealth(toAdd.ID);
         cubeInstance.originalColorIndex = num;
         newBlock.mass = WeaponCatalog.GetCount();
 

@@ -111,7 +111,7 @@ internal sealed class CubeRewardHandler : IWaitForFrameworkDestruction, IInjecti
             uint num = 0u;
             for (int i = 0; i < state.primaryHits.Count; i++)
             {
-                num += this.CubeValueTable.GetCpuRating(state.primaryHits[i].GetCube().cubeType);
+                num += this.CubeValueTable.GetCpuRating(state.primaryHits[i].GetPersistentCubeData().cubeType);
             }
             this.awardCommand.SetAwardData(state.primaryIndex, state.secondaryIndex, num, CategoryKind.Damage);
             this.awardCommand.Execute();

@@ -52,7 +52,7 @@ sealed class CubeSpreader
 
     internal int CalculateSpread(Block block, int budget, DamageStats stats, ref Dictionary<Block, int> spreadMap)
     {
-        if (CubeTypeProvider.IsSpreadExcluded(block.GetCubeData().cubeType.ID))
+        if (CubeTypeProvider.IsSpreadExcluded(block.GetPersistentCubeData().cubeType.ID))
         {
             return 0;
         }
@@ -122,7 +122,7 @@ sealed class CubeSpreader
             {
                 Block neighbour = neighbours[m_neighbourOrder[i]].GetNodeData();
 
-                if (CubeTypeProvider.IsSpreadExcluded(neighbour.GetCubeData().cubeType.ID))
+                if (CubeTypeProvider.IsSpreadExcluded(neighbour.GetPersistentCubeData().cubeType.ID))
                 {
                     m_visited.Add(neighbour);
                 }
@@ -195,7 +195,7 @@ sealed class CubeSpreader
 
     void SpendHealth(int available, int remaining, ref int taken, ref int cost, Block block, DamageStats stats)
     {
-        if (block.GetCubeData().protoniumCube && stats.GetProtoniumModifier() > 0f)
+        if (block.GetPersistentCubeData().protoniumCube && stats.GetProtoniumModifier() > 0f)
         {
             taken = Mathf.Min(available, Mathf.CeilToInt(remaining * stats.GetProtoniumModifier()));
             cost = Mathf.CeilToInt(taken / stats.GetProtoniumModifier());

@@ -110,7 +110,7 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetPersistentCubeData().cubeType);
 		}
 		this._currentValues[id] = num;
 		this._totalValues[id] = num;
@@ -170,7 +170,7 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetPersistentCubeData().cubeType);
 		}
 		this._currentValues[machineId] += num;
 	}
@@ -214,14 +214,14 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 		float num = block.maxHealth + block.shield;
 		float num2 = block.health + block.shield;
 		float num3 = 1f - num2 / num;
-		return num3 * (float)block.GetCubeData().cpuRating;
+		return num3 * (float)block.GetPersistentCubeData().cpuRating;
 	}
 	private void RemoveCubeValue(int machineId, FasterList<Block> cubes)
 	{
 		uint num = 0u;
 		for (int i = 0; i < cubes.Count; i++)
 		{
-			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetCubeData().cubeType);
+			num += this.CubeValueCalculator.GetCpuRating(cubes[i].GetPersistentCubeData().cubeType);
 		}
 		this._currentValues[machineId] -= num;
 	}

@@ -172,7 +172,7 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
             {
                 Block block = blocks[i];
 
-                if (isBaseTarget == false && block.GetDefinition().category != CubeCategory.Chassis)
+                if (isBaseTarget == false && block.GetPersistentCubeData().category != CubeCategory.Chassis)
                 {
                     SpawnDebris(block, rigidbody, targetType);
                     continue;

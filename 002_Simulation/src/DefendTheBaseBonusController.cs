@@ -101,8 +101,8 @@ internal sealed class DefendTheBaseBonusController : IInjectionListener, global:
 		while (i < blocks.Count)
 		{
 			global::Block block = blocks[i];
-			cubeId = block.loq().cubeType.ID;
-			total += this.CubeScores.GetCpuRating(block.loq().cubeType);
+			cubeId = block.GetPersistentCubeData().cubeType.ID;
+			total += this.CubeScores.GetCpuRating(block.GetPersistentCubeData().cubeType);
 			System.Collections.Generic.Dictionary<uint, uint> dictionary = null;
 			if (!this.pendingCubes.TryGetValue(playerId, out dictionary))
 			{

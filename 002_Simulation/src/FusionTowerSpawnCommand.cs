@@ -107,8 +107,8 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
       float maxHealthMultiplier = InitInstructions.heading;
       for (int i = 0; i < towerCollisionSet.Count; i++)
       {
-        towerCollisionSet[i].maxWearout = Mathf.CeilToInt(baseHealth * maxHealthMultiplier);
-        towerCollisionSet[i].wearout = enemy ? Mathf.CeilToInt(baseHealth * healthMultiplier) : towerCollisionSet[i].maxWearout;
+        towerCollisionSet[i].maxHealth = Mathf.CeilToInt(baseHealth * maxHealthMultiplier);
+        towerCollisionSet[i].health = enemy ? Mathf.CeilToInt(baseHealth * healthMultiplier) : towerCollisionSet[i].maxHealth;
       }
     }
 

@@ -83,7 +83,7 @@ internal sealed class GraphNode
 
     public List<ConnectionPoint> GetConnectionPoints()
     {
-        return _data.loq().GetConnectionPoints();
+        return _data.GetPersistentCubeData().GetConnectionPoints();
     }
 
     public ConnectionPoint GetConnectionPoint(GraphNode output)

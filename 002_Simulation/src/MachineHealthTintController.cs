@@ -56,7 +56,7 @@ sealed class MachineHealthTintController : IWaitForFrameworkDestruction, IInject
         {
             Block block = blocks[i];
 
-            if (!block.loq().isBatchable)
+            if (!block.GetPersistentCubeData().isBatchable)
             {
                 GameObject cubeObject = cubeWorld.GetCubeObject(block.position);
                 float healthRatio = (float)block.lnp / (float)block.lnq;

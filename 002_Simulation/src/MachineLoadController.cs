@@ -110,7 +110,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
                 continue;
             }
             Block block = cell.GetBlock();
-            block.colorIndex = colours[i];
+            block.colourIndex = colours[i];
             block.colour = colorPalette[colours[i]];
             coloured.Add(block);
         }

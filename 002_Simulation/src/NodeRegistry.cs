@@ -35,7 +35,7 @@ internal sealed class NodeRegistry : INodeRegistry
         {
             Block block = list[i];
             ColorRgba color;
-            if (_colors.TryGetValue(block.colorIndex, out color))
+            if (_colors.TryGetValue(block.colourIndex, out color))
                 block.color = new Color(color.Red, color.Green, color.Blue, color.Alpha);
         }
     }

@@ -122,7 +122,7 @@ internal sealed class PaintFillPropagator
         startingPoint.colourIndex = aNewColourValue;
         explodingRobots.Add(startingPoint);
         robotPainterService.RefreshCubeColors(explodingRobots);
-        startingPoint.GetNode().isSelected = true;
+        startingPoint.GetGraphNode().isSelected = true;
         robotsReached.Add(startingPoint);
 
         timeStep = 1.5f / numberOfSteps;
@@ -172,7 +172,7 @@ internal sealed class PaintFillPropagator
 
         foreach (Block reachedRobot in robotsReached)
         {
-            reachedRobot.GetNode().isSelected = false;
+            reachedRobot.GetGraphNode().isSelected = false;
         }
 
         paintFillRobots.Clear();
@@ -194,7 +194,7 @@ internal sealed class PaintFillPropagator
 
             foreach (Block robot in robotsReached)
             {
-                robot.GetNode().isSelected = false;
+                robot.GetGraphNode().isSelected = false;
             }
 
             robotsReached.Clear();
@@ -221,7 +221,7 @@ internal sealed class PaintFillPropagator
         robotPainterService.RefreshCubeColors(finalReachedRobots);
         for (int i = 0; i < neighbours.Count; i++)
         {
-            neighbours[i].GetNode().isSelected = true;
+            neighbours[i].GetGraphNode().isSelected = true;
             robotsReached.Add(neighbours[i]);
         }
 
@@ -253,7 +253,7 @@ internal sealed class PaintFillPropagator
 
             foreach (Block unreachedRobot in notContainedInExplosion)
             {
-                unreachedRobot.GetNode().isSelected = true;
+                unreachedRobot.GetGraphNode().isSelected = true;
                 reachedRobots.Add(unreachedRobot);
                 unreachedRobot.previousColour = unreachedRobot.colour;
                 unreachedRobot.previousColourIndex = unreachedRobot.colourIndex;
@@ -269,7 +269,7 @@ internal sealed class PaintFillPropagator
 
     private void NotifyNeighbours(Block anExplodedNeighbour, FasterList<Block> aNotContainedInExplosion)
     {
-        FasterList<GraphNode> allNeighbours = anExplodedNeighbour.GetNode().GetOutputs();
+        FasterList<GraphNode> allNeighbours = anExplodedNeighbour.GetGraphNode().GetOutputs();
 
         for (int i = 0; i < allNeighbours.Count; i++)
         {
@@ -287,7 +287,7 @@ internal sealed class PaintFillPropagator
         neighbours.Clear();
         explodingRobots.Clear();
         explodingRobots.Add(aStartingPoint);
-        aStartingPoint.GetNode().isSelected = true;
+        aStartingPoint.GetGraphNode().isSelected = true;
         robotsReached.Add(aStartingPoint);
         int iterations = 1;
         while (robotsReached.Count < notContainedInExplosion.Count)
@@ -299,7 +299,7 @@ internal sealed class PaintFillPropagator
 
             for (int i = 0; i < neighbours.Count; i++)
             {
-                neighbours[i].GetNode().isSelected = true;
+                neighbours[i].GetGraphNode().isSelected = true;
                 robotsReached.Add(neighbours[i]);
             }
 
@@ -317,7 +317,7 @@ internal sealed class PaintFillPropagator
 
         foreach (Block unReachedRobot in robotsReached)
         {
-            unReachedRobot.GetNode().isSelected = false;
+            unReachedRobot.GetGraphNode().isSelected = false;
         }
 
         robotsReached.Clear();

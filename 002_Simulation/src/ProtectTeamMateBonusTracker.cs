@@ -140,8 +140,8 @@ internal sealed class ProtectTeamMateBonusTracker : IWaitForFrameworkDestruction
         for (int i = 0; i < blocks.Count; i++)
         {
             Block block = blocks[i];
-            uint cubeId = block.GetCube().cubeType.ID;
-            totalCost += CostService.GetCpuRating(block.GetCube().cubeType);
+            uint cubeId = block.GetPersistentCubeData().cubeType.ID;
+            totalCost += CostService.GetCpuRating(block.GetPersistentCubeData().cubeType);
 
             Dictionary<uint, uint> countsByCube;
             if (!_pendingBonuses.TryGetValue(teamId, out countsByCube))

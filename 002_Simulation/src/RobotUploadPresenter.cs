@@ -160,7 +160,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		uint num = 0u;
 		foreach (Block current in this.SelectedCubes.GetActiveBlocks())
 		{
-			CubeTypeID cubeType = current.GetCubeData().cubeType;
+			CubeTypeID cubeType = current.GetPersistentCubeData().cubeType;
 			CubeRarityData cubeRarityData = this._cubeRarities[cubeType.ID];
 			num += (uint)cubeRarityData.forgeCost;
 		}
@@ -205,7 +205,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		Dictionary<CubeTypeID, CubesInfo> dictionary = new Dictionary<CubeTypeID, CubesInfo>();
 		foreach (Block current in this.SelectedCubes.GetActiveBlocks())
 		{
-			CubeTypeID cubeType = current.GetCubeData().cubeType;
+			CubeTypeID cubeType = current.GetPersistentCubeData().cubeType;
 			CubeRarityData cubeRarityData = this._cubeRarities[cubeType.ID];
 			bool flag = !cubeRarityData.inCrate;
 			if (flag)

@@ -99,10 +99,10 @@ internal sealed class SelectionPlanner : IInjectionListener
     {
         int i;
         for (i = 0; i < availableAbstract.Count; i++)
-            totalHp -= CostTable.GetCpuRating(availableAbstract[i].GetCubeInfo().cubeType);
+            totalHp -= CostTable.GetCpuRating(availableAbstract[i].GetPersistentCubeData().cubeType);
 
         for (i = 0; i < validTags.Count; i++)
-            totalHp -= CostTable.GetCpuRating(validTags[i].GetCubeInfo().cubeType);
+            totalHp -= CostTable.GetCpuRating(validTags[i].GetPersistentCubeData().cubeType);
     }
 
     private void MarkConnectedNodes(GraphNode startNode)
@@ -140,7 +140,7 @@ internal sealed class SelectionPlanner : IInjectionListener
     {
         uint total = 0;
         foreach (Block block in cubeWorld.GetActiveBlocks())
-            total += CostTable.GetCpuRating(block.GetCubeInfo().cubeType);
+            total += CostTable.GetCpuRating(block.GetPersistentCubeData().cubeType);
 
         return total;
     }

@@ -234,7 +234,7 @@ internal sealed class ShotProcessor
             cube.lny = 0;
             cube.lnx = 0;
             cube.lnr = 0;
-            cube.los().isMarked = false;
+            cube.GetGraphNode().isMarked = false;
         }
     }
 
@@ -272,7 +272,7 @@ internal sealed class ShotProcessor
         for (int i = 0; i < cubes.Count; i++)
         {
             Block cube = cubes[i];
-            FasterList<GraphNode> neighbours = cube.los().GetInputs();
+            FasterList<GraphNode> neighbours = cube.GetGraphNode().GetInputs();
             int minDepth = int.MaxValue;
             int parentIndex = -1;
             for (int j = 0; j < neighbours.Count; j++)
@@ -280,8 +280,8 @@ internal sealed class ShotProcessor
                 GraphNode neighbour = neighbours[j];
                 if (!neighbour.isMarked)
                 {
-                    cube.los().AddOutput(neighbour);
-                    neighbour.AddOutput(cube.los());
+                    cube.GetGraphNode().AddOutput(neighbour);
+                    neighbour.AddOutput(cube.GetGraphNode());
                     if (neighbour.GetDepth() < minDepth)
                     {
                         minDepth = neighbours[j].GetDepth();
@@ -292,8 +292,8 @@ internal sealed class ShotProcessor
             if (parentIndex != -1)
             {
                 cubeWorld.AddPendingCube(cube);
-                cube.los().SetParent(neighbours[parentIndex]);
-                cube.los().isMarked = false;
+                cube.GetGraphNode().SetParent(neighbours[parentIndex]);
+                cube.GetGraphNode().isMarked = false;
                 GameObject cubeObject = cubeWorld.GetCubeObject(cube.position);
                 if (cubeObject != null)
                 {

@@ -205,8 +205,8 @@ internal sealed class StructureConnectivity : IInjectionListener
         this.mConnectedStructuralComponentsQueue.Clear();
         this.mIslandsMergesFasterList.Clear();
         CubeGroup islandInfo = this.CreateIsland(keyStructuralComponent);
-        this.mConnectedStructuralComponentsQueue.Enqueue(keyStructuralComponent.GetNode());
-        keyStructuralComponent.GetNode().SetParent(null);
+        this.mConnectedStructuralComponentsQueue.Enqueue(keyStructuralComponent.GetGraphNode());
+        keyStructuralComponent.GetGraphNode().SetParent(null);
         keyStructuralComponent.log = true;
         this.BreathFirstConnectedParts(keyStructuralComponent, this.mConnectedStructuralComponentsQueue);
         return islandInfo;
@@ -217,8 +217,8 @@ internal sealed class StructureConnectivity : IInjectionListener
         this.mUnloggedRenderGroups.Clear();
         sRemovedIndices.Clear();
         this.mUnloggedRenderGroups = this.mCostCalculator.FindDisconnectedCubes(removedCube, sRemovedIndices);
-        removedCube.GetNode().DisconnectOutputs();
-        removedCube.GetNode().DisconnectInputs();
+        removedCube.GetGraphNode().DisconnectOutputs();
+        removedCube.GetGraphNode().DisconnectInputs();
         this.BuildSplitIslands(this.mMergingIslands, this.mUnloggedRenderGroups, sRemovedIndices);
         Block removedCubeRoot = this.DetachFromIsland(removedCube, this.mMergingIslands);
         Block heaviestIsland = this.FindHeaviestIsland();
@@ -231,7 +231,7 @@ internal sealed class StructureConnectivity : IInjectionListener
                 {
                     if (this.mCurrentIslands[heaviestIsland].cubes.Contains(this.mUnloggedRenderGroups[i]))
                     {
-                        this.mUnloggedRenderGroups[i].GetNode().isMarked = false;
+                        this.mUnloggedRenderGroups[i].GetGraphNode().isMarked = false;
                         this.mUnloggedRenderGroups.UnorderredRemoveAt(i);
                     }
                 }
@@ -294,7 +294,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     {
         this.mIslandsMergesFasterList.Clear();
         CubeGroup islandInfo = this.CreateIsland(keyStructuralComponent);
-        this.FloodFillIsland(keyStructuralComponent.GetNode(), false);
+        this.FloodFillIsland(keyStructuralComponent.GetGraphNode(), false);
         return islandInfo;
     }
 
@@ -374,7 +374,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             Block cube = cubes[i];
             cube.log = log;
-            cube.GetNode().isMarked = false;
+            cube.GetGraphNode().isMarked = false;
         }
     }
 
@@ -388,7 +388,7 @@ internal sealed class StructureConnectivity : IInjectionListener
     private void AttachToIsland(Block keyStructuralComponent)
     {
         this.mMergingIslands.Clear();
-        GraphNode keyNode = keyStructuralComponent.GetNode();
+        GraphNode keyNode = keyStructuralComponent.GetGraphNode();
         GraphNode loggedNeighbour = this.ConnectToNeighbours(keyNode);
         GraphNode[] array = this.mConnectedStructuralComponentsQueue.ToArray();
         for (int i = 0; i < array.Length; i++)
@@ -470,7 +470,7 @@ internal sealed class StructureConnectivity : IInjectionListener
             Block neighbour = this.FindIntersectingBroadphasePart(keyNode, connectionPoint, out otherConnectionPoint);
             if (neighbour != null)
             {
-                GraphNode neighbourNode = neighbour.GetNode();
+                GraphNode neighbourNode = neighbour.GetGraphNode();
                 BotControllers.ConnectNodes(keyNode, neighbourNode, connectionPoint);
                 BotControllers.ConnectNodes(neighbourNode, keyNode, otherConnectionPoint);
                 if (neighbourNode.GetNodeData().log)
@@ -503,7 +503,7 @@ internal sealed class StructureConnectivity : IInjectionListener
                 Block structuralComponent = this.FindIntersectingBroadphasePart(broadphasePart, connectionPoint, out otherConnectionPoint);
                 if (structuralComponent != null)
                 {
-                    broadphasePart2 = structuralComponent.GetNode();
+                    broadphasePart2 = structuralComponent.GetGraphNode();
                     if (broadphasePart2.GetNodeData().log)
                     {
                         if (!flag)
@@ -549,7 +549,7 @@ internal sealed class StructureConnectivity : IInjectionListener
                 Vector3 cellPosition = GridConversion.ToCellIndex(cellTransform.position, TargetType.Player).ToVector3();
                 Vector3 localPosition = Quaternion.Inverse(cellTransform.rotation) * (position - cellPosition);
                 Block otherCube = cell.GetBlock();
-                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentData(), CubeCellState.GetOrientation(otherCube.Orientation), -direction, localPosition, out otherConnectionPoint))
+                if (CubeExtensions.FindConnectionPointFacing(otherCube.GetPersistentCubeData(), CubeCellState.GetOrientation(otherCube.Orientation), -direction, localPosition, out otherConnectionPoint))
                 {
                     return otherCube;
                 }
@@ -574,7 +574,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Add(cube))
             {
-                this.totalWeight += this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight += this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
             }
         }
 
@@ -582,7 +582,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Remove(cube))
             {
-                this.totalWeight -= this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentData().cubeType.ID);
+                this.totalWeight -= this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
             }
         }
 

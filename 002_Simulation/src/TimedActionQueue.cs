@@ -59,7 +59,7 @@ internal abstract class TimedActionQueue
                 counts.Add(key, countsByType);
             }
 
-            uint cubeTypeId = block.loq().cubeType.ID;
+            uint cubeTypeId = block.GetPersistentCubeData().cubeType.ID;
 
             if (!countsByType.ContainsKey(cubeTypeId))
                 countsByType.Add(cubeTypeId, 0);

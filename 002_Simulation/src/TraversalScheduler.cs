@@ -19,7 +19,7 @@ internal sealed class TraversalScheduler
             firstBlock = enumerator.Current;
         }
 
-        GraphNode startNode = firstBlock.GetNode();
+        GraphNode startNode = firstBlock.GetGraphNode();
 
         _nodesToVisit.Clear();
         _visitedNodes.Clear();
@@ -67,9 +67,9 @@ internal sealed class TraversalScheduler
             {
                 foreach (Block block in blocks)
                 {
-                    if (!block.GetNode().isSelected)
+                    if (!block.GetGraphNode().isSelected)
                     {
-                        GraphNode nextNode = block.GetNode();
+                        GraphNode nextNode = block.GetGraphNode();
                         nextNode.isSelected = true;
                         _nodesToVisit.Enqueue(nextNode);
                         _visitedNodes.Add(nextNode);

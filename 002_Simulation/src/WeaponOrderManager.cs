@@ -49,7 +49,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
 
     void _HandleItemEquipped(Block block)
     {
-        PersistentCubeData cubeData = block.GetCubeData();
+        PersistentCubeData cubeData = block.GetPersistentCubeData();
         ItemDescriptor itemDescriptor = cubeData.item;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
@@ -73,7 +73,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
 
     void _HandleItemRemoved(Block block)
     {
-        PersistentCubeData cubeData = block.GetCubeData();
+        PersistentCubeData cubeData = block.GetPersistentCubeData();
         ItemDescriptor item = cubeData.item;
         if (item != null && item.isActivable)
         {

@@ -35,7 +35,7 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
         ItemRegistry.RegisterCubeAddedListener(OnCubeAdded);
         ItemRegistry.RegisterCubeRemovedListener((position, cell) =>
         {
-            ItemDescriptor descriptor = cell.GetBlock().GetCubeType().itemDescriptor;
+            ItemDescriptor descriptor = cell.GetBlock().GetPersistentCubeData().itemDescriptor;
 
             if (descriptor != null && descriptor.isActivable)
             {
@@ -54,7 +54,7 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
 
         foreach (Block block in _activeBlocks)
         {
-            ItemCategory category = block.GetCubeType().itemDescriptor.itemCategory;
+            ItemCategory category = block.GetPersistentCubeData().itemDescriptor.itemCategory;
 
             if (!categories.Contains(category))
                 categories.Add(category);
@@ -85,7 +85,7 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
 
     void AddBlock(Block block)
     {
-        ItemDescriptor descriptor = block.GetCubeType().itemDescriptor;
+        ItemDescriptor descriptor = block.GetPersistentCubeData().itemDescriptor;
 
         if (descriptor != null && descriptor.isActivable)
         {

@@ -37,7 +37,7 @@ internal sealed class AIBotSpawner : IInjectionListener
         
         foreach (Block block in machineState.Parts)
         {
-            CubeTypeID cubeTypeID = block.loq().cubeType;
+            CubeTypeID cubeTypeID = block.GetPersistentCubeData().cubeType;
             ItemDescriptor correspondingCubeType = ItemCatalog.GetItemDescriptor(cubeTypeID);
             if (correspondingCubeType != null && correspondingCubeType.isActivable)
             {
@@ -48,7 +48,7 @@ internal sealed class AIBotSpawner : IInjectionListener
 
             Transform partTransform = partGameObject.transform;
 
-            if (block.loq().isBatchable)
+            if (block.GetPersistentCubeData().isBatchable)
             {
                 cubesToBatch.Add(new TransformAndHandler(partTransform, block));
             }
@@ -177,15 +177,15 @@ internal sealed class AIBotSpawner : IInjectionListener
 
     void ApplyPartColor(GameObject part, Block block)
     {
-        if (block.loq().isBatchable)
+        if (block.GetPersistentCubeData().isBatchable)
         {
-            block.lof = (Color)_colorPalette[block.lok].kdl();
+            block.color = (Color)_colorPalette[block.colourIndex].kdl();
         }
         else
         {
             MachinePartColorUpdater updater = part.AddComponent<MachinePartColorUpdater>();
 
-            updater.Initialize(_colorPalette[block.lok]);
+            updater.Initialize(_colorPalette[block.colourIndex]);
         }
     }
 

@@ -12,7 +12,7 @@ using Svelto.IoC;
 
         public bool IsCubeTypeAvailable(CubeTypeID cubeType, CubeCategory category)
         {
-            return CubeDataProvider.IsCubeUnlocked(cubeType);
+            return CubeDataProvider.ContainsCubeTypeId(cubeType);
         }
 
         public bool CanDisplay(CubeTypeID cubeType, CubeCategory category)

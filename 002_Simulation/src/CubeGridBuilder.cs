@@ -301,7 +301,7 @@ internal sealed class CubeGridBuilder
 				ConnectionPoint connPoint = list[i];
 				CubeCellState cell;
 				bool flag = this.TryGetConnectedCell(node, connPoint, out cell);
-				if (flag && this.configProvider.__n575b2561750755c629239b5b((CubeTypeID)cell.Sequence))
+				if (flag && this.configProvider.ContainsCubeTypeId((CubeTypeID)cell.Sequence))
 				{
 					int key = cell.Offset.GetHashCode();
 					num = this.configProvider.GetShields(cell.Sequence);

@@ -299,7 +299,7 @@ sealed class CubeManager : BlockPool
 
     GameObject RequestAddCube(Int3 gridPosition, Vector3 hitPosition, CubeTypeID toAdd, int rotation, TargetType targetType, Quaternion rotationQuat)
     {
-        if (CubeTypes.CubeCanFunction(toAdd))
+        if (CubeTypes.ContainsCubeTypeId(toAdd))
             return RequestAddCube((Byte3)gridPosition, toAdd, rotation, rotationQuat, targetType);
 
         return null;
@@ -353,7 +353,7 @@ sealed class CubeManager : BlockPool
         for (int i = 0; i < currentMachineModel.GetCurrentMachineData().GetCount(); i++)
         {
             CubeCellState instanceData = currentMachineModel.GetCurrentMachineData() [i];
-            if (CubeTypes.CubeCanFunction((CubeTypeID)instanceData.Sequence) == false)
+            if (CubeTypes.ContainsCubeTypeId((CubeTypeID)instanceData.Sequence) == false)
             {
                 currentMachineModel.GetCurrentMachineData().RemoveAt(i--);
             }

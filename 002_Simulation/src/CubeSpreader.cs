@@ -52,7 +52,7 @@ sealed class CubeSpreader
 
     internal int CalculateSpread(Block block, int budget, DamageStats stats, ref Dictionary<Block, int> spreadMap)
     {
-        if (CubeTypeProvider.IsSpreadExcluded(block.GetPersistentCubeData().cubeType.ID))
+        if (CubeTypeProvider.IsIndestructible(block.GetPersistentCubeData().cubeType.ID))
         {
             return 0;
         }
@@ -122,7 +122,7 @@ sealed class CubeSpreader
             {
                 Block neighbour = neighbours[m_neighbourOrder[i]].GetNodeData();
 
-                if (CubeTypeProvider.IsSpreadExcluded(neighbour.GetPersistentCubeData().cubeType.ID))
+                if (CubeTypeProvider.IsIndestructible(neighbour.GetPersistentCubeData().cubeType.ID))
                 {
                     m_visited.Add(neighbour);
                 }

@@ -226,7 +226,7 @@ namespace Mothership.Forge
         /// </summary>
         private void CreateButton(Vector3 newWidgetPos, CubeTypeID cubeType)
         {
-            CubeTypeData cube = this.cubeList[cubeType];
+            CubeTypeData cube = this.cubeList.TryGetCubeTypeData(cubeType);
             GameObject gameObject = gameObjectFactory.Build(cartWidget);
             gameObject.transform.parent = this.panel.transform;
             // Scale is reset after reparenting so the clone does not keep a scale inherited from

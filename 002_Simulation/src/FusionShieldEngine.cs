@@ -213,7 +213,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
         int targetId = TargetIdProvider.GetSecondaryValue(TargetType.Player, playerId);
 
         return TargetStatusProvider.IsActive(TargetType.Player, playerId) &&
-               TargetRegistry.wau(TargetType.Player, targetId);
+               TargetRegistry.HasAmmo(TargetType.Player, targetId);
     }
 
     bool IsInsideShield(PlayerComponent player, HealerComponent healer)
@@ -260,7 +260,7 @@ internal sealed partial class FusionShieldEngine : IWaitForFrameworkInitializati
 
         if (_healedCubes.Count > 0)
         {
-            TargetRegistry.waq(imId, _healedCubes, _hitTargets);
+            TargetRegistry.ConsumeProjectiles(imId, _healedCubes, _hitTargets);
         }
     }
 

@@ -4,7 +4,6 @@ using Svelto.DataStructures;
 
 internal interface IPlayerValidator
 {
-    bool wau(TargetType targetType, int playerId);
     bool IsValidTarget(TargetType targetType, int targetId);
     bool HasAmmo(TargetType targetType, int vehicleId);
     void GetAmmo(TargetType targetType, int vehicleId, Block block, int amount, ref Dictionary<Block, int> ammoPerBlock);
@@ -12,7 +11,6 @@ internal interface IPlayerValidator
     void GetDamagePointSourcesForAgent(int machineId, int amount, ref List<HitTarget> pointSources);
     bool wam(int machineId, Block cube, int damage);
     void wan(TargetType targetType, int machineId, int amount, ref Dictionary<Block, int> healedCubes);
-    void waq(int machineId, Dictionary<Block, int> healedCubes, List<HitTarget> hitTargets);
     void was(FasterList<Block> restoredCubes, FasterList<Block> healedCubes, TargetType targetType, int machineId);
     void wat(FasterList<Block> destroyedCubes, FasterList<Block> damagedCubes, TargetType targetType, int machineId);
 }

@@ -58,15 +58,10 @@ internal sealed class PlayerValidator : IPlayerValidator
     }
 
     // Whether the machine has a cube to heal.
-    public bool wau(TargetType targetType, int playerId)
+    public bool HasAmmo(TargetType targetType, int playerId)
     {
         HashSet<Block> damaged;
         return _damagedCubes.TryGetValue(playerId, out damaged) && damaged.Count > 0;
-    }
-
-    public bool HasAmmo(TargetType targetType, int vehicleId)
-    {
-        return wau(targetType, vehicleId);
     }
 
     // Shares amount out among the hit cube first, then the machine's other cubes below full health.
@@ -77,16 +72,11 @@ internal sealed class PlayerValidator : IPlayerValidator
         wan(targetType, vehicleId, amount, ref ammoPerBlock);
     }
 
-    public void ConsumeProjectiles(int vehicleId, Dictionary<Block, int> ammoPerBlock, List<HitTarget> projectiles)
-    {
-        waq(vehicleId, ammoPerBlock, projectiles);
-    }
-
     public void GetDamagePointSourcesForAgent(int machineId, int amount, ref List<HitTarget> pointSources)
     {
         var healedCubes = new Dictionary<Block, int>();
         wan(TargetType.Player, machineId, amount, ref healedCubes);
-        waq(machineId, healedCubes, pointSources);
+        ConsumeProjectiles(machineId, healedCubes, pointSources);
     }
 
     public void wan(TargetType targetType, int machineId, int amount, ref Dictionary<Block, int> healedCubes)
@@ -115,7 +105,7 @@ internal sealed class PlayerValidator : IPlayerValidator
         return amount - heal;
     }
 
-    public void waq(int machineId, Dictionary<Block, int> healedCubes, List<HitTarget> hitTargets)
+    public void ConsumeProjectiles(int machineId, Dictionary<Block, int> healedCubes, List<HitTarget> hitTargets)
     {
         foreach (KeyValuePair<Block, int> healed in healedCubes)
             hitTargets.Add(new HitTarget { targetId = machineId, cell = healed.Key.position, vko = healed.Value });

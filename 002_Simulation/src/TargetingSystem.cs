@@ -240,7 +240,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                         {
                             isOwned = machineNode.ownership.GetFlag();
                         }
-                        if (HitBoxResolver.wau(TargetType.Player, target.targetId) && isOwned)
+                        if (HitBoxResolver.HasAmmo(TargetType.Player, target.targetId) && isOwned)
                         {
                             node.Effects.GetHitSecondaryImpact().Dispatch(ref hitInfo);
                         }

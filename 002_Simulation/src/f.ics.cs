@@ -166,7 +166,7 @@ internal sealed class AutoAimEngine :
 
             int playerId = TargetIdResolver.GetSecondaryValue(TargetType.Player, index);
 
-            if (!PlayerValidator.wau(TargetType.Player, playerId))
+            if (!PlayerValidator.HasAmmo(TargetType.Player, playerId))
                 continue;
 
             Rigidbody m = RigidbodyLocator.GetRigidbody(TargetType.Player, playerId);

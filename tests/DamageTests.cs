@@ -85,7 +85,7 @@ public class DamageTests
             }, Simulation.Hardware.Weapons.TargetType.Player);
             Send(Network.Events.NetworkEvent.HealSelf, heal.Serialize());
             Assert.Equal(4, cubes.GetPendingCubeCount());
-            Block top = cubes.GetCubeEntry(new Byte3(0, 3, 0)).sqb();
+            Block top = cubes.GetCubeEntry(new Byte3(0, 3, 0)).GetBlock();
             Assert.Equal(top.maxHealth, top.health);
             Assert.True(cubes.GetCubeObject(new Byte3(0, 2, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 3, 0)).activeSelf);
         });

@@ -959,7 +959,7 @@ internal sealed class MachineModelLoader : IWaitForFrameworkInitialization
     {
         BotControllers controllers;
         this.MachineFactory.puy(ref state, Vector3.zero, Quaternion.identity, out controllers);
-        state.Root = state.Pieces[0].agne;
+        state.Root = state.Pieces[0].Root;
         state.HealthState = controllers.abvf;
         state.Root.name = ObfuscatedStrings.GetString(1517156513) + index.ToString();
     }

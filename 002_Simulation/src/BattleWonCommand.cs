@@ -145,7 +145,7 @@ internal sealed class BattleWonCommand : Svelto.Command.ICommand
 		this.GameStateController.SetResult(Simulation.GameStateResult.Won);
 		this.HudPresenter.SetEnabled(true);
 		this.BattleFlow.Resume();
-		if (this.TargetValidator.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.TeamProvider.aane()))
+		if (this.TargetValidator.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.TeamProvider.GetLocalPlayerId()))
 		{
 			StateCommand stateCommand = this.Container.Build<StateCommand>();
 			stateCommand.Execute();

@@ -12,52 +12,12 @@ internal sealed class BotHandle
         _rigidbody = rigidbody;
     }
 
-    public Rigidbody agnd
-    {
-        get { return _rigidbody; }
-    }
-
     public Rigidbody Rigidbody
     {
         get { return _rigidbody; }
     }
 
-    public Rigidbody rigidbody
-    {
-        get { return _rigidbody; }
-    }
-
-    public Rigidbody rigidBody
-    {
-        get { return _rigidbody; }
-    }
-
-    public Rigidbody body
-    {
-        get { return _rigidbody; }
-    }
-
-    public Rigidbody Body
-    {
-        get { return _rigidbody; }
-    }
-
-    public GameObject agne
-    {
-        get { return _root; }
-    }
-
     public GameObject Root
-    {
-        get { return _root; }
-    }
-
-    public GameObject RootObject
-    {
-        get { return _root; }
-    }
-
-    public GameObject View
     {
         get { return _root; }
     }

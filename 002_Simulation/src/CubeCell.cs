@@ -37,18 +37,10 @@ internal sealed class CubeCell
     }
 
     public Block GetBlock() { return _block; }
-    public Block sqb() { return _block; }
-    public Block GetCubeState() { return _block; }
-    public Block GetInfo() { return _block; }
-    public Block GetRootSimulation() { return _block; }
 
     public GameObject GetGameObject() { return _gameObject; }
-    public GameObject GetRoot() { return _gameObject; }
-    public GameObject spy() { return _gameObject; }
 
     public Byte3 GetPosition() { return _position; }
-    public Byte3 GetIndex() { return _position; }
-    public Byte3 GetAlignment() { return _position; }
 
     public EffectState GetEffectState() { return _effectState; }
     public Status GetStatus() { return _status; }

@@ -105,7 +105,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
         if (cubeCell == null)
             return;
 
-        var frameCube = cubeCell.sqb();
+        var frameCube = cubeCell.GetBlock();
 
         if ((value && frameCube.loh == 1) || (!value && frameCube.loh == 0))
         {

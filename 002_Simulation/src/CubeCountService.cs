@@ -62,11 +62,11 @@ internal sealed class CubeCountService
         {
             HitTarget hit = hits[i];
             CubeCell cell = cubeWorld.GetCubeEntry(hit.cell);
-            if (cell == null || cell.sqb().IsDestroyed())
+            if (cell == null || cell.GetBlock().IsDestroyed())
                 continue;
             hit.isLethal = true;
-            DamageSpreader.DistributeAmount(ref hit, cell.sqb(), 1f, 0);
-            _destroyedCubes.Add(cell.sqb());
+            DamageSpreader.DistributeAmount(ref hit, cell.GetBlock(), 1f, 0);
+            _destroyedCubes.Add(cell.GetBlock());
         }
         if (_destroyedCubes.Count == 0)
             return false;

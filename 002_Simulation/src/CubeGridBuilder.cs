@@ -56,7 +56,7 @@ internal sealed class CubeGridBuilder
 			{
 				if (!block.GetPersistentCubeData().isGoReused)
 				{
-					UnityEngine.Object.DestroyImmediate(cell.spy());
+					UnityEngine.Object.DestroyImmediate(cell.GetGameObject());
 				}
 				world.AddCube(block.position, null, null);
 				world.RemovePendingCube(block);
@@ -335,7 +335,7 @@ internal sealed class CubeGridBuilder
 
 	private void FillCells(CubeCell cell, CubeWorld world, ref Bounds bounds, TargetType targetType)
 	{
-		Block block = cell.sqb();
+		Block block = cell.GetBlock();
 		ColliderInfo[] colliders = block.loi;
 		foreach (ColliderInfo colliderInfo in colliders)
 		{
@@ -354,13 +354,13 @@ internal sealed class CubeGridBuilder
 							Byte3 item = new Byte3((byte)i, (byte)j, (byte)k);
 							if (world.IsInBounds(new Int3(i, j, k)))
 							{
-								if (item != cell.sqb().position)
+								if (item != cell.GetBlock().position)
 								{
 									CubeCell existing = world.GetCubeEntry(item);
 									if (existing == null)
 									{
-										world.AddCubeSilently(item, cell.sqb(), cell.spy());
-										cell.sqb().OccupiedCells.Add(item);
+										world.AddCubeSilently(item, cell.GetBlock(), cell.GetGameObject());
+										cell.GetBlock().OccupiedCells.Add(item);
 									}
 								}
 							}

@@ -257,7 +257,7 @@ sealed class CubeManager : BlockPool
         if (cubeTransform != null)
         {
             Quaternion localRotation = CubeCellState.GetOrientation(cubeInstance.GetBlock().Orientation);
-            Vector3 r = Quaternion.Inverse(localRotation) * (gridPosition - new Int3(cubeInstance.GetIndex())).ToVector3();
+            Vector3 r = Quaternion.Inverse(localRotation) * (gridPosition - new Int3(cubeInstance.GetPosition())).ToVector3();
 
             return CubeExtensions.HasConnectionPointFacing(cubeInstance.GetBlock().GetPersistentCubeData(), cubeTransform.rotation, position, r);
         }

@@ -34,9 +34,9 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
             TargetType targetType = LayerTargetMapper.GetTargetType(T.gameObject.layer);
             Int3 cellIndex = GridConversion.ToCellIndex(position, targetType);
             CubeCell cubes = machineMap.GetCubeEntry(cellIndex);
-            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetCubeState().Orientation);
+            Quaternion orientationMatrix = CubeCellState.GetOrientation(cubes.GetBlock().Orientation);
         
-            var faces = cubes.GetCubeState().GetGraphNode().GetOutputs();
+            var faces = cubes.GetBlock().GetGraphNode().GetOutputs();
             for (var index = 0; index < faces.Count; index++)
             {
                 var tuple = faces[index];
@@ -51,7 +51,7 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
                 Debug.DrawLine(position, direction, Color.magenta, 0f, false);
             }
 
-            var cpoints = cubes.GetCubeState().GetGraphNode().GetConnectionPoints();
+            var cpoints = cubes.GetBlock().GetGraphNode().GetConnectionPoints();
             for (var index = 0; index < cpoints.Count; index++)
             {
                 var cpoint = cpoints[index];

@@ -131,7 +131,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 	{
 		if (localPlayerMachineId < 0)
 		{
-			localPlayerMachineId = TargetSelector.GetSecondaryValue(global::Simulation.Hardware.Weapons.TargetType.Player, TargetingService.aane());
+			localPlayerMachineId = TargetSelector.GetSecondaryValue(global::Simulation.Hardware.Weapons.TargetType.Player, TargetingService.GetLocalPlayerId());
 		}
 
 		global::EmpStunNode empNode;

@@ -66,7 +66,7 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
 
       ModelPlacer.Spawn(ref tower, out controllers, out machineView);
       tower.Pieces.Add(machineView);
-      tower.Root = machineView.RootObject;
+      tower.Root = machineView.Root;
       tower.HealthState = controllers.abvf;
       GameObject towerGO = tower.Root;
       towerGO.SetActive(true);
@@ -119,7 +119,7 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
       CubeRegistry.SetSecondaryValue(TargetType.FusionTower, index, targetId);
       ModelBinder.RegisterShotHandler(TargetType.FusionTower, targetId, towerModel.HealthState);
       NameBinder.Register(TargetType.FusionTower, targetId, towerModel.Root);
-      TargetBinder.Register(TargetType.FusionTower, targetId, towerModel.Pieces[0].Body);
+      TargetBinder.Register(TargetType.FusionTower, targetId, towerModel.Pieces[0].Rigidbody);
       HealthBinder.Register(TargetType.FusionTower, targetId, towerModel.AimState);
       StateSetter.Add(TargetType.FusionTower, index);
       RangeBinder.RegisterTarget(TargetType.FusionTower, index, towerId);
@@ -129,7 +129,7 @@ sealed class FusionTowerSpawnCommand : ICommand, Svelto.Command.Dispatcher.IInje
         UpdateExtremitiesTransform(MachineState towerView, Vector3 position, Quaternion rotation,
         Transform towerTransform)
     {
-        Transform core = towerView.Pieces[0].RootObject.transform;
+        Transform core = towerView.Pieces[0].Root.transform;
         core.position = position;
         core.rotation = rotation;
     }

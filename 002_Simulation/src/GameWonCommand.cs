@@ -111,7 +111,7 @@ internal sealed class GameWonCommand : ICommand, Svelto.Command.Dispatcher.IInje
 	{
 		this.Stats.SetResult(GameStateResult.Won);
 		this.Scoreboard.Resume();
-		if (this.TargetFinder.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.Player.aane()))
+		if (this.TargetFinder.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.Player.GetLocalPlayerId()))
 		{
 			ICommand command = this.CommandBuilder.Build<StateCommand>();
 			command.Execute();

@@ -52,9 +52,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null)
+                if (encode != null && encode.GetBlock() != null)
                 {
-                    hitCorner = encode.GetAlignment();
+                    hitCorner = encode.GetPosition();
                     return true;
                 }
 
@@ -77,9 +77,9 @@ internal sealed class GridRayTracer
                 if (moved)
                 {
                     encode = zone.GetCubeEntry(startPosition);
-                    if (encode != null && encode.GetRootSimulation() != null)
+                    if (encode != null && encode.GetBlock() != null)
                     {
-                        hitCorner = encode.GetAlignment();
+                        hitCorner = encode.GetPosition();
                         return true;
                     }
                 }
@@ -99,9 +99,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null)
+                if (encode != null && encode.GetBlock() != null)
                 {
-                    hitCorner = encode.GetAlignment();
+                    hitCorner = encode.GetPosition();
                     return true;
                 }
 
@@ -124,9 +124,9 @@ internal sealed class GridRayTracer
                 if (moved)
                 {
                     encode = zone.GetCubeEntry(startPosition);
-                    if (encode != null && encode.GetRootSimulation() != null)
+                    if (encode != null && encode.GetBlock() != null)
                     {
-                        hitCorner = encode.GetAlignment();
+                        hitCorner = encode.GetPosition();
                         return true;
                     }
                 }
@@ -146,9 +146,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null)
+                if (encode != null && encode.GetBlock() != null)
                 {
-                    hitCorner = encode.GetAlignment();
+                    hitCorner = encode.GetPosition();
                     return true;
                 }
 
@@ -172,9 +172,9 @@ internal sealed class GridRayTracer
                 {
                     encode = zone.GetCubeEntry(startPosition);
 
-                    if (encode != null && encode.GetRootSimulation() != null)
+                    if (encode != null && encode.GetBlock() != null)
                     {
-                        hitCorner = encode.GetAlignment();
+                        hitCorner = encode.GetPosition();
                         return true;
                     }
                 }
@@ -218,9 +218,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
+                if (encode != null && encode.GetBlock() != null && !shardList.ContainsKey(encode.GetBlock()))
                 {
-                    AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                    AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                     if (currentProcessed == maximumCount)
                         return;
                 }
@@ -244,9 +244,9 @@ internal sealed class GridRayTracer
                 if (moveZ)
                 {
                     encode = zone.GetCubeEntry(startPosition);
-                    if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
+                    if (encode != null && encode.GetBlock() != null && !shardList.ContainsKey(encode.GetBlock()))
                     {
-                        AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                        AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                         if (currentProcessed == maximumCount)
                             return;
                     }
@@ -267,9 +267,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
+                if (encode != null && encode.GetBlock() != null && !shardList.ContainsKey(encode.GetBlock()))
                 {
-                    AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                    AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                     if (currentProcessed == maximumCount)
                         return;
                 }
@@ -294,9 +294,9 @@ internal sealed class GridRayTracer
                 {
                     encode = zone.GetCubeEntry(startPosition);
 
-                    if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
+                    if (encode != null && encode.GetBlock() != null && !shardList.ContainsKey(encode.GetBlock()))
                     {
-                        AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                        AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                         if (currentProcessed == maximumCount)
                             return;
                     }
@@ -317,9 +317,9 @@ internal sealed class GridRayTracer
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
-                if (encode != null && encode.GetRootSimulation() != null && !shardList.ContainsKey(encode.GetRootSimulation()))
+                if (encode != null && encode.GetBlock() != null && !shardList.ContainsKey(encode.GetBlock()))
                 {
-                    AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                    AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                     if (currentProcessed == maximumCount)
                         return;
                 }
@@ -343,11 +343,11 @@ internal sealed class GridRayTracer
                 if (moveZ)
                 {
                     encode = zone.GetCubeEntry(startPosition);
-                    if (encode != null && encode.GetRootSimulation() != null)
+                    if (encode != null && encode.GetBlock() != null)
                     {
-                        if (!shardList.ContainsKey(encode.GetRootSimulation()))
+                        if (!shardList.ContainsKey(encode.GetBlock()))
                         {
-                            AccumulateBlock(encode.GetRootSimulation(), maximumCount, ref currentProcessed, ref shardList);
+                            AccumulateBlock(encode.GetBlock(), maximumCount, ref currentProcessed, ref shardList);
                             if (currentProcessed == maximumCount)
                                 return;
                         }

@@ -75,7 +75,7 @@ internal sealed class HealAssistBonusHandler : IWaitForFrameworkDestruction, IIn
             if (1 <= MessageBus.GetHealthRatio(TargetType.Player, healerId) && list[healTargetId].assistBonusGiven == false)
             {
                 list[healTargetId].assistBonusGiven = true;
-                ClockAwardData _param = new ClockAwardData(healTargetId, TeamState.aane(), 1u, CategoryKind.HealAssist);
+                ClockAwardData _param = new ClockAwardData(healTargetId, TeamState.GetLocalPlayerId(), 1u, CategoryKind.HealAssist);
                 CommandBuilder.Build<AwardClockCyclesCommand>().Inject(ref _param).Execute();
 
                 NetworkSender.SendEvent(Network.Events.NetworkEvent.HeallingAssistBonusRequest, new SmallIntPacket(healTargetId));

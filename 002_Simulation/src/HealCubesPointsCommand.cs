@@ -20,7 +20,7 @@ internal sealed class HealCubesPointsCommand : ICommand, IInjectableCommand, IIn
 
 	public void Execute()
 	{
-		int playerId = OwnershipService.GetPlayerID();
+		int playerId = OwnershipService.GetLocalPlayerId();
 		ClockAwardData message = new ClockAwardData(playerId, playerId, pointsMessage.GetId(), CategoryKind.Healing);
 		CommandFactory.Build<AwardClockCyclesCommand>().Inject(ref message).Execute();
 	}

@@ -44,7 +44,7 @@ internal sealed class LaunchCommand : ICommand, IInjectableCommand, IInjectableC
 
 	public void Execute()
 	{
-		ClockAwardData message = new ClockAwardData(permissionResult.Permission(), OwnershipService.GetPlayerID(), 1u, CategoryKind.SetConnectionFlowForPlayer);
+		ClockAwardData message = new ClockAwardData(permissionResult.Permission(), OwnershipService.GetLocalPlayerId(), 1u, CategoryKind.SetConnectionFlowForPlayer);
 		CommandFactory.Build<AwardClockCyclesCommand>().Inject(ref message).Execute();
 	}
 }

@@ -638,7 +638,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
             return false;
         }
 
-        block = cubes.GetCubeEntry(hitPoints[0].kgl.Coordinates).sqb();
+        block = cubes.GetCubeEntry(hitPoints[0].kgl.Coordinates).GetBlock();
         return true;
     }
 

@@ -150,7 +150,7 @@ internal sealed class MachineFireController : IInjectionListener, ITickable, ITi
 
 	private void OnPlayerSpawned(BotHandle bot)
 	{
-		this.machineRigidbody = bot.agnd;
+		this.machineRigidbody = bot.Rigidbody;
 	}
 
 	private void OnWeaponRaycastCreated(WeaponRaycast raycast)
@@ -164,7 +164,7 @@ internal sealed class MachineFireController : IInjectionListener, ITickable, ITi
 		{
 			return;
 		}
-		if (!this.Targeting.IsActive(TargetType.Player, this.PlayerData.aane()))
+		if (!this.Targeting.IsActive(TargetType.Player, this.PlayerData.GetLocalPlayerId()))
 		{
 			return;
 		}

@@ -305,7 +305,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		this.RegisterPlayer(gameId, num, username);
 		playerMachine.Root.SetActive(true);
 		int num2 = TargetLinkIndex.ToEvenKey(gameId);
-		GameObject gameObject = playerMachine.Pieces[0].agnd.gameObject;
+		GameObject gameObject = playerMachine.Pieces[0].Rigidbody.gameObject;
 		this.BuildMachine(gameId, num2, playerMachine, gameObject, num);
 		this.EnergyController.SetSecondaryValue(TargetType.Player, gameId, num2);
 		int machineValue = playerMachine.Machine.aooe().GetCount();
@@ -315,7 +315,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		if (mirroredMachine != null)
 		{
 			num2 = TargetLinkIndex.ToOddKey(gameId);
-			GameObject gameObject2 = mirroredMachine.Pieces[0].agnd.gameObject;
+			GameObject gameObject2 = mirroredMachine.Pieces[0].Rigidbody.gameObject;
 			this.BuildMachine(gameId, num2, mirroredMachine, gameObject2, num);
 			mirroredMachine.Root.SetActive(true);
 			this.PlaceMachine(gameId, num, mirroredMachine);
@@ -343,14 +343,14 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 	{
 		GameObject playgroundGameObject = machine.Root;
 		machine.LastWeaponIndex = targetId;
-		Rigidbody machineRigidbody = machine.Pieces[0].agnd;
+		Rigidbody machineRigidbody = machine.Pieces[0].Rigidbody;
 		this.EnergyController.AddLink(TargetType.Player, gameId, targetId);
 		this.PhysicsSync.RegisterShotHandler(TargetType.Player, targetId, machine.HealthState);
 		this.PhysicsSync.RegisterHitHandler(TargetType.Player, targetId, machine.MovementState);
 		this.VisualsSync.Register(TargetType.Player, targetId, playgroundGameObject);
 		this.ArmourSystem.Register(TargetType.Player, targetId, machine.AimState);
 		this.PositionSync.Register(TargetType.Player, targetId, machineRigidbody);
-		PlayerTarget playerTarget = new PlayerTarget(machine.Pieces[0].agnd, gameId, playerId, targetId, machine.Cooldown.BoundsSize.magnitude * 0.5f);
+		PlayerTarget playerTarget = new PlayerTarget(machine.Pieces[0].Rigidbody, gameId, playerId, targetId, machine.Cooldown.BoundsSize.magnitude * 0.5f);
 		WeaponRaycast weaponRaycast = machineObject.GetComponentInChildren<WeaponRaycast>();
 		this.WeaponSystem.Register(targetId, weaponRaycast);
 		MachineOwnerMonoBehaviour machineOwnerMonoBehaviour = playgroundGameObject.AddComponent<MachineOwnerMonoBehaviour>();
@@ -362,7 +362,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		MachineGroundedMonoBehaviour machineGroundedMonoBehaviour = playgroundGameObject.AddComponent<MachineGroundedMonoBehaviour>();
 		MachineStunMonoBehaviour machineStunMonoBehaviour = playgroundGameObject.AddComponent<MachineStunMonoBehaviour>();
 		MachineRigidbodyMonoBehaviour machineRigidbodyMonoBehaviour = playgroundGameObject.AddComponent<MachineRigidbodyMonoBehaviour>();
-		machineRigidbodyMonoBehaviour.SetRigidbody(machine.Pieces[0].agnd);
+		machineRigidbodyMonoBehaviour.SetRigidbody(machine.Pieces[0].Rigidbody);
 		AudioGameObjectComponentImplementor audioGameObjectComponentImplementor = playgroundGameObject.AddComponent<AudioGameObjectComponentImplementor>();
 		audioGameObjectComponentImplementor.Initialise(machineObject);
 		ThrusterAudioComponentImplementor thrusterAudioComponentImplementor = playgroundGameObject.AddComponent<ThrusterAudioComponentImplementor>();
@@ -404,7 +404,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 
 	private void PlaceMachine(int gameId, int playerId, MachineState machine)
 	{
-		this.SnapToGround(machine.Pieces[0].agnd, machine.Cooldown);
+		this.SnapToGround(machine.Pieces[0].Rigidbody, machine.Cooldown);
 		this.Visibility.ApplyHighlight(false, machine.Root);
 		SlotData msg = new SlotData(gameId, Authentication.User.Instance().Username, playerId, true, machine, false);
 		this.MachineEvents.RaiseStepStarted(msg);

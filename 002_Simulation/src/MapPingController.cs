@@ -211,15 +211,15 @@ sealed class MapPingController : IEngine, IInjectionListener
             GameObject go = gameObjectFactory.Build(_pingPrefabObserverComponent.GetPingPrefabOfType(finalPingType).name);
 
             go.transform.position = pointInWorldPosition;
-            go.GetComponent<MapPingComponent>().SetMapPingLabel(nameRegistry.GetName(targetingService.aane()));
+            go.GetComponent<MapPingComponent>().SetMapPingLabel(nameRegistry.GetName(targetingService.GetLocalPlayerId()));
 
-            pingEventSource.RaisePing(go, finalPingType, targetingService.aane());
+            pingEventSource.RaisePing(go, finalPingType, targetingService.GetLocalPlayerId());
 
             Fabric.EventManager.Instance.PostEvent(PRONOUNCEMENT_BACKEND[(int)finalPingType], Fabric.EventAction.PlaySound);
 
             // this is a net-event
             eventDispatcher.SendEvent(Network.Events.NetworkEvent.MapPingEvent,
-                new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType, pointInWorldPosition));
+                new ActionData(targetingService.GetLocalPlayerId(), targetingService.GetTeam(TargetType.Player, targetingService.GetLocalPlayerId()), finalPingType, pointInWorldPosition));
         }
     }
 
@@ -240,14 +240,14 @@ sealed class MapPingController : IEngine, IInjectionListener
 
                 prefabs.transform.position = hit.point;
                 
-                prefabs.GetComponent<MapPingComponent>().SetMapPingLabel(nameRegistry.GetName(targetingService.aane()));
+                prefabs.GetComponent<MapPingComponent>().SetMapPingLabel(nameRegistry.GetName(targetingService.GetLocalPlayerId()));
                 
-                pingEventSource.RaisePing(prefabs, finalPingType, targetingService.aane());
+                pingEventSource.RaisePing(prefabs, finalPingType, targetingService.GetLocalPlayerId());
                 
                 Fabric.EventManager.Instance.PostEvent(PRONOUNCEMENT_BACKEND[(int) finalPingType], Fabric.EventAction.PlaySound);
 
                 eventDispatcher.SendEvent(Network.Events.NetworkEvent.MapPingEvent,
-                    new ActionData(targetingService.aane(), targetingService.GetTeam(TargetType.Player, targetingService.aane()), finalPingType,
+                    new ActionData(targetingService.GetLocalPlayerId(), targetingService.GetTeam(TargetType.Player, targetingService.GetLocalPlayerId()), finalPingType,
                         hit.point));
             }
         }

@@ -124,7 +124,7 @@ internal sealed class NanoBeamTargetingEngine : Svelto.ECS.IEngine, Svelto.ECS.I
         query.TeamChecker = this.Targeting;
         query.IdMapper = this.LinkIndex;
         query.ItemCatalog = this.TargetHandlers;
-        query.Team = this.Targeting.aane();
+        query.Team = this.Targeting.GetLocalPlayerId();
         query.SkipShields = false;
         TargetRaycaster.FindTargetDirect(ref ray, ref query, hits, false);
         return hits[0].HitsAlly;

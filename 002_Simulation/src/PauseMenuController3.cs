@@ -189,7 +189,7 @@ internal sealed class PauseMenuController3: Svelto.ES.Legacy.IComponent, IGuiScr
 
 	public ScreenOpenResult Show()
 	{
-		if (this.WeaponState.IsActive() && this.TargetFinder.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.Player.aane()))
+		if (this.WeaponState.IsActive() && this.TargetFinder.IsActive(Simulation.Hardware.Weapons.TargetType.Player, this.Player.GetLocalPlayerId()))
 		{
 			this.widget.Show(PauseMenuWidgetSimulation.ecc.None);
 			this.onClosed();

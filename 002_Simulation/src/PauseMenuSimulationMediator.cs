@@ -117,7 +117,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
 
     public ScreenOpenResult Show()
     {
-        if (activeTargetChecker.IsActive(TargetType.Player, targetingService.aane()))
+        if (activeTargetChecker.IsActive(TargetType.Player, targetingService.GetLocalPlayerId()))
         {
             _pauseMenu.Show(PauseMenuWidgetSimulation.ecc.Classic);
         }
@@ -202,7 +202,7 @@ sealed class PauseMenuSimulationMediator : IWaitForFrameworkDestruction, ICompon
         EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.UIButtonSelect));
         commandFactory.Build<SetSessionStateCommand>().Inject(true).Execute();
         screenNavigator.CloseEndCurrentScreen();
-        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new GameLostDependency(targetingService.aane()));
+        networkEventSender.SendEvent(NetworkEvent.ClientDisconnecting, new GameLostDependency(targetingService.GetLocalPlayerId()));
     }
 
     readonly GameEventObservable _selfDestructObservable;

@@ -12,7 +12,7 @@ internal sealed class PingIndicatorEngine : IEngine, IInjectionListener, ITickab
 	{
 		this.PingSource.AddPingListener(delegate(GameObject target, PingType pingType, int playerId)
 		{
-			if (playerId != this.Targeting.GetMyPlayerId())
+			if (playerId != this.Targeting.GetLocalPlayerId())
 			{
 				GameObject indicator = this.GameObjectFactory.Build(ObfuscatedStrings.GetString(1517134585));
 				indicator.transform.GetChild((int)pingType).gameObject.SetActive(true);

@@ -67,7 +67,7 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
                 if (_leaderRenderers[i] != null)
                     _leaderRenderers[i].enabled = false;
 
-            _leaderEffects[TeamSlots.aane()].trailRend.time = -1f;
+            _leaderEffects[TeamSlots.GetLocalPlayerId()].trailRend.time = -1f;
         }
         else
         {
@@ -75,7 +75,7 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
                 if (_leaderRenderers[i] != null)
                     _leaderRenderers[i].enabled = true;
 
-            _leaderEffects[TeamSlots.aane()].trailRend.time = 1f;
+            _leaderEffects[TeamSlots.GetLocalPlayerId()].trailRend.time = 1f;
         }
     }
 

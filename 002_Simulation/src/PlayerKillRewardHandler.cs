@@ -91,7 +91,7 @@ internal sealed class PlayerKillRewardHandler : IWaitForFrameworkDestruction, II
 
     private void AwardKillBonus(int a)
     {
-        ClockAwardData from = new ClockAwardData(a, this.Players.aane(), 1u, (CategoryKind)4);
+        ClockAwardData from = new ClockAwardData(a, this.Players.GetLocalPlayerId(), 1u, (CategoryKind)4);
         this.ContextFactory.Build<AwardClockCyclesCommand>().Inject(ref from).Execute();
         this.EventBus.SendEvent(NetworkEvent.KillBonusRequest, new SlotIndexMessage(a));
     }

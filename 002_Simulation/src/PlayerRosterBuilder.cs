@@ -188,7 +188,7 @@ internal partial class PlayerRosterBuilder : IWaitForFrameworkInitialization
 
     protected virtual void AttachPostSpawn(MachineState aRobotSnapshot)
     {
-        aRobotSnapshot.Raycast = AddRaycastRobotProperties(aRobotSnapshot.Pieces[0].View.transform);
+        aRobotSnapshot.Raycast = AddRaycastRobotProperties(aRobotSnapshot.Pieces[0].Root.transform);
         TaskRunner.Instance.Run(AddVisibilityToggles(aRobotSnapshot.Pieces));
     }
 
@@ -203,7 +203,7 @@ internal partial class PlayerRosterBuilder : IWaitForFrameworkInitialization
     {
         for (int i = 0; i < pieces.Count; i++)
         {
-            GameObject pieceObject = pieces[i].agnd.gameObject;
+            GameObject pieceObject = pieces[i].Rigidbody.gameObject;
             Simulation.ToggleKinematicOnVisibility toggle = MonoBehaviourFactory.Build<Simulation.ToggleKinematicOnVisibility>(() => pieceObject.AddComponent<Simulation.ToggleKinematicOnVisibility>());
             toggle.InitialiseKinematicOnVisibilitySettings(new Simulation.KinematicOnVisibilitySettings());
 

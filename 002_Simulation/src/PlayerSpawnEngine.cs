@@ -210,7 +210,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
    if (player.PlayerName != Authentication.User.Instance().Username) {
     SpawningPoint spawnPoint = this.SpawnPointProvider.GetNextSpawnPoint(player.TeamId);
     MachineState machine = this.PlayerDataProvider.GetPlayer(player.PlayerName);
-    UnityEngine.Vector3 centerOfMass = machine.Pieces[0].agnd.worldCenterOfMass;
+    UnityEngine.Vector3 centerOfMass = machine.Pieces[0].Rigidbody.worldCenterOfMass;
     TransformSnapshot2 snapshot = new TransformSnapshot2(++this.nextPlayerId, player.TeamId, spawnPoint.transform.position, spawnPoint.transform.rotation, player.PlayerName, 0, centerOfMass);
     var spawnCommand = this.Factory.Build<SpawnAiTankCommand>();
     spawnCommand.Configure(snapshot.vehicleId, snapshot.respawnId, player.PlayerName, machine, this.GetRandomPathNode(snapshot.respawnId), 25f, 90f, player.TeamId == this.playerTarget.playerTargetGameObjectComponent.teamId, spawnPoint);

@@ -72,8 +72,8 @@ internal sealed class PlayerSpawner
 
         handle = MachineAudioBuilder.CreateMachineWithAudio(machine, machine.Transforms, machine.Parts, position, Vector3.zero, rotation, BehaviourFactory, machine.AimState, targetType);
 
-        controllers.abvf.Rebuild(LayerMasks.ChassisLayerIndex, MinimumProxyMass, handle.agnd.transform);
-        controllers.abvg.agxt(handle.agnd.transform, LayerMasks.ChassisLayerIndex, controllers.abvf, machine.Cooldown.BoundsCenter);
+        controllers.abvf.Rebuild(LayerMasks.ChassisLayerIndex, MinimumProxyMass, handle.Rigidbody.transform);
+        controllers.abvg.agxt(handle.Rigidbody.transform, LayerMasks.ChassisLayerIndex, controllers.abvf, machine.Cooldown.BoundsCenter);
 
         machine.HealthState = controllers.abvf;
         machine.MovementState = controllers.abvg;

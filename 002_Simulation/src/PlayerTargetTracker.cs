@@ -119,7 +119,7 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
 
     public void NotifyPlayerTarget()
     {
-        var localPlayerTargetId = TargetIdResolver.GetSecondaryValue(TargetType.Player, TeamResolver.LocalPlayerId());
+        var localPlayerTargetId = TargetIdResolver.GetSecondaryValue(TargetType.Player, TeamResolver.GetLocalPlayerId());
         ICubeTarget target;
         if(targetsById.TryGetValue(localPlayerTargetId, out target))
             target.OnLegsReset();

@@ -392,7 +392,7 @@ internal sealed partial class PitLeaderboardPresenter : Svelto.Context.IWaitForF
 
 	public void OnPlayerScoreChanged(int killerId, uint score, uint streak, int victimId, int newLeaderId)
 	{
-		int localId = StreakService.aane();
+		int localId = StreakService.GetLocalPlayerId();
 		PlayKillFeedback(localId, killerId, victimId, newLeaderId);
 		if (localId == killerId)
 		{
@@ -422,7 +422,7 @@ internal sealed partial class PitLeaderboardPresenter : Svelto.Context.IWaitForF
 		{
 			return;
 		}
-		int localId = StreakService.aane();
+		int localId = StreakService.GetLocalPlayerId();
 		EnsureEntry(newLeaderId);
 		foreach (System.Collections.Generic.KeyValuePair<int, uint> entry in scores)
 		{
@@ -456,13 +456,13 @@ internal sealed partial class PitLeaderboardPresenter : Svelto.Context.IWaitForF
 			}
 			if (leaderId != int.MinValue)
 			{
-				AnnounceNewLeader(StreakService.aane(), leaderId, leaderId);
+				AnnounceNewLeader(StreakService.GetLocalPlayerId(), leaderId, leaderId);
 			}
 		}
 		hud.ClearStats();
 		if (leaderId > int.MinValue)
 		{
-			DisplayStandings(leaderId, StreakService.aane());
+			DisplayStandings(leaderId, StreakService.GetLocalPlayerId());
 		}
 	}
 

@@ -58,7 +58,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         recentSnapshots = new RigidbodySnapshots[3];
         UnityEngine.Vector3[] array = GridConversion.urj(cannonList, Simulation.Hardware.Weapons.TargetType.Player);
         halfHeight = (array[1].y - array[0].y) * 0.5f;
-        ResetToRigidbody(thrustTransforms[0].agnd);
+        ResetToRigidbody(thrustTransforms[0].Rigidbody);
         elapsedTime = 0f;
     }
 
@@ -106,7 +106,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
     {
         if (resetPending)
         {
-            ResetToRigidbody(bodies[0].agnd);
+            ResetToRigidbody(bodies[0].Rigidbody);
         }
         UpdateSnapshots(dt, ref recentSnapshots);
         UpdatePrediction(dt);
@@ -157,12 +157,12 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         int num = 0;
         foreach (BotHandle current in bodies)
         {
-            if (!(current.agnd == null))
+            if (!(current.Rigidbody == null))
             {
                 try
                 {
-                    current.agnd.position = smoothedPosition - smoothedRotation * current.agnd.centerOfMass;
-                    current.agnd.rotation = smoothedRotation;
+                    current.Rigidbody.position = smoothedPosition - smoothedRotation * current.Rigidbody.centerOfMass;
+                    current.Rigidbody.rotation = smoothedRotation;
                 }
                 catch (System.Exception ex)
                 {

@@ -32,7 +32,7 @@ sealed class RigidbodySnapshots : IRangedItem
 
         for (int i = 0; i < bots.Count; i++)
         {
-            Snapshots.Add(new RigidbodySnapshot(bots[i].rigidbody));
+            Snapshots.Add(new RigidbodySnapshot(bots[i].Rigidbody));
         }
 
         BodyState = bodyState;

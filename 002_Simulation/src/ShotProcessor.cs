@@ -174,7 +174,7 @@ internal sealed class ShotProcessor
     {
         if (cubeWorld != null)
         {
-            Block cube = cubeWorld.GetCubeEntry(hit.cell).sqb();
+            Block cube = cubeWorld.GetCubeEntry(hit.cell).GetBlock();
             if (HitRegistry.wam(hit.targetId, cube, hit.vko))
             {
                 if (cube.lnx == cube.lnq)

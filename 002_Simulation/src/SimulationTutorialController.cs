@@ -138,7 +138,7 @@ internal sealed class SimulationTutorialController : TutorialController, IWaitFo
             {
                 SpawningPoint spawningPoint = SpawningPointLookup.GetNextSpawnPoint(player.TeamId);
                 MachineState machine = RobotLookup.GetPlayer(player.PlayerName);
-                Vector3 centerOfMass = machine.Pieces[0].rigidBody.worldCenterOfMass;
+                Vector3 centerOfMass = machine.Pieces[0].Rigidbody.worldCenterOfMass;
                 TransformSnapshot2 snapshot = new TransformSnapshot2(100, player.TeamId, spawningPoint.transform.position, spawningPoint.transform.rotation, player.PlayerName, 0, centerOfMass);
                 SpawnAiMachineCommand command = UiRoot.Build<SpawnAiMachineCommand>();
                 command.Setup(snapshot.vehicleId, snapshot.respawnId, player.PlayerName, machine, spawningPoint);

@@ -50,15 +50,15 @@ sealed class SnapshotInterpolator : TimedEffect
 
         foreach (BotHandle bot in bots)
         {
-            if (bot.body == null)
+            if (bot.Rigidbody == null)
             {
                 continue;
             }
 
             Vector3 position = Vector3.Lerp(from.Snapshots[bodyIndex].Position, to.Snapshots[bodyIndex].Position, elapsed / duration);
             Quaternion rotation = Quaternion.Slerp(from.Snapshots[bodyIndex].Rotation, to.Snapshots[bodyIndex].Rotation, elapsed / duration);
-            bot.body.MovePosition(position);
-            bot.body.MoveRotation(rotation);
+            bot.Rigidbody.MovePosition(position);
+            bot.Rigidbody.MoveRotation(rotation);
             bodyIndex++;
         }
 

@@ -190,9 +190,9 @@ internal sealed class SpawnAiMachineCommand : Svelto.Command.ICommand {
         Visibility.ApplyHighlight(true, _machine.Root);
         UnityEngine.Quaternion rotation = _spawnPoint.transform.rotation;
         UnityEngine.Vector3 position = _spawnPoint.transform.position;
-        PlaceOnGround(_machine.Cooldown, _machine.Pieces[0].rigidbody, ref position, ref rotation);
-        _machine.Pieces[0].rigidbody.position = position;
-        _machine.Pieces[0].rigidbody.rotation = rotation;
+        PlaceOnGround(_machine.Cooldown, _machine.Pieces[0].Rigidbody, ref position, ref rotation);
+        _machine.Pieces[0].Rigidbody.position = position;
+        _machine.Pieces[0].Rigidbody.rotation = rotation;
         SlotData slot = new SlotData(_playerId, _playerName, _team, _isMe, _machine, true);
         Spawner.RaiseStepStarted(slot);
     }
@@ -219,14 +219,14 @@ internal sealed class SpawnAiMachineCommand : Svelto.Command.ICommand {
         Targeting.AddLink(Simulation.Hardware.Weapons.TargetType.Player, _playerId, machineId);
         Simulation.Hardware.MachineOwnerMonoBehaviour owner;
         Simulation.MachineRigidbodyMonoBehaviour rigidbodyBehaviour;
-        AIWeaponRaycast weaponRaycast = _machine.Pieces[0].rigidbody.GetComponent<AIWeaponRaycast>();
+        AIWeaponRaycast weaponRaycast = _machine.Pieces[0].Rigidbody.GetComponent<AIWeaponRaycast>();
         Weapons.Register(machineId, weaponRaycast);
         Renderers.Register(Simulation.Hardware.Weapons.TargetType.Player, machineId, root);
-        WeaponLinks.Register(Simulation.Hardware.Weapons.TargetType.Player, machineId, _machine.Pieces[0].rigidbody);
+        WeaponLinks.Register(Simulation.Hardware.Weapons.TargetType.Player, machineId, _machine.Pieces[0].Rigidbody);
         Stats.RegisterShotHandler(Simulation.Hardware.Weapons.TargetType.Player, machineId, _machine.HealthState);
         Stats.RegisterHitHandler(Simulation.Hardware.Weapons.TargetType.Player, machineId, _machine.MovementState);
         Tuning.Register(Simulation.Hardware.Weapons.TargetType.Player, machineId, _machine.AimState);
-        AIInputWrapper inputWrapper = _machine.Pieces[0].rigidbody.GetComponent<AIInputWrapper>();
+        AIInputWrapper inputWrapper = _machine.Pieces[0].Rigidbody.GetComponent<AIInputWrapper>();
         Simulation.MachineInputMonoBehaviour input;
         Simulation.MachineStunMonoBehaviour stun;
         Simulation.Hardware.RemoveEntityImplementor removeEntity;
@@ -239,7 +239,7 @@ internal sealed class SpawnAiMachineCommand : Svelto.Command.ICommand {
         input = root.AddComponent<Simulation.MachineInputMonoBehaviour>();
         stun = root.AddComponent<Simulation.MachineStunMonoBehaviour>();
         rigidbodyBehaviour = root.AddComponent<Simulation.MachineRigidbodyMonoBehaviour>();
-        rigidbodyBehaviour.SetRigidbody(_machine.Pieces[0].rigidbody);
+        rigidbodyBehaviour.SetRigidbody(_machine.Pieces[0].Rigidbody);
         removeEntity = root.AddComponent<Simulation.Hardware.RemoveEntityImplementor>();
         regenData = new AutoRegenHealData();
         descriptor = new Simulation.SinglePlayer.TutorialDummyMachineEntityDescriptor(new object[]{stun, rigidbodyBehaviour, owner, input, removeEntity, regenData, inputWrapper});

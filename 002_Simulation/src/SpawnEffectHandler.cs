@@ -71,7 +71,7 @@ internal sealed class SpawnEffectHandler : IWaitForFrameworkDestruction, IInject
 		SpawnEffectHandler.SpawnContext context = new SpawnEffectHandler.SpawnContext();
 		context.Request = a;
 		context.Owner = this;
-		Rigidbody rigidbody = context.Request.icon.Pieces[0].agnd;
+		Rigidbody rigidbody = context.Request.icon.Pieces[0].Rigidbody;
 		TargetPlacement bounds = context.Request.icon.Cooldown;
 		this.SetRenderersEnabled(false, context.Request.icon.Renderers);
 		GameObject gameObject = this.ObjectPool.Use(this.prefab.name, context.CreateInstance);

@@ -20,7 +20,7 @@ internal sealed class SpottingCommand : ICommand, IInjectableCommand, IInjectabl
 
 	public void Execute()
 	{
-		ClockAwardData message = new ClockAwardData(permissionResult.Permission(), OwnershipService.GetPlayerID(), 1u, CategoryKind.SetConnectionFlowForPlayer);
+		ClockAwardData message = new ClockAwardData(permissionResult.Permission(), OwnershipService.GetLocalPlayerId(), 1u, CategoryKind.SetConnectionFlowForPlayer);
 		CommandFactory.Build<AwardClockCyclesCommand>().Inject(ref message).Execute();
 	}
 }

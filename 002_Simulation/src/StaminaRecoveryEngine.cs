@@ -67,11 +67,11 @@ internal sealed class StaminaRecoveryEngine : IEngine
 		{
 			if (!inputHeld)
 			{
-				int level = Overclocker.GetLevelIndex(Targeting.aane());
+				int level = Overclocker.GetLevelIndex(Targeting.GetLocalPlayerId());
 				if (level < MaxLevel)
 				{
 					float progress = Overclocker.GetLevelThreshold(level) + 1f;
-					Overclocker.UpdateProgress(Targeting.aane(), progress, true);
+					Overclocker.UpdateProgress(Targeting.GetLocalPlayerId(), progress, true);
 				}
 				inputHeld = true;
 			}
@@ -80,14 +80,14 @@ internal sealed class StaminaRecoveryEngine : IEngine
 		{
 			if (!inputHeld)
 			{
-				int level = Overclocker.GetLevelIndex(Targeting.aane());
+				int level = Overclocker.GetLevelIndex(Targeting.GetLocalPlayerId());
 				int targetLevel = level - 2;
 				float progress = 0f;
 				if (targetLevel >= 0)
 				{
 					progress = Overclocker.GetLevelThreshold(targetLevel) + 1f;
 				}
-				Overclocker.UpdateProgress(Targeting.aane(), progress, true);
+				Overclocker.UpdateProgress(Targeting.GetLocalPlayerId(), progress, true);
 				inputHeld = true;
 			}
 		}

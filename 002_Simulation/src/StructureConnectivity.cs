@@ -545,7 +545,7 @@ internal sealed class StructureConnectivity : IInjectionListener
             CubeCell cell = this.CubeProvider.GetCubeEntry(new Byte3(position));
             if (cell != null)
             {
-                Transform cellTransform = cell.GetRoot().transform;
+                Transform cellTransform = cell.GetGameObject().transform;
                 Vector3 cellPosition = GridConversion.ToCellIndex(cellTransform.position, TargetType.Player).ToVector3();
                 Vector3 localPosition = Quaternion.Inverse(cellTransform.rotation) * (position - cellPosition);
                 Block otherCube = cell.GetBlock();

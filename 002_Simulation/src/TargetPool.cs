@@ -11,7 +11,7 @@ internal sealed class TargetPool
 
         for (int i = 0; i < bodies.Count; i++)
         {
-            Rigidbody rigidbody = bodies[i].agnd;
+            Rigidbody rigidbody = bodies[i].Rigidbody;
             RigidbodySnapshots.RigidbodySnapshot snapshot = initial.Snapshots[i];
 
             if (rigidbody != null)

@@ -54,7 +54,7 @@ internal sealed class TargetStateNotifier : Svelto.Context.IWaitForFrameworkDest
 
     private void OnMachineRemoved(int machineId) {
         if (this.Targeting.IsMe(TargetType.Player, machineId)) {
-            TaskRunner.Instance.Run(this.NotifyAfterDelay(3f, this.Targeting.aane()));
+            TaskRunner.Instance.Run(this.NotifyAfterDelay(3f, this.Targeting.GetLocalPlayerId()));
         }
     }
 

@@ -131,7 +131,7 @@ internal sealed class TargetTracker : IInjectionListener, ITickable {
  private GameObject SpawnIndicator(int targetId)
  {
   GameObject indicator = this.ObjectPool.Use(this.prefab.name, this.indicatorFactory);
-  int localIndex = this.TargetSelector.GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, this.PlayerProvider.aane());
+  int localIndex = this.TargetSelector.GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, this.PlayerProvider.GetLocalPlayerId());
   Rigidbody localBody = this.RigidbodyLookup.GetRigidbody(Simulation.Hardware.Weapons.TargetType.Player, localIndex);
   indicator.transform.parent = localBody.transform;
   indicator.transform.localPosition = localBody.centerOfMass;

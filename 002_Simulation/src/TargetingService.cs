@@ -36,27 +36,7 @@ public class TargetingService
         return _localPlayerId != NoId;
     }
 
-    public int aane()
-    {
-        return _localPlayerId;
-    }
-
     public int GetLocalPlayerId()
-    {
-        return _localPlayerId;
-    }
-
-    public int LocalPlayerId()
-    {
-        return _localPlayerId;
-    }
-
-    public int GetMyPlayerId()
-    {
-        return _localPlayerId;
-    }
-
-    public int GetPlayerID()
     {
         return _localPlayerId;
     }

@@ -62,7 +62,7 @@ sealed class TeamBaseCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCo
         CubeRegistry.SetSecondaryValue(TargetType.TeamBase, index, index);
         ModelBinder.RegisterShotHandler(TargetType.TeamBase, index, teamBase.HealthState);
         NameBinder.Register(TargetType.TeamBase, index, teamBase.Root);
-        TargetBinder.Register(TargetType.TeamBase, index, teamBase.Pieces[0].Body);
+        TargetBinder.Register(TargetType.TeamBase, index, teamBase.Pieces[0].Rigidbody);
         HealthBinder.Register(TargetType.TeamBase, index, teamBase.AimState);
         StateSetter.Add(TargetType.TeamBase, index);
         RangeBinder.RegisterTarget(TargetType.TeamBase, index, index);

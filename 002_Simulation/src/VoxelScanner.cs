@@ -31,9 +31,9 @@ internal sealed class VoxelScanner
             CubeCell cell = request.GetVoxelGrid().GetCubeEntry(cellCoordinates);
             if (cell != null)
             {
-                if (!cell.sqb().IsDestroyed())
+                if (!cell.GetBlock().IsDestroyed())
                 {
-                    if (request.GetLastVoxel() == null || request.GetLastVoxel() != cell.sqb().position)
+                    if (request.GetLastVoxel() == null || request.GetLastVoxel() != cell.GetBlock().position)
                     {
                         if (count == 0 || hits[count - 1].kgl.Coordinates != (Byte3)cellCoordinates)
                         {

@@ -120,7 +120,7 @@ internal sealed class WeaponFireHandler
         bool cellHasHealth = false;
         if (cell != null)
         {
-            cellHasHealth = cell.GetInfo().health > 0;
+            cellHasHealth = cell.GetBlock().health > 0;
         }
 
         UnityEngine.Rigidbody body = RigidbodyLocator.GetRigidbody(targetType, hitTarget.targetId);

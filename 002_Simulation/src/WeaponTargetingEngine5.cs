@@ -291,7 +291,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 	
 	private void SetVisibility(MachineEntityNode2 friendGroupGameObjectEntity, bool toggleVisible)
 	{
-		this.networkData.agkj(this.TargetLookup.aane());
+		this.networkData.agkj(this.TargetLookup.GetLocalPlayerId());
 		if (toggleVisible)
 		{
 			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastVisible, this.networkData);

@@ -254,9 +254,9 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 		spawnPointOrienation = ((UnityEngine.Component)_spawningPoint).transform.rotation;
 		UnityEngine.Vector3 spawnPosition;
 		spawnPosition = ((UnityEngine.Component)_spawningPoint).transform.position;
-		AlignToGround(_machineState.Cooldown, _machineState.Pieces[0].agnd, ref spawnPosition, ref spawnPointOrienation);
-		_machineState.Pieces[0].agnd.position = spawnPosition;
-		_machineState.Pieces[0].agnd.rotation = spawnPointOrienation;
+		AlignToGround(_machineState.Cooldown, _machineState.Pieces[0].Rigidbody, ref spawnPosition, ref spawnPointOrienation);
+		_machineState.Pieces[0].Rigidbody.position = spawnPosition;
+		_machineState.Pieces[0].Rigidbody.rotation = spawnPointOrienation;
 		SlotData npcMessage;
 		npcMessage = new SlotData(_entityId, _playerName, _machineId, _mayBeVisible, _machineState, true);
 		EntitySpawnService.RaiseStepStarted(npcMessage);
@@ -288,7 +288,7 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 		UnityEngine.GameObject gameObject;
 		gameObject = _machineState.Root;
 		UnityEngine.Rigidbody rb;
-		rb = _machineState.Pieces[0].agnd;
+		rb = _machineState.Pieces[0].Rigidbody;
 		UnityEngine.GameObject rigidbodyObject;
 		rigidbodyObject = rb.gameObject;
 		TargetingService.AddLink(TargetType.Player, _entityId, entityId);
@@ -401,11 +401,11 @@ internal sealed class SpawnAiTankCommand  : Svelto.Command.ICommand {
 	}
 	
 	private ToggleOptimizationsOnVisibility AddOptimizationsToggle () {
-		return ((UnityEngine.Component)_machineState.Pieces[0].agnd).gameObject.AddComponent<ToggleOptimizationsOnVisibility>();
+		return ((UnityEngine.Component)_machineState.Pieces[0].Rigidbody).gameObject.AddComponent<ToggleOptimizationsOnVisibility>();
 	}
 	
 	private ToggleScriptsOnVisibility AddScriptsToggle () {
-		return ((UnityEngine.Component)_machineState.Pieces[0].agnd).gameObject.AddComponent<ToggleScriptsOnVisibility>();
+		return ((UnityEngine.Component)_machineState.Pieces[0].Rigidbody).gameObject.AddComponent<ToggleScriptsOnVisibility>();
 	}
 }
 internal sealed class PlayerLabelUpdater  : LabelBehaviourBase {

@@ -261,7 +261,7 @@ internal sealed class PlayerSpawner2
 
     public void SpawnLocalPlayer(BotHandle bot, TargetPlacement placement, bool spawnFlag)
     {
-        Rigidbody rigidbody = bot.agnd;
+        Rigidbody rigidbody = bot.Rigidbody;
 
         GameObject playerObject = rigidbody.gameObject;
 

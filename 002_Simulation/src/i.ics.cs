@@ -89,13 +89,13 @@ internal sealed class AIBotSpawner : IInjectionListener
 
         bot = MachineAudioBuilder.CreateMachineWithAudio(machineState, machineState.Transforms, machineState.Parts, Vector3.zero, Vector3.zero, Quaternion.identity, BehaviourFactory, machineState.AimState, TargetType.Player);
 
-        bot.agnd.isKinematic = false;
+        bot.Rigidbody.isKinematic = false;
 
-        controllers.abvf.Rebuild(LayerMasks.ChassisLayerIndex, 4.0F, bot.agnd.transform);
+        controllers.abvf.Rebuild(LayerMasks.ChassisLayerIndex, 4.0F, bot.Rigidbody.transform);
         
-        controllers.abvg.agxt(bot.agnd.transform, LayerMasks.ChassisLayerIndex, controllers.abvf, machineState.Cooldown.BoundsCenter);
+        controllers.abvg.agxt(bot.Rigidbody.transform, LayerMasks.ChassisLayerIndex, controllers.abvf, machineState.Cooldown.BoundsCenter);
 
-        bot.agnd.gameObject.AddComponent<AIWeaponRaycast>();
+        bot.Rigidbody.gameObject.AddComponent<AIWeaponRaycast>();
 
         machineState.Pieces = new List<BotHandle>();
         
@@ -105,9 +105,9 @@ internal sealed class AIBotSpawner : IInjectionListener
 
         machineState.MovementState = controllers.abvg;
 
-        machineState.Root = bot.agne;
+        machineState.Root = bot.Root;
 
-        GameObject batchedObject = ChunkMeshBuilder.CreateChunkObject(_colorPalette, bot.agnd.transform, cubesToBatch, TargetType.Player);
+        GameObject batchedObject = ChunkMeshBuilder.CreateChunkObject(_colorPalette, bot.Rigidbody.transform, cubesToBatch, TargetType.Player);
 
         machineState.Renderers.AddRange(batchedObject.GetComponentsInChildren<Renderer>(true));
 
@@ -115,36 +115,36 @@ internal sealed class AIBotSpawner : IInjectionListener
 
         GameObject botGameObject;
 
-        bot.agnd.gameObject.name = botName;
+        bot.Rigidbody.gameObject.name = botName;
 
-        bot.agnd.gameObject.AddComponent<LocallyControlTeleportAway>();
+        bot.Rigidbody.gameObject.AddComponent<LocallyControlTeleportAway>();
         
-        botGameObject = bot.agnd.gameObject;
+        botGameObject = bot.Rigidbody.gameObject;
         
         CreateCenterTransforms(botGameObject.transform, machineState.Cooldown);
 
         if (machineState.Parts.Count > 0)
         {
-            AIInputWrapper botInterface = bot.agnd.gameObject.AddComponent<AIInputWrapper>();
+            AIInputWrapper botInterface = bot.Rigidbody.gameObject.AddComponent<AIInputWrapper>();
 
             AlignmentRectifier.AIBotNameComponent botNameComponent = new AlignmentRectifier.AIBotNameComponent(botName);
 
             HoverVehicleController botInputSystem = new HoverVehicleController();
             
-            botInputSystem.Setup(bot.agnd, botInterface, Ticker, NavigationService);
+            botInputSystem.Setup(bot.Rigidbody, botInterface, Ticker, NavigationService);
             
             BuildBotEntity(botInterface, botInputSystem, botNameComponent);
 
             HalfRatioProvider botHelperSystem = new HalfRatioProvider();
-            botHelperSystem.__n2bc95fc779c14bcf1ae0e4c3(bot.agnd, Ticker);
+            botHelperSystem.__n2bc95fc779c14bcf1ae0e4c3(bot.Rigidbody, Ticker);
 
             BotTeleportAway deathSystem = new BotTeleportAway();
-            deathSystem.pwg(bot.agnd.gameObject, Ticker, NavigationService);
+            deathSystem.pwg(bot.Rigidbody.gameObject, Ticker, NavigationService);
             
             BuildBotEntity(botInterface, deathSystem, botNameComponent);
         }
 
-        BotRegistrar.vat(bot.agnd, machineState.AimState, TargetType.Player, true);
+        BotRegistrar.vat(bot.Rigidbody, machineState.AimState, TargetType.Player, true);
     }
 
     void BuildBotEntity(AIInputWrapper botInterface, IAlignmentRectifierListener botSystem, AlignmentRectifier.IAIBotNameComponent botName)

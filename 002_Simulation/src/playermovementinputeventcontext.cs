@@ -119,7 +119,7 @@ internal sealed class PlayerMovementInputEventContext : Svelto.ES.Legacy.ICompon
         bool flag6 = tEvent.axisValues[7] != 0f;
         bool flag7 = tEvent.axisValues[28] != 0f;
         bool flag8 = tEvent.axisValues[29] != 0f;
-        bool flag9 = this.headLightController.GetLightState(this.targetingService.aane());
+        bool flag9 = this.headLightController.GetLightState(this.targetingService.GetLocalPlayerId());
         bool flag10 = this.cubeActivationController.HasForcesApplied();
         this.cubeActivationController.ResetForcesApplied();
         int num3 = 0;
@@ -186,7 +186,7 @@ internal sealed class PlayerMovementInputEventContext : Svelto.ES.Legacy.ICompon
             this._inputChanged = false;
             this._otherInputActive = false;
             this._lastSendTime = UnityEngine.Time.time;
-            ControlStatePacket payload = new ControlStatePacket(this.targetingService.aane(), new AimState(num, num2, flag, flag2, flag9, flag7, flag8), new BoolFlag(this._forcesAppliedSinceSend));
+            ControlStatePacket payload = new ControlStatePacket(this.targetingService.GetLocalPlayerId(), new AimState(num, num2, flag, flag2, flag9, flag7, flag8), new BoolFlag(this._forcesAppliedSinceSend));
             this._eventDispatcher.__n84f4ec17b88a0fbecd955219(Network.Events.NetworkEvent.OnPlayerInputChanged, payload);
             this._lastButton2 = flag;
             this._lastButton3 = flag2;

@@ -178,7 +178,7 @@ public class GarageRobotTests : IDisposable
         probe.Session.ForceSave(null);
         EngineLoop.RunFrame();
         OperationRequest save = Sent(41);
-        KeyedItemList cubes = new MachineModel((byte[])save.Parameters[49]).GetCubeList();
+        KeyedItemList cubes = new MachineModel((byte[])save.Parameters[49]).GetCurrentMachineData();
         Assert.Equal(2, cubes.GetCount());
         Assert.Equal(new[] { 1u, 2u }, new[] { cubes[0].Sequence, cubes[1].Sequence }.OrderBy(t => t));
         Assert.Equal(new[] { 3 }, (int[])save.Parameters[52]);

@@ -770,27 +770,27 @@ internal sealed class AppInstaller : GameInstallerBase
 {
     protected override void BindServices()
     {
-        amvf().Bind<IGuiScreen>().AsSingle<PauseMenuComponent2>(new PauseMenuComponent2(GetRegistry()));
-        amvf().Bind<ITargetEventListener>().AsSingle<TooltipNotifier>();
-        amvf().BindSelf<TeamStatsPresenter>();
-        amvf().BindSelf<InventoryService>();
-        amvf().BindSelf<HealAssistBonusHandler>();
-        amvf().Bind<CubeEditService>().AsSingle<BattleCubeEditService>();
-        amvf().BindSelf<BattleStatsPresenter>();
-        amvf().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
-        amvf().BindSelf<CharacterInputRelay>();
-        amvf().BindSelf<CharacterInputComponent>();
-        amvf().BindSelf<FloatEventSource>();
-        amvf().BindSelf<PingBroadcaster>();
-        amvf().BindSelf<PingEventSource>();
-        amvf().BindSelf<SynchronizedGameObjectEvent>();
-        amvf().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
-        amvf().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
+        GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuComponent2>(new PauseMenuComponent2(GetRegistry()));
+        GetContainer().Bind<ITargetEventListener>().AsSingle<TooltipNotifier>();
+        GetContainer().BindSelf<TeamStatsPresenter>();
+        GetContainer().BindSelf<InventoryService>();
+        GetContainer().BindSelf<HealAssistBonusHandler>();
+        GetContainer().Bind<CubeEditService>().AsSingle<BattleCubeEditService>();
+        GetContainer().BindSelf<BattleStatsPresenter>();
+        GetContainer().Bind<IStartupTask>().AsSingle<LobbyLoadingBootstrapper>();
+        GetContainer().BindSelf<CharacterInputRelay>();
+        GetContainer().BindSelf<CharacterInputComponent>();
+        GetContainer().BindSelf<FloatEventSource>();
+        GetContainer().BindSelf<PingBroadcaster>();
+        GetContainer().BindSelf<PingEventSource>();
+        GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
+        GetContainer().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
     }
 
     protected override void BindExtraServices()
     {
-        amvf().BindSelf<CubeDamageHandler>();
+        GetContainer().BindSelf<CubeDamageHandler>();
     }
 
     protected override void PostBindings()
@@ -799,32 +799,32 @@ internal sealed class AppInstaller : GameInstallerBase
 
     protected override void InjectEngines()
     {
-        MapPingController mapPingController = amvf().Inject<MapPingController>(new MapPingController());
-        amvh().AddEngine(mapPingController);
-        ExpiringObjectsEngine expiringObjectsEngine = amvf().Inject<ExpiringObjectsEngine>(new ExpiringObjectsEngine());
-        amvh().AddEngine(expiringObjectsEngine);
+        MapPingController mapPingController = GetContainer().Inject<MapPingController>(new MapPingController());
+        GetGuiEnginesRoot().AddEngine(mapPingController);
+        ExpiringObjectsEngine expiringObjectsEngine = GetContainer().Inject<ExpiringObjectsEngine>(new ExpiringObjectsEngine());
+        GetGuiEnginesRoot().AddEngine(expiringObjectsEngine);
         tickables.Add(expiringObjectsEngine);
-        PingEngine pingEngine = amvf().Inject<PingEngine>(new PingEngine());
-        amvh().AddEngine(pingEngine);
+        PingEngine pingEngine = GetContainer().Inject<PingEngine>(new PingEngine());
+        GetGuiEnginesRoot().AddEngine(pingEngine);
         tickables.Add(pingEngine);
-        MapPingIndicatorEngine mapPingIndicatorEngine = amvf().Inject<MapPingIndicatorEngine>(new MapPingIndicatorEngine());
-        amvh().AddEngine(mapPingIndicatorEngine);
-        PingIndicatorEngine pingIndicatorEngine = amvf().Inject<PingIndicatorEngine>(new PingIndicatorEngine());
-        amvh().AddEngine(pingIndicatorEngine);
+        MapPingIndicatorEngine mapPingIndicatorEngine = GetContainer().Inject<MapPingIndicatorEngine>(new MapPingIndicatorEngine());
+        GetGuiEnginesRoot().AddEngine(mapPingIndicatorEngine);
+        PingIndicatorEngine pingIndicatorEngine = GetContainer().Inject<PingIndicatorEngine>(new PingIndicatorEngine());
+        GetGuiEnginesRoot().AddEngine(pingIndicatorEngine);
         tickables.Add(pingIndicatorEngine);
-        MinimapPingController minimapPingController = amvf().Inject<MinimapPingController>(new MinimapPingController());
-        amvh().AddEngine(minimapPingController);
+        MinimapPingController minimapPingController = GetContainer().Inject<MinimapPingController>(new MinimapPingController());
+        GetGuiEnginesRoot().AddEngine(minimapPingController);
         tickables.Add(minimapPingController);
-        PingWheelEngine pingWheelEngine = amvf().Inject<PingWheelEngine>(new PingWheelEngine());
-        amvh().AddEngine(pingWheelEngine);
+        PingWheelEngine pingWheelEngine = GetContainer().Inject<PingWheelEngine>(new PingWheelEngine());
+        GetGuiEnginesRoot().AddEngine(pingWheelEngine);
         tickables.Add(pingWheelEngine);
-        PingSelectorController pingSelectorController = amvf().Inject<PingSelectorController>(new PingSelectorController());
-        amvh().AddEngine(pingSelectorController);
+        PingSelectorController pingSelectorController = GetContainer().Inject<PingSelectorController>(new PingSelectorController());
+        GetGuiEnginesRoot().AddEngine(pingSelectorController);
         tickables.Add(pingSelectorController);
-        CharacterInputRelay characterInputRelay = amvf().Build<CharacterInputRelay>();
-        amvh().AddComponent(characterInputRelay);
-        CooldownTimer cooldownTimer = amvf().Build<CooldownTimer>();
-        amvh().AddComponent(cooldownTimer);
+        CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
+        GetGuiEnginesRoot().AddComponent(characterInputRelay);
+        CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
+        GetGuiEnginesRoot().AddComponent(cooldownTimer);
     }
 
     protected override void BuildManagers()
@@ -836,8 +836,8 @@ internal sealed class AppInstaller : GameInstallerBase
 
     protected override void BuildSingletons()
     {
-        amvf().Build<InventoryService>();
-        amvf().Build<HealAssistBonusHandler>();
+        GetContainer().Build<InventoryService>();
+        GetContainer().Build<HealAssistBonusHandler>();
     }
 }
 

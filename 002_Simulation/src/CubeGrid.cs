@@ -252,7 +252,7 @@ sealed class CubeGrid : CubeWorld {
                 cubeData.Offset = value.GetPosition();
                 cubeData.Face = (byte)CubeCellState.FindOrientationIndex(cubeObject.transform.rotation);
                 cubeData.RotationIndex = block.RotationIndex;
-                machineModel.GetCubeList().TryAdd(cubeData);
+                machineModel.GetCurrentMachineData().TryAdd(cubeData);
                 colorData.Add((byte)block.colourIndex);
             }
         }
@@ -354,7 +354,7 @@ sealed class CubeGrid : CubeWorld {
         var lowestKey = new Byte3(255, 255, 255);
         var highestKey = new Byte3(0, 0, 0);
 
-        foreach (CubeCellState cubeData in model.GetCubeList().AsReadOnly()) {
+        foreach (CubeCellState cubeData in model.GetCurrentMachineData().AsReadOnly()) {
             if (cubeData.Offset.x < lowestKey.x)
                 lowestKey.x = cubeData.Offset.x;
 

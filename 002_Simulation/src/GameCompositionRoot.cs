@@ -89,51 +89,51 @@ internal sealed class GameCompositionRoot : GameInstallerBase
     protected override void InjectEngines()
     {
         var mapPingController = GetContainer().Inject(new MapPingController());
-        GetEnginesRoot().AddEngine(mapPingController);
+        GetGuiEnginesRoot().AddEngine(mapPingController);
 
         var expiringObjectsEngine = GetContainer().Inject(new ExpiringObjectsEngine());
-        GetEnginesRoot().AddEngine(expiringObjectsEngine);
+        GetGuiEnginesRoot().AddEngine(expiringObjectsEngine);
         tickables.Add(expiringObjectsEngine);
 
         var pingEngine = GetContainer().Inject(new PingEngine());
-        GetEnginesRoot().AddEngine(pingEngine);
+        GetGuiEnginesRoot().AddEngine(pingEngine);
         tickables.Add(pingEngine);
 
         var mapPingIndicatorEngine = GetContainer().Inject(new MapPingIndicatorEngine());
-        GetEnginesRoot().AddEngine(mapPingIndicatorEngine);
+        GetGuiEnginesRoot().AddEngine(mapPingIndicatorEngine);
 
         var pingIndicatorEngine = GetContainer().Inject(new PingIndicatorEngine());
-        GetEnginesRoot().AddEngine(pingIndicatorEngine);
+        GetGuiEnginesRoot().AddEngine(pingIndicatorEngine);
         tickables.Add(pingIndicatorEngine);
 
         var minimapPingController = GetContainer().Inject(new MinimapPingController());
-        GetEnginesRoot().AddEngine(minimapPingController);
+        GetGuiEnginesRoot().AddEngine(minimapPingController);
         tickables.Add(minimapPingController);
 
         var pingWheelEngine = GetContainer().Inject(new PingWheelEngine());
-        GetEnginesRoot().AddEngine(pingWheelEngine);
+        GetGuiEnginesRoot().AddEngine(pingWheelEngine);
         tickables.Add(pingWheelEngine);
 
         var pingSelectorController = GetContainer().Inject(new PingSelectorController());
-        GetEnginesRoot().AddEngine(pingSelectorController);
+        GetGuiEnginesRoot().AddEngine(pingSelectorController);
         tickables.Add(pingSelectorController);
 
         var surrenderVoteController = GetContainer().Build<SurrenderVoteController>();
-        GetEnginesRoot().AddComponent(surrenderVoteController);
+        GetGuiEnginesRoot().AddComponent(surrenderVoteController);
         tickables.Add(surrenderVoteController);
 
         var fusionShieldEngine = GetContainer().Build<FusionShieldEngine>();
-        GetEnginesRoot().AddEngine(fusionShieldEngine);
+        GetGuiEnginesRoot().AddEngine(fusionShieldEngine);
         tickables.Add(fusionShieldEngine);
 
         var backgroundEngine = GetContainer().Inject(new BackgroundEngine());
         enginesRoot.AddEngine(backgroundEngine);
         tickables.Add(backgroundEngine);
 
-        GetEnginesRoot().AddEngine(GetContainer().Inject(new ShieldEngine()));
+        GetGuiEnginesRoot().AddEngine(GetContainer().Inject(new ShieldEngine()));
 
         _protoniumShieldEngine = GetContainer().Inject(new ProtoniumShieldEngine());
-        GetEnginesRoot().AddEngine(_protoniumShieldEngine);
+        GetGuiEnginesRoot().AddEngine(_protoniumShieldEngine);
         tickables.Add(_protoniumShieldEngine);
         contextNotifier.AddFrameworkInitializationListener(_protoniumShieldEngine);
         contextNotifier.AddFrameworkDestructionListener(_protoniumShieldEngine);
@@ -141,10 +141,10 @@ internal sealed class GameCompositionRoot : GameInstallerBase
         GetContainer().Inject(new HitSoundPlayer());
 
         var characterInputRelay = GetContainer().Build<CharacterInputRelay>();
-        GetEnginesRoot().AddComponent(characterInputRelay);
+        GetGuiEnginesRoot().AddComponent(characterInputRelay);
 
         var cooldownTimer = GetContainer().Build<CooldownTimer>();
-        GetEnginesRoot().AddComponent(cooldownTimer);
+        GetGuiEnginesRoot().AddComponent(cooldownTimer);
     }
 
     protected override void BuildManagers()

@@ -39,35 +39,35 @@ internal sealed class GameInstaller : GameInstallerBase
 	protected override void InjectEngines()
 	{
 		MapPingController mapPingController = this.GetContainer().Inject(new MapPingController());
-		this.GetEngineRoot().AddEngine(mapPingController);
+		this.GetGuiEnginesRoot().AddEngine(mapPingController);
 		ExpiringObjectsEngine expiringObjectsEngine = this.GetContainer().Inject(new ExpiringObjectsEngine());
-		this.GetEngineRoot().AddEngine(expiringObjectsEngine);
+		this.GetGuiEnginesRoot().AddEngine(expiringObjectsEngine);
 		this.tickables.Add(expiringObjectsEngine);
 		PingEngine pingEngine = this.GetContainer().Inject(new PingEngine());
-		this.GetEngineRoot().AddEngine(pingEngine);
+		this.GetGuiEnginesRoot().AddEngine(pingEngine);
 		this.tickables.Add(pingEngine);
 		MapPingIndicatorEngine mapPingIndicatorEngine = this.GetContainer().Inject(new MapPingIndicatorEngine());
-		this.GetEngineRoot().AddEngine(mapPingIndicatorEngine);
+		this.GetGuiEnginesRoot().AddEngine(mapPingIndicatorEngine);
 		PingIndicatorEngine pingIndicatorEngine = this.GetContainer().Inject(new PingIndicatorEngine());
-		this.GetEngineRoot().AddEngine(pingIndicatorEngine);
+		this.GetGuiEnginesRoot().AddEngine(pingIndicatorEngine);
 		this.tickables.Add(pingIndicatorEngine);
 		MinimapPingController minimapPingController = this.GetContainer().Inject(new MinimapPingController());
-		this.GetEngineRoot().AddEngine(minimapPingController);
+		this.GetGuiEnginesRoot().AddEngine(minimapPingController);
 		this.tickables.Add(minimapPingController);
 		PingWheelEngine pingWheelEngine = this.GetContainer().Inject(new PingWheelEngine());
-		this.GetEngineRoot().AddEngine(pingWheelEngine);
+		this.GetGuiEnginesRoot().AddEngine(pingWheelEngine);
 		this.tickables.Add(pingWheelEngine);
 		PingSelectorController pingSelectorController = this.GetContainer().Inject(new PingSelectorController());
-		this.GetEngineRoot().AddEngine(pingSelectorController);
+		this.GetGuiEnginesRoot().AddEngine(pingSelectorController);
 		this.tickables.Add(pingSelectorController);
 		SurrenderVoteController surrenderVoteController = this.GetContainer().Build<SurrenderVoteController>();
-		this.GetEngineRoot().AddComponent(surrenderVoteController);
+		this.GetGuiEnginesRoot().AddComponent(surrenderVoteController);
 		this.tickables.Add(surrenderVoteController);
 		this.GetContainer().Inject(new ErrorCodeProvider());
 		CharacterInputRelay characterInputRelay = this.GetContainer().Build<CharacterInputRelay>();
-		this.GetEngineRoot().AddComponent(characterInputRelay);
+		this.GetGuiEnginesRoot().AddComponent(characterInputRelay);
 		CooldownTimer cooldownTimer = this.GetContainer().Build<CooldownTimer>();
-		this.GetEngineRoot().AddComponent(cooldownTimer);
+		this.GetGuiEnginesRoot().AddComponent(cooldownTimer);
 	}
 
 	protected override void BuildManagers()

@@ -78,52 +78,52 @@ internal sealed class GameInstaller2 : InstallerBase
         guiManager.RegisterScreens(new IGuiScreenView[] { GetContainer().Build<BattleStatsPresenter>() });
 
         MapPingController mapPingController = GetContainer().Inject(new MapPingController());
-        GetComponentRoot().AddEngine(mapPingController);
+        GetGuiEnginesRoot().AddEngine(mapPingController);
 
         ExpiringObjectsEngine expiringObjectsEngine = GetContainer().Inject(new ExpiringObjectsEngine());
-        GetComponentRoot().AddEngine(expiringObjectsEngine);
+        GetGuiEnginesRoot().AddEngine(expiringObjectsEngine);
         tickables.Add(expiringObjectsEngine);
 
         PingEngine pingEngine = GetContainer().Inject(new PingEngine());
-        GetComponentRoot().AddEngine(pingEngine);
+        GetGuiEnginesRoot().AddEngine(pingEngine);
         tickables.Add(pingEngine);
 
         MapPingIndicatorEngine mapPingIndicatorEngine = GetContainer().Inject(new MapPingIndicatorEngine());
-        GetComponentRoot().AddEngine(mapPingIndicatorEngine);
+        GetGuiEnginesRoot().AddEngine(mapPingIndicatorEngine);
 
         PingIndicatorEngine pingIndicatorEngine = GetContainer().Inject(new PingIndicatorEngine());
-        GetComponentRoot().AddEngine(pingIndicatorEngine);
+        GetGuiEnginesRoot().AddEngine(pingIndicatorEngine);
         tickables.Add(pingIndicatorEngine);
 
         MinimapPingController minimapPingController = GetContainer().Inject(new MinimapPingController());
-        GetComponentRoot().AddEngine(minimapPingController);
+        GetGuiEnginesRoot().AddEngine(minimapPingController);
         tickables.Add(minimapPingController);
 
         PingWheelEngine pingWheelEngine = GetContainer().Inject(new PingWheelEngine());
-        GetComponentRoot().AddEngine(pingWheelEngine);
+        GetGuiEnginesRoot().AddEngine(pingWheelEngine);
         tickables.Add(pingWheelEngine);
 
         PingSelectorController pingSelectorController = GetContainer().Inject(new PingSelectorController());
-        GetComponentRoot().AddEngine(pingSelectorController);
+        GetGuiEnginesRoot().AddEngine(pingSelectorController);
         tickables.Add(pingSelectorController);
 
         StaminaRecoveryEngine staminaRecoveryEngine = GetContainer().Inject(new StaminaRecoveryEngine());
-        GetComponentRoot().AddEngine(staminaRecoveryEngine);
+        GetGuiEnginesRoot().AddEngine(staminaRecoveryEngine);
 
         IModeListener modeListener = GetContainer().Build<IModeListener>();
-        GetComponentRoot().AddComponent(modeListener);
+        GetGuiEnginesRoot().AddComponent(modeListener);
 
         CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
-        GetComponentRoot().AddComponent(characterInputRelay);
+        GetGuiEnginesRoot().AddComponent(characterInputRelay);
 
         CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
-        GetComponentRoot().AddComponent(cooldownTimer);
+        GetGuiEnginesRoot().AddComponent(cooldownTimer);
 
         CharacterInputNotifier characterInputNotifier = GetContainer().Build<CharacterInputNotifier>();
-        GetComponentRoot().AddComponent(characterInputNotifier);
+        GetGuiEnginesRoot().AddComponent(characterInputNotifier);
 
         SceneComponent sceneComponent = GetContainer().Build<SceneComponent>();
-        GetComponentRoot().AddComponent(sceneComponent);
+        GetGuiEnginesRoot().AddComponent(sceneComponent);
     }
 
     public override void InitializeHud()

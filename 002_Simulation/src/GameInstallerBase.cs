@@ -42,58 +42,58 @@ internal abstract class GameInstallerBase : InstallerBase
 
 	public sealed override void Bind ()
 	{
-		GetInjector().Bind<InputMaskService>().AsSingle<InputMaskFilter>();
-		GetInjector().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
-		GetInjector().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
-		GetInjector().Bind<SessionData>().AsSingle<StartupDataLoader>();
+		GetContainer().Bind<InputMaskService>().AsSingle<InputMaskFilter>();
+		GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
+		GetContainer().Bind<INodeRegistry>().AsSingle<NodeRegistry>();
+		GetContainer().Bind<SessionData>().AsSingle<StartupDataLoader>();
 
 		BindServices();
 
-		GetInjector().BindSelf<ShieldEnergyService>();
-		GetInjector().BindSelf<ProtectTeamMateBonusTracker>();
-		GetInjector().BindSelf<DefendTheBaseBonusController>();
-		GetInjector().BindSelf<CubeHealTracker>();
-		GetInjector().BindSelf<EventRegistry>();
-		GetInjector().BindSelf<GameStateTracker>();
-		GetInjector().BindSelf<MachineInputDispatcher>();
-		GetInjector().BindSelf<NetworkPingMonitor>();
-		GetInjector().BindSelf<StartupResetter>();
-		GetInjector().BindSelf<StatsReporter>();
-		GetInjector().BindSelf<SessionMonitor>();
-		GetInjector().BindSelf<ClientUnregisterListener>();
-		GetInjector().BindSelf<MachineFireController>();
-		GetInjector().Bind<LabelBehaviourBase>().AsSingle<PlayerLabelUpdater>();
-		GetInjector().Bind<EventHub>().AsSingle<EventHub>(new EventHub());
-		GetInjector().BindSelf<TutorialEventHub>();
-		GetInjector().BindSelf<TwoFloatNotifier>();
+		GetContainer().BindSelf<ShieldEnergyService>();
+		GetContainer().BindSelf<ProtectTeamMateBonusTracker>();
+		GetContainer().BindSelf<DefendTheBaseBonusController>();
+		GetContainer().BindSelf<CubeHealTracker>();
+		GetContainer().BindSelf<EventRegistry>();
+		GetContainer().BindSelf<GameStateTracker>();
+		GetContainer().BindSelf<MachineInputDispatcher>();
+		GetContainer().BindSelf<NetworkPingMonitor>();
+		GetContainer().BindSelf<StartupResetter>();
+		GetContainer().BindSelf<StatsReporter>();
+		GetContainer().BindSelf<SessionMonitor>();
+		GetContainer().BindSelf<ClientUnregisterListener>();
+		GetContainer().BindSelf<MachineFireController>();
+		GetContainer().Bind<LabelBehaviourBase>().AsSingle<PlayerLabelUpdater>();
+		GetContainer().Bind<EventHub>().AsSingle<EventHub>(new EventHub());
+		GetContainer().BindSelf<TutorialEventHub>();
+		GetContainer().BindSelf<TwoFloatNotifier>();
 
 		if(_useBattleServersFromLogin == true)
 		{
-			GetInjector().Bind<IServiceRequestFactory>().AsSingle<ComponentRelations>();
-			GetInjector().Bind<IBattleDatabaseCommandSender>().AsSingle<BattleDatabaseCommandOnlineSender>();
+			GetContainer().Bind<IServiceRequestFactory>().AsSingle<ComponentRelations>();
+			GetContainer().Bind<IBattleDatabaseCommandSender>().AsSingle<BattleDatabaseCommandOnlineSender>();
         }
 	}
 
 	public sealed override void BindSecondaryServices ()
 	{
-		GetInjector().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
-		GetInjector().Bind<ITimeSource>().AsSingle<TimeSource>();
-		GetInjector().Bind<LobbyViewBase>().AsSingle<LobbyPlayerListAtlas>();
+		GetContainer().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
+		GetContainer().Bind<ITimeSource>().AsSingle<TimeSource>();
+		GetContainer().Bind<LobbyViewBase>().AsSingle<LobbyPlayerListAtlas>();
 
 		BindExtraServices();
 
-		GetInjector().Inject<ProfileInitializer>(new ProfileInitializer());
+		GetContainer().Inject<ProfileInitializer>(new ProfileInitializer());
 	}
 
 	public sealed override void AddFrameworkObjects()
 	{
-		tickables.Add(GetInjector().Build<ShieldEnergyService>());
-		tickables.Add(GetInjector().Build<Lifecycle>());
-		tickables.Add(GetInjector().Build<DefendTheBaseBonusController>());
-		tickables.Add(GetInjector().Build<ProtectTeamMateBonusTracker>());
-		tickables.Add(GetInjector().Build<CubeHealTracker>());
-		tickables.Add(GetInjector().Build<NetworkPingMonitor>());
-		tickables.Add(GetInjector().Build<MachineFireController>());
+		tickables.Add(GetContainer().Build<ShieldEnergyService>());
+		tickables.Add(GetContainer().Build<Lifecycle>());
+		tickables.Add(GetContainer().Build<DefendTheBaseBonusController>());
+		tickables.Add(GetContainer().Build<ProtectTeamMateBonusTracker>());
+		tickables.Add(GetContainer().Build<CubeHealTracker>());
+		tickables.Add(GetContainer().Build<NetworkPingMonitor>());
+		tickables.Add(GetContainer().Build<MachineFireController>());
 
 		PostBindings();
 	}
@@ -101,50 +101,50 @@ internal abstract class GameInstallerBase : InstallerBase
 	public sealed override void AddEngines()
 	{
 		IActionRegistry actionRegistry = new IActionRegistry(nodeRegistry);
-		EmpStunEngine empStunEngine = GetInjector().Inject<EmpStunEngine>(new EmpStunEngine(false, actionRegistry));
+		EmpStunEngine empStunEngine = GetContainer().Inject<EmpStunEngine>(new EmpStunEngine(false, actionRegistry));
 		enginesRoot.AddEngine(empStunEngine);
 		contextNotifier.AddFrameworkDestructionListener(empStunEngine);
 	}
 
 	public sealed override void SetupComponents ()
 	{
-		SharedEngine sharedEngine = GetInjector().Inject<SharedEngine>(new SharedEngine());
-		GetEnginesRoot().AddEngine(sharedEngine);
+		SharedEngine sharedEngine = GetContainer().Inject<SharedEngine>(new SharedEngine());
+		GetGuiEnginesRoot().AddEngine(sharedEngine);
 
-		_machineControllerEngines = GetInjector().Build<BattleStatsPresenter>();
-		GetEnginesRoot().AddComponent(_machineControllerEngines);
+		_machineControllerEngines = GetContainer().Build<BattleStatsPresenter>();
+		GetGuiEnginesRoot().AddComponent(_machineControllerEngines);
 
-		guiManager.RegisterScreens(new IGuiScreenView[] { GetInjector().Build<IGuiScreen>() as IGuiScreenView, _machineControllerEngines });
+		guiManager.RegisterScreens(new IGuiScreenView[] { GetContainer().Build<IGuiScreen>() as IGuiScreenView, _machineControllerEngines });
 
 		InjectEngines();
 
-		ViewSpawnEngine viewSpawnEngine = GetInjector().Build<ViewSpawnEngine>();
+		ViewSpawnEngine viewSpawnEngine = GetContainer().Build<ViewSpawnEngine>();
 		viewSpawnEngine.SetGameObjectFactory(gameObjectFactory);
-		GetEnginesRoot().AddEngine(viewSpawnEngine);
+		GetGuiEnginesRoot().AddEngine(viewSpawnEngine);
 
-		IBattleModeSource battleModeSource = GetInjector().Build<IBattleModeSource>();
-		GetEnginesRoot().AddComponent(battleModeSource);
+		IBattleModeSource battleModeSource = GetContainer().Build<IBattleModeSource>();
+		GetGuiEnginesRoot().AddComponent(battleModeSource);
 
-		BattleHudController battleHudController = GetInjector().Build<BattleHudController>();
-		GetEnginesRoot().AddComponent(battleHudController);
+		BattleHudController battleHudController = GetContainer().Build<BattleHudController>();
+		GetGuiEnginesRoot().AddComponent(battleHudController);
 
-		IModeListener modeListener = GetInjector().Build<IModeListener>();
-		GetEnginesRoot().AddComponent(modeListener);
+		IModeListener modeListener = GetContainer().Build<IModeListener>();
+		GetGuiEnginesRoot().AddComponent(modeListener);
 
-		GetEnginesRoot().AddComponent(GetInjector().Build<CharacterInputHandler>());
+		GetGuiEnginesRoot().AddComponent(GetContainer().Build<CharacterInputHandler>());
 
-		CameraController cameraController = GetInjector().Build<CameraController>();
-		GetEnginesRoot().AddComponent(cameraController);
+		CameraController cameraController = GetContainer().Build<CameraController>();
+		GetGuiEnginesRoot().AddComponent(cameraController);
 
-		_oreVisibilitySetupPhotonHandlerInitializer = GetInjector().Inject<OreVisibilitySetupInitializer>(new OreVisibilitySetupInitializer());
+		_oreVisibilitySetupPhotonHandlerInitializer = GetContainer().Inject<OreVisibilitySetupInitializer>(new OreVisibilitySetupInitializer());
 		contextNotifier.AddFrameworkInitializationListener(_oreVisibilitySetupPhotonHandlerInitializer);
 		contextNotifier.AddFrameworkDestructionListener(_oreVisibilitySetupPhotonHandlerInitializer);
 
-		_puzzleSetupPhotonHandlerInitializer = GetInjector().Inject<PuzzleSetupInitializer>(new PuzzleSetupInitializer());
+		_puzzleSetupPhotonHandlerInitializer = GetContainer().Inject<PuzzleSetupInitializer>(new PuzzleSetupInitializer());
 		contextNotifier.AddFrameworkInitializationListener(_puzzleSetupPhotonHandlerInitializer);
 		contextNotifier.AddFrameworkDestructionListener(_puzzleSetupPhotonHandlerInitializer);
 
-		_configManagerPhotonHandlerInitializer = GetInjector().Inject<StartupNameRequester>(new StartupNameRequester());
+		_configManagerPhotonHandlerInitializer = GetContainer().Inject<StartupNameRequester>(new StartupNameRequester());
 		contextNotifier.AddFrameworkInitializationListener(_configManagerPhotonHandlerInitializer);
 		contextNotifier.AddFrameworkDestructionListener(_configManagerPhotonHandlerInitializer);
 	}
@@ -156,7 +156,7 @@ internal abstract class GameInstallerBase : InstallerBase
 		base.SetupViews();
 
 		GameObject canvasRoot = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030249)).transform.GetChild(0).gameObject;
-		CanvasSetup canvasSetup = GetInjector().Inject<CanvasSetup>(new CanvasSetup());
+		CanvasSetup canvasSetup = GetContainer().Inject<CanvasSetup>(new CanvasSetup());
 		canvasSetup.Setup(canvasRoot);
 	}
 
@@ -164,17 +164,17 @@ internal abstract class GameInstallerBase : InstallerBase
 	{
 		BuildSingletons();
 
-		GetInjector().Build<CubeDamageHandler>();
-		GetInjector().Build<GameStateTracker>();
-		GetInjector().Build<StartupResetter>();
-		GetInjector().Build<StatsReporter>();
-		GetInjector().Build<SessionMonitor>();
-		GetInjector().Build<IStartupTask>().SetDataReadyCallback((SessionData sessionData) =>
+		GetContainer().Build<CubeDamageHandler>();
+		GetContainer().Build<GameStateTracker>();
+		GetContainer().Build<StartupResetter>();
+		GetContainer().Build<StatsReporter>();
+		GetContainer().Build<SessionMonitor>();
+		GetContainer().Build<IStartupTask>().SetDataReadyCallback((SessionData sessionData) =>
 		{
-			gameLauncher = GetInjector().Inject<GameLauncher>(new GameLauncher(this, sessionData));
+			gameLauncher = GetContainer().Inject<GameLauncher>(new GameLauncher(this, sessionData));
 			gameLauncher.Launch();
 		});
-		GetInjector().Build<ClientUnregisterListener>();
+		GetContainer().Build<ClientUnregisterListener>();
 	}
 
 	protected override void OnInstallComplete()

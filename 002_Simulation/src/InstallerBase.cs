@@ -266,38 +266,9 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		return _container;
 	}
 
-	public IContainer GetInjector()
-	{
-		return _container;
-	}
-
-	protected IContainer amvf()
-	{
-		return _container;
-	}
-
-	public IEnginesRoot GetEnginesRoot()
-	{
-		return _guiEnginesRoot;
-	}
-
-	public IEnginesRoot GetEngineRoot()
-	{
-		return _guiEnginesRoot;
-	}
-
 	public IEnginesRoot GetGuiEnginesRoot()
 	{
 		return _guiEnginesRoot;
 	}
 
-	public IEnginesRoot GetComponentRoot()
-	{
-		return _guiEnginesRoot;
-	}
-
-	protected IEnginesRoot amvh()
-	{
-		return _guiEnginesRoot;
-	}
 }

@@ -9,14 +9,14 @@ partial class MachineLoadController {
         RemoveSpecialCubesFromModel(model);
 
         WorldContext.SetGridActive(true);
-        TaskRunner.Instance.Run(Coroutine_ValidateBlueprint(model.MachineModelAssets(), WorldContext, OnSave, blueprintID));
+        TaskRunner.Instance.Run(Coroutine_ValidateBlueprint(model.GetCurrentMachineData(), WorldContext, OnSave, blueprintID));
     }
     void RemoveSpecialCubesFromModel(MachineModel model) {
-        int start = model.MachineModelAssets().GetCount();
+        int start = model.GetCurrentMachineData().GetCount();
         List<CubeCellState> toRemove = new List<CubeCellState>();
         Dictionary<uint, uint> specialCubesCount = new Dictionary<uint, uint>();
         for (int i = start - 1; i >= 0; i--) {
-            CubeCellState cubeAssetData = model.MachineModelAssets()[i];
+            CubeCellState cubeAssetData = model.GetCurrentMachineData()[i];
             uint cubeType = cubeAssetData.Sequence;
             uint maxCount = CubeInventory.GetCubeSpoiled((CubeTypeID)cubeType);
             if (maxCount > 0) {
@@ -31,7 +31,7 @@ partial class MachineLoadController {
         }
 
         foreach (CubeCellState val in toRemove) {
-            model.MachineModelAssets().Remove(val);
+            model.GetCurrentMachineData().Remove(val);
             CubeInventory.ReleaseOne((CubeTypeID)val.Sequence);
         }
 

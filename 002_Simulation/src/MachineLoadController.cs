@@ -102,7 +102,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
         if (colorPalette == null || colours == null) {
             return;
         }
-        KeyedItemList cubes = model.MachineModelAssets();
+        KeyedItemList cubes = model.GetCurrentMachineData();
         Svelto.DataStructures.FasterList<Block> coloured = new Svelto.DataStructures.FasterList<Block>();
         for (int i = 0; i < cubes.GetCount() && i < colours.Length; i++) {
             CubeCell cell = WorldContext.GetCubeEntry(cubes[i].Offset);

@@ -64,22 +64,7 @@ internal sealed class MachineModel
 		}
 	}
 
-	public KeyedItemList GetCubeList()
-	{
-		return this.cubes;
-	}
-
 	public KeyedItemList GetCurrentMachineData()
-	{
-		return this.cubes;
-	}
-
-	public KeyedItemList MachineModelAssets()
-	{
-		return this.cubes;
-	}
-
-	public KeyedItemList aooe()
 	{
 		return this.cubes;
 	}

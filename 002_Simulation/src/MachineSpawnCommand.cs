@@ -308,7 +308,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		GameObject gameObject = playerMachine.Pieces[0].Rigidbody.gameObject;
 		this.BuildMachine(gameId, num2, playerMachine, gameObject, num);
 		this.EnergyController.SetSecondaryValue(TargetType.Player, gameId, num2);
-		int machineValue = playerMachine.Machine.aooe().GetCount();
+		int machineValue = playerMachine.Machine.GetCurrentMachineData().GetCount();
 		Telemetry.LogIntFlag(machineValue, PlatformInfo.IsMultiplayer());
 		Telemetry.LogBoolPing(PlatformInfo.IsMultiplayer());
 		this.PlaceMachine(gameId, num, playerMachine);

@@ -83,7 +83,7 @@ internal sealed class WeaponTriggerEngine: IWaitForFrameworkDestruction, IEngine
                                 !node.Status.IsActive())
                             {
                                 var nid = node.ID;
-                                node.Dispatcher.GetOnObserver().Dispatch(ref nid);
+                                node.Dispatcher.activate.Dispatch(ref nid);
                                 return;
                             }
                         }

@@ -63,7 +63,7 @@ internal sealed class PlayerSpawner
         machine.AimState = new CubeGrid();
         machine.Parts = new FasterList<Block>();
 
-        controllers = builder.BuildGrid(machine.Machine.aooe(), machine.AimState, machine.Cooldown, machine.Parts, targetType);
+        controllers = builder.BuildGrid(machine.Machine.GetCurrentMachineData(), machine.AimState, machine.Cooldown, machine.Parts, targetType);
 
         machine.Transforms = new FasterList<Transform>(machine.Parts.Count);
 

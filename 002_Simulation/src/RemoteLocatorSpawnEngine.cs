@@ -59,7 +59,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
 
     protected override void Add(DamageableNode node)
     {
-        node.health.GetActivationRequested().subscribers += OnActivateLocator;
+        node.health.activate.subscribers += OnActivateLocator;
 
         LocatorController.Dispatch(ObfuscatedStrings.GetString(1517135633), 1);
         LocatorController.Dispatch(ObfuscatedStrings.GetString(1517135615), 1);
@@ -67,7 +67,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
 
     protected override void Remove(DamageableNode node)
     {
-        node.health.GetActivationRequested().subscribers -= OnActivateLocator;
+        node.health.activate.subscribers -= OnActivateLocator;
     }
 
     private void OnActivateLocator(ActivationEvent sender, int nodeId)

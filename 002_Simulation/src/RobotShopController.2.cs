@@ -63,7 +63,7 @@ internal sealed partial class RobotShopController
                     owner.Loading.ShowLoadingScreen(ObfuscatedStrings.GetString(1517044282), false);
                     loadTimer = new TimedState();
                     loadTimer.SetTimestamp(creatorId);
-                    cells = machine.GetCubeList().AsReadOnly();
+                    cells = machine.GetCurrentMachineData().AsReadOnly();
                     cellCount = cells.Count;
                     startPosition = new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue);
                     endPosition = Byte3.zero;

@@ -24,7 +24,7 @@ internal sealed class ShieldPlacementEngine : IWaitForFrameworkInitialization, I
         if (node is MachineNode3)
         {
             MachineNode3 machine = node as MachineNode3;
-            machine.InputState.GetActivationEvent().subscribers += OnActivation;
+            machine.InputState.activate.subscribers += OnActivation;
 
             if (machine.PhysicsState.HasAlternateShield())
                 ShieldSpawner.Preallocate(ObfuscatedStrings.GetString(1517135213), 1);
@@ -38,7 +38,7 @@ internal sealed class ShieldPlacementEngine : IWaitForFrameworkInitialization, I
         if (node is MachineNode3)
         {
             MachineNode3 machine = node as MachineNode3;
-            machine.InputState.GetActivationEvent().subscribers -= OnActivation;
+            machine.InputState.activate.subscribers -= OnActivation;
         }
     }
 

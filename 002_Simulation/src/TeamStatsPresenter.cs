@@ -386,7 +386,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         if (__node is WeaponNode6)
         {
             WeaponNode6 aimNode = __node as WeaponNode6;
-            aimNode.Input.GetTeleportActivation().subscribers += new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
+            aimNode.Input.activate.subscribers += new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
         }
     }
 
@@ -395,7 +395,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         if (__node is WeaponNode6)
         {
             WeaponNode6 aimNode = __node as WeaponNode6;
-            aimNode.Input.GetTeleportActivation().subscribers -= new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
+            aimNode.Input.activate.subscribers -= new System.Action<ActivationEvent, int>(this.OnTeleportActivated);
         }
     }
 

@@ -46,7 +46,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			EntityNode entity_onlinePlayerComponent = obj as EntityNode;
 			if (entity_onlinePlayerComponent.StateComponent.__n89a90f37b6e967ef26a58ee2())
 			{
-				entity_onlinePlayerComponent.InputComponent.__ne563f96a9981f64ac34f6e42().subscribers += new Action<ActivationEvent, int>(this.OnActivation);
+				entity_onlinePlayerComponent.InputComponent.activate.subscribers += new Action<ActivationEvent, int>(this.OnActivation);
 			}
 		}
 	}
@@ -66,7 +66,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			EntityNode entity_onlinePlayerComponent = obj as EntityNode;
 			if (entity_onlinePlayerComponent.StateComponent.__n89a90f37b6e967ef26a58ee2())
 			{
-				entity_onlinePlayerComponent.InputComponent.__ne563f96a9981f64ac34f6e42().subscribers -= new Action<ActivationEvent, int>(this.OnActivation);
+				entity_onlinePlayerComponent.InputComponent.activate.subscribers -= new Action<ActivationEvent, int>(this.OnActivation);
 			}
 		}
 	}

@@ -24,7 +24,7 @@ internal sealed class AIBotSpawner : IInjectionListener
 
         controllers = new BotControllers();
 
-        controllers = builder.BuildGrid(machineState.Machine.aooe(), machineState.AimState, machineState.Cooldown, machineState.Parts, TargetType.Player);
+        controllers = builder.BuildGrid(machineState.Machine.GetCurrentMachineData(), machineState.AimState, machineState.Cooldown, machineState.Parts, TargetType.Player);
 
         int cubesCount = machineState.Parts.Count;
         machineState.Transforms = new FasterList<Transform>(cubesCount);

@@ -142,10 +142,10 @@ using Simulation.SinglePlayer.PowerConsumption;
         /// </summary>
         void SetWeaponPowerConsumption(ComponentNode5 node)
         {
-            _playersCurrentWeaponPowerConsumption[node.cooldown.GetPlayerId()] = node.visibility.GetFactor();
+            _playersCurrentWeaponPowerConsumption[node.cooldown.ownerId] = node.visibility.GetFactor();
 
             AIAgentDataComponentsNode iNode;
-            if (_playersAIAgentDataComponentsNode.TryGetValue(node.cooldown.GetPlayerId(), out iNode))
+            if (_playersAIAgentDataComponentsNode.TryGetValue(node.cooldown.ownerId, out iNode))
             {
                 iNode.aiPowerConsumptionComponent.currentWeaponPowerConsumption = node.visibility.GetFactor();
             }
@@ -169,7 +169,7 @@ using Simulation.SinglePlayer.PowerConsumption;
             EmptyOperationRequest aiWeaponNode;
             if (GetNodesDB().QueryNode<EmptyOperationRequest>(weaponEntityID, out aiWeaponNode))
             {
-                int id = aiWeaponNode.cooldown.GetPlayerId();
+                int id = aiWeaponNode.cooldown.ownerId;
                 OnWeaponFire(aiWeaponNode, id);
             }
             else
@@ -177,7 +177,7 @@ using Simulation.SinglePlayer.PowerConsumption;
                 ConfigHolder networkWeaponNode;
                 if (GetNodesDB().QueryNode<ConfigHolder>(weaponEntityID, out networkWeaponNode))
                 {
-                    int id = networkWeaponNode.cooldown.GetPlayerId();
+                    int id = networkWeaponNode.cooldown.ownerId;
                     OnWeaponFire(networkWeaponNode, id);
                 }
             }

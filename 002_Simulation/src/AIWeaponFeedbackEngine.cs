@@ -14,14 +14,14 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
         if(node is EmptyOperationRequest)
         {
             EmptyOperationRequest n = node as EmptyOperationRequest;
-            if (n.cooldown.IsLocalPlayer())
+            if (n.cooldown.weaponOwnedByMe)
                 n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
         }
         else
             if (node is ConfigHolder)
             {
                 ConfigHolder n = node as ConfigHolder;
-                if (n.cooldown.IsLocalPlayer ())
+                if (n.cooldown.weaponOwnedByMe)
                     n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
             }
             else
@@ -59,9 +59,9 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
 
         if (GetNodesDB().QueryNode<EmptyOperationRequest>(localPlayerId, out node))
         {
-            int playerID = node.cooldown.GetPlayerId();
+            int playerID = node.cooldown.ownerId;
 
-            _weaponFeedbackBotsMapping[node.cooldown.GetPlayerId()].shotIsGoingToBeFired.Dispatch(ref playerID);
+            _weaponFeedbackBotsMapping[node.cooldown.ownerId].shotIsGoingToBeFired.Dispatch(ref playerID);
         }
     }
 

@@ -8,21 +8,7 @@ internal interface ChunkState
     bool weaponOwnedByMe { get { return false; } }
     bool isActive { get { return machineId >= 0; } }
 
-    int GetMachineId() { return machineId; }
-    int GetOwnerId() { return ownerId; }
-    int GetPlayerId() { return ownerId; }
-    int GetTeam() { return ownerTeam; }
-    int __n271c675347e872f04ed1e144() { return machineId; }
-    bool IsEnemy() { return isEnemy; }
-    bool IsHostile() { return isEnemy; }
-    bool IsLocalPlayer() { return weaponOwnedByMe; }
-    bool IsLocal() { return weaponOwnedByMe; }
-    bool GetIsLocal() { return weaponOwnedByMe; }
-    bool IsAuthoritative() { return weaponOwnedByMe; }
-    bool IsBot() { return ownedByAi; }
     bool IsPlayer() { return !ownedByAi; }
-    bool __n89a90f37b6e967ef26a58ee2() { return weaponOwnedByMe; }
-    bool __n81487d3761a6f530519c35fa() { return ownedByAi; }
     bool __nd6f3b3ba886f9a60ba9ab0fd() { return ownerId >= 0; }
 
     int GetShotCount() { return 0; }

@@ -57,7 +57,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		for (int i = 0; i < fasterReadOnlyListCast.Count; i++)
 		{
 			ciy itemNode = fasterReadOnlyListCast[i];
-			if (itemNode.acbm.__n271c675347e872f04ed1e144() == machineId && itemNode.acbn.itemDescriptor.itemCategory == ItemCategory.CloakModule)
+			if (itemNode.acbm.machineId == machineId && itemNode.acbn.itemDescriptor.itemCategory == ItemCategory.CloakModule)
 			{
 				this.ActivateCloak(itemNode);
 				break;

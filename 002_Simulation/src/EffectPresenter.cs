@@ -62,8 +62,8 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
 
         _nodes[hitImpactFxEntity.view.itemDescriptor] = hitImpactFxEntity;
 
-        if (hitImpactFxEntity.physics.__n89a90f37b6e967ef26a58ee2() ||
-            hitImpactFxEntity.physics.__n81487d3761a6f530519c35fa())
+        if (hitImpactFxEntity.physics.weaponOwnedByMe ||
+            hitImpactFxEntity.physics.ownedByAi)
         {
             Subscribe(hitImpactFxEntity.stats);
         }
@@ -75,8 +75,8 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     {
         BattleEntityNode hitImpactFxNode = node as BattleEntityNode;
 
-        if (hitImpactFxNode.physics.__n89a90f37b6e967ef26a58ee2() || 
-            hitImpactFxNode.physics.__n81487d3761a6f530519c35fa())
+        if (hitImpactFxNode.physics.weaponOwnedByMe || 
+            hitImpactFxNode.physics.ownedByAi)
         {
             Unsubscribe(hitImpactFxNode.stats);
         }

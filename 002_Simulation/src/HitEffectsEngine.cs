@@ -49,7 +49,7 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
         _weaponGameObjects[weaponGameObjectNode.Movement.itemDescriptor] = weaponGameObjectNode;
         CreateGameObjectPools(weaponGameObjectNode, weaponGameObjectNode.ItemStorage.IsFirstPerson());
 
-        if (weaponGameObjectNode.ItemStorage.IsLocalPlayer() || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
+        if (weaponGameObjectNode.ItemStorage.weaponOwnedByMe || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
             Crew damageContributionComponent = weaponGameObjectNode.Shield;
 
             damageContributionComponent.GetHitEnemy().subscribers += OnPlayerHit;
@@ -65,7 +65,7 @@ sealed class HitEffectsEngine : INodesEngine, INodeEngine<INode>, IWaitForFramew
     public void Remove(INode node) {
         var weaponGameObjectNode = node as ComponentsNode;
 
-        if (weaponGameObjectNode.ItemStorage.IsLocalPlayer() || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
+        if (weaponGameObjectNode.ItemStorage.weaponOwnedByMe || weaponGameObjectNode.ItemStorage.HasTeamFriendlyFire()) {
             Crew damageContributionComponent = weaponGameObjectNode.Shield;
 
             damageContributionComponent.GetHitEnemy().subscribers -= OnPlayerHit;

@@ -31,7 +31,7 @@ sealed class ItemDescriptorEngine : IEngine, INodesEngine, INodeEngine<INode>
     {
         var partHealthUpdateNode = node as ChatNode;
 
-        if (partHealthUpdateNode.akor.__n89a90f37b6e967ef26a58ee2())
+        if (partHealthUpdateNode.akor.weaponOwnedByMe)
         {
             _partHealthUpdaterData.AddInstance(partHealthUpdateNode.akos.itemDescriptor, partHealthUpdateNode.ID, partHealthUpdateNode);
             _entityHashMap.Add(partHealthUpdateNode.ID, partHealthUpdateNode);
@@ -44,7 +44,7 @@ sealed class ItemDescriptorEngine : IEngine, INodesEngine, INodeEngine<INode>
     {
         var partHealthUpdateNode = node as ChatNode;
 
-        if (partHealthUpdateNode.akor.__n89a90f37b6e967ef26a58ee2())
+        if (partHealthUpdateNode.akor.weaponOwnedByMe)
         {
             _partHealthUpdaterData.RemoveInstance(partHealthUpdateNode.akos.itemDescriptor, partHealthUpdateNode.ID);
             _entityHashMap.Remove(partHealthUpdateNode.ID);
@@ -57,7 +57,7 @@ sealed class ItemDescriptorEngine : IEngine, INodesEngine, INodeEngine<INode>
     {
         var entityView = _entityHashMap[ID];
 
-        if (entityView.akor.__n89a90f37b6e967ef26a58ee2())
+        if (entityView.akor.weaponOwnedByMe)
         {
             ItemDescriptor itemDescriptor = entityView.akos.itemDescriptor;
 

@@ -56,7 +56,7 @@ sealed class ItemDispatchEngine : IEngine, INodesEngine, INodeEngine<INode>
             node.loot.GetOnDisabled().Dispatch(ref weaponID);
             node.loot.GetOnReset().Dispatch(ref weaponID);
 
-            if (node.cooldown.IsLocal())
+            if (node.cooldown.weaponOwnedByMe)
             {
                 float fireValue = node.visibility.GetFactor();
 

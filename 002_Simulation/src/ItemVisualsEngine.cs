@@ -66,7 +66,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         PlayerEntityNode2 node = obj as PlayerEntityNode2;
         nodesByItem[node.inputData.itemDescriptor] = node;
         PreallocateEffects(node, node.playerData.__nd6f3b3ba886f9a60ba9ab0fd());
-        if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
+        if (node.playerData.weaponOwnedByMe || node.playerData.ownedByAi)
         {
             Crew crew = node.crewData;
             crew.GetHitEnemy().subscribers += OnPlayerHit;
@@ -81,7 +81,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     public void Remove(Svelto.ECS.INode obj)
     {
         PlayerEntityNode2 node = obj as PlayerEntityNode2;
-        if (node.playerData.__n89a90f37b6e967ef26a58ee2() || node.playerData.__n81487d3761a6f530519c35fa())
+        if (node.playerData.weaponOwnedByMe || node.playerData.ownedByAi)
         {
             Crew crew = node.crewData;
             crew.GetHitEnemy().subscribers -= OnPlayerHit;

@@ -34,8 +34,8 @@ internal sealed class LocatorController
         _prefabName = prefabName;
         EmpTargetingLocatorMonoBehaviour locator = LocatorPool.Use(prefabName, _createLocator);
 
-        locator.ownerId = owner.position.GetOwnerId();
-        locator.ownerMachineId = owner.position.GetMachineId();
+        locator.ownerId = owner.position.ownerId;
+        locator.ownerMachineId = owner.position.machineId;
         locator.isOnMyTeam = isOnMyTeam;
 
         GameObject gameObject = locator.gameObject;

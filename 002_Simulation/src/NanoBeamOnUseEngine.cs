@@ -116,7 +116,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         {
             var node = nodes[i];
             int nodeId = node.ID;
-            if (node.presence.IsAuthoritative() && _entitiesIdViews.ContainsKey(nodeId))
+            if (node.presence.weaponOwnedByMe && _entitiesIdViews.ContainsKey(nodeId))
                 OnClipEmpty(ref nodeId);
         }
     }
@@ -164,7 +164,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         RemotePlayerNode node;
         if (_nodesDB.QueryNode(entityId, out node))
         {
-            if (node.presence.IsAuthoritative())
+            if (node.presence.weaponOwnedByMe)
             {
                 _hitBeamData.SetPayload(node.presence.GetWeaponSlot(), node.animator.GetGridPosition());
                 _beamCommand.Inject(_hitBeamData);
@@ -181,7 +181,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         RemotePlayerNode node;
         if (_nodesDB.QueryNode(entityId, out node))
         {
-            if (node.presence.IsAuthoritative() && Time.timeSinceLevelLoad > node.footprint.GetNextShotTime())
+            if (node.presence.weaponOwnedByMe && Time.timeSinceLevelLoad > node.footprint.GetNextShotTime())
                 _entitiesToStopDestroyBeam.Add(entityId);
             else
                 UpdateBeamEffects(false, false, node);
@@ -245,13 +245,13 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         query.IdMapper = ShieldSettings;
         query.ItemCatalog = SurfaceLookup;
         string tag;
-        if (presence.IsLocalPlayer())
+        if (presence.weaponOwnedByMe)
             tag = TargetRaycaster.SecondaryTag;
         else
             tag = TargetRaycaster.PrimaryTag;
 
         query.Tag = tag;
-        query.Team = presence.GetTeam();
+        query.Team = presence.ownerTeam;
         query.SkipShields = presence.GetSkipShields();
 
         bool didHit = TargetRaycaster.FindTarget(ref ray, ref query, ref hit);
@@ -305,7 +305,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
 
     void CreateGfxObject(RemotePlayerNode entry)
     {
-        bool isEntityPlayer = entry.presence.IsLocalPlayer();
+        bool isEntityPlayer = entry.presence.weaponOwnedByMe;
 
         _myGameObject = isEntityPlayer ? entry.avatar.GetFirstObject() : entry.avatar.GetSecondObject();
         Pool.Preallocate(_myGameObject.name, 2, CreateLaserInstanceActionFunc);
@@ -325,7 +325,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
 
     void SetupBeamEffects(RemotePlayerNode entry)
     {
-        bool isEntityPlayer = entry.presence.IsLocalPlayer();
+        bool isEntityPlayer = entry.presence.weaponOwnedByMe;
         Transform beamShootTransform = entry.audio.GetMuzzleTransforms()[0];
 
         //fx

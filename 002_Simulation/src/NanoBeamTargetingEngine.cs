@@ -100,7 +100,7 @@ internal sealed class NanoBeamTargetingEngine : Svelto.ECS.IEngine, Svelto.ECS.I
             Svelto.DataStructures.FasterReadOnlyListCast<Svelto.ECS.INode, ComponentsNode2> nodes = this.GetNodesDb().QueryNodes<ComponentsNode2>();
             for (int i = 0; i < nodes.Count; i++) {
                 ComponentsNode2 node = nodes[i];
-                if (node.health.__n89a90f37b6e967ef26a58ee2() && !node.movement.IsSet() && node.equipment.__nd667c9ae13a57f75ef794a59() && !aiming) {
+                if (node.health.weaponOwnedByMe && !node.movement.IsSet() && node.equipment.__nd667c9ae13a57f75ef794a59() && !aiming) {
                     aiming = this.IsTargetInBeam(node);
                     if (aiming) {
                         break;

@@ -33,7 +33,7 @@ internal sealed class OverclockerDamageEngine: IWaitForFrameworkDestruction, IEn
     public void Add(INode node)
     {
         var frenzyApplierNode = node as ShieldNode2;
-        if (frenzyApplierNode.Owner.GetIsLocal())
+        if (frenzyApplierNode.Owner.weaponOwnedByMe)
         {
             _nodes.Add(frenzyApplierNode);
         }
@@ -42,7 +42,7 @@ internal sealed class OverclockerDamageEngine: IWaitForFrameworkDestruction, IEn
     public void Remove(INode node)
     {
         var frenzyApplierNode = node as ShieldNode2;
-        if (frenzyApplierNode.Owner.GetIsLocal())
+        if (frenzyApplierNode.Owner.weaponOwnedByMe)
         {
             _nodes.UnorderredRemove(frenzyApplierNode);
         }

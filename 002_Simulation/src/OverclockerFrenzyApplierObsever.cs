@@ -65,7 +65,7 @@ internal sealed class WeaponTriggerEngine: IWaitForFrameworkDestruction, IEngine
             node = numberOfNodes[i];
             if (node.Weapon.itemDescriptor.itemCategory == itemCategory)
             {
-                if(node.Owner.GetIsLocal())
+                if(node.Owner.weaponOwnedByMe)
                 {
                     var descriptor = node.Weapon.itemDescriptor;
                     var id = EntityGroupMapper.GetGroupId(descriptor.itemCategory, descriptor.itemSize);

@@ -153,7 +153,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(EmptyOperationRequest node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		Func<LaserProjectileMonoBehaviour> func = _laserFactory;
 		if (node.ammo.GetItemCategory() == ItemCategory.RailGun)
 		{
@@ -170,7 +170,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(ConfigHolder node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		PlasmaProjectileMonoBehaviour plasmaProjectileMonoBehaviour = PlasmaPool.Use(_prefab.name, _plasmaFactory);
 		plasmaProjectileMonoBehaviour.gameObject.SetActive(true);
 		plasmaProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);
@@ -179,7 +179,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(PlayerNode3 node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		AeroflakProjectileMonoBehaviour aeroflakProjectileMonoBehaviour = AeroflakPool.Use(_prefab.name, _aeroflakFactory);
 		aeroflakProjectileMonoBehaviour.gameObject.SetActive(true);
 		aeroflakProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);
@@ -188,7 +188,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(ref TurretNode node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction, ref GameEventData eventData)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		RocketLauncherProjectileMonoBehaviour rocketLauncherProjectileMonoBehaviour = RocketPool.Use(_prefab.name, _rocketFactory);
 		rocketLauncherProjectileMonoBehaviour.gameObject.SetActive(true);
 		rocketLauncherProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);
@@ -197,7 +197,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(ShieldNode node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		NanoProjectileMonoBehaviour nanoProjectileMonoBehaviour = NanoPool.Use(_prefab.name, _nanoFactory);
 		nanoProjectileMonoBehaviour.gameObject.SetActive(true);
 		nanoProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);
@@ -206,7 +206,7 @@ internal sealed class ProjectileSpawner
 
 	public void Spawn(DroneNode node, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 direction)
 	{
-		_prefab = ((node.cooldown.IsLocalPlayer()) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
+		_prefab = ((node.cooldown.weaponOwnedByMe) ? node.vehicle.GetLocalPrefab() : node.vehicle.GetRemotePrefab());
 		IonDistorterProjectileMonoBehaviour ionDistorterProjectileMonoBehaviour = IonPool.Use(_prefab.name, _ionFactory);
 		ionDistorterProjectileMonoBehaviour.gameObject.SetActive(true);
 		ionDistorterProjectileMonoBehaviour.SetGenericProjectileParamaters(node, position, direction);

@@ -94,7 +94,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
 
             spawnRemoteLocatorData.Set(locatorPosition, node.SpawnData.GetRadius(),
                 node.HasLocatorSpecificData.GetDuration(),
-                node.TimingData.GetStrength(), node.position.GetOwnerId(),
+                node.TimingData.GetStrength(), node.position.ownerId,
                 node.position.GetTargetId());
 
             NetworkService.SendEvent(NetworkEvent.BroadcastSpawnEmpLocator, spawnRemoteLocatorData);
@@ -109,7 +109,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
         {
             var current = iterator.Current;
 
-            if (current.position.GetOwnerId() == data.ownerId)
+            if (current.position.ownerId == data.ownerId)
             {
                 var targetLocationAssigned = !current.position.IsUnassigned();
 

@@ -387,7 +387,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     
     public void Add(INode node)
     {
-        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.__n89a90f37b6e967ef26a58ee2())
+        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.weaponOwnedByMe)
         {
             var generator = node as ShieldGeneratorNode;
             var descriptor = generator.input.itemDescriptor;
@@ -401,7 +401,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
                 this.OnItemSelected(0, this.currentItem);
             }
         }
-        if (node is ComponentNode5 && (node as ComponentNode5).cooldown.__n89a90f37b6e967ef26a58ee2())
+        if (node is ComponentNode5 && (node as ComponentNode5).cooldown.weaponOwnedByMe)
         {
             if (node is ShieldNode)
             {
@@ -437,7 +437,7 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
     
     public void Remove(INode node)
     {
-        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.__n89a90f37b6e967ef26a58ee2())
+        if (node is ShieldGeneratorNode && (node as ShieldGeneratorNode).position.weaponOwnedByMe)
         {
             var generator = node as ShieldGeneratorNode;
             var descriptor = generator.input.itemDescriptor;

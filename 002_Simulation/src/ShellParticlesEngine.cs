@@ -64,7 +64,7 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     protected override void Add(WeaponShellNode node)
     {
-        if (node.position.__n89a90f37b6e967ef26a58ee2())
+        if (node.position.weaponOwnedByMe)
         {
             node.healthSource.GetShotIsGoingToBeFired().subscribers += OnWeaponFired;
             _currentPrefab = node.shellParticlesComponent.shellParticlesPrefab;

@@ -69,7 +69,7 @@ internal sealed class ShieldPlacementEngine : IWaitForFrameworkInitialization, I
         if (_nodesDB.QueryNode<MachineNode3>(machineId, out machine))
         {
             machine.StatsState.activationConfirmed.Dispatch(ref machineId);
-            ownerId = machine.PhysicsState.GetOwnerId();
+            ownerId = machine.PhysicsState.ownerId;
             Rigidbody rigidbody = machine.ControlState.GetRigidbody();
 
             RaycastHit hit;

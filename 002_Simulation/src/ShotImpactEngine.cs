@@ -56,7 +56,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
             pathwayEntityView.ldj.GetPhysicsMovementDispatcher().Dispatch(ref simulationID);
             pathwayEntityView.ldj.GetSfxPlanDispatcher().Dispatch(ref simulationID);
 
-            if (pathwayEntityView.lda.__n89a90f37b6e967ef26a58ee2())
+            if (pathwayEntityView.lda.weaponOwnedByMe)
             {
                 float timeLeft = pathwayEntityView.ldg.GetFactor();
                 _timerUpdateSignal.Dispatch(ref timeLeft);

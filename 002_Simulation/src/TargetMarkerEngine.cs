@@ -142,12 +142,12 @@ internal sealed class TargetMarkerEngine : IEngine, INodesEngine, IInjectionList
     }
 
     private void OnActivated(ChunkState state, int nodeId) {
-        int ownerId = state.GetOwnerId();
+        int ownerId = state.ownerId;
         ShowMarker(ownerId, _nodesByOwner[ownerId][nodeId]);
     }
 
     private void OnDeactivated(ChunkState state, int nodeId) {
-        int ownerId = state.GetOwnerId();
+        int ownerId = state.ownerId;
         HideMarker(ownerId);
     }
 

@@ -139,7 +139,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
         int targetComponentID;
         if (!LayerTargetMapper.IsDamageable(targetType) ||
             !SetIDs(collider, targetType, out targetComponentID, 
-				node.identity.IsHostile()))
+				node.identity.isEnemy))
         {
             return;
         }
@@ -198,7 +198,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
         }
 
         int targetComponentID;
-        if (!SetIDs(collider, targetType, out targetComponentID, node.identity.IsHostile()))
+        if (!SetIDs(collider, targetType, out targetComponentID, node.identity.isEnemy))
         {
             return;
         }

@@ -55,7 +55,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         {
             VehicleNode6 node = obj as VehicleNode6;
             TargetGroupState group;
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             if (!m_groups.TryGetValue(ownerId, out group))
             {
                 group = new TargetGroupState();
@@ -92,7 +92,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         if (obj is VehicleNode6)
         {
             VehicleNode6 node = obj as VehicleNode6;
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             if (m_groups.ContainsKey(ownerId))
             {
                 TargetGroupState group = m_groups[ownerId];
@@ -121,7 +121,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         VehicleNode6 node;
         if (nodesDB.QueryNode<VehicleNode6>(a_id, out node))
         {
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             TargetGroupState group;
             if (m_groups.TryGetValue(ownerId, out group))
             {
@@ -137,7 +137,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         VehicleNode6 node;
         if (nodesDB.QueryNode<VehicleNode6>(a_id, out node))
         {
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             TargetGroupState group;
             if (m_groups.TryGetValue(ownerId, out group))
             {
@@ -151,7 +151,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         VehicleNode6 node;
         if (nodesDB.QueryNode<VehicleNode6>(a_id, out node))
         {
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             ItemDescriptor item = node.Aim.itemDescriptor;
             TargetGroupState group = m_groups[ownerId];
             if (a_isActive)
@@ -310,7 +310,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         VehicleNode6 node;
         if (nodesDB.QueryNode<VehicleNode6>(a_message.nodeId, out node))
         {
-            int ownerId = node.Stats.GetOwnerId();
+            int ownerId = node.Stats.ownerId;
             TargetGroupState group;
             if (m_groups.TryGetValue(ownerId, out group))
             {

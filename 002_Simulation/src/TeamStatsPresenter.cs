@@ -498,7 +498,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
 
         Ray ray = this.mainCamera.ScreenPointToRay(this.screenCenter);
         Vector3 extents = aimNode.extentsNode.GetExtents();
-        int machineID = aimNode.ownerNode.GetMachineId();
+        int machineID = aimNode.ownerNode.machineId;
         float radius;
 
         if (!this.radiusCache.TryGetValue(machineID, out radius))
@@ -577,7 +577,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         aimNode.teleportNode.distance = distance;
         aimNode.teleportNode.teleportActivated = true;
         aimNode.teleportNode.teleportStarted.Dispatch(ref entityID);
-        this.effectPacket.SetState(true, aimNode.ownerNode.GetPlayerId(), entityID);
+        this.effectPacket.SetState(true, aimNode.ownerNode.ownerId, entityID);
         this.TeleportService.SendEvent(NetworkEvent.BroadcastActivateTeleportEffect, this.effectPacket);
         aimNode.confirmationNode.activationConfirmed.Dispatch(ref entityID);
     }

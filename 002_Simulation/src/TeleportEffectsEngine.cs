@@ -69,7 +69,7 @@ using Xft;
                 _teleportTime = teleportNode.MeshProviderRef.teleportTime;
                 PreallocateEffects(teleportNode);
 
-                int machineId = teleportNode.ChunkStateRef.GetMachineId();
+                int machineId = teleportNode.ChunkStateRef.machineId;
                 // Renderers are cached once per machine id, and Remove never clears this cache, so
                 // later nodes for the same machine reuse the first entry.
                 if (!_renderers.ContainsKey(machineId))
@@ -111,7 +111,7 @@ using Xft;
         void PreallocateEffects(ComponentNode node)
         {
             GameObject startEffect, endEffect, trailEffect, glowEffect;
-            if (!node.ChunkStateRef.IsEnemy())
+            if (!node.ChunkStateRef.isEnemy)
             {
                 startEffect = node.PhysicsViewRef.teleportStartEffectAlly;
                 endEffect = node.PhysicsViewRef.teleportEndEffectAlly;
@@ -176,7 +176,7 @@ using Xft;
             if (GetNodesDB().QueryNode<ComponentNode>(nodeId, out node))
             {
                 GameObject effect;
-                if (node.ChunkStateRef.IsEnemy())
+                if (node.ChunkStateRef.isEnemy)
                 {
                     effect = node.PhysicsViewRef.teleportEndEffectEnemy;
                 }
@@ -187,7 +187,7 @@ using Xft;
 
                 PlayEffect(node, effect, false);
                 // Visibility is restored only after the end effect has been placed.
-                SetMachineVisible(node.ChunkStateRef.GetMachineId(), true);
+                SetMachineVisible(node.ChunkStateRef.machineId, true);
             }
         }
 
@@ -201,7 +201,7 @@ using Xft;
             if (GetNodesDB().QueryNode<ComponentNode>(nodeId, out node))
             {
                 GameObject trailEffect, glowEffect;
-                if (node.ChunkStateRef.IsEnemy())
+                if (node.ChunkStateRef.isEnemy)
                 {
                     trailEffect = node.PhysicsViewRef.teleportTrailEffectEnemy;
                     glowEffect = node.PhysicsViewRef.teleportGlowingCenterEffectEnemy;
@@ -223,7 +223,7 @@ using Xft;
             if (GetNodesDB().QueryNode<ComponentNode>(nodeId, out node))
             {
                 GameObject effect;
-                if (node.ChunkStateRef.IsEnemy())
+                if (node.ChunkStateRef.isEnemy)
                 {
                     effect = node.PhysicsViewRef.teleportStartEffectEnemy;
                 }
@@ -235,7 +235,7 @@ using Xft;
                 PlayEffect(node, effect, false);
                 // Hides every cached renderer and weapon trail of the machine until the end effect
                 // runs.
-                SetMachineVisible(node.ChunkStateRef.GetMachineId(), false);
+                SetMachineVisible(node.ChunkStateRef.machineId, false);
             }
         }
 
@@ -286,7 +286,7 @@ using Xft;
             ComponentNode playerNode = null;
             for (int i = 0; i < nodes.Count; i++)
             {
-                if (nodes[i].ChunkStateRef.GetPlayerId() == data.playerId)
+                if (nodes[i].ChunkStateRef.ownerId == data.playerId)
                 {
                     playerNode = nodes[i];
                     break;

@@ -103,11 +103,11 @@ internal sealed class TeleportEngine2 : IWaitForFrameworkDestruction, IEngine, I
         for (int i = 0; i < nodes.Count; i++)
         {
             TeleportableNode node = nodes[i];
-            if (node.ownerComponent.GetOwnerId() == id)
+            if (node.ownerComponent.ownerId == id)
             {
                 if (node.teleportComponent.teleportActivated)
                 {
-                    int machineId = node.ownerComponent.GetMachineId();
+                    int machineId = node.ownerComponent.machineId;
                     Vector3 destination = node.teleportComponent.destination;
                     Rigidbody rigidbody = node.rigidbodyComponent.GetRigidbody();
                     Vector3 direction = (destination - rigidbody.position).normalized;
@@ -129,9 +129,9 @@ internal sealed class TeleportEngine2 : IWaitForFrameworkDestruction, IEngine, I
         for (int i = 0; i < nodes.Count; i++)
         {
             TeleportableNode node = nodes[i];
-            if (node.ownerComponent.IsLocal() && node.teleportComponent.teleportActivated)
+            if (node.ownerComponent.weaponOwnedByMe && node.teleportComponent.teleportActivated)
             {
-                int machineId = node.ownerComponent.GetMachineId();
+                int machineId = node.ownerComponent.machineId;
                 Vector3 destination = node.teleportComponent.destination;
                 Rigidbody rigidbody = node.rigidbodyComponent.GetRigidbody();
                 Vector3 direction = (destination - rigidbody.position).normalized;
@@ -173,7 +173,7 @@ internal sealed class TeleportEngine2 : IWaitForFrameworkDestruction, IEngine, I
         int nodeId = node.ID;
         node.teleportComponent.teleportEnded.Dispatch(ref nodeId);
 
-        _packet.SetState(false, node.ownerComponent.GetOwnerId(), node.ID);
+        _packet.SetState(false, node.ownerComponent.ownerId, node.ID);
         Context.SendEvent(NetworkEvent.BroadcastActivateTeleportEffect, _packet);
     }
 
@@ -207,7 +207,7 @@ internal sealed class TeleportEngine2 : IWaitForFrameworkDestruction, IEngine, I
         TeleportableNode node;
         if (GetNodesDB().QueryNode<TeleportableNode>(nodeId, out node))
         {
-            int machineId = node.ownerComponent.GetMachineId();
+            int machineId = node.ownerComponent.machineId;
             Rigidbody rigidbody = node.rigidbodyComponent.GetRigidbody();
 
             _velocities[machineId] = rigidbody.velocity;

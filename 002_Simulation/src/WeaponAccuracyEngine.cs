@@ -56,7 +56,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		if (obj is SpawnNode2)
 		{
 			var entityView = obj as SpawnNode2;
-			if (entityView.anag.__n89a90f37b6e967ef26a58ee2() && entityView.amzz.GetItemCategory() != ItemCategory.TeslaRam)
+			if (entityView.anag.weaponOwnedByMe && entityView.amzz.GetItemCategory() != ItemCategory.TeslaRam)
 			{
 				var itemDescriptor = entityView.amzy.itemDescriptor;
 				Dictionary<int, SpawnNode2> dictionary;
@@ -70,7 +70,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 
 				// we may have added this node after the selected item changed
 				if (itemDescriptor.Equals(selectedItem))
-					OnSelectedItemChanged(entityView.anag.__n271c675347e872f04ed1e144(), selectedItem);
+					OnSelectedItemChanged(entityView.anag.machineId, selectedItem);
 			}
 		}
 		else if (obj is ProfileNode)
@@ -136,7 +136,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		this.UpdateVelocities(node.anac, node.anad.T);
 		this.UpdateRepeatFiringModifier(stats, accuracy, node.anaf, firing, startTime);
 		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.__n644de152ef25070efda3e519());
-		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.__n271c675347e872f04ed1e144(), stats);
+		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.machineId, stats);
 		accuracy.totalAccuracy = stats.__nee1bb98c43643fa68a24c482() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.__n04360111997cb68751514cc6();
 		accuracy.crosshairAccuracyModifier = this.ComputeCrosshairModifier(stats, accuracy, movingInaccuracy);
 	}

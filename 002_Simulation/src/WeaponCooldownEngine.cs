@@ -209,7 +209,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 
 		if (!_nodesPerGroup.TryGetValue(slotData.GetSlotIndex(), out group))
         {
-            ItemCooldownTracker ammoGroup = new ItemCooldownTracker(slotData.GetIsLocal());
+            ItemCooldownTracker ammoGroup = new ItemCooldownTracker(slotData.weaponOwnedByMe);
             _nodesPerGroup[slotData.GetSlotIndex()] = ammoGroup;
 			group = ammoGroup;
         }

@@ -97,8 +97,8 @@ sealed class WeaponCooldownEngine2 : IWaitForFrameworkDestruction, INodesEngine,
         {
             VisibilityNode visibilityNode = node as VisibilityNode;
 
-            if (visibilityNode.ownerComponent.IsLocal())
-                _localPlayerId = visibilityNode.ownerComponent.GetOwnerId();
+            if (visibilityNode.ownerComponent.weaponOwnedByMe)
+                _localPlayerId = visibilityNode.ownerComponent.ownerId;
         }
     }
 
@@ -140,7 +140,7 @@ sealed class WeaponCooldownEngine2 : IWaitForFrameworkDestruction, INodesEngine,
         {
             VisibilityNode node = nodes[i];
 
-            if (node.ownerComponent.GetOwnerId() == playerId
+            if (node.ownerComponent.ownerId == playerId
                 && node.itemDescriptorComponent.itemDescriptor.Equals(_currentItem)
                 && node.cooldownComponent.GetCooldownTime() > 1f)
             {

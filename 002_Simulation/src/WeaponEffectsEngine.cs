@@ -140,7 +140,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         ShowEffect(vfx, hit.Position, hit.Direction);
 
-        if ((bool)cannon.acbc.__n89a90f37b6e967ef26a58ee2())
+        if ((bool)cannon.acbc.weaponOwnedByMe)
             PlaySoundAt(cannon.acbf.GetName(), hit.Position);
         else if (childStatus && hit.IsCritical)
             PlaySoundAt(cannon.acbf.GetEnemyHasHitPlayerAudioEvent(), hit.Position);
@@ -220,7 +220,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
     {
         foreach (var cannon in cannonsById)
         {
-            if (cannon.Value.acbc.__n271c675347e872f04ed1e144() == machineId)
+            if (cannon.Value.acbc.machineId == machineId)
             {
                 cannon.Value.acbl.teslaBladesParentGameObject.SetActive(!stunComponent.stunned);
             }

@@ -111,7 +111,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         PrepareObjectPoolFor(onDeathNode, isBlue);
 
-        if (onDeathNode.aexh.__n89a90f37b6e967ef26a58ee2() || onDeathNode.aexh.__n81487d3761a6f530519c35fa())
+        if (onDeathNode.aexh.weaponOwnedByMe || onDeathNode.aexh.ownedByAi)
         {
             var eventSender = onDeathNode.aexi;
 
@@ -128,7 +128,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
     {
         var onDeathNode = node as ctc;
 
-        if (onDeathNode.aexh.__n89a90f37b6e967ef26a58ee2() || onDeathNode.aexh.__n81487d3761a6f530519c35fa())
+        if (onDeathNode.aexh.weaponOwnedByMe || onDeathNode.aexh.ownedByAi)
         {
             var eventSender = onDeathNode.aexi;
 

@@ -52,7 +52,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
 
         _nodes[playerNode.InventoryComponent.itemDescriptor] = playerNode;
 
-        if (playerNode.StatusComponent.IsLocal() || playerNode.StatusComponent.IsBot())
+        if (playerNode.StatusComponent.weaponOwnedByMe || playerNode.StatusComponent.ownedByAi)
         {
             SubscribeHitEvents(playerNode.HullComponent);
         }
@@ -64,7 +64,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
     {
         PlayerEntityNode3 playerNode = node as PlayerEntityNode3;
 
-        if (playerNode.StatusComponent.IsLocal() || playerNode.StatusComponent.IsBot())
+        if (playerNode.StatusComponent.weaponOwnedByMe || playerNode.StatusComponent.ownedByAi)
         {
             Crew crew = playerNode.HullComponent;
 

@@ -151,7 +151,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         {
             var hge = iterator[index];
 
-            if (hge.Shields.IsLocal() == true && hge.Thrusters.Enabled == true && hge.Modules.HasTargets == true)
+            if (hge.Shields.weaponOwnedByMe == true && hge.Thrusters.Enabled == true && hge.Modules.HasTargets == true)
             {
                 FireShot(hge);
                 break;
@@ -209,9 +209,9 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
         FireShotAtTarget(hge, targets.MachineId, currentTarget, targets.TargetOffset, targets.TargetType);
         TryActionLogicOnDestroyedTank(hge);
         DispatchHitState(hge, origin, Quaternion.identity, targets.TargetType,
-            targets.TargetPlayerId == playerSpawn.ownerId, playerSpawn.IsLocal(), myTargetRigidBody);
+            targets.TargetPlayerId == playerSpawn.ownerId, playerSpawn.weaponOwnedByMe, myTargetRigidBody);
 
-        if (playerSpawn.IsLocal() == true)
+        if (playerSpawn.weaponOwnedByMe == true)
         {
             PlayerFiredRecoilShake(hge.Sensors);
 

@@ -44,7 +44,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		else if (obj is EntityNode)
 		{
 			EntityNode entity_onlinePlayerComponent = obj as EntityNode;
-			if (entity_onlinePlayerComponent.StateComponent.__n89a90f37b6e967ef26a58ee2())
+			if (entity_onlinePlayerComponent.StateComponent.weaponOwnedByMe)
 			{
 				entity_onlinePlayerComponent.InputComponent.activate.subscribers += new Action<ActivationEvent, int>(this.OnActivation);
 			}
@@ -64,7 +64,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		else if (obj is EntityNode)
 		{
 			EntityNode entity_onlinePlayerComponent = obj as EntityNode;
-			if (entity_onlinePlayerComponent.StateComponent.__n89a90f37b6e967ef26a58ee2())
+			if (entity_onlinePlayerComponent.StateComponent.weaponOwnedByMe)
 			{
 				entity_onlinePlayerComponent.InputComponent.activate.subscribers -= new Action<ActivationEvent, int>(this.OnActivation);
 			}
@@ -173,7 +173,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			for (int i = 0; i < list.Count; i++)
 			{
 				EntityNode vcomponent_onlinePlayerComponent = list[i];
-				if (vcomponent_onlinePlayerComponent.StateComponent.__n271c675347e872f04ed1e144() == onlinePlayerId)
+				if (vcomponent_onlinePlayerComponent.StateComponent.machineId == onlinePlayerId)
 				{
 					Material sourceMaterial = vcomponent_onlinePlayerComponent.RenderComponent.__n507088fd4ae3f2950fc7856d();
 					m.shader = sourceMaterial.shader;
@@ -236,7 +236,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			for (int i = 0; i < list.Count; i++)
 			{
 				EntityNode entity = list[i];
-				if (entity.StateComponent.__n271c675347e872f04ed1e144() == value)
+				if (entity.StateComponent.machineId == value)
 				{
 					bth networkComponent = entity.NetworkComponent;
 					networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!groupVisible);
@@ -262,7 +262,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		EntityNode vcomponent_onlinePlayerComponent;
 		if (this.GetNodesDB().QueryNode<EntityNode>(onlinePlayerId, out vcomponent_onlinePlayerComponent))
 		{
-			int machineId = vcomponent_onlinePlayerComponent.StateComponent.__n271c675347e872f04ed1e144();
+			int machineId = vcomponent_onlinePlayerComponent.StateComponent.machineId;
 			MachineEntityNode2 machine;
 			if (this.GetNodesDB().QueryNode<MachineEntityNode2>(machineId, out machine))
 			{
@@ -307,7 +307,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		for (int i = 0; i < list.Count; i++)
 		{
 			EntityNode entity = list[i];
-			if (entity.StateComponent.__n271c675347e872f04ed1e144() == this.ownMachineId)
+			if (entity.StateComponent.machineId == this.ownMachineId)
 			{
 				bth networkComponent = entity.NetworkComponent;
 				networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!toggleVisible);
@@ -328,7 +328,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		for (int i = 0; i < list.Count; i++)
 		{
 			EntityNode entity = list[i];
-			if (entity.StateComponent.__n271c675347e872f04ed1e144() == friendId)
+			if (entity.StateComponent.machineId == friendId)
 			{
 				Material sourceMaterial = entity.RenderComponent.__n5776ba23ed6eb39c2a8869b0();
 				playerMaterial.shader = sourceMaterial.shader;

@@ -37,16 +37,6 @@ internal class ChatChannel
 		return _colourKey;
 	}
 
-	public ChatColourKey GetColour()
-	{
-		return _colourKey;
-	}
-
-	public ChatColourKey __n565954dd98f8f6430fce8a8f()
-	{
-		return _colourKey;
-	}
-
 	public bool IsMuted()
 	{
 		return _muted;

@@ -20,7 +20,7 @@ internal sealed class ChatChannelTagPresenter
             if (channel != null)
             {
                 GetTagView().label.text = FormatChannelName(channel.GetName());
-                GetTagView().label.color = ChatColours.GetColour(channel.GetColour());
+                GetTagView().label.color = ChatColours.GetColour(channel.GetColourKey());
             }
             else
             {

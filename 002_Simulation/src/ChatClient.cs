@@ -16,7 +16,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
 
     public bool IsOnline()
     {
-        return this.agce();
+        return this.IsActive();
     }
 
     public void SubscribeStatusChanged(EventHandler events)

@@ -59,7 +59,7 @@ internal sealed class ChatInputController
 
     internal void ApplyChannelColour(ChatChannel channel)
     {
-        ChatColourKey colourKey = channel != null ? channel.__n565954dd98f8f6430fce8a8f() : ChatColourKey.None;
+        ChatColourKey colourKey = channel != null ? channel.GetColourKey() : ChatColourKey.None;
         Color colour = ChatColours.GetColour(colourKey);
         if (GetChatInput().placeholder != null)
         {

@@ -162,11 +162,11 @@ internal sealed class ChunkMeshBuilder
 			int num = 0;
 			for (byte b2 = 0; b2 < r.GetCount(); b2 = (byte)(b2 + 1))
 			{
-				Color32 value = r[b2].kdl();
+				Color32 value = r[b2].GetPrimaryColor();
 				int num2 = num;
 				num = num2 + 1;
 				b[num2] = value;
-				Color32 value2 = r[b2].kdn();
+				Color32 value2 = r[b2].GetSecondaryColor();
 				num2 = num;
 				num = num2 + 1;
 				b[num2] = value2;

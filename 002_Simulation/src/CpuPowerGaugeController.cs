@@ -126,7 +126,7 @@ internal sealed class CpuPowerGaugeController : Svelto.Context.IWaitForFramework
 
     private void OnMirrorToggled(bool mirrored) {
         this.mirrorMultiplier = mirrored ? 2u : 1u;
-        if (this.PlacementMode.ihk() == 0) {
+        if (this.PlacementMode.GetCurrentMode() == 0) {
             this.placementCpu = this.PowerCalculator.GetCpuRating(this.CubeTypes.GetCubeType()) * this.mirrorMultiplier;
             TweenExtensions.Kill(this.sequence, false);
             this.gauge.CurrentCpuSliderValue = Mathf.Clamp01(((float) this.currentCpu) / ((float) this.PowerCap.GetMaxPower()));

@@ -35,13 +35,4 @@ internal sealed class CubeColor
         return _flag;
     }
 
-    public Color32 kdl()
-    {
-        return _primary;
-    }
-
-    public Color32 kdn()
-    {
-        return _secondary;
-    }
 }

@@ -37,16 +37,6 @@ internal sealed class EditModeService : IComponent, IEditingInputHandler, IEditi
         return _currentMode;
     }
 
-    public PlacementMode GetCurrentWorkspaceState()
-    {
-        return _currentMode;
-    }
-
-    public PlacementMode ihk()
-    {
-        return _currentMode;
-    }
-
     public void EnableToolMode(PlacementMode mode)
     {
         _disabledModes.Remove(mode);

@@ -162,7 +162,7 @@ internal sealed class EmpStunEngine : Svelto.Context.IWaitForFrameworkDestructio
 		global::MachineStunNode machineNode;
 		if (GetNodesDb().QueryNode<global::MachineStunNode>(machineId, out machineNode))
 		{
-			UnityEngine.Vector3 offset = machineNode.positionComponent.__nf33d8e443550d4101751fe7d().worldCenterOfMass - empNode.vbv.empLocatorTransform.position;
+			UnityEngine.Vector3 offset = machineNode.positionComponent.GetRigidbody().worldCenterOfMass - empNode.vbv.empLocatorTransform.position;
 			UnityEngine.Vector3 flatOffset = UnityEngine.Vector3.ProjectOnPlane(offset, UnityEngine.Vector3.up);
 			float range = empNode.vbu.range;
 			if (UnityEngine.Vector3.SqrMagnitude(flatOffset) <= range * range)

@@ -112,7 +112,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
 
         if (effect.__n8f622c012b53d4954b5346d0())
         {
-            float elapsed = UnityEngine.Time.timeSinceLevelLoad - node.amym.__nccc147c882975c5e50f3eb2e();
+            float elapsed = UnityEngine.Time.timeSinceLevelLoad - node.amym.launchTime;
             
             if (elapsed > effect.__nd5ce63456f8545125e0e3846())
             {

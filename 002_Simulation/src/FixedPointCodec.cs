@@ -22,13 +22,6 @@ public static class FixedPointCodec
         public short y;
         public short z;
 
-        public short X { get { return x; } set { x = value; } }
-        public short Y { get { return y; } set { y = value; } }
-        public short Z { get { return z; } set { z = value; } }
-
-        public short mwc { get { return x; } set { x = value; } }
-        public short mwd { get { return y; } set { y = value; } }
-        public short mwe { get { return z; } set { z = value; } }
     }
 
     public struct CompressedQuaternion
@@ -37,17 +30,6 @@ public static class FixedPointCodec
         public short y;
         public short z;
 
-        public short X { get { return x; } set { x = value; } }
-        public short Y { get { return y; } set { y = value; } }
-        public short Z { get { return z; } set { z = value; } }
-
-        public short A { get { return x; } set { x = value; } }
-        public short B { get { return y; } set { y = value; } }
-        public short C { get { return z; } set { z = value; } }
-
-        public short mvz { get { return x; } set { x = value; } }
-        public short mwa { get { return y; } set { y = value; } }
-        public short mwb { get { return z; } set { z = value; } }
     }
 
     static short Pack(float value, int scale)

@@ -116,11 +116,6 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         }
     }
 
-    public bool agce()
-    {
-        return _connected;
-    }
-
     public bool __nc565a4e8adb5f290b5789a2c()
     {
         return _connected || _connecting;

@@ -123,7 +123,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 
     public void HandleEditingInput(EditingInputState axis)
 	{
-		if (DisplayCubePainter() && EditMode.GetCurrentWorkspaceState() == EditModeService.PlacementMode.Paint && DisplayCubePainter().isActiveAndEnabled
+		if (DisplayCubePainter() && EditMode.GetCurrentMode() == EditModeService.PlacementMode.Paint && DisplayCubePainter().isActiveAndEnabled
 			&& !InputLock.IsRunning())
 		{
 			if (axis[EditingInputAxis.ROTATE_CUBE] != 0)

@@ -74,7 +74,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 				node.Collision.SetIsLocked(false);
 			}
 			float timeSinceLevelLoad = Time.timeSinceLevelLoad;
-			float launchTime = launchTimer.__nccc147c882975c5e50f3eb2e();
+			float launchTime = launchTimer.launchTime;
 			float elapsed = timeSinceLevelLoad - launchTime;
 			if (elapsed > 2.5f || node.Sound.__n27433e860171f6ef180783a5())
 			{

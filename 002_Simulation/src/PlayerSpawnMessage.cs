@@ -34,13 +34,13 @@ internal sealed class PlayerSpawnMessage : SerializableBase {
     binaryWriter.Write(playerName);
     binaryWriter.Write(ownerId);
     FixedPointCodec.CompressedVector3 compressedPosition = FixedPointCodec.Compress(position, FixedPointCodec.CompressionPrecision.High);
-    binaryWriter.Write(compressedPosition.mwc);
-    binaryWriter.Write(compressedPosition.mwd);
-    binaryWriter.Write(compressedPosition.mwe);
+    binaryWriter.Write(compressedPosition.x);
+    binaryWriter.Write(compressedPosition.y);
+    binaryWriter.Write(compressedPosition.z);
     FixedPointCodec.CompressedQuaternion compressedRotation = FixedPointCodec.CompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Low);
-    binaryWriter.Write(compressedRotation.mvz);
-    binaryWriter.Write(compressedRotation.mwa);
-    binaryWriter.Write(compressedRotation.mwb);
+    binaryWriter.Write(compressedRotation.x);
+    binaryWriter.Write(compressedRotation.y);
+    binaryWriter.Write(compressedRotation.z);
     return memoryStream.ToArray();
    }
   }
@@ -55,14 +55,14 @@ internal sealed class PlayerSpawnMessage : SerializableBase {
     playerName = binaryReader.ReadString();
     ownerId = binaryReader.ReadInt32();
     FixedPointCodec.CompressedVector3 compressedPosition = new FixedPointCodec.CompressedVector3();
-    compressedPosition.mwc = binaryReader.ReadInt16();
-    compressedPosition.mwd = binaryReader.ReadInt16();
-    compressedPosition.mwe = binaryReader.ReadInt16();
+    compressedPosition.x = binaryReader.ReadInt16();
+    compressedPosition.y = binaryReader.ReadInt16();
+    compressedPosition.z = binaryReader.ReadInt16();
     position = FixedPointCodec.Decompress(compressedPosition, FixedPointCodec.CompressionPrecision.High);
     FixedPointCodec.CompressedQuaternion compressedRotation = new FixedPointCodec.CompressedQuaternion();
-    compressedRotation.mvz = binaryReader.ReadInt16();
-    compressedRotation.mwa = binaryReader.ReadInt16();
-    compressedRotation.mwb = binaryReader.ReadInt16();
+    compressedRotation.x = binaryReader.ReadInt16();
+    compressedRotation.y = binaryReader.ReadInt16();
+    compressedRotation.z = binaryReader.ReadInt16();
     rotation = FixedPointCodec.DecompressQuaternion(compressedRotation, FixedPointCodec.CompressionPrecision.Low);
    }
   }

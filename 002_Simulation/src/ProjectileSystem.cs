@@ -176,7 +176,7 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
         AudioComponent4 range = projectileNode.rangeComponent;
 
         float travelledDistance = Vector3.Distance(motion.GetStartPosition(), projectileTransform.position);
-        float elapsedTime = Time.timeSinceLevelLoad - launchTimer.GetLaunchTime();
+        float elapsedTime = Time.timeSinceLevelLoad - launchTimer.launchTime;
 
         if (ammo.NeedsVelocityInheritance())
         {
@@ -209,7 +209,7 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
 
         float rearTime = elapsedTime - Time.deltaTime;
         float frontTime = elapsedTime - Time.deltaTime;
-        float nextTime = Time.timeSinceLevelLoad - launchTimer.GetLaunchTime() + Time.deltaTime;
+        float nextTime = Time.timeSinceLevelLoad - launchTimer.launchTime + Time.deltaTime;
 
         Vector3 rearPosition = ComputePosition(rearTime, motion.GetStartPosition(), motion.GetStartVelocity());
         Vector3 frontPosition = ComputePosition(frontTime, motion.GetStartPosition(), motion.GetStartVelocity());

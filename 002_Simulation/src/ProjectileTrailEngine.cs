@@ -83,7 +83,7 @@ internal sealed class ProjectileTrailEngine : IEngine, INodesEngine, INodeEngine
 	{
 		WeaponNode weaponNode = this.activeNodes[nodeId];
 		TrailRenderer trailRenderer = weaponNode.Health.GetTrailRenderer();
-		float elapsed = Time.timeSinceLevelLoad - weaponNode.Aim.GetLaunchTime();
+		float elapsed = Time.timeSinceLevelLoad - weaponNode.Aim.launchTime;
 		if (elapsed < weaponNode.Health.GetTrailTime())
 		{
 			trailRenderer.time = elapsed;

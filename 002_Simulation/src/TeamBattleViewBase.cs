@@ -52,7 +52,7 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
     {
         foreach (ChatChannel channel in ChannelRegistry)
         {
-            if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Battle)
+            if (channel.GetColourKey() == ChatColourKey.Battle)
             {
                 return channel;
             }
@@ -64,7 +64,7 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
     {
         foreach (ChatChannel channel in ChannelRegistry)
         {
-            if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.BattleTeam)
+            if (channel.GetColourKey() == ChatColourKey.BattleTeam)
             {
                 return channel;
             }
@@ -80,7 +80,7 @@ internal class TeamBattleViewBase : SocialChatBase, IInjectionListener
 
     private static void SetClanEmblemVisibility(ChatChannel channel)
     {
-        if (channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Custom || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Public || channel.__n565954dd98f8f6430fce8a8f() == ChatColourKey.Clan)
+        if (channel.GetColourKey() == ChatColourKey.Custom || channel.GetColourKey() == ChatColourKey.Public || channel.GetColourKey() == ChatColourKey.Clan)
         {
             channel.SetMuted(true);
         }

@@ -33,12 +33,12 @@ internal sealed class TransformSnapshot : SerializableBase
 			{
 				global::FixedPointCodec.CompressedVector3 compressedPosition = global::FixedPointCodec.Compress(this.Position, global::FixedPointCodec.CompressionPrecision.Position);
 				global::FixedPointCodec.CompressedQuaternion compressedRotation = global::FixedPointCodec.CompressQuaternion(this.Rotation, global::FixedPointCodec.CompressionPrecision.Rotation);
-				binaryWriter.Write(compressedPosition.mwc);
-				binaryWriter.Write(compressedPosition.mwd);
-				binaryWriter.Write(compressedPosition.mwe);
-				binaryWriter.Write(compressedRotation.mvz);
-				binaryWriter.Write(compressedRotation.mwa);
-				binaryWriter.Write(compressedRotation.mwb);
+				binaryWriter.Write(compressedPosition.x);
+				binaryWriter.Write(compressedPosition.y);
+				binaryWriter.Write(compressedPosition.z);
+				binaryWriter.Write(compressedRotation.x);
+				binaryWriter.Write(compressedRotation.y);
+				binaryWriter.Write(compressedRotation.z);
 				binaryWriter.Write((byte)this.Slot);
 				array = memoryStream.ToArray();
 			}
@@ -54,12 +54,12 @@ internal sealed class TransformSnapshot : SerializableBase
 			{
 				global::FixedPointCodec.CompressedVector3 compressedPosition = new global::FixedPointCodec.CompressedVector3();
 				global::FixedPointCodec.CompressedQuaternion compressedRotation = new global::FixedPointCodec.CompressedQuaternion();
-				compressedPosition.mwc = binaryReader.ReadInt16();
-				compressedPosition.mwd = binaryReader.ReadInt16();
-				compressedPosition.mwe = binaryReader.ReadInt16();
-				compressedRotation.mvz = binaryReader.ReadInt16();
-				compressedRotation.mwa = binaryReader.ReadInt16();
-				compressedRotation.mwb = binaryReader.ReadInt16();
+				compressedPosition.x = binaryReader.ReadInt16();
+				compressedPosition.y = binaryReader.ReadInt16();
+				compressedPosition.z = binaryReader.ReadInt16();
+				compressedRotation.x = binaryReader.ReadInt16();
+				compressedRotation.y = binaryReader.ReadInt16();
+				compressedRotation.z = binaryReader.ReadInt16();
 				this.Position = global::FixedPointCodec.Decompress(compressedPosition, global::FixedPointCodec.CompressionPrecision.Position);
 				this.Rotation = global::FixedPointCodec.DecompressQuaternion(compressedRotation, global::FixedPointCodec.CompressionPrecision.Rotation);
 				this.Slot = binaryReader.ReadByte();

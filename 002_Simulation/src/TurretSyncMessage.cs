@@ -27,35 +27,35 @@ internal sealed class TurretSyncMessage : SerializableBase
             {
                 var position = FixedPointCodec.Compress(Positions[0], FixedPointCodec.CompressionPrecision.Position);
 
-                writer.Write(position.X);
+                writer.Write(position.x);
 
-                writer.Write(position.Y);
+                writer.Write(position.y);
 
-                writer.Write(position.Z);
+                writer.Write(position.z);
 
                 var rotation = FixedPointCodec.CompressQuaternion(Rotations[0], FixedPointCodec.CompressionPrecision.Rotation);
 
-                writer.Write(rotation.X);
+                writer.Write(rotation.x);
 
-                writer.Write(rotation.Y);
+                writer.Write(rotation.y);
 
-                writer.Write(rotation.Z);
+                writer.Write(rotation.z);
 
                 position = FixedPointCodec.Compress(Positions[1], FixedPointCodec.CompressionPrecision.Position);
 
-                writer.Write(position.X);
+                writer.Write(position.x);
 
-                writer.Write(position.Y);
+                writer.Write(position.y);
 
-                writer.Write(position.Z);
+                writer.Write(position.z);
 
                 rotation = FixedPointCodec.CompressQuaternion(Rotations[1], FixedPointCodec.CompressionPrecision.Rotation);
 
-                writer.Write(rotation.X);
+                writer.Write(rotation.x);
 
-                writer.Write(rotation.Y);
+                writer.Write(rotation.y);
 
-                writer.Write(rotation.Z);
+                writer.Write(rotation.z);
 
                 writer.Write(this.Sequence);
 
@@ -78,41 +78,41 @@ internal sealed class TurretSyncMessage : SerializableBase
             {
                 var position = new FixedPointCodec.CompressedVector3();
 
-                position.X = reader.ReadInt16();
+                position.x = reader.ReadInt16();
 
-                position.Y = reader.ReadInt16();
+                position.y = reader.ReadInt16();
 
-                position.Z = reader.ReadInt16();
+                position.z = reader.ReadInt16();
 
                 Positions[0] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 var rotation = new FixedPointCodec.CompressedQuaternion();
 
-                rotation.X = reader.ReadInt16();
+                rotation.x = reader.ReadInt16();
 
-                rotation.Y = reader.ReadInt16();
+                rotation.y = reader.ReadInt16();
 
-                rotation.Z = reader.ReadInt16();
+                rotation.z = reader.ReadInt16();
 
                 Rotations[0] = FixedPointCodec.DecompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Rotation);
 
                 position = new FixedPointCodec.CompressedVector3();
 
-                position.X = reader.ReadInt16();
+                position.x = reader.ReadInt16();
 
-                position.Y = reader.ReadInt16();
+                position.y = reader.ReadInt16();
 
-                position.Z = reader.ReadInt16();
+                position.z = reader.ReadInt16();
 
                 Positions[1] = FixedPointCodec.Decompress(position, FixedPointCodec.CompressionPrecision.Position);
 
                 rotation = new FixedPointCodec.CompressedQuaternion();
 
-                rotation.X = reader.ReadInt16();
+                rotation.x = reader.ReadInt16();
 
-                rotation.Y = reader.ReadInt16();
+                rotation.y = reader.ReadInt16();
 
-                rotation.Z = reader.ReadInt16();
+                rotation.z = reader.ReadInt16();
 
                 Rotations[1] = FixedPointCodec.DecompressQuaternion(rotation, FixedPointCodec.CompressionPrecision.Rotation);
 

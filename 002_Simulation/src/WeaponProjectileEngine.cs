@@ -248,7 +248,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		{
 			ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
 			AmmoComponent rocketEntityStateComponent = cwbRocketEntityViewComponent.ioq;
-			float num = UnityEngine.Time.timeSinceLevelLoad - cwbRocketEntityViewComponent.ioo.__nccc147c882975c5e50f3eb2e();
+			float num = UnityEngine.Time.timeSinceLevelLoad - cwbRocketEntityViewComponent.ioo.launchTime;
 			Transform transform = cwbRocketEntityViewComponent.iok.T;
 			if (rocketEntityStateComponent.GetIsLocked())
 			{

@@ -228,8 +228,8 @@ internal sealed class EmpStunEffectsEngine :
                 }
                 
                 GameObject effect = EffectPool.Use(_currentPrefab.name, _createEffect);
-                effect.transform.parent = node.positionComponent.__nf33d8e443550d4101751fe7d().transform;
-                effect.transform.localPosition = node.positionComponent.__nf33d8e443550d4101751fe7d().centerOfMass;
+                effect.transform.parent = node.positionComponent.GetRigidbody().transform;
+                effect.transform.localPosition = node.positionComponent.GetRigidbody().centerOfMass;
                 effect.SetActive(true);
             }
         }
@@ -259,8 +259,8 @@ internal sealed class EmpStunEffectsEngine :
                 }
 
                 GameObject effect = EffectPool.Use(_currentPrefab.name, _createEffect);
-                effect.transform.parent = node.positionComponent.__nf33d8e443550d4101751fe7d().transform;
-                effect.transform.localPosition = node.positionComponent.__nf33d8e443550d4101751fe7d().centerOfMass;
+                effect.transform.parent = node.positionComponent.GetRigidbody().transform;
+                effect.transform.localPosition = node.positionComponent.GetRigidbody().centerOfMass;
                 effect.SetActive(true);
             }
         }
@@ -304,8 +304,8 @@ internal sealed class EmpStunEffectsEngine :
             }
 
             GameObject effect = EffectPool.Use(_currentPrefab.name, _createEffect);
-            effect.transform.parent = qm.payload.__nf33d8e443550d4101751fe7d().transform;
-            effect.transform.localPosition = qm.payload.__nf33d8e443550d4101751fe7d().centerOfMass;
+            effect.transform.parent = qm.payload.GetRigidbody().transform;
+            effect.transform.localPosition = qm.payload.GetRigidbody().centerOfMass;
             effect.SetActive(true);
         }
     }

@@ -179,7 +179,7 @@ internal sealed class AIBotSpawner : IInjectionListener
     {
         if (block.GetPersistentCubeData().isBatchable)
         {
-            block.color = (Color)_colorPalette[block.colourIndex].kdl();
+            block.color = (Color)_colorPalette[block.colourIndex].GetPrimaryColor();
         }
         else
         {

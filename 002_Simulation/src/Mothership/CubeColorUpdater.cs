@@ -62,12 +62,12 @@ namespace Mothership
                 Material material = _materials[i];
                 if (material.HasProperty(diffuse))
                 {
-                    Color color = _color != null ? (Color)_color.kdl() : material.GetColor(diffuse);
+                    Color color = _color != null ? (Color)_color.GetPrimaryColor() : material.GetColor(diffuse);
                     material.SetColor(diffuse, Tint(color));
                 }
                 if (material.HasProperty(specular))
                 {
-                    Color color = _color != null ? (Color)_color.kdn() : material.GetColor(specular);
+                    Color color = _color != null ? (Color)_color.GetSecondaryColor() : material.GetColor(specular);
                     material.SetColor(specular, Tint(color));
                 }
             }

@@ -93,14 +93,14 @@ namespace Mothership
                 {
                     if (key.HasProperty(ObfuscatedStrings.GetString(1517066059)))
                     {
-                        key.SetColor(ObfuscatedStrings.GetString(1517066059), (Color)initialColor.kdl());
-                        _initialDiffuseColors.Add((Color)initialColor.kdl());
+                        key.SetColor(ObfuscatedStrings.GetString(1517066059), (Color)initialColor.GetPrimaryColor());
+                        _initialDiffuseColors.Add((Color)initialColor.GetPrimaryColor());
                     }
 
                     if (key.HasProperty(ObfuscatedStrings.GetString(1517080571)))
                     {
-                        key.SetColor(ObfuscatedStrings.GetString(1517080571), (Color)initialColor.kdn());
-                        _initialSpecularColors.Add((Color)initialColor.kdn());
+                        key.SetColor(ObfuscatedStrings.GetString(1517080571), (Color)initialColor.GetSecondaryColor());
+                        _initialSpecularColors.Add((Color)initialColor.GetSecondaryColor());
                     }
                     // The third property keeps its current colour rather than taking one from
                     // initialColor.
@@ -128,13 +128,13 @@ namespace Mothership
             {
                 if (key.HasProperty(ObfuscatedStrings.GetString(1517066059)))
                 {
-                    key.SetColor(ObfuscatedStrings.GetString(1517066059), (Color)color.kdl());
-                    _initialDiffuseColors[x++] = (Color)color.kdl();
+                    key.SetColor(ObfuscatedStrings.GetString(1517066059), (Color)color.GetPrimaryColor());
+                    _initialDiffuseColors[x++] = (Color)color.GetPrimaryColor();
                 }
                 if (key.HasProperty(ObfuscatedStrings.GetString(1517080571)))
                 {
-                    key.SetColor(ObfuscatedStrings.GetString(1517080571), (Color)color.kdn());
-                    _initialSpecularColors[y++] = (Color)color.kdn();
+                    key.SetColor(ObfuscatedStrings.GetString(1517080571), (Color)color.GetSecondaryColor());
+                    _initialSpecularColors[y++] = (Color)color.GetSecondaryColor();
                 }
             }
         }

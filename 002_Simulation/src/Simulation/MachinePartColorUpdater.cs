@@ -21,7 +21,7 @@ namespace Simulation
 				return;
 			}
 
-			Color baseColor = (Color)_color.kdl();
+			Color baseColor = (Color)_color.GetPrimaryColor();
 			Color tinted = Color.Lerp(Color.black, baseColor, Mathf.Clamp01(healthRatio));
 			tinted.a = baseColor.a;
 

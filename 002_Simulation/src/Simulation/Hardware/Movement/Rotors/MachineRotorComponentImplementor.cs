@@ -49,11 +49,6 @@ namespace Simulation.Hardware.Movement.Rotors
 			return _rb;
 		}
 
-		public Rigidbody __nf33d8e443550d4101751fe7d()
-		{
-			return _rb;
-		}
-
 		public float __n6ca2799709ca5c8a1835ff62()
 		{
 			return _maxVelocity;

@@ -268,9 +268,9 @@ public class SocialTests
                 },
                 () =>
                 {
-                    if (!SocialCache.Platoon.IsGroup())
+                    if (!SocialCache.squadRoster.IsGroup())
                         return false;
-                    joined = !dialog.gameObject.activeSelf && SocialCache.Platoon.HasMember("boss");
+                    joined = !dialog.gameObject.activeSelf && SocialCache.squadRoster.HasMember("boss");
                     Array.Find(slots, slot => slot.index == 1).OnClick();
                     Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == Robocraft.GUI.PopupMenuType.Party).Listen(new Robocraft.GUI.GenericComponentMessage(
                         Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517042490)));
@@ -278,7 +278,7 @@ public class SocialTests
                 },
                 () =>
                 {
-                    if (SocialCache.Platoon.IsGroup())
+                    if (SocialCache.squadRoster.IsGroup())
                         return false;
                     left = true;
                     Array.Find(slots, slot => slot.index == 1).OnClick();
@@ -288,7 +288,7 @@ public class SocialTests
                 },
                 () =>
                 {
-                    if (!SocialCache.Platoon.HasMember("ally") || invite.gameObject.activeSelf)
+                    if (!SocialCache.squadRoster.HasMember("ally") || invite.gameObject.activeSelf)
                         return false;
                     invited = GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 10 && "ally".Equals(request.Parameters[1]));
                     return true;
@@ -296,7 +296,7 @@ public class SocialTests
         }
         finally
         {
-            SocialCache.Platoon = new SquadRoster();
+            SocialCache.squadRoster = new SquadRoster();
         }
         Assert.True(joined);
         Assert.True(left);

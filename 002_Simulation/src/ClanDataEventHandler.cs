@@ -12,11 +12,11 @@ internal sealed class ClanDataEventHandler : SocialEventRequestBase<ResultEntry[
 	protected override void OnEventReceived(EventData eventData)
 	{
 		string clanName = (string)eventData.Parameters[(byte)SocialParameterCode.ClanName];
-		if (SocialCache.Entries == null)
+		if (SocialCache.resultCache == null)
 		{
-			SocialCache.Entries = new Dictionary<string, ResultEntry>();
+			SocialCache.resultCache = new Dictionary<string, ResultEntry>();
 		}
-		SocialCache.Entries.Remove(clanName);
-		Broadcast(new List<ResultEntry>(SocialCache.Entries.Values).ToArray());
+		SocialCache.resultCache.Remove(clanName);
+		Broadcast(new List<ResultEntry>(SocialCache.resultCache.Values).ToArray());
 	}
 }

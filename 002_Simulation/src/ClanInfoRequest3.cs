@@ -61,7 +61,7 @@ internal sealed class ClanInfoRequest3 : ServiceOperationBase<ClanMemberSnapshot
         
         SocialCache.clanRating = new float?(rating);
         SocialCache.clanInfo = claninfo;
-        SocialCache.memberResults = new Dictionary<string, ResultEntry>();
+        SocialCache.resultCache = new Dictionary<string, ResultEntry>();
         
         return new ClanMemberSnapshot(claninfo, platoommembers, rating);
     }

@@ -24,11 +24,11 @@ sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, Res
         var webServicesInfo = new FeatureToggle(requestCanceled, operationErrorCode);
         clanInvitation = new ResultEntry(clanName, inviterName, clanLevel, webServicesInfo);
 
-        if (!SocialCache.alwy.ContainsKey(clanInvitation.Description))
+        if (!SocialCache.resultCache.ContainsKey(clanInvitation.Description))
         {
-            SocialCache.alwy.Add(clanInvitation.Description, clanInvitation);
+            SocialCache.resultCache.Add(clanInvitation.Description, clanInvitation);
         }
 
-        RaiseEvent(clanInvitation, SocialCache.alwy.Values.ToArray());
+        RaiseEvent(clanInvitation, SocialCache.resultCache.Values.ToArray());
     }
 }

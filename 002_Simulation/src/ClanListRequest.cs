@@ -56,7 +56,7 @@ internal sealed class ClanListRequest : ServiceOperationBase<ClanMemberSnapshot>
 
 		global::SocialCache.clanRating = clanStat;
 		global::SocialCache.clanInfo = clanInfo;
-		global::SocialCache.alwy = new System.Collections.Generic.Dictionary<string, ResultEntry>();
+		global::SocialCache.resultCache = new System.Collections.Generic.Dictionary<string, ResultEntry>();
 		return new ClanMemberSnapshot(clanInfo, members, clanStat);
 	}
 

@@ -16,7 +16,7 @@ internal sealed class FriendsRefreshRequest : SocialRequestBase, IGetFriendReque
 
 	protected override void _OnAnswerError(photon.OperationResponse operationResponse)
 	{
-		SocialCache.friendsCache = new Dictionary<string, ResultEntry>();
+		SocialCache.resultCache = new Dictionary<string, ResultEntry>();
 
 		base._OnAnswerError(operationResponse);
 	}

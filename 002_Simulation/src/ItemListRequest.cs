@@ -55,12 +55,12 @@ internal sealed class ItemListRequest : ServiceOperationBase<ResultEntry[]>, ISe
     {
         if (GetHasRetrieved())
         {
-            SocialCache.alwy = null;
+            SocialCache.resultCache = null;
             base.Execute();
             return;
         }
 
-        if (SocialCache.alwy != null)
+        if (SocialCache.resultCache != null)
         {
             SetIsDone(true);
             if (GetAnswer() != null)
@@ -68,7 +68,7 @@ internal sealed class ItemListRequest : ServiceOperationBase<ResultEntry[]>, ISe
                 Action<ResultEntry[]> callback = GetAnswer().succeed;
                 if (callback != null)
                 {
-                    callback(DictionaryCollectionExtensions.ToArray(SocialCache.alwy.Values));
+                    callback(DictionaryCollectionExtensions.ToArray(SocialCache.resultCache.Values));
                 }
             }
 
@@ -102,10 +102,10 @@ internal sealed class ItemListRequest : ServiceOperationBase<ResultEntry[]>, ISe
                                              new FeatureToggle(toggleEnabled, toggleValue));
         }
 
-        SocialCache.alwy = new Dictionary<string, ResultEntry>();
+        SocialCache.resultCache = new Dictionary<string, ResultEntry>();
         foreach (ResultEntry entry in entries)
         {
-            SocialCache.alwy.Add(entry.Description, entry);
+            SocialCache.resultCache.Add(entry.Description, entry);
         }
 
         return entries;

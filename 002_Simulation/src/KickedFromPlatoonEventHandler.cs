@@ -16,8 +16,8 @@ internal sealed class KickedFromPlatoonEventHandler : SocialEventBase, IClanEven
 
 	protected override void OnEventReceived(global::ExitGames.Client.Photon.EventData eventData)
 	{
-		global::SocialCache.alwr = new global::SquadRoster();
+		global::SocialCache.squadRoster = new global::SquadRoster();
 		this.InvokeAll();
-		global::GlobalEventHub.Instance().Publish<LoadoutChangedEvent, global::SquadRoster>(((global::SquadRoster)(global::SocialCache.alwr.Clone())));
+		global::GlobalEventHub.Instance().Publish<LoadoutChangedEvent, global::SquadRoster>(((global::SquadRoster)(global::SocialCache.squadRoster.Clone())));
 	}
 }

@@ -24,8 +24,8 @@ internal sealed class LoadoutUpdateRequest
 
     public override void ProcessResponse(OperationResponse response)
     {
-        SocialCache.Squad.SetMemberRole(this._data.memberName, this._data.role);
-        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster) SocialCache.Squad.Clone());
+        SocialCache.squadRoster.SetMemberRole(this._data.memberName, this._data.role);
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster) SocialCache.squadRoster.Clone());
     }
 
     protected override OperationRequest BuildOperationRequest()

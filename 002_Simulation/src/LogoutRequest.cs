@@ -44,9 +44,9 @@ internal sealed class LogoutRequest : SocialRequestBase, IServiceRequest<string>
 
     protected override void HandleResponse(OperationResponse a)
     {
-        if (SocialCache.Entries.ContainsKey(targetName))
+        if (SocialCache.resultCache.ContainsKey(targetName))
         {
-            SocialCache.Entries.Remove(targetName);
+            SocialCache.resultCache.Remove(targetName);
         }
         base.HandleResponse(a);
         SetDone(true);

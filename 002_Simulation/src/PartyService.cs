@@ -32,7 +32,7 @@ internal sealed class PartyService
 
 	private void ShowMemberMenu(ClickEventData click, PartyGUIView view)
 	{
-		SquadRoster party = SocialCache.Platoon;
+		SquadRoster party = SocialCache.squadRoster;
 		if (!party.IsGroup() || click.index >= party.MemberCount())
 		{
 			view.Broadcast(new WidgetHolder(click.widget));

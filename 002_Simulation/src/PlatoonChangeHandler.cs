@@ -12,11 +12,11 @@ internal sealed class PlatoonChangeHandler : SocialEventMessageBase<string, cuu>
 	{
 		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		LobbyPlayer.PlayerReadyState state = (LobbyPlayer.PlayerReadyState)(int)eventData.Parameters[(byte)SocialParameterCode.Status];
-		if (SocialCache.Platoon.HasMember(playerName))
+		if (SocialCache.squadRoster.HasMember(playerName))
 		{
-			SocialCache.Platoon.SetMemberRole(playerName, state);
+			SocialCache.squadRoster.SetMemberRole(playerName, state);
 		}
 		RaiseEvent(playerName, new cuu(InviteResponse.InviteResponseReceived, state));
-		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
 	}
 }

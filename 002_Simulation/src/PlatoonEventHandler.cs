@@ -10,8 +10,8 @@ internal sealed class PlatoonEventHandler : SocialEventBase, IPlatoonEventListen
 
 	protected override void OnEventReceived(EventData eventData)
 	{
-		SocialCache.Platoon = new SquadRoster();
+		SocialCache.squadRoster = new SquadRoster();
 		InvokeAll();
-		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
 	}
 }

@@ -20,13 +20,13 @@ internal sealed class PlatoonInfoOperation : SocialRequestBase, IServiceRequest,
         string platoonId = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonId);
         string leader = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonLeader);
         LobbyPlayer[] members = ParameterDictionaryExtensions.GetParameter<LobbyPlayer[]>(parameters, SocialParameterCode.UserList);
-        SocialCache.PlatoonInvite = null;
-        SocialCache.Platoon = new SquadRoster(platoonId, leader);
+        SocialCache.namedPosition = null;
+        SocialCache.squadRoster = new SquadRoster(platoonId, leader);
         for (int i = 0; i < members.Length; i++)
         {
-            SocialCache.Platoon.AddMember(members[i]);
+            SocialCache.squadRoster.AddMember(members[i]);
         }
-        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
     }
 
     protected override OperationRequest BuildOperationRequest()

@@ -16,7 +16,7 @@ internal sealed class PlatoonInviteEventHandler : SocialEventRequestBase<NamedPo
         var hasVehicle = (bool)parameters[(byte)SocialParameterCode.UseCustomAvatar];
         var playerRole = (int)parameters[(byte)SocialParameterCode.AvatarId];
         var vehicleWeight = new FeatureToggle(hasVehicle, playerRole);
-        SocialCache.PlatoonInvite = new NamedPosition(platoonLeaderPlayerName, vehicleWeight);
-        Broadcast(SocialCache.PlatoonInvite.Clone());
+        SocialCache.namedPosition = new NamedPosition(platoonLeaderPlayerName, vehicleWeight);
+        Broadcast(SocialCache.namedPosition.Clone());
     }
 }

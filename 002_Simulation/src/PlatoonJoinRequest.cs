@@ -39,16 +39,16 @@ internal sealed class PlatoonJoinRequest : SocialRequestBase, Svelto.ServiceLaye
         string platoonId = dict.GetParameter<string>(SocialParameterCode.PlatoonId);
         LobbyPlayer member = dict.GetParameter<LobbyPlayer>(SocialParameterCode.PlatoonMember);
 
-        if (SocialCache.alwr == null || !SocialCache.alwr.IsGroup())
+        if (SocialCache.squadRoster == null || !SocialCache.squadRoster.IsGroup())
         {
             string username = Authentication.User.Instance().Username;
-            SocialCache.alwr = new SquadRoster(platoonId, username);
-            SocialCache.alwr.AddMember(new LobbyPlayer(username, LobbyPlayer.PlayerReadyState.Ready, new FeatureToggle(false, 0), 0L));
+            SocialCache.squadRoster = new SquadRoster(platoonId, username);
+            SocialCache.squadRoster.AddMember(new LobbyPlayer(username, LobbyPlayer.PlayerReadyState.Ready, new FeatureToggle(false, 0), 0L));
         }
 
-        SocialCache.alwr.AddMember(member);
+        SocialCache.squadRoster.AddMember(member);
 
-        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.alwr.Clone());
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
     }
 
     #endregion Public Methods / Properties

@@ -13,11 +13,11 @@ internal sealed class PlatoonStatusHandler : SocialEventMessageBase<string, User
 		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
 		LobbyPlayer.PlayerReadyState state = (LobbyPlayer.PlayerReadyState)(int)eventData.Parameters[(byte)SocialParameterCode.Status];
 		int platoonId = (int)eventData.Parameters[(byte)SocialParameterCode.PlatoonId];
-		if (SocialCache.Platoon.HasMember(playerName))
+		if (SocialCache.squadRoster.HasMember(playerName))
 		{
-			SocialCache.Platoon.SetMemberRole(playerName, state);
+			SocialCache.squadRoster.SetMemberRole(playerName, state);
 		}
 		RaiseEvent(playerName, new UserClanData(platoonId, state));
-		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+		GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
 	}
 }

@@ -11,7 +11,7 @@ internal sealed class PlatoonUpdateHandler : SocialEventRequestBase<string>, IPl
 	protected override void OnEventReceived(EventData eventData)
 	{
 		string playerName = (string)eventData.Parameters[(byte)SocialParameterCode.UserName];
-		SocialCache.PlatoonInvite = null;
+		SocialCache.namedPosition = null;
 		Broadcast(playerName);
 	}
 }

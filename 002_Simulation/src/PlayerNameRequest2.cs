@@ -21,17 +21,17 @@ internal sealed class PlayerNameRequest2 : SocialRequestBase, IServiceRequest, I
 
 	public override void OnOperationResponse(OperationResponse response)
 	{
-		if (SocialCache.Squad.IsGroup() && SocialCache.Squad.HasMember(this._userId))
+		if (SocialCache.squadRoster.IsGroup() && SocialCache.squadRoster.HasMember(this._userId))
 		{
-			if (SocialCache.Squad.MemberCount() > 2)
+			if (SocialCache.squadRoster.MemberCount() > 2)
 			{
-				SocialCache.Squad.RemoveMember(this._userId);
+				SocialCache.squadRoster.RemoveMember(this._userId);
 			}
 			else
 			{
-				SocialCache.Squad = new SquadRoster();
+				SocialCache.squadRoster = new SquadRoster();
 			}
-			GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Squad.Clone());
+			GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
 		}
 	}
 

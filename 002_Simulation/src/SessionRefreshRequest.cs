@@ -8,7 +8,7 @@ sealed class SessionRefreshRequest : SocialRequestBase, IServiceRequest, IAnswer
 
     public SessionRefreshRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517150045), 0)
     {
-        _ownerName = SocialCache.Squad.OwnerName();
+        _ownerName = SocialCache.squadRoster.OwnerName();
     }
 
     protected override byte GetOperationCode()
@@ -18,10 +18,10 @@ sealed class SessionRefreshRequest : SocialRequestBase, IServiceRequest, IAnswer
 
     protected override void ReadResponse(OperationResponse response)
     {
-        if (SocialCache.Squad.IsGroup() && SocialCache.Squad.OwnerName() == _ownerName)
+        if (SocialCache.squadRoster.IsGroup() && SocialCache.squadRoster.OwnerName() == _ownerName)
         {
-            SocialCache.Squad = new SquadRoster();
-            GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Squad.Clone());
+            SocialCache.squadRoster = new SquadRoster();
+            GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
         }
     }
 

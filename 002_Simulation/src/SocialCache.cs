@@ -33,14 +33,4 @@ internal static class SocialCache
     internal static ClanLogoAnswer activeCallback = null;
 
     internal static ClanLogoAnswer queuedCallback = null;
-
-    internal static SquadRoster Squad { get { return squadRoster; } set { squadRoster = value; } }
-    internal static SquadRoster Platoon { get { return squadRoster; } set { squadRoster = value; } }
-    internal static SquadRoster alwr { get { return squadRoster; } set { squadRoster = value; } }
-    internal static NamedPosition PlatoonInvite { get { return namedPosition; } set { namedPosition = value; } }
-    internal static NamedPosition cachedResult { get { return namedPosition; } set { namedPosition = value; } }
-    internal static Dictionary<string, ResultEntry> alwy { get { return resultCache; } set { resultCache = value; } }
-    internal static Dictionary<string, ResultEntry> Entries { get { return resultCache; } set { resultCache = value; } }
-    internal static Dictionary<string, ResultEntry> friendsCache { get { return resultCache; } set { resultCache = value; } }
-    internal static Dictionary<string, ResultEntry> memberResults { get { return resultCache; } set { resultCache = value; } }
 }

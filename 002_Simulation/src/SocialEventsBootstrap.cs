@@ -6,10 +6,10 @@ internal sealed class SocialEventsBootstrap : EventDispatcherBase<SocialServiceL
 
     public override void RaiseCompleted()
     {
-        if (SocialCache.alwr.IsGroup() == true)
+        if (SocialCache.squadRoster.IsGroup() == true)
         {
-            SocialCache.alwr = new SquadRoster();
-            Notify<SocialEventHandler, SquadRoster>(SocialCache.alwr);
+            SocialCache.squadRoster = new SquadRoster();
+            Notify<SocialEventHandler, SquadRoster>(SocialCache.squadRoster);
         }
 
         base.RaiseCompleted();

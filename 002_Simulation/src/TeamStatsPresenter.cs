@@ -136,7 +136,7 @@ sealed class PhotonOperationRequest : SocialRequestBase, IServiceRequest, IAnswe
 
     public override void ProcessResponse(OperationResponse response)
     {
-        SocialCache.cachedResult = null;
+        SocialCache.namedPosition = null;
         base.ProcessResponse(response);
     }
 

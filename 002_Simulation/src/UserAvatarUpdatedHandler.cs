@@ -18,16 +18,16 @@ sealed class UserAvatarUpdatedHandler : WeakActionBroadcaster<TaggedEntry>, IEve
         bool useCustomAvatar = ParameterDictionaryExtensions.GetParameter<bool>(parameters, SocialParameterCode.UseCustomAvatar);
         int avatarId = ParameterDictionaryExtensions.GetParameter<int>(parameters, SocialParameterCode.AvatarId);
 
-        if (!SocialCache.Squad.HasMember(userName))
+        if (!SocialCache.squadRoster.HasMember(userName))
         {
             return;
         }
 
-        LobbyPlayer member = SocialCache.Squad.GetMember(userName);
+        LobbyPlayer member = SocialCache.squadRoster.GetMember(userName);
         FeatureToggle avatarInfo = new FeatureToggle(useCustomAvatar, avatarId);
         member.AvatarInfo = avatarInfo;
 
         Broadcast(new TaggedEntry(userName, avatarInfo));
-        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Squad.Clone());
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
     }
 }

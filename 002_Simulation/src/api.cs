@@ -38,6 +38,6 @@ internal sealed class api : SocialRequestBase, IServiceRequest, IServiceRequest<
     protected override void ReadResponse(OperationResponse response)
     {
         SocialCache.clanInfo = new ClanInfo(_clanInfo.ClanName, _clanInfo.ClanDescription, _clanInfo.ClanType, 1);
-        SocialCache.alwy = new Dictionary<string, ResultEntry>();
+        SocialCache.resultCache = new Dictionary<string, ResultEntry>();
     }
 }

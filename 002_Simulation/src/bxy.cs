@@ -24,13 +24,13 @@ internal sealed class bxy : ServiceOperationBase<NamedPosition>, IServiceRequest
         Dictionary<byte, object> parameters = response.Parameters;
         if (parameters == null || !parameters.ContainsKey((byte)SocialParameterCode.InviterName))
         {
-            SocialCache.PlatoonInvite = null;
+            SocialCache.namedPosition = null;
             return null;
         }
         string inviterName = (string)parameters[(byte)SocialParameterCode.InviterName];
         bool useCustomAvatar = (bool)parameters[(byte)SocialParameterCode.UseCustomAvatar];
         int avatarId = (int)parameters[(byte)SocialParameterCode.AvatarId];
-        SocialCache.PlatoonInvite = new NamedPosition(inviterName, new FeatureToggle(useCustomAvatar, avatarId));
-        return SocialCache.PlatoonInvite.Clone();
+        SocialCache.namedPosition = new NamedPosition(inviterName, new FeatureToggle(useCustomAvatar, avatarId));
+        return SocialCache.namedPosition.Clone();
     }
 }

@@ -21,9 +21,9 @@ internal sealed class ddq : IInjectableCommand<NameValuePair>
 		request.Inject(_invitation.first);
 		request.SetAnswer(new ServiceAnswer(delegate
 		{
-			if (SocialCache.Entries != null)
+			if (SocialCache.resultCache != null)
 			{
-				SocialCache.Entries.Remove(_invitation.first);
+				SocialCache.resultCache.Remove(_invitation.first);
 			}
 		}, ErrorReporter2.ShowError)).Execute();
 	}

@@ -71,7 +71,7 @@ internal sealed class dia : ServiceOperationBase<ClanMemberSnapshot>, IServiceRe
         ClanType clanType = (ClanType)(int)response.Parameters[(byte)SocialParameterCode.ClanType];
         SocialCache.clanInfo = new ClanInfo(name, description, clanType, members.Length);
         SocialCache.clanRating = clanStat;
-        SocialCache.alwy = new Dictionary<string, ResultEntry>();
+        SocialCache.resultCache = new Dictionary<string, ResultEntry>();
         return new ClanMemberSnapshot(SocialCache.clanInfo, members, clanStat);
     }
 

@@ -11,7 +11,7 @@ internal sealed class le : ICommand
 	{
 		((IServiceRequestFactory)RequestFactory).Create<IGetFriendRequest>().SetAnswer(new ServiceAnswer(delegate
 		{
-			SocialCache.Entries = null;
+			SocialCache.resultCache = null;
 		}, ErrorReporter2.ShowError)).Execute();
 	}
 }

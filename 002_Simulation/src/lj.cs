@@ -11,16 +11,16 @@ internal sealed class lj : ServiceOperationBase<SquadRoster>, IServiceRequest, I
 
     public void ClearCache()
     {
-        SocialCache.Platoon = null;
+        SocialCache.squadRoster = null;
     }
 
     public override void Execute()
     {
-        if (SocialCache.Platoon != null)
+        if (SocialCache.squadRoster != null)
         {
             if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                GetAnswer().succeed((SquadRoster)SocialCache.Platoon.Clone());
+                GetAnswer().succeed((SquadRoster)SocialCache.squadRoster.Clone());
             }
             return;
         }
@@ -43,11 +43,11 @@ internal sealed class lj : ServiceOperationBase<SquadRoster>, IServiceRequest, I
         string platoonId = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonId);
         string leader = ParameterDictionaryExtensions.GetParameter<string>(parameters, SocialParameterCode.PlatoonLeader);
         LobbyPlayer[] members = ParameterDictionaryExtensions.GetParameter<LobbyPlayer[]>(parameters, SocialParameterCode.UserList);
-        SocialCache.Platoon = new SquadRoster(platoonId, leader);
+        SocialCache.squadRoster = new SquadRoster(platoonId, leader);
         for (int i = 0; i < members.Length; i++)
         {
-            SocialCache.Platoon.AddMember(members[i]);
+            SocialCache.squadRoster.AddMember(members[i]);
         }
-        return (SquadRoster)SocialCache.Platoon.Clone();
+        return (SquadRoster)SocialCache.squadRoster.Clone();
     }
 }

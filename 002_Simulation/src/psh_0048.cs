@@ -384,24 +384,24 @@ internal sealed class PlatoonMemberLeftHandler : SocialEventMessageBase<string, 
     }
     protected override void OnEventReceived(ExitGames.Client.Photon.EventData eventData) {
         string memberName = (string)eventData.Parameters[(byte)1];
-        if (!SocialCache.Platoon.HasMember(memberName)) {
+        if (!SocialCache.squadRoster.HasMember(memberName)) {
             return;
         }
         LobbyPlayer.PlayerReadyState readyState = LobbyPlayer.PlayerReadyState.Invited;
-        for (int i = 0; i < SocialCache.Platoon.Members().Length; i++) {
-            LobbyPlayer member = SocialCache.Platoon.Members()[i];
+        for (int i = 0; i < SocialCache.squadRoster.Members().Length; i++) {
+            LobbyPlayer member = SocialCache.squadRoster.Members()[i];
             if (member.Name == memberName) {
                 readyState = member.ReadyState;
                 break;
             }
         }
-        if (SocialCache.Platoon.MemberCount() > 2) {
-            SocialCache.Platoon.RemoveMember(memberName);
+        if (SocialCache.squadRoster.MemberCount() > 2) {
+            SocialCache.squadRoster.RemoveMember(memberName);
         } else {
-            SocialCache.Platoon = new SquadRoster();
+            SocialCache.squadRoster = new SquadRoster();
         }
         RaiseEvent(memberName, readyState);
-        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.Platoon.Clone());
+        GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster)SocialCache.squadRoster.Clone());
     }
 }
 internal sealed class CharacterInputComponent2 : Svelto.ES.Legacy.IComponent, ICharacterInputListener, IEditingHandler {

@@ -94,7 +94,7 @@ internal sealed class SkiAudioController
     {
         for (int i = 0; i < this.skis.Length; i++)
         {
-            if (this.skis[i].PhysicsState.lab)
+            if (this.skis[i].PhysicsState.isPowered)
             {
                 return true;
             }

@@ -1,9 +1,9 @@
 internal sealed class ReceivedNetworkData
 {
-	public readonly byte[] header;
-	public readonly byte[] payload;
-	public readonly string sender;
-	public readonly int channel;
+	readonly byte[] header;
+	readonly byte[] payload;
+	readonly string sender;
+	readonly int channel;
 
 	public ReceivedNetworkData(byte[] header, byte[] payload, string sender, int channel)
 	{

@@ -88,7 +88,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 		for (int i = 0; i < this.skis.Count; i++)
 		{
 			CubeSki cubeSki = this.skis[i];
-			cubeSki.PhysicsState.lab = (cubeSki.gameObject.activeSelf && Physics.Raycast(cubeSki.CachedTransform.position, -this.bodyTransform.up, 0.4f, LayerMasks.ArmorConnectorMask));
+			cubeSki.PhysicsState.isPowered = (cubeSki.gameObject.activeSelf && Physics.Raycast(cubeSki.CachedTransform.position, -this.bodyTransform.up, 0.4f, LayerMasks.ArmorConnectorMask));
 		}
 	}
 
@@ -111,7 +111,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 				CubeSki cubeSki = this.skis[i];
 				if (cubeSki.gameObject.activeSelf)
 				{
-					float laa = cubeSki.PhysicsState.laa;
+					float laa = cubeSki.PhysicsState.steerAngle;
 					float maxSteerAngle = cubeSki.maxSteerAngle;
 					float num2 = num * cubeSki.steerDegreesPerSec;
 					if (cubeSki.backOfMachine)
@@ -129,7 +129,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 				CubeSki cubeSki2 = this.skis[j];
 				if (cubeSki2.gameObject.activeSelf)
 				{
-					float laa2 = cubeSki2.PhysicsState.laa;
+					float laa2 = cubeSki2.PhysicsState.steerAngle;
 					float num3 = deltaTime * cubeSki2.steerDegreesPerSec;
 					if (Mathf.Abs(laa2) > num3)
 					{
@@ -169,11 +169,11 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 		for (int j = 0; j < this.skis.Count; j++)
 		{
 			CubeSki cubeSki = this.skis[j];
-			if (cubeSki.PhysicsState.lab)
+			if (cubeSki.PhysicsState.isPowered)
 			{
 				Vector3 position = cubeSki.CachedTransform.position;
 				float t = Mathf.Clamp01((this.body.mass - cubeSki.lightMass) / (cubeSki.heavyMass - cubeSki.lightMass));
-				Quaternion quaternion = Quaternion.Euler(Vector3.up * cubeSki.PhysicsState.laa);
+				Quaternion quaternion = Quaternion.Euler(Vector3.up * cubeSki.PhysicsState.steerAngle);
 				Vector3 vector = quaternion * forward;
 				float num4 = Vector3.Dot(normalized, vector);
 				if (Mathf.Abs(num4) > 0.001f)
@@ -183,9 +183,9 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 					this.body.AddForceAtPosition(-force, position);
 					Debug.DrawRay(position, -force * 0.01f, Color.magenta, 0f, true);
 				}
-				if (cubeSki.PhysicsState.laa != 0f)
+				if (cubeSki.PhysicsState.steerAngle != 0f)
 				{
-					float d = cubeSki.PhysicsState.laa * 0.0174532924f * num3 * Vector3.Distance(position, this.body.worldCenterOfMass);
+					float d = cubeSki.PhysicsState.steerAngle * 0.0174532924f * num3 * Vector3.Distance(position, this.body.worldCenterOfMass);
 					this.body.AddTorque(this.body.transform.up * d, ForceMode.Acceleration);
 					Debug.DrawRay(position, Vector3.up * d * 0.01f, Color.cyan);
 				}
@@ -198,7 +198,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 		for (int i = 0; i < this.skis.Count; i++)
 		{
 			CubeSki cubeSki = this.skis[i];
-			if (cubeSki.PhysicsState.lab)
+			if (cubeSki.PhysicsState.isPowered)
 			{
 				float num = 0f;
 				float num2 = 1f;
@@ -258,7 +258,7 @@ internal sealed class SkiController : IComponent, IPhysicallyTickable, ITickable
 		for (int i = 0; i < this.skis.Count; i++)
 		{
 			CubeSki cubeSki = this.skis[i];
-			if (cubeSki.PhysicsState.lab)
+			if (cubeSki.PhysicsState.isPowered)
 			{
 				if (this.visual.forwardAxis != 0f)
 				{

@@ -9,17 +9,6 @@ internal sealed class WheelController
     public bool isPowered;
     public WheelCollider wheelCollider;
 
-    public float laa
-    {
-        get { return steerAngle; }
-    }
-
-    public bool lab
-    {
-        get { return isPowered; }
-        set { isPowered = value; }
-    }
-
     public bool HasSteer()
     {
         return !(steerAngle == 0f);

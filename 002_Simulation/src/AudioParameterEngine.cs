@@ -57,7 +57,7 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 		for (int i = 0; i < nodes.Count; i++)
 		{
 			VehicleComponentsNode node = nodes[i];
-			if (node.VehicleData.GetMachineId() == machineId && !node.Physics.__n9389e8ef499b28cc36663699())
+			if (node.VehicleData.GetMachineId() == machineId && !node.Physics.value)
 			{
 				num++;
 				num2 += (float)node.Health.audioLevel;

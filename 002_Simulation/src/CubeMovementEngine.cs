@@ -16,7 +16,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         for (int i = 0; i < nodes.Count; i++) {
             WeaponNode3 inertialMoveNode = nodes[i];
             MachineStunNode humanDataNode;
-            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetMachineId(), out humanDataNode) && !inertialMoveNode.input.offScreen && !inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && !humanDataNode.stunComponent.stunned && inertialMoveNode.drive.rb != null) {
+            if (this.GetNodesDB().QueryNode<MachineStunNode>(inertialMoveNode.identity.GetMachineId(), out humanDataNode) && !inertialMoveNode.input.offScreen && !inertialMoveNode.cooldown.value && !humanDataNode.stunComponent.stunned && inertialMoveNode.drive.rb != null) {
                 if (inertialMoveNode.identity.IsLocal() || inertialMoveNode.identity.__n81487d3761a6f530519c35fa()) {
                     if (inertialMoveNode.transform.isEnabled) {
                         if (this.SteeringState.IsFollowingTarget() && inertialMoveNode.identity.IsLocal()) {
@@ -62,7 +62,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.identity.GetMachineId())) {
                 this.sideFaceCounts.Add(inertialMoveNode.identity.GetMachineId(), 0);
             }
-            if (!inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699() && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
+            if (!inertialMoveNode.cooldown.value && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
                 int count = this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()];
                 this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()] = count + 1;
             }
@@ -388,7 +388,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             UnityEngine.ParticleSystem ps;
             ps = inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0()[i];
             if (ps != null) {
-                if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.__n556a732226f9cc5f614298be() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.__n9389e8ef499b28cc36663699()))) {
+                if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.__n556a732226f9cc5f614298be() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.value))) {
                     if (inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                         ps.Stop();
                         inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;

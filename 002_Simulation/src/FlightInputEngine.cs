@@ -78,7 +78,7 @@ internal sealed class FlightInputEngine : IEngine, INodesEngine, IQueryableNodeE
 
         if (nodesDB.QueryNode<ActorNode2>(rotorId, out rotorNode))
         {
-            if (faceChange.IsRemoved())
+            if (faceChange.value)
             {
                 RemoveRotor(rotorNode.Identity.GetMachineId(), rotorNode);
             }

@@ -45,10 +45,10 @@ internal sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, IEngine
             if (node.Transform.IsDeployable())
             {
                 var state = node.Weapon;
-                state.GetStateAdded().subscribers += OnStateAdded;
-                state.GetRechargeStarted().subscribers += OnRechargeStarted;
-                state.GetRechargeComplete().subscribers += OnRechargeComplete;
-                state.GetReloadRequested().subscribers += TryToReloadItem;
+                state.startCooldown.subscribers += OnStateAdded;
+                state.cooldownStillActive.subscribers += OnRechargeStarted;
+                state.resetCooldown.subscribers += OnRechargeComplete;
+                state.notEnoughPower.subscribers += TryToReloadItem;
 
                 var itemCategory = node.Physics.itemDescriptor.itemCategory;
                 if (!cooldowns.ContainsKey(itemCategory))
@@ -78,10 +78,10 @@ internal sealed class ItemCooldownEngine : IWaitForFrameworkDestruction, IEngine
             if (node.Transform.IsDeployable())
             {
                 var state = node.Weapon;
-                state.GetStateAdded().subscribers -= OnStateAdded;
-                state.GetRechargeStarted().subscribers -= OnRechargeStarted;
-                state.GetRechargeComplete().subscribers -= OnRechargeComplete;
-                state.GetReloadRequested().subscribers -= TryToReloadItem;
+                state.startCooldown.subscribers -= OnStateAdded;
+                state.cooldownStillActive.subscribers -= OnRechargeStarted;
+                state.resetCooldown.subscribers -= OnRechargeComplete;
+                state.notEnoughPower.subscribers -= TryToReloadItem;
             }
 
             return;

@@ -89,12 +89,12 @@ internal sealed class WeaponTriggerEngine: IWaitForFrameworkDestruction, IEngine
                         }
                         if (Time.time < lastIntervention + node.Cooldown.GetDuration())
                         {
-                            node.Events.GetOnCooldown().Dispatch(ref itemCategory);
+                            node.Events.cooldownStillActive.Dispatch(ref itemCategory);
                             return;
                         }
                         if(!shouldIntervene)
                         {
-                            node.Events.GetOnCancel().Dispatch(ref itemCategory);
+                            node.Events.notEnoughPower.Dispatch(ref itemCategory);
                             return;
                         }
 					}

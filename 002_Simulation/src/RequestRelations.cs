@@ -600,7 +600,7 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         TargetingNode2 node;
         if (this.GetNodesDB().QueryNode(nodeId, out node) && node.TargetComponent.IsLocal())
         {
-            if (change.__n9389e8ef499b28cc36663699())
+            if (change.value)
             {
                 this.nodes.UnorderredRemove(node);
             }

@@ -49,7 +49,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
                 stunned = machine.Stun.stunned;
                 if (!stunned)
                 {
-                    if (rotor.Motion.GetMachineId() == machine.ID && !rotor.Health.__n9389e8ef499b28cc36663699() && !rotor.Weapon.offScreen)
+                    if (rotor.Motion.GetMachineId() == machine.ID && !rotor.Health.value && !rotor.Weapon.offScreen)
                     {
                         UpdateSpin(rotor, power.currentPower);
                         UpdateTilt(machine, rotor, deltaTime);

@@ -497,7 +497,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         }
 
         Ray ray = this.mainCamera.ScreenPointToRay(this.screenCenter);
-        Vector3 extents = aimNode.extentsNode.GetExtents();
+        Vector3 extents = aimNode.extentsNode.machineSize;
         int machineID = aimNode.ownerNode.machineId;
         float radius;
 
@@ -624,7 +624,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
     {
         aimHit = default(RaycastHit);
         groundHit = default(RaycastHit);
-        float maxRange = aimNode.rangeNode.GetMaxRange();
+        float maxRange = aimNode.rangeNode.timer;
         hitSurface = Physics.Raycast(ray, out aimHit, maxRange, LayerMasks.ArmorConnectorMask, QueryTriggerInteraction.Collide);
         hitGround = false;
 
@@ -644,7 +644,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
         surfaceNormal = aimHit.normal;
         Vector3 rayStart = position + Vector3.up * extents.y;
         Vector3 centerOfMass = teleportRigidbody.centerOfMass;
-        float bottom = aimNode.extentsNode.GetCenter().y - extents.y * 0.5f;
+        float bottom = aimNode.extentsNode.machineCenter.y - extents.y * 0.5f;
         float centerHeight = centerOfMass.y - bottom;
         centerOfMass.y -= 0.2f + centerHeight;
         hitGround = Physics.Raycast(rayStart, Vector3.down, out groundHit, 16f, LayerMasks.BlockArmorMask);

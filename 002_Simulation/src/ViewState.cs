@@ -1,7 +1,4 @@
 internal interface ViewState
 {
     float timer { get; set; }
-
-    float GetPlacementRange() { return timer; }
-    float GetMaxRange() { return timer; }
 }

@@ -168,7 +168,7 @@ internal sealed class CubeGridBuilder
 				}
 				block.lou(x.GetComponent<CubeInstance>());
 				this.SetupColliders(block, x, targetType);
-				if (block.GetPersistentCubeData().apip != null)
+				if (block.GetPersistentCubeData().itemDescriptor != null)
 				{
 					this.AssignDescriptor(x, block);
 				}
@@ -187,21 +187,21 @@ internal sealed class CubeGridBuilder
 	private void AssignDescriptor(GameObject gameObject, Block block)
 	{
 		PersistentCubeData persistentCubeData = block.GetPersistentCubeData();
-		ItemDescriptor apip = persistentCubeData.apip;
+		ItemDescriptor apip = persistentCubeData.itemDescriptor;
 		if (apip is BoosterDescriptor)
 		{
 			BaseBoosterMonobehaviour component = gameObject.GetComponent<BaseBoosterMonobehaviour>();
-			component.SetBoosterDescriptor(persistentCubeData.apip);
+			component.SetBoosterDescriptor(persistentCubeData.itemDescriptor);
 		}
 		else if (apip is BaseModule)
 		{
 			BaseModuleMonoBehaviour component2 = gameObject.GetComponent<BaseModuleMonoBehaviour>();
-			component2.SetModuleDescriptor(persistentCubeData.apip);
+			component2.SetModuleDescriptor(persistentCubeData.itemDescriptor);
 		}
 		else if (apip is GenericItemDescriptor)
 		{
 			BaseWeaponMonoBehaviour component3 = gameObject.GetComponent<BaseWeaponMonoBehaviour>();
-			component3.SetWeaponDescriptor(persistentCubeData.apip);
+			component3.SetWeaponDescriptor(persistentCubeData.itemDescriptor);
 		}
 	}
 

@@ -45,16 +45,6 @@ internal sealed class PersistentCubeData
     public uint level;
     public IDictionary<string, object> displayStats;
 
-    public ItemDescriptor item
-    {
-        get { return itemDescriptor; }
-    }
-
-    public ItemDescriptor apip
-    {
-        get { return itemDescriptor; }
-    }
-
     public List<ConnectionPoint> GetConnectionPoints()
     {
         return connectionPoints;

@@ -228,7 +228,7 @@ internal sealed class ProjectileTargetingEngine
         if (!isFriend)
         {
           missed = false;
-          if (ObjectUtilities.IsOnGround(rigidBody, targetType, a.Aim.groundHeight, TargetIdLookup, ShieldRegistry))
+          if (ObjectUtilities.IsOnGround(rigidBody, targetType, a.Aim.GetGroundDistance(), TargetIdLookup, ShieldRegistry))
             DoEffectStructureHit(hit, a);
           else
             DoEffectHit(ref hit, hit.point, targetId, targetType, a);
@@ -296,7 +296,7 @@ internal sealed class ProjectileTargetingEngine
   private bool InGameSync(Rigidbody attackTarget, Vector3 oldLocation, Vector3 currentLocation, float deltaTimeDistance,
     TargetType typeIdentity, WeaponNode2 a)
   {
-    var skipHandle = ObjectUtilities.IsOnGround(attackTarget, typeIdentity, a.Aim.groundHeight, TargetIdLookup,
+    var skipHandle = ObjectUtilities.IsOnGround(attackTarget, typeIdentity, a.Aim.GetGroundDistance(), TargetIdLookup,
       ShieldRegistry);
     if (skipHandle)
       return false;

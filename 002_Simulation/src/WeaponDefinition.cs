@@ -8,7 +8,6 @@ internal sealed class WeaponDefinition
     public float baseDamage { get { return _proximityDamage; } }
     public float spreadRadius { get { return _damageRadius; } }
     public float projectileRadius { get { return _explosionRadius; } }
-    public float groundHeight { get { return _groundClearance; } }
 
     public float GetGroundDistance()
     {

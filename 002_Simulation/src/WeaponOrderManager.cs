@@ -50,7 +50,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
     void _HandleItemEquipped(Block block)
     {
         PersistentCubeData cubeData = block.GetPersistentCubeData();
-        ItemDescriptor itemDescriptor = cubeData.item;
+        ItemDescriptor itemDescriptor = cubeData.itemDescriptor;
         if (itemDescriptor != null && itemDescriptor.isActivable)
         {
             int category = EntityGroupMapper.GetItemCategory(itemDescriptor);
@@ -74,7 +74,7 @@ sealed class WeaponOrderManager : IWaitForFrameworkDestruction, IInjectionListen
     void _HandleItemRemoved(Block block)
     {
         PersistentCubeData cubeData = block.GetPersistentCubeData();
-        ItemDescriptor item = cubeData.item;
+        ItemDescriptor item = cubeData.itemDescriptor;
         if (item != null && item.isActivable)
         {
             uint count = DataSource.GetCount(item);

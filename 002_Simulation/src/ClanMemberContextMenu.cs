@@ -293,9 +293,9 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
         ErrorReporter2.ShowError(errorData, null, true);
     }
 
-    internal override void OnViewAssigned(GenericPopupMenuView view)
+    internal override void OnViewCreated(GenericPopupMenuView view)
     {
-        base.OnViewAssigned(view);
+        base.OnViewCreated(view);
 
         _bubbleSignal = new BubbleSignal<ClanScreenMessage>(view.transform);
     }

@@ -36,11 +36,6 @@ internal abstract class ClanViewBase : IClanSectionController, IInjectionListene
 	{
 	}
 
-	public void HandleClanMessage(SocialMessage message)
-	{
-		HandleSocialMessage(message);
-	}
-
 	public virtual void HandleSocialMessage(SocialMessage message)
 	{
 	}

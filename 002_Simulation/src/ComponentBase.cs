@@ -49,11 +49,6 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
 
     protected override void OnRefresh()
     {
-        OnDataUpdated();
-    }
-
-    protected virtual void OnDataUpdated()
-    {
         RefreshContents();
     }
 
@@ -97,7 +92,7 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
         switch (message.Message)
         {
             case MessageType.RefreshData:
-                OnDataUpdated();
+                OnRefresh();
                 break;
             case MessageType.NextListPage:
                 if ((long)(currentPage + 1) * GetMaxItems() < GetPresenter().GetPriority())

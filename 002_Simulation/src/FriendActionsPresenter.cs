@@ -111,7 +111,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         }, new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
 
-    internal override void OnComponentMessage(GenericComponentMessage message)
+    internal override void OnGenericMessage(GenericComponentMessage message)
     {
         string originator = message.Originator;
         if (originator != null)

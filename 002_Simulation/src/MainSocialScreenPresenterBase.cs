@@ -27,11 +27,6 @@ internal abstract class MainSocialScreenPresenterBase : IFriendSectionController
 	{
 	}
 
-	public void HandleFriendMessage(SocialMessage message)
-	{
-		HandleSocialMessage(message);
-	}
-
 	public virtual void HandleSocialMessage(SocialMessage message)
 	{
 	}

@@ -19,11 +19,6 @@ internal abstract class PopupMenuBase
 
 	internal virtual void OnViewCreated(GenericPopupMenuView view)
 	{
-		OnViewAssigned(view);
-	}
-
-	internal virtual void OnViewAssigned(GenericPopupMenuView view)
-	{
 	}
 
 	internal void OnMessage(object message)
@@ -39,11 +34,6 @@ internal abstract class PopupMenuBase
 	}
 
 	internal virtual void OnGenericMessage(GenericComponentMessage message)
-	{
-		OnComponentMessage(message);
-	}
-
-	internal virtual void OnComponentMessage(GenericComponentMessage message)
 	{
 	}
 

@@ -38,7 +38,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
     public void SetDataSource(ClanSearchContext dataSource) {
         _dataSource = dataSource;
     }
-    protected override void OnDataUpdated() {
+    protected override void OnRefresh() {
         RefreshContents();
     }
     protected override void OnItemRemoved(int index) {

@@ -27,7 +27,7 @@ namespace Mothership
 			}
 			else if (message is SocialMessage)
 			{
-				_controller.HandleClanMessage((SocialMessage)message);
+				_controller.HandleSocialMessage((SocialMessage)message);
 			}
 			else
 			{

@@ -25,7 +25,7 @@ namespace Mothership
 			}
 			else if (message is SocialMessage)
 			{
-				_controller.HandleFriendMessage((SocialMessage)message);
+				_controller.HandleSocialMessage((SocialMessage)message);
 			}
 			else
 			{

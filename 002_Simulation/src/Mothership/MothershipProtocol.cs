@@ -93,7 +93,7 @@ namespace Mothership
 	{
 		void SetView(ClanSectionViewBase viewToControl);
 
-		void HandleClanMessage(SocialMessage message);
+		void HandleSocialMessage(SocialMessage message);
 
 		void HandleGenericMessage(Robocraft.GUI.GenericComponentMessage message);
 
@@ -107,7 +107,7 @@ namespace Mothership
 	{
 		void SetView(FriendSectionViewBase viewToControl);
 
-		void HandleFriendMessage(SocialMessage message);
+		void HandleSocialMessage(SocialMessage message);
 
 		void HandleGenericMessage(Robocraft.GUI.GenericComponentMessage message);
 

@@ -245,12 +245,12 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         AddSceneComponent();
     }
 
-    public override void InitializeScene()
+    public override void SetupViews()
     {
         gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030106));
         gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030164));
 
-        base.InitializeScene();
+        base.SetupViews();
 
         GameObject canvasRoot = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030249)).transform.GetChild(0).gameObject;
         CanvasSetup canvasSetup = GetContainer().Inject(new CanvasSetup());

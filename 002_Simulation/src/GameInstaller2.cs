@@ -126,9 +126,9 @@ internal sealed class GameInstaller2 : InstallerBase
         GetGuiEnginesRoot().AddComponent(sceneComponent);
     }
 
-    public override void InitializeHud()
+    public override void SetupViews()
     {
-        base.InitializeHud();
+        base.SetupViews();
         GameObject hud = gameObjectFactory.Build(ObfuscatedStrings.GetString(1517030249)).transform.GetChild(0).gameObject;
         CanvasSetup canvasSetup = GetContainer().Inject(new CanvasSetup());
         canvasSetup.Setup(hud);

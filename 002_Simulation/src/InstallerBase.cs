@@ -231,16 +231,6 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 
 	public virtual void SetupViews()
 	{
-		InitializeScene();
-	}
-
-	public virtual void InitializeScene()
-	{
-		InitializeHud();
-	}
-
-	public virtual void InitializeHud()
-	{
 		if (_viewsAdded || _context == null)
 			return;
 

@@ -16,16 +16,6 @@ internal abstract class ICubeTarget
 
 	public abstract void UpdateLegs(float deltaTime);
 
-	public virtual void OnFixedUpdate(float deltaTime)
-	{
-		UpdateBody(deltaTime);
-	}
-
-	public virtual void OnPhysicsUpdate(float deltaTime)
-	{
-		UpdateLegs(deltaTime);
-	}
-
 	public virtual void OnLegAdded(CubeLeg leg)
 	{
 		if (Legs.Contains(leg))

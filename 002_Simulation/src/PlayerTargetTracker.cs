@@ -79,7 +79,7 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
         using (var enumerator = targetsById.GetEnumerator())
             while (enumerator.MoveNext())
             {
-                enumerator.Current.Value.OnFixedUpdate(deltaTime);
+                enumerator.Current.Value.UpdateBody(deltaTime);
             }
     }
 
@@ -88,7 +88,7 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
         using (var enumerator = targetsById.GetEnumerator())
             while (enumerator.MoveNext())
             {
-                enumerator.Current.Value.OnPhysicsUpdate(deltaTime);
+                enumerator.Current.Value.UpdateLegs(deltaTime);
             }
     }
 

@@ -89,7 +89,7 @@ internal sealed class CubeRewardHandler : IWaitForFrameworkDestruction, IInjecti
             float num = 1f + (float)this.BonusProvider.GetValueA() * 0.01f;
             cpuReward = (uint)global::System.Math.Round((double)((float)cpuReward * num));
         }
-        this.CurrencyService.AddCurrency(cpuReward);
+        this.CurrencyService.AddScore(cpuReward);
     }
 
     void IInjectionListener.OnDependenciesInjected()

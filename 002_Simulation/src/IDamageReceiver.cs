@@ -6,7 +6,5 @@ internal interface IDamageReceiver
 
     void SubscribeTurnChanged(Action<float> listener);
 
-    void AddCurrency(uint amount);
-
     void AddScore(uint score);
 }

@@ -14,19 +14,9 @@ internal sealed class RaceProgressTracker : IDamageReceiver
         _turnChanged += listener;
     }
 
-    public void AddCurrency(uint amount)
-    {
-        Advance(amount);
-    }
-
     public void AddScore(uint score)
     {
-        Advance(score);
-    }
-
-    void Advance(uint amount)
-    {
-        _progress += amount;
+        _progress += score;
         updatedValue(_progress);
         _turnChanged(_progress);
     }

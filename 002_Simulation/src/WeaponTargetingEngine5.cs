@@ -229,7 +229,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			}
 			else
 			{
-				this.MaterialService.pns(machine.audio.__n681e34afff9b79b43cbc1cf0(), value, this.remoteMaterialSetter);
+				this.MaterialService.pns(machine.audio.__nae7d16d5235625ca9b4c499b(), value, this.remoteMaterialSetter);
 			}
 			machine.ownership.SetFlag(groupVisible);
 			FasterReadOnlyListCast<INode, EntityNode> list = this.GetNodesDB().QueryNodes<EntityNode>();
@@ -300,7 +300,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		else
 		{
 			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastInvisible, this.networkData);
-			this.MaterialService.pns(friendGroupGameObjectEntity.audio.__n681e34afff9b79b43cbc1cf0(), this.ownMachineId, this.ownMaterialSetter);
+			this.MaterialService.pns(friendGroupGameObjectEntity.audio.__nae7d16d5235625ca9b4c499b(), this.ownMachineId, this.ownMaterialSetter);
 		}
 		float d = 0f;
 		FasterReadOnlyListCast<INode, EntityNode> list = this.GetNodesDB().QueryNodes<EntityNode>();

@@ -3,6 +3,4 @@ using UnityEngine;
 internal interface bzu
 {
     Renderer[] __nae7d16d5235625ca9b4c499b();
-
-    Renderer[] __n681e34afff9b79b43cbc1cf0();
 }

@@ -53,16 +53,6 @@ namespace Simulation
 
 		public Renderer[] __nae7d16d5235625ca9b4c499b()
 		{
-			return GetRenderers();
-		}
-
-		public Renderer[] __n681e34afff9b79b43cbc1cf0()
-		{
-			return GetRenderers();
-		}
-
-		Renderer[] GetRenderers()
-		{
 			if (_renderers == null)
 				_renderers = GetComponentsInChildren<Renderer>(true);
 			return _renderers;

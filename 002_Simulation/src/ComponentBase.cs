@@ -54,7 +54,6 @@ internal abstract class ComponentBase<T> : ScreenComponentBase
 
     protected virtual void OnItemRemoved(int index)
     {
-        RefreshContents();
     }
 
     protected virtual void RefreshContents()

@@ -45,7 +45,7 @@ internal sealed class ArrayElementReference : MemberDescriptorBase
         clone.SetValueType(GetValueType());
         return clone;
     }
-    public override int GetIndex()
+    public override int GetKind()
     {
         return 12;
     }

@@ -5,10 +5,7 @@ internal abstract class MemberDescriptorBase : TypedValueBase
 		return GetKind();
 	}
 
-	public virtual int GetKind()
-	{
-		return GetIndex();
-	}
+	public abstract int GetKind();
 
 	public abstract bool Equals(MemberDescriptorBase other);
 }

@@ -6,16 +6,6 @@ internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher whe
 {
     private readonly Dictionary<BrawlModel, List<TAction>> _subscribers = new Dictionary<BrawlModel, List<TAction>>();
 
-    public override int GetPriority()
-    {
-        return GetEventCode();
-    }
-
-    public virtual int GetEventCode()
-    {
-        throw new InvalidOperationException(GetType() + " names no event code");
-    }
-
     public override void OnAttached(BrawlModel model)
     {
         _subscribers.Remove(model);

@@ -8,7 +8,7 @@ internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
         return (byte)GetEventCode();
     }
 
-    public new virtual SocialEventCode GetEventCode()
+    public virtual SocialEventCode GetEventCode()
     {
         return EventCode;
     }

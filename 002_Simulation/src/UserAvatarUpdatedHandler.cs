@@ -6,7 +6,7 @@ using SocialServiceLayer.Photon;
 
 sealed class UserAvatarUpdatedHandler : WeakActionBroadcaster<TaggedEntry>, IEventListener, IEventHandler3<TaggedEntry>, IPhotonEventReceiver
 {
-    public override int GetEventCode()
+    public override int GetPriority()
     {
         return 14;
     }

@@ -20,7 +20,7 @@ internal abstract class ConnectionRequestBase<T0> : ParsedRequestBase<T0>
         ServiceHub.GetInstance().Publish(new BusMessage(this));
     }
 
-    public override void HandleResponse(OperationResponse a)
+    protected override void HandleResponse(OperationResponse a)
     {
         if (a.ReturnCode == 125)
         {

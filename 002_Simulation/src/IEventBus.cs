@@ -332,16 +332,17 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         {
             NetworkTaskBase request = _pendingRequests.Dequeue();
             OperationRequest operation;
+            byte requestChannel;
             try
             {
-                operation = request.GetOperationRequest();
+                operation = request.GetOperationRequest(out requestChannel);
             }
             catch (Exception exception)
             {
                 request.OnSendFailed(exception);
                 continue;
             }
-            byte channel = (byte)Math.Min(request.GetRequestChannel(), _peer.ChannelCount - 1);
+            byte channel = (byte)Math.Min(requestChannel, _peer.ChannelCount - 1);
             if (!_peer.OpCustom(operation, _sendReliable, channel, false))
             {
                 request.OnSendFailed(new Exception(ServiceName() + ": operation " + operation.OperationCode + " could not be sent"));

@@ -22,7 +22,7 @@ internal sealed class LoadoutUpdateRequest
         this._data = data;
     }
 
-    public override void ProcessResponse(OperationResponse response)
+    protected override void HandleResponse(OperationResponse response)
     {
         SocialCache.squadRoster.SetMemberRole(this._data.memberName, this._data.role);
         GlobalEventHub.Instance().Publish<LoadoutChangedEvent, SquadRoster>((SquadRoster) SocialCache.squadRoster.Clone());

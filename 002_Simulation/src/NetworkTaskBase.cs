@@ -48,13 +48,9 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
         GlobalEventHub.Instance().Register(new BusMessage(this));
     }
 
-    internal byte GetRequestChannel()
+    internal OperationRequest GetOperationRequest(out byte channel)
     {
-        return GetChannel();
-    }
-
-    internal OperationRequest GetOperationRequest()
-    {
+        channel = GetChannel();
         OperationRequest request = BuildOperationRequest();
         if (request.OperationCode == 0)
         {
@@ -109,11 +105,6 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     }
 
     protected virtual void HandleResponse(OperationResponse response)
-    {
-        ProcessResponse(response);
-    }
-
-    public virtual void ProcessResponse(OperationResponse response)
     {
         if (ReadReturnCode(response) == 0)
         {

@@ -7,7 +7,7 @@ using System;
 using Svelto.ServiceLayer;
 using ExitGames.Client.Photon;
 
-internal abstract class RequestBase<T> : OperationRequestBase2, IAnswerOnComplete<T>
+internal abstract class RequestBase<T> : NetworkTaskBase, IAnswerOnComplete<T>
 {
     protected abstract T ParseResponse(OperationResponse response);
 

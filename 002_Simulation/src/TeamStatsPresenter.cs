@@ -134,10 +134,10 @@ sealed class PhotonOperationRequest : SocialRequestBase, IServiceRequest, IAnswe
         return 12;
     }
 
-    public override void ProcessResponse(OperationResponse response)
+    protected override void HandleResponse(OperationResponse response)
     {
         SocialCache.namedPosition = null;
-        base.ProcessResponse(response);
+        base.HandleResponse(response);
     }
 
     protected override OperationRequest BuildOperationRequest()

@@ -39,9 +39,4 @@ internal static class ErrorReporter2
 	{
 		ShowError(behaviour, null);
 	}
-
-	internal static void ShowNonBlockingMessage(ErrorDialogData data, string details, bool blocking)
-	{
-		ShowError(data, details, false);
-	}
 }

@@ -314,27 +314,27 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
         {
             case Mothership.ValidationErrorCode.SUCCESS: break;
             case Mothership.ValidationErrorCode.INSUFFICIENT_CUBES: {
-                ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031223))), null, true);
+                ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031223))), null, true);
                     break;
             }
             case Mothership.ValidationErrorCode.INSUFFICIENT_CPU: {
-                    ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031182)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031163))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031182)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031163))), null, true);
                     break;
             }
             case Mothership.ValidationErrorCode.TOO_MANY_WEAPON_TYPES: {
-                    ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031135))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031135))), null, true);
                     break;
             }
             case Mothership.ValidationErrorCode.INVALID_CUBE_POSITION: {
-                    ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031097))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031097))), null, true);
                     break;
             }
             case Mothership.ValidationErrorCode.MULTIPLE_PILOT_SEAT: {
-                    ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031072))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031072))), null, true);
                     break;
             }
             default: {
-                    ErrorReporter2.ShowNonBlockingMessage(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031055))), null, true);
+                    ErrorReporter2.ShowError(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031236)),StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517031055))), null, true);
                     break;
             }
         }

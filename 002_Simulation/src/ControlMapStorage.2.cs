@@ -4,11 +4,6 @@ using UnityEngine;
 
 internal sealed partial class ControlMapStorage
 {
-	public void CreateDefault()
-	{
-		DeleteFile();
-	}
-
 	private XmlDocument SaveAsXML()
 	{
 		XmlDocument doc = new XmlDocument();

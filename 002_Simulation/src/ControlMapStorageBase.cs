@@ -6,5 +6,5 @@ internal interface ControlMapStorageBase
 
     bool Exists();
 
-    void CreateDefault();
+    void DeleteFile();
 }

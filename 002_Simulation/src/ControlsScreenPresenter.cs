@@ -214,7 +214,7 @@ sealed class ControlsScreenPresenter : IWaitForFrameworkInitialization, ICompone
                 Router.CloseCurrentScreen(true);
                 break;
             case ButtonType.Reset:
-                controlMapStorage.CreateDefault();
+                controlMapStorage.DeleteFile();
                 Stack.Broadcast();
                 PopulateControls();
                 break;

@@ -28,11 +28,6 @@ internal sealed class ActiveTargetChecker
         Targets(targetType).Remove(id);
     }
 
-    public void wsz(TargetType targetType, int id)
-    {
-        Targets(targetType).Remove(id);
-    }
-
     public bool IsActive(TargetType targetType, int id)
     {
         return Targets(targetType).Contains(id);

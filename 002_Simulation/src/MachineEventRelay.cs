@@ -182,7 +182,7 @@ internal sealed class MachineEventRelay : IWaitForFrameworkDestruction, IInjecti
 	{
 		if (this.MachineRegistry.IsActive(TargetType.Player, machineId))
 		{
-			this.MachineRegistry.wsz(TargetType.Player, machineId);
+			this.MachineRegistry.RemoveHitPoints(TargetType.Player, machineId);
 			this.onIdUpdated.Invoke(machineId);
 			this.onMachineRemoved.Invoke(machineId);
 		}
@@ -206,7 +206,7 @@ internal sealed class MachineEventRelay : IWaitForFrameworkDestruction, IInjecti
 
 	private void RegisterTarget(int id, int owner, TargetType targetType)
 	{
-		this.MachineRegistry.wsz(targetType, id);
+		this.MachineRegistry.RemoveHitPoints(targetType, id);
 		if (targetType == TargetType.Player)
 		{
 			this.ScoreService.Increment(owner);

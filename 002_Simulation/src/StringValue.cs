@@ -4,24 +4,14 @@ internal sealed class StringValue : TypedValueBase
 {
     string _value;
 
-    public string GetString()
+    public override object GetValue()
     {
         return _value;
     }
 
-    public void SetString(string value)
-    {
-        _value = value;
-    }
-
-    public override object GetValue()
-    {
-        return GetString();
-    }
-
     public override void SetValue(object value)
     {
-        SetString(value == null ? null : Convert.ToString(value));
+        _value = value == null ? null : Convert.ToString(value);
     }
 
     public override bool IsNull()
@@ -44,7 +34,7 @@ internal sealed class StringValue : TypedValueBase
     public override TypedValueBase Clone()
     {
         StringValue copy = new StringValue();
-        copy.SetString(_value);
+        copy._value = _value;
         copy.SetValueType(GetValueType());
         return copy;
     }

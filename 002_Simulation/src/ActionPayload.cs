@@ -22,16 +22,6 @@ internal sealed class ActionPayload : SerializableBase
 		return this._action;
 	}
 
-	public int GetHighestGridSpot()
-	{
-		return this._target;
-	}
-
-	public int GetPlacedCubeCount()
-	{
-		return this._action;
-	}
-
 	public override byte[] Serialize()
 	{
 		using (MemoryStream memoryStream = new MemoryStream())

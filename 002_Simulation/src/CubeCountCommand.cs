@@ -11,8 +11,8 @@ internal sealed class CubeCountCommand : Svelto.Command.ICommand, Svelto.Command
 
     public void Execute()
     {
-        var plusOneResult = _actionPayload.GetPlacedCubeCount();
-        var gridSpotPos = _actionPayload.GetHighestGridSpot();
+        var plusOneResult = _actionPayload.GetAction();
+        var gridSpotPos = _actionPayload.GetTarget();
         CubeCounter.CheckIfEnoughCubesArePlaced(gridSpotPos, plusOneResult);
     }
 

@@ -27,7 +27,7 @@ internal sealed class ChannelTagsController : ClanSearchContext
 		object value = _channels[index];
 		if (typeof(T) == typeof(string))
 		{
-			value = _channels[index].GetDisplayName();
+			value = _channels[index].GetName();
 		}
 		return value is T ? (T)value : default(T);
 	}

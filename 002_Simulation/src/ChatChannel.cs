@@ -22,11 +22,6 @@ internal class ChatChannel
 		return _name;
 	}
 
-	public string GetDisplayName()
-	{
-		return _name;
-	}
-
 	public string GetPassword()
 	{
 		return _password;

@@ -579,7 +579,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		{
 			throw new Exception("Cannot select activity that is not in the list");
 		}
-		this.joinedChannelName = channel.GetDisplayName();
+		this.joinedChannelName = channel.GetName();
 		this.SetCurrentChannel(channel);
 	}
 
@@ -627,11 +627,11 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		}
 		ChatChannel channel = this.ChannelRegistry.FindChannel(name, colourKey);
 		this.ChannelRegistry.ReleaseChannel(channel);
-		if (this.CurrentChannel.GetDisplayName().Equals(name, StringComparison.OrdinalIgnoreCase))
+		if (this.CurrentChannel.GetName().Equals(name, StringComparison.OrdinalIgnoreCase))
 		{
 			this.SwitchChannel(true, true);
 		}
-		this.ShowChannelMessage(Localization.Get("RecentActivityRemovedMessage"), channel.GetDisplayName(), channel.GetColourKey());
+		this.ShowChannelMessage(Localization.Get("RecentActivityRemovedMessage"), channel.GetName(), channel.GetColourKey());
 	}
 
 	public void SelectChannel(string name)
@@ -1052,7 +1052,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.SetCurrentChannel(channel);
 		this.LeaveChannel();
 		this.view.DeepBroadcast(ContentKey.ContentKind.CHAT_RECENTS_ACTIVITY_CLEARED, null);
-		this.ShowChannelMessage(Localization.Get("ChannelBroadcastMessageBan"), channel.GetDisplayName(), channel.GetColourKey());
+		this.ShowChannelMessage(Localization.Get("ChannelBroadcastMessageBan"), channel.GetName(), channel.GetColourKey());
 		if (this.pendingSends != null)
 		{
 			this.pendingSends();
@@ -1071,7 +1071,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		string text = entry.path;
 		if (this.ShouldBroadcast(channel))
 		{
-			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageCBT")), channel.GetDisplayName(), channel.GetColourKey()));
+			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageCBT")), channel.GetName(), channel.GetColourKey()));
 		}
 	}
 
@@ -1110,7 +1110,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		string text = pair.Value;
 		if (this.ShouldBroadcast(channel))
 		{
-			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageLC")), channel.GetDisplayName(), channel.GetColourKey()));
+			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageLC")), channel.GetName(), channel.GetColourKey()));
 		}
 	}
 

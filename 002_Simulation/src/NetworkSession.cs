@@ -41,11 +41,6 @@ internal sealed class NetworkSession
         _room = room;
     }
 
-    public IReadOnlyBus GetPeer()
-    {
-        return _connection;
-    }
-
     public IEventBus GetEventDispatcher()
     {
         return _connection;

@@ -68,7 +68,7 @@ internal sealed class GaragePurchasePresenter
 
         WalletService.AddSlot(slotData);
         WalletService.SetCurrentSlot(slot.Number);
-        WalletService.RefreshSlots();
+        WalletService.RefreshSlots(null);
         WalletService.RefreshCurrentSlot();
         WalletService.NotifySlotChanged();
     }

@@ -20,7 +20,7 @@ internal sealed class GarageStartup : IInjectionListener
             {
                 Navigator.WhenLoaded(new System.Action(() =>
                 {
-                    UiActions.Refresh(new System.Action(() =>
+                    UiActions.RefreshSlots(new System.Action(() =>
                     {
                         UiActions.RefreshView();
                         ScreenManager.ShowScreen(GuiScreens.Garage);

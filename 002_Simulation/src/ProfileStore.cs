@@ -37,20 +37,10 @@ internal sealed class ProfileStore
 		return _playerId;
 	}
 
-	public uint GetSelectedRobotId()
-	{
-		return _currentSlot;
-	}
-
 	public string GetRobotName()
 	{
 		ItemSlotData slot;
 		return _slots.TryGetValue(_currentSlot, out slot) ? slot.displayName : string.Empty;
-	}
-
-	public uint GetPendingChanges()
-	{
-		return _pendingChanges;
 	}
 
 	public uint GetPendingChangeCount()
@@ -113,7 +103,7 @@ internal sealed class ProfileStore
 		return _clanId;
 	}
 
-	public void Refresh(Action onDone)
+	public void RefreshSlots(Action onDone)
 	{
 		RequestFactory.Create<ITaskCompletion>().SetAnswer(new ServiceAnswer<SpawnSnapshot>(snapshot =>
 		{
@@ -219,11 +209,6 @@ internal sealed class ProfileStore
 	public void AddSlot(ItemSlotData slot)
 	{
 		_slots[slot.id] = slot;
-	}
-
-	public void RefreshSlots()
-	{
-		Refresh(null);
 	}
 
 	public void RefreshCurrentSlot()

@@ -74,7 +74,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		this._submissionView.OnUploadConfirmedEvent += delegate(string name, string description)
 		{
 			this.LoadingOverlay.ShowLoadingScreen(ObfuscatedStrings.GetString(1517044008), false);
-			MenuEntry value = new MenuEntry((int)this.ProfileService.GetSelectedRobotId(), name, description, this._thumbnail);
+			MenuEntry value = new MenuEntry((int)this.ProfileService.GetCurrentSlot(), name, description, this._thumbnail);
 			UploadRobotRequest uploadRobotRequest = this.ServiceRequests.Create<UploadRobotRequest, MenuEntry>(value);
 			uploadRobotRequest.SetAnswer(new ServiceAnswer<bool>(new Action<bool>(this.OnUploadCompleted), delegate(ServiceBehaviour errorInfo)
 			{
@@ -105,7 +105,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 
 	private void TryUpload()
 	{
-		bool flag = this.ProfileService.GetPendingChanges() != 0u;
+		bool flag = this.ProfileService.GetPendingChangeCount() != 0u;
 		bool flag2 = flag;
 		if (flag2)
 		{

@@ -343,7 +343,7 @@ internal sealed class TutorialScreenController : TutorialController, IWaitForFra
         {
             CubeLayoutRoot.GetInstance().GetRoot().gameObject.SetActive(true);
             Commands.Build<TutorialRobotCommand>().WithHidden(false).Execute();
-            ScreenAccess.RefreshSlots();
+            ScreenAccess.RefreshSlots(null);
         }, typeof(PlayMaker.Tutorial.RebuildTutorialRobotNodeInputParameters));
 
         registerCallback(node =>

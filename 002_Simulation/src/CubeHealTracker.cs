@@ -42,7 +42,7 @@ internal sealed class CubeHealTracker : IWaitForFrameworkDestruction, IInjection
 
 	void OnSchedulingChanged(WorldSwitchMode mode)
 	{
-		WorldSwitchObserver.currentScheduler.Add(RecordLogic());
+		WorldSwitchObserver.GetWorldSwitchTasks().Add(RecordLogic());
 	}
 
 	public void CountCubeTypes(int kitID, FasterList<Block> encounteredCubes)

@@ -71,7 +71,7 @@ internal sealed class DefendTheBaseBonusController : IInjectionListener, global:
 
 	private void OnWorldSwitching(WorldSwitchMode mode)
 	{
-		this.WorldSwitch.__na6885bdc7549b23d3073c5cb().Add(this.FlushAfterWorldSwitch());
+		this.WorldSwitch.GetWorldSwitchTasks().Add(this.FlushAfterWorldSwitch());
 	}
 
 	private global::System.Collections.IEnumerator FlushAfterWorldSwitch()

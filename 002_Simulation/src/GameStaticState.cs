@@ -138,7 +138,7 @@ internal sealed class WorldSwitchCoordinator:CubeDamageHandler , Svelto.Context.
  }
  void OnWorldSwitching ( WorldSwitchMode mode )
  {
-  WorldSwitch.__na6885bdc7549b23d3073c5cb ().Add ( WaitUntilStopped () );
+  WorldSwitch.GetWorldSwitchTasks ().Add ( WaitUntilStopped () );
  }
  void OnArmorEvent ( SlotData slot )
  {

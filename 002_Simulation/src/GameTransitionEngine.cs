@@ -15,7 +15,7 @@ internal sealed class GameTransitionEngine : IEngine
 		worldSwitch.AddSwitchListener(delegate(WorldSwitchMode mode)
 		{
 			TaskRunner.Instance.Run(this.RunCommands(this.fadeInCommands, mode));
-			this.worldSwitch.GetSwitchTasks().Add(this.RunCommands(this.fadeOutCommands, mode));
+			this.worldSwitch.GetWorldSwitchTasks().Add(this.RunCommands(this.fadeOutCommands, mode));
 		});
 	}
 

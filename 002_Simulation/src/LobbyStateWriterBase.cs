@@ -56,7 +56,7 @@ internal abstract class LobbyStateWriterBase : IWaitForFrameworkDestruction
         
         SaveState(null);
         
-        CoroutineRunner.GetRunner().Add(_UpdatePingState());
+        CoroutineRunner.GetWorldSwitchTasks().Add(_UpdatePingState());
 
         OnSaveStarted();
         

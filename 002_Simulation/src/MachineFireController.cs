@@ -34,7 +34,7 @@ internal sealed class MachineFireController : IInjectionListener, ITickable, ITi
 
 	void IInjectionListener.OnDependenciesInjected()
 	{
-		this.Coroutines.__na6885bdc7549b23d3073c5cb().Add(this.EnableFire());
+		this.Coroutines.GetWorldSwitchTasks().Add(this.EnableFire());
 		this.Machines.AddOnPlayerSpawned(new Action<BotHandle>(this.OnPlayerSpawned));
 		this.Machines.AddOnWeaponRaycast(new Action<WeaponRaycast>(this.OnWeaponRaycastCreated));
 	}

@@ -13,11 +13,6 @@ internal class PlatformInfo : WorldSwitchService
 	private bool _initialised;
 	private bool _machineSpawned;
 
-	public ParallelTaskCollection PlayerService
-	{
-		get { return GetRunner(); }
-	}
-
 	public static GameModeType GetGameMode()
 	{
 		return s_gameMode;

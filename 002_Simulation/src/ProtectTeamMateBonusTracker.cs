@@ -55,7 +55,7 @@ internal sealed class ProtectTeamMateBonusTracker : IWaitForFrameworkDestruction
 
     void OnWorldSwitching(WorldSwitchMode mode)
     {
-        Scheduler.GetSwitchTasks().Add(FlushOnSwitch());
+        Scheduler.GetWorldSwitchTasks().Add(FlushOnSwitch());
     }
 
     public void OnDependenciesInjected()

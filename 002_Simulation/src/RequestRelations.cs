@@ -318,7 +318,7 @@ internal sealed class StartupTasksInitializer : IInjectionListener
         tasks.Add(friendListRequest as ITask);
         tasks.Add((ITask) clanRequest);
         tasks.Add((ITask) itemRequest);
-        TaskRunner.__na6885bdc7549b23d3073c5cb().Add(tasks);
+        TaskRunner.GetWorldSwitchTasks().Add(tasks);
     }
     
 }

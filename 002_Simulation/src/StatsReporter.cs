@@ -26,7 +26,7 @@ internal sealed class StatsReporter : Svelto.Context.IWaitForFrameworkInitializa
         _prestigeRequirement = new Dictionary<int, uint>();
 
         RetrivePrestigeService();
-        var service = CoroutineRunner.PlayerService;
+        var service = CoroutineRunner.GetWorldSwitchTasks();
         service.Add(ReportStatsRoutine());
     }
 

@@ -22,7 +22,7 @@ internal sealed class WorldSwitchCategoryLogger:IWaitForFrameworkDestruction, II
     
     void DisplayProtoniumCore(WorldSwitchMode mode)
     {
-        Scheduler.CoroutineStarter.Add(ShowForSecondsAndHideProtoniumCoreHud());
+        Scheduler.GetWorldSwitchTasks().Add(ShowForSecondsAndHideProtoniumCoreHud());
     }
 
     IEnumerator ShowForSecondsAndHideProtoniumCoreHud()

@@ -19,16 +19,6 @@ internal class WorldSwitchService
 
 	public event Action<WorldSwitchMode> OnLocalWorldSwitch;
 
-	public ParallelTaskCollection currentScheduler
-	{
-		get { return _switchTasks; }
-	}
-
-	public ParallelTaskCollection CoroutineStarter
-	{
-		get { return _switchTasks; }
-	}
-
 
 	public void SwitchWorld(WorldSwitchMode mode)
 	{
@@ -118,21 +108,6 @@ internal class WorldSwitchService
 	}
 
 	public ParallelTaskCollection GetWorldSwitchTasks()
-	{
-		return _switchTasks;
-	}
-
-	public ParallelTaskCollection GetSwitchTasks()
-	{
-		return _switchTasks;
-	}
-
-	public ParallelTaskCollection __na6885bdc7549b23d3073c5cb()
-	{
-		return _switchTasks;
-	}
-
-	public ParallelTaskCollection GetRunner()
 	{
 		return _switchTasks;
 	}

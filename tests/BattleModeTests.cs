@@ -13,7 +13,7 @@ public class BattleModeTests
 
     // The local player's pings place their markers on the minimap and count against the root's cooldown: once the
     // most it allows are placed, the cooldown that holds back the next ping is on for its whole duration and runs down
-    // with the frames.
+    // with the frames; once a ping's lifetime is over, it no longer counts.
     [Fact]
     public void APingPlacesItsMarkerAndThePingsThatReachTheMostAllowedStartTheCooldown()
     {
@@ -23,7 +23,7 @@ public class BattleModeTests
             int player = container.Build<TargetingService>().GetLocalPlayerId();
             for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
             {
-                Assert.True(cooldown.__n836890efac679e1de201a889() <= 0f);
+                Assert.True(cooldown.GetElapsedTime() <= 0f);
                 var pinged = new GameObject("ping");
                 pinged.transform.position = new Vector3(50f, 0f, 25f);
                 container.Build<PingEventSource>().RaisePing(pinged, Simulation.PingType.DANGER, player);
@@ -31,10 +31,16 @@ public class BattleModeTests
             var markers = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), marker => marker.name.StartsWith(Simulation.PingType.DANGER.ToString()));
             Assert.Equal(cooldown.GetMaxStackCount(), markers.Length);
             Assert.Equal(new Vector3(-100f, 50f, 0f), markers[0].localPosition);
-            Assert.Equal(cooldown.GetDuration(), cooldown.__n836890efac679e1de201a889());
-            Assert.True(cooldown.GetDuration() > 0f);
+            Assert.Equal(cooldown.GetHideDelay(), cooldown.GetElapsedTime());
+            Assert.True(cooldown.GetHideDelay() > 0f);
             EngineLoop.RunFrame();
-            Assert.InRange(cooldown.GetRemainingTime(), 0.001f, cooldown.GetDuration() - 0.001f);
+            Assert.InRange(cooldown.GetElapsedTime(), 0.001f, cooldown.GetHideDelay() - 0.001f);
+            EngineLoop.DeltaTime = 1f;
+            container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player);
+            for (int frame = 0; frame < 40; frame++)
+                EngineLoop.RunFrame();
+            Assert.Equal(0, cooldown.GetCurrentStackCount());
+            Assert.Empty(cooldown.GetStackCounts());
         });
     }
 

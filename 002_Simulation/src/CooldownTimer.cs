@@ -4,23 +4,25 @@ using UnityEngine;
 
 internal interface CooldownTimer : IComponent
 {
-    float GetRemainingTime();
+    float GetElapsedTime();
 
-    float GetDuration();
+    float GetHideDelay();
 
-    float __n836890efac679e1de201a889();
+    void SetElapsedTime(float value);
 
-    float GetDelay();
-
-    void SetDelay(float value);
-
-    float GetPoolingTime();
+    float GetFadeDuration();
 
     Dictionary<GameObject, float> GetCreatedPools();
 
-    Dictionary<GameObject, float> GetCreatedPools2();
+    Dictionary<GameObject, float> GetFadeTimers();
 
-    void AddPoolObjectTimer(GameObject target, float time);
+    void AddFadeTimer(GameObject target, float time);
+
+    Dictionary<GameObject, float> GetHighlightTimers();
+
+    void AddHighlightTimer(GameObject target, float time);
+
+    void RemoveHighlightTimer(GameObject target);
 
     int GetCurrentStackCount();
 
@@ -29,8 +31,6 @@ internal interface CooldownTimer : IComponent
     int GetMaxStackCount();
 
     Dictionary<GameObject, int> GetStackCounts();
-
-    void RemoveFadeTimer(GameObject target);
 
     void RemoveStackCount(GameObject target);
 

@@ -52,9 +52,9 @@ internal sealed class ExpiringObjectsEngine : IEngine, IInjectionListener, ITick
             return;
         }
 
-        if (__pausableEntity.GetDelay() > 0f)
+        if (__pausableEntity.GetElapsedTime() > 0f)
         {
-            __pausableEntity.SetDelay(__pausableEntity.GetDelay() - dt);
+            __pausableEntity.SetElapsedTime(__pausableEntity.GetElapsedTime() - dt);
         }
 
         //Iterate though pooled objects
@@ -66,7 +66,7 @@ internal sealed class ExpiringObjectsEngine : IEngine, IInjectionListener, ITick
 
     void __DestroyPooledByTime()
     {
-        Dictionary<GameObject, float> objects = __pausableEntity.GetCreatedPools2();
+        Dictionary<GameObject, float> objects = __pausableEntity.GetFadeTimers();
         __DestroyByTimeFromDict(objects);
     }
 
@@ -86,7 +86,7 @@ internal sealed class ExpiringObjectsEngine : IEngine, IInjectionListener, ITick
 
             foreach (var kvp in objects)
             {
-                if (kvp.Key != null && currTime - kvp.Value >= __pausableEntity.GetPoolingTime())
+                if (kvp.Key != null && currTime - kvp.Value >= __pausableEntity.GetFadeDuration())
                 {
                     __objectsToReturn.Add(kvp.Key);
                 }
@@ -109,6 +109,6 @@ internal sealed class ExpiringObjectsEngine : IEngine, IInjectionListener, ITick
 
     void ProcessParticleTrail(GameObject go)
     {
-        __pausableEntity.AddPoolObjectTimer(go, UnityEngine.Time.time);
+        __pausableEntity.AddFadeTimer(go, UnityEngine.Time.time);
     }
 }

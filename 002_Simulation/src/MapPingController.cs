@@ -154,7 +154,7 @@ sealed class MapPingController : IEngine, IInjectionListener
                 }
             }
             else if (_switchedOn &&
-                     _cooldownTimer.__n836890efac679e1de201a889() <= 0)
+                     _cooldownTimer.GetElapsedTime() <= 0)
             {
                 _switchedOn = false;
 

@@ -16,15 +16,15 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
     {
         pingEventSource.AddPingListener((GameObject ping, PingType pingType, int ownerId) =>
         {
-            _cooldownTimer.AddPoolObjectTimer(ping, Time.time);
+            _cooldownTimer.AddHighlightTimer(ping, Time.time);
             _cooldownTimer.SetPingOwner(ping, ownerId);
             if (ownerId == targetingService.GetLocalPlayerId())
             {
                 _cooldownTimer.SetCurrentStackCount(_cooldownTimer.GetCurrentStackCount() + 1);
                 if (_cooldownTimer.GetCurrentStackCount() >= _cooldownTimer.GetMaxStackCount())
                 {
-                    _cooldownTimer.SetDelay(_cooldownTimer.GetDuration());
-                    cooldownEventSource.Raise(_cooldownTimer.GetDuration());
+                    _cooldownTimer.SetElapsedTime(_cooldownTimer.GetHideDelay());
+                    cooldownEventSource.Raise(_cooldownTimer.GetHideDelay());
                 }
             }
         });
@@ -94,14 +94,14 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
         {
             _cooldownTimer.SetCurrentStackCount(0);
         }
-        Dictionary<GameObject, float> pingTimes = _cooldownTimer.GetCreatedPools2();
+        Dictionary<GameObject, float> pingTimes = _cooldownTimer.GetHighlightTimers();
         Dictionary<GameObject, int> pingOwners = _cooldownTimer.GetStackCounts();
         if (pingTimes.Count > 0)
         {
             float now = Time.time;
             foreach (KeyValuePair<GameObject, float> pingTime in pingTimes)
             {
-                if (now - pingTime.Value >= _cooldownTimer.GetPoolingTime())
+                if (now - pingTime.Value >= _cooldownTimer.GetFadeDuration())
                 {
                     _expiredPings.Add(pingTime.Key);
                     if (targetingService.GetLocalPlayerId() == pingOwners[pingTime.Key] && _cooldownTimer.GetCurrentStackCount() > 0)
@@ -113,7 +113,7 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
             for (int i = 0; i < _expiredPings.Count; i++)
             {
                 GameObject expiredPing = _expiredPings[i];
-                _cooldownTimer.RemoveFadeTimer(expiredPing);
+                _cooldownTimer.RemoveHighlightTimer(expiredPing);
                 _cooldownTimer.RemoveStackCount(expiredPing);
                 UnityEngine.Object.Destroy(expiredPing);
             }

@@ -55,8 +55,8 @@ internal sealed class PingSelectorController : Svelto.ES.Legacy.IEngine, IInject
 
     public void Tick(float deltaSec)
     {
-        float remaining = cooldownTimer.GetRemainingTime();
-        float duration = cooldownTimer.GetDuration();
+        float remaining = cooldownTimer.GetElapsedTime();
+        float duration = cooldownTimer.GetHideDelay();
         if (remaining > 0.0f)
         {
             if (!isOnCooldown)

@@ -142,48 +142,8 @@ internal sealed class TrackingSettings : IComponent, CooldownTimer
         _expiryTimers.Add(target, time);
     }
 
-    public float GetRemainingTime()
-    {
-        return _elapsedTime;
-    }
-
-    public float GetDuration()
-    {
-        return _hideDelay;
-    }
-
-    public float __n836890efac679e1de201a889()
-    {
-        return _elapsedTime;
-    }
-
-    public float GetDelay()
-    {
-        return _elapsedTime;
-    }
-
-    public void SetDelay(float value)
-    {
-        _elapsedTime = value;
-    }
-
-    public float GetPoolingTime()
-    {
-        return _fadeDuration;
-    }
-
     public Dictionary<UnityEngine.GameObject, float> GetCreatedPools()
     {
         return _expiryTimers;
-    }
-
-    public Dictionary<UnityEngine.GameObject, float> GetCreatedPools2()
-    {
-        return _fadeTimers;
-    }
-
-    public void AddPoolObjectTimer(UnityEngine.GameObject target, float time)
-    {
-        _fadeTimers[target] = time;
     }
 }

@@ -19,7 +19,6 @@ internal class WorldSwitchService
 
 	public event Action<WorldSwitchMode> OnLocalWorldSwitch;
 
-
 	public void SwitchWorld(WorldSwitchMode mode)
 	{
 		_previousMode = _currentMode;

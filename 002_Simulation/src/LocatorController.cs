@@ -81,8 +81,7 @@ internal sealed class LocatorController
         GameObject gameObject = GameObjectFactory.Build(_prefabName);
         gameObject.SetActive(true);
 
-        IEntityDescriptorHolder holder = gameObject.GetComponent<IEntityDescriptorHolder>();
-        EntityFactory.BuildEntity(gameObject.GetInstanceID(), holder.BuildDescriptorType(gameObject.GetComponents<MonoBehaviour>()));
+        EntityFactory.BuildEntity(gameObject);
 
         gameObject.SetActive(false);
         return gameObject.GetComponent<EmpTargetingLocatorMonoBehaviour>();

@@ -392,14 +392,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		});
 		this.EntityFactory.BuildEntity(targetId, entityDescriptor);
 		for (int i = 0; i < machine.Transforms.Count; i++)
-		{
-			GameObject part = machine.Transforms[i].gameObject;
-			IEntityDescriptorHolder holder = part.GetComponent<IEntityDescriptorHolder>();
-			if (holder != null)
-			{
-				this.EntityFactory.BuildEntity(part.GetInstanceID(), holder.BuildDescriptorType(part.GetComponents<MonoBehaviour>()));
-			}
-		}
+			this.EntityFactory.BuildEntity(machine.Transforms[i].gameObject);
 	}
 
 	private void PlaceMachine(int gameId, int playerId, MachineState machine)

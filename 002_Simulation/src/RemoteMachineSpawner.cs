@@ -382,9 +382,7 @@ internal class RemoteMachineSpawner
             if (module != null)
                 module.SetOwner(instanceId, teamNumber, TargetLinkIndex.ToEvenKey(instanceId), false, !TargetingService.IsAlly(TargetType.Player, instanceId), false);
 
-            IEntityDescriptorHolder holder = part.GetComponent<IEntityDescriptorHolder>();
-            if (holder != null)
-                EntityFactory.BuildEntity(part.GetInstanceID(), holder.BuildDescriptorType(part.GetComponents<MonoBehaviour>()));
+            EntityFactory.BuildEntity(part);
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Svelto.DataStructures;
+using UnityEngine;
 
 namespace Svelto.ECS
 {
@@ -68,6 +69,13 @@ namespace Svelto.ECS
 						removeComponent.removeEntity = () => RemoveEntity(ID);
 				}
 			}
+		}
+
+		public void BuildEntity(GameObject holderObject)
+		{
+			IEntityDescriptorHolder holder = holderObject.GetComponent<IEntityDescriptorHolder>();
+			if (holder != null)
+				BuildEntity(holderObject.GetInstanceID(), holder.BuildDescriptorType(holderObject.GetComponents<MonoBehaviour>()));
 		}
 
 		public void RemoveEntity(int ID)

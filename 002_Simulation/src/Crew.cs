@@ -11,7 +11,6 @@ internal interface Crew
     Dispatcher<Crew, HitInfo> GetHitProtonium();
     Dispatcher<Crew, HitInfo> GetHitFusionShield();
     Dispatcher<Crew, HitInfo> GetHitSecondaryImpact();
-    Dispatcher<Crew, HitInfo> PlayerGhostHitEffect();
     Dispatcher<Crew, HitInfo> GetCubeDestroyedDispatcher();
     Dispatcher<Crew, HitInfo> GetMissDispatcher();
     Dispatcher<Crew, HitInfo> __nbb50baa55847446fee849c12();

@@ -317,11 +317,11 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
                 {
                     if (cubeAlive)
                     {
-                        effects.GetHitEnemy().Dispatch(ref hitInfo);
+                        effects.GetHitEnvironment().Dispatch(ref hitInfo);
                     }
                     else
                     {
-                        effects.PlayerGhostHitEffect().Dispatch(ref hitInfo);
+                        effects.GetHitEnemy().Dispatch(ref hitInfo);
                     }
 
                     break;
@@ -375,7 +375,7 @@ internal sealed class WeaponTargetingEngine3 : SingleNodeEngine<SpawnNode>, IInj
 
             case TargetType.Environment:
                 {
-                    effects.GetHitEnvironment().Dispatch(ref hitInfo);
+                    effects.GetHitEnemySplash().Dispatch(ref hitInfo);
 
                     break;
                 }

@@ -76,7 +76,6 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> _hitProtonium;
         Dispatcher<Crew, HitInfo> _hitFusionShield;
         Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
-        Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         Dispatcher<Crew, HitInfo> _cubeDestroyed;
         Dispatcher<Crew, HitInfo> _miss;
         Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
@@ -126,7 +125,6 @@ namespace Simulation.Hardware.Weapons.Nano
             _hitProtonium = new Dispatcher<Crew, HitInfo>(this);
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
-            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
@@ -308,11 +306,6 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact()
         {
             return _hitSecondaryImpact;
-        }
-
-        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect()
-        {
-            return _hitPlayerGhost;
         }
 
         Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher()

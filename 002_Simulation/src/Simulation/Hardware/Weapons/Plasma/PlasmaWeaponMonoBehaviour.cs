@@ -75,7 +75,6 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<Crew, HitInfo> _hitProtonium;
         private Dispatcher<Crew, HitInfo> _hitFusionShield;
         private Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
-        private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
         private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
@@ -397,11 +396,6 @@ namespace Simulation.Hardware.Weapons.Plasma
             return _hitSecondaryImpact;
         }
 
-        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect()
-        {
-            return _hitPlayerGhost;
-        }
-
         Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher()
         {
             return _cubeDestroyed;
@@ -464,7 +458,6 @@ namespace Simulation.Hardware.Weapons.Plasma
             _hitProtonium = new Dispatcher<Crew, HitInfo>(this);
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
-            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);

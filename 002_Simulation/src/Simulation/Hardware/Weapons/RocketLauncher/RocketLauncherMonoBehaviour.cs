@@ -54,7 +54,6 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _hitFusionShield = new Dispatcher<Crew, HitInfo>(this);
 
             _hitSecondaryImpact = new Dispatcher<Crew, HitInfo>(this);
-            _hitPlayerGhost = new Dispatcher<Crew, HitInfo>(this);
             _cubeDestroyed = new Dispatcher<Crew, HitInfo>(this);
             _miss = new Dispatcher<Crew, HitInfo>(this);
             _nbb50baa55847446fee849c12 = new Dispatcher<Crew, HitInfo>(this);
@@ -255,7 +254,6 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<Crew, HitInfo> Crew.GetHitFusionShield() { return _hitFusionShield; }
 
         private Dispatcher<Crew, HitInfo> _hitSecondaryImpact;
-        private Dispatcher<Crew, HitInfo> _hitPlayerGhost;
         private Dispatcher<Crew, HitInfo> _cubeDestroyed;
         private Dispatcher<Crew, HitInfo> _miss;
         private Dispatcher<Crew, HitInfo> _nbb50baa55847446fee849c12;
@@ -264,7 +262,6 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         private Dispatcher<Crew, HitInfo> _machineHit;
 
         Dispatcher<Crew, HitInfo> Crew.GetHitSecondaryImpact() { return _hitSecondaryImpact; }
-        Dispatcher<Crew, HitInfo> Crew.PlayerGhostHitEffect() { return _hitPlayerGhost; }
         Dispatcher<Crew, HitInfo> Crew.GetCubeDestroyedDispatcher() { return _cubeDestroyed; }
         Dispatcher<Crew, HitInfo> Crew.GetMissDispatcher() { return _miss; }
         Dispatcher<Crew, HitInfo> Crew.__nbb50baa55847446fee849c12() { return _nbb50baa55847446fee849c12; }

@@ -39,7 +39,7 @@ internal sealed class Block
     public bool log;
     public int loh;
     public ColliderInfo[] loi;
-    public int loj;
+    public byte RotationIndex;
     public Int3 neighbourOffset;
     public readonly List<Byte3> OccupiedCells = new List<Byte3>();
 
@@ -68,8 +68,6 @@ internal sealed class Block
 
     public Byte3 position { get { return _position; } set { _position = value; } }
     public int Orientation { get { return _orientation; } }
-
-    public byte RotationIndex { get { return (byte)_orientation; } }
 
     public CubeTypeID type { get { return _data.cubeType; } }
 

@@ -607,7 +607,7 @@ internal sealed class ChunkMeshBuilder
 			value.Rotation = rotation2;
 			value.Scale = lossyScale;
 			value.Filters = list.ToArray();
-			value.MaterialIndex = (byte)block.colourIndex;
+			value.MaterialIndex = block.RotationIndex;
 			b.Add(hashCode, value);
 		}
 	}

@@ -82,8 +82,8 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
     internal void InitializeCube(Block cube)
     {
         var go = CubeViewProvider.GetCubeObject(cube.position);
-        cube.loj = ShaderColorProvider.GetLevel();
-        cube.colourIndex = ShaderColorProvider.GetCount();
+        cube.colourIndex = ShaderColorProvider.GetLevel();
+        cube.RotationIndex = (byte)ShaderColorProvider.GetCount();
         go.GetComponent<Mothership.CubeColorUpdater>().SetColor(ShaderColorProvider.GetLevel());
     }
 
@@ -180,7 +180,7 @@ internal sealed class CubeColorManager : IWaitForFrameworkDestruction, IInjectio
             if (CubeLockRegistry.anpj(cube) == false)
             {
                 var go = CubeViewProvider.GetCubeObject(cube.position);
-                go.GetComponent<Mothership.CubeColorUpdater>().SetColor(cube.loj);
+                go.GetComponent<Mothership.CubeColorUpdater>().SetColor(cube.colourIndex);
             }
             else
                 _pendingCubes.Add(cube);

@@ -108,7 +108,7 @@ internal sealed class CubeGridBuilder
 				Block block = new Block(node, this.configProvider.TryGetCubeTypeData((CubeTypeID)sequence).cubeData, cell.Offset, (int)cell.Face);
 				block.health = this.configProvider.GetHealth(sequence);
 				block.maxHealth = this.configProvider.GetHealth(sequence);
-				block.colourIndex = cell.RotationIndex;
+				block.RotationIndex = cell.RotationIndex;
 				node.SetNodeData(block);
 				node.isMarked = cell.IsActive;
 				int hashCode = block.position.GetHashCode();

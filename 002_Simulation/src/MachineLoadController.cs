@@ -114,6 +114,7 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
             block.colour = colorPalette[colours[i]];
             coloured.Add(block);
         }
+        Mothership.CubeColorUpdater.palette = colorPalette;
         CubeColours.RefreshCubeColors(coloured);
     }
 

@@ -179,13 +179,13 @@ internal sealed class AIBotSpawner : IInjectionListener
     {
         if (block.GetPersistentCubeData().isBatchable)
         {
-            block.color = (Color)_colorPalette[block.colourIndex].GetPrimaryColor();
+            block.color = (Color)_colorPalette[block.RotationIndex].GetPrimaryColor();
         }
         else
         {
             MachinePartColorUpdater updater = part.AddComponent<MachinePartColorUpdater>();
 
-            updater.Initialize(_colorPalette[block.colourIndex]);
+            updater.Initialize(_colorPalette[block.RotationIndex]);
         }
     }
 

@@ -10,6 +10,6 @@ internal abstract class ParsedRequestBase<T> : RequestBase<T>
 
     protected override T ParseResponse(OperationResponse response)
     {
-        throw new InvalidOperationException(GetType() + " does not read the response to operation " + response.OperationCode);
+        throw new InvalidOperationException();
     }
 }

@@ -53,11 +53,11 @@ public class DamageTests
         {
             int machineId = BattlePlayTests.LocalMachine().machineId;
             CubeWorld cubes = Cubes(root, machineId);
-            Assert.Equal(4, cubes.GetPendingCubeCount());
+            Assert.Equal(4, cubes.GetPendingCubes().Count);
             var shot = new ShotMessage { shooterId = machineId };
             shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
             Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
-            Assert.Equal(2, cubes.GetPendingCubeCount());
+            Assert.Equal(2, cubes.GetPendingCubes().Count);
             Assert.False(cubes.GetCubeObject(new Byte3(0, 2, 0)).activeSelf);
             Assert.False(cubes.GetCubeObject(new Byte3(0, 3, 0)).activeSelf);
             Assert.True(cubes.GetCubeObject(new Byte3(0, 0, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 1, 0)).activeSelf);
@@ -77,14 +77,14 @@ public class DamageTests
             var shot = new ShotMessage { shooterId = machineId };
             shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
             Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
-            Assert.Equal(2, cubes.GetPendingCubeCount());
+            Assert.Equal(2, cubes.GetPendingCubes().Count);
             var heal = new HardwareTargetPacket(machineId, new List<HitTarget>
             {
                 new HitTarget { cell = new Byte3(0, 2, 0), vko = 1000 },
                 new HitTarget { cell = new Byte3(0, 3, 0), vko = 1000 },
             }, Simulation.Hardware.Weapons.TargetType.Player);
             Send(Network.Events.NetworkEvent.HealSelf, heal.Serialize());
-            Assert.Equal(4, cubes.GetPendingCubeCount());
+            Assert.Equal(4, cubes.GetPendingCubes().Count);
             Block top = cubes.GetCubeEntry(new Byte3(0, 3, 0)).GetBlock();
             Assert.Equal(top.maxHealth, top.health);
             Assert.True(cubes.GetCubeObject(new Byte3(0, 2, 0)).activeSelf && cubes.GetCubeObject(new Byte3(0, 3, 0)).activeSelf);

@@ -13,10 +13,10 @@ internal sealed class CollisionResolver : IInjectionListener, IPhysicallyTickabl
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        CollisionRegistry.AddCubeRemovedListener(new Action<Byte3, CubeCell>((Byte3 position, CubeCell cell) =>
+        CollisionRegistry.CubeRemovedHandler += new Action<Byte3, CubeCell>((Byte3 position, CubeCell cell) =>
         {
             RemoveObject(cell.GetGameObject());
-        }));
+        });
     }
 
     [Inject]

@@ -13,8 +13,4 @@ internal interface ColorSelectionModel
     void SetLevel(byte value);
     void SetStyle(CubeColor value);
     CubeColor GetStyle();
-
-    CubeTypeID value { get { return GetCubeType(); } set { SetCubeType(value); } }
-
-    void SetCurrentColorIndex(int index) { SetLevel((byte)index); }
 }

@@ -34,9 +34,9 @@ internal interface CooldownTimer : IComponent
 
     void RemoveStackCount(GameObject target);
 
-    void AddObject(GameObject target, float time) { GetCreatedPools()[target] = time; }
+    void AddExpiryTimer(GameObject target, float time);
 
-    void RemoveObject(GameObject target) { GetCreatedPools().Remove(target); }
+    void RemoveExpiryTimer(GameObject target);
 
-    void SetPingOwner(GameObject ping, int ownerId) { GetStackCounts()[ping] = ownerId; }
+    void AddStackCount(GameObject target, int count);
 }

@@ -28,10 +28,4 @@ internal interface CubeWorld
     CubeCell GetCubeEntry(Byte3 position);
     MachineModel ExportModel();
     Vector3 ComputeModelOffset(MachineModel model);
-
-    int GetPendingCubeCount() { return GetPendingCubes().Count; }
-    bool IsCellFree(Int3 position) { return !HasCube(position); }
-    void RegisterCubeAddedListener(Action<Byte3, CubeCell> listener) { CubeAddedHandler += listener; }
-    void RegisterCubeRemovedListener(Action<Byte3, CubeCell> listener) { CubeRemovedHandler += listener; }
-    void AddCubeRemovedListener(Action<Byte3, CubeCell> listener) { CubeRemovedHandler += listener; }
 }

@@ -60,7 +60,7 @@ internal sealed class GridMover : IInjectionListener
         foreach (var mech in fitOutline)
         {
             Int3 targetIndex = (Int3)(mech.position) + gridSpace;
-            if (!WorldGrid.IsCellFree(targetIndex))
+            if (WorldGrid.HasCube(targetIndex))
             {
                 return false;
             }
@@ -86,7 +86,7 @@ internal sealed class GridMover : IInjectionListener
         foreach (var mech in fitOutline)
         {
             Int3 targetIndex = (Int3)(mech.position) + gridSpace;
-            if (!WorldGrid.IsCellFree(targetIndex))
+            if (WorldGrid.HasCube(targetIndex))
             {
                 fitOutlineRemoveBypass.Add(mech);
                 continue;
@@ -173,18 +173,18 @@ internal sealed class GridMover : IInjectionListener
         {
             Int3 currentIndex = (Int3)(mech.position);
             Int3 targetIndex = currentIndex + gridSpace;
-            if (!WorldGrid.IsCellFree(targetIndex))
+            if (WorldGrid.HasCube(targetIndex))
             {
                 return false;
             }
 
             MoveRuleResult rule = BlockRules.GetMoveRule(mech);
-            if (!WorldGrid.IsCellFree(targetIndex + rule.firstOffset) && !IsOccupied(currentIndex, rule.firstOffset))
+            if (WorldGrid.HasCube(targetIndex + rule.firstOffset) && !IsOccupied(currentIndex, rule.firstOffset))
             {
                 return false;
             }
 
-            if (!WorldGrid.IsCellFree(targetIndex + rule.secondOffset) && !IsOccupied(currentIndex, rule.secondOffset))
+            if (WorldGrid.HasCube(targetIndex + rule.secondOffset) && !IsOccupied(currentIndex, rule.secondOffset))
             {
                 return false;
             }
@@ -195,6 +195,6 @@ internal sealed class GridMover : IInjectionListener
 
     private bool IsOccupied(Int3 index, Int3 offset)
     {
-        return !WorldGrid.IsCellFree(index + offset);
+        return WorldGrid.HasCube(index + offset);
     }
 }

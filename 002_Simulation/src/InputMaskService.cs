@@ -1,11 +1,7 @@
-using System;
-
 internal interface InputMaskService
 {
     bool IsInputAllowed(InputMask.UserInputCategory category, int input);
     void EnableInput(InputMask.UserInputCategory category, int input);
     void DisableInput(InputMask.UserInputCategory category, int input);
     void SetGlobalMask(bool maskOn);
-
-    bool Contains(InputMask.UserInputCategory category, UInt32 input) { return IsInputAllowed(category, (int)input); }
 }

@@ -278,7 +278,7 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
     {
         commandsExecutedCount++;
 
-        if (SaveRequirements.GetPendingChangeCount() > 0u && MachineModelProvider.GetPendingCubeCount() == 0)
+        if (SaveRequirements.GetPendingChangeCount() > 0u && MachineModelProvider.GetPendingCubes().Count == 0)
         {
             TaskRunner.Instance.Run(SendMothershipRoutine(false));
             SaveRequirements.ResetPendingChanges();

@@ -56,7 +56,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
         }
         else
         {
-            ColorState.SetCurrentColorIndex(0);
+            ColorState.SetLevel(0);
             ColorState.SetStyle(_curPalette[0]);
 
 	        if (ToolEngine() != null)
@@ -187,7 +187,7 @@ internal sealed class PaintToolController : IWaitForFrameworkInitialization, ICo
 		}
 
 		_colorSelectedAction((int)colorIndex);
-		ColorState.SetCurrentColorIndex(colorIndex);
+		ColorState.SetLevel(colorIndex);
 		ColorState.SetStyle(_curPalette[ColorState.GetLevel()]);
 		ToolEngine().SetCurrentColor(colorIndex);
 		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(AudioFabricGameEvents.Color_Select));

@@ -17,7 +17,7 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
         pingEventSource.AddPingListener((GameObject ping, PingType pingType, int ownerId) =>
         {
             _cooldownTimer.AddPoolObjectTimer(ping, Time.time);
-            _cooldownTimer.SetPingOwner(ping, ownerId);
+            _cooldownTimer.AddStackCount(ping, ownerId);
             if (ownerId == targetingService.GetLocalPlayerId())
             {
                 _cooldownTimer.SetCurrentStackCount(_cooldownTimer.GetCurrentStackCount() + 1);

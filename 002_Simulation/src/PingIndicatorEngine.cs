@@ -19,14 +19,14 @@ internal sealed class PingIndicatorEngine : IEngine, IInjectionListener, ITickab
 				indicator.SetActive(false);
 				if (this._indicators[this._nextIndex] != null)
 				{
-					this._timer.RemoveObject(this._indicators[this._nextIndex]);
+					this._timer.RemoveExpiryTimer(this._indicators[this._nextIndex]);
 					UnityEngine.Object.Destroy(this._indicators[this._nextIndex]);
 					this._targets[this._nextIndex] = null;
 				}
 				this._indicators[this._nextIndex] = indicator;
 				this._targets[this._nextIndex] = target;
 				this._pingTypes[this._nextIndex] = pingType;
-				this._timer.AddObject(this._indicators[this._nextIndex], Time.time);
+				this._timer.AddExpiryTimer(this._indicators[this._nextIndex], Time.time);
 				this._nextIndex++;
 				if (this._nextIndex == this._timer.GetMaxStackCount())
 				{

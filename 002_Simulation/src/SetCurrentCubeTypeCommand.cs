@@ -17,7 +17,7 @@ internal sealed class SetCurrentCubeTypeCommand : MonoBehaviour
         {
             if (inventory.GetAvailableCount(cube) > 0)
             {
-                selectedCube.value = cube;
+                selectedCube.SetCubeType(cube);
                 Telemetry.LogHeartbeatB();
 
                 //pushes the selected cube 'up the chain' so that the listeners above hear it

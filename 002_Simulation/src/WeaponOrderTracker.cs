@@ -32,8 +32,8 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
             }
         }
 
-        ItemRegistry.RegisterCubeAddedListener(OnCubeAdded);
-        ItemRegistry.RegisterCubeRemovedListener((position, cell) =>
+        ItemRegistry.CubeAddedHandler += OnCubeAdded;
+        ItemRegistry.CubeRemovedHandler += (position, cell) =>
         {
             ItemDescriptor descriptor = cell.GetBlock().GetPersistentCubeData().itemDescriptor;
 
@@ -43,7 +43,7 @@ internal sealed class WeaponOrderTracker : IWaitForFrameworkInitialization
                 _activeBlocks.Remove(cell.GetBlock());
                 RecountCategories();
             }
-        });
+        };
 
         CountExistingBlocks();
     }

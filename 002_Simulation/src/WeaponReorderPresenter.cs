@@ -136,7 +136,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 
 	public void Tick(float dt)
 	{
-		if (InputService.Contains(InputMask.UserInputCategory.BuildModeInputAxis, (UInt32)BuildModeInput.CancelInput) &&
+		if (InputService.IsInputAllowed(InputMask.UserInputCategory.BuildModeInputAxis, (int)BuildModeInput.CancelInput) &&
 			InputSystem.GetInstance().GetButtonDown(ObfuscatedStrings.GetString(1517086415)))
 		{
 			if ((ScreenNavigator.CurrentScreenID == GuiScreens.BuildMode && (int)ScreenNavigator.LastScreenID != 0) ||

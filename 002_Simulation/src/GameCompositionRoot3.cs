@@ -103,7 +103,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
     {
         ITutorialStatus tutorial = this.GetContainer().Build<ITutorialStatus>();
         yield return tutorial.LoadClockAndSettings();
-        if (!tutorial.IsReady())
+        if (tutorial.IsTutorialComplete())
             yield break;
         tutorial.OnSetup();
         GameObject stateMachine = PlaymakerStateMachineIntegration.Build(new PlayMaker.Tutorial.SwitchIntoBuildModeNode(),

@@ -6,6 +6,4 @@ internal interface ITutorialStatus
     bool IsActive();
     void OnSetup();
     IEnumerator LoadClockAndSettings();
-
-    bool IsReady() { return !IsTutorialComplete(); }
 }

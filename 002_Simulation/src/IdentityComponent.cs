@@ -17,5 +17,5 @@ interface IdentityComponent
 
     int GetMachineId();
     bool __n81487d3761a6f530519c35fa();
-    bool IsIgnored() { return !IsLocal(); }
+    bool IsIgnored();
 }

@@ -38,7 +38,7 @@ internal sealed class StartupCheckBehaviour : ConnectionBootstrapper, Svelto.Con
 
 	private void LogStartupResult()
 	{
-		if (StartupService.IsReady())
+		if (!StartupService.IsTutorialComplete())
 		{
 			StartupService.OnSetup();
 			Utility.Console.Log(ObfuscatedStrings.GetString(1517137748));

@@ -1,6 +1,6 @@
 /*
- * Keeps one Rigidbody reference; SetRigidbody and the IRigidbodyHolder property both read and
- * write the same field.
+ * Keeps one Rigidbody reference; SetRigidbody writes the field that the IRigidbodyHolder property
+ * reads.
  */
 using UnityEngine;
 
@@ -15,6 +15,6 @@ namespace Simulation
 			_rigidbody = rigidbody;
 		}
 
-		Rigidbody IRigidbodyHolder.rigidbody { get { return _rigidbody; } set { _rigidbody = value; } }
+		Rigidbody IRigidbodyHolder.rb { get { return _rigidbody; } }
 	}
 }

@@ -95,11 +95,7 @@ namespace Simulation.Hardware
         int ChunkState.ownerTeam { get { return _ownerTeam; } }
         bool ChunkState.weaponOwnedByMe { get { return _weaponOwnedByMe; } }
         ItemDescriptor ActorInput.itemDescriptor { get{ return _itemDescriptor; } }
-        /// <summary>
-        /// Writes the same field as SetMachineRigidBody, so whichever call runs last decides the
-        /// rigidbody every reader sees.
-        /// </summary>
-        Rigidbody IRigidbodyHolder.rigidbody { get { return _rigidbody; } set { _rigidbody = value; } }
+        Rigidbody IRigidbodyHolder.rb { get { return _rigidbody; } }
         Vector3 AnimationComponent.machineSize { get { return _machineSize; } }
         Vector3 AnimationComponent.machineCenter { get { return _machineCenter; } }
         Dispatcher<ActivationEvent, int> ActivationEvent.activate { get { return _activate; } }

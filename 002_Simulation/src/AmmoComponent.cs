@@ -12,14 +12,4 @@ internal interface AmmoComponent
 
     void SetIsLocked(bool isLocked);
     Dispatcher<AmmoComponent, int> GetOnToggled();
-
-    bool IsActive();
-    void SetActive(bool isOn);
-    Dispatcher<AmmoComponent, int> GetDestroyedDispatcher();
-    bool NeedsVelocityInheritance();
-    void SetNeedsVelocityInheritance(bool isLocked);
-    bool justLaunched { get { return GetIsLocked(); } set { SetIsLocked(value); } }
-    bool isActive { get { return GetIsOn(); } set { SetIsOn(value); } }
-    Dispatcher<AmmoComponent, int> onDeactivated { get; }
-    Dispatcher<AmmoComponent, int> ImpactPointWritten();
 }

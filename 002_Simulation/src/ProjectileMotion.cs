@@ -18,12 +18,6 @@ internal interface ProjectileMotion {
 
      void SetAimPoint(Vector3 aimPoint);
 
-    Vector3 GetStartPosition();
-    void SetStartPosition(Vector3 position);
-    Vector3 GetStartVelocity();
-    Vector3 launchPosition { get { return GetTargetPosition(); } set { SetTargetPosition(value); } }
-    Vector3 launchVelocity { get; }
-    float speed { get; }
     Vector3 GetLastOutputPointPosition();
     Vector3 GetLastMovementDirection();
     Vector3 GetLastImpactPointPosition();

@@ -166,7 +166,7 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
     private void UpdateProjectile(ProjectileNode2 projectileNode, ref TargetRaycaster.TargetQuery targetQuery)
     {
         Transform projectileTransform = projectileNode.transformComponent.T;
-        if (!projectileTransform.gameObject.activeInHierarchy || !projectileNode.ammoComponent.IsActive())
+        if (!projectileTransform.gameObject.activeInHierarchy || !projectileNode.ammoComponent.GetIsOn())
             return;
 
         ProjectileMotion motion = projectileNode.motionComponent;
@@ -175,14 +175,14 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
         AmmoComponent ammo = projectileNode.ammoComponent;
         AudioComponent4 range = projectileNode.rangeComponent;
 
-        float travelledDistance = Vector3.Distance(motion.GetStartPosition(), projectileTransform.position);
+        float travelledDistance = Vector3.Distance(motion.GetTargetPosition(), projectileTransform.position);
         float elapsedTime = Time.timeSinceLevelLoad - launchTimer.launchTime;
 
-        if (ammo.NeedsVelocityInheritance())
+        if (ammo.GetIsLocked())
         {
-            ammo.SetNeedsVelocityInheritance(false);
+            ammo.SetIsLocked(false);
             Vector3 ownerVelocity = Targets.GetRigidbody(TargetType.Player, owner.GetOwnerId()).velocity;
-            motion.SetStartPosition(motion.GetStartPosition() + elapsedTime * ownerVelocity);
+            motion.SetTargetPosition(motion.GetTargetPosition() + elapsedTime * ownerVelocity);
         }
 
         if (travelledDistance > range.maxRange || elapsedTime > launchTimer.GetLifetime())
@@ -192,7 +192,7 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
         }
 
         if (!CheckCollision(elapsedTime, projectileNode, ref targetQuery))
-            projectileTransform.position = ComputePosition(elapsedTime, motion.GetStartPosition(), motion.GetStartVelocity());
+            projectileTransform.position = ComputePosition(elapsedTime, motion.GetTargetPosition(), motion.GetVelocity());
     }
 
     private Vector3 ComputePosition(float time, Vector3 startPosition, Vector3 startVelocity)
@@ -211,9 +211,9 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
         float frontTime = elapsedTime - Time.deltaTime;
         float nextTime = Time.timeSinceLevelLoad - launchTimer.launchTime + Time.deltaTime;
 
-        Vector3 rearPosition = ComputePosition(rearTime, motion.GetStartPosition(), motion.GetStartVelocity());
-        Vector3 frontPosition = ComputePosition(frontTime, motion.GetStartPosition(), motion.GetStartVelocity());
-        Vector3 nextPosition = ComputePosition(nextTime, motion.GetStartPosition(), motion.GetStartVelocity());
+        Vector3 rearPosition = ComputePosition(rearTime, motion.GetTargetPosition(), motion.GetVelocity());
+        Vector3 frontPosition = ComputePosition(frontTime, motion.GetTargetPosition(), motion.GetVelocity());
+        Vector3 nextPosition = ComputePosition(nextTime, motion.GetTargetPosition(), motion.GetVelocity());
 
         return TryHit(rearPosition, frontPosition, nextPosition, projectileNode, ref targetQuery, elapsedTime);
     }
@@ -373,8 +373,8 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
     private void DestroyProjectile(ProjectileNode2 projectileNode)
     {
         int projectileId = projectileNode.ID;
-        projectileNode.ammoComponent.GetDestroyedDispatcher().Dispatch(ref projectileId);
-        projectileNode.ammoComponent.SetActive(false);
+        projectileNode.ammoComponent.GetOnToggled().Dispatch(ref projectileId);
+        projectileNode.ammoComponent.SetIsOn(false);
     }
 
     private void SendShotMessage(TargetType targetType, ShotMessage message)

@@ -128,26 +128,26 @@ internal sealed class ProjectileTargetingEngine
 
   private static bool AttackerInBack(Vector3 position, ProjectileMotion source)
   {
-    var vector3 = position - source.launchPosition;
-    return Vector3.Dot(vector3, source.launchVelocity) < 0f;
+    var vector3 = position - source.GetTargetPosition();
+    return Vector3.Dot(vector3, source.GetVelocity()) < 0f;
   }
 
   private void UpdateActivation(WeaponNode2 node, ref TargetRaycaster.TargetQuery query)
   {
     var t = node.Body.T;
-    if (!t.gameObject.activeInHierarchy || !node.Sensor.isActive)
+    if (!t.gameObject.activeInHierarchy || !node.Sensor.GetIsOn())
       return;
     var motion = node.Weapon;
     var launchTimer = node.Faction;
     var targeting = node.Targeting;
     var ammo = node.Sensor;
     var num = Time.timeSinceLevelLoad - launchTimer.launchTime;
-    if (ammo.justLaunched)
+    if (ammo.GetIsLocked())
     {
-      ammo.justLaunched = false;
+      ammo.SetIsLocked(false);
       var ownerId = TeamRegistry.GetSecondaryValue(TargetType.Player, targeting.ownerId);
       var vector3 = BodyLookup.GetRigidbody(TargetType.Player, ownerId).velocity;
-      motion.launchPosition = motion.launchPosition + num * vector3;
+      motion.SetTargetPosition(motion.GetTargetPosition() + num * vector3);
     }
 
     if (ProcessWalking(num, node, motion, ref query))
@@ -157,8 +157,8 @@ internal sealed class ProjectileTargetingEngine
 
   private Vector3 ProjectileLaunchProcess(float actived, ProjectileMotion values)
   {
-    var vector3 = values.launchVelocity * actived;
-    return values.launchPosition + vector3;
+    var vector3 = values.GetVelocity() * actived;
+    return values.GetTargetPosition() + vector3;
   }
 
   private bool ProcessWalking(float actived, WeaponNode2 node, ProjectileMotion motion,
@@ -181,7 +181,7 @@ internal sealed class ProjectileTargetingEngine
     WeaponNode2 a, ref TargetRaycaster.TargetQuery query)
   {
     var motion = a.Weapon;
-    var sqrMagnitude = (position - motion.launchPosition).sqrMagnitude;
+    var sqrMagnitude = (position - motion.GetTargetPosition()).sqrMagnitude;
     if (sqrMagnitude > a.Health.maxRange * a.Health.maxRange)
     {
       DestroyProjectile(a.ID);
@@ -246,7 +246,7 @@ internal sealed class ProjectileTargetingEngine
   {
     var motion = a.Weapon;
     var weaponDefinition = a.Aim;
-    var single = motion.speed * Time.deltaTime;
+    var single = motion.GetSpeed() * Time.deltaTime;
     _attackTargetsCache.Clear();
     var raycast = Physics.OverlapSphere(oldLocation, weaponDefinition.projectileRadius,
       LayerMasks.ChassisTerrainMask);
@@ -326,8 +326,8 @@ internal sealed class ProjectileTargetingEngine
       out entityStructInfoViewData))
       return;
     var ID = entityStructInfoViewData.ID;
-    entityStructInfoViewData.Sensor.onDeactivated.Dispatch(ref ID);
-    entityStructInfoViewData.Sensor.isActive = false;
+    entityStructInfoViewData.Sensor.GetOnToggled().Dispatch(ref ID);
+    entityStructInfoViewData.Sensor.SetIsOn(false);
   }
 
   private bool friendlyFireIsFriend(int target, TargetType targetType, AudioView targeting)

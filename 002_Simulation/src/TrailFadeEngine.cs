@@ -40,12 +40,12 @@ internal sealed class TrailFadeEngine : SingleNodeEngine<WeaponNode4>, IQueryabl
 	protected override void Add(WeaponNode4 node)
 	{
 		AmmoComponent trail = node.PrimaryDamage; 
-		trail.ImpactPointWritten().subscribers += OnBulletImpactPointWritten;
+		trail.GetOnToggled().subscribers += OnBulletImpactPointWritten;
 	}
 
 	protected override void Remove(WeaponNode4 node)
 	{
-		node.PrimaryDamage.ImpactPointWritten().subscribers -= OnBulletImpactPointWritten;
+		node.PrimaryDamage.GetOnToggled().subscribers -= OnBulletImpactPointWritten;
 	}
 
 	void DetermineActivation(WeaponNode4 node, float deltaSec)

@@ -24,11 +24,6 @@ internal abstract class BoolOperationBase<T> : ParsedRequestBase<T>
         _isDone = true;
     }
 
-    protected Svelto.ServiceLayer.IServiceAnswer<T> request
-    {
-        get { return GetAnswer(); }
-    }
-
     protected override void OnCompleted()
     {
         _isDone = true;

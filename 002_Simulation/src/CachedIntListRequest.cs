@@ -16,9 +16,9 @@ internal sealed class CachedIntListRequest : BoolOperationBase<List<int>>, IRequ
     {
         if (ContainsResult())
         {
-            if (request != null && request.succeed != null)
+            if (GetAnswer() != null && GetAnswer().succeed != null)
             {
-                request.succeed(GetResult());
+                GetAnswer().succeed(GetResult());
             }
 
             Complete();

@@ -14,7 +14,6 @@ internal interface ChunkState
     int GetShotCount() { return 0; }
     int GetSlotIndex() { return 0; }
     int GetTargetId() { return -1; }
-    bool IsUnassigned() { return GetTargetId() < 0; }
     int GetWeaponId() { return 0; }
     int GetWeaponSlot() { return 0; }
     bool GetSkipShields() { return false; }

@@ -111,7 +111,7 @@ internal sealed class RemoteLocatorSpawnEngine : SingleNodeEngine<DamageableNode
 
             if (current.position.ownerId == data.ownerId)
             {
-                var targetLocationAssigned = !current.position.IsUnassigned();
+                var targetLocationAssigned = current.position.GetTargetId() >= 0;
 
                 if (targetLocationAssigned)
                     LocatorController.Dispatch(ObfuscatedStrings.GetString(1517135633), data.position, current, targetLocationAssigned);

@@ -27,8 +27,8 @@ internal sealed class ClanTextFieldFocusController
 
 	public void DisableKeyboardInput()
 	{
-		_shortCutMode = ShortCutManager.mode;
-		ShortCutManager.mode = ShortCutMode.NoKeyboardInputAllowed;
+		_shortCutMode = ShortCutManager.GetShortCutMode();
+		ShortCutManager.SetShortCutMode(ShortCutMode.NoKeyboardInputAllowed);
 		_input = InputState.IsEnabled;
 		InputState.IsEnabled = false;
 	}
@@ -37,7 +37,7 @@ internal sealed class ClanTextFieldFocusController
 	{
 		if (!UICamera.inputHasFocus)
 		{
-			ShortCutManager.mode = _shortCutMode;
+			ShortCutManager.SetShortCutMode(_shortCutMode);
 			InputState.IsEnabled = _input;
 		}
 	}

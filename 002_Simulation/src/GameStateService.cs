@@ -13,10 +13,4 @@ internal interface GameStateService
 	uint GetValue();
 
 	void SetValue(uint value);
-
-	event Action<uint> updatedValue
-	{
-		add { AddChangedListener(value); }
-		remove { RemoveChangedListener(value); }
-	}
 }

@@ -18,7 +18,7 @@ internal sealed class HUDPlayerLevelUpdater : MonoBehaviour
 
     void OnDestroy()
     {
-        playerLevel.updatedValue -= OnPlayerLevelUpdate;
+        playerLevel.RemoveChangedListener(OnPlayerLevelUpdate);
     }
 
     void OnPlayerLevelUpdate(uint a)

@@ -18,12 +18,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 	[Inject]
 	internal WorldSwitchService WorldSwitch { private get; set; }
 
-	public ShortCutMode mode
-	{
-		get { return _shortCutMode; }
-		set { _shortCutMode = value; }
-	}
-
 	public GuiScreens CurrentScreenID
 	{
 		get { return _currentScreen; }

@@ -2,8 +2,6 @@ using System;
 
 internal interface ShortCutService
 {
-	ShortCutMode mode { get; set; }
-
 	GuiScreens GetCurrentScreen();
 
 	IGuiScreenView GetScreen(GuiScreens screen);
@@ -34,13 +32,7 @@ internal interface ShortCutService
 
 	void UnregisterScreen(GuiScreens screen);
 
-	ShortCutMode GetShortCutMode()
-	{
-		return mode;
-	}
+	ShortCutMode GetShortCutMode();
 
-	void SetShortCutMode(ShortCutMode shortCutMode)
-	{
-		mode = shortCutMode;
-	}
+	void SetShortCutMode(ShortCutMode shortCutMode);
 }

@@ -239,7 +239,7 @@ namespace Mothership.Forge
             if (component != null)
             {
                 uint num = forgeCart.GetCount(cubeType);
-                long num2 = cubeForgeData[cubeType];
+                long num2 = cubeForgeData.GetCubePrice(cubeType);
                 component.type = cubeType;
                 component.name = "F_Row";
                 component.cubeName.text = StringTableBase<StringTable>.Instance.GetString(cube.nameStrKey);

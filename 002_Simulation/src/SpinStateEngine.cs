@@ -179,13 +179,13 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 {
                     UpdateSpinningState(spinningComponent, deltaSec, spinningEntity);
 
-                    if (spinningEntity.Weapon.isActive)
+                    if (spinningEntity.Weapon.IsActive())
                     {
                         SlowDownVehicleIfNeeded(spinningComponent, deltaSec, spinningEntity.Weapon.machineId);
                     }
                 }
 
-                if(spinningEntity.Weapon.isActive)
+                if(spinningEntity.Weapon.IsActive())
                 {
                     float newSpinValue = spinningComponent.elapsedSpinningPercentage;
                     TimeSource.SpreadMultiplier = newSpinValue;
@@ -309,7 +309,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
         {
             var firstNode = _idToSpinningNodes[vehicleId][0];
 
-            if (firstNode.ChunkData.isActive)
+            if (firstNode.ChunkData.IsActive())
             {
                 return firstNode.SpeedData.GetScale();
             }

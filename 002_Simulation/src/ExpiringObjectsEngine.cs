@@ -72,7 +72,7 @@ internal sealed class ExpiringObjectsEngine : IEngine, IInjectionListener, ITick
 
     void __DestroyByTime()
     {
-        Dictionary<GameObject, float> objects = __pausableEntity.GetCreatedPools();
+        Dictionary<GameObject, float> objects = __pausableEntity.GetExpiryTimers();
         __DestroyByTimeFromDict(objects);
     }
 

@@ -141,9 +141,4 @@ internal sealed class TrackingSettings : IComponent, CooldownTimer
     {
         _expiryTimers.Add(target, time);
     }
-
-    public Dictionary<UnityEngine.GameObject, float> GetCreatedPools()
-    {
-        return _expiryTimers;
-    }
 }

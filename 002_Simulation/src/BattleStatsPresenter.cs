@@ -288,7 +288,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
     private void _subscribeToFriendEvents()
     {
         cachedFriendModel = FriendService.CreateState();
-        cachedFriendModel.Subscribe<IFriendEventSubscriber, FriendInviteDeclinedEvent>(friendEvent =>
+        cachedFriendModel.Subscribe<IFriendEventListener, FriendInviteDeclinedEvent>(friendEvent =>
             {
                 _onFriendInviteEvent(friendEvent);
             }, null);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 
-sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, ResultEntry[]>, IEventListener, IEventHandler<ResultEntry, ResultEntry[]>, cmz
+sealed class ClanInviteReceivedHandler : SocialEventMessageBase<ResultEntry, ResultEntry[]>, IEventListener, IEventHandler<ResultEntry, ResultEntry[]>, IClanInviteListener
 {
     public override SocialEventCode GetSocialEventCode()
     {

@@ -119,8 +119,8 @@ internal sealed class ClanInvitesMediator : ClanViewBase
 		this.invitesList = new ServiceItemList(this.ClanService);
 		this.invitesAdapter = new ExpandableListAdapter(this.ClanService);
 		this.inviteModel = this.RequestDispatcher.CreateState();
-		this.inviteModel.Subscribe<cmz, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnInviteChanged), null);
-		this.inviteModel.Subscribe<hw, ResultEntry[]>(new Action<ResultEntry[]>(this.OnInvitesChanged), null);
+		this.inviteModel.Subscribe<IClanInviteListener, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnInviteChanged), null);
+		this.inviteModel.Subscribe<IClanDataListener, ResultEntry[]>(new Action<ResultEntry[]>(this.OnInvitesChanged), null);
 	}
 
 	private void RefreshLists()

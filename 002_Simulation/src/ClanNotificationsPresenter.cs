@@ -117,8 +117,8 @@ internal sealed class ClanNotificationsPresenter : ComponentMessageHandler, IWai
 		}, null);
 		this.clanModel.Subscribe<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.OnMembersChanged), null);
 		this.clanModel.Subscribe<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.OnMembersChanged), null);
-		this.clanModel.Subscribe<EntryAddedMessage, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnEntriesChanged), null);
-		this.clanModel.Subscribe<EntriesLoadedMessage, ResultEntry[]>(new Action<ResultEntry[]>(this.OnEntriesChanged), null);
+		this.clanModel.Subscribe<IClanInviteListener, ResultEntry, ResultEntry[]>(new Action<ResultEntry, ResultEntry[]>(this.OnEntriesChanged), null);
+		this.clanModel.Subscribe<IClanDataListener, ResultEntry[]>(new Action<ResultEntry[]>(this.OnEntriesChanged), null);
 	}
 
 	private void OnMembersChanged(ClanMemberEntry[] members, ClanMemberEntry member)

@@ -90,8 +90,8 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 		m_SingleTabShowingNow = false;
 		m_SingleTabType = Mothership.ClanSectionType.YourClan;
 		m_ClanModel = ClanQueries.CreateState();
-		m_ClanModel.Subscribe<ChallengeStatusNotification, ResultEntry, ResultEntry[]>(ChallengesNotification_OnChanged, null);
-		m_ClanModel.Subscribe<ChallengeSeenDurationNotification, ResultEntry[]>(ChallengesSeenDurationNotification_OnChanged, null);
+		m_ClanModel.Subscribe<IClanInviteListener, ResultEntry, ResultEntry[]>(ChallengesNotification_OnChanged, null);
+		m_ClanModel.Subscribe<IClanDataListener, ResultEntry[]>(ChallengesSeenDurationNotification_OnChanged, null);
 		ExitHooks.AddQuitHandler(delegate
 		{
 			if (m_IsInClan)

@@ -264,7 +264,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	{
 		this.mBrawlModel.Subscribe<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new Action<ClanMemberEntry[], AuthResult>(this.HandleClanMemberListRetrieved), null);
 		this.mBrawlModel.Subscribe<IClanEventSource>(new Action(this.HandleClanLeft), null);
-		this.mBrawlModel.Subscribe<atd, bvy>(new Action<bvy>(this.HandleClanNotification), null);
+		this.mBrawlModel.Subscribe<IClanEventListener, bvy>(new Action<bvy>(this.HandleClanNotification), null);
 		this.mBrawlModel.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.HandleLoadoutChanged), null);
 		this.mBrawlModel.Subscribe<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.HandleMembersLoaded), null);
 		this.mBrawlModel.Subscribe<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(delegate(ClanMemberEntry[] members, ClanMemberEntry changedMember)

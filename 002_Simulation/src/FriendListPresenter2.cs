@@ -210,7 +210,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
         friendListController.AddChanged(ResubmitFriendsList);
 
         //listen for server changes which are relevant to the friend list view
-        friendListController.Subscribe<IFriendInviteListener, FriendInviteDeclinedEvent>(OnPlayerLoginSuccessful, null);
+        friendListController.Subscribe<IFriendEventListener, FriendInviteDeclinedEvent>(OnPlayerLoginSuccessful, null);
         friendListController.Subscribe<IFriendsListener, FriendInviteDeclinedEvent>(OnRevokeFailed, null);
         friendListController.Subscribe<
             UserUpdateCommand,

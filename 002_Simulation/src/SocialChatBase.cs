@@ -293,7 +293,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		this.captureEvents.Subscribe<IEventSubscriber, NamePair>(new Action<NamePair>(this.OnNamedCapture), null);
 		this.ChatChannels.Load("View_PlayerToolTip");
 		this.clanEvents = this.ClanSubscriptions.CreateState();
-		this.clanEvents.Subscribe<ClanBan, SocialPlayerBanStatusResult>(new Action<SocialPlayerBanStatusResult>(this.OnClanBan), null);
+		this.clanEvents.Subscribe<IClanEventListener, SocialPlayerBanStatusResult>(new Action<SocialPlayerBanStatusResult>(this.OnClanBan), null);
 		this.clanEvents.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.OnClanInfoReceived), null);
 		this.clanEvents.Subscribe<IClanEventSource>(delegate()
 		{

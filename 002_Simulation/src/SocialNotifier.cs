@@ -85,13 +85,13 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
 
         brawlModel.AddCompleted(new System.Action(() => ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146139)))));
 
-        brawlModel.Subscribe<byo, string, cuu>(new System.Action<string, cuu>((string playerName, cuu response) => {
+        brawlModel.Subscribe<IPlatoonChangeListener, string, cuu>(new System.Action<string, cuu>((string playerName, cuu response) => {
             if (response.afig == InviteResponse.InviteResponseReceived && response.afih == LobbyPlayer.PlayerReadyState.Ready) ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517147024), ObfuscatedStrings.GetString(1517038979), playerName));
         }), null);
 
         brawlModel.Subscribe<IPhotonHandler, string, LobbyPlayer.PlayerReadyState>(new System.Action<string, LobbyPlayer.PlayerReadyState>(OnPlayerReadyStateChanged), null);
 
-        brawlModel.Subscribe<dib, string>(new System.Action<string>((string playerName) => {
+        brawlModel.Subscribe<IPlatoonUpdateListener, string>(new System.Action<string>((string playerName) => {
             if (playerName != Authentication.User.Instance().Username) ShowMessage(StringTableBase<StringTable>.Instance.GetReplaceString(ObfuscatedStrings.GetString(1517146963), ObfuscatedStrings.GetString(1517038979), playerName));
             else ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517146928)));
         }), null);
@@ -100,24 +100,24 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
             ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517147003)));
         }), null);
 
-        brawlModel.Subscribe<cvx, NamedPosition>(new System.Action<NamedPosition>(OnNamedInviteReceived), null);
+        brawlModel.Subscribe<IPlatoonInviteListener, NamedPosition>(new System.Action<NamedPosition>(OnNamedInviteReceived), null);
 
-        brawlModel.Subscribe<arg>(new System.Action(() => {
+        brawlModel.Subscribe<IPlatoonEventListener>(new System.Action(() => {
             ShowMessage(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517147079)));
         }), null);
 
-        brawlModel.Subscribe<dgx, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>((FriendInviteDeclinedEvent declinedEvent) => {
+        brawlModel.Subscribe<IFriendsListener, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>((FriendInviteDeclinedEvent declinedEvent) => {
             ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146867)).Replace(ObfuscatedStrings.GetString(1517146180), declinedEvent.PlayerName));
         }), null);
 
-        brawlModel.Subscribe<dhi, Friend, System.Collections.Generic.IList<Friend>>(new System.Action<Friend, System.Collections.Generic.IList<Friend>>((Friend friend, System.Collections.Generic.IList<Friend> friends) => {
+        brawlModel.Subscribe<IFriendStatusListener, Friend, System.Collections.Generic.IList<Friend>>(new System.Action<Friend, System.Collections.Generic.IList<Friend>>((Friend friend, System.Collections.Generic.IList<Friend> friends) => {
             if (friend.IsOnline) ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146832)).Replace(ObfuscatedStrings.GetString(1517146814), friend.Name));
             else ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146799)).Replace(ObfuscatedStrings.GetString(1517146814), friend.Name));
         }), null);
 
         brawlModel.Subscribe<IEventSubscriber2, FriendInviteDeclinedEvent>(new System.Action<FriendInviteDeclinedEvent>(OnFriendInviteDeclined), null);
 
-        brawlModel.Subscribe<cmz, ResultEntry, ResultEntry[]>(new System.Action<ResultEntry, ResultEntry[]>((ResultEntry entry, ResultEntry[] entries) => {
+        brawlModel.Subscribe<IClanInviteListener, ResultEntry, ResultEntry[]>(new System.Action<ResultEntry, ResultEntry[]>((ResultEntry entry, ResultEntry[] entries) => {
             ShowMessage(Localization.Get(ObfuscatedStrings.GetString(1517146774)).Replace(ObfuscatedStrings.GetString(1517146180), entry.Title).Replace(ObfuscatedStrings.GetString(1517146746), entry.Description));
         }), null);
 

@@ -128,15 +128,15 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	{
 		this._signalChain = new SignalChain(this._socialGUIView.transform);
 		this._communicationHandle = this.MessageHub.CreateState();
-		this._communicationHandle.Subscribe<InvitationChange, NamedPosition>(new Action<NamedPosition>(this.OnGetLobbyInvite), null);
-		this._communicationHandle.Subscribe<ClanInvitationReceived, string>(delegate(string name)
+		this._communicationHandle.Subscribe<IPlatoonInviteListener, NamedPosition>(new Action<NamedPosition>(this.OnGetLobbyInvite), null);
+		this._communicationHandle.Subscribe<IPlatoonUpdateListener, string>(delegate(string name)
 		{
 			if (!name.Equals(global::Authentication.User.Instance().Username, StringComparison.InvariantCultureIgnoreCase))
 			{
 				this._signalChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(false));
 			}
 		}, null);
-		this._communicationHandle.Subscribe<ClanInvitationResponse, string, UserClanData>(delegate(string username, UserClanData info)
+		this._communicationHandle.Subscribe<IPlatoonStatusListener, string, UserClanData>(delegate(string username, UserClanData info)
 		{
 			if (username.Equals(global::Authentication.User.Instance().Username, StringComparison.InvariantCultureIgnoreCase) && info.clanState == LobbyPlayer.PlayerReadyState.Ready && (int)info.clanId == 0)
 			{

@@ -1,7 +1,7 @@
 using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 
-internal sealed class ClanEventHandler : SocialEventRequestBase<bvy>, IClanEventListener
+internal sealed class ClanEventHandler : SocialEventRequestBase<SocialPlayerBanStatusResult>, IClanEventListener
 {
 	public override SocialEventCode GetEventCode()
 	{
@@ -10,6 +10,6 @@ internal sealed class ClanEventHandler : SocialEventRequestBase<bvy>, IClanEvent
 
 	protected override void OnEventReceived(EventData eventData)
 	{
-		Broadcast(new bvy((string)eventData.Parameters[(byte)SocialParameterCode.ClanName]));
+		Broadcast(new SocialPlayerBanStatusResult((string)eventData.Parameters[(byte)SocialParameterCode.ClanName]));
 	}
 }

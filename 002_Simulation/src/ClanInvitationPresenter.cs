@@ -179,26 +179,26 @@ sealed class ClanInvitationPresenter
 
         LoadingOverlay.HideLoadingScreen("invite_player");
 
-        var webServicesError = (bbm) serviceBehaviour.errorCode;
+        var webServicesError = (SocialErrorCode) serviceBehaviour.errorCode;
 
         switch (webServicesError)
         {
-            case bbm.STR_SOCIAL_REASON_USER_DOES_NOT_EXIST:
+            case SocialErrorCode.STR_SOCIAL_REASON_USER_DOES_NOT_EXIST:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringUsernameDoesNotExist"));
                 break;
-            case bbm.STR_SOCIAL_REASON_AUTO_DECLINED_FRIEND_OR_CLAN:
+            case SocialErrorCode.STR_SOCIAL_REASON_AUTO_DECLINED_FRIEND_OR_CLAN:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringHasDeclinedClanInvitations"));
                 break;
-            case bbm.STR_SOCIAL_REASON_TARGET_ALREADY_IN_CLAN:
+            case SocialErrorCode.STR_SOCIAL_REASON_TARGET_ALREADY_IN_CLAN:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringUserAlreadyInAClan"));
                 break;
-            case bbm.STR_SOCIAL_REASON_INVITE_ALREADY_SENT:
+            case SocialErrorCode.STR_SOCIAL_REASON_INVITE_ALREADY_SENT:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringClanInviteAlreadySent"));
                 break;
-            case bbm.STR_SOCIAL_REASON_CLAN_RANK_TOO_LOW:
+            case SocialErrorCode.STR_SOCIAL_REASON_CLAN_RANK_TOO_LOW:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringTooLowRankToInvitePlayer"));
                 break;
-            case bbm.STR_SOCIAL_REASON_INVALID_USERNAME:
+            case SocialErrorCode.STR_SOCIAL_REASON_INVALID_USERNAME:
                 _bindablePropertyString.PackData(StringTableBase<StringTable>.Instance.GetString("StringUsernameInvalid"));
                 break;
             default:

@@ -264,7 +264,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	{
 		this.mBrawlModel.Subscribe<MembersSortedMessage, ClanMemberEntry[], AuthResult>(new Action<ClanMemberEntry[], AuthResult>(this.HandleClanMemberListRetrieved), null);
 		this.mBrawlModel.Subscribe<IClanEventSource>(new Action(this.HandleClanLeft), null);
-		this.mBrawlModel.Subscribe<IClanEventListener, bvy>(new Action<bvy>(this.HandleClanNotification), null);
+		this.mBrawlModel.Subscribe<IClanEventListener, SocialPlayerBanStatusResult>(new Action<SocialPlayerBanStatusResult>(this.HandleClanNotification), null);
 		this.mBrawlModel.Subscribe<LoadoutChangedEvent, SquadRoster>(new Action<SquadRoster>(this.HandleLoadoutChanged), null);
 		this.mBrawlModel.Subscribe<MembersLoadRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(this.HandleMembersLoaded), null);
 		this.mBrawlModel.Subscribe<MembersRefreshRequest, ClanMemberEntry[], ClanMemberEntry>(new Action<ClanMemberEntry[], ClanMemberEntry>(delegate(ClanMemberEntry[] members, ClanMemberEntry changedMember)
@@ -285,7 +285,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 		this.mYourClanActionBubbleSignal.TargetedDispatch<TextHolder>(new TextHolder(entryText));
 	}
 
-	private void HandleClanNotification (bvy notification)
+	private void HandleClanNotification (SocialPlayerBanStatusResult notification)
 	{
 		this.RefreshClanSummary(true);
 		this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517063028)).Replace(ObfuscatedStrings.GetString(1517062997), notification.ClanName));
@@ -586,20 +586,20 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	private void OnClanDetailsRetrievedFailed (ServiceBehaviour failedBehaviour)
 	{
 		this.LoadingScreen.HideLoadingScreen(ObfuscatedStrings.GetString(1517030655));
-		bbm errorCode = (bbm)failedBehaviour.errorCode;
+		SocialErrorCode errorCode = (SocialErrorCode)failedBehaviour.errorCode;
 		bool flag = true;
 		switch (errorCode)
 		{
-		case bbm.STR_SOCIAL_REASON_ALREADY_IN_CLAN:
+		case SocialErrorCode.STR_SOCIAL_REASON_ALREADY_IN_CLAN:
 			this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517047830)));
 			break;
-		case bbm.STR_SOCIAL_REASON_NOT_ACTIVE:
+		case SocialErrorCode.STR_SOCIAL_REASON_NOT_ACTIVE:
 			this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048825)));
 			break;
-		case bbm.STR_SOCIAL_REASON_UNEXPECTED_ERROR:
+		case SocialErrorCode.STR_SOCIAL_REASON_UNEXPECTED_ERROR:
 			this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517035286)));
 			break;
-		case bbm.STR_SOCIAL_REASON_NO_INVITE:
+		case SocialErrorCode.STR_SOCIAL_REASON_NO_INVITE:
 			this.mPromptTextData.PackData<string>(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048825)));
 			break;
 		default:

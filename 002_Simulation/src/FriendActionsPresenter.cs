@@ -80,7 +80,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         this.selectedFriend = friend;
         this.ClearMenuItems();
         this.UiState.ShowLoadingScreen(ObfuscatedStrings.GetString(1517033824), false);
-        ((IServiceRequestFactory)this.RequestFactory).Create<PendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
+        ((IServiceRequestFactory)this.RequestFactory).Create<IGetPendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
 
     internal override void OnViewCreated(GenericPopupMenuView view)

@@ -1,3 +1,3 @@
-internal interface IClanEventListener : IEventListener, IEventHandler3<bvy>
+internal interface IClanEventListener : IEventListener, IEventHandler3<SocialPlayerBanStatusResult>
 {
 }

@@ -33,7 +33,7 @@ internal sealed class RequestRelationFactory : Svelto.ServiceLayer.ServiceReques
         this.AddRelation<IGetFriendRequest, FriendsRefreshRequest>();
         this.AddRelation<IPlayerNameHolder, PlayerNameRequest, string>();
         this.AddRelation<IClanResponse, ClanInfoRequest, ClanInfo2>();
-        this.AddRelation<ISendMemberCodePacketOperation, CredentialsRequest, bvy>();
+        this.AddRelation<ISendMemberCodePacketOperation, CredentialsRequest, SocialPlayerBanStatusResult>();
         this.AddRelation<IServerStatusRequest, ServerStatusRequest, ServerStatusDependency>();
         this.AddRelation<abv, pm, string>();
         this.AddRelation<ClanNameRequest, FetchValuesRequest, string>();

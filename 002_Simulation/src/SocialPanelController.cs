@@ -249,7 +249,7 @@ internal sealed class SocialPanelController : IWaitForFrameworkDestruction, IWai
 	private void CheckForLobbyInvite()
 	{
 		this.Preferences.ShowLoadingScreen(ObfuscatedStrings.GetString(1517039063), false);
-		((IServiceRequestFactory)this.RequestFactory).Create<GetLobbyCurrentInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(delegate(NamedPosition response)
+		((IServiceRequestFactory)this.RequestFactory).Create<IGetPendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(delegate(NamedPosition response)
 		{
 			this._signalChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(response != null));
 			this.Preferences.HideLoadingScreen(ObfuscatedStrings.GetString(1517039063));

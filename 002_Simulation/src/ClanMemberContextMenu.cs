@@ -8,13 +8,13 @@ using Svelto.SignalChain;
 
 using UnityEngine;
 
-internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
+internal sealed class ClanMemberContextMenu : PopupMenuBase
 {
     ClanRole _memberRole;
 
     MemberMenuMode _menuMode;
 
-    BubbleSignal<ClanScreenMessage> _bubbleSignal;
+    BubbleSignal<IChainRoot> _bubbleSignal;
 
     string _memberName = string.Empty;
 
@@ -297,6 +297,6 @@ internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
     {
         base.OnViewCreated(view);
 
-        _bubbleSignal = new BubbleSignal<ClanScreenMessage>(view.transform);
+        _bubbleSignal = new BubbleSignal<IChainRoot>(view.transform);
     }
 }

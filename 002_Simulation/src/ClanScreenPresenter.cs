@@ -12,7 +12,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 
 	public Action<IAnchorUISource> onMaximize = DefaultAction;
 
-	private BubbleSignal<ClanScreenMessage> m_ClansViewEventDispatcher;
+	private BubbleSignal<IChainRoot> m_ClansViewEventDispatcher;
 
 	private bool m_SingleTabShowingNow;
 
@@ -105,7 +105,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 	public void BindScreen(Mothership.ClanScreen view)
 	{
 		m_View = view;
-		m_ClansViewEventDispatcher = new BubbleSignal<ClanScreenMessage>(m_View.transform);
+		m_ClansViewEventDispatcher = new BubbleSignal<IChainRoot>(m_View.transform);
 		InitializeTabs();
 	}
 

@@ -20,7 +20,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	private bool mIsClanPending;
 	private ClanMemberEntry[] mLocalClanMembersData;
 	private BrawlModel mBrawlModel;
-	private BubbleSignal<ClanScreenMessage> mYourClanActionBubbleSignal;
+	private BubbleSignal<IChainRoot> mYourClanActionBubbleSignal;
 	private bool mHasPendingClanInvite;
 	private string mClanIdentifier = string.Empty;
 	private ClanRole mLocalClanMemberType = ClanRole.Leader;
@@ -240,7 +240,7 @@ internal sealed class ClanSocialScreen : ClanViewBase, IWaitForFrameworkDestruct
 	public override void SetView (ClanSectionViewBase mClanSectionView)
 	{
 		YourClanView clanView = (object)mClanSectionView as YourClanView;
-		this.mYourClanActionBubbleSignal = new BubbleSignal<ClanScreenMessage>(((Component)mClanSectionView).transform);
+		this.mYourClanActionBubbleSignal = new BubbleSignal<IChainRoot>(((Component)mClanSectionView).transform);
 		this.ClanViewBinder.BuildYourClanView(clanView, this.mClanDataModel, this.mClanEmblemProvider, this.mClanViewModel, this.mClanInviteModel);
 		this.InitialisePromptBubblePart();
 		this.SubscribeRefreshEvents();

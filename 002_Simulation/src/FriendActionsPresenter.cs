@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
+internal sealed class FriendActionsPresenter : PopupMenuBase
 {
     [Inject]
     internal ServiceContainer RequestFactory
@@ -85,7 +85,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
 
     internal override void OnViewCreated(GenericPopupMenuView view)
     {
-        this.bubbleSignal = new BubbleSignal<ClanScreenMessage>(view.transform);
+        this.bubbleSignal = new BubbleSignal<IChainRoot>(view.transform);
         base.OnViewCreated(view);
     }
 
@@ -227,7 +227,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
 
     private string pendingAction;
 
-    private BubbleSignal<ClanScreenMessage> bubbleSignal;
+    private BubbleSignal<IChainRoot> bubbleSignal;
 
     private ServiceContainer requestFactory;
 

@@ -30,7 +30,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
 
     FriendListView friendListView;
     FriendListPresenter friendListPresenter;
-    CoreDetailsPresenter coreDetailsView;
+    FriendOnlineCounter coreDetailsView;
 
     public override FriendSectionType GetSectionType()
     {
@@ -205,7 +205,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
     public override void OnInitialize ()
     {
         friendListPresenter = new FriendListPresenter(RequestFactory);
-        coreDetailsView = new CoreDetailsPresenter(RequestFactory);
+        coreDetailsView = new FriendOnlineCounter(RequestFactory);
         friendListController = Navigator.CreateState();
         friendListController.AddChanged(ResubmitFriendsList);
 
@@ -262,7 +262,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
                 coreDetailsView);
 
         m_individualPlayerDetailsBubble = 
-            new BubbleSignal<ClanScreenMessage>(friendListView.transform);
+            new BubbleSignal<IChainRoot>(friendListView.transform);
 
         ResubmitFriendsList();
     }
@@ -410,7 +410,7 @@ internal sealed class FriendListPresenter2 : MainSocialScreenPresenterBase, IWai
         ResubmitFriendsList();
     }
 
-	BubbleSignal<ClanScreenMessage> m_individualPlayerDetailsBubble;
+	BubbleSignal<IChainRoot> m_individualPlayerDetailsBubble;
     BrawlModel friendListController;
 
 }

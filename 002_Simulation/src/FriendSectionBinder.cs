@@ -1,6 +1,6 @@
 internal sealed class FriendSectionBinder
 {
-	public void Bind(FriendListView view, FriendListPresenter friendList, CoreDetailsPresenter coreDetails)
+	public void Bind(FriendListView view, FriendListPresenter friendList, FriendOnlineCounter coreDetails)
 	{
 		view.SetDataSources(friendList, coreDetails);
 	}

@@ -1,1 +1,0 @@
-global using ClanScreenMessage = Svelto.SignalChain.IChainRoot;

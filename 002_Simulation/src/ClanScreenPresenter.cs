@@ -12,7 +12,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 
 	public Action<IAnchorUISource> onMaximize = DefaultAction;
 
-	private BubbleSignal<ClanScreenMessage> m_ClansViewEventDispatcher;
+	private BubbleSignal<IChainRoot> m_ClansViewEventDispatcher;
 
 	private bool m_SingleTabShowingNow;
 
@@ -90,8 +90,8 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 		m_SingleTabShowingNow = false;
 		m_SingleTabType = Mothership.ClanSectionType.YourClan;
 		m_ClanModel = ClanQueries.CreateState();
-		m_ClanModel.Subscribe<ChallengeStatusNotification, ResultEntry, ResultEntry[]>(ChallengesNotification_OnChanged, null);
-		m_ClanModel.Subscribe<ChallengeSeenDurationNotification, ResultEntry[]>(ChallengesSeenDurationNotification_OnChanged, null);
+		m_ClanModel.Subscribe<IClanInviteListener, ResultEntry, ResultEntry[]>(ChallengesNotification_OnChanged, null);
+		m_ClanModel.Subscribe<IClanDataListener, ResultEntry[]>(ChallengesSeenDurationNotification_OnChanged, null);
 		ExitHooks.AddQuitHandler(delegate
 		{
 			if (m_IsInClan)
@@ -105,7 +105,7 @@ internal sealed class ClanScreenPresenter : IInjectionListener
 	public void BindScreen(Mothership.ClanScreen view)
 	{
 		m_View = view;
-		m_ClansViewEventDispatcher = new BubbleSignal<ClanScreenMessage>(m_View.transform);
+		m_ClansViewEventDispatcher = new BubbleSignal<IChainRoot>(m_View.transform);
 		InitializeTabs();
 	}
 

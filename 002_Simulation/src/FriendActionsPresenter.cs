@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
+internal sealed class FriendActionsPresenter : PopupMenuBase
 {
     [Inject]
     internal ServiceContainer RequestFactory
@@ -80,12 +80,12 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
         this.selectedFriend = friend;
         this.ClearMenuItems();
         this.UiState.ShowLoadingScreen(ObfuscatedStrings.GetString(1517033824), false);
-        ((IServiceRequestFactory)this.RequestFactory).Create<PendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
+        ((IServiceRequestFactory)this.RequestFactory).Create<IGetPendingInviteRequest>().SetAnswer(new ServiceAnswer<NamedPosition>(new System.Action<NamedPosition>(this.OnPendingInviteLoaded), new System.Action<ServiceBehaviour>(this.OnRequestFailed))).Execute();
     }
 
     internal override void OnViewCreated(GenericPopupMenuView view)
     {
-        this.bubbleSignal = new BubbleSignal<ClanScreenMessage>(view.transform);
+        this.bubbleSignal = new BubbleSignal<IChainRoot>(view.transform);
         base.OnViewCreated(view);
     }
 
@@ -227,7 +227,7 @@ internal sealed class FriendActionsPresenter : PopupMenuPresenterBase
 
     private string pendingAction;
 
-    private BubbleSignal<ClanScreenMessage> bubbleSignal;
+    private BubbleSignal<IChainRoot> bubbleSignal;
 
     private ServiceContainer requestFactory;
 

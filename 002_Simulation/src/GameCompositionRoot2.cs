@@ -13,7 +13,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
     {
     }
 
-    public override void BindServices()
+    public override void Bind()
     {
         GetContainer().Bind<IServiceRequestFactory>().AsSingle<RelationRegistrar>();
         GetContainer().Bind<IGameServiceFactory>().AsSingle<GameServiceFactory>();
@@ -66,7 +66,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         BindGameplayServices();
     }
 
-    public override void BindDomainServices()
+    public override void BindSecondaryServices()
     {
         GetContainer().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
         GetContainer().Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
@@ -77,7 +77,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Inject(new ProfileInitializer());
     }
 
-    public override void RegisterLifecycles()
+    public override void AddFrameworkObjects()
     {
         tickables.Add(GetContainer().Build<Lifecycle>());
         tickables.Add(GetContainer().Build<DefendTheBaseBonusController>());
@@ -172,7 +172,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         contextNotifier.AddFrameworkDestructionListener(empStunEngine);
     }
 
-    public override void RegisterSceneEngines()
+    public override void SetupComponents()
     {
         _sharedEngine = GetContainer().Inject(new SharedEngine());
         GetGuiEnginesRoot().AddEngine(_sharedEngine);
@@ -257,7 +257,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         canvasSetup.Setup(canvasRoot);
     }
 
-    public override void BuildServices()
+    public override void BuildStartupObjects()
     {
         GetContainer().Build<ShieldEnergyService>();
         GetContainer().Build<InventoryService>();

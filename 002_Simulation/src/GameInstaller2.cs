@@ -3,11 +3,11 @@ using UnityEngine;
 
 internal sealed class GameInstaller2 : InstallerBase
 {
-    protected override void OnInstalled()
+    protected override void OnInstallComplete()
     {
     }
 
-    public override void InstallBindings()
+    public override void Bind()
     {
         GetContainer().Bind<IGuiScreen>().AsSingle<PauseMenuComponent>();
         GetContainer().Bind<ITargetEventListener>().AsSingle<TargetStateNotifier>();
@@ -46,13 +46,13 @@ internal sealed class GameInstaller2 : InstallerBase
         GetContainer().Bind<BattleStatsPresenter>().AsSingle<BootstrapStep>();
     }
 
-    public override void RegisterTickables()
+    public override void AddFrameworkObjects()
     {
         FrameworkTicker ticker = GetContainer().Inject(new FrameworkTicker());
         tickables.Add(ticker);
     }
 
-    public override void InstallSecondaryBindings()
+    public override void BindSecondaryServices()
     {
         GetContainer().Bind<IEventDispatcher>().AsSingle<INetworkEvents>();
         GetContainer().Bind<NetworkEventDispatcher>().AsSingle<NetworkEventRouter>();
@@ -60,7 +60,7 @@ internal sealed class GameInstaller2 : InstallerBase
         GetContainer().Bind<ITimeSource>().AsSingle<TimeSource>();
     }
 
-    public override void RegisterEngines()
+    public override void AddEngines()
     {
         IActionRegistry actionRegistry = new IActionRegistry(nodeRegistry);
         EmpStunEngine empStunEngine = GetContainer().Inject(new EmpStunEngine(true, actionRegistry));
@@ -68,7 +68,7 @@ internal sealed class GameInstaller2 : InstallerBase
         contextNotifier.AddFrameworkDestructionListener(empStunEngine);
     }
 
-    public override void RegisterComponents()
+    public override void SetupComponents()
     {
         guiManager.RegisterScreens(new IGuiScreenView[]
         {
@@ -134,7 +134,7 @@ internal sealed class GameInstaller2 : InstallerBase
         canvasSetup.Setup(hud);
     }
 
-    public override void OnContextBuilt()
+    public override void BuildStartupObjects()
     {
         GetContainer().Build<CubeRewardHandler>();
         GetContainer().Build<SessionStarter>();

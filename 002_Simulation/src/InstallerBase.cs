@@ -154,24 +154,14 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		try
 		{
 			Bind();
-			BindServices();
-			InstallBindings();
 			BindSecondaryServices();
-			BindDomainServices();
-			InstallSecondaryBindings();
 			LoadCubeCatalogue();
 			AddFrameworkObjects();
-			RegisterLifecycles();
-			RegisterTickables();
 			AddEngines();
 			SetupComponents();
-			RegisterSceneEngines();
 			RegisterEngines();
-			RegisterComponents();
 			SetupViews();
 			BuildStartupObjects();
-			BuildServices();
-			OnContextBuilt();
 			_container.Build<CubeStatistics>();
 			_container.Build<RadarDetectionTracker>();
 			tickables.Add(_container.Build<RadarTracker>());
@@ -194,7 +184,6 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			}
 
 			OnInstallComplete();
-			OnInstalled();
 		}
 		catch (Exception ex)
 		{
@@ -211,23 +200,11 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	}
 
 	public virtual void Bind() { }
-	public virtual void BindServices() { }
-	public virtual void InstallBindings() { }
-
 	public virtual void BindSecondaryServices() { }
-	public virtual void BindDomainServices() { }
-	public virtual void InstallSecondaryBindings() { }
-
 	public virtual void AddFrameworkObjects() { }
-	public virtual void RegisterLifecycles() { }
-	public virtual void RegisterTickables() { }
-
 	public virtual void AddEngines() { }
-	public virtual void RegisterEngines() { }
-
 	public virtual void SetupComponents() { }
-	public virtual void RegisterSceneEngines() { }
-	public virtual void RegisterComponents() { }
+	public virtual void RegisterEngines() { }
 
 	public virtual void SetupViews()
 	{
@@ -244,11 +221,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 	}
 
 	public virtual void BuildStartupObjects() { }
-	public virtual void BuildServices() { }
-	public virtual void OnContextBuilt() { }
 
 	protected virtual void OnInstallComplete() { }
-	protected virtual void OnInstalled() { }
 	protected virtual void OnTeardown() { }
 
 	public IContainer GetContainer()

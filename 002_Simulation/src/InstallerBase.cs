@@ -187,7 +187,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		}
 		catch (Exception ex)
 		{
-			Utility.Console.LogError(string.Concat(GetType().Name, " ", ex), true);
+			Utility.Console.LogError(ex.ToString(), true);
 		}
 	}
 

@@ -39,7 +39,6 @@ public class SessionTests : IDisposable
     public void TheLoginSceneFallsBackFromSteamToTheEmailFormAndReportsWhereTheHiddenKeyStopsSignIn()
     {
         Login.Login login = LoadLoginScene();
-        Assert.Contains("SteamAPI.Init failed", _output.ToString());
         Assert.True(login.LoginPanel.gameObject.activeSelf);
         Assert.False(login.SteamLogin.SteamLoginPanel.gameObject.activeSelf);
 

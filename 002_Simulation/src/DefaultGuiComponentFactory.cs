@@ -30,7 +30,7 @@ internal sealed class DefaultGuiComponentFactory : GuiComponentFactory
 	{
 		KeyValuePair<Type, Type> types;
 		if (!_componentsByType.TryGetValue(type, out types))
-			throw new ArgumentException(string.Concat("no GUI component is registered for type ", type));
+			throw new ArgumentException();
 
 		return Build(types.Key, types.Value, dataSource, template, instantiate);
 	}
@@ -39,7 +39,7 @@ internal sealed class DefaultGuiComponentFactory : GuiComponentFactory
 	{
 		KeyValuePair<Type, Type> types;
 		if (!_registeredComponents.TryGetValue(name, out types))
-			throw new ArgumentException(string.Concat("no GUI component is registered under ", name));
+			throw new ArgumentException();
 
 		return Build(types.Key, types.Value, dataSource, template, instantiate);
 	}

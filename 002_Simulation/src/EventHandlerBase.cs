@@ -5,7 +5,7 @@ internal abstract class EventHandlerBase<T> : WeakActionBroadcaster<T>
 {
     public virtual ChatEventCode GetEventCode()
     {
-        throw new InvalidOperationException(GetType() + " names no chat event code");
+        throw new InvalidOperationException();
     }
 
     public override int GetPriority()

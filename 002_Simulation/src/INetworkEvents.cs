@@ -57,7 +57,6 @@ internal sealed class INetworkEvents : IEventDispatcher
 				return;
 			}
 		}
-		Utility.Console.LogWarning("network event " + networkEvent + " not sent: no connected client");
 	}
 
 	private void ListenToClients()

@@ -72,7 +72,6 @@ sealed partial class LoadClanLogoSpriteMapRequest : IServiceRequest, ITask, ISer
 		yield return new WWWEnumerator(www, -1f);
 		if (www.error != null)
 		{
-			Console.LogWarning($"Clan logo download failed {clanName}: {www.error}");
 			_clanLogos[clanName] = _fallbackClanLogo;
 		}
 		else

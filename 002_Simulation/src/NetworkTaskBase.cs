@@ -91,7 +91,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     protected virtual byte RequestCode
     {
-        get { throw new InvalidOperationException(GetType() + " names no operation code"); }
+        get { throw new InvalidOperationException(); }
     }
 
     protected virtual OperationRequest BuildOperationRequest()
@@ -149,7 +149,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     {
         _behaviour.errorCode = ReadReturnCode(response);
         _behaviour.serverReason = response.DebugMessage;
-        OnFailed(new Exception(string.Format("{0} (operation {1}) failed with return code {2}: {3}", GetType().Name, response.OperationCode, _behaviour.errorCode, response.DebugMessage)));
+        OnFailed(new Exception(response.DebugMessage));
     }
 
     protected void OnFinished()

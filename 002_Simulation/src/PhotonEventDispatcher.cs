@@ -19,7 +19,7 @@ internal abstract class PhotonEventDispatcher<TAction> : WeakEventDispatcher whe
 
     protected override void OnEventReceived(EventData eventData)
     {
-        throw new InvalidOperationException(GetType() + " does not read event " + eventData.Code);
+        throw new InvalidOperationException();
     }
 
     internal void AddSubscriber(BrawlModel model, TAction action, Action<Exception> onError)

@@ -75,7 +75,6 @@ internal sealed partial class PresetAvatarLoadRequest : IServiceRequest, ITask, 
         yield return new WWWEnumerator(www, -1f);
         if (www.error != null)
         {
-            Utility.Console.LogWarning(string.Format("preset download failed {0}: {1}", key, www.error));
             this.mTextures[key] = this.mSlotTexture;
         }
         else

@@ -276,10 +276,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 				_shortCutMode = next.GetShortCutMode();
 			}
 		}
-		else if (screen != GuiScreens.Undefined)
-		{
-			Debug.LogWarning("No screen registered for " + screen);
-		}
 		_onScreenChanged();
 	}
 }

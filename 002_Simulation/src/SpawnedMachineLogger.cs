@@ -1,18 +1,8 @@
 using Svelto.Command;
-using Svelto.Command.Dispatcher;
 
-internal sealed class SpawnedMachineLogger : ICommand, IInjectableCommand, IInjectableCommand<object>
+internal sealed class SpawnedMachineLogger : ICommand
 {
-	private TransformSnapshot2 _snapshot;
-
-	public ICommand Inject(object args)
-	{
-		_snapshot = args as TransformSnapshot2;
-		return this;
-	}
-
 	public void Execute()
 	{
-		Utility.Console.Log("Machine " + _snapshot.vehicleId + " spawned at " + _snapshot.position + " (respawn " + _snapshot.respawnId + ")");
 	}
 }

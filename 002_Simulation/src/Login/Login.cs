@@ -27,7 +27,6 @@ namespace Login
             }
             else
             {
-                Utility.Console.LogWarning("SteamAPI.Init failed: Steam is not running");
                 SteamLogin.SwapToUsernameAndPasswordLogin();
             }
         }

@@ -16,7 +16,7 @@ namespace Svelto.ServiceLayer
 			IServiceRequest<TParameter> injectable = request as IServiceRequest<TParameter>;
 			if (injectable == null)
 			{
-				throw new ArgumentException("Service request " + request.GetType() + " does not take a parameter of type " + typeof(TParameter));
+				throw new ArgumentException();
 			}
 			injectable.Inject(parameter);
 
@@ -38,7 +38,7 @@ namespace Svelto.ServiceLayer
 			Type requestClass;
 			if (!_requestMap.TryGetValue(requestType, out requestClass))
 			{
-				throw new ArgumentException("Service request " + requestType + " has no concrete class bound to it in " + GetType());
+				throw new ArgumentException();
 			}
 
 			return Activator.CreateInstance(requestClass, true);

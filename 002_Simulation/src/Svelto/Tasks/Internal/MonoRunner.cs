@@ -107,7 +107,7 @@ namespace Svelto.Tasks.Internal
 			}
 			catch (Exception e)
 			{
-				Debug.LogException(new CoroutineException("A task threw and was stopped", e));
+				Debug.LogException(new CoroutineException("The process encountered an error and stopped ", e));
 				return false;
 			}
 		}

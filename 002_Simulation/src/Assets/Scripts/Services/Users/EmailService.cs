@@ -24,7 +24,7 @@ namespace Assets.Scripts.Services.Users
             yield return RoboAuthService.WaitForWebService(UpdateCurrentUserPath, data, (WWW response) => result = response);
             if (result == null)
             {
-                onFailure(new Exception(UpdateCurrentUserPath + " could not be reached"));
+                onFailure(new Exception());
                 yield break;
             }
             if (result.error != null)
@@ -35,7 +35,7 @@ namespace Assets.Scripts.Services.Users
             Dictionary<string, object> answer = Json.Deserialize(Encoding.UTF8.GetString(result.bytes)) as Dictionary<string, object>;
             if (answer == null)
             {
-                onFailure(new Exception(UpdateCurrentUserPath + " answered with no data"));
+                onFailure(new Exception());
                 yield break;
             }
             onSuccess(answer);

@@ -33,7 +33,7 @@ sealed class BuildModeProvider : IComponent, IInjectionListener, IEditingInputHa
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        worldSwitchService.__nd0247fbf859aeaca94dcdc72(ChangeMode);
+        worldSwitchService.AddWorldSwitchingListener(ChangeMode);
         _guiInteractionInitialized = false;
     }
 

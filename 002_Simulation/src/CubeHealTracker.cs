@@ -31,13 +31,13 @@ internal sealed class CubeHealTracker : IWaitForFrameworkDestruction, IInjection
 	public void OnDependenciesInjected()
 	{
 		WorldSwitchObserver.onSchedulingChanged += OnSchedulingChanged;
-		LevelEndNotifier.AddOnLevelEnded(SendEncounteredCubes);
+		LevelEndNotifier.AddTimeUpListener(SendEncounteredCubes);
 	}
 
 	public void OnFrameworkDestroyed()
 	{
 		WorldSwitchObserver.onSchedulingChanged -= OnSchedulingChanged;
-		LevelEndNotifier.RemoveOnLevelEnded(SendEncounteredCubes);
+		LevelEndNotifier.RemoveTimeUpListener(SendEncounteredCubes);
 	}
 
 	void OnSchedulingChanged(WorldSwitchMode mode)

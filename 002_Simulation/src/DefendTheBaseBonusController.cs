@@ -59,14 +59,14 @@ internal sealed class DefendTheBaseBonusController : IInjectionListener, global:
 
 	public void OnDependenciesInjected()
 	{
-		this.WorldSwitch.__nd0247fbf859aeaca94dcdc72(new global::System.Action<WorldSwitchMode>(this.OnWorldSwitching));
-		this.Timer.zml(new global::System.Action(this.Flush));
+		this.WorldSwitch.AddWorldSwitchingListener(new global::System.Action<WorldSwitchMode>(this.OnWorldSwitching));
+		this.Timer.AddTimeUpListener(new global::System.Action(this.Flush));
 	}
 
 	public void Unregister()
 	{
-		this.WorldSwitch.__na1a2f40f3f1dec0d62902d69(new global::System.Action<WorldSwitchMode>(this.OnWorldSwitching));
-		this.Timer.zmm(new global::System.Action(this.Flush));
+		this.WorldSwitch.RemoveWorldSwitchingListener(new global::System.Action<WorldSwitchMode>(this.OnWorldSwitching));
+		this.Timer.RemoveTimeUpListener(new global::System.Action(this.Flush));
 	}
 
 	private void OnWorldSwitching(WorldSwitchMode mode)

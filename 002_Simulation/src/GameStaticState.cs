@@ -124,14 +124,14 @@ internal sealed class WorldSwitchCoordinator:CubeDamageHandler , Svelto.Context.
  }
  public override void OnDependenciesInjected ()
  {
-  WorldSwitch.__nd0247fbf859aeaca94dcdc72 ( OnWorldSwitching );
+  WorldSwitch.AddWorldSwitchingListener ( OnWorldSwitching );
   commandBatch=CreateCommandBatch ();
   HitEvents.AddOnShotFired ( OnHit );
   ArmorEvents.AddStepStartedListener ( OnArmorEvent );
  }
  public override void OnFrameworkDestroyed ()
  {
-  WorldSwitch.__na1a2f40f3f1dec0d62902d69 ( OnWorldSwitching );
+  WorldSwitch.RemoveWorldSwitchingListener ( OnWorldSwitching );
   commandBatch = null;
   HitEvents.RemoveOnShotFired ( OnHit );
   ArmorEvents.RemoveStepStartedListener ( OnArmorEvent );

@@ -12,7 +12,7 @@ internal sealed class GameTransitionEngine : IEngine
 		this.fadeOutCommands = new List<IWorldSwitchListener>();
 		this.fadeInCommands = new List<IWorldSwitchListener>();
 		this.worldSwitch = worldSwitch;
-		worldSwitch.AddSwitchListener(delegate(WorldSwitchMode mode)
+		worldSwitch.AddWorldSwitchListener(delegate(WorldSwitchMode mode)
 		{
 			TaskRunner.Instance.Run(this.RunCommands(this.fadeInCommands, mode));
 			this.worldSwitch.GetWorldSwitchTasks().Add(this.RunCommands(this.fadeOutCommands, mode));

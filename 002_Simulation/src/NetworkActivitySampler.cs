@@ -16,7 +16,7 @@ sealed class NetworkActivitySampler : IInjectionListener, ITickable
 
     void IInjectionListener.OnDependenciesInjected()
     {
-        _gameServices.GetSimulationSwitchObservable(HandleSimulationSwitchChanged);
+        _gameServices.AddWorldSwitchingListener(HandleSimulationSwitchChanged);
     }
 
     [Inject]

@@ -71,21 +71,6 @@ internal class WorldSwitchService
 		_onWorldSwitch -= listener;
 	}
 
-	public void AddSwitchListener(Action<WorldSwitchMode> listener)
-	{
-		_onWorldSwitch += listener;
-	}
-
-	public void __nd0247fbf859aeaca94dcdc72(Action<WorldSwitchMode> listener)
-	{
-		_onWorldSwitching += listener;
-	}
-
-	public void __na1a2f40f3f1dec0d62902d69(Action<WorldSwitchMode> listener)
-	{
-		_onWorldSwitching -= listener;
-	}
-
 	public void AddWorldSwitchingListener(Action<WorldSwitchMode> listener)
 	{
 		_onWorldSwitching += listener;
@@ -94,11 +79,6 @@ internal class WorldSwitchService
 	public void RemoveWorldSwitchingListener(Action<WorldSwitchMode> listener)
 	{
 		_onWorldSwitching -= listener;
-	}
-
-	public void GetSimulationSwitchObservable(Action<WorldSwitchMode> listener)
-	{
-		_onWorldSwitching += listener;
 	}
 
 	public ParallelTaskCollection GetPendingTasks()

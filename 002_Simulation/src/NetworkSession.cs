@@ -36,11 +36,6 @@ internal sealed class NetworkSession
         _room = room;
     }
 
-    public void Register(SquadRoster room)
-    {
-        _room = room;
-    }
-
     public IEventBus GetEventDispatcher()
     {
         return _connection;

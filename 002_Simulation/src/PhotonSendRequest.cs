@@ -32,7 +32,7 @@ sealed class PhotonSendRequest : OperationRequestBase, IServiceRequest, IService
 
     public override void Execute()
     {
-        NetworkSession.GetInstance().Register(_roster);
+        NetworkSession.GetInstance().SetRoom(_roster);
         base.Execute();
     }
 }

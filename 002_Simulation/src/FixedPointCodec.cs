@@ -62,16 +62,6 @@ public static class FixedPointCodec
         return Unpack(value, (int)precision);
     }
 
-    public static short ToNetworkCompressedFloat(float value, global::CompressionPrecision precision)
-    {
-        return Pack(value, (int)precision);
-    }
-
-    public static float ToNetworkExpandedFloat(short value, global::CompressionPrecision precision)
-    {
-        return Unpack(value, (int)precision);
-    }
-
     public static CompressedVector3 Compress(Vector3 value, CompressionPrecision precision)
     {
         CompressedVector3 compressed = new CompressedVector3();

@@ -52,12 +52,12 @@ internal sealed class WeaponShotState : SerializableBase
         using (BinaryWriter binaryWriter = new BinaryWriter((Stream) output))
         {
           binaryWriter.Write((byte) this.SlotIndex);
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Position.x, CompressionPrecision.k180DegreeHalved));
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Position.y, CompressionPrecision.k180DegreeHalved));
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Position.z, CompressionPrecision.k180DegreeHalved));
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Direction.x, CompressionPrecision.k100Percent));
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Direction.y, CompressionPrecision.k100Percent));
-          binaryWriter.Write(FixedPointCodec.ToNetworkCompressedFloat(this.Direction.z, CompressionPrecision.k100Percent));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Position.x, CompressionPrecision.k180DegreeHalved));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Position.y, CompressionPrecision.k180DegreeHalved));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Position.z, CompressionPrecision.k180DegreeHalved));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Direction.x, CompressionPrecision.k100Percent));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Direction.y, CompressionPrecision.k100Percent));
+          binaryWriter.Write(FixedPointCodec.Compress(this.Direction.z, CompressionPrecision.k100Percent));
           binaryWriter.Write(this.Range);
           byte num = 0;
           if (this.IsLocked)
@@ -80,12 +80,12 @@ internal sealed class WeaponShotState : SerializableBase
         using (BinaryReader binaryReader = new BinaryReader((Stream) memoryStream))
         {
           this.SlotIndex = binaryReader.ReadByte();
-          this.Position.x = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
-          this.Position.y = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
-          this.Position.z = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
-          this.Direction.x = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
-          this.Direction.y = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
-          this.Direction.z = FixedPointCodec.ToNetworkExpandedFloat(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
+          this.Position.x = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
+          this.Position.y = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
+          this.Position.z = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k180DegreeHalved);
+          this.Direction.x = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
+          this.Direction.y = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
+          this.Direction.z = FixedPointCodec.Decompress(binaryReader.ReadInt16(), CompressionPrecision.k100Percent);
           this.Range = binaryReader.ReadSingle();
           byte num = binaryReader.ReadByte();
           this.IsLocked = ((uint) num & 1U) > 0U;

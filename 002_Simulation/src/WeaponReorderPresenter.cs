@@ -81,7 +81,7 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 	[Inject]
 	internal InputMaskService InputService { private get; set; }
 
-	public GuiScreens GetScreen()
+	public GuiScreens GetScreenType()
 	{
 		return GuiScreens.ManageLoadoutScreen;
 	}
@@ -113,11 +113,6 @@ internal sealed class WeaponReorderPresenter : IComponent, ITickable, IGuiScreen
 	public bool IsStackable()
 	{
 		return false;
-	}
-
-	public GuiScreens GetScreenType()
-	{
-		return GuiScreens.ManageLoadoutScreen;
 	}
 
 	public ScreenLayer GetLayer()

@@ -3,12 +3,9 @@ using SocialServiceLayer.Photon;
 
 internal sealed class ClanMemberXpChangedEvent : SocialEventRequestBase<NameIndexPair>, IEventListener, IEventHandler3<NameIndexPair>, MemberStatusRequest
 {
-    public override SocialEventCode EventCode
+    public override SocialEventCode GetEventCode()
     {
-        get
-        {
-            return SocialEventCode.ClanMemberXPChanged;
-        }
+        return SocialEventCode.ClanMemberXPChanged;
     }
 
     protected override void OnEventReceived(EventData eventData)

@@ -9,9 +9,9 @@ internal sealed class ClanRenamedEventHandler : SocialEventRequestBase<ClanRenam
     {
     }
 
-    public override SocialEventCode EventCode
+    public override SocialEventCode GetEventCode()
     {
-        get { return SocialEventCode.ClanRenamed; }
+        return SocialEventCode.ClanRenamed;
     }
 
     /// <summary>

@@ -4,12 +4,9 @@ using SocialServiceLayer.Photon;
 
 internal sealed class FriendCountEventHandler : SocialEventRequestBase<int>
 {
-    public override SocialEventCode EventCode
+    public override SocialEventCode GetEventCode()
     {
-        get
-        {
-            return SocialEventCode.FriendCount;
-        }
+        return SocialEventCode.FriendCount;
     }
     
     protected override void OnEventReceived(EventData evt)

@@ -8,12 +8,9 @@ internal sealed class FriendInviteCancelledHandler : SocialEventRequestBase<Frie
 	{
 	}
 
-	public override SocialEventCode EventCode
+	public override SocialEventCode GetEventCode()
 	{
-		get
-		{
-			return SocialEventCode.FriendInviteCancelled;
-		}
+		return SocialEventCode.FriendInviteCancelled;
 	}
 
 	protected override void OnEventReceived(EventData eventData)

@@ -1,4 +1,3 @@
-using System;
 using SocialServiceLayer.Photon;
 
 internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
@@ -8,13 +7,5 @@ internal abstract class SocialEventRequestBase<T> : WeakActionBroadcaster<T>
         return (byte)GetEventCode();
     }
 
-    public virtual SocialEventCode GetEventCode()
-    {
-        return EventCode;
-    }
-
-    public virtual SocialEventCode EventCode
-    {
-        get { throw new InvalidOperationException(GetType() + " names no social event code"); }
-    }
+    public abstract SocialEventCode GetEventCode();
 }

@@ -8,7 +8,7 @@ using Svelto.SignalChain;
 
 using UnityEngine;
 
-internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
+internal sealed class ClanMemberContextMenu : PopupMenuPresenterBase
 {
     ClanRole _memberRole;
 

@@ -5,7 +5,7 @@ using Svelto.IoC;
 using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class PartyPopupMenu : PopupMenuBase
+internal sealed class PartyPopupMenu : PopupMenuPresenterBase
 {
     string memberName;
 

@@ -14,9 +14,9 @@ namespace Robocraft.GUI
 
 		private readonly List<GameObject> _items = new List<GameObject>();
 
-		private PopupMenuBase _menu;
+		private PopupMenuPresenterBase _menu;
 
-		internal void SetMenu(PopupMenuBase menu)
+		internal void SetMenu(PopupMenuPresenterBase menu)
 		{
 			_menu = menu;
 		}

@@ -21,7 +21,7 @@ public class GameObjectPool : ObjectPool<GameObject>
 	//without hash
 	public void Recycle(GameObject go,int i,bool _DisableObject)
 	{
-		InternalRecycle(go,i);
+		base.Recycle(go,i);
 		
 		if (!_DisableObject) go.SetActive(false); 
 		else go.layer = layer;
@@ -31,7 +31,7 @@ public class GameObjectPool : ObjectPool<GameObject>
 	// hash name
 	public void Recycle(GameObject go,bool _DisableObject)
 	{
-		InternalRecycle(go,go.name);
+		base.Recycle(go,go.name);
 		
 		if (!_DisableObject) go.SetActive(false); 
 		else go.layer=layer;

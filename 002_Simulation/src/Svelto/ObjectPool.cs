@@ -29,20 +29,10 @@ public class ObjectPool<T> where T : class
 
 	public virtual void Recycle(T obj, int poolIndex)
 	{
-		InternalRecycle(obj, poolIndex);
-	}
-
-	public virtual void Recycle(T obj, string poolName)
-	{
-		InternalRecycle(obj, poolName);
-	}
-
-	protected void InternalRecycle(T obj, int poolIndex)
-	{
 		GetPool(poolIndex).Push(obj);
 	}
 
-	protected void InternalRecycle(T obj, string poolName)
+	public virtual void Recycle(T obj, string poolName)
 	{
 		GetPool(poolName).Push(obj);
 	}

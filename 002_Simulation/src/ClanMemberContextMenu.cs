@@ -8,7 +8,7 @@ using Svelto.SignalChain;
 
 using UnityEngine;
 
-internal sealed class ClanMemberContextMenu : PopupMenuPresenterBase
+internal sealed class ClanMemberContextMenu : PopupMenuControllerBase
 {
     ClanRole _memberRole;
 

@@ -5,7 +5,7 @@ using Svelto.IoC;
 using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class PartyPopupMenu : PopupMenuPresenterBase
+internal sealed class PartyPopupMenu : PopupMenuBase
 {
     string memberName;
 

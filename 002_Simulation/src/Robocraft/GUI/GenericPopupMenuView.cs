@@ -14,9 +14,9 @@ namespace Robocraft.GUI
 
 		private readonly List<GameObject> _items = new List<GameObject>();
 
-		private PopupMenuPresenterBase _menu;
+		private PopupMenuBase _menu;
 
-		internal void SetMenu(PopupMenuPresenterBase menu)
+		internal void SetMenu(PopupMenuBase menu)
 		{
 			_menu = menu;
 		}

@@ -60,7 +60,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         NetworkTaskBase request = message.Request;
         if (_pendingRequests.Count >= GetMaxQueuedMessages())
         {
-            request.OnSendFailed(new Exception(ServiceName() + ": too many requests are waiting to be sent"));
+            request.OnSendFailed(new Exception(ServiceName()));
             return;
         }
         _pendingRequests.Enqueue(request);
@@ -98,7 +98,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         _connecting = _peer.Connect(ServerAddress, ServiceName());
         if (!_connecting)
         {
-            FailAll(new Exception(ServiceName() + ": could not connect to " + ServerAddress));
+            FailAll(new Exception(ServiceName()));
             return;
         }
         StartPump();
@@ -152,7 +152,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
                 return;
             }
         }
-        throw new Exception(ServiceName() + ": no event listener registered for " + typeof(TEventListener));
+        throw new Exception(ServiceName());
     }
 
     public void Service()
@@ -204,7 +204,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             bool wasOnline = _connected || _connecting;
             _connecting = false;
             _connected = false;
-            FailAll(new Exception(ServiceName() + ": connection closed (" + statusCode + ")"));
+            FailAll(new Exception(ServiceName() + statusCode));
             if (wasOnline)
             {
                 _connectionLost.Raise(this, EventArgs.Empty);
@@ -219,7 +219,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         Queue<NetworkTaskBase> requests;
         if (!_requestsInFlight.TryGetValue(operationResponse.OperationCode, out requests) || requests.Count == 0)
         {
-            DebugReturn(DebugLevel.WARNING, ServiceName() + ": no request is waiting for the response to operation " + operationResponse.OperationCode);
+            DebugReturn(DebugLevel.WARNING, ServiceName() + operationResponse.OperationCode);
             return;
         }
         NetworkTaskBase request = requests.Dequeue();
@@ -250,7 +250,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
                 return;
             }
         }
-        DebugReturn(DebugLevel.WARNING, ServiceName() + ": no handler for event " + eventData.Code);
+        DebugReturn(DebugLevel.WARNING, ServiceName() + eventData.Code);
     }
 
     protected virtual void RegisterSerializableTypes()
@@ -345,7 +345,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
             byte channel = (byte)Math.Min(requestChannel, _peer.ChannelCount - 1);
             if (!_peer.OpCustom(operation, _sendReliable, channel, false))
             {
-                request.OnSendFailed(new Exception(ServiceName() + ": operation " + operation.OperationCode + " could not be sent"));
+                request.OnSendFailed(new Exception(ObfuscatedStrings.GetString(1517074830) + ServiceName()));
                 continue;
             }
             Queue<NetworkTaskBase> requests;

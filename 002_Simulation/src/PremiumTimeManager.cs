@@ -131,7 +131,7 @@ internal sealed class PremiumTimeManager : Svelto.Context.IWaitForFrameworkIniti
         this.statsLoaded = false;
         request = this.RequestFactory.Create<IStatsRequest>();
         request.SetAnswer(new ServiceAnswer<IntTriple>(new Action<IntTriple>(this.OnStatsReceived), new Action<ServiceBehaviour>(this.OnRequestFailed)));
-        ((IServiceRequest)request).Execute();
+        request.Execute();
     }
 
     private void OnStatsReceived(IntTriple values) {

@@ -56,7 +56,7 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 		uploadCountRequest.Execute();
 		CubeRarityRequest cubeRarityRequest = this.ServiceRequests.Create<CubeRarityRequest>();
 		cubeRarityRequest.SetAnswer(new ServiceAnswer<ReadOnlyDictionary<uint, CubeRarityData>>(new Action<ReadOnlyDictionary<uint, CubeRarityData>>(this.OnRaritiesLoaded)));
-		((IServiceRequest)cubeRarityRequest).Execute();
+		cubeRarityRequest.Execute();
 		this.ScreenEvents.AddMatchStartedListener(new Action(this.OnMatchStarted));
 	}
 	public void RetryUpload()

@@ -1,6 +1,5 @@
 /// <summary>
-/// Node type with no fields of its own; it adds its type to ComponentNode5 and two more names for
-/// ComponentNode5's fields.
+/// Node type with no members of its own; it adds only its type to ComponentNode5.
 /// </summary>
 sealed class ShieldNode : ComponentNode5
 {

@@ -24,7 +24,9 @@ namespace Simulation.Hardware.Movement
 
         public void Initialise(GameObject go)
         {
-            _audioObj = go.GetComponentInChildren<MachineCenter>(true).gameObject;
+            // Searches go and its children. If no MachineCenter is found, the null result makes
+            // the .gameObject access throw, and audioGO stays null until this succeeds.
+            _audioObj = (go.GetComponentInChildren<MachineCenter>(true)).gameObject;
         }
     }
 }

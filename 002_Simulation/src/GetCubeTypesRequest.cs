@@ -6,12 +6,9 @@ internal sealed class GetCubeTypesRequest : ArrayRequestBase<IEnumerable<cik>>, 
     {
     }
 
-    protected override byte RequestCode
+    protected override byte GetOperationCode()
     {
-        get
-        {
-            return 12;
-        }
+        return 12;
     }
 
     protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()

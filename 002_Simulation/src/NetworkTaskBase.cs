@@ -86,12 +86,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
 
     protected virtual byte GetOperationCode()
     {
-        return RequestCode;
-    }
-
-    protected virtual byte RequestCode
-    {
-        get { throw new InvalidOperationException(); }
+        throw new InvalidOperationException();
     }
 
     protected virtual OperationRequest BuildOperationRequest()

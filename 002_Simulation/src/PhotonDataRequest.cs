@@ -11,9 +11,9 @@ internal sealed class PhotonDataRequest : ExitAwareOperation, IServiceRequest, I
     {
     }
 
-    protected override byte RequestCode
+    protected override byte GetOperationCode()
     {
-        get { return 37; }
+        return 37;
     }
 
     public void Inject(byte[] data)
@@ -31,7 +31,7 @@ internal sealed class PhotonDataRequest : ExitAwareOperation, IServiceRequest, I
     {
         OperationRequest request = new OperationRequest();
         request.Parameters = new Dictionary<byte, object> { { 64, _data } };
-        request.OperationCode = RequestCode;
+        request.OperationCode = GetOperationCode();
         return request;
     }
 }

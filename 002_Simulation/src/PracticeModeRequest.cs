@@ -4,9 +4,9 @@ class PracticeModeRequest : BoolOperationBase<CampaignRobotList>, IPracticeModeS
 {
     public PracticeModeRequest() : base(ObfuscatedStrings.GetString(1517074033), ObfuscatedStrings.GetString(1517127857), 3) { }
 
-    protected override byte RequestCode
+    protected override byte GetOperationCode()
     {
-        get { return 117; }
+        return 117;
     }
 
     protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()

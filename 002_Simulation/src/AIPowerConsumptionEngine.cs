@@ -28,7 +28,7 @@ using Simulation.SinglePlayer.PowerConsumption;
 
             IRequestCompletion requestCpuCallback = RequestFactory.Create<IRequestCompletion>();
             requestCpuCallback.SetAnswer(new ServiceAnswer<PowerCurve>(OnGetCpu));
-            ((IServiceRequest)requestCpuCallback).Execute();
+            requestCpuCallback.Execute();
         }
 
         public Type[] AcceptedNodes()

@@ -36,5 +36,10 @@ internal sealed class AutoRegenHealthSettingsRequest2 : ServiceRequestBase<AutoR
         return data;
     }
 
+    internal void Restart()
+    {
+        OnFinished();
+    }
+
     bool done;
 }

@@ -46,4 +46,8 @@ internal sealed class BrawlOverrideLanguageStringsRequest : ServiceRequestBase<S
 		this.SetDone(true);
 		return new BrawlOverrideLanguageStrings(formatsOverrides);
     }
+    internal void HandleCompletion()
+    {
+        OnFinished();
+    }
 }

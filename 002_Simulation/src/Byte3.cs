@@ -40,7 +40,7 @@ public struct Byte3 : IEquatable<Byte3>
         return GridKey(x, y, z);
     }
 
-    public static Byte3 KeyGrid(uint key)
+    public static Byte3 KeyGrid(int key)
     {
         return new Byte3((byte)(key & 0xFF), (byte)((key >> 8) & 0xFF), (byte)((key >> 16) & 0xFF));
     }

@@ -100,7 +100,7 @@ internal sealed class ChunkMeshBuilder
 			int num = 0;
 			foreach (KeyValuePair<int, ChunkRenderInfo> item in b)
 			{
-				Byte3 value = Byte3.KeyGrid((uint)item.Key);
+				Byte3 value = Byte3.KeyGrid(item.Key);
 				ChunkRenderInfo value2 = item.Value;
 				Vector3 currentScale = GridConversion.ByteToWorldPosition(value, t);
 				Quaternion rotation = value2.Rotation;

@@ -106,7 +106,7 @@ internal sealed class ClanNotificationsPresenter : ComponentMessageHandler, IWai
 			ErrorDialogData errorData = new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, Localization.Get(ObfuscatedStrings.GetString(1517075777)));
 			ErrorReporter2.ShowError(errorData, null, true);
 		}));
-		((Svelto.ServiceLayer.IServiceRequest)request).Execute();
+		request.Execute();
 	}
 
 	private void SubscribeToClanEvents()

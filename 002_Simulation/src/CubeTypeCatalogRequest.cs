@@ -36,4 +36,9 @@ protected override ReadOnlyDictionary<CubeTypeID, BuildableItemData> ParseRespon
     SetIsDone(true);
     return returnValue;
 }
+
+internal void Refresh()
+{
+    Execute();
+}
 }

@@ -48,4 +48,9 @@ internal sealed class FetchDataRequest : ServiceRequestBase<PowerCurve>, IReques
         return ppd;
     }
     #endregion
+
+    internal void Complete()
+    {
+        OnFinished();
+    }
 }

@@ -123,7 +123,7 @@ internal class FriendListPresenter : RequestHandlerBase
         {
             OnFriendsLoaded(resp.Friends, a);
         }, b));
-        ((Svelto.ServiceLayer.IServiceRequest)request).Execute();
+        request.Execute();
     }
 
     private void OnFriendsLoaded(IList<Friend> a, System.Action b)

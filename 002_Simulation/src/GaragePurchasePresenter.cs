@@ -68,7 +68,7 @@ internal sealed class GaragePurchasePresenter
 
         WalletService.AddSlot(slotData);
         WalletService.SetCurrentSlot(slot.Number);
-        WalletService.RefreshSlots(null);
+        WalletService.RefreshSlots();
         WalletService.RefreshCurrentSlot();
         WalletService.NotifySlotChanged();
     }

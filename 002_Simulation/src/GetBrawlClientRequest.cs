@@ -46,4 +46,9 @@ internal sealed class GetBrawlClientRequest : ServiceRequestBase<GetBrawlRequest
         isDone = true;
         return reply;
     }
+
+    internal void CompleteRequest()
+    {
+        OnFinished();
+    }
 }

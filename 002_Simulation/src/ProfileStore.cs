@@ -103,7 +103,7 @@ internal sealed class ProfileStore
 		return _clanId;
 	}
 
-	public void RefreshSlots(Action onDone)
+	public void RefreshSlots(Action onDone = null)
 	{
 		RequestFactory.Create<ITaskCompletion>().SetAnswer(new ServiceAnswer<SpawnSnapshot>(snapshot =>
 		{

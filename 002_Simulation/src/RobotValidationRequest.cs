@@ -15,6 +15,11 @@ internal sealed class RobotValidationRequest : ServiceRequestBase<ValidateRobotF
 		return 135;
 	}
 
+	internal void Complete()
+	{
+		this.OnFinished();
+	}
+
 	public bool isDone
 	{
 		get

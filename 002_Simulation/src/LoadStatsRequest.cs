@@ -82,6 +82,11 @@ internal sealed class LoadStatsRequest : ServiceRequestBase<IntQuad>, IServiceRe
 		}
 	}
 
+	internal void Complete()
+	{
+		this.OnFinished();
+	}
+
 	public void UpdatePrestigeData()
 	{
 		this.SetDone(false);

@@ -160,7 +160,7 @@ internal sealed class SocialNotifier : IWaitForFrameworkDestruction, IInjectionL
             global::Utility.Console.Log(ObfuscatedStrings.GetString(1517146164));
         })));
 
-        ((Svelto.ServiceLayer.IServiceRequest)request).Execute();
+        request.Execute();
     }
 
     private void OnFriendsReceived(FriendListHolder holder)

@@ -1198,7 +1198,7 @@ internal sealed class WeaponFireCommand2 : ICommand, IInjectableCommand, IInject
 	}
 }
 
-internal sealed class GameServiceFactory : ServiceRequestFactory, IServiceRequestFactory, dmb, IGameServiceFactory
+internal sealed class GameServiceFactory : ServiceRequestFactory, IServiceRequestFactory, dmb
 {
 	public GameServiceFactory()
 	{

@@ -2,7 +2,7 @@ using ExitGames.Client.Photon;
 using Svelto.ServiceLayer;
 using System.Collections.Generic;
 
-internal sealed class ToggleFlagRequest : OperationRequestBase, IServiceRequest, IAnswerOnComplete, IServiceRequest<bool>, IToggleFlagRequest, uq
+internal sealed class ToggleFlagRequest : OperationRequestBase, IServiceRequest, IAnswerOnComplete, IServiceRequest<bool>, IToggleFlagRequest
 {
 	private bool punchThrough;
 

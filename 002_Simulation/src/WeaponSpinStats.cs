@@ -84,7 +84,7 @@ internal sealed class WeaponSpinStats : IImplementor,
        return _canOverheat;
    }
 
-   ItemDescriptor ActorInput.itemDescriptor
+   public ItemDescriptor itemDescriptor
    {
        get { return _itemDescriptor; }
    }

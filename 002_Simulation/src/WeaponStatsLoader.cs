@@ -10,7 +10,7 @@ internal class WeaponStatsLoader : IInjectionListener
 		{
 			this.weaponStats = weaponStatsData;
 		}));
-		((IServiceRequest)thisRequest).Execute();
+		thisRequest.Execute();
 	}
 
     [Svelto.IoC.Inject]

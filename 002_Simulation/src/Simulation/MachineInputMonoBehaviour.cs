@@ -1,7 +1,7 @@
 /*
- * Creates the fire and zoom dispatchers in Awake and finds the machine's input wrapper among its
- * children, so these are all null before Awake runs. The fire dispatcher is built with this
- * component as its sender. fire1 and fire2 hold values that other code sets.
+ * Creates the fire and zoom dispatchers in Awake and finds the InputState among its children, so
+ * these are all null before Awake runs. The fire dispatcher is built with this component as its
+ * sender. fire1 and fire2 hold values that other code sets.
  */
 using UnityEngine;
 using Svelto.ECS.Legacy;

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Simulation.SinglePlayer
 {
-    public class AIWaypointListComponent : MonoBehaviour, IAIWaypointList, yf
+    public class AIWaypointListComponent : MonoBehaviour, IAIWaypointList
     {
         [SerializeField]
         int          _ownTeamId;

@@ -1,6 +1,6 @@
 namespace Simulation.SinglePlayer
 {
-    public interface IAIWaypointList
+    internal interface IAIWaypointList : yf
     {
         int ownTeamId { get; }
 

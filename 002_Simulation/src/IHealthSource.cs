@@ -10,4 +10,6 @@ internal interface IHealthSource
 
     Dispatcher<IHealthSource, int> GetShotIsReadyToFire();
     Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired();
+    Dispatcher<IHealthSource, int> GetHealthChangedDispatcher();
+    Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher();
 }

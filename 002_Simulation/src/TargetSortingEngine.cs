@@ -67,7 +67,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
                 OnItemChanged(ownerId, group.GetCurrentItem());
             }
             node.Loadout.GetLoadoutChangedDispatcher().subscribers += OnLoadoutChanged;
-            node.Firing.GetShotIsReadyToFire().subscribers += OnHealthChanged;
+            node.Firing.GetHealthChangedDispatcher().subscribers += OnHealthChanged;
         }
         else if (obj is ChatNode)
         {
@@ -107,7 +107,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
                 }
             }
             node.Loadout.GetLoadoutChangedDispatcher().subscribers -= OnLoadoutChanged;
-            node.Firing.GetShotIsReadyToFire().subscribers -= OnHealthChanged;
+            node.Firing.GetHealthChangedDispatcher().subscribers -= OnHealthChanged;
         }
         else if (obj is ChatNode)
         {
@@ -127,7 +127,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
             {
                 SelectNextTarget(group);
                 int targetId = group.GetCurrentTarget().ID;
-                group.GetCurrentTarget().Firing.GetShotIsReadyToFire().Dispatch(ref targetId);
+                group.GetCurrentTarget().Firing.GetTargetSelectedDispatcher().Dispatch(ref targetId);
             }
         }
     }
@@ -204,7 +204,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         if (m_groups.TryGetValue(a_ownerId, out group))
         {
             int targetId = group.GetCurrentTarget().ID;
-            group.GetCurrentTarget().Firing.GetShotIsReadyToFire().Dispatch(ref targetId);
+            group.GetCurrentTarget().Firing.GetTargetSelectedDispatcher().Dispatch(ref targetId);
         }
     }
 

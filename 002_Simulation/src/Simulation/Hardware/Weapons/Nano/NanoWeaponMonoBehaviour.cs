@@ -67,6 +67,8 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<ActorStats, ItemDescriptor> _fireTimingsLoaded;
         Dispatcher<IHealthSource, int> _shotIsReadyToFire;
         Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
+        Dispatcher<IHealthSource, int> _healthChanged;
+        Dispatcher<IHealthSource, int> _targetSelected;
         Dispatcher<Crew, HitInfo> _hitEnemy;
         Dispatcher<Crew, HitInfo> _hitAlly;
         Dispatcher<Crew, HitInfo> _hitEnemySplash;
@@ -116,6 +118,8 @@ namespace Simulation.Hardware.Weapons.Nano
             _fireTimingsLoaded = new Dispatcher<ActorStats, ItemDescriptor>(this);
             _shotIsReadyToFire = new Dispatcher<IHealthSource, int>(this);
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
+            _healthChanged = new Dispatcher<IHealthSource, int>(this);
+            _targetSelected = new Dispatcher<IHealthSource, int>(this);
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);
             _hitEnemySplash = new Dispatcher<Crew, HitInfo>(this);
@@ -252,6 +256,16 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<IHealthSource, int> IHealthSource.GetShotIsGoingToBeFired()
         {
             return _shotIsGoingToBeFired;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetHealthChangedDispatcher()
+        {
+            return _healthChanged;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher()
+        {
+            return _targetSelected;
         }
 
         float IRecoilSource.GetRecoilForce()

@@ -61,6 +61,8 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<ActorStats, ItemDescriptor> _fireTimingsLoaded;
         private Dispatcher<IHealthSource, int> _shotIsReadyToFire;
         private Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
+        private Dispatcher<IHealthSource, int> _healthChanged;
+        private Dispatcher<IHealthSource, int> _targetSelected;
 
         /// <summary>
         /// There is one dispatcher per hit kind, so a listener on one kind never receives another
@@ -239,6 +241,16 @@ namespace Simulation.Hardware.Weapons.Plasma
         Dispatcher<IHealthSource, int> IHealthSource.GetShotIsGoingToBeFired()
         {
             return _shotIsGoingToBeFired;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetHealthChangedDispatcher()
+        {
+            return _healthChanged;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher()
+        {
+            return _targetSelected;
         }
 
         float IRecoilSource.GetRecoilForce()
@@ -448,6 +460,8 @@ namespace Simulation.Hardware.Weapons.Plasma
             _fireTimingsLoaded = new Dispatcher<ActorStats, ItemDescriptor>(this);
             _shotIsReadyToFire = new Dispatcher<IHealthSource, int>(this);
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
+            _healthChanged = new Dispatcher<IHealthSource, int>(this);
+            _targetSelected = new Dispatcher<IHealthSource, int>(this);
 
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);

@@ -34,6 +34,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             // returns the second, so their order matters to callers.
             _shotIsReadyToFire = new Dispatcher<IHealthSource, int>(this);
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
+            _healthChanged = new Dispatcher<IHealthSource, int>(this);
+            _targetSelected = new Dispatcher<IHealthSource, int>(this);
 
             // There is one dispatcher per hit category, and the Crew getter of the matching name
             // returns it, so events for different categories never share a dispatcher.
@@ -219,6 +221,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
 
         Dispatcher<IHealthSource, int> _shotIsReadyToFire;
         Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
+        Dispatcher<IHealthSource, int> _healthChanged;
+        Dispatcher<IHealthSource, int> _targetSelected;
 
         #region Crew
         private Dispatcher<Crew, HitInfo> _hitEnemy;
@@ -346,6 +350,10 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<IHealthSource, int> IHealthSource.GetShotIsReadyToFire() { return _shotIsReadyToFire; }
 
         Dispatcher<IHealthSource, int> IHealthSource.GetShotIsGoingToBeFired() { return _shotIsGoingToBeFired; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetHealthChangedDispatcher() { return _healthChanged; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher() { return _targetSelected; }
         #endregion
 
         #region IRecoilSource

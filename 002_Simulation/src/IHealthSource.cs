@@ -12,4 +12,6 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> GetShotIsGoingToBeFired();
     Dispatcher<IHealthSource, int> GetHealthChangedDispatcher();
     Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher();
+    Dispatcher<IHealthSource, int> notifiySpinningClients { get; }
+    Dispatcher<IHealthSource, int> HealthEvents { get; }
 }

@@ -102,7 +102,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
             }
             nodes.Add(node);
 
-            node.HealthSource.GetShotIsGoingToBeFired().subscribers += EnableSpinningClientOnClients;
+            node.HealthSource.notifiySpinningClients.subscribers += EnableSpinningClientOnClients;
             node.Identity.OnSetChanged().NotifyOnDataChange(OnSpinningStateChange);
         }
 
@@ -114,7 +114,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 nodes.Remove(node);
             }
 
-            node.HealthSource.GetShotIsGoingToBeFired().subscribers -= EnableSpinningClientOnClients;
+            node.HealthSource.notifiySpinningClients.subscribers -= EnableSpinningClientOnClients;
             node.Identity.OnSetChanged().StopNotifyOnDataChange(OnSpinningStateChange);
         }
 

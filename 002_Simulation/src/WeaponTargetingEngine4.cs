@@ -474,7 +474,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     /// </summary>
     protected override void Add(ShipNode2 npc)
     {
-        npc.Navigation.GetShotIsReadyToFire().subscribers += HandleSpawnCountChanged;
+        npc.Navigation.HealthEvents.subscribers += HandleSpawnCountChanged;
         npc.Communication.OnSetChanged().NotifyOnDataChange(RendererTargetActive);
 
         ShotEvents.AddOnPairLinked(ClearTargetsOfOwner);
@@ -485,7 +485,7 @@ internal sealed class WeaponTargetingEngine4 : SingleNodeEngine<ShipNode2>,
     /// </summary>
     protected override void Remove(ShipNode2 npc)
     {
-        npc.Navigation.GetShotIsReadyToFire().subscribers -= HandleSpawnCountChanged;
+        npc.Navigation.HealthEvents.subscribers -= HandleSpawnCountChanged;
         npc.Communication.OnSetChanged().StopNotifyOnDataChange(RendererTargetActive);
 
         ShotEvents.RemoveOnPairLinked(ClearTargetsOfOwner);

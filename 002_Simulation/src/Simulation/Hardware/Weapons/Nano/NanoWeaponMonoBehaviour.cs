@@ -69,6 +69,8 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
         Dispatcher<IHealthSource, int> _healthChanged;
         Dispatcher<IHealthSource, int> _targetSelected;
+        Dispatcher<IHealthSource, int> _notifiySpinningClients;
+        Dispatcher<IHealthSource, int> _healthEvents;
         Dispatcher<Crew, HitInfo> _hitEnemy;
         Dispatcher<Crew, HitInfo> _hitAlly;
         Dispatcher<Crew, HitInfo> _hitEnemySplash;
@@ -120,6 +122,8 @@ namespace Simulation.Hardware.Weapons.Nano
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
             _healthChanged = new Dispatcher<IHealthSource, int>(this);
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
+            _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
+            _healthEvents = new Dispatcher<IHealthSource, int>(this);
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);
             _hitEnemySplash = new Dispatcher<Crew, HitInfo>(this);
@@ -266,6 +270,16 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher()
         {
             return _targetSelected;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.notifiySpinningClients
+        {
+            get { return _notifiySpinningClients; }
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.HealthEvents
+        {
+            get { return _healthEvents; }
         }
 
         float IRecoilSource.GetRecoilForce()

@@ -63,6 +63,8 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
         private Dispatcher<IHealthSource, int> _healthChanged;
         private Dispatcher<IHealthSource, int> _targetSelected;
+        private Dispatcher<IHealthSource, int> _notifiySpinningClients;
+        private Dispatcher<IHealthSource, int> _healthEvents;
 
         /// <summary>
         /// There is one dispatcher per hit kind, so a listener on one kind never receives another
@@ -251,6 +253,16 @@ namespace Simulation.Hardware.Weapons.Plasma
         Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher()
         {
             return _targetSelected;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.notifiySpinningClients
+        {
+            get { return _notifiySpinningClients; }
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.HealthEvents
+        {
+            get { return _healthEvents; }
         }
 
         float IRecoilSource.GetRecoilForce()
@@ -462,6 +474,8 @@ namespace Simulation.Hardware.Weapons.Plasma
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
             _healthChanged = new Dispatcher<IHealthSource, int>(this);
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
+            _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
+            _healthEvents = new Dispatcher<IHealthSource, int>(this);
 
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);

@@ -36,6 +36,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _shotIsGoingToBeFired = new Dispatcher<IHealthSource, int>(this);
             _healthChanged = new Dispatcher<IHealthSource, int>(this);
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
+            _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
+            _healthEvents = new Dispatcher<IHealthSource, int>(this);
 
             // There is one dispatcher per hit category, and the Crew getter of the matching name
             // returns it, so events for different categories never share a dispatcher.
@@ -223,6 +225,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<IHealthSource, int> _shotIsGoingToBeFired;
         Dispatcher<IHealthSource, int> _healthChanged;
         Dispatcher<IHealthSource, int> _targetSelected;
+        Dispatcher<IHealthSource, int> _notifiySpinningClients;
+        Dispatcher<IHealthSource, int> _healthEvents;
 
         #region Crew
         private Dispatcher<Crew, HitInfo> _hitEnemy;
@@ -354,6 +358,10 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<IHealthSource, int> IHealthSource.GetHealthChangedDispatcher() { return _healthChanged; }
 
         Dispatcher<IHealthSource, int> IHealthSource.GetTargetSelectedDispatcher() { return _targetSelected; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.notifiySpinningClients { get { return _notifiySpinningClients; } }
+
+        Dispatcher<IHealthSource, int> IHealthSource.HealthEvents { get { return _healthEvents; } }
         #endregion
 
         #region IRecoilSource

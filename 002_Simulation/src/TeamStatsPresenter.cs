@@ -624,7 +624,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
     {
         aimHit = default(RaycastHit);
         groundHit = default(RaycastHit);
-        float maxRange = aimNode.rangeNode.timer;
+        float maxRange = aimNode.rangeNode.GetMaxRange();
         hitSurface = Physics.Raycast(ray, out aimHit, maxRange, LayerMasks.ArmorConnectorMask, QueryTriggerInteraction.Collide);
         hitGround = false;
 

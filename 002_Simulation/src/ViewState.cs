@@ -1,4 +1,6 @@
 internal interface ViewState
 {
     float timer { get; set; }
+
+    float GetMaxRange();
 }

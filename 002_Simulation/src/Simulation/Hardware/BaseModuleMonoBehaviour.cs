@@ -58,6 +58,7 @@ namespace Simulation.Hardware
         private float _scale;
         private float _factor;
         private float _timer;
+        private float _maxRange;
 
         #region alignment rectification
         
@@ -110,6 +111,7 @@ namespace Simulation.Hardware
         Dispatcher<CooldownEvents, ItemCategory> CooldownEvents.notEnoughPower { get { return _notEnoughPower; } }
         Dispatcher<CooldownEvents, ItemCategory> CooldownEvents.cooldownStillActive { get { return _cooldownStillActive; } }
         float ViewState.timer { get { return _timer; } set { _timer = value; } }
+        float ViewState.GetMaxRange() { return _maxRange; }
         #endregion
 
         private void Awake()

@@ -74,14 +74,14 @@ internal sealed class ShieldPlacementEngine : IWaitForFrameworkInitialization, I
 
             RaycastHit hit;
 
-            if (Physics.Raycast(ray, out hit, machine.ViewState.timer, LayerMasks.BlockArmorMask))
+            if (Physics.Raycast(ray, out hit, machine.ViewState.GetPlacementRange(), LayerMasks.BlockArmorMask))
             {
                 _spawnData.Initialize(hit.point, hit.normal, rigidbody, Vector3.zero, Quaternion.identity, ownerId, true, true);
                 shield = ShieldSpawner.Spawn(ObfuscatedStrings.GetString(1517135236), _spawnData, true);
             }
             else
             {
-                Vector3 position = cameraPoint + _camera.transform.forward * machine.ViewState.timer;
+                Vector3 position = cameraPoint + _camera.transform.forward * machine.ViewState.GetPlacementRange();
                 Quaternion rotation = Quaternion.FromToRotation(Vector3.up, _camera.transform.forward);
                 _spawnData.Initialize(Vector3.zero, Vector3.zero, null, position, rotation, ownerId, true, true);
                 shield = ShieldSpawner.Spawn(ObfuscatedStrings.GetString(1517135236), _spawnData, false);

@@ -3,4 +3,6 @@ internal interface ViewState
     float timer { get; set; }
 
     float GetMaxRange();
+
+    float GetPlacementRange();
 }

@@ -59,6 +59,7 @@ namespace Simulation.Hardware
         private float _factor;
         private float _timer;
         private float _maxRange;
+        private float _placementRange;
 
         #region alignment rectification
         
@@ -112,6 +113,7 @@ namespace Simulation.Hardware
         Dispatcher<CooldownEvents, ItemCategory> CooldownEvents.cooldownStillActive { get { return _cooldownStillActive; } }
         float ViewState.timer { get { return _timer; } set { _timer = value; } }
         float ViewState.GetMaxRange() { return _maxRange; }
+        float ViewState.GetPlacementRange() { return _placementRange; }
         #endregion
 
         private void Awake()

@@ -15,14 +15,14 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
         {
             EmptyOperationRequest n = node as EmptyOperationRequest;
             if (n.cooldown.weaponOwnedByMe)
-                n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
+                n.physics.GetMovementState().subscribers += LocalAgentMovementStateChanged;
         }
         else
             if (node is ConfigHolder)
             {
                 ConfigHolder n = node as ConfigHolder;
                 if (n.cooldown.weaponOwnedByMe)
-                    n.physics.GetShotIsReadyToFire().subscribers += LocalAgentMovementStateChanged;
+                    n.physics.GetMovementState().subscribers += LocalAgentMovementStateChanged;
             }
             else
                 if(node is AIAgentDataComponentsNode)
@@ -37,7 +37,7 @@ sealed class AIWeaponFeedbackEngine : IEngine, INodesEngine, IQueryableNodeEngin
         if (node is EmptyOperationRequest)
         {
             EmptyOperationRequest n = node as EmptyOperationRequest;
-            n.physics.GetShotIsReadyToFire().subscribers -= LocalAgentMovementStateChanged;
+            n.physics.GetMovementState().subscribers -= LocalAgentMovementStateChanged;
         }
         else if (node is AIAgentDataComponentsNode)
         {

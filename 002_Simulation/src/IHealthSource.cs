@@ -14,4 +14,8 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> GetTargetSelectedDispatcher();
     Dispatcher<IHealthSource, int> notifiySpinningClients { get; }
     Dispatcher<IHealthSource, int> HealthEvents { get; }
+    Dispatcher<IHealthSource, int> GetDamageObserver();
+    Dispatcher<IHealthSource, int> GetMovementState();
+    Dispatcher<IHealthSource, int> GetFireEvent();
+    Dispatcher<IHealthSource, int> __n8a513c5f9e561c36c6f6d9f5();
 }

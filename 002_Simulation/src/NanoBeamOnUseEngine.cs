@@ -93,7 +93,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         CreateGfxObject(node);
 
         node.controller.GetHitEnemy().subscribers += SpawnHitEffect;
-        node.roster.GetShotIsGoingToBeFired().subscribers += OnSpawnProjectileRequest;
+        node.roster.GetFireEvent().subscribers += OnSpawnProjectileRequest;
         node.badge.OnSetChanged().NotifyOnDataChange(OnOverheatedStateChanged);
     }
 
@@ -102,7 +102,7 @@ sealed class NanoBeamOnUseEngine : SingleNodeEngine<RemotePlayerNode>, IWaitForF
         int entityId = node.ID;
 
         node.controller.GetHitEnemy().subscribers -= SpawnHitEffect;
-        node.roster.GetShotIsGoingToBeFired().subscribers -= OnSpawnProjectileRequest;
+        node.roster.GetFireEvent().subscribers -= OnSpawnProjectileRequest;
         node.badge.OnSetChanged().StopNotifyOnDataChange(OnOverheatedStateChanged);
 
         if (_entitiesIdViews.ContainsKey(entityId))

@@ -51,7 +51,7 @@ internal sealed class ObjectSpawnEngine : IWaitForFrameworkDestruction, IEngine,
     public void Add(INode node)
     {
         ComponentNode5 spawnNode = node as ComponentNode5;
-        spawnNode.physics.GetShotIsReadyToFire().subscribers += OnHealthChanged;
+        spawnNode.physics.GetDamageObserver().subscribers += OnHealthChanged;
         _nodes.Add(spawnNode.ID, spawnNode);
         PreparePools(spawnNode.ammo.GetItemCategory(), spawnNode.cooldown.IsAlternate(), spawnNode.vehicle);
     }
@@ -59,7 +59,7 @@ internal sealed class ObjectSpawnEngine : IWaitForFrameworkDestruction, IEngine,
     public void Remove(INode node)
     {
         ComponentNode5 spawnNode = node as ComponentNode5;
-        spawnNode.physics.GetShotIsReadyToFire().subscribers -= OnHealthChanged;
+        spawnNode.physics.GetDamageObserver().subscribers -= OnHealthChanged;
         _nodes.Remove(spawnNode.ID);
     }
 

@@ -71,6 +71,10 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<IHealthSource, int> _targetSelected;
         Dispatcher<IHealthSource, int> _notifiySpinningClients;
         Dispatcher<IHealthSource, int> _healthEvents;
+        Dispatcher<IHealthSource, int> _damageObserver;
+        Dispatcher<IHealthSource, int> _movementState;
+        Dispatcher<IHealthSource, int> _fireEvent;
+        Dispatcher<IHealthSource, int> _n8a513c5f9e561c36c6f6d9f5;
         Dispatcher<Crew, HitInfo> _hitEnemy;
         Dispatcher<Crew, HitInfo> _hitAlly;
         Dispatcher<Crew, HitInfo> _hitEnemySplash;
@@ -124,6 +128,10 @@ namespace Simulation.Hardware.Weapons.Nano
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
             _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
             _healthEvents = new Dispatcher<IHealthSource, int>(this);
+            _damageObserver = new Dispatcher<IHealthSource, int>(this);
+            _movementState = new Dispatcher<IHealthSource, int>(this);
+            _fireEvent = new Dispatcher<IHealthSource, int>(this);
+            _n8a513c5f9e561c36c6f6d9f5 = new Dispatcher<IHealthSource, int>(this);
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);
             _hitEnemySplash = new Dispatcher<Crew, HitInfo>(this);
@@ -280,6 +288,26 @@ namespace Simulation.Hardware.Weapons.Nano
         Dispatcher<IHealthSource, int> IHealthSource.HealthEvents
         {
             get { return _healthEvents; }
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetDamageObserver()
+        {
+            return _damageObserver;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetMovementState()
+        {
+            return _movementState;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetFireEvent()
+        {
+            return _fireEvent;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.__n8a513c5f9e561c36c6f6d9f5()
+        {
+            return _n8a513c5f9e561c36c6f6d9f5;
         }
 
         float IRecoilSource.GetRecoilForce()

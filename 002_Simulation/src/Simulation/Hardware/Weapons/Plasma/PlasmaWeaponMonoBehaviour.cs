@@ -65,6 +65,10 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<IHealthSource, int> _targetSelected;
         private Dispatcher<IHealthSource, int> _notifiySpinningClients;
         private Dispatcher<IHealthSource, int> _healthEvents;
+        private Dispatcher<IHealthSource, int> _damageObserver;
+        private Dispatcher<IHealthSource, int> _movementState;
+        private Dispatcher<IHealthSource, int> _fireEvent;
+        private Dispatcher<IHealthSource, int> _n8a513c5f9e561c36c6f6d9f5;
 
         /// <summary>
         /// There is one dispatcher per hit kind, so a listener on one kind never receives another
@@ -263,6 +267,26 @@ namespace Simulation.Hardware.Weapons.Plasma
         Dispatcher<IHealthSource, int> IHealthSource.HealthEvents
         {
             get { return _healthEvents; }
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetDamageObserver()
+        {
+            return _damageObserver;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetMovementState()
+        {
+            return _movementState;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetFireEvent()
+        {
+            return _fireEvent;
+        }
+
+        Dispatcher<IHealthSource, int> IHealthSource.__n8a513c5f9e561c36c6f6d9f5()
+        {
+            return _n8a513c5f9e561c36c6f6d9f5;
         }
 
         float IRecoilSource.GetRecoilForce()
@@ -476,6 +500,10 @@ namespace Simulation.Hardware.Weapons.Plasma
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
             _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
             _healthEvents = new Dispatcher<IHealthSource, int>(this);
+            _damageObserver = new Dispatcher<IHealthSource, int>(this);
+            _movementState = new Dispatcher<IHealthSource, int>(this);
+            _fireEvent = new Dispatcher<IHealthSource, int>(this);
+            _n8a513c5f9e561c36c6f6d9f5 = new Dispatcher<IHealthSource, int>(this);
 
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);

@@ -38,6 +38,10 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
             _targetSelected = new Dispatcher<IHealthSource, int>(this);
             _notifiySpinningClients = new Dispatcher<IHealthSource, int>(this);
             _healthEvents = new Dispatcher<IHealthSource, int>(this);
+            _damageObserver = new Dispatcher<IHealthSource, int>(this);
+            _movementState = new Dispatcher<IHealthSource, int>(this);
+            _fireEvent = new Dispatcher<IHealthSource, int>(this);
+            _n8a513c5f9e561c36c6f6d9f5 = new Dispatcher<IHealthSource, int>(this);
 
             // There is one dispatcher per hit category, and the Crew getter of the matching name
             // returns it, so events for different categories never share a dispatcher.
@@ -227,6 +231,10 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<IHealthSource, int> _targetSelected;
         Dispatcher<IHealthSource, int> _notifiySpinningClients;
         Dispatcher<IHealthSource, int> _healthEvents;
+        Dispatcher<IHealthSource, int> _damageObserver;
+        Dispatcher<IHealthSource, int> _movementState;
+        Dispatcher<IHealthSource, int> _fireEvent;
+        Dispatcher<IHealthSource, int> _n8a513c5f9e561c36c6f6d9f5;
 
         #region Crew
         private Dispatcher<Crew, HitInfo> _hitEnemy;
@@ -362,6 +370,14 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         Dispatcher<IHealthSource, int> IHealthSource.notifiySpinningClients { get { return _notifiySpinningClients; } }
 
         Dispatcher<IHealthSource, int> IHealthSource.HealthEvents { get { return _healthEvents; } }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetDamageObserver() { return _damageObserver; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetMovementState() { return _movementState; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.GetFireEvent() { return _fireEvent; }
+
+        Dispatcher<IHealthSource, int> IHealthSource.__n8a513c5f9e561c36c6f6d9f5() { return _n8a513c5f9e561c36c6f6d9f5; }
         #endregion
 
         #region IRecoilSource

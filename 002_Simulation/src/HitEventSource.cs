@@ -11,6 +11,7 @@ internal interface HitEventSource
     Vector3 GetMuzzlePosition();
     void SetItemType(ItemCategory itemType);
     Dispatcher<HitEventSource, int> GetHitDispatcher();
+    Dispatcher<HitEventSource, int> GetFireObserver();
 
     Dispatcher<HitEventSource, int> onHit { get; }
     Dispatcher<HitEventSource, int> hitReceived { get; }

@@ -113,7 +113,7 @@ internal sealed class ObjectSpawnEngine : IWaitForFrameworkDestruction, IEngine,
             _prefab = node.vehicle.GetPrefab();
         }
         int nodeId = node.ID;
-        node.buffs.GetHitDispatcher().Dispatch(ref nodeId);
+        node.buffs.GetFireObserver().Dispatch(ref nodeId);
         node.combat.SetBarrelIndex((node.combat.GetBarrelIndex() + 1) % node.combat.GetBarrels().Count);
         if (state.IsFiring() || state.IsCharging())
         {

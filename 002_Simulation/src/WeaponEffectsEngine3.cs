@@ -128,7 +128,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
 
         if (gameMode == GameModeType.Normal || gameMode == GameModeType.Ranked)
         {
-            _cargoPrefab = useAlternate ? node.CargoComponent.GetImpactProtoniumPrefabEnemy() : node.CargoComponent.GetImpactProtoniumPrefab();
+            _cargoPrefab = useAlternate ? node.CargoComponent.GetImpactProtoniumPrefab() : node.CargoComponent.GetImpactProtoniumPrefabEnemy();
             ObjectPool.Preallocate(_cargoPrefab.name, 1, _cargoEffectFactory);
         }
 
@@ -136,15 +136,15 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         {
             _armorPrefab = node.ArmorComponent.GetFirstObject();
             _enginePrefab = node.EnginesComponent.GetAlternatePrefab();
-            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefabEnemy();
-            _powerPrefab = node.PowerComponent.GetSecondObject();
+            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefab();
+            _powerPrefab = node.PowerComponent.GetFirstObject();
         }
         else
         {
             _armorPrefab = node.ArmorComponent.GetSecondObject();
             _enginePrefab = node.EnginesComponent.GetPrefab();
-            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefab();
-            _powerPrefab = node.PowerComponent.GetFirstObject();
+            _weaponPrefab = node.WeaponsComponent.GetImpactShieldPrefabEnemy();
+            _powerPrefab = node.PowerComponent.GetSecondObject();
         }
 
         _sensorPrefab = node.SensorComponent.GetPrefab();
@@ -233,7 +233,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var weapons = node.WeaponsComponent;
 
-        GameObject prefab = hasDamage ? weapons.GetImpactShieldPrefabEnemy() : weapons.GetImpactShieldPrefab();
+        GameObject prefab = hasDamage ? weapons.GetImpactShieldPrefab() : weapons.GetImpactShieldPrefabEnemy();
         PlaceEffect(UseWeaponEffect(prefab), position, rotation);
 
         string soundEvent = hasDamage && hitInfo.IsCritical ? weapons.GetImpactShieldAudioEventHitMe() : weapons.GetImpactShieldAudioEvent();
@@ -283,7 +283,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var cargo = node.CargoComponent;
 
-        GameObject prefab = hasDamage ? cargo.GetImpactProtoniumPrefabEnemy() : cargo.GetImpactProtoniumPrefab();
+        GameObject prefab = hasDamage ? cargo.GetImpactProtoniumPrefab() : cargo.GetImpactProtoniumPrefabEnemy();
         PlaceEffect(UseCargoEffect(prefab), position, rotation);
     }
 
@@ -295,7 +295,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         Quaternion rotation = hitInfo.Rotation;
         var power = node.PowerComponent;
 
-        GameObject prefab = hasDamage ? power.GetSecondObject() : power.GetFirstObject();
+        GameObject prefab = hasDamage ? power.GetFirstObject() : power.GetSecondObject();
         PlaceEffect(UsePowerEffect(prefab), position, rotation);
         PlaySound(power.GetName(), hitInfo.Position, hitInfo.Seed);
     }

@@ -8,6 +8,7 @@ internal sealed class DefaultConfigProvider : IConfigProvider, IInjectionListene
     uint _value;
     uint _maxPower;
     Action<uint> _onValueChanged = delegate { };
+    Action<uint> _onRoleChanged = delegate { };
     readonly Dictionary<CubeTypeID, uint> _valueByCubeType = new Dictionary<CubeTypeID, uint>();
 
     [Inject]
@@ -36,6 +37,16 @@ internal sealed class DefaultConfigProvider : IConfigProvider, IInjectionListene
     public void RemovePowerChangedListener(Action<uint> listener)
     {
         _onValueChanged -= listener;
+    }
+
+    public void AddRoleListener(Action<uint> listener)
+    {
+        _onRoleChanged += listener;
+    }
+
+    public void RemoveRoleListener(Action<uint> listener)
+    {
+        _onRoleChanged -= listener;
     }
 
     public uint GetValue()

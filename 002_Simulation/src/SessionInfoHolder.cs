@@ -10,7 +10,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
     void IInjectionListener.OnDependenciesInjected()
     {
         ClanNameService.AddChangedListener(UpdatePendingClanId);
-        RoleService.AddPowerChangedListener(UpdateRoleId);
+        RoleService.AddRoleListener(UpdateRoleId);
         ClanService.AddPlayerNameListener(UpdatePlayerName);
         ClanService.AddClanChangedListener(RefreshClanId);
         ClanService.AddClanIdListener(UpdateClanId);
@@ -18,7 +18,7 @@ internal sealed class SessionInfoHolder : IWaitForFrameworkDestruction, IInjecti
 
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        RoleService.RemovePowerChangedListener(UpdateRoleId);
+        RoleService.RemoveRoleListener(UpdateRoleId);
         ClanNameService.RemoveChangedListener(UpdatePendingClanId);
         ClanService.RemovePlayerNameListener(UpdatePlayerName);
         ClanService.RemoveClanChangedListener(RefreshClanId);

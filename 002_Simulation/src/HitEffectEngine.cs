@@ -56,7 +56,7 @@ internal sealed class HitEffectEngine : IEngine, INodesEngine, INodeEngine<INode
             node.loot.GetOnDisabled().Dispatch(ref nodeId);
             node.loot.GetOnReset().Dispatch(ref nodeId);
             if (node.cooldown.IsActive()) {
-                float shake = node.visibility.GetFactor();
+                float shake = node.visibility.GetCameraShake();
                 _cameraShake.Dispatch(ref shake);
             }
         }

@@ -58,7 +58,7 @@ internal sealed class MovementEngine : IEngine, INodesEngine, INodeEngine<INode>
 
             if (robotRotationNode.energyEngineData.IsPlayer() == true)
             {
-                float rotationCost = robotRotationNode.statsEngineData.GetFactor();
+                float rotationCost = robotRotationNode.statsEngineData.GetRotationCost();
                 _rotationCostSignal.Dispatch(ref rotationCost);
             }
         }

@@ -223,7 +223,7 @@ internal sealed class ShieldRegenEngine : IWaitForFrameworkDestruction, INodesEn
 		AiTargetNode inputMachineNode;
 		if (engineNodesDB.QueryNode<AiTargetNode>(nodeID, out inputMachineNode))
 		{
-			float weaponHeat = outputWeaponNode.GetHeat() - inputMachineNode.TargetLocator.GetFactor();
+			float weaponHeat = outputWeaponNode.GetHeat() - inputMachineNode.TargetLocator.GetRofTokenSpent();
 			UpdateWeaponHeat(Mathf.Clamp(weaponHeat, 0f, maxWeaponHeat));
 		}
 	}

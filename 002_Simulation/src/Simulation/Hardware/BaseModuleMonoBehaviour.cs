@@ -57,6 +57,9 @@ namespace Simulation.Hardware
         /// </summary>
         private float _scale;
         private float _factor;
+        private float _cameraShake;
+        private float _rofTokenSpent;
+        private float _rotationCost;
         private float _timer;
         private float _maxRange;
         private float _placementRange;
@@ -89,6 +92,9 @@ namespace Simulation.Hardware
         void OwnerRef.SetScale(float scale) { _scale = scale; }
         float AttachmentData.GetFactor() { return _factor; }
         void AttachmentData.SetFactor(float factor) { _factor = factor; }
+        float AttachmentData.GetCameraShake() { return _cameraShake; }
+        float AttachmentData.GetRofTokenSpent() { return _rofTokenSpent; }
+        float AttachmentData.GetRotationCost() { return _rotationCost; }
         bool ChunkState.isEnemy { get { return _isEnemy; } }
 
         int ChunkState.machineId { get { return _machineId; } }

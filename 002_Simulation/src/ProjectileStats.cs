@@ -2,4 +2,5 @@ internal interface ProjectileStats
 {
     float GetCooldownTime();
     void SetCooldownTime(float value);
+    void SetProjectileSpeed(float value);
 }

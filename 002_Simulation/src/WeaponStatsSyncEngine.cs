@@ -89,7 +89,7 @@ internal sealed class WeaponStatsSyncEngine : WeaponStatsLoader, IEngine, INodes
 
     private void SetProjectileStats(ProjectileStats stats, WeaponStatsData statsData)
     {
-        stats.SetCooldownTime(statsData.projectileSpeed);
+        stats.SetProjectileSpeed(statsData.projectileSpeed);
     }
 
     private void SetMaxRangeStats(AudioComponent4 stats, WeaponStatsData statsData)

@@ -105,6 +105,7 @@ namespace Simulation.Hardware.Weapons.Nano
         float _fireRate;
         float[] _fireTimings;
         float _cooldownTime;
+        float _projectileSpeed;
         bool _isReadyToFire;
         float _readyDelay;
         float _weight;
@@ -238,6 +239,11 @@ namespace Simulation.Hardware.Weapons.Nano
         void ProjectileStats.SetCooldownTime(float value)
         {
             _cooldownTime = value;
+        }
+
+        void ProjectileStats.SetProjectileSpeed(float value)
+        {
+            _projectileSpeed = value;
         }
 
         bool IHealthSource.GetIsReadyToFire()

@@ -98,10 +98,15 @@ namespace Simulation.Hardware.Weapons.Plasma
         private float[] _roundTypeToLoadingTime;
         private float _maxRange;
         private float _cooldownTime;
+        private float _projectileSpeed;
         private float _maxAccuracyShots;
         private float _minAccuracyShots;
         private float _accuracyRecoveryPerSecond;
         private float _accuracyLossPerShot;
+        private float _damageRadius;
+        private float _maxDamageRadius;
+        private float _startingRadiusScale;
+        private float _timeToFullDamage;
         private bool _isZooming;
         private float _reloadTimer;
 
@@ -154,7 +159,7 @@ namespace Simulation.Hardware.Weapons.Plasma
         }
 
         /// <summary>
-        /// The single ProjectileStats value is the cooldown time.
+        /// The ProjectileStats values are the cooldown time and the projectile speed.
         /// </summary>
         float ProjectileStats.GetCooldownTime()
         {
@@ -164,6 +169,11 @@ namespace Simulation.Hardware.Weapons.Plasma
         void ProjectileStats.SetCooldownTime(float a)
         {
             _cooldownTime = a;
+        }
+
+        void ProjectileStats.SetProjectileSpeed(float a)
+        {
+            _projectileSpeed = a;
         }
 
         /// <summary>

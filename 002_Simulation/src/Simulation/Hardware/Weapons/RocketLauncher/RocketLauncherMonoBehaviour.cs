@@ -116,6 +116,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         /// </summary>
         private float _cooldownTime;
 
+        private float _projectileSpeed;
+
         private Dispatcher<ActorStats, ItemDescriptor> _fireTimingsLoaded;
 
         #region ActorStats
@@ -143,6 +145,8 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         float ProjectileStats.GetCooldownTime() { return _cooldownTime; }
 
         void ProjectileStats.SetCooldownTime(float value) { _cooldownTime = value; }
+
+        void ProjectileStats.SetProjectileSpeed(float value) { _projectileSpeed = value; }
         #endregion
 
         #region ProjectileVelocity

@@ -8,4 +8,11 @@ internal interface DamageCurve
     void SetFadeInSpeed(float value);
     float GetFadeOutSpeed();
     void SetFadeOutSpeed(float value);
+    float GetRadius();
+    void SetDamageRadius(float value);
+    void SetMaxDamageRadius(float value);
+    float GetMinFactor();
+    void SetStartingRadiusScale(float value);
+    float GetFalloffTime();
+    void SetTimeToFullDamage(float value);
 }

@@ -249,12 +249,12 @@ internal sealed class ProjectileSystem : INodesEngine, INodeEngine<INode>, IInje
         AudioView owner = projectileNode.weaponOwner;
 
         float falloffProgress = 1f;
-        float falloffTime = damageCurve.GetFadeInSpeed();
+        float falloffTime = damageCurve.GetFalloffTime();
         if (falloffTime > 0f && elapsedTime < falloffTime)
             falloffProgress = 1f - Mathf.Clamp01((falloffTime - elapsedTime) / falloffTime);
 
-        float radiusFactor = damageCurve.GetStartAlpha() + (1f - damageCurve.GetStartAlpha()) * falloffProgress;
-        float radius = damageCurve.GetEndAlpha() * radiusFactor;
+        float radiusFactor = damageCurve.GetMinFactor() + (1f - damageCurve.GetMinFactor()) * falloffProgress;
+        float radius = damageCurve.GetRadius() * radiusFactor;
         TargetType targetType = hit.targetType;
 
         _lastHitBlock = null;

@@ -35,9 +35,9 @@ internal sealed class WeaponDamageApplyEngine : WeaponStatsLoader, IEngine, INod
 
     private void SetDamageCurve(DamageCurve inflictor, WeaponStatsData statsData)
     {
-        inflictor.SetEndAlpha(statsData.damageRadius);
-        inflictor.SetFadeOutSpeed(statsData.damageRadius);
-        inflictor.SetStartAlpha(statsData.plasmaStartingRadiusScale);
-        inflictor.SetFadeInSpeed(statsData.plasmaTimeToFullDamage);
+        inflictor.SetDamageRadius(statsData.damageRadius);
+        inflictor.SetMaxDamageRadius(statsData.damageRadius);
+        inflictor.SetStartingRadiusScale(statsData.plasmaStartingRadiusScale);
+        inflictor.SetTimeToFullDamage(statsData.plasmaTimeToFullDamage);
     }
 }

@@ -222,6 +222,45 @@ namespace Simulation.Hardware.Weapons.Plasma
         }
 
         /// <summary>
+        /// The damage radius grows from the starting radius scale to full size over the time to
+        /// full damage; the projectile reads them as radius, min factor and falloff time.
+        /// </summary>
+        float DamageCurve.GetRadius()
+        {
+            return _damageRadius;
+        }
+
+        void DamageCurve.SetDamageRadius(float a)
+        {
+            _damageRadius = a;
+        }
+
+        void DamageCurve.SetMaxDamageRadius(float a)
+        {
+            _maxDamageRadius = a;
+        }
+
+        float DamageCurve.GetMinFactor()
+        {
+            return _startingRadiusScale;
+        }
+
+        void DamageCurve.SetStartingRadiusScale(float a)
+        {
+            _startingRadiusScale = a;
+        }
+
+        float DamageCurve.GetFalloffTime()
+        {
+            return _timeToFullDamage;
+        }
+
+        void DamageCurve.SetTimeToFullDamage(float a)
+        {
+            _timeToFullDamage = a;
+        }
+
+        /// <summary>
         /// The IHealthSource power flag holds the zoom state, and its power level holds the reload
         /// timer.
         /// </summary>

@@ -98,10 +98,15 @@ namespace Simulation.Hardware.Weapons.Plasma
         private float[] _roundTypeToLoadingTime;
         private float _maxRange;
         private float _cooldownTime;
+        private float _projectileSpeed;
         private float _maxAccuracyShots;
         private float _minAccuracyShots;
         private float _accuracyRecoveryPerSecond;
         private float _accuracyLossPerShot;
+        private float _damageRadius;
+        private float _maxDamageRadius;
+        private float _startingRadiusScale;
+        private float _timeToFullDamage;
         private bool _isZooming;
         private float _reloadTimer;
 
@@ -154,7 +159,7 @@ namespace Simulation.Hardware.Weapons.Plasma
         }
 
         /// <summary>
-        /// The single ProjectileStats value is the cooldown time.
+        /// The ProjectileStats values are the cooldown time and the projectile speed.
         /// </summary>
         float ProjectileStats.GetCooldownTime()
         {
@@ -164,6 +169,11 @@ namespace Simulation.Hardware.Weapons.Plasma
         void ProjectileStats.SetCooldownTime(float a)
         {
             _cooldownTime = a;
+        }
+
+        void ProjectileStats.SetProjectileSpeed(float a)
+        {
+            _projectileSpeed = a;
         }
 
         /// <summary>
@@ -209,6 +219,45 @@ namespace Simulation.Hardware.Weapons.Plasma
         void DamageCurve.SetEndAlpha(float a)
         {
             _accuracyLossPerShot = a;
+        }
+
+        /// <summary>
+        /// The damage radius grows from the starting radius scale to full size over the time to
+        /// full damage; the projectile reads them as radius, min factor and falloff time.
+        /// </summary>
+        float DamageCurve.GetRadius()
+        {
+            return _damageRadius;
+        }
+
+        void DamageCurve.SetDamageRadius(float a)
+        {
+            _damageRadius = a;
+        }
+
+        void DamageCurve.SetMaxDamageRadius(float a)
+        {
+            _maxDamageRadius = a;
+        }
+
+        float DamageCurve.GetMinFactor()
+        {
+            return _startingRadiusScale;
+        }
+
+        void DamageCurve.SetStartingRadiusScale(float a)
+        {
+            _startingRadiusScale = a;
+        }
+
+        float DamageCurve.GetFalloffTime()
+        {
+            return _timeToFullDamage;
+        }
+
+        void DamageCurve.SetTimeToFullDamage(float a)
+        {
+            _timeToFullDamage = a;
         }
 
         /// <summary>

@@ -12,5 +12,7 @@ internal interface GameStateService
 
 	uint GetValue();
 
+	bool UpdateValue(uint value);
+
 	void SetValue(uint value);
 }

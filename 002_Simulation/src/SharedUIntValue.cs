@@ -47,7 +47,7 @@ internal sealed class SharedUIntValue : IInjectionListener, GameStateService
 	{
 		return this._values[0];
 	}
-	private bool UpdateValue(uint currentCount)
+	public bool UpdateValue(uint currentCount)
 	{
 		if (this._values != null && this._values[0] != currentCount)
 		{

@@ -14,7 +14,7 @@ internal sealed class StatUpdateCommand : ICommand, IInjectableCommandWithStruct
 
     public void Execute()
     {
-        this.SecondaryService.SetValue(this.mFirstValue);
+        this.SecondaryService.UpdateValue(this.mFirstValue);
         this.PrimaryService.SetCapacity(this.mSecondValue);
     }
 

@@ -9,6 +9,7 @@ internal interface ColorSelectionModel
     CubeTypeID GetCubeType();
     void SetCubeType(CubeTypeID value);
     int GetCount();
+    float GetDefaultMass();
     byte GetLevel();
     void SetLevel(byte value);
     void SetStyle(CubeColor value);

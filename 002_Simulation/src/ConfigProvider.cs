@@ -4,6 +4,7 @@ internal interface ConfigProvider
 {
     int GetShields(uint cubeId);
     int GetHealth(uint cubeId);
+    int PositionInt3FromBOMIndex(uint cubeId);
     List<CubeTypeID> GetCubeTypeIds();
     CubeTypeData TryGetCubeTypeData(CubeTypeID cubeType);
     BuildVisibility GetBuildModeVisibility(CubeTypeID cubeType);

@@ -331,9 +331,9 @@ sealed class CubeManager : BlockPool
         graphNode.SetNodeData(newBlock);
         graphNode.isMarked = false;
         Block cubeInstance = newBlock;
-        int num = newBlock.colourIndex = CubeTypes.GetHealth(toAdd.ID);
+        int num = newBlock.colourIndex = CubeTypes.PositionInt3FromBOMIndex(toAdd.ID);
         cubeInstance.originalColorIndex = num;
-        newBlock.mass = WeaponCatalog.GetCount();
+        newBlock.mass = WeaponCatalog.GetDefaultMass();
 
         CubeWorld.AddCube(toAddPos, newBlock, gameObject);
 

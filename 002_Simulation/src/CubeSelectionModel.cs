@@ -7,6 +7,7 @@ internal sealed class CubeSelectionModel : ColorSelectionModel
 {
     byte _activeInventoryID;
     int _health;
+    float _defaultMass;
     Action<CubeTypeID> _inventoryQuasiModeChangedEvent = (_) => {};
     Action<CubeColor> _styleChangedEvent = (_) => {};
     Action<byte> _activeInventoryIDChangedEvent = (_) => {};
@@ -91,6 +92,11 @@ internal sealed class CubeSelectionModel : ColorSelectionModel
         _health = value;
         
         _healthChangedEvent(value);
+    }
+
+    public float GetDefaultMass()
+    {
+        return _defaultMass;
     }
     
     public byte GetLevel()

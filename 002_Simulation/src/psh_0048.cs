@@ -31,6 +31,7 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     private Svelto.ServiceLayer.IServiceRequestFactory requestFactory;
     private System.Collections.Generic.List<CubeTypeID> cubeTypeIds;
     private System.Collections.Generic.Dictionary<int, CubeTypeID> cubeTypesByDescriptorHash = new System.Collections.Generic.Dictionary<int, CubeTypeID>();
+    private int positionInt3FromBOMIndex;
     public CubeTypeRepository() {
         cubeTypes = null;
         isReady = false;
@@ -42,6 +43,9 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     int ConfigProvider.GetHealth(uint cubeId) {
         CubeTypeID cubeType = new CubeTypeID(cubeId);
         return cubeTypes[cubeType].cubeData.health;
+    }
+    int ConfigProvider.PositionInt3FromBOMIndex(uint cubeId) {
+        return positionInt3FromBOMIndex;
     }
     [Svelto.IoC.Inject]
     public Svelto.ServiceLayer.IServiceRequestFactory RequestFactory {

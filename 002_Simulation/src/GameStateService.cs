@@ -13,6 +13,4 @@ internal interface GameStateService
 	uint GetValue();
 
 	bool UpdateValue(uint value);
-
-	void SetValue(uint value);
 }

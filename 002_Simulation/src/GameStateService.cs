@@ -12,5 +12,5 @@ internal interface GameStateService
 
 	uint GetValue();
 
-	void SetValue(uint value);
+	bool UpdateValue(uint value);
 }

@@ -51,10 +51,10 @@ internal sealed class HitEffectEngine : IEngine, INodesEngine, INodeEngine<INode
             Vector3 targetPosition = AimDirectionCalculator.GetTargetPosition(node.combat);
             Vector3 hitPoint = source.GetHitPoint();
             Trajectory.Spawn(node, ref targetPosition, ref hitPoint);
-            node.loot.GetOnChanged().Dispatch(ref nodeId);
-            node.loot.GetOnEnabled().Dispatch(ref nodeId);
-            node.loot.GetOnDisabled().Dispatch(ref nodeId);
-            node.loot.GetOnReset().Dispatch(ref nodeId);
+            node.loot.GetShotFiredObservable().Dispatch(ref nodeId);
+            node.loot.GetRecoilObservable().Dispatch(ref nodeId);
+            node.loot.GetMuzzleFlashObservable().Dispatch(ref nodeId);
+            node.loot.GetSoundObservable().Dispatch(ref nodeId);
             if (node.cooldown.IsActive()) {
                 float shake = node.visibility.GetCameraShake();
                 _cameraShake.Dispatch(ref shake);

@@ -25,4 +25,20 @@ internal interface ImpactEvent
     Dispatcher<ImpactEvent, Int32> onShieldHit { get; }
 
     Dispatcher<ImpactEvent, Int32> onShieldEffect { get; }
+
+    Dispatcher<ImpactEvent, Int32> GetShotFiredObservable();
+
+    Dispatcher<ImpactEvent, Int32> GetRecoilObservable();
+
+    Dispatcher<ImpactEvent, Int32> GetMuzzleFlashObservable();
+
+    Dispatcher<ImpactEvent, Int32> GetSoundObservable();
+
+    Dispatcher<ImpactEvent, Int32> GetImpactParticleEvent();
+
+    Dispatcher<ImpactEvent, Int32> GetImpactGroundEvent();
+
+    Dispatcher<ImpactEvent, Int32> GetImpactWaterEvent();
+
+    Dispatcher<ImpactEvent, Int32> GetImpactLightEvent();
 }

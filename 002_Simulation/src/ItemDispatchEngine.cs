@@ -51,10 +51,10 @@ sealed class ItemDispatchEngine : IEngine, INodesEngine, INodeEngine<INode>
 
             TargetScanner.Spawn(node, ref position, ref direction);
 
-            node.loot.GetOnChanged().Dispatch(ref weaponID);
-            node.loot.GetOnEnabled().Dispatch(ref weaponID);
-            node.loot.GetOnDisabled().Dispatch(ref weaponID);
-            node.loot.GetOnReset().Dispatch(ref weaponID);
+            node.loot.GetImpactParticleEvent().Dispatch(ref weaponID);
+            node.loot.GetImpactGroundEvent().Dispatch(ref weaponID);
+            node.loot.GetImpactWaterEvent().Dispatch(ref weaponID);
+            node.loot.GetImpactLightEvent().Dispatch(ref weaponID);
 
             if (node.cooldown.weaponOwnedByMe)
             {

@@ -13,7 +13,7 @@ internal sealed class WeaponSpinStatsEngine : WeaponStatsLoader, IEngine, INodes
 	public void Add(INode node)
 	{
 		var executableNode = node as WeaponStatsNode;
-		var weaponStatsData = weaponStats[EntityGroupMapper.GetItemCategory(executableNode.WeaponRecoveryComponent.itemDescriptor)];
+		var weaponStatsData = weaponStats[EntityGroupMapper.GetGroupId(executableNode.WeaponRecoveryComponent.itemDescriptor)];
 		InitializeRecoveryTime(executableNode, weaponStatsData);
 	}
 

@@ -11,7 +11,7 @@ sealed class WeaponStatsEngine2 : WeaponStatsLoader, IEngine, INodesEngine, INod
     public void Add(INode obj)
     {
         SimulationStateNode node = obj as SimulationStateNode;
-        WeaponStatsData stats = weaponStats[EntityGroupMapper.GetItemCategory(node.pathComponent.itemDescriptor)];
+        WeaponStatsData stats = weaponStats[EntityGroupMapper.GetGroupId(node.pathComponent.itemDescriptor)];
         ApplyStats(node, stats);
     }
 

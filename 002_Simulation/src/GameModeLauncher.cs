@@ -67,7 +67,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
     }
 
     public void OpenTestMode() {
-        if (this.sessionState.__n650548fcb3c4a4d1e4840a8b()) {
+        if (this.sessionState.IsInBuildMode()) {
             if (this.sessionState.GetShortCutMode() == ShortCutMode.AllShortCuts || this.sessionState.GetShortCutMode() == ShortCutMode.OnlyGUINoSwitching || this.sessionState.GetShortCutMode() == ShortCutMode.BuildShortCuts) {
                 this.sessionState.ShowScreen(GuiScreens.TestMode);
             }

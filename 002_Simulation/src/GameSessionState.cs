@@ -30,8 +30,6 @@ internal interface GameSessionState
 
 	bool IsInBuildMode();
 
-	bool __n650548fcb3c4a4d1e4840a8b();
-
 	bool IsFullScreenOpen();
 
 	bool IsOverlayOpen();

@@ -12,7 +12,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 	private GuiScreens _currentScreen = GuiScreens.Undefined;
 	private ShortCutMode _shortCutMode = ShortCutMode.AllShortCuts;
 	private bool _locked;
-	private bool _n650548fcb3c4a4d1e4840a8b;
 	private Action _onScreenChanged = delegate { };
 	private Action _legalEntityChecks = delegate { };
 
@@ -239,11 +238,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 	public bool IsInBuildMode()
 	{
 		return WorldSwitch != null && WorldSwitch.GetWorldSwitchMode() == WorldSwitchMode.BuildMode;
-	}
-
-	public bool __n650548fcb3c4a4d1e4840a8b()
-	{
-		return _n650548fcb3c4a4d1e4840a8b;
 	}
 
 	public bool IsFullScreenOpen()

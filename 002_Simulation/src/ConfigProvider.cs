@@ -9,7 +9,6 @@ internal interface ConfigProvider
     CubeTypeData TryGetCubeTypeData(CubeTypeID cubeType);
     BuildVisibility GetBuildModeVisibility(CubeTypeID cubeType);
     uint GetCpuRating(CubeTypeID cubeType);
-    uint GetCubeWeight(CubeTypeID cubeType);
     ItemDescriptor GetItemDescriptor(CubeTypeID cubeType);
     ItemDescriptor GetItemDescriptorByHash(int hash);
     bool ContainsCubeTypeId(CubeTypeID cubeType);

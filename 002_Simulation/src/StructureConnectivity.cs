@@ -574,7 +574,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Add(cube))
             {
-                this.totalWeight += this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
+                this.totalWeight += this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
             }
         }
 
@@ -582,7 +582,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         {
             if (this.cubes.Remove(cube))
             {
-                this.totalWeight -= this.mWeightProvider.GetCubeWeight((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
+                this.totalWeight -= this.mWeightProvider.GetCpuRating((CubeTypeID)cube.GetPersistentCubeData().cubeType.ID);
             }
         }
 

@@ -32,7 +32,6 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     private System.Collections.Generic.List<CubeTypeID> cubeTypeIds;
     private System.Collections.Generic.Dictionary<int, CubeTypeID> cubeTypesByDescriptorHash = new System.Collections.Generic.Dictionary<int, CubeTypeID>();
     private int positionInt3FromBOMIndex;
-    private uint cubeWeight;
     public CubeTypeRepository() {
         cubeTypes = null;
         isReady = false;
@@ -187,9 +186,6 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     }
     public uint GetCpuRating(CubeTypeID cubeType) {
         return cubeTypes[cubeType].cubeData.cpuRating;
-    }
-    public uint GetCubeWeight(CubeTypeID cubeType) {
-        return cubeWeight;
     }
     public bool IsIndestructible(uint cubeId) {
         return cubeTypes[(CubeTypeID)cubeId].cubeData.isIndestructible;

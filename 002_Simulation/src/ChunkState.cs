@@ -6,9 +6,10 @@ internal interface ChunkState
     int ownerId { get { return -1; } }
     int ownerTeam { get { return -1; } }
     bool weaponOwnedByMe { get { return false; } }
+    bool isActive { get { return machineId >= 0; } }
 
-    bool IsPlayer() { return false; }
-    bool __nd6f3b3ba886f9a60ba9ab0fd() { return false; }
+    bool IsPlayer() { return !ownedByAi; }
+    bool __nd6f3b3ba886f9a60ba9ab0fd() { return ownerId >= 0; }
 
     int GetShotCount() { return 0; }
     int GetSlotIndex() { return 0; }

@@ -179,13 +179,13 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
                 {
                     UpdateSpinningState(spinningComponent, deltaSec, spinningEntity);
 
-                    if (spinningEntity.Weapon.IsActive())
+                    if (spinningEntity.Weapon.isActive)
                     {
                         SlowDownVehicleIfNeeded(spinningComponent, deltaSec, spinningEntity.Weapon.machineId);
                     }
                 }
 
-                if(spinningEntity.Weapon.IsActive())
+                if(spinningEntity.Weapon.isActive)
                 {
                     float newSpinValue = spinningComponent.elapsedSpinningPercentage;
                     TimeSource.SpreadMultiplier = newSpinValue;
@@ -309,7 +309,7 @@ internal sealed class SpinStateEngine : IWaitForFrameworkDestruction, IEngine, I
         {
             var firstNode = _idToSpinningNodes[vehicleId][0];
 
-            if (firstNode.ChunkData.IsActive())
+            if (firstNode.ChunkData.isActive)
             {
                 return firstNode.SpeedData.GetScale();
             }

@@ -72,7 +72,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
             crew.GetHitAlly().subscribers -= OnFriendlyHit;
             crew.GetHitEnvironment().subscribers -= OnGroundedHit;
             crew.GetHitEnemy().subscribers -= OnImpactHit;
-            crew.GetHitEnvironment().subscribers -= OnEnvironmentHit;
+            crew.GetHitEnemySplash().subscribers -= OnEnvironmentHit;
             crew.GetHitProtonium().subscribers -= OnStructureHit;
             crew.GetHitShield().subscribers -= OnShieldHit;
         }
@@ -117,7 +117,7 @@ sealed class WeaponEffectsEngine3 : IWaitForFrameworkDestruction, IEngine, INode
         crew.GetHitAlly().subscribers += OnFriendlyHit;
         crew.GetHitEnvironment().subscribers += OnGroundedHit;
         crew.GetHitEnemy().subscribers += OnImpactHit;
-        crew.GetHitEnvironment().subscribers += OnEnvironmentHit;
+        crew.GetHitEnemySplash().subscribers += OnEnvironmentHit;
         crew.GetHitProtonium().subscribers += OnStructureHit;
         crew.GetHitShield().subscribers += OnShieldHit;
     }

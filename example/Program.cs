@@ -70,6 +70,7 @@ public static class Program
         {
             GarageScene.RegisterPrefabs();
             BattleScene.RegisterPrefabs();
+            CubeAssets.RegisterPrefabs();
         }
     }
 

@@ -21,21 +21,10 @@ public class DamageTests
         EngineLoop.RunFrame();
     }
 
-    // Starts a battle root with the tower as the player's robot. A cube's connection points come with its asset: the test gives
-    // cube 1 one up and one down once the catalogue is loaded, before the robots are built.
+    // Starts a battle root with the tower as the player's robot.
     static void StartTower(string root, Action check)
     {
-        BattlePlayTests.StartBattle(root, check,
-            null,
-            () =>
-            {
-                ConfigProvider cubeTypes = TestHost.BattleContainer(root).Build<ConfigProvider>();
-                if (cubeTypes.GetCubeTypeIds() == null || cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints.Count > 0)
-                    return;
-                List<ConnectionPoint> points = cubeTypes.TryGetCubeTypeData(new CubeTypeID(1)).cubeData.connectionPoints;
-                points.Add(new ConnectionPoint { direction = Vector3.up });
-                points.Add(new ConnectionPoint { direction = Vector3.down });
-            }, Tower);
+        BattlePlayTests.StartBattle(root, check, null, null, Tower);
     }
 
     static CubeWorld Cubes(string root, int machineId)

@@ -30,24 +30,18 @@ public class GarageBuildingTests
         _steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds the cubes (one by default), each with its blank prefab; the player owns the first ones and has picked the first.
-    string Run(int frames, uint catalogued = 1, int owned = 1)
+    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (a chassis, a clone of 1); the player owns the first ones and has picked the first.
+    string Run(int frames, int owned = 1)
     {
-        var cubes = new Dictionary<string, Hashtable>();
-        var inventory = new Dictionary<int, int>();
-        for (uint id = Cube; id < Cube + catalogued; id++)
+        var cubes = new Dictionary<string, Hashtable>
         {
-            cubes.Add(id.ToString(), new Hashtable { { "itemWidth", 100 } });
-            if (id < Cube + owned)
-                inventory.Add((int)id, 10);
-            var prefab = new GameObject(id.ToString());
-            CubeInstance instance = prefab.AddComponent<CubeInstance>();
-            instance.editorCube = new GameObject("EditorCube", typeof(BoxCollider));
-            instance.simulationCube = new GameObject("SimulationCube", typeof(BoxCollider));
-            instance.editorCube.transform.parent = instance.simulationCube.transform.parent = prefab.transform;
-            UnityEngine.Object.DontDestroyOnLoad(prefab);
-            Resources.Register(prefab.name, prefab);
-        }
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "2", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemLevel, 1 } } },
+        };
+        var inventory = new Dictionary<int, int>();
+        for (int id = (int)Cube; id < Cube + owned; id++)
+            inventory.Add(id, 10);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
         _steps[2] = () => TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
@@ -165,7 +159,7 @@ public class GarageBuildingTests
         Assert.True(mirrored, output);
     }
 
-    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2. The categories come from the cube assets, set here as they would.
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2.
     [Fact]
     public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
     {
@@ -173,8 +167,6 @@ public class GarageBuildingTests
         Mothership.Inventory.CubeSelector selector = null;
         _steps[3] = () =>
         {
-            for (uint id = Cube; id < Cube + 3; id++)
-                TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
             TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
             selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
         };
@@ -184,7 +176,7 @@ public class GarageBuildingTests
             foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
                 listed.Add(cell.cube.ID);
         };
-        string output = Run(7, 3, 2);
+        string output = Run(7, 2);
         Assert.True(listed.Count == 1 && listed[0] == Cube, output);
     }
 
@@ -273,17 +265,11 @@ public class GarageBuildingTests
     }
 
     // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
-    // the robot. A cube's connection points come with its asset; the test gives the catalogue's cube one up and one down.
+    // the robot.
     [Fact]
     public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
     {
         bool stacked = false;
-        _steps[3] = () =>
-        {
-            List<ConnectionPoint> points = TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
-            points.Add(new ConnectionPoint { direction = Vector3.up });
-            points.Add(new ConnectionPoint { direction = Vector3.down });
-        };
         Click(4, 0, new Int3(10, 0, 10));
         Click(16, 0, new Int3(10, 0, 10));
         _steps[18] = () => stacked = TestHost.Build<CubeWorld>().HasCube(new Int3(10, 1, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2

@@ -57,9 +57,9 @@ public class GarageRobotTests : IDisposable
     {
         var cubes = new Dictionary<string, Hashtable>
         {
-            { "1", new Hashtable { { "itemWidth", 100 } } },
-            { "2", new Hashtable { { "itemWidth", 200 } } },
-            { "5", new Hashtable { { "itemLevel", 1 } } },
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "2", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 200 } } },
+            { "5", new Hashtable { { (byte)CubeDataParameterCode.ItemLevel, 1 } } },
         };
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 2, 4 } } } }, null);
@@ -186,7 +186,7 @@ public class GarageRobotTests : IDisposable
     }
 
     // Robot 7's saved colours (op 33, one palette index a cube) come back on its cubes when the garage loads it, and the
-    // cube's colour updater (on its prefab, which the host does not hold) paints the palette colour.
+    // cube's colour updater paints the palette colour.
     [Fact]
     public void TheRobotsSavedColoursComeBackWhenItLoads()
     {
@@ -195,18 +195,13 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 200, 0, 0, 0, 0, 0, 0, 0, 0, 0 } } }, null);
         GameServerStandIn.RegisterResponse(33, 0, new Dictionary<byte, object> { { 33, new byte[] { 1, 0 } } }, null);
         string diffuse = ObfuscatedStrings.GetString(1517066059);
-        var prefab = new GameObject("1", typeof(Mothership.CubeColorUpdater));
-        prefab.AddComponent<MeshRenderer>().material = new Material((Shader)null);
-        prefab.GetComponent<MeshRenderer>().material.SetColor(diffuse, Color.white);
-        UnityEngine.Object.DontDestroyOnLoad(prefab);
-        Resources.Register("1", prefab);
         Probe probe = StartGarage(3);
         Assert.Equal("pilot", Sent(33).Parameters[30]);
         Assert.Equal(7, Sent(33).Parameters[31]);
         Block cube = probe.Grid.GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         Assert.Equal(1, cube.colourIndex);
         Assert.Equal(0, probe.Grid.GetCubeEntry(new Int3(11, 0, 10)).GetBlock().colourIndex);
-        Color painted = probe.Grid.GetCubeObject(new Int3(10, 0, 10)).GetComponent<MeshRenderer>().material.GetColor(diffuse);
+        Color painted = probe.Grid.GetCubeObject(new Int3(10, 0, 10)).GetComponentInChildren<MeshRenderer>().material.GetColor(diffuse);
         Assert.Equal(200, ((Color32)painted).r);
     }
 

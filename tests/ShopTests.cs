@@ -34,7 +34,7 @@ public class ShopTests
 
     static void ServeCatalogueAndInventory()
     {
-        var cubes = new Dictionary<string, Hashtable> { { "42", new Hashtable { { "itemWidth", 100 } } } };
+        var cubes = new Dictionary<string, Hashtable> { { "42", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } } };
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 42, 3 } } } }, null);
     }

@@ -4,6 +4,7 @@ internal sealed class CubeInstance : MonoBehaviour
 {
     public GameObject editorCube;
     public GameObject simulationCube;
+    public PersistentCubeData cubeData = new PersistentCubeData();
 
     public void Init(CubeInstance template)
     {

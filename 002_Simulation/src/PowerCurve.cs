@@ -17,6 +17,25 @@ internal sealed class PowerCurve
 
 	public PowerCurve(Hashtable data)
 	{
+		IDictionary curve = data[(byte)PowerCurveParameterCode.Curve] as IDictionary;
+		if (curve != null)
+		{
+			foreach (DictionaryEntry point in curve)
+			{
+				_curve[Convert.ToUInt32(point.Key)] = Convert.ToSingle(point.Value);
+			}
+		}
+		IDictionary maxWeaponHeat = data[(byte)PowerCurveParameterCode.MaxWeaponHeat] as IDictionary;
+		if (maxWeaponHeat != null)
+		{
+			foreach (DictionaryEntry heat in maxWeaponHeat)
+			{
+				_maxWeaponHeat[Convert.ToUInt32(heat.Key)] = Convert.ToSingle(heat.Value);
+			}
+		}
+		_maxPower = Convert.ToUInt32(data[(byte)PowerCurveParameterCode.MaxPower]);
+		_loadingBatteryPowerPerSecond = Convert.ToSingle(data[(byte)PowerCurveParameterCode.LoadingBatteryPowerPerSecond]);
+		_rofwt = Convert.ToSingle(data[(byte)PowerCurveParameterCode.Rofwt]);
 	}
 
 	public uint MaxPower

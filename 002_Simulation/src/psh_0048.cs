@@ -70,6 +70,10 @@ internal sealed class CubeTypeRepository : ConfigProvider {
             }
             CubeTypeData cubeType = new CubeTypeData();
             cubeType.prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>(entry.Key.ID.ToString());
+            CubeInstance asset = cubeType.prefab.GetComponent<CubeInstance>();
+            if (asset != null) {
+                cubeType.cubeData.CloneFrom(asset.cubeData);
+            }
             cubeType.cubeData.cubeType = entry.Key;
             cubeData.Add(entry.Key.ID, cubeType);
         }

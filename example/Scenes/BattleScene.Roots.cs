@@ -1,5 +1,5 @@
 // The battle scene's entry data, as the lobby and the garage leave it when a battle root starts: the servers'
-// answers that the roots' start-up requests read, the robot the garage has loaded, the main camera and a cube prefab.
+// answers that the roots' start-up requests read, the robot the garage has loaded and the main camera.
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using UnityEngine;
@@ -62,11 +62,6 @@ public static class BattleSceneRoots
         }, null);
         new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        var cube = new GameObject("1");
-        CubeInstance cubeInstance = cube.AddComponent<CubeInstance>();
-        cubeInstance.editorCube = new GameObject("1 editor", typeof(BoxCollider));
-        cubeInstance.simulationCube = new GameObject("1 simulation", typeof(BoxCollider));
-        Resources.Register(cube.name, cube);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
         GlobalEventHub.Instance().GetBus().Service();

@@ -1,0 +1,22 @@
+internal enum CubeDataParameterCode : byte
+{
+	ItemId,
+	ItemWidth,
+	ItemHeight,
+	ItemCategory,
+	ItemMass,
+	ItemIsLocked,
+	ItemDurability,
+	ItemIsHidden,
+	ItemIsPowered,
+	ItemCost,
+	ItemProperties,
+	ItemLabel,
+	ItemIsDefault,
+	ItemSize,
+	ItemSlots,
+	ItemIsBuildable,
+	ItemLevel,
+	ItemVisibility,
+	ItemIsRevealed
+}

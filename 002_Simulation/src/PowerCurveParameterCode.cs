@@ -1,0 +1,8 @@
+internal enum PowerCurveParameterCode : byte
+{
+	Curve,
+	MaxPower,
+	LoadingBatteryPowerPerSecond,
+	Rofwt,
+	MaxWeaponHeat
+}

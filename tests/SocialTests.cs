@@ -349,36 +349,56 @@ public class SocialTests
         Assert.True(helpShown);
     }
 
+    // The garage loads a robot of one cube; the player opens the battle dialogue with its key and picks the normal mode
+    // with its key: the robot's CPU lets the mode through, the countdown opens and queues with the served answer.
     [Fact]
-    public void OpeningTheBattleCountdownQueuesForTheChosenModeAndTheServedAnswerPutsThePlayerInTheQueue()
+    public void TheBattleDialoguesKeyAndTheNormalModesKeyQueueTheServedRobotForANormalBattle()
     {
+        var robot = new System.IO.MemoryStream();
+        var writer = new System.IO.BinaryWriter(robot);
+        writer.Write(1);
+        writer.Write(1u);
+        writer.Write(new byte[] { 10, 0, 10, 0, 0 });
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 } } } }, null);
+        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+            { { 45, 7 }, { 49, robot.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true } }, null);
         GameServerStandIn.RegisterResponse(134, 0, new Dictionary<byte, object>
         {
             { 152, new Hashtable { { ObfuscatedStrings.GetString(1517058964), true }, { ObfuscatedStrings.GetString(1517058955), 3 }, { ObfuscatedStrings.GetString(1517058926), 1 } } }
         }, null);
         GameServerStandIn.RegisterResponse(0, 0, new Dictionary<byte, object> { { 13, 0 } }, null);
+        Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+        string dialogueKey = ObfuscatedStrings.GetString(1517086637), normalKey = ObfuscatedStrings.GetString(1517086565);
         GameSessionState screens = null;
-        LobbyService countdown = null;
-        bool queued = false;
+        bool dialogueShown = false, queued = false;
         OperationRequest lobbyRequest = null;
         RunGarage(
             () =>
             {
-                Svelto.IoC.IContainer container = TestHost.Container();
-                screens = container.Build<GameSessionState>();
-                countdown = container.Build<LobbyService>();
-                container.Build<GameModeSelector>().SetGameMode(GameModeType.Normal);
-                screens.ShowScreen(GuiScreens.BattleCountdown);
+                screens = TestHost.Build<GameSessionState>();
+                if (TestHost.Build<CubeWorld>().GetActiveCount() != 1)
+                    return false;
+                player.SetButton(dialogueKey, true);
                 return true;
             },
             () =>
             {
-                if (!countdown.IsInQueue())
+                player.SetButton(dialogueKey, false);
+                dialogueShown = screens.GetCurrentScreen() == GuiScreens.EnterPlanetDialogue;
+                player.SetButton(normalKey, true);
+                return true;
+            },
+            () =>
+            {
+                player.SetButton(normalKey, false);
+                if (!TestHost.Build<LobbyService>().IsInQueue())
                     return false;
                 queued = true;
                 lobbyRequest = GameServerStandIn.ReceivedRequests(null).LastOrDefault(request => request.OperationCode == 0);
                 return true;
             });
+        Assert.True(dialogueShown);
         Assert.True(queued);
         Assert.Equal(GuiScreens.BattleCountdown, screens.GetCurrentScreen());
         Assert.Equal(GameModeType.Normal, lobbyRequest.Parameters[1]);

@@ -3,8 +3,10 @@ using Xunit;
 
 public class LanguageTests
 {
+    // The language choice stops (README, "Jobs that stop"): nothing calls LanguageService.SetLanguage, so the test builds
+    // the service and fills the string tables itself.
     [Fact]
-    public void ChoosingALanguageFromTheListSwitchesTheTextAndTheAudioLanguage()
+    public void ALanguageSetByItsNameSwitchesTheTextAndTheAudioLanguage()
     {
         string before = Localization.language;
         Localization.Set("English", new Dictionary<string, string> { { "French", "Francais" }, { "strGreeting", "Hello" } });

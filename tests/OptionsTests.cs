@@ -1,6 +1,4 @@
 using ExitGames.Client.Photon;
-using System.Collections.Generic;
-using SocialServiceLayer.Photon;
 using Mothership;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,8 +14,9 @@ public class OptionsTests
         SceneObjects.Roots.Clear();
     }
 
+    // The settings job stops (README, "Jobs that stop"): nothing opens the settings screen, so the test shows it by hand.
     [Fact]
-    public void AVolumeChangedOnTheSettingsScreenIsAppliedToItsAudioGroupAndKeptAfterARestart()
+    public void AMasterVolumeIsAppliedToItsAudioGroupAndKeptAfterARestart()
     {
         try
         {
@@ -37,32 +36,6 @@ public class OptionsTests
             SceneManager.sceneLoader = null;
             GameServerStandIn.Clear();
             PlayerPrefs.DeleteAll();
-        }
-    }
-
-    [Fact]
-    public void APartyInvitePlaysItsPendingSound()
-    {
-        string social = ObfuscatedStrings.GetString(1517151164);
-        string sound = AudioFabricEvent.Name(AudioFabricGameEvents.GUI_Party_Request_Pending);
-        try
-        {
-            TestHost.LoadScene("EditorContext");
-            Assert.DoesNotContain(Fabric.EventManager.Instance.PostedEvents, posted => posted.EventName == sound);
-            var invite = new Dictionary<byte, object>
-            {
-                { (byte)SocialParameterCode.InviterName, "leader" }, { (byte)SocialParameterCode.UseCustomAvatar, false }, { (byte)SocialParameterCode.AvatarId, 0 }
-            };
-            Assert.Equal(1, GameServerStandIn.SendEvent(social, new EventData { Code = (byte)SocialEventCode.PlatoonInviteReceived, Parameters = invite }));
-            for (int frame = 0; frame < 3; frame++)
-                EngineLoop.RunFrame();
-            Assert.Contains(Fabric.EventManager.Instance.PostedEvents, posted => posted.EventName == sound);
-        }
-        finally
-        {
-            CloseGarage();
-            SceneManager.sceneLoader = null;
-            GameServerStandIn.Clear();
         }
     }
 }

@@ -231,11 +231,11 @@ public class ShopTests
         Assert.Null(forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>());
     }
 
-    // Nothing in the client fills the crate list (CrateDataReader.ReadCrates has no caller, see README), so the test
-    // puts one crate, read by the client's reader, where the crate screen takes it; and the catalogue's parse reads no
-    // name key, so the test gives cube 42 one. The screen is shown by hand: no screen is registered for it.
+    // The crate job stops (README, "Jobs that stop"): nothing in the client fills the crate list (CrateDataReader.ReadCrates
+    // has no caller), so the test puts one crate, read by the client's reader, where the crate screen takes it; and the
+    // catalogue's parse reads no name key, so the test gives cube 42 one. The screen is shown by hand: no screen is registered for it.
     [Fact]
-    public void OpeningACrateSendsItsNameAndItsCubeReachesTheInventoryAndTheCollectedList()
+    public void ACratesOpenRequestCarriesItsNameAndItsAnswerAddsTheCubesToTheInventoryAndTheCollectedList()
     {
         ServeCatalogueAndInventory();
         var stream = new MemoryStream();
@@ -293,10 +293,10 @@ public class ShopTests
         Assert.Equal("STR_ELO_CHANGE_UP_HUGE", screen.eloChangeLabel.text);
     }
 
-    // The prompt opens from ReviewRequestPresenter.TryOpenReviewPopup only in a Steam session, which the sign-in
-    // stand-in never starts; shown as the garage's pop-up screen, it closes on the player's yes.
+    // The review job stops (README, "Jobs that stop"): nothing calls ReviewRequestPresenter.TryOpenReviewPopup, so the
+    // test shows the prompt as the garage's pop-up screen by hand; it closes on the player's yes.
     [Fact]
-    public void TheReviewPromptClosesOnConfirm()
+    public void TheReviewPromptsYesButtonClosesThePopUpScreen()
     {
         Mothership.ReviewRequestView view = null;
         bool shown = false;

@@ -129,7 +129,7 @@ public class BattlePlayTests
     // A machine that an EMP stunned (the battle server's SpawnEmpMachineEffect, which the stunning client broadcast) is stunned here too.
     [Theory]
     [InlineData("GameInstaller")]
-    [InlineData("GameCompositionRoot2")]
+    [InlineData("AppInstaller")]
     public void TheBattleServersEmpEffectStunsTheMachine(string root)
     {
         StartBattle(root, () =>

@@ -5,9 +5,16 @@ using Xunit;
 
 public class BattleRootTests
 {
-    static void AssertEachSeatsRobotIsBuiltAndTheBattleStarts()
+    // The player's robot: one cube of type 1 at (2, 1, 0); the rival's has its cube at (0, 0, 0).
+    static readonly byte[] OffsetCube = { 1, 0, 0, 0, 1, 0, 0, 0, 2, 1, 0, 0, 0 };
+
+    static void AssertEachSeatsRobotIsBuiltAndTheBattleStarts(string root)
     {
-        Assert.True(UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>() == null);
+        PlayerRosterBuilder roster = TestHost.BattleContainer(root).Build<PlayerRosterBuilder>();
+        Assert.Equal(new Byte3(2, 1, 0), Assert.Single(roster.GetPlayer("player").Parts).position);
+        Assert.Equal(new Byte3(0, 0, 0), Assert.Single(roster.GetPlayer("rival").Parts).position);
+        // GameInstaller2 starts the battle from its own start check once the roster has started, with no lobby loading screen.
+        Assert.True(root == "GameInstaller2" || UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>() == null);
         Assert.Contains(NetworkClient.allClients, client => client.isConnected);
     }
 
@@ -15,22 +22,11 @@ public class BattleRootTests
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]
     [InlineData("GameCompositionRoot")]
-    public void AnOnlineRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle(string root)
+    [InlineData("GameCompositionRoot2")]
+    [InlineData("GameInstaller2")]
+    public void ARootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle(string root)
     {
-        TestHost.RunBattle(root, AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
-    }
-
-    [Fact]
-    public void APracticeRootBuildsEachSeatsRobotClosesTheLoadingScreenAndConnectsToTheBattle()
-    {
-        TestHost.RunBattle("GameCompositionRoot2", AssertEachSeatsRobotIsBuiltAndTheBattleStarts);
-    }
-
-    // GameInstaller2 starts the battle from its own start check once the roster has started, with no lobby loading screen.
-    [Fact]
-    public void TheOtherPracticeRootConnectsToTheBattleOnceEachSeatsRobotIsBuilt()
-    {
-        TestHost.RunBattle("GameInstaller2", () => Assert.Contains(NetworkClient.allClients, client => client.isConnected));
+        TestHost.RunBattle(root, () => AssertEachSeatsRobotIsBuiltAndTheBattleStarts(root), OffsetCube);
     }
 
     sealed class EventMessage : UnityEngine.Networking.MessageBase
@@ -43,7 +39,7 @@ public class BattleRootTests
     {
         TestHost.RunBattle("GameInstaller", () =>
         {
-            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnConnectedToRoom), new EventMessage { data = new GameLostDependency(1).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.GameGuidValidated), new EventMessage { data = new NoPayloadData().Serialize() });
             var sent = Assert.Single(BattleServerStandIn.ReceivedMessages());
             Assert.Equal((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), sent.Key);
             var request = new StringNetworkData((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
@@ -51,10 +47,13 @@ public class BattleRootTests
         });
     }
 
-    [Fact]
-    public void AServedSpawnPointSpawnsTheLocalMachine()
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    public void AServedSpawnPointSpawnsTheLocalMachine(string root)
     {
-        TestHost.RunBattle("GameInstaller", () =>
+        TestHost.RunBattle(root, () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
@@ -65,15 +64,26 @@ public class BattleRootTests
         });
     }
 
-    [Fact]
-    public void AServedNewMachineSpawnsTheRemotePlayersMachine()
+    // Another player's machine spawns where the battle server registers it, and the input the server relays for it moves it.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    public void AServedNewMachineSpawnsTheRemotePlayersMachineAndItsRelayedInputMovesIt(string root)
     {
-        TestHost.RunBattle("GameInstaller", () =>
+        TestHost.RunBattle(root, () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
             EngineLoop.RunFrame();
             var machine = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => !owner.ownedByMe);
             Assert.True(machine.gameObject.activeInHierarchy);
+            Assert.Equal(new Vector3(4f, 5f), new Vector3(machine.GetComponent<Rigidbody>().position.x, machine.GetComponent<Rigidbody>().position.z));
+            var input = new TileFlagsSerializer();
+            input.TileFlagsByIndex[7] = new TileFlagsSerializer.TileFlags { DirectionX = -1f, DirectionY = 1f };
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.OnServerReceivedInputChange), new EventMessage { data = input.Serialize() });
+            EngineLoop.RunFrame();
+            MachineInputWrapper wrapper = machine.GetComponentInChildren<MachineInputWrapper>();
+            Assert.Equal(new Vector2(-1f, 1f), new Vector2(wrapper.horizontalAxis, wrapper.forwardAxis));
         });
     }
 }

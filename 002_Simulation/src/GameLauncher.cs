@@ -1,16 +1,22 @@
-internal sealed class GameLauncher
+using Svelto.IoC;
+
+internal sealed class GameLauncher : NetworkEventBinder
 {
-	readonly InstallerBase _installer;
-	ServiceWiring _serviceWiring;
+	ni _connection;
+
+	[Inject] internal CommandBuilder CommandBuilder { private get; set; }
+	[Inject] internal IEventDispatcher EventDispatcher { private get; set; }
+	[Inject] internal NetworkEventDispatcher NetworkEventDispatcher { private get; set; }
 
 	public GameLauncher(InstallerBase installer, SessionData sessionData)
 	{
-		_installer = installer;
 	}
 
 	public void Launch()
 	{
-		_serviceWiring = new ServiceWiring(_installer.GetContainer());
-		_serviceWiring.OnStartRequested();
+		ConnectionDispatcher connectionDispatcher = new CommandDispatcher();
+		_connection = new byb(connectionDispatcher, NetworkEventDispatcher);
+		Initialise(CommandBuilder, connectionDispatcher, EventDispatcher);
+		_connection.__n8bab67cb2c9ea05cb4b32715(string.Empty, 0, null);
 	}
 }

@@ -36,7 +36,6 @@ internal sealed class ServiceWiring : IStartable
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, this.commandBuilder.Build<FreeRespawnPointCommand>());
 		dispatcher.AddCommand<GameLostDependency>(NetworkEvent.OnConnectedToRoom, this.commandBuilder.Build<RequestSpawnPointCommand2>());
 		dispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeSpawnPoint, this.commandBuilder.Build<SpawnMachineCommand>().SetDispatcher(this.commandDispatcher));
-		dispatcher.AddCommand<TransformSnapshot2>(NetworkEvent.RegisterNewMachine, this.commandBuilder.Build<DispatchCommand>());
 		this.networkEvents.AddCommand<TeamDeathMatchStateData>(NetworkEvent.TeamDeathMatchState, this.commandBuilder.Build<ApplyStateCommand>());
 		this.networkEvents.AddCommand<SessionSaveData>(NetworkEvent.CurrentGameTime, this.commandBuilder.Build<GameTimeCommand>());
 		this.networkEvents.AddCommand<GameLostDependency>(NetworkEvent.GameWon, this.commandBuilder.Build<GameWonCommand2>());
@@ -57,9 +56,6 @@ internal sealed class ServiceWiring : IStartable
 		this.eventDispatcher.BindCommand<SmallIntPacket>(NetworkEvent.HeallingAssistBonusRequest, this.commandBuilder.Build<HealAssistCommand>());
 		this.eventDispatcher.BindCommand<GameLostDependency>(NetworkEvent.AlignmentRectifierStarted, this.commandBuilder.Build<ItemCommand>());
 		this.eventDispatcher.BindCommand<EffectEndEvent>(NetworkEvent.HealAlly, this.commandBuilder.Build<WeaponFireCommand2>());
-		this.networkEvents.AddCommand<StatusPacket>(NetworkEvent.SpawnEmpMachineEffect, this.commandBuilder.Build<StunnedMachineCommand>());
-		this.networkEvents.AddCommand<ShieldRequest>(NetworkEvent.SpawnShield, this.commandBuilder.Build<ShieldPlacementCommand>());
-		this.networkEvents.AddCommand<TransformSyncData>(NetworkEvent.SpawnEmpLocator, this.commandBuilder.Build<EmpLocatorCommand>());
 	}
 
 	private void registerLocalCommands(ConnectionDispatcher dispatcher)

@@ -13,7 +13,7 @@ namespace Simulation
 		Dispatcher<wa, int> _weaponEvent;
 		Dispatcher<wa, ccp> _visibilityData;
 
-		void Awake()
+		public MachineInvisibilityMonoBehaviour()
 		{
 			_visibilityChanged = new Dispatcher<FireEventArgs, int>(this);
 			_visibilitySet = new Dispatcher<FireEventArgs, int>(this);

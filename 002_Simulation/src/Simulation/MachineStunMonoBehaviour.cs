@@ -15,7 +15,7 @@ namespace Simulation
 		public Dispatcher<IMachineStunComponent, int> machineStunned { get { return _machineStunned; } }
 		public Dispatcher<IMachineStunComponent, int> remoteMachineStunned { get { return _remoteMachineStunned; } }
 
-		void Awake()
+		public MachineStunMonoBehaviour()
 		{
 			_machineStunned = new Dispatcher<IMachineStunComponent, int>(this);
 			_remoteMachineStunned = new Dispatcher<IMachineStunComponent, int>(this);

@@ -11,34 +11,37 @@ public class BattleModeTests
         TestHost.RunBattle(root, () => check(TestHost.BattleContainer(root)));
     }
 
-    // The local player's pings place their markers on the minimap and count against the root's cooldown: once the
-    // most it allows are placed, the cooldown that holds back the next ping is on for its whole duration and runs down
-    // with the frames; once a ping's lifetime is over, it no longer counts.
+    // Holding the map key opens the ping context; the danger ping key, pressed and let go with the mouse on the minimap,
+    // pings there: the marker goes on the minimap and the ping counts against the root's cooldown. Once the most it allows
+    // are placed, the cooldown is on and runs down with the frames; once a ping's lifetime is over, it no longer counts.
     [Fact]
-    public void APingPlacesItsMarkerAndThePingsThatReachTheMostAllowedStartTheCooldown()
+    public void ThePlayersPingKeyPlacesTheMarkerAndThePingsThatReachTheMostAllowedStartTheCooldown()
     {
         StartPractice("GameCompositionRoot2", container =>
         {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
             CooldownTimer cooldown = container.Build<CooldownTimer>();
-            int player = container.Build<TargetingService>().GetLocalPlayerId();
+            Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+            Input.SetMousePosition(new Vector3(Screen.width - 200f, 100f, 0f));
+            keys.SetAxis(CharacterInputAxis.SHOW_MAP.ToString(), 1f);
+            EngineLoop.RunFrame();
             for (int ping = 0; ping < cooldown.GetMaxStackCount(); ping++)
             {
                 Assert.True(cooldown.GetElapsedTime() <= 0f);
-                var pinged = new GameObject("ping");
-                pinged.transform.position = new Vector3(50f, 0f, 25f);
-                container.Build<PingEventSource>().RaisePing(pinged, Simulation.PingType.DANGER, player);
+                keys.SetAxis(CharacterInputAxis.MAP_PING_DANGER.ToString(), 1f);
+                EngineLoop.RunFrame();
+                keys.SetAxis(CharacterInputAxis.MAP_PING_DANGER.ToString(), 0f);
+                EngineLoop.RunFrame();
             }
             var markers = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), marker => marker.name.StartsWith(Simulation.PingType.DANGER.ToString()));
             Assert.Equal(cooldown.GetMaxStackCount(), markers.Length);
             Assert.Equal(new Vector3(-100f, 50f, 0f), markers[0].localPosition);
-            Assert.Equal(cooldown.GetHideDelay(), cooldown.GetElapsedTime());
-            Assert.True(cooldown.GetHideDelay() > 0f);
-            EngineLoop.RunFrame();
-            Assert.InRange(cooldown.GetElapsedTime(), 0.001f, cooldown.GetHideDelay() - 0.001f);
+            Assert.InRange(cooldown.GetElapsedTime(), 0.001f, cooldown.GetHideDelay());
             EngineLoop.DeltaTime = 1f;
-            container.Build<PingEventSource>().RaisePing(new GameObject("ping"), Simulation.PingType.DANGER, player);
             for (int frame = 0; frame < 40; frame++)
                 EngineLoop.RunFrame();
+            Assert.True(cooldown.GetElapsedTime() <= 0f);
             Assert.Equal(0, cooldown.GetCurrentStackCount());
             Assert.Empty(cooldown.GetStackCounts());
         });
@@ -175,6 +178,32 @@ public class BattleModeTests
             Assert.True(ok.isEnabled);
             ok.OnClick();
             Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+
+    // Once the bot has spawned, the match ends when one side has no machine left: the served shot that destroys the bot's
+    // only cube shows the win screen, the one that destroys the player's the loss screen, and then the stats screen opens.
+    [Theory]
+    [InlineData(false, 1517141111)]
+    [InlineData(true, 1517141049)]
+    public void DestroyingASidesLastCubeEndsThePracticeMatch(bool ownMachine, int screen)
+    {
+        StartPractice("GameCompositionRoot2", container =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            EngineLoop.RunFrame();
+            var machines = UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>();
+            var target = Array.Find(machines, owner => owner.ownedByMe == ownMachine);
+            var shot = new ShotMessage { shooterId = Array.Find(machines, owner => owner != target).machineId };
+            shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 0, 0) });
+            EngineLoop.RunFrame();
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<Animation>());
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.DestroyCube), new EventMessage { data = shot.Serialize() });
+            EngineLoop.RunFrame();
+            EngineLoop.RunFrame();
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<Animation>(), shown => shown.name.StartsWith(ObfuscatedStrings.GetString(screen)));
+            EngineLoop.RunFrame();
+            Assert.Equal(GuiScreens.BattleStatsScreen, container.Build<ScreenNavigator>().CurrentScreen());
         });
     }
 

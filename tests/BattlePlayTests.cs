@@ -175,14 +175,6 @@ public class BattlePlayTests
         {
             cube.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
             cube.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
-        }, () =>
-        {
-            foreach (int name in new[] { 1517135633, 1517135615 })
-            {
-                var locator = Resources.Load<GameObject>(ObfuscatedStrings.GetString(name)).GetComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
-                locator.rangeMeters = 5f;
-                locator.stunDurationSeconds = 3f;
-            }
         });
     }
 }

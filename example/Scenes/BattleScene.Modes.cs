@@ -1,5 +1,6 @@
 // The battle's spawning points, minimap corners and mode prefabs: the win and loss screens that the match end builds
-// by name (their animation is art the host does not hold), and the module prefabs built by name (the shield, the EMP locators).
+// by name (their animation is art the host does not hold), and the module prefabs built by name (the shield, the EMP locators
+// with their range and stun time).
 using UnityEngine;
 using static SceneObjects;
 
@@ -17,12 +18,14 @@ public static partial class BattleScene
         }
     }
 
-    // The minimap's corners in the world: the map's top left at the origin, its bottom right 100 m along x and z.
+    // The minimap's corners in the world, mirrored along x as the minimap shows it: the map's top left 100 m along x,
+    // its bottom right 100 m along z.
     static void MinimapCorners(MinimapView2 minimap)
     {
         minimap.worldTopLeft = Child(minimap.gameObject, "WorldTopLeft").transform;
         minimap.worldBottomRight = Child(minimap.gameObject, "WorldBottomRight").transform;
-        minimap.worldBottomRight.position = new Vector3(100f, 0f, 100f);
+        minimap.worldTopLeft.position = new Vector3(100f, 0f, 0f);
+        minimap.worldBottomRight.position = new Vector3(0f, 0f, 100f);
     }
 
     static void RegisterModePrefabs()
@@ -34,7 +37,9 @@ public static partial class BattleScene
         {
             GameObject prefab = Prefab(ObfuscatedStrings.GetString(locator));
             prefab.AddComponent<Simulation.EmpTargetingLocatorEntityDescriptorHolder>();
-            prefab.AddComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
+            Simulation.EmpTargetingLocatorMonoBehaviour empLocator = prefab.AddComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
+            empLocator.rangeMeters = 5f;
+            empLocator.stunDurationSeconds = 3f;
         }
         RegisterStatsPrefab();
     }

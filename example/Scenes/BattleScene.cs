@@ -51,6 +51,7 @@ public static partial class BattleScene
     {
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517030249));
         Add<MinimapView2>(Child(canvas, "UI Root"), MinimapCorners).gameObject.AddComponent<MinimapView>();
+        Hud(canvas.transform.GetChild(0).gameObject);
         RegisterModePrefabs();
     }
 }

@@ -53,6 +53,25 @@ public class DamageTests
         });
     }
 
+    // The HUD's health bar is full when the machine spawns and falls with the CPU of the cubes the machine loses: the
+    // DestroyCube shot on the third cube takes it and the fourth, half the tower.
+    [Theory]
+    [InlineData("GameInstaller2")]
+    [InlineData("GameCompositionRoot2")]
+    public void TheHealthBarFallsAsTheMachineLosesCubes(string root)
+    {
+        StartTower(root, () =>
+        {
+            UISlider healthBar = UnityEngine.Object.FindObjectOfType<LocalPlayerHealthBarView>().healthBar;
+            Assert.Equal(1f, healthBar.value);
+            int machineId = BattlePlayTests.LocalMachine().machineId;
+            var shot = new ShotMessage { shooterId = machineId };
+            shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
+            Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
+            Assert.Equal(0.5f, healthBar.value);
+        });
+    }
+
     // After a DestroyCube shot, the battle server's HealSelf shot on the two lost cubes brings them back whole and active.
     [Theory]
     [InlineData("GameInstaller2")]

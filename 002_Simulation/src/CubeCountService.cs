@@ -28,6 +28,9 @@ internal sealed class CubeCountService
     [Inject]
     internal IPlayerValidator HitRegistry { private get; set; }
 
+    [Inject]
+    internal CubeStatistics Statistics { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -88,6 +91,8 @@ internal sealed class CubeCountService
         }
         HitRegistry.wat(_destroyedCubes, _damagedCubes, targetType, machineId);
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
+        if (targetType == TargetType.Player)
+            Statistics.UpdatePlayerCubes(shooterId, playerId, _destroyedCubes, _damagedCubes);
         return true;
     }
 }

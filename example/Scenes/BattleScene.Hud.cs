@@ -1,5 +1,5 @@
-// The battle canvas's HUD beside the minimap: the ping selector with a button a ping type, and the ping prefabs by type
-// (each a map ping with its label), built by name where the player pings.
+// The battle canvas's HUD beside the minimap: the local machine's health bar, the ping selector with a button a ping type,
+// and the ping prefabs by type (each a map ping with its label), built by name where the player pings.
 using Simulation;
 using UnityEngine;
 using static SceneObjects;
@@ -8,6 +8,8 @@ public static partial class BattleScene
 {
     static void Hud(GameObject uiRoot)
     {
+        LocalPlayerHealthBarView healthBar = Widget<LocalPlayerHealthBarView>(uiRoot, "HealthBar");
+        healthBar.healthBar = healthBar.gameObject.AddComponent<UISlider>();
         PingSelectorView selector = Widget<PingSelectorView>(uiRoot, "PingSelector");
         selector.pingSelector = Child(selector.gameObject, "PingWheel");
         selector.pingSelector.SetActive(false);

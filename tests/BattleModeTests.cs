@@ -182,7 +182,7 @@ public class BattleModeTests
     }
 
     // Once the bot has spawned, the match ends when one side has no machine left: the served shot that destroys the bot's
-    // only cube shows the win screen, the one that destroys the player's the loss screen, and then the stats screen opens.
+    // cubes shows the win screen, the one that destroys the player's the loss screen, and then the stats screen opens.
     [Theory]
     [InlineData(false, 1517141111)]
     [InlineData(true, 1517141049)]
@@ -196,6 +196,7 @@ public class BattleModeTests
             var target = Array.Find(machines, owner => owner.ownedByMe == ownMachine);
             var shot = new ShotMessage { shooterId = Array.Find(machines, owner => owner != target).machineId };
             shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 0, 0) });
+            shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 1, 0) });
             EngineLoop.RunFrame();
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<Animation>());
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.DestroyCube), new EventMessage { data = shot.Serialize() });

@@ -158,7 +158,7 @@ public class BattlePlayTests
         });
     }
 
-    // An enemy's EMP module (the robot's cube carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
+    // An enemy's EMP module (the rival's robot carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
     // counts down and stuns the local machine within its range.
     [Fact]
     public void AnEnemysEmpLocatorStunsTheMachineInRange()
@@ -171,10 +171,6 @@ public class BattlePlayTests
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
             Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
-        }, cube =>
-        {
-            cube.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
-            cube.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
         });
     }
 }

@@ -158,7 +158,7 @@ public class BattlePlayTests
         });
     }
 
-    // An enemy's EMP module (the robot's cube carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
+    // An enemy's EMP module (the rival's robot carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
     // counts down and stuns the local machine within its range.
     [Fact]
     public void AnEnemysEmpLocatorStunsTheMachineInRange()
@@ -171,18 +171,6 @@ public class BattlePlayTests
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
             Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
-        }, cube =>
-        {
-            cube.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
-            cube.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
-        }, () =>
-        {
-            foreach (int name in new[] { 1517135633, 1517135615 })
-            {
-                var locator = Resources.Load<GameObject>(ObfuscatedStrings.GetString(name)).GetComponent<Simulation.EmpTargetingLocatorMonoBehaviour>();
-                locator.rangeMeters = 5f;
-                locator.stunDurationSeconds = 3f;
-            }
         });
     }
 }

@@ -30,13 +30,15 @@ public class GarageTutorialTests
         }
     }
 
+    // A new player's garage tutorial waits for the player to open the cube selector; its next step, selecting the tutorial's
+    // cube (before build mode, whose CPU gauge reads the selected cube), is issued by no node, so the machine stops there.
     [Fact]
-    public void ANewPlayersGarageTutorialStartsAndWaitsForTheCubeSelector()
+    public void ANewPlayersGarageTutorialWaitsForTheCubeSelectorAndStopsBeforeSelectingItsCube()
     {
         GameServerStandIn.RegisterResponse(122, 0, new Dictionary<byte, object> { { 140, false }, { 141, false }, { 142, false } }, null);
         GameServerStandIn.RegisterResponse(63, 0, new Dictionary<byte, object> { { 71, System.DateTime.UtcNow.ToFileTimeUtc() } }, null);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
-        TestHost.Start();
+        System.IO.StringWriter output = TestHost.Start();
         Program.StartHost();
         try
         {
@@ -45,8 +47,6 @@ public class GarageTutorialTests
             for (int frame = 0; frame < 10 && fsm == null; frame++)
             {
                 EngineLoop.RunFrame();
-                if (frame == 1)
-                    TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(1));
                 fsm = System.Array.Find(Object.FindObjectsOfType<PlayMakerFSM>(), machine => machine.name == nameof(PlayMakerFSM));
             }
             Assert.NotNull(fsm);
@@ -60,6 +60,8 @@ public class GarageTutorialTests
             Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086709), false);
             EngineLoop.RunFrame();
             Assert.True(fsm.Fsm.ActiveState.Actions[0].Finished);
+            Assert.Equal("CheckActiveScreensNode", fsm.ActiveStateName);
+            Assert.DoesNotContain("KeyNotFoundException", output.ToString());
         }
         finally
         {

@@ -106,8 +106,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         if (tutorial.IsTutorialComplete())
             yield break;
         tutorial.OnSetup();
-        GameObject stateMachine = PlaymakerStateMachineIntegration.Build(new PlayMaker.Tutorial.SwitchIntoBuildModeNode(),
-            new PlayMaker.Tutorial.CheckInBuildModeNode(), new PlayMaker.Tutorial.CheckActiveScreensNode());
+        GameObject stateMachine = PlaymakerStateMachineIntegration.Build(new PlayMaker.Tutorial.CheckActiveScreensNode());
         this.GetContainer().Inject(stateMachine.GetComponent<PlaymakerStateMachineIntegration>());
     }
 

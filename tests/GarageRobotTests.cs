@@ -17,17 +17,16 @@ public class GarageRobotTests : IDisposable
         [Inject] internal MachineLoadController Loader { get; set; }
         [Inject] internal WeaponOrderManager WeaponOrder { get; set; }
         [Inject] internal MothershipSessionController Session { get; set; }
-        [Inject] internal GarageSlotsLogic Slots { get; set; }
         [Inject] internal ProfileStore Garage { get; set; }
-        [Inject] internal RobotControlSettingsPresenter ControlSettings { get; set; }
         [Inject] internal GameSessionState Screens { get; set; }
     }
 
     GameObject _context;
+    readonly StringWriter _output;
 
     public GarageRobotTests()
     {
-        TestHost.Start();
+        _output = TestHost.Start();
     }
 
     public void Dispose()
@@ -122,34 +121,49 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(115, 0, null, null);
     }
 
+    static Mothership.GarageSlot SlotNamed(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Mothership.GarageSlot>().Single(slot => slot.robotNameLabel.text == name);
+    }
+
+    // Clicking robot 8's slot selects it (op 44), loads it (op 43) with its control settings; its name field renames it
+    // (op 46), and an empty name is refused.
     [Fact]
-    public void SwitchingAndRenamingASlotSendsTheSlotRequestsAndShowsTheOtherRobot()
+    public void ClickingASlotShowsItsRobotAndSubmittingANameRenamesIt()
     {
         ServeSlotsAndRobots();
         Probe probe = StartGarage(3);
         Assert.Equal(3, probe.Grid.GetActiveCount());
-        probe.Slots.OnSlotSelected(8);
-        probe.Slots.OnSlotRenamed("Renamed");
+        SlotNamed("Second").buttonBroadcaster.OnClick();
         EngineLoop.RunFrame();
         Assert.Equal(8, Sent(44).Parameters[48]);
         Assert.Equal(8, Sent(43).Parameters[45]);
         Assert.Equal(1, probe.Grid.GetActiveCount());
-        Assert.Equal("Renamed", Sent(46).Parameters[2]);
+        Mothership.RobotSettingsView settings = UnityEngine.Object.FindObjectOfType<Mothership.RobotSettingsView>();
+        Assert.Equal(settings.popupList.items[(int)ControlType.CameraControl], settings.popupList.value);
+        UIInput name = SlotNamed("Second").robotNameInput;
+        Assert.True(name.gameObject.activeSelf);
+        name.value = "";
+        name.Submit();
+        name.value = "Renamed";
+        name.Submit();
+        EngineLoop.RunFrame();
+        Assert.Equal("Renamed", GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Single(r => r.OperationCode == 46).Parameters[2]);
         Assert.Equal("Renamed", probe.Garage.GetRobotName());
+        Assert.DoesNotContain(nameof(GarageSlotsLogic), _output.ToString());
     }
 
     [Fact]
-    public void ControlSettingsShowWhatTheServerSentAndSaveWhatWasChanged()
+    public void ControlSettingsShowWhatTheServerSentForTheShownRobotAndConfirmSavesTheChange()
     {
         ServeSlotsAndRobots();
-        Probe probe = StartGarage(3);
+        StartGarage(3);
         Mothership.RobotSettingsView view = UnityEngine.Object.FindObjectOfType<Mothership.RobotSettingsView>();
-        probe.ControlSettings.ShowSettings(7);
         Assert.Equal(view.popupList.items[(int)ControlType.KeyboardControl], view.popupList.value);
         Assert.True(view.verticalStrafingCheckbox.value);
         Assert.DoesNotContain(GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication), r => r.OperationCode == 115);
-        view.verticalStrafingCheckbox.value = false;
-        ((Svelto.SignalChain.IChainListener)view).Listen(ButtonType.Confirm);
+        view.verticalStrafingCheckbox.OnClick();
+        view.settingsPanel.transform.Find("Confirm").GetComponent<UIGenericButtonBroadcaster>().OnClick();
         OperationRequest saved = Sent(115);
         Assert.Equal(7, saved.Parameters[45]);
         Assert.Equal((int)ControlType.KeyboardControl, saved.Parameters[59]);

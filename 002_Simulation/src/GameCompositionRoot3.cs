@@ -484,6 +484,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         this.m_ticker.Add(container.Build<WeaponReorderPresenter>());
         this.m_ticker.Add(container.Build<AutoSaveTicker>());
         this.m_ticker.Add(container.Build<DeferredDataLoader>());
+        this.m_ticker.Add(container.Build<GarageSlotsLogic>());
         this.m_ticker.Add(container.Build<IClanRefresher>());
         GameModeLauncher gameModeLauncher = new GameModeLauncher(container.Build<CommandBuilder>(), sessionState, container.Build<NormalAvailability>(), container.Build<SuddenDeathAvailability>(), container.Build<PitAvailability>(), container.Build<PlayerLevelGate>(), container.Build<TeamDeathMatchAvailability>(), container.Build<GameModeSelector>());
         this.GetEnginesRoot().AddComponent(gameModeLauncher);

@@ -29,7 +29,7 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 
 	void IInjectionListener.OnDependenciesInjected()
 	{
-		this.SelectionEvents.fpk(new Action<uint>(this.SelectRobot));
+		this.SelectionEvents.fpk(new Action<uint>(this.ShowSettings));
 		this.SelectionEvents.AddSlotsLoadedListener(new Action<FasterList<ItemSlotData>>(this.LoadSettings));
 	}
 
@@ -89,6 +89,7 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 		{
 			this.settingsByRobot.Add(slots[i].id, slots[i].controls);
 		}
+		this.ShowSettings(this.SelectionEvents.GetCurrentSlot());
 	}
 
 	public void PopulateSettingsMenu()

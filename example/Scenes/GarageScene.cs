@@ -87,6 +87,7 @@ public static class GarageScene
         GarageSceneBuilding.Load(context);
         GarageShopScene.Load(context);
         GarageSceneOptions.Load(context);
+        GarageSceneRobot.Load(context);
     }
 
     static void SignalButton(GameObject parent, string name, Transform listener, ButtonType buttonType)

@@ -1,3 +1,4 @@
+using Svelto.SignalChain;
 using UnityEngine;
 
 namespace Mothership
@@ -24,9 +25,14 @@ namespace Mothership
 			thumbnailTexture.gameObject.SetActive(true);
 		}
 
+		public void OnNameSubmitted()
+		{
+			new SignalChain(buttonBroadcaster.listener).Send(robotNameInput.value);
+		}
+
 		public void SetData(ItemSlotData slotData, bool active, int index)
 		{
-			buttonBroadcaster.sendValue = index;
+			buttonBroadcaster.sendValue = (int)slotData.id;
 			if (robotNameLabel != null)
 			{
 				robotNameLabel.text = slotData.displayName;

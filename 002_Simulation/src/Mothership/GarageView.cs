@@ -1,9 +1,10 @@
 using Svelto.IoC;
+using Svelto.SignalChain;
 using UnityEngine;
 
 namespace Mothership
 {
-	internal sealed class GarageView : MonoBehaviour, IInjectionListener
+	internal sealed class GarageView : MonoBehaviour, IInjectionListener, IChainListener
 	{
 		public GameObject garageSlotPrefab;
 
@@ -43,6 +44,18 @@ namespace Mothership
 		{
 			new GaragePurchasePresenter(this, container);
 			garageSlotsLogic.SetView(this);
+		}
+
+		void IChainListener.Listen(object message)
+		{
+			if (message is int)
+			{
+				garageSlotsLogic.OnSlotSelected((uint)(int)message);
+			}
+			else if (message is string)
+			{
+				garageSlotsLogic.OnSlotRenamed((string)message);
+			}
 		}
 
 		public void OnBuySlotClicked()

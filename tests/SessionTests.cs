@@ -72,14 +72,17 @@ public class SessionTests : IDisposable
     }
 
     [Fact]
-    public void AFailedRequestInTheGarageShowsTheErrorDialogueAndItsButtonClosesIt()
+    public void RetryAgainOnTheInventorysErrorDialogueClosesItAndSendsTheRequestAgain()
     {
         Program.RunScene(new[] { "EditorContext" }, 3);
-        GenericErrorDialogue dialogue = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().First(d => d.graphicHolder.activeSelf);
-        Assert.StartsWith(ObfuscatedStrings.GetString(1517074033), dialogue.title.text);
+        GenericErrorDialogue dialogue = UnityEngine.Object.FindObjectsOfType<GenericErrorDialogue>().First(d => d.graphicHolder.activeSelf && d.bodyText.text == ObfuscatedStrings.GetString(1517126027));
+        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("RETRY_AGAIN"), dialogue.okButtonText.text);
 
         typeof(GenericErrorDialogueButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialogue.okButton, null);
         Assert.False(dialogue.graphicHolder.activeSelf);
+        EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+        Assert.Equal(2, GameServerStandIn.ReceivedRequests("EventBus").Count(request => request.OperationCode == 16));
     }
 
     [Fact]

@@ -14,6 +14,7 @@ internal abstract class NetworkTaskBase : IServiceRequest, IAnswerOnComplete
     protected NetworkTaskBase(string errorTitle, string errorBody, int requestFlags)
     {
         _behaviour = new ServiceBehaviour(errorTitle, errorBody);
+        _behaviour.SetMainBehaviour(Execute, StringTableBase<StringTable>.Instance.GetString("RETRY_AGAIN"));
         _requestFlags = requestFlags;
     }
 

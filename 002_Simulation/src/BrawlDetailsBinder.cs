@@ -18,12 +18,12 @@ internal sealed class BrawlDetailsBinder
         {
             return;
         }
-        UITexture image = _detailsView.GetComponentInChildren<UITexture>();
+        UITexture image = _detailsView.GetComponentInChildren<UITexture>(true);
         if (image != null && _view.fallbackImage != null)
         {
             image.mainTexture = _view.fallbackImage;
         }
-        UILabel[] labels = _detailsView.GetComponentsInChildren<UILabel>();
+        UILabel[] labels = _detailsView.GetComponentsInChildren<UILabel>(true);
         if (labels.Length > 0 && _view.GetName() != null)
         {
             labels[0].text = Localization.Get(_view.GetName());

@@ -19,7 +19,7 @@ public static class GarageScene
 
     public static void LoadObjects(GameObject context)
     {
-        Add<BrawlDetailsView>(context);
+        GarageSceneLobby.Load(context);
         Add<PaintToolView>(context, view =>
         {
             view.selectionMarker = Child(view.gameObject, "SelectionMarker");

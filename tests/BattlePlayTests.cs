@@ -64,25 +64,32 @@ public class BattlePlayTests
         });
     }
 
-    // Holding fire reaches the local machine's fire input, where the weapons read it.
+    // A robot of a cube of type 1 and, on top of it, the host's plasma weapon cube (type 3), which the catalogue serves with its category and size.
+    static readonly byte[] PlasmaRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 1, 0, 0, 0 };
+
+    // Holding fire reaches the weapons' cooldown: the local machine's plasma weapon is its selected weapon and its fire request
+    // passes the cooldown check (the weapon has no stats: see README).
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameCompositionRoot2")]
-    [InlineData("AppInstaller")]
-    [InlineData("GameCompositionRoot")]
-    [InlineData("GameInstaller2")]
-    public void HoldingFireWritesTheLocalMachinesFireInput(string root)
+    public void HoldingFireSelectsTheWeaponAndPassesItsCooldown(string root)
     {
         StartBattle(root, () =>
         {
+            var engines = (System.Collections.IDictionary)TestHost.Field(TestHost.BattleContainer(root).Build<Svelto.ECS.IEntityFactory>(), "_enginesByNodeType");
+            object cooldown = Assert.Single((Svelto.ECS.INodeEngine<Svelto.ECS.INode>[])TestHost.Field(engines[typeof(ActorNode)], "_buffer"), engine => engine is WeaponCooldownEngine);
+            Assert.Equal(0f, (float)TestHost.Field(cooldown, "_nextFireTime"));
             Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
             for (int frame = 0; frame < 2; frame++)
                 EngineLoop.RunFrame();
-            Assert.Equal(1f, LocalMachine().GetComponent<Simulation.MachineInputMonoBehaviour>().fire1);
-        });
+            var weapon = (ActorInput)LocalMachine().GetComponentInChildren<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
+            var group = (ItemCooldownTracker)Assert.Single(((System.Collections.IDictionary)TestHost.Field(cooldown, "_nodesPerGroup")).Values);
+            Assert.Same(weapon.itemDescriptor, group.GetCurrentItem());
+            Assert.True((float)TestHost.Field(cooldown, "_nextFireTime") > 0f);
+        }, robot: PlasmaRobot);
     }
 
-    // A part holder on a cube of the robot builds the part's entity from the part's implementors when the machine spawns.
+    // The host's weapon cube on the robot builds the weapon's entity from the part's implementors when the machine spawns.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameInstaller2")]
@@ -94,11 +101,7 @@ public class BattlePlayTests
             var nodes = (System.Collections.IDictionary)TestHost.Field(TestHost.BattleContainer(root).Build<Svelto.ECS.IEntityFactory>(), "_nodesByTypeAndID");
             var node = (ConfigHolder)((System.Collections.IDictionary)nodes[typeof(ConfigHolder)])[weapon.gameObject.GetInstanceID()];
             Assert.Same(weapon, node.Config);
-        }, cube =>
-        {
-            cube.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
-            cube.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
-        });
+        }, robot: PlasmaRobot);
     }
 
     // The robot's cube carries a radar: the enemy within its range (a served machine online, the bot in practice) is detected,

@@ -201,7 +201,7 @@ internal sealed class CubeGridBuilder
 		else if (apip is GenericItemDescriptor)
 		{
 			BaseWeaponMonoBehaviour component3 = gameObject.GetComponent<BaseWeaponMonoBehaviour>();
-			component3.SetWeaponDescriptor(persistentCubeData.itemDescriptor);
+			component3.SetModuleDescriptor(persistentCubeData.itemDescriptor);
 		}
 	}
 

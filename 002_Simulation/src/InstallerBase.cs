@@ -169,9 +169,14 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			ComponentDispatchEngine characterInput = new ComponentDispatchEngine(_container.Build<VisibilityState>(), _container.Inject(new CharacterInputDispatcher()));
 			_guiEnginesRoot.AddEngine(characterInput);
 			tickables.Add(characterInput);
-			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(new IntObservable4(), new IntraNamespaceBoolObserver(new FlagObservable())));
+			IntObservable4 playerShooting = new IntObservable4();
+			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(playerShooting, new IntraNamespaceBoolObserver(new FlagObservable())));
 			enginesRoot.AddEngine(fireInputEngine);
 			tickables.Add(fireInputEngine);
+			ObserverHost weaponFired = new ObserverHost();
+			WeaponCooldownEngine weaponCooldownEngine = _container.Inject(new WeaponCooldownEngine(weaponFired, new IntObservable6(), new IntObserver3(playerShooting), new IntegerObserver2(new IntEventChannel())));
+			enginesRoot.AddEngine(weaponCooldownEngine);
+			tickables.Add(weaponCooldownEngine);
 			enginesRoot.AddEngine(_container.Inject(new RemoteLocatorSpawnEngine(new RemoteLocatorObserver(_container.Build<bya>()))));
 			EmpStunEngine2 empStunEngine2 = _container.Inject(new EmpStunEngine2());
 			enginesRoot.AddEngine(empStunEngine2);

@@ -303,6 +303,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		MachineState mirroredMachine = this.MachineLookup.TryGetPlayer(username);
 		int num = (int)this.Clock.GetTeamId();
 		this.RegisterPlayer(gameId, num, username);
+		this.BuildParts(gameId, TargetLinkIndex.ToEvenKey(gameId), playerMachine, num);
 		playerMachine.Root.SetActive(true);
 		int num2 = TargetLinkIndex.ToEvenKey(gameId);
 		GameObject gameObject = playerMachine.Pieces[0].Rigidbody.gameObject;
@@ -317,6 +318,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 			num2 = TargetLinkIndex.ToOddKey(gameId);
 			GameObject gameObject2 = mirroredMachine.Pieces[0].Rigidbody.gameObject;
 			this.BuildMachine(gameId, num2, mirroredMachine, gameObject2, num);
+			this.BuildParts(gameId, num2, mirroredMachine, num);
 			mirroredMachine.Root.SetActive(true);
 			this.PlaceMachine(gameId, num, mirroredMachine);
 			mirroredMachine.Root.SetActive(false);
@@ -374,6 +376,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		TankTrackAudioManagerComponentImplementor tankTrackAudioManagerComponentImplementor = playgroundGameObject.AddComponent<TankTrackAudioManagerComponentImplementor>();
 		tankTrackAudioManagerComponentImplementor.Initialise(targetId, machineObject);
 		RemoveEntityImplementor removeEntityImplementor = playgroundGameObject.AddComponent<RemoveEntityImplementor>();
+		MachinePowerImplementor machinePowerImplementor = playgroundGameObject.AddComponent<MachinePowerImplementor>();
 		dmm entityDescriptor = new dmm(new object[]
 		{
 			machineInputMonoBehaviour,
@@ -388,11 +391,21 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 			tankTrackManagerComponentImplementor,
 			tankTrackAudioManagerComponentImplementor,
 			removeEntityImplementor,
+			machinePowerImplementor,
 			playerTarget
 		});
 		this.EntityFactory.BuildEntity(targetId, entityDescriptor);
+	}
+
+	private void BuildParts(int gameId, int targetId, MachineState machine, int playerId)
+	{
 		for (int i = 0; i < machine.Transforms.Count; i++)
+		{
+			BaseModuleMonoBehaviour module = machine.Transforms[i].GetComponent<BaseModuleMonoBehaviour>();
+			if (module != null)
+				module.SetOwner(gameId, playerId, targetId, true, false, false);
 			this.EntityFactory.BuildEntity(machine.Transforms[i].gameObject);
+		}
 	}
 
 	private void PlaceMachine(int gameId, int playerId, MachineState machine)

@@ -20,6 +20,7 @@ internal sealed class dmm : EntityDescriptor
             new NodeBuilder<ProfileNode>(),
             new NodeBuilder<PlayerTargetNode>(),
             new NodeBuilder<VehicleNode2>(),
+            new NodeBuilder<PlatoonNode>(),
         };
     }
 }

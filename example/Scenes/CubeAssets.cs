@@ -10,6 +10,10 @@ internal static class CubeAssets
     {
         Cube(1, CubeCategory.Chassis);
         Cube(2, CubeCategory.Driving);
+        GameObject plasma = Cube(3, CubeCategory.Hardware).simulationCube;
+        plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
+        plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
+        plasma.AddComponent<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
     }
 
     public static CubeInstance Cube(uint id, CubeCategory category)

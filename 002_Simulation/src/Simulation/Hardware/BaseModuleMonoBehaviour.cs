@@ -102,6 +102,8 @@ namespace Simulation.Hardware
         int ChunkState.ownerId { get { return _ownerId; } }
         int ChunkState.ownerTeam { get { return _ownerTeam; } }
         bool ChunkState.weaponOwnedByMe { get { return _weaponOwnedByMe; } }
+        int ChunkState.GetSlotIndex() { return _machineId; }
+        bool ChunkState.IsSelected() { return _weaponOwnedByMe; }
         ItemDescriptor ActorInput.itemDescriptor { get{ return _itemDescriptor; } }
         Rigidbody IRigidbodyHolder.rb { get { return _rigidbody; } }
         Vector3 AnimationComponent.machineSize { get { return _machineSize; } }

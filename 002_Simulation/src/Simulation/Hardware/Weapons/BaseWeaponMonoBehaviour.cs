@@ -2,15 +2,8 @@ using UnityEngine;
 
 namespace Simulation.Hardware.Weapons
 {
-    internal class BaseWeaponMonoBehaviour : MonoBehaviour
+    internal class BaseWeaponMonoBehaviour : BaseModuleMonoBehaviour
     {
         public CrosshairType crosshairType;
-
-        private ItemDescriptor _itemDescriptor;
-
-        public void SetWeaponDescriptor(ItemDescriptor itemDescriptor)
-        {
-            _itemDescriptor = itemDescriptor;
-        }
     }
 }

@@ -18,7 +18,7 @@ namespace Simulation.Hardware.Weapons.Plasma
     /// </summary>
     internal sealed class PlasmaWeaponMonoBehaviour : MonoBehaviour, AudioComponent4, Crew, DamageCurve,
         AnimationComponent2, AudioComponent2, InventoryComponent2, StatsComponent2, InputComponent2,
-        NetworkComponent2, IRecoilSource, IHealthSource, ActorStats, INamedEntity, ILabelProvider, ProjectileStats
+        NetworkComponent2, IRecoilSource, IHealthSource, ActorStats, INamedEntity, ILabelProvider, ProjectileStats, SpinSettings
     {
         /// <summary>
         /// Impact prefabs come in pairs, a plain one and an _E one, and each pair is returned
@@ -69,6 +69,7 @@ namespace Simulation.Hardware.Weapons.Plasma
         private Dispatcher<IHealthSource, int> _movementState;
         private Dispatcher<IHealthSource, int> _fireEvent;
         private Dispatcher<IHealthSource, int> _n8a513c5f9e561c36c6f6d9f5;
+        private Dispatcher<SpinSettings, int> _cooldownChanged;
 
         /// <summary>
         /// There is one dispatcher per hit kind, so a listener on one kind never receives another
@@ -109,6 +110,9 @@ namespace Simulation.Hardware.Weapons.Plasma
         private float _timeToFullDamage;
         private bool _isZooming;
         private float _reloadTimer;
+        private float _cooldownResetTime;
+        private float _cooldownStep;
+        private float _maxCooldownMultiplier;
 
         /// <summary>
         /// The field is public with a default of 10, so the inspector can override it;
@@ -150,6 +154,26 @@ namespace Simulation.Hardware.Weapons.Plasma
         Dispatcher<ActorStats, ItemDescriptor> ActorStats.GetFireTimingsLoaded()
         {
             return _fireTimingsLoaded;
+        }
+
+        float SpinSettings.GetResetTime()
+        {
+            return _cooldownResetTime;
+        }
+
+        float SpinSettings.GetCooldownStep()
+        {
+            return _cooldownStep;
+        }
+
+        float SpinSettings.GetMaxMultiplier()
+        {
+            return _maxCooldownMultiplier;
+        }
+
+        Dispatcher<SpinSettings, int> SpinSettings.GetObservable()
+        {
+            return _cooldownChanged;
         }
 
         float AudioComponent4.maxRange
@@ -553,6 +577,7 @@ namespace Simulation.Hardware.Weapons.Plasma
             _movementState = new Dispatcher<IHealthSource, int>(this);
             _fireEvent = new Dispatcher<IHealthSource, int>(this);
             _n8a513c5f9e561c36c6f6d9f5 = new Dispatcher<IHealthSource, int>(this);
+            _cooldownChanged = new Dispatcher<SpinSettings, int>(this);
 
             _hitEnemy = new Dispatcher<Crew, HitInfo>(this);
             _hitAlly = new Dispatcher<Crew, HitInfo>(this);

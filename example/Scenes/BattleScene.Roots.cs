@@ -43,8 +43,8 @@ public static class BattleSceneRoots
     // A robot of one cube of type 1: the count, then the cube's sequence, position, face and rotation.
     public static readonly byte[] OneCube = { 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 };
 
-    // The rival's robot: a cube of type 1 with the EMP module's cube (type 5) on top.
-    static readonly byte[] EmpRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 5, 0, 0, 0, 0, 1, 0, 0, 0 };
+    // The rival's robot: a cube of type 1 with the EMP module's cube (type 7) on top.
+    static readonly byte[] EmpRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 7, 0, 0, 0, 0, 1, 0, 0, 0 };
 
     public static void Load(string name)
     {
@@ -65,7 +65,7 @@ public static class BattleSceneRoots
         }, null);
         new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "5", new Hashtable() } } } }, null);
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "7", new Hashtable() } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
         GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";

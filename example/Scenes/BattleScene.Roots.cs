@@ -43,8 +43,8 @@ public static class BattleSceneRoots
     // A robot of one cube of type 1: the count, then the cube's sequence, position, face and rotation.
     public static readonly byte[] OneCube = { 1, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 };
 
-    // The rival's robot: a cube of type 1 with the EMP module's cube (type 5) on top.
-    static readonly byte[] EmpRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 5, 0, 0, 0, 0, 1, 0, 0, 0 };
+    // The rival's robot: a cube of type 1 with the EMP module's cube (type 7) on top.
+    static readonly byte[] EmpRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 7, 0, 0, 0, 0, 1, 0, 0, 0 };
 
     public static void Load(string name)
     {

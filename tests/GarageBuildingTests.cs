@@ -212,7 +212,7 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, (int)answer } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         Click(3, 0, new Int3(10, 0, 10));
-        _steps[5] = () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.EnterPlanetDialogue);
+        Press(5, 1517086637);
         bool refused = false, battleEnabled = false;
         _steps[8] = () =>
         {
@@ -241,10 +241,11 @@ public class GarageBuildingTests
         }, null);
     }
 
-    // Test-drive with a robot of one cube: the screen's check passes, the switch to the single-player world loads the
-    // test map's scene, whose root builds the garage's robot for the player.
+    // Test-drive's trigger stops (README, "Jobs that stop"): no key raises InputDispatcher's test-mode request, so the test
+    // shows the test-mode screen by hand. With a robot of one cube the screen's check passes, the switch to the
+    // single-player world loads the test map's scene, whose root builds the garage's robot for the player.
     [Fact]
-    public void TestDriveWithAValidRobotLoadsTheTestScene()
+    public void TheTestModeScreenWithAValidRobotLoadsTheTestSceneWithTheGaragesRobot()
     {
         int built = -1;
         Authentication.User.Instance().Username = "player";

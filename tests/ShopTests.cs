@@ -275,8 +275,10 @@ public class ShopTests
         Assert.Equal("x2", row.cubeAmount.text);
     }
 
+    // The league rewards' opening stops (README, "Jobs that stop"): LeagueRewardsPresenter.ShowScreen has no caller, so the
+    // test shows the screen by hand; it animates the served league change.
     [Fact]
-    public void TheLeagueRewardsScreenPlaysTheServedPromotion()
+    public void TheLeagueRewardsScreenAnimatesTheServedPromotionToTheNewLeague()
     {
         GameServerStandIn.RegisterResponse((byte)WebServicesOperationCode.LoadLastGameLeagueChange, 0, new Dictionary<byte, object>
         {

@@ -5,14 +5,14 @@ using Xunit;
 
 public class BattleRootTests
 {
-    // The player's robot: one cube of type 1 at (2, 1, 0); the rival's has its cube at (0, 0, 0).
+    // The player's robot: one cube of type 1 at (2, 1, 0); the rival's has its cubes at (0, 0, 0) and (0, 1, 0).
     static readonly byte[] OffsetCube = { 1, 0, 0, 0, 1, 0, 0, 0, 2, 1, 0, 0, 0 };
 
     static void AssertEachSeatsRobotIsBuiltAndTheBattleStarts(string root)
     {
         PlayerRosterBuilder roster = TestHost.BattleContainer(root).Build<PlayerRosterBuilder>();
         Assert.Equal(new Byte3(2, 1, 0), Assert.Single(roster.GetPlayer("player").Parts).position);
-        Assert.Equal(new Byte3(0, 0, 0), Assert.Single(roster.GetPlayer("rival").Parts).position);
+        Assert.Equal(new[] { new Byte3(0, 0, 0), new Byte3(0, 1, 0) }, System.Linq.Enumerable.Select(roster.GetPlayer("rival").Parts, part => part.position));
         // GameInstaller2 starts the battle from its own start check once the roster has started, with no lobby loading screen.
         Assert.True(root == "GameInstaller2" || UnityEngine.Object.FindObjectOfType<MultiplayerLoadingScreen>() == null);
         Assert.Contains(NetworkClient.allClients, client => client.isConnected);

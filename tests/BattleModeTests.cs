@@ -47,6 +47,22 @@ public class BattleModeTests
         });
     }
 
+    // A ping that the battle server serves from another player shows its marker on the minimap, labelled with the sender's name.
+    [Fact]
+    public void AServedPingFromAnotherPlayerShowsItsMarker()
+    {
+        TestHost.RunBattle("GameInstaller", () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.MapPingEvent), new EventMessage { data = new ActionData(7, 1, Simulation.PingType.MOVE_HERE, new Vector3(4f, 0f, 5f)).Serialize() });
+            EngineLoop.RunFrame();
+            var ping = Assert.Single(UnityEngine.Object.FindObjectsOfType<MapPingComponent>(), built => built.gameObject.activeInHierarchy);
+            Assert.Equal("rival", ping.GetComponentInChildren<UILabel>().text);
+            Transform marker = Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), shown => shown.name.StartsWith(Simulation.PingType.MOVE_HERE.ToString()));
+            Assert.Equal(new Vector3(-192f, 10f, 0f), marker.localPosition);
+        });
+    }
+
     sealed class EventMessage : UnityEngine.Networking.MessageBase
     {
         public byte[] data;

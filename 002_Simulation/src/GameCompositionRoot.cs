@@ -63,6 +63,7 @@ internal sealed class GameCompositionRoot : GameInstallerBase
         GetContainer().BindSelf<PingEventSource>();
 
         GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().BindSelf<TransformChangeEvent>();
         
         GetContainer().Bind<IBattleEventSource>().AsSingle<BattleEventSource>();
 

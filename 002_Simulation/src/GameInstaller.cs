@@ -21,6 +21,7 @@ internal sealed class GameInstaller : GameInstallerBase
 		this.GetContainer().BindSelf<PingBroadcaster>();
 		this.GetContainer().BindSelf<PingEventSource>();
 		this.GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+		this.GetContainer().BindSelf<TransformChangeEvent>();
 		this.GetContainer().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
 		this.GetContainer().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
 		this.GetContainer().BindSelf<TeamDeathmatchStatsPresenter>();

@@ -1,6 +1,6 @@
 // The battle's spawning points, minimap corners and mode prefabs: the win and loss screens that the match end builds
 // by name (their animation is art the host does not hold), the module prefabs built by name (the shield, the EMP locators
-// with their range and stun time) and the EMP module's cube type (7), which the rival's robot carries.
+// with their range and stun time).
 using UnityEngine;
 using static SceneObjects;
 
@@ -42,8 +42,5 @@ public static partial class BattleScene
             empLocator.stunDurationSeconds = 3f;
         }
         RegisterStatsPrefab();
-        CubeInstance empModule = CubeAssets.Cube(7, CubeCategory.Hardware);
-        empModule.simulationCube.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
-        empModule.simulationCube.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
     }
 }

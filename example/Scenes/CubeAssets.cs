@@ -14,6 +14,9 @@ internal static class CubeAssets
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
         plasma.AddComponent<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
+        GameObject empModule = Cube(7, CubeCategory.Hardware).simulationCube;
+        empModule.AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>();
+        empModule.AddComponent<Simulation.Hardware.BaseModuleMonoBehaviour>();
     }
 
     public static CubeInstance Cube(uint id, CubeCategory category)

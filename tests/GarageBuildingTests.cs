@@ -141,9 +141,9 @@ public class GarageBuildingTests
     public void TheCubeSelectorScreenShowsTheScenesSelector()
     {
         bool active = false;
-        _steps[3] = () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
-        _steps[4] = () => active = TestHost.Build<CubeSelectorScreen>().IsActive() && UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>() != null;
-        string output = Run(5);
+        Press(3, 1517086709);
+        _steps[5] = () => active = TestHost.Build<CubeSelectorScreen>().IsActive() && UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>() != null;
+        string output = Run(6);
         Assert.True(active, output);
     }
 
@@ -165,18 +165,18 @@ public class GarageBuildingTests
     {
         var listed = new List<uint>();
         Mothership.Inventory.CubeSelector selector = null;
-        _steps[3] = () =>
+        Press(3, 1517086709);
+        _steps[5] = () =>
         {
-            TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
             selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
+            selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
         };
-        _steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
-        _steps[6] = () =>
+        _steps[7] = () =>
         {
             foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
                 listed.Add(cell.cube.ID);
         };
-        string output = Run(7, 2);
+        string output = Run(8, 2);
         Assert.True(listed.Count == 1 && listed[0] == Cube, output);
     }
 

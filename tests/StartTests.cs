@@ -43,17 +43,6 @@ public class StartTests
     }
 
     [Fact]
-    public void TheTutorialStartsWithTheRobotTheServerLoaded()
-    {
-        string output = Run("EditorContextTutorial", out int exitCode);
-        Assert.Equal(0, exitCode);
-        Assert.DoesNotContain("NullReferenceException", output);
-        Assert.Contains(ObfuscatedStrings.GetString(1517143175), output);
-        Assert.Contains("Host: ran 3 frames", output);
-        Assert.Contains("Host: destroyed the scene", output);
-    }
-
-    [Fact]
     public void AGameInstallerWaitsForItsCustomDataAndReportsWhenTheServerDoesNotAnswer()
     {
         string output = Run("GameInstaller", out int exitCode);

@@ -1,39 +1,49 @@
-using System.Reflection;
-using ExitGames.Client.Photon;
-using Svelto.IoC;
+using System;
 using UnityEngine;
+using UnityEngine.Networking;
 using Xunit;
 
 public class TutorialTests
 {
+    sealed class EventMessage : UnityEngine.Networking.MessageBase
+    {
+        public byte[] data;
+    }
+
+    static void Send(Network.Events.NetworkEvent networkEvent, byte[] data)
+    {
+        BattleServerStandIn.Send((short)(1000 + (int)networkEvent), new EventMessage { data = data });
+        EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+    }
+
+    // The tutorial runs in the test mode's world: it spawns the enemy that the lobby's EnterBattle named, and the battle
+    // server's DestroyCube shot of the player's machine on the enemy's only cube destroys it and completes the tutorial.
     [Fact]
-    public void TheBattleTutorialRunsItsStepsAndCompletesWhenTheTargetRobotIsDestroyed()
+    public void TheBattleTutorialSpawnsTheLobbysEnemyAndCompletesWhenThePlayerDestroysIt()
     {
         GameStaticState.IsTutorialCompleted = null;
-        TestHost.Start();
         try
         {
-            TestHost.LoadScene("EditorContextTutorial");
-            UnityContext context = Object.FindObjectOfType<EditorContextTutorial>();
-            PlayMakerFSM fsm = Object.FindObjectOfType<PlayMakerFSM>();
-            Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
-            EngineLoop.RunFrame();
-            Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
-            Assert.Null(GameStaticState.IsTutorialCompleted);
+            TestHost.RunBattle("EditorContextTutorial", () =>
+            {
+                PlayMakerFSM fsm = UnityEngine.Object.FindObjectOfType<PlayMakerFSM>();
+                Assert.Equal("CheckTargetRobotDestroyedNode", fsm.ActiveStateName);
+                Simulation.Hardware.MachineOwnerMonoBehaviour target = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByAi);
+                Assert.True(target.gameObject.activeInHierarchy);
+                Send(Network.Events.NetworkEvent.FreeSpawnPoint, new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize());
+                Assert.Null(GameStaticState.IsTutorialCompleted);
 
-            object root = context.GetType().BaseType.GetField("_applicationRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(context);
-            var container = (IContainer)typeof(TutorialSettingsData).GetField("m_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(root);
-            var shot = new WeaponTargetState { targetType = Simulation.Hardware.Weapons.TargetType.Player, isLocked = true, primaryIndex = 0, secondaryIndex = 1 };
-            container.Build<CounterMap>().Add(0, 0);
-            container.Build<MachineEventRelay>().HandleShot(ref shot);
-            EngineLoop.RunFrame();
+                var shot = new ShotMessage { shooterId = BattlePlayTests.LocalMachine().machineId };
+                shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 0, 0) });
+                Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
 
-            Assert.Equal("FinishedReachedTutorialNode", fsm.ActiveStateName);
-            Assert.True(GameStaticState.IsTutorialCompleted);
+                Assert.Equal("FinishedReachedTutorialNode", fsm.ActiveStateName);
+                Assert.True(GameStaticState.IsTutorialCompleted);
+            });
         }
         finally
         {
-            TestHost.Stop();
             GameStaticState.IsTutorialCompleted = null;
         }
     }

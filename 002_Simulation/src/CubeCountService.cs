@@ -28,6 +28,12 @@ internal sealed class CubeCountService
     [Inject]
     internal IPlayerValidator HitRegistry { private get; set; }
 
+    [Inject]
+    internal RigidbodyLocator PhysicsBodies { private get; set; }
+
+    [Inject]
+    internal MachineEventRelay ShotEvents { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -88,6 +94,10 @@ internal sealed class CubeCountService
         }
         HitRegistry.wat(_destroyedCubes, _damagedCubes, targetType, machineId);
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
+        var shot = new WeaponTargetState { targetType = targetType, primaryIndex = TargetIndex.GetValue(targetType, shooterId), secondaryIndex = playerId,
+            primaryHits = _destroyedCubes, secondaryHits = _damagedCubes, weaponState = cubeWorld, body = PhysicsBodies.GetRigidbody(targetType, machineId),
+            isLocked = cubeWorld.GetPendingCubes().Count == 0 };
+        ShotEvents.HandleShot(ref shot);
         return true;
     }
 }

@@ -61,6 +61,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetHandlerRegistry>();
 		_container.BindSelf<TargetLinkIndex>();
 		_container.BindSelf<TutorialEventHub>();
+		_container.BindSelf<MachineEventRelay>();
+		_container.BindSelf<CounterMap>();
 		_container.BindSelf<CubeStatistics>();
 		_container.BindSelf<CubeDestructionNotifier>();
 		_container.BindSelf<TargetRegistry>();

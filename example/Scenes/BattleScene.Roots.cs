@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class BattleSceneRoots
 {
-    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2" };
+    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2", "EditorContextTutorial" };
 
     // The lobby's EnterBattle event, received through the client's own lobby listener, as the garage receives it.
     public static void EnterBattle(params Hashtable[] seats)

@@ -31,6 +31,12 @@ internal sealed class CubeCountService
     [Inject]
     internal CubeStatistics Statistics { private get; set; }
 
+    [Inject]
+    internal RigidbodyLocator PhysicsBodies { private get; set; }
+
+    [Inject]
+    internal MachineEventRelay ShotEvents { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -93,6 +99,10 @@ internal sealed class CubeCountService
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
         if (targetType == TargetType.Player)
             Statistics.UpdatePlayerCubes(shooterId, playerId, _destroyedCubes, _damagedCubes);
+        var shot = new WeaponTargetState { targetType = targetType, primaryIndex = TargetIndex.GetValue(targetType, shooterId), secondaryIndex = playerId,
+            primaryHits = _destroyedCubes, secondaryHits = _damagedCubes, weaponState = cubeWorld, body = PhysicsBodies.GetRigidbody(targetType, machineId),
+            isLocked = cubeWorld.GetPendingCubes().Count == 0 };
+        ShotEvents.HandleShot(ref shot);
         return true;
     }
 }

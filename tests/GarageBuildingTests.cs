@@ -112,14 +112,16 @@ public class GarageBuildingTests
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
 
-    // Places the cube at a cell, turns to paint mode, picks the palette's second colour and paints the cube (frames 3 to 10).
-    void PlaceAndPaint()
+    // Places the cube at a cell (unless it is loaded there), turns to paint mode, picks the palette's second colour and paints
+    // the cube (frames 3 to 10).
+    void PlaceAndPaint(bool place = true)
     {
         var palette = new byte[4 + 2 * 10];
         palette[0] = 2;
         palette[14] = 200;
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
-        Click(3, 0, new Int3(10, 0, 10));
+        if (place)
+            Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
         _steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
         _steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
@@ -135,6 +137,22 @@ public class GarageBuildingTests
         string output = Run(12);
         Assert.True(cube != null && cube.colourIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
+    }
+
+    // The garage loads robot 7 with one cube: the player paints it, turns back to build mode and removes it.
+    [Fact]
+    public void ALoadedCubeIsPaintedAndRemoved()
+    {
+        int colourIndex = -1, left = -1;
+        ServeRobot(Cube);
+        PlaceAndPaint(false);
+        _steps[11] = () => colourIndex = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().colourIndex;
+        Press(12, 1517081022);
+        Click(14, 1, new Int3(10, 0, 10));
+        _steps[16] = () => left = TestHost.Build<CubeWorld>().GetActiveCount();
+        string output = Run(17);
+        Assert.True(colourIndex == 1, output);
+        Assert.True(left == 0, output);
     }
 
     [Fact]
@@ -264,13 +282,13 @@ public class GarageBuildingTests
         Assert.True(built == 1, output);
     }
 
-    // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
+    // The garage loads robot 7 with one cube: clicking it aims at its top face, and the next cube goes on top of it and joins
     // the robot.
     [Fact]
-    public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
+    public void TheBuildInputOnALoadedCubePlacesTheNextCubeOnItsFace()
     {
         bool stacked = false;
-        Click(4, 0, new Int3(10, 0, 10));
+        ServeRobot(Cube);
         Click(16, 0, new Int3(10, 0, 10));
         _steps[18] = () => stacked = TestHost.Build<CubeWorld>().HasCube(new Int3(10, 1, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2
             && !TestHost.Build<StructureConnectivity>().HasMultipleGroups();

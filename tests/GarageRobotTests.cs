@@ -210,11 +210,14 @@ public class GarageRobotTests : IDisposable
         return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);
     }
 
+    // With the robot's colours served, the load paints its cubes before the weapon order fills.
     [Fact]
     public void TheWeaponOrderListsTheLoadedRobotsWeapons()
     {
         ServeCatalogue();
         ServeRobot(7, new[] { 3, 5 }, 1, 2);
+        GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 200, 0, 0, 0, 0, 0, 0, 0, 0, 0 } } }, null);
+        GameServerStandIn.RegisterResponse(33, 0, new Dictionary<byte, object> { { 33, new byte[] { 1, 0 } } }, null);
         Probe probe = StartGarage(3);
         Assert.Equal(new[] { 3, 5 }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
     }

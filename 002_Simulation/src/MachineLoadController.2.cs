@@ -154,9 +154,9 @@ partial class MachineLoadController {
                 CubeSearch = new GraphNode();
                 SpawnSource = new Block(CubeSearch, cubeType.cubeData, CurrentCube.Offset, CurrentCube.Face);
                 CubeSearch.SetNodeData(SpawnSource);
-                HitObject = Owner.GameObjectFactory.Build(cubeType.prefab);
-                HitObject.transform.position = GridConversion.ByteToWorldPosition(CurrentCube.Offset, Simulation.Hardware.Weapons.TargetType.Player);
-                HitObject.transform.rotation = CubeCellState.GetOrientation(CurrentCube.Face);
+                HitObject = Owner.GameConfig.CreateCube((CubeTypeID)CubeTypeId, GridConversion.ByteToWorldPosition(CurrentCube.Offset, Simulation.Hardware.Weapons.TargetType.Player),
+                    CubeCellState.GetOrientation(CurrentCube.Face), Simulation.Hardware.Weapons.TargetType.Player);
+                SpawnSource.lou(HitObject.GetComponent<CubeInstance>());
                 Context.AddCube(CurrentCube.Offset, SpawnSource, HitObject);
 
                 PreviousColliders = Colliders;

@@ -35,7 +35,7 @@ public class GarageBuildingTests
     {
         var cubes = new Dictionary<string, Hashtable>
         {
-            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 }, { (byte)CubeDataParameterCode.ItemId, 4 } } },
             { "2", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
             { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemLevel, 1 } } },
         };
@@ -155,6 +155,20 @@ public class GarageBuildingTests
         Assert.True(left == 0, output);
     }
 
+    // The served power curve's maximum is 400 CPU and cube 1's CPU rating (the catalogue's item id) 4. The garage counts the
+    // ten owned cubes as in use (CubeInventory's first answer) and the placed one: once its half-second tween has run, the
+    // HUD's CPU gauge is filled to 44 / 400.
+    [Fact]
+    public void TheCpuGaugeShowsThePlacedCubesShareOfTheServedMaximum()
+    {
+        float filled = -1f;
+        GameServerStandIn.RegisterResponse(51, 0, new Dictionary<byte, object> { { 61, new Hashtable { { (byte)PowerCurveParameterCode.MaxPower, 400 } } } }, null);
+        Click(3, 0, new Int3(10, 0, 10));
+        _steps[40] = () => filled = UnityEngine.Object.FindObjectOfType<Mothership.GUI.HUDCPUPowerGauge>().CurrentCpuSlider.fillAmount;
+        string output = Run(41);
+        Assert.True(Mathf.Approximately(0.11f, filled), output);
+    }
+
     [Fact]
     public void TheCubeSelectorScreenShowsTheScenesSelector()
     {
@@ -177,25 +191,31 @@ public class GarageBuildingTests
         Assert.True(mirrored, output);
     }
 
-    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2.
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2: the chassis tab lists 1, the driving tab 2.
     [Fact]
     public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
     {
-        var listed = new List<uint>();
+        var listed = new List<uint>[] { new List<uint>(), new List<uint>() };
         Mothership.Inventory.CubeSelector selector = null;
         _steps[3] = () =>
         {
             TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
             selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
         };
-        _steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
-        _steps[6] = () =>
+        for (int tab = 0; tab < 2; tab++)
         {
-            foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
-                listed.Add(cell.cube.ID);
-        };
-        string output = Run(7, 2);
-        Assert.True(listed.Count == 1 && listed[0] == Cube, output);
+            List<uint> cells = listed[tab];
+            string category = tab == 0 ? "Chassis" : "Driving";
+            _steps[4 + 3 * tab] = () => selector.transform.Find(category).GetComponent<UIButton>().OnClick();
+            _steps[6 + 3 * tab] = () =>
+            {
+                foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
+                    cells.Add(cell.cube.ID);
+            };
+        }
+        string output = Run(10, 2);
+        Assert.True(listed[0].SequenceEqual(new[] { Cube }), output);
+        Assert.Equal(new[] { 2u }, listed[1]);
     }
 
     // The garage loads robot 7, empty; saving sends its cubes (op 41) and their colours (op 32), one colour index a cube.

@@ -17,7 +17,7 @@ public class TutorialTests
     }
 
     // The tutorial runs in the test mode's world: it spawns the enemy that the lobby's EnterBattle named, and the battle
-    // server's DestroyCube shot of the player's machine on the enemy's only cube destroys it and completes the tutorial.
+    // server's DestroyCube shot of the player's machine on the enemy's two cubes destroys it and completes the tutorial.
     [Fact]
     public void TheBattleTutorialSpawnsTheLobbysEnemyAndCompletesWhenThePlayerDestroysIt()
     {
@@ -35,6 +35,7 @@ public class TutorialTests
 
                 var shot = new ShotMessage { shooterId = BattlePlayTests.LocalMachine().machineId };
                 shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 0, 0) });
+                shot.hitList.Add(new HitTarget { targetId = target.machineId, cell = new Byte3(0, 1, 0) });
                 Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
 
                 Assert.Equal("FinishedReachedTutorialNode", fsm.ActiveStateName);

@@ -59,6 +59,10 @@ public static class BattleSceneRoots
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
         GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
+        GameServerStandIn.RegisterResponse(35, 0, new Dictionary<byte, object>
+        {
+            { 37, Services.ProtobufSerialization.Serialize(new AutoRegenHealthSettingsData { secondsToWaitForHeal = 5, secondsToFullHeal = 10 }) }
+        }, null);
         GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }

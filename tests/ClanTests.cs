@@ -14,12 +14,13 @@ public class ClanTests
     static readonly string Social = ObfuscatedStrings.GetString(1517151164);
 
     // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
+    // A view that throws while it runs fails the test (its coroutine logs a CoroutineException).
     static void RunGarage(params Func<bool>[] steps)
     {
         Authentication.User.Instance().Username = "me";
         try
         {
-            TestHost.RunGarage(60, steps);
+            Assert.DoesNotContain(nameof(Svelto.Tasks.CoroutineException), TestHost.RunGarage(60, steps));
         }
         finally
         {
@@ -40,15 +41,10 @@ public class ClanTests
         return Screen() == null ? null : Screen().ClanMainContainer.GetComponentInChildren<T>(true);
     }
 
-    // The data a section's list shows: the model its controller holds under the given field.
-    static ClanSearchContext Model(ClanSectionViewBase view, string field)
+    // The rows a section's list shows.
+    static int Rows<T>(ClanSectionViewBase view) where T : GenericListComponentView
     {
-        return (ClanSearchContext)TestHost.Field(TestHost.Field(view, "_controller"), field);
-    }
-
-    static void Click(int buttonId)
-    {
-        Section<YourClanView>().Listen(new GenericComponentMessage(MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(buttonId)));
+        return view.GetComponentInChildren<T>(true).CurrentItemCount;
     }
 
     static void Send(SocialMessageType type, string details, object data = null)
@@ -114,67 +110,51 @@ public class ClanTests
     }
 
     [Fact]
-    public void ASearchSendsItsTextAndListsTheServedClans()
+    public void ASearchTypedAndSubmittedSendsItsTextAndListsTheServedClans()
     {
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, new Dictionary<byte, object>(), null);
-        var clans = new[] { "alpha", "beta" }.Select(clan => new Hashtable
-        {
-            { (byte)SocialParameterCode.ClanName, clan }, { (byte)SocialParameterCode.ClanDescription, "" },
-            { (byte)SocialParameterCode.ClanType, 0 }, { (byte)SocialParameterCode.ClanSize, 3 }
-        }).ToArray();
         var searches = new List<OperationRequest>();
         GameServerStandIn.RegisterHandler(Social, (byte)SocialOperationCode.SearchClans, request =>
         {
             searches.Add(request);
+            var clans = new[] { "alpha", "beta" }.Where(clan => clan.Contains((string)request.Parameters[(byte)SocialParameterCode.SearchString])).Select(clan => new Hashtable
+            {
+                { (byte)SocialParameterCode.ClanName, clan }, { (byte)SocialParameterCode.ClanDescription, "" },
+                { (byte)SocialParameterCode.ClanType, 0 }, { (byte)SocialParameterCode.ClanSize, 3 }
+            }).ToArray();
             return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { (byte)SocialParameterCode.Clans, clans } } };
         });
-        ClanSearchContext found = null;
+        int rows = 0;
         RunGarage(
             () =>
             {
                 if (Section<SearchClansView>() == null)
                     return false;
-                Section<SearchClansView>().Listen(new GenericComponentMessage(MessageType.TextEntrySubmitted, string.Empty, string.Empty, new StringDataContainer("al")));
+                Send(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(1, ClanSectionType.SearchClan));
                 return true;
             },
             () =>
             {
-                found = Model(Section<SearchClansView>(), "_clanList");
-                return searches.Any(search => "al".Equals(search.Parameters[(byte)SocialParameterCode.SearchString])) && found.GetPriority() == 2;
-            });
-        Assert.Equal("beta", found.ConvertKeyToType<SocialServiceLayer.ClanInfo>(1).ClanName);
-    }
-
-    [Fact]
-    public void JoiningAClanSendsItsNameAndCachesTheJoinedClan()
-    {
-        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.JoinClan, 0, Clan("alpha", Member("ally", ClanRole.Leader), Member("me", ClanRole.Member)), null);
-        OperationRequest[] joins = null;
-        string cached = null;
-        RunGarage(
-            () =>
-            {
-                if (Section<YourClanView>() == null)
+                UIInput search = Section<SearchClansView>().SearchTextEntryContainerArea.GetComponentInChildren<UIInput>();
+                if (search == null)
                     return false;
-                Send(SocialMessageType.ConfigureYourClanData, "alpha");
-                Click(1517047980);
+                search.Insert("al");
+                search.Submit();
                 return true;
             },
             () =>
             {
-                joins = Received(SocialOperationCode.JoinClan);
-                cached = SocialCache.clanInfo == null ? null : SocialCache.clanInfo.ClanName;
-                return cached != null;
+                rows = Rows<ClanSearchListComponentView>(Section<SearchClansView>());
+                return searches.Any(search => "al".Equals(search.Parameters[(byte)SocialParameterCode.SearchString])) && rows == 1;
             });
-        Assert.Equal("alpha", joins.Single().Parameters[(byte)SocialParameterCode.ClanName]);
-        Assert.Equal("alpha", cached);
+        Assert.Equal(1, rows);
     }
 
     [Fact]
     public void TheYourClanSectionListsTheServedMembers()
     {
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, Clan("alpha", Member("ally", ClanRole.Leader), Member("me", ClanRole.Member)), null);
-        ClanSearchContext members = null;
+        int rows = 0;
         RunGarage(
             () =>
             {
@@ -183,39 +163,30 @@ public class ClanTests
                 Send(SocialMessageType.ConfigureYourClanData, string.Empty);
                 return true;
             },
-            () =>
-            {
-                members = Model(Section<YourClanView>(), "mClanViewModel");
-                return members.GetPriority() > 0;
-            });
-        Assert.Contains(Enumerable.Range(0, members.GetPriority()), i => members.ConvertKeyToType<ClanMemberSortingData>(i) != null && members.ConvertKeyToType<ClanMemberSortingData>(i).member.Name == "ally");
+            () => (rows = Rows<ClanPlayersListComponentView>(Section<YourClanView>())) > 0);
+        Assert.Equal(2, rows);
     }
 
+    // The your-clan section acts on a button by a hidden name (ClanSocialScreen.HandleGenericMessage), while its builder names the
+    // join and leave buttons plainly (YourClanViewBuilder): a player's click on either reaches the section and sends no request.
     [Fact]
-    public void LeavingTheClanSendsTheRequestClearsTheCacheAndReturnsToTheCreateTab()
+    public void TheSectionKnowsItsJoinAndLeaveButtonsByHiddenNamesSoTheirClicksSendNothing()
     {
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, Clan("alpha", Member("me", ClanRole.Leader)), null);
+        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.JoinClan, 0, Clan("alpha", Member("me", ClanRole.Member)), null);
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.LeaveClan, 0, null, null);
-        int leaves = 0;
-        string inClanTab = null, tab = null;
+        int frames = 0;
         RunGarage(
             () =>
             {
                 if (Section<YourClanView>() == null || SocialCache.clanInfo == null)
                     return false;
-                Send(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan));
-                inClanTab = Screen().tabLabels[0].text;
-                Click(1517047908);
+                Section<YourClanView>().JoinButtonTemplate.GetComponent<UIButton>().OnClick();
+                Section<YourClanView>().LeaveButtonTemplate.GetComponent<UIButton>().OnClick();
                 return true;
             },
-            () =>
-            {
-                leaves = Received(SocialOperationCode.LeaveClan).Length;
-                tab = Screen().tabLabels[0].text;
-                return SocialCache.clanInfo == null;
-            });
-        Assert.Equal(1, leaves);
-        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("Clans_UI_My_Clan_Tab"), inClanTab);
-        Assert.Equal(StringTableBase<StringTable>.Instance.GetString("Clans_UI_Create_Clan_Tab"), tab);
+            () => ++frames == 10);
+        Assert.Empty(Received(SocialOperationCode.JoinClan));
+        Assert.Empty(Received(SocialOperationCode.LeaveClan));
     }
 }

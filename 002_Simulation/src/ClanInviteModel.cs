@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Mothership;
+using Robocraft.GUI;
 using Svelto.ServiceLayer;
 
 internal sealed class ClanInviteModel : ClanSearchContext
@@ -14,6 +16,8 @@ internal sealed class ClanInviteModel : ClanSearchContext
 	private ResultEntry[] _invitations = new ResultEntry[0];
 
 	private Action _onChanged;
+
+	private readonly List<ExpandeableListHeaderData> _headers = new List<ExpandeableListHeaderData>();
 
 	public ClanInviteModel(ServiceContainer serviceFactory, BrawlModel clanEvents)
 	{
@@ -34,17 +38,17 @@ internal sealed class ClanInviteModel : ClanSearchContext
 
 	public int GetPriority()
 	{
-		return 1;
+		return _headers.Count;
 	}
 
 	public T ConvertKeyToType<T>(int index)
 	{
-		if (index != 0)
+		if (index < 0 || index >= GetPriority())
 		{
 			throw new ClanIndexException(index, GetType().Name);
 		}
-		object invited = HasInvitation();
-		return invited is T ? (T)invited : default(T);
+		object header = _headers[index];
+		return header is T ? (T)header : default(T);
 	}
 
 	public void LoadHeaders(Action onSuccess, Action<ServiceBehaviour> onFailure)
@@ -52,6 +56,7 @@ internal sealed class ClanInviteModel : ClanSearchContext
 		((IServiceRequestFactory)_serviceFactory).Create<IItemRequest>().SetAnswer(new ServiceAnswer<ResultEntry[]>(delegate(ResultEntry[] invitations)
 		{
 			_invitations = invitations;
+			_headers.Clear();
 			onSuccess();
 		}, onFailure)).Execute();
 	}
@@ -71,22 +76,6 @@ internal sealed class ClanInviteModel : ClanSearchContext
 		{
 			yield return null;
 		}
-	}
-
-	private bool HasInvitation()
-	{
-		if (_viewMode != ClanViewMode.AnotherClan)
-		{
-			return false;
-		}
-		foreach (ResultEntry invitation in _invitations)
-		{
-			if (string.Equals(invitation.Description, _clanName, StringComparison.OrdinalIgnoreCase))
-			{
-				return true;
-			}
-		}
-		return false;
 	}
 
 	private void OnInvitationsChanged(ResultEntry invitation, ResultEntry[] invitations)

@@ -53,7 +53,7 @@ internal sealed class ClanSearchController : ClanViewBase
 	{
 		_clanList.LoadHeaders(delegate
 		{
-			DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, string.Empty, string.Empty));
+			DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, ObfuscatedStrings.GetString(1517037625), string.Empty));
 		}, ErrorReporter2.ShowError);
 	}
 }

@@ -10,7 +10,7 @@ internal sealed class GenericTextEntryComponentView : Robocraft.GUI.GenericCompo
 	{
 		if (textInput == null)
 		{
-			textInput = GetComponentInChildren<UIInput>();
+			textInput = GetComponentInChildren<UIInput>(true);
 		}
 	}
 
@@ -22,6 +22,11 @@ internal sealed class GenericTextEntryComponentView : Robocraft.GUI.GenericCompo
 	public void ChangeTextEntryFocus(bool focused)
 	{
 		textInput.isSelected = focused;
+	}
+
+	private void OnSubmit()
+	{
+		((TextEntryComponent)Component).SubmitEntry(textInput.value);
 	}
 
 	public void BubbleMessageUp(GenericComponentMessage message)

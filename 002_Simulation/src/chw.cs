@@ -1,7 +1,7 @@
 using Robocraft.GUI;
 using SocialServiceLayer;
 
-internal sealed class chw : ExpandableListPresenter<ClanInfo>
+internal sealed class chw : ComponentBase<ClanInfo>
 {
 	public override int GetMaxItems()
 	{

@@ -1,6 +1,6 @@
 // The garage scene's clan objects: the clan screen's GUI holder under the canvas root, laid out like the friend screen,
 // and the clan section prefabs its installer builds by name, each template field set to a blank child
-// as the inspector sets it (a widget for the areas the lists anchor under).
+// as the inspector sets it (a widget for the areas the lists anchor under, a button or an input for the button and text entry templates).
 using System.Reflection;
 using Mothership;
 using UnityEngine;
@@ -31,6 +31,8 @@ public static class GarageSceneClans
         foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             if (field.FieldType == typeof(GameObject))
                 field.SetValue(view, field.Name.EndsWith("ContainerArea") ? Widget<UIWidget>(view.gameObject, field.Name).gameObject
-                    : field.Name.EndsWith("Label") ? Widget<UILabel>(view.gameObject, field.Name).gameObject : Child(view.gameObject, field.Name));
+                    : field.Name.EndsWith("Label") ? Widget<UILabel>(view.gameObject, field.Name).gameObject
+                    : field.Name.EndsWith("ButtonTemplate") ? Widget<UIButton>(view.gameObject, field.Name).gameObject
+                    : field.Name.EndsWith("TextEntryTemplate") ? Widget<UIInput>(view.gameObject, field.Name).gameObject : Child(view.gameObject, field.Name));
     }
 }

@@ -27,12 +27,30 @@ namespace Mothership
 			}
 			else if (message is SocialMessage)
 			{
+				ClanSectionType activated;
+				if (ActivatedSection(((SocialMessage)message).messageDispatched, out activated))
+				{
+					if (activated == SectionType)
+						_controller.Show();
+					else if (gameObject.activeSelf)
+						_controller.Hide();
+				}
 				_controller.HandleSocialMessage((SocialMessage)message);
 			}
 			else
 			{
 				_controller.HandleMessage(message);
 			}
+		}
+
+		// The section a tab's activate message (ClanScreenPresenter.ActivateSection) shows.
+		private static bool ActivatedSection(SocialMessageType type, out ClanSectionType section)
+		{
+			section = type == SocialMessageType.ActivateCreateClanTab ? ClanSectionType.CreateClan
+				: type == SocialMessageType.ActivateSearchClansTab ? ClanSectionType.SearchClan
+				: type == SocialMessageType.ActivateClanInvitesTab ? ClanSectionType.ClanInvites : ClanSectionType.YourClan;
+			return type == SocialMessageType.ActivateCreateClanTab || type == SocialMessageType.ActivateSearchClansTab
+				|| type == SocialMessageType.ActivateClanInvitesTab || type == SocialMessageType.ActivateYourClanTab || type == SocialMessageType.ActivateClanTab;
 		}
 
 		public void DispatchGenericMessage(GenericComponentMessage message)

@@ -35,7 +35,7 @@ public class GarageBuildingTests
     {
         var cubes = new Dictionary<string, Hashtable>
         {
-            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 }, { (byte)CubeDataParameterCode.ItemId, 4 } } },
             { "2", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
             { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemLevel, 1 } } },
         };
@@ -112,14 +112,16 @@ public class GarageBuildingTests
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
 
-    // Places the cube at a cell, turns to paint mode, picks the palette's second colour and paints the cube (frames 3 to 10).
-    void PlaceAndPaint()
+    // Places the cube at a cell (unless it is loaded there), turns to paint mode, picks the palette's second colour and paints
+    // the cube (frames 3 to 10).
+    void PlaceAndPaint(bool place = true)
     {
         var palette = new byte[4 + 2 * 10];
         palette[0] = 2;
         palette[14] = 200;
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
-        Click(3, 0, new Int3(10, 0, 10));
+        if (place)
+            Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
         _steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
         _steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
@@ -135,6 +137,36 @@ public class GarageBuildingTests
         string output = Run(12);
         Assert.True(cube != null && cube.colourIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
+    }
+
+    // The garage loads robot 7 with one cube: the player paints it, turns back to build mode and removes it.
+    [Fact]
+    public void ALoadedCubeIsPaintedAndRemoved()
+    {
+        int colourIndex = -1, left = -1;
+        ServeRobot(Cube);
+        PlaceAndPaint(false);
+        _steps[11] = () => colourIndex = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().colourIndex;
+        Press(12, 1517081022);
+        Click(14, 1, new Int3(10, 0, 10));
+        _steps[16] = () => left = TestHost.Build<CubeWorld>().GetActiveCount();
+        string output = Run(17);
+        Assert.True(colourIndex == 1, output);
+        Assert.True(left == 0, output);
+    }
+
+    // The served power curve's maximum is 400 CPU and cube 1's CPU rating (the catalogue's item id) 4. The garage counts the
+    // ten owned cubes as in use (CubeInventory's first answer) and the placed one: once its half-second tween has run, the
+    // HUD's CPU gauge is filled to 44 / 400.
+    [Fact]
+    public void TheCpuGaugeShowsThePlacedCubesShareOfTheServedMaximum()
+    {
+        float filled = -1f;
+        GameServerStandIn.RegisterResponse(51, 0, new Dictionary<byte, object> { { 61, new Hashtable { { (byte)PowerCurveParameterCode.MaxPower, 400 } } } }, null);
+        Click(3, 0, new Int3(10, 0, 10));
+        _steps[40] = () => filled = UnityEngine.Object.FindObjectOfType<Mothership.GUI.HUDCPUPowerGauge>().CurrentCpuSlider.fillAmount;
+        string output = Run(41);
+        Assert.True(Mathf.Approximately(0.11f, filled), output);
     }
 
     [Fact]
@@ -159,25 +191,31 @@ public class GarageBuildingTests
         Assert.True(mirrored, output);
     }
 
-    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2.
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2: the chassis tab lists 1, the driving tab 2.
     [Fact]
     public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
     {
-        var listed = new List<uint>();
+        var listed = new List<uint>[] { new List<uint>(), new List<uint>() };
         Mothership.Inventory.CubeSelector selector = null;
         _steps[3] = () =>
         {
             TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
             selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
         };
-        _steps[4] = () => selector.transform.Find("Chassis").GetComponent<UIButton>().OnClick();
-        _steps[6] = () =>
+        for (int tab = 0; tab < 2; tab++)
         {
-            foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
-                listed.Add(cell.cube.ID);
-        };
-        string output = Run(7, 2);
-        Assert.True(listed.Count == 1 && listed[0] == Cube, output);
+            List<uint> cells = listed[tab];
+            string category = tab == 0 ? "Chassis" : "Driving";
+            _steps[4 + 3 * tab] = () => selector.transform.Find(category).GetComponent<UIButton>().OnClick();
+            _steps[6 + 3 * tab] = () =>
+            {
+                foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
+                    cells.Add(cell.cube.ID);
+            };
+        }
+        string output = Run(10, 2);
+        Assert.True(listed[0].SequenceEqual(new[] { Cube }), output);
+        Assert.Equal(new[] { 2u }, listed[1]);
     }
 
     // The garage loads robot 7, empty; saving sends its cubes (op 41) and their colours (op 32), one colour index a cube.
@@ -264,13 +302,13 @@ public class GarageBuildingTests
         Assert.True(built == 1, output);
     }
 
-    // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
+    // The garage loads robot 7 with one cube: clicking it aims at its top face, and the next cube goes on top of it and joins
     // the robot.
     [Fact]
-    public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
+    public void TheBuildInputOnALoadedCubePlacesTheNextCubeOnItsFace()
     {
         bool stacked = false;
-        Click(4, 0, new Int3(10, 0, 10));
+        ServeRobot(Cube);
         Click(16, 0, new Int3(10, 0, 10));
         _steps[18] = () => stacked = TestHost.Build<CubeWorld>().HasCube(new Int3(10, 1, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2
             && !TestHost.Build<StructureConnectivity>().HasMultipleGroups();

@@ -67,25 +67,33 @@ public class BattlePlayTests
     // A robot of a cube of type 1 and, on top of it, the host's plasma weapon cube (type 3), which the catalogue serves with its category and size.
     static readonly byte[] PlasmaRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 1, 0, 0, 0 };
 
-    // Holding fire reaches the weapons' cooldown: the local machine's plasma weapon is its selected weapon and its fire request
-    // passes the cooldown check (the weapon has no stats: see README).
+    // Holding fire selects the local machine's plasma weapon and fires it: its cooldown, the served time between shots, is spent;
+    // held on while the weapon cools down it does not fire again, and once fire is released it fires no more.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameCompositionRoot2")]
-    public void HoldingFireSelectsTheWeaponAndPassesItsCooldown(string root)
+    public void HoldingFireSpendsTheWeaponsCooldownAndReleasingStopsIt(string root)
     {
         StartBattle(root, () =>
         {
             var engines = (System.Collections.IDictionary)TestHost.Field(TestHost.BattleContainer(root).Build<Svelto.ECS.IEntityFactory>(), "_enginesByNodeType");
             object cooldown = Assert.Single((Svelto.ECS.INodeEngine<Svelto.ECS.INode>[])TestHost.Field(engines[typeof(ActorNode)], "_buffer"), engine => engine is WeaponCooldownEngine);
-            Assert.Equal(0f, (float)TestHost.Field(cooldown, "_nextFireTime"));
-            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
+            Rewired.Player player = Rewired.ReInput.players.GetPlayer(0);
+            player.SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
             for (int frame = 0; frame < 2; frame++)
                 EngineLoop.RunFrame();
             var weapon = (ActorInput)LocalMachine().GetComponentInChildren<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
             var group = (ItemCooldownTracker)Assert.Single(((System.Collections.IDictionary)TestHost.Field(cooldown, "_nodesPerGroup")).Values);
             Assert.Same(weapon.itemDescriptor, group.GetCurrentItem());
-            Assert.True((float)TestHost.Field(cooldown, "_nextFireTime") > 0f);
+            float spent = group.cooldownDurations[weapon.itemDescriptor];
+            Assert.InRange(spent, 0.45f, 0.5f);
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            Assert.InRange(group.cooldownDurations[weapon.itemDescriptor], 0.01f, spent - 0.1f);
+            player.SetAxis(CharacterInputAxis.FIRE_1.ToString(), 0f);
+            for (int frame = 0; frame < 40; frame++)
+                EngineLoop.RunFrame();
+            Assert.True(group.cooldownDurations[weapon.itemDescriptor] <= 0f);
         }, robot: PlasmaRobot);
     }
 

@@ -1,4 +1,4 @@
-internal sealed class AimStats
+internal sealed class AimStats : UnityEngine.MonoBehaviour
 {
     float _baseInaccuracy;
     float _baseAirInaccuracy;

@@ -173,6 +173,7 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 			FireInputEngine fireInputEngine = _container.Inject(new FireInputEngine(playerShooting, new IntraNamespaceBoolObserver(new FlagObservable())));
 			enginesRoot.AddEngine(fireInputEngine);
 			tickables.Add(fireInputEngine);
+			enginesRoot.AddEngine(_container.Inject(new WeaponStatsSyncEngine()));
 			ObserverHost weaponFired = new ObserverHost();
 			WeaponCooldownEngine weaponCooldownEngine = _container.Inject(new WeaponCooldownEngine(weaponFired, new IntObservable6(), new IntObserver3(playerShooting), new IntegerObserver2(new IntEventChannel())));
 			enginesRoot.AddEngine(weaponCooldownEngine);

@@ -68,6 +68,9 @@ public static class BattleSceneRoots
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "7", new Hashtable() },
             { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemCategory, (int)ItemCategory.PlasmaCannon }, { (byte)CubeDataParameterCode.ItemSize, (int)ItemSize.Small } } } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
+        GameServerStandIn.RegisterResponse(47, 0, new Dictionary<byte, object> { { 57, new Dictionary<string, Hashtable> { { EntityGroupMapper.GetGroupId(ItemCategory.PlasmaCannon, ItemSize.Small).ToString(), new Hashtable
+            { { ObfuscatedStrings.GetString(1517130376), 100 }, { ObfuscatedStrings.GetString(1517130771), 0.5 }, { ObfuscatedStrings.GetString(1517132276), new[] { 1f } } } } } } }, null);
+        new RelationRegistrar().Create<ICompletionTask>().Execute();
         GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";
         new PlatformInfo().SetGameMode(GameModeType.TeamDeathMatch, "map");

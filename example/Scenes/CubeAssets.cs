@@ -14,6 +14,7 @@ internal static class CubeAssets
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
         plasma.AddComponent<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
+        plasma.AddComponent<AimStats>();
     }
 
     public static CubeInstance Cube(uint id, CubeCategory category)

@@ -64,6 +64,25 @@ public class DamageTests
         });
     }
 
+    // Another player's shot (the battle server's DestroyCube) on the local robot's only cube: the client reports its machine destroyed.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    public void AMachineWhoseLastCubeIsDestroyedIsReportedDestroyed(string root)
+    {
+        BattlePlayTests.StartBattle(root, () =>
+        {
+            Send(Network.Events.NetworkEvent.RegisterNewMachine, new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize());
+            int machineId = BattlePlayTests.LocalMachine().machineId;
+            var shot = new ShotMessage { shooterId = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => !owner.ownedByMe).machineId };
+            shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 0, 0) });
+            Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
+            Assert.Empty(Cubes(root, machineId).GetPendingCubes());
+            Assert.Contains(BattleServerStandIn.ReceivedMessages(), sent => sent.Key == (short)(1000 + (int)Network.Events.NetworkEvent.MachineDestroyed));
+        });
+    }
+
     // After a DestroyCube shot, the battle server's HealSelf shot on the two lost cubes brings them back whole and active.
     [Theory]
     [InlineData("GameInstaller2")]

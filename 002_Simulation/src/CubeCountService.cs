@@ -28,6 +28,9 @@ internal sealed class CubeCountService
     [Inject]
     internal IPlayerValidator HitRegistry { private get; set; }
 
+    [Inject]
+    internal MachineEventRelay ShotEvents { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -88,6 +91,17 @@ internal sealed class CubeCountService
         }
         HitRegistry.wat(_destroyedCubes, _damagedCubes, targetType, machineId);
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
+        WeaponTargetState state = new WeaponTargetState();
+        state.Reset();
+        state.primaryIndex = TargetIndex.HasLink(targetType, shooterId) ? TargetIndex.GetValue(targetType, shooterId) : shooterId;
+        state.secondaryIndex = playerId;
+        state.isVisible = true;
+        state.isLocked = cubeWorld.GetPendingCubes().Count == 0;
+        state.targetType = targetType;
+        state.primaryHits = _destroyedCubes;
+        state.secondaryHits = _damagedCubes;
+        state.weaponState = cubeWorld;
+        ShotEvents.HandleShot(ref state);
         return true;
     }
 }

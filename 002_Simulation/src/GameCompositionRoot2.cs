@@ -268,6 +268,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Build<StartupResetter>();
         GetContainer().Build<StatsReporter>();
         GetContainer().Build<MatchStatsCollector>();
+        GetContainer().Build<PlayerSpawnTrigger>();
         GetContainer().Build<IStartupTask>().SetDataReadyCallback(new Action<SessionData>((SessionData sessionData) =>
         {
             serviceWiring = new ServiceWiring(GetContainer());

@@ -138,6 +138,7 @@ internal sealed class GameInstaller2 : InstallerBase
     {
         GetContainer().Build<CubeRewardHandler>();
         GetContainer().Build<SessionStarter>();
+        GetContainer().Build<PlayerSpawnTrigger>();
         GetContainer().Build<IStartupTask>().SetDataReadyCallback(sessionData =>
         {
             serviceWiring = new ServiceWiring(GetContainer());

@@ -175,6 +175,7 @@ internal abstract class GameInstallerBase : InstallerBase
 			gameLauncher.Launch();
 		});
 		GetContainer().Build<ClientUnregisterListener>();
+		GetContainer().Build<PlayerSpawnTrigger>();
 	}
 
 	protected override void OnInstallComplete()

@@ -79,6 +79,8 @@ internal abstract class InstallerBase : ICompositionRoot, IUnityContextHierarchy
 		_container.BindSelf<TargetingService>();
 		_container.Bind<IPlayerValidator>().AsSingle<PlayerValidator>();
 		_container.BindSelf<ActiveTargetChecker>();
+		_container.BindSelf<MachineEventRelay>();
+		_container.BindSelf<CounterMap>();
 		_container.BindSelf<TargetHandlerRegistry2>();
 		_container.Bind<IDamageReceiver>().AsSingle<RaceProgressTracker>();
 		IntObservable3 becameInvisible = new IntObservable3();

@@ -30,24 +30,18 @@ public class GarageBuildingTests
         _steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds the cubes (one by default), each with its blank prefab; the player owns the first ones and has picked the first.
-    string Run(int frames, uint catalogued = 1, int owned = 1)
+    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (a chassis, a clone of 1); the player owns the first ones and has picked the first.
+    string Run(int frames, int owned = 1)
     {
-        var cubes = new Dictionary<string, Hashtable>();
-        var inventory = new Dictionary<int, int>();
-        for (uint id = Cube; id < Cube + catalogued; id++)
+        var cubes = new Dictionary<string, Hashtable>
         {
-            cubes.Add(id.ToString(), new Hashtable { { "itemWidth", 100 } });
-            if (id < Cube + owned)
-                inventory.Add((int)id, 10);
-            var prefab = new GameObject(id.ToString());
-            CubeInstance instance = prefab.AddComponent<CubeInstance>();
-            instance.editorCube = new GameObject("EditorCube", typeof(BoxCollider));
-            instance.simulationCube = new GameObject("SimulationCube", typeof(BoxCollider));
-            instance.editorCube.transform.parent = instance.simulationCube.transform.parent = prefab.transform;
-            UnityEngine.Object.DontDestroyOnLoad(prefab);
-            Resources.Register(prefab.name, prefab);
-        }
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "2", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemLevel, 1 } } },
+        };
+        var inventory = new Dictionary<int, int>();
+        for (int id = (int)Cube; id < Cube + owned; id++)
+            inventory.Add(id, 10);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
         _steps[2] = () => TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
@@ -118,14 +112,16 @@ public class GarageBuildingTests
         Assert.True(Mathf.Approximately(90f, Mathf.Round(angle)), output);
     }
 
-    // Places the cube at a cell, turns to paint mode, picks the palette's second colour and paints the cube (frames 3 to 10).
-    void PlaceAndPaint()
+    // Places the cube at a cell (unless it is loaded there), turns to paint mode, picks the palette's second colour and paints
+    // the cube (frames 3 to 10).
+    void PlaceAndPaint(bool place = true)
     {
         var palette = new byte[4 + 2 * 10];
         palette[0] = 2;
         palette[14] = 200;
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, palette } }, null);
-        Click(3, 0, new Int3(10, 0, 10));
+        if (place)
+            Click(3, 0, new Int3(10, 0, 10));
         Press(5, 1517080997);
         _steps[7] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), -1f);
         _steps[8] = () => Rewired.ReInput.players.GetPlayer(0).SetAxis(ObfuscatedStrings.GetString(1517080897), 0f);
@@ -141,6 +137,22 @@ public class GarageBuildingTests
         string output = Run(12);
         Assert.True(cube != null && cube.colourIndex == 1, output);
         Assert.Equal(200, ((Color32)cube.colour.GetPrimaryColor()).r);
+    }
+
+    // The garage loads robot 7 with one cube: the player paints it, turns back to build mode and removes it.
+    [Fact]
+    public void ALoadedCubeIsPaintedAndRemoved()
+    {
+        int colourIndex = -1, left = -1;
+        ServeRobot(Cube);
+        PlaceAndPaint(false);
+        _steps[11] = () => colourIndex = TestHost.Build<CubeWorld>().GetCubeEntry(new Int3(10, 0, 10)).GetBlock().colourIndex;
+        Press(12, 1517081022);
+        Click(14, 1, new Int3(10, 0, 10));
+        _steps[16] = () => left = TestHost.Build<CubeWorld>().GetActiveCount();
+        string output = Run(17);
+        Assert.True(colourIndex == 1, output);
+        Assert.True(left == 0, output);
     }
 
     [Fact]
@@ -165,7 +177,7 @@ public class GarageBuildingTests
         Assert.True(mirrored, output);
     }
 
-    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2. The categories come from the cube assets, set here as they would.
+    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2.
     [Fact]
     public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
     {
@@ -173,8 +185,6 @@ public class GarageBuildingTests
         Mothership.Inventory.CubeSelector selector = null;
         _steps[3] = () =>
         {
-            for (uint id = Cube; id < Cube + 3; id++)
-                TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(id)).cubeData.category = id == 2 ? CubeCategory.Driving : CubeCategory.Chassis;
             TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.CubeSelector);
             selector = TestHost.Build<Mothership.CubeSelectionPresenter>().GetCubeSelector(ScreenType.LibraryStandard);
         };
@@ -184,7 +194,7 @@ public class GarageBuildingTests
             foreach (SetCurrentCubeTypeCommand cell in selector.GetComponentsInChildren<SetCurrentCubeTypeCommand>())
                 listed.Add(cell.cube.ID);
         };
-        string output = Run(7, 3, 2);
+        string output = Run(7, 2);
         Assert.True(listed.Count == 1 && listed[0] == Cube, output);
     }
 
@@ -272,19 +282,13 @@ public class GarageBuildingTests
         Assert.True(built == 1, output);
     }
 
-    // Clicking the placed cube again, once it has landed, aims at its top face: the next cube goes on top of it and joins
-    // the robot. A cube's connection points come with its asset; the test gives the catalogue's cube one up and one down.
+    // The garage loads robot 7 with one cube: clicking it aims at its top face, and the next cube goes on top of it and joins
+    // the robot.
     [Fact]
-    public void TheBuildInputOnACubePlacesTheNextCubeOnItsFace()
+    public void TheBuildInputOnALoadedCubePlacesTheNextCubeOnItsFace()
     {
         bool stacked = false;
-        _steps[3] = () =>
-        {
-            List<ConnectionPoint> points = TestHost.Build<ConfigProvider>().TryGetCubeTypeData(new CubeTypeID(Cube)).cubeData.connectionPoints;
-            points.Add(new ConnectionPoint { direction = Vector3.up });
-            points.Add(new ConnectionPoint { direction = Vector3.down });
-        };
-        Click(4, 0, new Int3(10, 0, 10));
+        ServeRobot(Cube);
         Click(16, 0, new Int3(10, 0, 10));
         _steps[18] = () => stacked = TestHost.Build<CubeWorld>().HasCube(new Int3(10, 1, 10)) && TestHost.Build<CubeWorld>().GetActiveCount() == 2
             && !TestHost.Build<StructureConnectivity>().HasMultipleGroups();

@@ -72,11 +72,15 @@ public class DamageTests
         });
     }
 
-    // After a DestroyCube shot, the battle server's HealSelf shot on the two lost cubes brings them back whole and active.
+    // After a DestroyCube shot, the battle server's heal shot (HealSelf in practice, HealSelfResponse online) on the two lost
+    // cubes brings them back whole and active.
     [Theory]
-    [InlineData("GameInstaller2")]
-    [InlineData("GameCompositionRoot2")]
-    public void AHealShotRestoresTheDestroyedCubes(string root)
+    [InlineData("GameInstaller2", Network.Events.NetworkEvent.HealSelf)]
+    [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.HealSelf)]
+    [InlineData("GameInstaller", Network.Events.NetworkEvent.HealSelfResponse)]
+    [InlineData("AppInstaller", Network.Events.NetworkEvent.HealSelfResponse)]
+    [InlineData("GameCompositionRoot", Network.Events.NetworkEvent.HealSelfResponse)]
+    public void AHealShotRestoresTheDestroyedCubes(string root, Network.Events.NetworkEvent heal)
     {
         StartTower(root, () =>
         {
@@ -86,12 +90,12 @@ public class DamageTests
             shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
             Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
             Assert.Equal(2, cubes.GetPendingCubes().Count);
-            var heal = new HardwareTargetPacket(machineId, new List<HitTarget>
+            var healShot = new HardwareTargetPacket(machineId, new List<HitTarget>
             {
-                new HitTarget { cell = new Byte3(0, 2, 0), vko = 1000 },
-                new HitTarget { cell = new Byte3(0, 3, 0), vko = 1000 },
+                new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0), vko = 1000 },
+                new HitTarget { targetId = machineId, cell = new Byte3(0, 3, 0), vko = 1000 },
             }, Simulation.Hardware.Weapons.TargetType.Player);
-            Send(Network.Events.NetworkEvent.HealSelf, heal.Serialize());
+            Send(heal, healShot.Serialize());
             Assert.Equal(4, cubes.GetPendingCubes().Count);
             Block top = cubes.GetCubeEntry(new Byte3(0, 3, 0)).GetBlock();
             Assert.Equal(top.maxHealth, top.health);

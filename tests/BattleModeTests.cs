@@ -66,6 +66,31 @@ public class BattleModeTests
         });
     }
 
+    // Once the battle server's game start time has come (online) and the local machine has spawned, Escape, as the player's
+    // input map reads it, opens the pause menu, and its Quit loads the garage.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameInstaller2")]
+    public void EscapeOpensThePauseMenuAndItsQuitLoadsTheGarage(string root)
+    {
+        BattlePlayTests.StartBattle(root, () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.TimeToGameStart), new EventMessage { data = new SessionSaveData(5f).Serialize() });
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), true);
+            EngineLoop.RunFrame();
+            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), false);
+            Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
+            EngineLoop.RunFrame();
+            string loaded = null;
+            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
+            GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
+            Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
+        });
+    }
+
     // Quit in the pause menu leaves the battle: the host is asked for the garage scene by name.
     [Fact]
     public void QuitInThePauseMenuLoadsTheGarage()

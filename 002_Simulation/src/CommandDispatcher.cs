@@ -39,9 +39,9 @@ sealed class CommandDispatcher : ConnectionDispatcher
 			for (int i = commands.Count - 1; i >= 0; i--)
 			{
 				ICommand command = commands[i];
-				if (command is IInjectableCommand)
+				if (command is IInjectableCommand<object>)
 				{
-					(command as IInjectableCommand).Inject(args[0]);
+					(command as IInjectableCommand<object>).Inject(args[0]);
 				}
 				else if (command is IMultiInjectableCommand)
 				{

@@ -66,6 +66,7 @@ internal abstract class GameInstallerBase : InstallerBase
 		GetContainer().Bind<EventHub>().AsSingle<EventHub>(new EventHub());
 		GetContainer().BindSelf<TutorialEventHub>();
 		GetContainer().BindSelf<TwoFloatNotifier>();
+		GetContainer().BindSelf<Lifecycle>();
 
 		if(_useBattleServersFromLogin == true)
 		{

@@ -10,7 +10,7 @@ internal sealed class Lifecycle
     public void pxe(float remaining)
     {
         _remaining = remaining;
-        if (!_started && remaining > 0f)
+        if (!_started)
         {
             _started = true;
             OnStarted();
@@ -19,7 +19,7 @@ internal sealed class Lifecycle
 
     public bool IsActive()
     {
-        return _started && _remaining > 0f;
+        return _started;
     }
 
     public void Restart()

@@ -331,6 +331,7 @@ internal sealed class MachineSpawnCommand : ICommand, IInjectableCommand, IInjec
 		this.TeamAssigner.Register(gameId, username);
 		this.MachineRegistry.Add(gameId, this.startArgs.boltCount);
 		this.SpawnTracker.RegisterTeam(TargetType.Player, gameId, playerId);
+		this.SpawnTracker.RegisterTarget(TargetType.Player, gameId, gameId);
 		this.HealthSystem.Add(TargetType.Player, gameId);
 		this.AccountSync.Register(gameId, username);
 	}

@@ -264,7 +264,7 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 		if (next != null)
 		{
 			ScreenOpenResult result = next.Show();
-			if (result != ScreenOpenResult.Fail)
+			if (result != ScreenOpenResult.Fail && result != ScreenOpenResult.Hide)
 			{
 				_currentScreen = screen;
 				_shortCutMode = next.GetShortCutMode();

@@ -20,6 +20,8 @@ public static partial class BattleScene
         PauseMenu(root);
         SpawnPoints(root);
         Widget<SimulationCamera>(root, "SimulationCamera");
+        if (name == "GameInstaller2")
+            Widget<SimulationTutorialScreen>(root, "SimulationTutorialScreen");
         root.AddComponent(context);
     }
 

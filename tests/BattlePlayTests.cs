@@ -39,7 +39,8 @@ public class BattlePlayTests
         });
     }
 
-    // The robot's cube carries a wheel: holding forward drives it through the local machine's hover controller.
+    // The robot is one wheel cube (type 2): once the battle server's game start time has come, holding forward drives the wheel
+    // through the local machine's hover controller, and an online root sends the changed input to the battle server.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("GameCompositionRoot2")]
@@ -50,18 +51,14 @@ public class BattlePlayTests
     {
         StartBattle(root, () =>
         {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.TimeToGameStart), new EventMessage { data = new SessionSaveData(5f).Serialize() });
             Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
             Assert.True(LocalMachine().GetComponentInChildren<CubeWheel>().wheelCollider.motorTorque > 0f);
-        }, cube =>
-        {
-            CubeWheel wheel = cube.AddComponent<CubeWheel>();
-            wheel.wheelCollider = cube.AddComponent<WheelCollider>();
-            wheel.maxTorque = 10f;
-            wheel.maxRPM = 100f;
-            wheel.currentMaxSpeed = 10f;
-        });
+            if (!root.EndsWith("2"))
+                Assert.Contains(BattleServerStandIn.ReceivedMessages(), sent => sent.Key == (short)(1000 + (int)Network.Events.NetworkEvent.OnPlayerInputChanged));
+        }, robot: new byte[] { 1, 0, 0, 0, 2, 0, 0, 0, 0, 0, 0, 0, 0 });
     }
 
     // Holding fire reaches the local machine's fire input, where the weapons read it.

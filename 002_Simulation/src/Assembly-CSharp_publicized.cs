@@ -823,6 +823,7 @@ internal sealed class AppInstaller : GameInstallerBase
         tickables.Add(pingSelectorController);
         CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
         GetGuiEnginesRoot().AddComponent(characterInputRelay);
+        GetGuiEnginesRoot().AddComponent(GetContainer().Inject(new PlayerMovementInputEventContext()));
         CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
         GetGuiEnginesRoot().AddComponent(cooldownTimer);
     }

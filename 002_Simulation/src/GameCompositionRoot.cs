@@ -143,6 +143,8 @@ internal sealed class GameCompositionRoot : GameInstallerBase
         var characterInputRelay = GetContainer().Build<CharacterInputRelay>();
         GetGuiEnginesRoot().AddComponent(characterInputRelay);
 
+        GetGuiEnginesRoot().AddComponent(GetContainer().Inject(new PlayerMovementInputEventContext()));
+
         var cooldownTimer = GetContainer().Build<CooldownTimer>();
         GetGuiEnginesRoot().AddComponent(cooldownTimer);
     }

@@ -220,6 +220,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
 
         CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
         GetGuiEnginesRoot().AddComponent(characterInputRelay);
+        GetGuiEnginesRoot().AddComponent(GetContainer().Inject(new PlayerMovementInputEventContext()));
 
         CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
         GetGuiEnginesRoot().AddComponent(cooldownTimer);

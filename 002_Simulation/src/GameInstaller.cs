@@ -66,6 +66,7 @@ internal sealed class GameInstaller : GameInstallerBase
 		this.GetContainer().Inject(new ErrorCodeProvider());
 		CharacterInputRelay characterInputRelay = this.GetContainer().Build<CharacterInputRelay>();
 		this.GetGuiEnginesRoot().AddComponent(characterInputRelay);
+		this.GetGuiEnginesRoot().AddComponent(this.GetContainer().Inject(new PlayerMovementInputEventContext()));
 		CooldownTimer cooldownTimer = this.GetContainer().Build<CooldownTimer>();
 		this.GetGuiEnginesRoot().AddComponent(cooldownTimer);
 	}

@@ -62,7 +62,7 @@ public static class BattleSceneRoots
         }, null);
         new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() } } } }, null);
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "2", new Hashtable() } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
         GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";

@@ -9,7 +9,17 @@ internal static class CubeAssets
     public static void RegisterPrefabs()
     {
         Cube(1, CubeCategory.Chassis);
-        Cube(2, CubeCategory.Driving);
+        Wheel(Cube(2, CubeCategory.Driving).simulationCube);
+    }
+
+    // A wheel's movement part, on the simulation cube where the movement engines find it.
+    static void Wheel(GameObject cube)
+    {
+        CubeWheel wheel = cube.AddComponent<CubeWheel>();
+        wheel.wheelCollider = cube.AddComponent<WheelCollider>();
+        wheel.maxTorque = 10f;
+        wheel.maxRPM = 100f;
+        wheel.currentMaxSpeed = 10f;
     }
 
     public static CubeInstance Cube(uint id, CubeCategory category)

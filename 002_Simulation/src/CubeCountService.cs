@@ -99,10 +99,18 @@ internal sealed class CubeCountService
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
         if (targetType == TargetType.Player)
             Statistics.UpdatePlayerCubes(shooterId, playerId, _destroyedCubes, _damagedCubes);
-        var shot = new WeaponTargetState { targetType = targetType, primaryIndex = TargetIndex.GetValue(targetType, shooterId), secondaryIndex = playerId,
-            primaryHits = _destroyedCubes, secondaryHits = _damagedCubes, weaponState = cubeWorld, body = PhysicsBodies.GetRigidbody(targetType, machineId),
-            isLocked = cubeWorld.GetPendingCubes().Count == 0 };
-        ShotEvents.HandleShot(ref shot);
+        WeaponTargetState state = new WeaponTargetState();
+        state.Reset();
+        state.primaryIndex = TargetIndex.HasLink(targetType, shooterId) ? TargetIndex.GetValue(targetType, shooterId) : shooterId;
+        state.secondaryIndex = playerId;
+        state.isVisible = true;
+        state.isLocked = cubeWorld.GetPendingCubes().Count == 0;
+        state.targetType = targetType;
+        state.primaryHits = _destroyedCubes;
+        state.secondaryHits = _damagedCubes;
+        state.weaponState = cubeWorld;
+        state.body = PhysicsBodies.GetRigidbody(targetType, machineId);
+        ShotEvents.HandleShot(ref state);
         return true;
     }
 }

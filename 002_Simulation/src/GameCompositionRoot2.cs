@@ -220,6 +220,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
 
         CharacterInputRelay characterInputRelay = GetContainer().Build<CharacterInputRelay>();
         GetGuiEnginesRoot().AddComponent(characterInputRelay);
+        GetGuiEnginesRoot().AddComponent(GetContainer().Inject(new PlayerMovementInputEventContext()));
 
         CooldownTimer cooldownTimer = GetContainer().Build<CooldownTimer>();
         GetGuiEnginesRoot().AddComponent(cooldownTimer);
@@ -268,6 +269,7 @@ internal sealed class GameCompositionRoot2 : InstallerBase
         GetContainer().Build<StartupResetter>();
         GetContainer().Build<StatsReporter>();
         GetContainer().Build<MatchStatsCollector>();
+        GetContainer().Build<PlayerSpawnTrigger>();
         GetContainer().Build<IStartupTask>().SetDataReadyCallback(new Action<SessionData>((SessionData sessionData) =>
         {
             serviceWiring = new ServiceWiring(GetContainer());

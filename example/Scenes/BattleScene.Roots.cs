@@ -69,7 +69,7 @@ public static class BattleSceneRoots
         }, null);
         new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "7", new Hashtable() },
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "2", new Hashtable() }, { "7", new Hashtable() },
             { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemCategory, (int)ItemCategory.PlasmaCannon }, { (byte)CubeDataParameterCode.ItemSize, (int)ItemSize.Small } } } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
         GameServerStandIn.RegisterResponse(47, 0, new Dictionary<byte, object> { { 57, new Dictionary<string, Hashtable> { { EntityGroupMapper.GetGroupId(ItemCategory.PlasmaCannon, ItemSize.Small).ToString(), new Hashtable

@@ -9,12 +9,22 @@ internal static class CubeAssets
     public static void RegisterPrefabs()
     {
         Cube(1, CubeCategory.Chassis);
-        Cube(2, CubeCategory.Driving);
+        Wheel(Cube(2, CubeCategory.Driving).simulationCube);
         GameObject plasma = Cube(3, CubeCategory.Hardware).simulationCube;
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
         plasma.AddComponent<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
         plasma.AddComponent<AimStats>();
+    }
+
+    // A wheel's movement part, on the simulation cube where the movement engines find it.
+    static void Wheel(GameObject cube)
+    {
+        CubeWheel wheel = cube.AddComponent<CubeWheel>();
+        wheel.wheelCollider = cube.AddComponent<WheelCollider>();
+        wheel.maxTorque = 10f;
+        wheel.maxRPM = 100f;
+        wheel.currentMaxSpeed = 10f;
     }
 
     public static CubeInstance Cube(uint id, CubeCategory category)

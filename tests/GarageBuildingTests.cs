@@ -218,7 +218,8 @@ public class GarageBuildingTests
         Assert.Equal(new[] { 2u }, listed[1]);
     }
 
-    // The garage loads robot 7, empty; saving sends its cubes (op 41) and their colours (op 32), one colour index a cube.
+    // The garage loads robot 7, empty; the battle key opens the battle dialogue, which saves its cubes (op 41) and their
+    // colours (op 32), one colour index a cube.
     [Fact]
     public void ThePaintedColourIsSavedWithTheRobot()
     {
@@ -226,10 +227,10 @@ public class GarageBuildingTests
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         PlaceAndPaint();
-        _steps[11] = () => TestHost.Build<MothershipSessionController>().ForceSave(null);
+        Press(11, 1517086637);
         OperationRequest colours = null;
-        _steps[13] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
-        string output = Run(14);
+        _steps[15] = () => colours = GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).LastOrDefault(r => r.OperationCode == 32);
+        string output = Run(16);
         Assert.True(colours != null && (int)colours.Parameters[31] == 7, output);
         Assert.Equal(new byte[] { 1 }, (byte[])colours.Parameters[33]);
     }
@@ -262,7 +263,8 @@ public class GarageBuildingTests
         return (refused, battleEnabled);
     }
 
-    // The garage loads robot 7: the cubes of the given types, in a row from cell (10, 0, 10).
+    // The garage's slots hold robot 7, selected, which the robot request answers for its id or for none (-1), and no other
+    // robot: the cubes of the given types, in a row from cell (10, 0, 10).
     static void ServeRobot(params uint[] cubeTypes)
     {
         var stream = new MemoryStream();
@@ -273,10 +275,14 @@ public class GarageBuildingTests
             writer.Write(cubeTypes[i]);
             writer.Write(new byte[] { (byte)(10 + i), 0, 10, 0, 0 });
         }
-        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        GameServerStandIn.RegisterResponse(40, 0, new Dictionary<byte, object>
         {
-            { 45, 7 }, { 49, stream.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+            { 44, new Dictionary<int, Hashtable> { { 7, GarageRobotTests.Slot("Robot", ControlType.KeyboardControl, false) } } }, { 43, 7 }, { 58, new object[0] }
         }, null);
+        GameServerStandIn.RegisterHandler(43, request => !new[] { -1, 7 }.Contains((int)request.Parameters[45]) ? new OperationResponse { ReturnCode = -1 } : new OperationResponse
+        {
+            Parameters = new Dictionary<byte, object> { { 45, 7 }, { 49, stream.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true } }
+        });
     }
 
     // Test-drive with a robot of one cube: the screen's check passes, the switch to the single-player world loads the

@@ -16,7 +16,6 @@ public class GarageRobotTests : IDisposable
         [Inject] internal CubeWorld Grid { get; set; }
         [Inject] internal MachineLoadController Loader { get; set; }
         [Inject] internal WeaponOrderManager WeaponOrder { get; set; }
-        [Inject] internal MothershipSessionController Session { get; set; }
         [Inject] internal ProfileStore Garage { get; set; }
         [Inject] internal GameSessionState Screens { get; set; }
     }
@@ -78,15 +77,22 @@ public class GarageRobotTests : IDisposable
         return stream.ToArray();
     }
 
+    // The garage's slots hold the robot, selected; the robot request answers it for its id, or for none (-1, the request
+    // sent before the slots are loaded), and no other robot.
     static void ServeRobot(uint robotId, int[] weaponOrder, params uint[] cubeTypes)
     {
-        GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
+        var slots = new Dictionary<int, Hashtable> { { (int)robotId, Slot("Robot", ControlType.KeyboardControl, false) } };
+        GameServerStandIn.RegisterResponse(40, 0, new Dictionary<byte, object> { { 44, slots }, { 43, (int)robotId }, { 58, new object[0] } }, null);
+        GameServerStandIn.RegisterHandler(43, request => !new[] { -1, (int)robotId }.Contains((int)request.Parameters[45]) ? new OperationResponse { ReturnCode = -1 } : new OperationResponse
         {
-            { 45, (int)robotId }, { 49, RobotBytes(cubeTypes) }, { 51, 0 }, { 52, weaponOrder }, { 56, new int[0] }, { 59, 1 }, { 60, true }
-        }, null);
+            Parameters = new Dictionary<byte, object>
+            {
+                { 45, (int)robotId }, { 49, RobotBytes(cubeTypes) }, { 51, 0 }, { 52, weaponOrder }, { 56, new int[0] }, { 59, 1 }, { 60, true }
+            }
+        });
     }
 
-    static Hashtable Slot(string name, ControlType controlType, bool verticalStrafing)
+    internal static Hashtable Slot(string name, ControlType controlType, bool verticalStrafing)
     {
         return new Hashtable
         {
@@ -99,7 +105,8 @@ public class GarageRobotTests : IDisposable
         };
     }
 
-    // Two garage slots, robot 7 selected; robot 7 has three cubes, robot 8 one.
+    // Two garage slots, robot 7 selected; robot 7 has three cubes, robot 8 one; the robot request answers robot 7 also for
+    // no id (-1, before the slots load), and no other robot.
     static void ServeSlotsAndRobots()
     {
         ServeCatalogue();
@@ -108,6 +115,8 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterHandler(43, request =>
         {
             bool second = (int)request.Parameters[45] == 8;
+            if (!second && !new[] { -1, 7 }.Contains((int)request.Parameters[45]))
+                return new OperationResponse { ReturnCode = -1 };
             return new OperationResponse
             {
                 Parameters = new Dictionary<byte, object>
@@ -135,7 +144,8 @@ public class GarageRobotTests : IDisposable
         Probe probe = StartGarage(3);
         Assert.Equal(3, probe.Grid.GetActiveCount());
         SlotNamed("Second").buttonBroadcaster.OnClick();
-        EngineLoop.RunFrame();
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
         Assert.Equal(8, Sent(44).Parameters[48]);
         Assert.Equal(8, Sent(43).Parameters[45]);
         Assert.Equal(1, probe.Grid.GetActiveCount());
@@ -181,16 +191,23 @@ public class GarageRobotTests : IDisposable
     }
 
     [Fact]
-    public void SavingAfterAChangeSendsTheRobotsBytesAndColours()
+    public void RemovingACubeAndOpeningTheBattleDialogueSavesTheRobotsBytesAndColours()
     {
         ServeCatalogue();
         ServeRobot(7, new[] { 3 }, 1, 2, 2);
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         Probe probe = StartGarage(3);
-        probe.Grid.RemoveCube(new Byte3(11, 0, 10));
-        probe.Session.ForceSave(null);
+        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(11, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
+        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
+        Input.SetMouseButton(1, true);
         EngineLoop.RunFrame();
+        Input.SetMouseButton(1, false);
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086637), true);
+        EngineLoop.RunFrame();
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086637), false);
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
         OperationRequest save = Sent(41);
         KeyedItemList cubes = new MachineModel((byte[])save.Parameters[49]).GetCurrentMachineData();
         Assert.Equal(2, cubes.GetCount());

@@ -31,6 +31,12 @@ internal sealed class CubeCountService
     [Inject]
     internal CubeStatistics Statistics { private get; set; }
 
+    [Inject]
+    internal RigidbodyLocator PhysicsBodies { private get; set; }
+
+    [Inject]
+    internal MachineEventRelay ShotEvents { private get; set; }
+
     public void CheckIfEnoughCubesArePlaced(int gridSpot, int placedCubeCount)
     {
         int placed;
@@ -93,6 +99,18 @@ internal sealed class CubeCountService
         DamageEffects.ajfy(shooterId, playerId, _destroyedCubes, _damagedCubes, targetType);
         if (targetType == TargetType.Player)
             Statistics.UpdatePlayerCubes(shooterId, playerId, _destroyedCubes, _damagedCubes);
+        WeaponTargetState state = new WeaponTargetState();
+        state.Reset();
+        state.primaryIndex = TargetIndex.HasLink(targetType, shooterId) ? TargetIndex.GetValue(targetType, shooterId) : shooterId;
+        state.secondaryIndex = playerId;
+        state.isVisible = true;
+        state.isLocked = cubeWorld.GetPendingCubes().Count == 0;
+        state.targetType = targetType;
+        state.primaryHits = _destroyedCubes;
+        state.secondaryHits = _damagedCubes;
+        state.weaponState = cubeWorld;
+        state.body = PhysicsBodies.GetRigidbody(targetType, machineId);
+        ShotEvents.HandleShot(ref state);
         return true;
     }
 }

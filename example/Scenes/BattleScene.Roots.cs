@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class BattleSceneRoots
 {
-    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2" };
+    static readonly string[] Roots = { "GameCompositionRoot", "GameInstaller", "AppInstaller", "GameCompositionRoot2", "GameInstaller2", "EditorContextTutorial" };
 
     // The lobby's EnterBattle event, received through the client's own lobby listener, as the garage receives it.
     public static void EnterBattle(params Hashtable[] seats)
@@ -59,15 +59,22 @@ public static class BattleSceneRoots
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);
         GameServerStandIn.RegisterResponse(118, 0, new Dictionary<byte, object> { { 138, new int[0] } }, null);
+        GameServerStandIn.RegisterResponse(35, 0, new Dictionary<byte, object>
+        {
+            { 37, Services.ProtobufSerialization.Serialize(new AutoRegenHealthSettingsData { secondsToWaitForHeal = 5, secondsToFullHeal = 10 }) }
+        }, null);
         GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }
         }, null);
         new RelationRegistrar().Create<LoadMachineMovementRequest, uint?>(null).Execute();
         new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "7", new Hashtable() },
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, new Dictionary<string, Hashtable> { { "1", new Hashtable() }, { "2", new Hashtable() }, { "7", new Hashtable() },
             { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemCategory, (int)ItemCategory.PlasmaCannon }, { (byte)CubeDataParameterCode.ItemSize, (int)ItemSize.Small } } } } } }, null);
         new RelationRegistrar().Create<CubeInfoRequest>().Execute();
+        GameServerStandIn.RegisterResponse(47, 0, new Dictionary<byte, object> { { 57, new Dictionary<string, Hashtable> { { EntityGroupMapper.GetGroupId(ItemCategory.PlasmaCannon, ItemSize.Small).ToString(), new Hashtable
+            { { ObfuscatedStrings.GetString(1517130376), 100 }, { ObfuscatedStrings.GetString(1517130771), 0.5 }, { ObfuscatedStrings.GetString(1517132276), new[] { 1f } } } } } } }, null);
+        new RelationRegistrar().Create<ICompletionTask>().Execute();
         GlobalEventHub.Instance().GetBus().Service();
         Authentication.User.Instance().Username = "player";
         new PlatformInfo().SetGameMode(GameModeType.TeamDeathMatch, "map");

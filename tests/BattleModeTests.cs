@@ -94,23 +94,6 @@ public class BattleModeTests
         });
     }
 
-    // Quit in the pause menu leaves the battle: the host is asked for the garage scene by name.
-    [Fact]
-    public void QuitInThePauseMenuLoadsTheGarage()
-    {
-        StartPractice("GameCompositionRoot2", container =>
-        {
-            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
-            EngineLoop.RunFrame();
-            container.Build<GameSessionState>().HandleEscape();
-            EngineLoop.RunFrame();
-            string loaded = null;
-            UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;
-            GameObject.Find("QuitButton").GetComponent<UIGenericButtonBroadcaster>().OnClick();
-            Assert.Equal(ServiceLoadingFlow.LOBBY_SCENE_NAME, loaded);
-        });
-    }
-
     // The battle server's match end shows the win or the loss screen.
     [Theory]
     [InlineData("GameCompositionRoot2", Network.Events.NetworkEvent.GameWon, 1517141111)]

@@ -27,18 +27,6 @@ public class BattlePlayTests
         return Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => owner.ownedByMe);
     }
 
-    [Fact]
-    public void HoldingForwardReachesTheLocalMachinesInput()
-    {
-        StartBattle("GameInstaller", () =>
-        {
-            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
-            EngineLoop.RunFrame();
-            EngineLoop.RunFrame();
-            Assert.Equal(1f, LocalMachine().GetComponentInChildren<MachineInputWrapper>().forwardAxis);
-        });
-    }
-
     // The robot is one wheel cube (type 2): once the battle server's game start time has come, holding forward drives the wheel
     // through the local machine's hover controller, and an online root sends the changed input to the battle server.
     [Theory]

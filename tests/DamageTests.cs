@@ -53,8 +53,8 @@ public class DamageTests
         });
     }
 
-    // The HUD's health bar is full when the machine spawns and falls with the CPU of the cubes the machine loses: the
-    // DestroyCube shot on the third cube takes it and the fourth, half the tower.
+    // The HUD's health bar is full when the machine spawns and falls with the CPU of the cubes the machine loses, measured above
+    // the served threshold (op 34, a quarter): the DestroyCube shot on the third cube takes it and the fourth, half the tower.
     [Theory]
     [InlineData("GameInstaller2")]
     [InlineData("GameCompositionRoot2")]
@@ -68,7 +68,7 @@ public class DamageTests
             var shot = new ShotMessage { shooterId = machineId };
             shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
             Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
-            Assert.Equal(0.5f, healthBar.value);
+            Assert.Equal((0.5f - 0.25f) / (1f - 0.25f), healthBar.value, 4);
         });
     }
 

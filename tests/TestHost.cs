@@ -48,6 +48,7 @@ internal static class TestHost
         GameStaticState.CubeRarityById = null;
         GameStaticState.UpgradeIdMap = null;
         GameStaticState.PendingNotifications = null;
+        GameStaticState.NetworkClock = null;
         GameStaticState.MatchmakingState = null;
         Authentication.User.Instance().Username = null;
         SceneObjects.Roots.Clear();

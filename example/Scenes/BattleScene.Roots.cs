@@ -63,6 +63,7 @@ public static class BattleSceneRoots
         {
             { 37, Services.ProtobufSerialization.Serialize(new AutoRegenHealthSettingsData { secondsToWaitForHeal = 5, secondsToFullHeal = 10 }) }
         }, null);
+        GameServerStandIn.RegisterResponse(34, 0, new Dictionary<byte, object> { { 1, 0.25f }, { 2, 1 }, { 3, 1f }, { 4, 1f }, { 5, 1 } }, null);
         GameServerStandIn.RegisterResponse(43, 0, new Dictionary<byte, object>
         {
             { 45, 1 }, { 49, new byte[4] }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 0 }, { 60, false }

@@ -253,6 +253,35 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(new[] { 3, 5 }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
     }
 
+    // The robot holds a plasma cannon; placing an EMP module on it, a second weapon category, opens the weapon order, which
+    // lists the robot's weapon and empty slots (the picked cube is set as GarageBuildingTests sets it: README, picking a cube).
+    [Fact]
+    public void PlacingASecondWeaponCategoryOpensTheWeaponOrderListingTheRobotsWeapons()
+    {
+        var cubes = new Dictionary<string, Hashtable>
+        {
+            { "1", new Hashtable { { (byte)CubeDataParameterCode.ItemWidth, 100 } } },
+            { "3", new Hashtable { { (byte)CubeDataParameterCode.ItemCategory, (int)ItemCategory.PlasmaCannon } } },
+            { "7", new Hashtable { { (byte)CubeDataParameterCode.ItemCategory, (int)ItemCategory.EmpModule } } },
+        };
+        GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
+        GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 3, 10 }, { 7, 10 } } } }, null);
+        ServeRobot(7, new[] { (int)ItemCategory.PlasmaCannon }, 1, 3);
+        Probe probe = StartGarage(3);
+        TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(7));
+        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(10, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
+        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
+        Input.SetMouseButton(0, true);
+        EngineLoop.RunFrame();
+        Input.SetMouseButton(0, false);
+        EngineLoop.RunFrame();
+        WeaponReorderView view = _context.GetComponentInChildren<WeaponReorderView>(true);
+        Assert.Equal(3, probe.Grid.GetActiveCount());
+        Assert.Equal(GuiScreens.ManageLoadoutScreen, probe.Screens.GetCurrentScreen());
+        Assert.True(view.IsActive());
+        Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, 0, 0, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
+    }
+
     [Fact]
     public void AFailedRobotRequestReleasesTheLoadingScreen()
     {

@@ -1,12 +1,20 @@
 using UnityEngine;
 
-internal sealed class WeaponReorderView : MonoBehaviour
+internal sealed class WeaponReorderView : MonoBehaviour, IInjectionListener
 {
     public WeaponReorderButton[] buttons;
     public WeaponReorderCursor weaponCursor;
     public GameObject selectionHighlight;
     public GameObject confirmDeleteDialog;
     public UILabel confirmDeleteLabel;
+
+    [Svelto.IoC.Inject]
+    internal WeaponReorderPresenter Presenter { private get; set; }
+
+    void IInjectionListener.OnDependenciesInjected()
+    {
+        Presenter.SetView(this);
+    }
 
     public void Show()
     {

@@ -88,6 +88,7 @@ public static class GarageScene
         GarageShopScene.Load(context);
         GarageSceneOptions.Load(context);
         GarageSceneRobot.Load(context);
+        GarageSceneWeaponOrder.Load(context);
     }
 
     static void SignalButton(GameObject parent, string name, Transform listener, ButtonType buttonType)

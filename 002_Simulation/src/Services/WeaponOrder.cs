@@ -18,7 +18,7 @@ namespace Services
 
 		public int GetItemDescriptorKeyByIndex(int index)
 		{
-			return _order[index];
+			return index < _order.Count ? _order[index] : 0;
 		}
 
 		public bool Contains(int category)

@@ -9,6 +9,7 @@ using Xunit;
 public class GarageBuildingTests
 {
     const uint Cube = 1;
+    bool _robotServed;
     // The player's part in the garage scene: each step runs in the frame it names.
     readonly Dictionary<int, Action> _steps = new Dictionary<int, Action>();
 
@@ -30,7 +31,9 @@ public class GarageBuildingTests
         _steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (a chassis, a clone of 1); the player owns the first ones and has picked the first.
+    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (a chassis, a clone of 1); the player owns the first ones. The garage
+    // loads robot 7 (empty unless the test serves its cubes); before frame 1 the player opens the cube selector with its key,
+    // clicks its chassis tab and cube 1's cell, and closes it with the key.
     string Run(int frames, int owned = 1)
     {
         var cubes = new Dictionary<string, Hashtable>
@@ -44,9 +47,14 @@ public class GarageBuildingTests
             inventory.Add(id, 10);
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, inventory } }, null);
-        _steps[2] = () => TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(Cube));
-        int frame = 0;
-        return TestHost.RunGarage(frames, () =>
+        if (!_robotServed)
+            ServeRobot();
+        Press(-6, 1517086709);
+        _steps[-4] = () => UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>().transform.Find("Chassis").GetComponent<UIButton>().OnClick();
+        _steps[-2] = () => UnityEngine.Object.FindObjectsOfType<SetCurrentCubeTypeCommand>().First(cell => cell.cube.ID == Cube).GetComponent<UIButton>().OnClick();
+        Press(-1, 1517086709);
+        int frame = -7;
+        return TestHost.RunGarage(frames + 7, () =>
         {
             Action step;
             if (_steps.TryGetValue(++frame, out step))
@@ -156,17 +164,18 @@ public class GarageBuildingTests
     }
 
     // The served power curve's maximum is 400 CPU and cube 1's CPU rating (the catalogue's item id) 4. The garage counts the
-    // ten owned cubes as in use (CubeInventory's first answer) and the placed one: once its half-second tween has run, the
-    // HUD's CPU gauge is filled to 44 / 400.
+    // loaded robot's cube as in use, not the other nine owned, and the one placed on it: once its half-second tween has run,
+    // the HUD's CPU gauge is filled to 8 / 400.
     [Fact]
     public void TheCpuGaugeShowsThePlacedCubesShareOfTheServedMaximum()
     {
         float filled = -1f;
+        ServeRobot(Cube);
         GameServerStandIn.RegisterResponse(51, 0, new Dictionary<byte, object> { { 61, new Hashtable { { (byte)PowerCurveParameterCode.MaxPower, 400 } } } }, null);
         Click(3, 0, new Int3(10, 0, 10));
         _steps[40] = () => filled = UnityEngine.Object.FindObjectOfType<Mothership.GUI.HUDCPUPowerGauge>().CurrentCpuSlider.fillAmount;
         string output = Run(41);
-        Assert.True(Mathf.Approximately(0.11f, filled), output);
+        Assert.True(Mathf.Approximately(0.02f, filled), output);
     }
 
     [Fact]
@@ -265,8 +274,9 @@ public class GarageBuildingTests
 
     // The garage's slots hold robot 7, selected, which the robot request answers for its id or for none (-1), and no other
     // robot: the cubes of the given types, in a row from cell (10, 0, 10).
-    static void ServeRobot(params uint[] cubeTypes)
+    void ServeRobot(params uint[] cubeTypes)
     {
+        _robotServed = true;
         var stream = new MemoryStream();
         var writer = new BinaryWriter(stream);
         writer.Write(cubeTypes.Length);

@@ -13,6 +13,8 @@ internal interface CameraRig
     UInt32 GetUsedCount(CubeTypeID cubeID);
     void ConsumeOne(CubeTypeID cubeID);
     void ReleaseOne(CubeTypeID cubeID);
+    void Consume(CubeTypeID cubeID, UInt32 count);
+    void ResetUsed();
     void AddOwned(CubeTypeID cubeID, UInt32 count);
     void SetOwned(CubeTypeID cubeID, UInt32 count);
     bool IsOwned(CubeTypeID cubeID);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Svelto.Context;
 using Svelto.Factories;
@@ -89,6 +90,9 @@ internal sealed partial class MachineLoadController : IWaitForFrameworkInitializ
 
     void LoadColours(MachineMovementContext context) {
         MachineModel model = context.machineModel;
+        CubeInventory.ResetUsed();
+        foreach (IGrouping<uint, CubeCellState> cubes in model.GetCurrentMachineData().AsReadOnly().GroupBy(cube => cube.Sequence))
+            CubeInventory.Consume((CubeTypeID)cubes.Key, (uint)cubes.Count());
         ServiceRequests.Create<IResponseHandler, NamedCount>(new NamedCount(Authentication.User.Instance().Username, context.lastTick)).SetAnswer(new ServiceAnswer<byte[]>(
             colours => {
                 model.LoadRobotColorData(colours);

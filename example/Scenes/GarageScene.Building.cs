@@ -1,6 +1,7 @@
 // The garage scene's build tool objects: the camera that looks down on the build grid, the ghost cube that the
 // build cursor moves, the two cube launchers, the battle dialogue (EnterPlanetDialogue) with its
-// battle button, and each cube selector's cube list and category buttons, under the context so that its root injects them.
+// battle button, and each cube selector's cube list (its cell's button sends the cell its click, as NGUI does) and category
+// buttons, under the context so that its root injects them.
 using Mothership.Inventory;
 using UnityEngine;
 
@@ -19,7 +20,11 @@ public static class GarageSceneBuilding
         SceneObjects.Add<Mothership.EnterPlanetDialogue>(context, dialogue => dialogue.battleOnlineButton = SceneObjects.Widget<UIButton>(dialogue.gameObject, "BattleOnline"));
         foreach (CubeSelector selector in context.GetComponentsInChildren<CubeSelector>(true))
         {
-            SceneObjects.Add<CubeSelectorLayout>(selector.gameObject, layout => layout.cubeWidget = SceneObjects.Widget<SetCurrentCubeTypeCommand>(layout.gameObject, "CubeCell"));
+            SceneObjects.Add<CubeSelectorLayout>(selector.gameObject, layout =>
+            {
+                layout.cubeWidget = SceneObjects.Widget<SetCurrentCubeTypeCommand>(layout.gameObject, "CubeCell");
+                layout.cubeWidget.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)System.Delegate.CreateDelegate(typeof(EventDelegate.Callback), layout.cubeWidget, "OnClick")));
+            });
             foreach (CubeCategory category in new[] { CubeCategory.Chassis, CubeCategory.Driving, CubeCategory.Special, CubeCategory.Hardware, CubeCategory.Cosmetic })
             {
                 UICubeCategoryButton button = SceneObjects.Widget<UICubeCategoryButton>(selector.gameObject, category.ToString());

@@ -153,8 +153,10 @@ public class ShopTests
         Assert.False(screen.panelWarningMessage.activeSelf);
     }
 
+    // The recycler's and the forge's grids stop on the first commit's start-up order (README, "The forge screens"): the
+    // recycle and forge tests hand the open screen the cart message that a cell's add button sends.
     [Fact]
-    public void RecyclingACubeSendsTheRequestAndUpdatesTheInventory()
+    public void ARecycleCartsConfirmSendsItsCubesAndTheInventoryTakesTheServersNewCount()
     {
         ServeCatalogueAndInventory();
         ServeRarityTable();
@@ -198,7 +200,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void ForgingACubeSendsTheRequestAndShowsTheForgedCube()
+    public void AForgeCartsConfirmShowsItsCostSendsItsCubesAndTheInventoryTakesTheServersNewCount()
     {
         ServeCatalogueAndInventory();
         ServeRarityTable();

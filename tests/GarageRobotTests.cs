@@ -253,8 +253,9 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(new[] { 3, 5 }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
     }
 
-    // The robot holds a plasma cannon; placing an EMP module on it, a second weapon category, opens the weapon order, which
-    // lists the robot's weapon and empty slots (the picked cube is set as GarageBuildingTests sets it: README, picking a cube).
+    // The robot holds a plasma cannon; the player picks the EMP module in the cube selector (its key, the hardware tab, the
+    // module's cell, the key) and places it on the robot: a second weapon category opens the weapon order, which lists the
+    // robot's weapon and empty slots.
     [Fact]
     public void PlacingASecondWeaponCategoryOpensTheWeaponOrderListingTheRobotsWeapons()
     {
@@ -268,7 +269,11 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 3, 10 }, { 7, 10 } } } }, null);
         ServeRobot(7, new[] { (int)ItemCategory.PlasmaCannon }, 1, 3);
         Probe probe = StartGarage(3);
-        TestHost.Build<ColorSelectionModel>().SetCubeType(new CubeTypeID(7));
+        PressKey(1517086709);
+        UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>().transform.Find("Hardware").GetComponent<UIButton>().OnClick();
+        EngineLoop.RunFrame();
+        UnityEngine.Object.FindObjectsOfType<SetCurrentCubeTypeCommand>().First(cell => cell.cube.ID == 7).GetComponent<UIButton>().OnClick();
+        PressKey(1517086709);
         Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(10, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
         Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
         Input.SetMouseButton(0, true);
@@ -280,6 +285,14 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(GuiScreens.ManageLoadoutScreen, probe.Screens.GetCurrentScreen());
         Assert.True(view.IsActive());
         Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, 0, 0, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
+    }
+
+    static void PressKey(int buttonId)
+    {
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
+        EngineLoop.RunFrame();
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
+        EngineLoop.RunFrame();
     }
 
     [Fact]

@@ -8,8 +8,10 @@ using Xunit;
 
 public class GarageTutorialTests
 {
+    // The tutorial's state machine stops before its tool-mode step (below), so the test dispatches that node's message as
+    // the machine would: the rule is that the garage's dispatcher hands it to the edit mode and reports it done.
     [Fact]
-    public void TheGarageTutorialsStepsReachTheGarageThroughItsDispatcher()
+    public void ATutorialNodesToolModeMessageSwitchesTheGaragesEditMode()
     {
         TestHost.Start();
         try

@@ -31,7 +31,7 @@ public class GarageBuildingTests
         _steps[frame + 1] = () => Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
     }
 
-    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (a chassis, a clone of 1); the player owns the first ones. The garage
+    // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (the plasma weapon); the player owns the first ones. The garage
     // loads robot 7 (empty unless the test serves its cubes); before frame 1 the player opens the cube selector with its key,
     // clicks its chassis tab and cube 1's cell, and closes it with the key.
     string Run(int frames, int owned = 1)
@@ -200,7 +200,7 @@ public class GarageBuildingTests
         Assert.True(mirrored, output);
     }
 
-    // Cube 1 and 3 are chassis, 2 drives; the player owns 1 and 2: the chassis tab lists 1, the driving tab 2.
+    // Cube 1 is a chassis, 2 drives, 3 is a weapon (CubeAssets); the player owns 1 and 2: the chassis tab lists 1, the driving tab 2.
     [Fact]
     public void TheSelectorListsTheOwnedCubesOfTheChosenCategory()
     {

@@ -63,7 +63,6 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new WeaponDamageApplyEngine());
 		Add(new WeaponEffectsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new WeaponSpinStatsEngine());
-		Add(new WeaponStatsSyncEngine());
 		Add(new WeaponTargetingEngine());
 	}
 

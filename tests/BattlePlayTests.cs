@@ -12,14 +12,14 @@ public class BattlePlayTests
 
     // Starts a battle root as the host does, spawns the local machine where an online root's battle server places it,
     // and calls check while the scene still runs.
-    internal static void StartBattle(string root, Action check, Action<GameObject> fitCube = null, Action beforeSpawn = null, byte[] robot = null)
+    internal static void StartBattle(string root, Action check, Action<GameObject> fitCube = null, byte[] robot = null)
     {
         TestHost.RunBattle(root, () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
             EngineLoop.RunFrame();
             check();
-        }, robot, fitCube, beforeSpawn);
+        }, robot, fitCube);
     }
 
     internal static Simulation.Hardware.MachineOwnerMonoBehaviour LocalMachine()

@@ -24,7 +24,7 @@ public class DamageTests
     // Starts a battle root with the tower as the player's robot.
     static void StartTower(string root, Action check)
     {
-        BattlePlayTests.StartBattle(root, check, null, null, Tower);
+        BattlePlayTests.StartBattle(root, check, null, Tower);
     }
 
     static CubeWorld Cubes(string root, int machineId)

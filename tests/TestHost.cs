@@ -84,8 +84,8 @@ internal static class TestHost
     }
 
     // Starts a battle root as the host does, with the battle's entry data served (the player's robot given, else one cube whose
-    // asset fitCube may fit), runs ten frames, each after beforeFrame, and calls check while the scene still runs.
-    internal static void RunBattle(string root, Action check, byte[] robot = null, Action<GameObject> fitCube = null, Action beforeFrame = null)
+    // asset fitCube may fit), runs ten frames, and calls check while the scene still runs.
+    internal static void RunBattle(string root, Action check, byte[] robot = null, Action<GameObject> fitCube = null)
     {
         Start();
         try
@@ -96,7 +96,6 @@ internal static class TestHost
             BattleScene.Load(root, Program.FindBehaviour(root));
             for (int frame = 0; frame < 10; frame++)
             {
-                beforeFrame?.Invoke();
                 EngineLoop.RunFrame();
             }
             check();

@@ -109,6 +109,7 @@ public class ClanTests
         Assert.Equal(name, cached);
     }
 
+    // No widget sends a tab's selection (README), so the test sends the search tab's to the screen; the player types and submits.
     [Fact]
     public void ASearchTypedAndSubmittedSendsItsTextAndListsTheServedClans()
     {

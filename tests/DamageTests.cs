@@ -14,7 +14,7 @@ public class DamageTests
     // A robot of four cubes of type 1 stacked from the ground up; the one nearest its centre (the second) is its root.
     static readonly byte[] Tower = { 4, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 0, 2, 0, 0, 0, 1, 0, 0, 0, 0, 3, 0, 0, 0 };
 
-    static void Send(Network.Events.NetworkEvent networkEvent, byte[] data)
+    internal static void Send(Network.Events.NetworkEvent networkEvent, byte[] data)
     {
         BattleServerStandIn.Send((short)(1000 + (int)networkEvent), new EventMessage { data = data });
         EngineLoop.RunFrame();

@@ -274,22 +274,7 @@ public class GarageBuildingTests
     void ServeRobot(params uint[] cubeTypes)
     {
         _robotServed = true;
-        var stream = new MemoryStream();
-        var writer = new BinaryWriter(stream);
-        writer.Write(cubeTypes.Length);
-        for (int i = 0; i < cubeTypes.Length; i++)
-        {
-            writer.Write(cubeTypes[i]);
-            writer.Write(new byte[] { (byte)(10 + i), 0, 10, 0, 0 });
-        }
-        GameServerStandIn.RegisterResponse(40, 0, new Dictionary<byte, object>
-        {
-            { 44, new Dictionary<int, Hashtable> { { 7, GarageRobotTests.Slot("Robot", ControlType.KeyboardControl, false) } } }, { 43, 7 }, { 58, new object[0] }
-        }, null);
-        GameServerStandIn.RegisterHandler(43, request => !new[] { -1, 7 }.Contains((int)request.Parameters[45]) ? new OperationResponse { ReturnCode = -1 } : new OperationResponse
-        {
-            Parameters = new Dictionary<byte, object> { { 45, 7 }, { 49, stream.ToArray() }, { 51, 0 }, { 52, new int[0] }, { 56, new int[0] }, { 59, 1 }, { 60, true } }
-        });
+        GarageRobotTests.ServeRobot(7, new int[0], cubeTypes);
     }
 
     // Test-drive's trigger stops (README, "Jobs that stop"): no key raises InputDispatcher's test-mode request, so the test

@@ -79,7 +79,7 @@ public class GarageRobotTests : IDisposable
 
     // The garage's slots hold the robot, selected; the robot request answers it for its id, or for none (-1, the request
     // sent before the slots are loaded), and no other robot.
-    static void ServeRobot(uint robotId, int[] weaponOrder, params uint[] cubeTypes)
+    internal static void ServeRobot(uint robotId, int[] weaponOrder, params uint[] cubeTypes)
     {
         var slots = new Dictionary<int, Hashtable> { { (int)robotId, Slot("Robot", ControlType.KeyboardControl, false) } };
         GameServerStandIn.RegisterResponse(40, 0, new Dictionary<byte, object> { { 44, slots }, { 43, (int)robotId }, { 58, new object[0] } }, null);

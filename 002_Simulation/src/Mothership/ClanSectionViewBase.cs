@@ -46,11 +46,25 @@ namespace Mothership
 		// The section a tab's activate message (ClanScreenPresenter.ActivateSection) shows.
 		private static bool ActivatedSection(SocialMessageType type, out ClanSectionType section)
 		{
-			section = type == SocialMessageType.ActivateCreateClanTab ? ClanSectionType.CreateClan
-				: type == SocialMessageType.ActivateSearchClansTab ? ClanSectionType.SearchClan
-				: type == SocialMessageType.ActivateClanInvitesTab ? ClanSectionType.ClanInvites : ClanSectionType.YourClan;
-			return type == SocialMessageType.ActivateCreateClanTab || type == SocialMessageType.ActivateSearchClansTab
-				|| type == SocialMessageType.ActivateClanInvitesTab || type == SocialMessageType.ActivateYourClanTab || type == SocialMessageType.ActivateClanTab;
+			switch (type)
+			{
+			case SocialMessageType.ActivateCreateClanTab:
+				section = ClanSectionType.CreateClan;
+				return true;
+			case SocialMessageType.ActivateSearchClansTab:
+				section = ClanSectionType.SearchClan;
+				return true;
+			case SocialMessageType.ActivateClanInvitesTab:
+				section = ClanSectionType.ClanInvites;
+				return true;
+			case SocialMessageType.ActivateYourClanTab:
+			case SocialMessageType.ActivateClanTab:
+				section = ClanSectionType.YourClan;
+				return true;
+			default:
+				section = ClanSectionType.YourClan;
+				return false;
+			}
 		}
 
 		public void DispatchGenericMessage(GenericComponentMessage message)

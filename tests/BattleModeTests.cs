@@ -76,9 +76,7 @@ public class BattleModeTests
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.CurrentGameTime), new EventMessage { data = new SessionSaveData(5f).Serialize() });
             EngineLoop.RunFrame();
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), true);
-            EngineLoop.RunFrame();
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), false);
+            TestHost.PressButton(1517081059);
             Assert.Equal(GuiScreens.PauseMenu, container.Build<GameSessionState>().GetCurrentScreen());
             Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
             Assert.True(Time.timeScale < 0.001f);
@@ -98,9 +96,7 @@ public class BattleModeTests
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.TimeToGameStart), new EventMessage { data = new SessionSaveData(5f).Serialize() });
             EngineLoop.RunFrame();
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), true);
-            EngineLoop.RunFrame();
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517081059), false);
+            TestHost.PressButton(1517081059);
             Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
             EngineLoop.RunFrame();
             string loaded = null;

@@ -203,9 +203,7 @@ public class GarageRobotTests : IDisposable
         Input.SetMouseButton(1, true);
         EngineLoop.RunFrame();
         Input.SetMouseButton(1, false);
-        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086637), true);
-        EngineLoop.RunFrame();
-        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086637), false);
+        TestHost.PressButton(1517086637);
         for (int frame = 0; frame < 3; frame++)
             EngineLoop.RunFrame();
         OperationRequest save = Sent(41);
@@ -269,11 +267,13 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 3, 10 }, { 7, 10 } } } }, null);
         ServeRobot(7, new[] { (int)ItemCategory.PlasmaCannon }, 1, 3);
         Probe probe = StartGarage(3);
-        PressKey(1517086709);
+        TestHost.PressButton(1517086709);
+        EngineLoop.RunFrame();
         UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>().transform.Find("Hardware").GetComponent<UIButton>().OnClick();
         EngineLoop.RunFrame();
         UnityEngine.Object.FindObjectsOfType<SetCurrentCubeTypeCommand>().First(cell => cell.cube.ID == 7).GetComponent<UIButton>().OnClick();
-        PressKey(1517086709);
+        TestHost.PressButton(1517086709);
+        EngineLoop.RunFrame();
         Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(10, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
         Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
         Input.SetMouseButton(0, true);
@@ -285,14 +285,6 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(GuiScreens.ManageLoadoutScreen, probe.Screens.GetCurrentScreen());
         Assert.True(view.IsActive());
         Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, 0, 0, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
-    }
-
-    static void PressKey(int buttonId)
-    {
-        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
-        EngineLoop.RunFrame();
-        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
-        EngineLoop.RunFrame();
     }
 
     [Fact]

@@ -57,9 +57,7 @@ public class GarageTutorialTests
             Assert.Equal("CheckActiveScreensNode", fsm.ActiveStateName);
             Assert.False(fsm.Fsm.ActiveState.Actions[0].Finished);
 
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086709), true);
-            EngineLoop.RunFrame();
-            Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(1517086709), false);
+            TestHost.PressButton(1517086709);
             EngineLoop.RunFrame();
             Assert.True(fsm.Fsm.ActiveState.Actions[0].Finished);
             Assert.Equal("CheckActiveScreensNode", fsm.ActiveStateName);

@@ -106,6 +106,14 @@ internal static class TestHost
         }
     }
 
+    // The player holds the button with the given hidden name for one frame, then releases it.
+    internal static void PressButton(int buttonId)
+    {
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), true);
+        EngineLoop.RunFrame();
+        Rewired.ReInput.players.GetPlayer(0).SetButton(ObfuscatedStrings.GetString(buttonId), false);
+    }
+
     // The battle root's container, as the root's context holds it.
     internal static IContainer BattleContainer(string root)
     {

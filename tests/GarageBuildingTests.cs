@@ -32,8 +32,9 @@ public class GarageBuildingTests
     }
 
     // The catalogue holds cube 1 (chassis), 2 (driving) and 3 (the plasma weapon); the player owns the first ones. The garage
-    // loads robot 7 (empty unless the test serves its cubes); before frame 1 the player opens the cube selector with its key,
-    // clicks its chassis tab and cube 1's cell, and closes it with the key.
+    // loads robot 7 (empty unless the test serves its cubes); once it shows, before frame 1, the player opens the cube selector
+    // with its key, clicks its chassis tab and cube 1's cell, and closes it with Escape (in the garage the selector's shortcut
+    // mode, LibraryOnly, takes no other key).
     string Run(int frames, int owned = 1)
     {
         var cubes = new Dictionary<string, Hashtable>
@@ -52,9 +53,9 @@ public class GarageBuildingTests
         Press(-6, 1517086709);
         _steps[-4] = () => UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>().transform.Find("Chassis").GetComponent<UIButton>().OnClick();
         _steps[-2] = () => UnityEngine.Object.FindObjectsOfType<SetCurrentCubeTypeCommand>().First(cell => cell.cube.ID == Cube).GetComponent<UIButton>().OnClick();
-        Press(-1, 1517086709);
-        int frame = -7;
-        return TestHost.RunGarage(frames + 7, () =>
+        Press(-1, 1517081059);
+        int frame = -8;
+        return TestHost.RunGarage(frames + 8, () =>
         {
             Action step;
             if (_steps.TryGetValue(++frame, out step))
@@ -284,7 +285,6 @@ public class GarageBuildingTests
     public void TheTestModeScreenWithAValidRobotLoadsTheTestSceneWithTheGaragesRobot()
     {
         int built = -1;
-        Authentication.User.Instance().Username = "player";
         ServeRobot(Cube);
         GameServerStandIn.RegisterResponse(129, 0, new Dictionary<byte, object> { { 149, false } }, null);
         GameServerStandIn.RegisterResponse(31, 0, new Dictionary<byte, object> { { 1, new byte[] { 1, 0, 0, 0, 255, 255, 255, 0, 0, 0, 0, 0, 0, 0 } } }, null);

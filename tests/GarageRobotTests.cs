@@ -36,10 +36,8 @@ public class GarageRobotTests : IDisposable
         TestHost.Stop();
     }
 
-    // The garage is entered after the login scene has signed the player in.
     Probe StartGarage(int frames)
     {
-        Authentication.User.Instance().Username = "pilot";
         Program.StartHost();
         _context = SceneObjects.Root("EditorContext");
         GarageScene.LoadObjects(_context);
@@ -180,14 +178,16 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(false, saved.Parameters[60]);
     }
 
+    // The scene's signed-in user names the slots' thumbnails, so the slots answer fills the bar and the garage shows.
     [Fact]
-    public void TheGarageOpensWithTheServedRobotInTheGrid()
+    public void TheGarageOpensWithTheServedRobotInTheGridAndEveryServedSlotInTheBar()
     {
         ServeSlotsAndRobots();
         Probe probe = StartGarage(3);
         Assert.Equal(GuiScreens.Garage, probe.Screens.GetCurrentScreen());
         Assert.Equal(3, probe.Grid.GetActiveCount());
         Assert.False(probe.Loader.IsLoading());
+        Assert.Equal(new[] { "First", "Second" }, UnityEngine.Object.FindObjectsOfType<Mothership.GarageSlot>().Select(slot => slot.robotNameLabel.text).OrderBy(name => name));
     }
 
     [Fact]
@@ -225,7 +225,7 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(33, 0, new Dictionary<byte, object> { { 33, new byte[] { 1, 0 } } }, null);
         string diffuse = ObfuscatedStrings.GetString(1517066059);
         Probe probe = StartGarage(3);
-        Assert.Equal("pilot", Sent(33).Parameters[30]);
+        Assert.Equal("player", Sent(33).Parameters[30]);
         Assert.Equal(7, Sent(33).Parameters[31]);
         Block cube = probe.Grid.GetCubeEntry(new Int3(10, 0, 10)).GetBlock();
         Assert.Equal(1, cube.colourIndex);

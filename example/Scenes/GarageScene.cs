@@ -1,5 +1,6 @@
 // The garage scene (the lobby): the views under its context, each with the fields the garage's code reads and joined
-// to its presenter as the scene joins it, and the prefabs the garage builds by name.
+// to its presenter as the scene joins it, and the prefabs the garage builds by name. The player is signed in ("player", the
+// battle roots' name): sign-in stops on its hidden key, and the slots' thumbnails are named after the user.
 using Fabric;
 using Mothership;
 using Mothership.GUI;
@@ -19,6 +20,7 @@ public static class GarageScene
 
     public static void LoadObjects(GameObject context)
     {
+        Authentication.User.Instance().Username = "player";
         GarageSceneLobby.Load(context);
         Add<PaintToolView>(context, view =>
         {

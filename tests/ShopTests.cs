@@ -109,8 +109,9 @@ public class ShopTests
         Assert.Equal(new object[] { 101 }, purchases);
     }
 
+    // Nothing opens the enter-code screen (README, "Jobs that stop"): the test shows it by hand.
     [Fact]
-    public void AValidPromoCodeAddsItsAwardAndAnEmptyCodeShowsTheServersRefusal()
+    public void TheEnterCodeScreensSubmitAddsAValidCodesAwardAndShowsTheServersRefusalOfAnEmptyOne()
     {
         ServeCatalogueAndInventory();
         var codes = new List<object>();
@@ -139,8 +140,9 @@ public class ShopTests
         Assert.Equal(8u, owned);
     }
 
+    // Nothing opens the league screen (README, "Jobs that stop"): the test shows it by hand.
     [Fact]
-    public void TheLeagueScreenShowsTheServedLeague()
+    public void TheLeagueScreenMarksTheServedLeagueAndItsStars()
     {
         GameServerStandIn.RegisterResponse(58, 0, new Dictionary<byte, object> { { 1, 3 }, { 2, 2 }, { 3, true } }, null);
         LeagueScreen screen = null;

@@ -251,11 +251,9 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(new[] { 3, 5 }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
     }
 
-    // The robot holds a plasma cannon; the player picks the EMP module in the cube selector (its key, the hardware tab, the
-    // module's cell, the key) and places it on the robot: a second weapon category opens the weapon order, which lists the
-    // robot's weapon and empty slots.
-    [Fact]
-    public void PlacingASecondWeaponCategoryOpensTheWeaponOrderListingTheRobotsWeapons()
+    // The robot holds a plasma cannon and its served weapon order the given weapons; the player picks the EMP module in the
+    // cube selector (its key, the hardware tab, the module's cell, Escape) and places it on the robot.
+    Probe PlaceTheEmpModule(int[] weaponOrder)
     {
         var cubes = new Dictionary<string, Hashtable>
         {
@@ -265,14 +263,14 @@ public class GarageRobotTests : IDisposable
         };
         GameServerStandIn.RegisterResponse(2, 0, new Dictionary<byte, object> { { 1, cubes } }, null);
         GameServerStandIn.RegisterResponse(16, 0, new Dictionary<byte, object> { { 16, new Dictionary<int, int> { { 1, 10 }, { 3, 10 }, { 7, 10 } } } }, null);
-        ServeRobot(7, new[] { (int)ItemCategory.PlasmaCannon }, 1, 3);
+        ServeRobot(7, weaponOrder, 1, 3);
         Probe probe = StartGarage(3);
         TestHost.PressButton(1517086709);
         EngineLoop.RunFrame();
         UnityEngine.Object.FindObjectOfType<Mothership.Inventory.CubeSelector>().transform.Find("Hardware").GetComponent<UIButton>().OnClick();
         EngineLoop.RunFrame();
         UnityEngine.Object.FindObjectsOfType<SetCurrentCubeTypeCommand>().First(cell => cell.cube.ID == 7).GetComponent<UIButton>().OnClick();
-        TestHost.PressButton(1517086709);
+        TestHost.PressButton(1517081059);
         EngineLoop.RunFrame();
         Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(10, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
         Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
@@ -280,11 +278,37 @@ public class GarageRobotTests : IDisposable
         EngineLoop.RunFrame();
         Input.SetMouseButton(0, false);
         EngineLoop.RunFrame();
+        return probe;
+    }
+
+    // A second weapon category opens the weapon order, which lists the robot's weapon and empty slots.
+    [Fact]
+    public void PlacingASecondWeaponCategoryOpensTheWeaponOrderListingTheRobotsWeapons()
+    {
+        Probe probe = PlaceTheEmpModule(new[] { (int)ItemCategory.PlasmaCannon });
         WeaponReorderView view = _context.GetComponentInChildren<WeaponReorderView>(true);
         Assert.Equal(3, probe.Grid.GetActiveCount());
         Assert.Equal(GuiScreens.ManageLoadoutScreen, probe.Screens.GetCurrentScreen());
         Assert.True(view.IsActive());
         Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, 0, 0, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
+    }
+
+    // The order lists the plasma cannon (selected) and a laser, and carries the placed EMP module: clicking the first weapon
+    // and then the second puts the carried module in the second's place (SwapWeapons) and selects it; clicking an empty slot
+    // then moves the selected module there. Closing the order with its key hands the buttons' order to WeaponOrderManager.
+    [Fact]
+    public void ClickingTheWeaponOrdersSlotsPlacesTheCarriedWeaponAndMovesTheSelectedOneToAnEmptySlot()
+    {
+        Probe probe = PlaceTheEmpModule(new[] { (int)ItemCategory.PlasmaCannon, (int)ItemCategory.LaserCannon });
+        WeaponReorderView view = _context.GetComponentInChildren<WeaponReorderView>(true);
+        foreach (int slot in new[] { 0, 1 })
+            view.buttons[slot].GetComponent<UIButtonBroadcasterInt>().OnClick();
+        Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, (int)ItemCategory.EmpModule, 0, 0, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
+        view.buttons[3].GetComponent<UIButtonBroadcasterInt>().OnClick();
+        TestHost.PressButton(1517086415);
+        Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, 0, (int)ItemCategory.EmpModule, 0 }, view.buttons.Select(button => button.itemDescriptorKey));
+        Assert.Equal(GuiScreens.Garage, probe.Screens.GetCurrentScreen());
+        Assert.Equal(new[] { (int)ItemCategory.PlasmaCannon, 0, (int)ItemCategory.EmpModule }, probe.WeaponOrder.GetWeaponList()._order.ToArray());
     }
 
     [Fact]

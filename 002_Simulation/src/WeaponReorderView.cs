@@ -1,6 +1,8 @@
+using System;
+using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class WeaponReorderView : MonoBehaviour, IInjectionListener
+internal sealed class WeaponReorderView : MonoBehaviour, IInjectionListener, IChainListener
 {
     public WeaponReorderButton[] buttons;
     public WeaponReorderCursor weaponCursor;
@@ -14,6 +16,20 @@ internal sealed class WeaponReorderView : MonoBehaviour, IInjectionListener
     void IInjectionListener.OnDependenciesInjected()
     {
         Presenter.SetView(this);
+    }
+
+    void IChainListener.Listen(object message)
+    {
+        if (message is ButtonType)
+        {
+            Presenter.OnButtonPressed((ButtonType)message);
+        }
+        else if (message is int)
+        {
+            WeaponReorderButton button = buttons[(int)message];
+            button.newIndex = Array.FindIndex(buttons, other => other.isSelected);
+            Presenter.OnButtonStateChanged(button);
+        }
     }
 
     public void Show()

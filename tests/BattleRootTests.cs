@@ -86,4 +86,17 @@ public class BattleRootTests
             Assert.Equal(new Vector2(-1f, 1f), new Vector2(wrapper.horizontalAxis, wrapper.forwardAxis));
         });
     }
+
+    // GameCompositionRoot's engine sound (FabricSoundEngine) plays on the spawned machine's audio object: no frame throws.
+    [Fact]
+    public void TheLocalMachinesEngineSoundPlaysWithoutAThrowOnGameCompositionRoot()
+    {
+        string log = TestHost.RunBattle("GameCompositionRoot", () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            for (int frame = 0; frame < 5; frame++)
+                EngineLoop.RunFrame();
+        });
+        Assert.DoesNotContain("NullReferenceException", log);
+    }
 }

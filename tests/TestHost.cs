@@ -85,9 +85,9 @@ internal static class TestHost
 
     // Starts a battle root as the host does, with the battle's entry data served (the player's robot given, else one cube whose
     // asset fitCube may fit), runs ten frames, and calls check while the scene still runs.
-    internal static void RunBattle(string root, Action check, byte[] robot = null, Action<GameObject> fitCube = null)
+    internal static string RunBattle(string root, Action check, byte[] robot = null, Action<GameObject> fitCube = null)
     {
-        Start();
+        StringWriter output = Start();
         try
         {
             Program.StartHost();
@@ -104,6 +104,7 @@ internal static class TestHost
         {
             Stop();
         }
+        return output.ToString();
     }
 
     // The player holds the button with the given hidden name for one frame, then releases it.

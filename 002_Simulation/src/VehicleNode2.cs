@@ -4,7 +4,7 @@ internal sealed class VehicleNode2:NodeWithID
 {
     public CountdownTimer timer;
     public SoundEventSet wheels;
-    public SoundSourceComponent soundSource;
+    public IAudioGameObjectComponent soundSource;
     public SoundPlaybackState damage;
     public SoundFadeSettings fade;
     public IntEventSender intSender;

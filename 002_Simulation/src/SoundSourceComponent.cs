@@ -1,4 +1,0 @@
-internal interface SoundSourceComponent
-{
-    UnityEngine.GameObject audioGO { get; }
-}

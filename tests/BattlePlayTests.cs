@@ -50,7 +50,7 @@ public class BattlePlayTests
     }
 
     // A robot of a cube of type 1 and, on top of it, the host's plasma weapon cube (type 3), which the catalogue serves with its category and size.
-    static readonly byte[] PlasmaRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 1, 0, 0, 0 };
+    internal static readonly byte[] PlasmaRobot = { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 0, 1, 0, 0, 0 };
 
     // Holding fire selects the local machine's plasma weapon and fires it: its cooldown, the served time between shots, is spent;
     // held on while the weapon cools down it does not fire again, and once fire is released it fires no more.

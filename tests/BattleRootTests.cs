@@ -99,4 +99,25 @@ public class BattleRootTests
         });
         Assert.DoesNotContain("NullReferenceException", log);
     }
+
+    // A robot with the host's plasma weapon spawns on each root and plays: held fire and forward throw nothing.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    [InlineData("GameCompositionRoot2")]
+    [InlineData("GameInstaller2")]
+    public void ARobotWithAWeaponSpawnsAndPlaysWithoutAThrow(string root)
+    {
+        string log = TestHost.RunBattle(root, () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.FIRE_1.ToString(), 1f);
+            Rewired.ReInput.players.GetPlayer(0).SetAxis(CharacterInputAxis.VERTICAL.ToString(), 1f);
+            for (int frame = 0; frame < 10; frame++)
+                EngineLoop.RunFrame();
+            Assert.True(BattlePlayTests.LocalMachine().GetComponentInChildren<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>().gameObject.activeInHierarchy);
+        }, BattlePlayTests.PlasmaRobot);
+        Assert.DoesNotContain("NullReferenceException", log);
+    }
 }

@@ -32,7 +32,6 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new FlightInputEngine());
 		Add(new HealedCubesBonusRequestHandleEngine());
 		Add(new HitEffectsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
-		Add(new ImpactEffectsEngine());
 		Add(new ItemVisualsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new MachineStunEngine());
 		Add(new NanoBeamTargetingEngine());
@@ -49,17 +48,14 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new SpinLoopAudioEngine());
 		Add(new StraightenTorqueEngine());
 		Add(new StunnedMachineEngine());
-		Add(new TargetMarkerEngine());
 		Add(new TargetSensorEngine());
 		Add(new TargetingEngine());
 		Add(new TeleportCameraEngine());
 		Add(new TeleportEngine());
 		Add(new TeleportScreenEffectEngine());
 		Add(new TrailFadeEngine());
-		Add(new TurretAimEngine());
 		Add(new VehiclePhysicsEngine());
 		Add(new VortexEffectEngine());
-		Add(new WeaponAccuracyEngine());
 		Add(new WeaponDamageApplyEngine());
 		Add(new WeaponEffectsEngine(new ShotFiredObserver(Container.Build<ProjectileDispatcher>())));
 		Add(new WeaponSpinStatsEngine());

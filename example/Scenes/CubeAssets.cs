@@ -12,7 +12,10 @@ internal static class CubeAssets
         Wheel(Cube(2, CubeCategory.Driving).simulationCube);
         GameObject plasma = Cube(3, CubeCategory.Hardware).simulationCube;
         plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponEntityDescriptorHolder>();
-        plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
+        var plasmaWeapon = plasma.AddComponent<Simulation.Hardware.Weapons.Plasma.PlasmaWeaponMonoBehaviour>();
+        plasmaWeapon.impactSuccessfulPrefab = plasmaWeapon.impactSuccessfulPrefab_E = plasmaWeapon.impactShieldPrefab = plasmaWeapon.impactShieldPrefab_E
+            = plasmaWeapon.impactSelfPrefab = plasmaWeapon.impactProtoniumPrefab = plasmaWeapon.impactProtoniumPrefab_E = plasmaWeapon.impactFusionShieldPrefab
+            = plasmaWeapon.impactFusionShieldPrefab_E = plasmaWeapon.secondaryImpactPrefab = plasmaWeapon.secondaryImpactPrefab_E = Prefab("3 impact");
         plasma.AddComponent<Simulation.Hardware.Weapons.BaseWeaponMonoBehaviour>();
         plasma.AddComponent<AimStats>();
         GameObject empModule = Cube(7, CubeCategory.Hardware).simulationCube;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
@@ -47,11 +48,39 @@ public class BattleModeTests
         });
     }
 
-    // A ping that the battle server serves from another player shows its marker on the minimap, labelled with the sender's name.
-    [Fact]
-    public void AServedPingFromAnotherPlayerShowsItsMarker()
+    // Online, with the map key held, the danger and then the move-here ping keys each ping on the minimap: a marker each, and
+    // each ping sent to the battle server.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    public void ThePlayersPingKeysPlaceTheirMarkersAndSendThePings(string root)
     {
-        TestHost.RunBattle("GameInstaller", () =>
+        BattlePlayTests.StartBattle(root, () =>
+        {
+            Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+            Input.SetMousePosition(new Vector3(Screen.width - 200f, 100f, 0f));
+            keys.SetAxis(CharacterInputAxis.SHOW_MAP.ToString(), 1f);
+            EngineLoop.RunFrame();
+            foreach (CharacterInputAxis ping in new[] { CharacterInputAxis.MAP_PING_DANGER, CharacterInputAxis.MAP_PING_MOVE_HERE })
+            {
+                keys.SetAxis(ping.ToString(), 1f);
+                EngineLoop.RunFrame();
+                keys.SetAxis(ping.ToString(), 0f);
+                EngineLoop.RunFrame();
+            }
+            var markers = UnityEngine.Object.FindObjectsOfType<Transform>().Select(marker => marker.name).Where(name => name.StartsWith("DANGER") || name.StartsWith("MOVE_HERE"));
+            Assert.Equal(new[] { "DANGER(Clone)", "MOVE_HERE(Clone)" }, markers);
+            Assert.Equal(2, BattleServerStandIn.ReceivedMessages().Count(sent => sent.Key == (short)(1000 + (int)Network.Events.NetworkEvent.MapPingEvent)));
+        });
+    }
+
+    // A ping that the battle server serves from another player shows its marker on the minimap, labelled with the sender's name.
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    public void AServedPingFromAnotherPlayerShowsItsMarker(string root)
+    {
+        TestHost.RunBattle(root, () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.MapPingEvent), new EventMessage { data = new ActionData(7, 1, Simulation.PingType.MOVE_HERE, new Vector3(4f, 0f, 5f)).Serialize() });

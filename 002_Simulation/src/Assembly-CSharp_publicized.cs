@@ -784,6 +784,7 @@ internal sealed class AppInstaller : GameInstallerBase
         GetContainer().BindSelf<PingBroadcaster>();
         GetContainer().BindSelf<PingEventSource>();
         GetContainer().BindSelf<SynchronizedGameObjectEvent>();
+        GetContainer().BindSelf<TransformChangeEvent>();
         GetContainer().Bind<IOverclockLevelPresenter>().AsSingle<OverclockLevelPresenter>();
         GetContainer().Bind<SocialChatBase>().AsSingle<TeamBattleViewBase>();
     }

@@ -53,9 +53,11 @@ public class DamageTests
         });
     }
 
-    // The HUD's health bar is full when the machine spawns and falls with the CPU of the cubes the machine loses, measured above
-    // the served threshold (op 34, a quarter): the DestroyCube shot on the third cube takes it and the fourth, half the tower.
+    // The HUD's health bar is full when the machine spawns and falls with the CPU of the cubes the machine loses, each once,
+    // measured above the served threshold (op 34, a quarter): the DestroyCube shot on the top cube, then the one on the cube
+    // below it, each leave as many cubes as the hit cube's height.
     [Theory]
+    [InlineData("GameInstaller")]
     [InlineData("GameInstaller2")]
     [InlineData("GameCompositionRoot2")]
     public void TheHealthBarFallsAsTheMachineLosesCubes(string root)
@@ -65,10 +67,13 @@ public class DamageTests
             UISlider healthBar = UnityEngine.Object.FindObjectOfType<LocalPlayerHealthBarView>().healthBar;
             Assert.Equal(1f, healthBar.value);
             int machineId = BattlePlayTests.LocalMachine().machineId;
-            var shot = new ShotMessage { shooterId = machineId };
-            shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, 2, 0) });
-            Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
-            Assert.Equal((0.5f - 0.25f) / (1f - 0.25f), healthBar.value, 4);
+            foreach (int y in new[] { 3, 2 })
+            {
+                var shot = new ShotMessage { shooterId = machineId };
+                shot.hitList.Add(new HitTarget { targetId = machineId, cell = new Byte3(0, y, 0) });
+                Send(Network.Events.NetworkEvent.DestroyCube, shot.Serialize());
+                Assert.Equal((y / 4f - 0.25f) / (1f - 0.25f), healthBar.value, 4);
+            }
         });
     }
 

@@ -83,6 +83,8 @@ internal sealed class CubeCountService
         FasterList<Block> detachedCubes = Connectivity.SelectTargets(targetType, machineId, playerId, _destroyedCubes);
         for (int i = 0; i < detachedCubes.Count; i++)
         {
+            if (detachedCubes[i].IsDestroyed())
+                continue;
             detachedCubes[i].health = 0;
             _destroyedCubes.Add(detachedCubes[i]);
         }

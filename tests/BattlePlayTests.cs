@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine.Networking;
 using UnityEngine;
 using Xunit;
@@ -155,18 +156,32 @@ public class BattlePlayTests
     }
 
     // An enemy's EMP module (the rival's robot carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
-    // counts down and stuns the local machine within its range.
-    [Fact]
-    public void AnEnemysEmpLocatorStunsTheMachineInRange()
+    // counts down and stuns the local machine within its range; on GameCompositionRoot the stun ends after the locator's stun
+    // time and its end is sent to the battle server (elsewhere nothing ends it, README).
+    [Theory]
+    [InlineData("GameInstaller")]
+    [InlineData("AppInstaller")]
+    [InlineData("GameCompositionRoot")]
+    public void AnEnemysEmpLocatorStunsTheMachineInRange(string root)
     {
-        StartBattle("GameInstaller", () =>
+        StartBattle(root, () =>
         {
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
             EngineLoop.RunFrame();
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnEmpLocator), new EventMessage { data = new TransformSyncData().Set(new Vector3(1f, 2f, 3f), 0f, 0f, 0f, 7, 0).Serialize() });
             for (int frame = 0; frame < 3; frame++)
                 EngineLoop.RunFrame();
-            Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
+            var stun = LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>();
+            Assert.True(stun.stunned);
+            if (root != "GameCompositionRoot")
+                return;
+            EngineLoop.DeltaTime = 0.25f;
+            for (int frame = 0; frame < 16; frame++)
+                EngineLoop.RunFrame();
+            Assert.False(stun.stunned);
+            var sent = BattleServerStandIn.ReceivedMessages().Last(message => message.Key == (short)(1000 + (int)Network.Events.NetworkEvent.BroadcastSpawnEmpMachineEffect));
+            var released = new StatusPacket((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value));
+            Assert.Equal((LocalMachine().machineId, false), (released.cubesUsed, released.isWinner));
         });
     }
 }

@@ -123,21 +123,28 @@ public class BattlePlayTests
         });
     }
 
-    // A machine that an EMP stunned (the battle server's SpawnEmpMachineEffect, which the stunning client broadcast) is stunned here too.
+    // Another player's machine that an EMP stunned (the battle server's SpawnEmpMachineEffect, which the stunning client broadcast)
+    // is stunned here too, until the battle server says its stun ended.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]
-    public void TheBattleServersEmpEffectStunsTheMachine(string root)
+    [InlineData("GameCompositionRoot")]
+    public void TheBattleServersEmpEffectStunsTheOtherPlayersMachineUntilItEnds(string root)
     {
         StartBattle(root, () =>
         {
-            var container = TestHost.BattleContainer(root);
-            int machineId = container.Build<TargetLinkIndex>().GetSecondaryValue(Simulation.Hardware.Weapons.TargetType.Player, container.Build<TargetingService>().GetLocalPlayerId());
-            StatusPacket stun = new StatusPacket();
-            stun.Set(machineId, true, 0);
-            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnEmpMachineEffect), new EventMessage { data = stun.Serialize() });
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RegisterNewMachine), new EventMessage { data = new TransformSnapshot2(7, 2, new Vector3(4f, 0f, 5f), Quaternion.identity, "rival", 1, Vector3.zero).Serialize() });
             EngineLoop.RunFrame();
-            Assert.True(LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
+            var rival = Assert.Single(UnityEngine.Object.FindObjectsOfType<Simulation.Hardware.MachineOwnerMonoBehaviour>(), owner => !owner.ownedByMe);
+            foreach (bool stunned in new[] { true, false })
+            {
+                StatusPacket stun = new StatusPacket();
+                stun.Set(rival.machineId, stunned, 1);
+                BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.SpawnEmpMachineEffect), new EventMessage { data = stun.Serialize() });
+                for (int frame = 0; frame < 3; frame++)
+                    EngineLoop.RunFrame();
+                Assert.Equal(stunned, rival.GetComponentInChildren<Simulation.MachineStunMonoBehaviour>().stunned);
+            }
         });
     }
 
@@ -156,13 +163,13 @@ public class BattlePlayTests
     }
 
     // An enemy's EMP module (the rival's robot carries one): the locator the battle server spawns for that player (SpawnEmpLocator)
-    // counts down and stuns the local machine within its range; on GameCompositionRoot the stun ends after the locator's stun
-    // time and its end is sent to the battle server (elsewhere nothing ends it, README).
+    // counts down and stuns the local machine within its range; the stun ends after the locator's stun time and its end is sent
+    // to the battle server.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]
     [InlineData("GameCompositionRoot")]
-    public void AnEnemysEmpLocatorStunsTheMachineInRange(string root)
+    public void AnEnemysEmpLocatorStunsTheMachineInRangeForItsStunTime(string root)
     {
         StartBattle(root, () =>
         {
@@ -173,8 +180,6 @@ public class BattlePlayTests
                 EngineLoop.RunFrame();
             var stun = LocalMachine().GetComponentInChildren<Simulation.MachineStunMonoBehaviour>();
             Assert.True(stun.stunned);
-            if (root != "GameCompositionRoot")
-                return;
             EngineLoop.DeltaTime = 0.25f;
             for (int frame = 0; frame < 16; frame++)
                 EngineLoop.RunFrame();

@@ -47,7 +47,6 @@ internal sealed class EngineFactory : IInjectionListener, IWaitForFrameworkDestr
 		Add(new ShieldPlacementEngine());
 		Add(new SpinLoopAudioEngine());
 		Add(new StraightenTorqueEngine());
-		Add(new StunnedMachineEngine());
 		Add(new TargetSensorEngine());
 		Add(new TargetingEngine());
 		Add(new TeleportCameraEngine());

@@ -105,6 +105,9 @@ internal abstract class GameInstallerBase : InstallerBase
 		EmpStunEngine empStunEngine = GetContainer().Inject<EmpStunEngine>(new EmpStunEngine(false, actionRegistry));
 		enginesRoot.AddEngine(empStunEngine);
 		contextNotifier.AddFrameworkDestructionListener(empStunEngine);
+		StunnedMachineEngine stunnedMachineEngine = GetContainer().Inject<StunnedMachineEngine>(new StunnedMachineEngine());
+		enginesRoot.AddEngine(stunnedMachineEngine);
+		tickables.Add(stunnedMachineEngine);
 	}
 
 	public sealed override void SetupComponents ()

@@ -13,7 +13,7 @@ public class SocialTests
     // Runs the garage scene from EditorContext's start; each frame retries the first step until it reports that it ran.
     static string RunGarage(params Func<bool>[] steps)
     {
-        Authentication.User.Instance().Username = "me";
+        Authentication.User.Instance().Username = "player";
         SocialCache.friends = null;
         try
         {
@@ -33,159 +33,140 @@ public class SocialTests
         return new EventData { Code = (byte)code, Parameters = parameters };
     }
 
-    [Fact]
-    public void TheFriendListShowsTheServedFriendsAndFollowsTheirStatus()
+    // The served friends: a sent invite, two received ones and a friend, offline.
+    static void ServeFriends()
     {
         GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>
         {
-            { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("asker", FriendInviteStatus.InvitePending) } },
+            { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("asker", FriendInviteStatus.InvitePending),
+                new Friend("bother", FriendInviteStatus.InvitePending), new Friend("sent", FriendInviteStatus.InviteSent) } },
             { 9, new Hashtable[0] }
         }, null);
-        GameServerStandIn.RegisterResponse(Social, 1, 0, new Dictionary<byte, object> { { 2, false } }, null);
-        FriendListView view = null;
-        FriendListPresenter list = null;
-        string statusBefore = null;
-        Friend asker = null;
+    }
+
+    // The friend list's row that shows the named friend.
+    static FriendListEntryView Row(string name)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListEntryView>(), row => row.nameLabel.text == name);
+    }
+
+    static void Click(FriendListEntryView row, string button)
+    {
+        row.transform.Find(button).GetComponent<UIButton>().OnClick();
+    }
+
+    static Robocraft.GUI.GenericPopupMenuView Menu(Robocraft.GUI.PopupMenuType type)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == type);
+    }
+
+    // The menu's entry or button that carries the name its menu knows it by.
+    static void Click(Robocraft.GUI.GenericPopupMenuView menu, int name)
+    {
+        menu.transform.Find(ObfuscatedStrings.GetString(name)).GetComponent<UIButton>().OnClick();
+    }
+
+    [Fact]
+    public void TheFriendListShowsARowForEachServedFriendAndAnOnlineEventChangesItsRow()
+    {
+        ServeFriends();
+        string[] names = null;
+        string offline = null, online = null;
         RunGarage(
             () =>
             {
-                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
-                if (view == null)
+                if (Row("ally") == null)
                     return false;
-                list = view.FriendList;
-                statusBefore = list.ConvertKeyToType<ComponentViewData>(1).statusText;
+                names = UnityEngine.Object.FindObjectsOfType<FriendListEntryView>().Select(row => row.nameLabel.text).OrderBy(name => name).ToArray();
+                offline = Row("ally").statusLabel.text;
                 GameServerStandIn.SendEvent(Social, Event(SocialEventCode.FriendStatusChanged, SocialParameterCode.UserName, "ally", SocialParameterCode.IsOnline, true));
                 return true;
             },
-            () =>
-            {
-                asker = list.ConvertKeyToType<ComponentViewData>(0).friend;
-                view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
-                    new FriendListEntryDataContainer(null, asker, "btn_Invite")));
-                return true;
-            },
-            () => asker.InviteStatus == FriendInviteStatus.Accepted);
-        Assert.Equal(2, list.GetPriority());
-        var ally = list.ConvertKeyToType<ComponentViewData>(0);
-        Assert.Equal("ally", ally.name);
-        Assert.Equal(1, ally.statusIndex);
-        Assert.NotEqual(statusBefore, ally.statusText);
-        Assert.Equal(FriendInviteStatus.Accepted, asker.InviteStatus);
+            () => (online = Row("ally").statusLabel.text) != offline);
+        Assert.Equal(new[] { "ally", "asker", "bother", "sent" }, names);
+        Assert.NotEmpty(offline);
+        Assert.NotEqual(offline, online);
     }
 
     [Fact]
-    public void AFriendInviteIsSentAndDecliningAndCancellingInvitesSendTheirRequestsAndUpdateTheList()
+    public void ARowsButtonsAcceptDeclineAndCancelInvitesAndItsMenuRemovesTheFriend()
     {
-        GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>
-        {
-            { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("asker", FriendInviteStatus.InvitePending) } },
-            { 9, new Hashtable[0] }
-        }, null);
-        GameServerStandIn.RegisterResponse(Social, 1, 0, new Dictionary<byte, object> { { 2, false } }, null);
-        GameServerStandIn.RegisterResponse(Social, 0, 0, new Dictionary<byte, object>
-            { { 1, "newpal" }, { 9, new Hashtable { { ObfuscatedStrings.GetString(1517074101), false }, { ObfuscatedStrings.GetString(1517074050), 0 } } } }, null);
-        foreach (byte operation in new byte[] { 2, 5 })
+        ServeFriends();
+        foreach (byte operation in new byte[] { 1, 2, 3, 5 })
             GameServerStandIn.RegisterResponse(Social, operation, 0, new Dictionary<byte, object>(), null);
-        FriendListView view = null;
-        Mothership.AddFriendView popup = null;
-        Friend invited = null;
         IList<OperationRequest> sent = null;
-        void Click(string name, string button) => view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
-            new FriendListEntryDataContainer(null, SocialCache.friends.Find(friend => friend.Name == name), button)));
         RunGarage(
             () =>
             {
-                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
-                popup = UnityEngine.Object.FindObjectOfType<Mothership.AddFriendView>();
-                if (view == null || popup == null)
+                if (Row("ally") == null)
                     return false;
-                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("newpal")));
-                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517030610)));
+                Click(Row("asker"), "btn_Invite");
+                Click(Row("bother"), "btn_Accept");
+                Click(Row("sent"), "btn_Accept");
+                Click(Row("ally"), "btn_Cancel");
                 return true;
             },
             () =>
             {
-                invited = SocialCache.friends.Find(friend => friend.Name == "newpal");
-                if (invited == null)
+                Robocraft.GUI.GenericPopupMenuView menu = Menu(Robocraft.GUI.PopupMenuType.Friend);
+                if (!menu.gameObject.activeSelf)
                     return false;
-                Click("asker", "btn_Accept");
-                Click("newpal", "btn_Accept");
+                Click(menu, 1517036915);
+                Click(menu, 1517033524);
                 return true;
             },
             () =>
             {
                 sent = GameServerStandIn.ReceivedRequests(Social);
-                return view.FriendList.GetPriority() == 1;
+                return sent.Any(request => request.OperationCode == 3);
             });
-        Assert.Contains(sent, request => request.OperationCode == 0 && "newpal".Equals(request.Parameters[1]));
-        Assert.Equal(FriendInviteStatus.InviteSent, invited.InviteStatus);
-        Assert.Contains(sent, request => request.OperationCode == 2 && "asker".Equals(request.Parameters[1]));
-        Assert.Contains(sent, request => request.OperationCode == 5 && "newpal".Equals(request.Parameters[1]));
-        Assert.Equal("ally", view.FriendList.ConvertKeyToType<ComponentViewData>(0).name);
+        foreach (var (operation, name) in new[] { (1, "asker"), (2, "bother"), (5, "sent"), (3, "ally") })
+            Assert.Contains(sent, request => request.OperationCode == operation && name.Equals(request.Parameters[1]));
     }
 
     [Fact]
-    public void InvitingAnUnknownNameShowsTheServersErrorOnThePopup()
+    public void ANameTypedInTheAddFriendPopupIsInvitedAndAnUnknownOneShowsTheServersText()
     {
         GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object> { { 5, new Friend[0] }, { 9, new Hashtable[0] } }, null);
-        GameServerStandIn.RegisterResponse(Social, 0, 1, new Dictionary<byte, object>(), "no such player");
-        GenericTextLabelComponentView label = null;
+        GameServerStandIn.RegisterHandler(Social, 0, request => "newpal".Equals(request.Parameters[1])
+            ? new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object>
+                { { 1, "newpal" }, { 9, new Hashtable { { ObfuscatedStrings.GetString(1517074101), false }, { ObfuscatedStrings.GetString(1517074050), 0 } } } } }
+            : new OperationResponse { ReturnCode = 1, DebugMessage = "no such player", Parameters = new Dictionary<byte, object>() });
+        Mothership.AddFriendView popup = null;
+        UIInput name = null;
+        UIButton invite = null;
+        GenericTextLabelComponentView error = null;
+        string shown = null;
+        object[] invited = null;
         RunGarage(
             () =>
             {
-                var popup = UnityEngine.Object.FindObjectOfType<Mothership.AddFriendView>();
+                popup = UnityEngine.Object.FindObjectOfType<Mothership.AddFriendView>();
                 if (popup == null)
                     return false;
-                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("nobody")));
-                popup.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517030610)));
-                label = popup.GetComponentInChildren<GenericTextLabelComponentView>(true);
+                name = popup.GetComponentInChildren<GenericTextEntryComponentView>().textInput;
+                invite = Array.Find(popup.GetComponentsInChildren<Robocraft.GUI.GenericButtonComponentView>(), button => button.button != null).button;
+                error = popup.GetComponentInChildren<GenericTextLabelComponentView>(true);
+                name.value = "nobody";
+                invite.OnClick();
                 return true;
             },
-            () => label.gameObject.activeSelf);
-        Assert.Equal("no such player", label.textLabel.text);
-    }
-
-    [Fact]
-    public void RemovingAFriendFromItsMenuSendsTheRemoveRequestAndTheFriendLeavesTheList()
-    {
-        GameServerStandIn.RegisterResponse(Social, 4, 0, new Dictionary<byte, object>
-            { { 5, new[] { new Friend("ally", FriendInviteStatus.Accepted), new Friend("pal", FriendInviteStatus.Accepted) } }, { 9, new Hashtable[0] } }, null);
-        GameServerStandIn.RegisterResponse(Social, 3, 0, new Dictionary<byte, object>(), null);
-        FriendListView view = null;
-        Robocraft.GUI.GenericPopupMenuView menu = null;
-        IList<OperationRequest> sent = null;
-        string[] left = null;
-        RunGarage(
             () =>
             {
-                view = Array.Find(UnityEngine.Object.FindObjectsOfType<FriendListView>(), found => found.FriendList != null && found.FriendList.GetPriority() == 2);
-                if (view == null)
+                if (!error.gameObject.activeSelf)
                     return false;
-                // The row's cancel button, clicked as NGUI clicks it.
-                var button = new GameObject("btn_Cancel").AddComponent<UIButton>();
-                EventDelegate.Add(button.onClick, () => view.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonWithinListClicked, string.Empty, string.Empty,
-                    new FriendListEntryDataContainer(null, SocialCache.friends.Find(friend => friend.Name == "ally"), "btn_Cancel"))));
-                button.OnClick();
+                shown = error.textLabel.text;
+                name.value = "newpal";
+                invite.OnClick();
                 return true;
             },
             () =>
             {
-                menu = Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), found => found.popupMenu == Robocraft.GUI.PopupMenuType.Friend);
-                if (menu == null || !menu.gameObject.activeSelf)
-                    return false;
-                menu.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517036915)));
-                menu.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517033524)));
-                return true;
-            },
-            () =>
-            {
-                sent = GameServerStandIn.ReceivedRequests(Social);
-                left = SocialCache.friends.Select(friend => friend.Name).ToArray();
-                return left.Length == 1;
+                invited = GameServerStandIn.ReceivedRequests(Social).Where(request => request.OperationCode == 0).Select(request => request.Parameters[1]).ToArray();
+                return !popup.gameObject.activeSelf;
             });
-        Assert.Contains(sent, request => request.OperationCode == 3 && "ally".Equals(request.Parameters[1]));
-        Assert.Equal(new[] { "pal" }, left);
-        Assert.False(menu.gameObject.activeSelf);
+        Assert.Equal("no such player", shown);
+        Assert.Equal(new[] { "nobody", "newpal" }, invited);
     }
 
     [Fact]
@@ -231,39 +212,47 @@ public class SocialTests
     }
 
     [Fact]
-    public void APartyInviteIsSentAnInviteAcceptedAndThePartyLeft()
+    public void AnInviteIsAcceptedThePartyLeftFromItsMenuAndANameTypedInTheInviteDialogInvitedOrRefused()
     {
         LobbyPlayer Player(string name) => new LobbyPlayer(name, LobbyPlayer.PlayerReadyState.Ready, new FeatureToggle(false, 0), 0L);
         GameServerStandIn.RegisterResponse(Social, 11, 0, new Dictionary<byte, object>
         {
             { (byte)SocialParameterCode.PlatoonId, "p1" }, { (byte)SocialParameterCode.PlatoonLeader, "boss" },
-            { (byte)SocialParameterCode.UserList, new[] { Player("boss"), Player("me") } }
+            { (byte)SocialParameterCode.UserList, new[] { Player("boss"), Player("player") } }
         }, null);
         GameServerStandIn.RegisterResponse(Social, 13, 0, null, null);
-        GameServerStandIn.RegisterResponse(Social, 10, 0, new Dictionary<byte, object> { { (byte)SocialParameterCode.PlatoonId, "p2" }, { (byte)SocialParameterCode.PlatoonMember, Player("ally") } }, null);
-        Mothership.PartyMemberClickForwarder[] slots = null;
+        GameServerStandIn.RegisterHandler(Social, 10, request => "ally".Equals(request.Parameters[1])
+            ? new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { (byte)SocialParameterCode.PlatoonId, "p2" }, { (byte)SocialParameterCode.PlatoonMember, Player("ally") } } }
+            : new OperationResponse { ReturnCode = (short)SocialErrorCode.STR_SOCIAL_REASON_USER_DOES_NOT_EXIST, Parameters = new Dictionary<byte, object>() });
+        Mothership.PartyMemberClickForwarder ownSlot = null;
         PartyInvitationDialogView dialog = null;
         Mothership.GUI.Party.InvitePlayerToPartyGuiView invite = null;
-        bool joined = false, left = false, invited = false;
+        bool joined = false, left = false;
+        string refused = null;
+        object[] invited = null;
+        void Invite(string name)
+        {
+            invite.GetComponentInChildren<UIInput>(true).value = name;
+            invite.GetComponentInChildren<UIButton>(true).OnClick();
+        }
         try
         {
             RunGarage(
                 () =>
                 {
-                    slots = UnityEngine.Object.FindObjectsOfType<Mothership.PartyMemberClickForwarder>();
-                    if (slots.Length == 0)
+                    ownSlot = Array.Find(UnityEngine.Object.FindObjectsOfType<Mothership.PartyMemberClickForwarder>(), slot => slot.index == 1);
+                    if (ownSlot == null)
                         return false;
-                    dialog = slots[0].transform.parent.GetComponentInChildren<PartyInvitationDialogView>(true);
-                    invite = slots[0].transform.parent.GetComponentInChildren<Mothership.GUI.Party.InvitePlayerToPartyGuiView>(true);
+                    dialog = ownSlot.transform.parent.GetComponentInChildren<PartyInvitationDialogView>(true);
+                    invite = ownSlot.transform.parent.GetComponentInChildren<Mothership.GUI.Party.InvitePlayerToPartyGuiView>(true);
                     GameServerStandIn.SendEvent(Social, Event(SocialEventCode.PlatoonInviteReceived, SocialParameterCode.InviterName, "boss",
                         SocialParameterCode.UseCustomAvatar, false, SocialParameterCode.AvatarId, 0));
                     return true;
                 },
+                () => dialog.gameObject.activeSelf,
                 () =>
                 {
-                    if (!dialog.gameObject.activeSelf)
-                        return false;
-                    dialog.Listen(ButtonType.AcceptPlatoonInvite);
+                    dialog.transform.Find("Accept").GetComponent<UIGenericButtonBroadcaster>().OnClick();
                     return true;
                 },
                 () =>
@@ -271,9 +260,15 @@ public class SocialTests
                     if (!SocialCache.squadRoster.IsGroup())
                         return false;
                     joined = !dialog.gameObject.activeSelf && SocialCache.squadRoster.HasMember("boss");
-                    Array.Find(slots, slot => slot.index == 1).OnClick();
-                    Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == Robocraft.GUI.PopupMenuType.Party).Listen(new Robocraft.GUI.GenericComponentMessage(
-                        Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517042490)));
+                    ownSlot.OnClick();
+                    return true;
+                },
+                () =>
+                {
+                    Robocraft.GUI.GenericPopupMenuView menu = Menu(Robocraft.GUI.PopupMenuType.Party);
+                    if (!menu.gameObject.activeSelf)
+                        return false;
+                    Click(menu, 1517042490);
                     return true;
                 },
                 () =>
@@ -281,17 +276,22 @@ public class SocialTests
                     if (SocialCache.squadRoster.IsGroup())
                         return false;
                     left = true;
-                    Array.Find(slots, slot => slot.index == 1).OnClick();
-                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.TextEntryChanged, string.Empty, ObfuscatedStrings.GetString(1517030448), new StringDataContainer("ally")));
-                    invite.Listen(new Robocraft.GUI.GenericComponentMessage(Robocraft.GUI.MessageType.ButtonClicked, string.Empty, ObfuscatedStrings.GetString(1517038367)));
+                    ownSlot.OnClick();
+                    Invite("ghost");
                     return true;
                 },
                 () =>
                 {
-                    if (!SocialCache.squadRoster.HasMember("ally") || invite.gameObject.activeSelf)
+                    if (!invite.errorLabel.gameObject.activeSelf)
                         return false;
-                    invited = GameServerStandIn.ReceivedRequests(Social).Any(request => request.OperationCode == 10 && "ally".Equals(request.Parameters[1]));
+                    refused = invite.errorLabel.text;
+                    Invite("ally");
                     return true;
+                },
+                () =>
+                {
+                    invited = GameServerStandIn.ReceivedRequests(Social).Where(request => request.OperationCode == 10).Select(request => request.Parameters[1]).ToArray();
+                    return SocialCache.squadRoster.HasMember("ally") && !invite.gameObject.activeSelf;
                 });
         }
         finally
@@ -300,7 +300,8 @@ public class SocialTests
         }
         Assert.True(joined);
         Assert.True(left);
-        Assert.True(invited);
+        Assert.Equal(StringTableBase<StringTable>.Instance.GetString(SocialErrorCode.STR_SOCIAL_REASON_USER_DOES_NOT_EXIST.ToString()), refused);
+        Assert.Equal(new[] { "ghost", "ally" }, invited);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using Mothership.GUI.Social;
 using Robocraft.GUI;
 using Svelto.IoC;
 using UnityEngine;
@@ -8,7 +7,7 @@ internal sealed class ComponentViewBinder
 	[Inject]
 	internal GuiComponentFactory GuiFactory { private get; set; }
 
-	public void Bind(NotificationsBoxView view, ClanSearchContext context)
+	public void Bind(MonoBehaviour view, ClanSearchContext context)
 	{
 		foreach (MonoBehaviour child in view.GetComponentsInChildren<MonoBehaviour>(true))
 		{

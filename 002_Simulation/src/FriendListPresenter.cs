@@ -101,7 +101,7 @@ internal class FriendListPresenter : RequestHandlerBase
                 result = default(T);
             }
         }
-        if (typeof(T) == typeof(ExpandeableListHeaderData))
+        if (typeof(T) == typeof(ExpandeableListHeaderData) && a < listHeaders.Count)
         {
             ExpandeableListHeaderData expandeableListHeaderData = listHeaders[a];
             try

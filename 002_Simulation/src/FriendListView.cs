@@ -1,7 +1,14 @@
 using Mothership;
+using UnityEngine;
 
 internal sealed class FriendListView : FriendSectionViewBase
 {
+	public GameObject friendListTemplate;
+
+	public GameObject friendListItemTemplate;
+
+	public GameObject friendListHeaderTemplate;
+
 	internal FriendListPresenter FriendList { get; private set; }
 
 	internal ClanSearchContext CoreDetails { get; private set; }

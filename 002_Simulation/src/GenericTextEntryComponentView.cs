@@ -12,6 +12,7 @@ internal sealed class GenericTextEntryComponentView : Robocraft.GUI.GenericCompo
 		{
 			textInput = GetComponentInChildren<UIInput>(true);
 		}
+		EventDelegate.Add(textInput.onChange, OnChange);
 	}
 
 	public void SetTextEntryStartValue(string startValue)
@@ -22,6 +23,11 @@ internal sealed class GenericTextEntryComponentView : Robocraft.GUI.GenericCompo
 	public void ChangeTextEntryFocus(bool focused)
 	{
 		textInput.isSelected = focused;
+	}
+
+	private void OnChange()
+	{
+		((TextEntryComponent)Component).NotifyTextChanged(textInput.value);
 	}
 
 	private void OnSubmit()

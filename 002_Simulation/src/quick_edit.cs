@@ -91,7 +91,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         bool collapsed = false;
         while (searching) {
             while (itemsOnPage < pageSize && dataIndex < dataCount) {
-                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex)?.positionInData == dataIndex) {
                     collapsed = !GetHeader(headerIndex).expandedStatus;
                     itemsOnPage++;
                     headerIndex++;
@@ -127,7 +127,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         bool collapsed = false;
         while (searching) {
             while (position < pageSize && dataIndex < dataCount) {
-                if (_dataSource.GetPriority() > headerIndex && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (_dataSource.GetPriority() > headerIndex && GetHeader(headerIndex)?.positionInData == dataIndex) {
                     if (index == position && page == pageCounter) {
                         isHeader = true;
                         return -1;
@@ -167,7 +167,7 @@ internal class ExpandableListPresenter<T> : ComponentBase<T> {
         bool collapsed = false;
         while (true) {
             while (position < pageSize && dataIndex < dataCount) {
-                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex).positionInData == dataIndex) {
+                if (headerIndex < _dataSource.GetPriority() && GetHeader(headerIndex)?.positionInData == dataIndex) {
                     if (index == position && page == pageCounter) {
                         return GetHeader(headerIndex);
                     }

@@ -91,7 +91,7 @@ public static class GarageScene
         GarageSceneWeaponOrder.Load(context);
     }
 
-    static void SignalButton(GameObject parent, string name, Transform listener, ButtonType buttonType)
+    internal static void SignalButton(GameObject parent, string name, Transform listener, ButtonType buttonType)
     {
         UIGenericButtonBroadcaster button = Widget<UIGenericButtonBroadcaster>(parent, name);
         button.listener = listener;

@@ -29,6 +29,11 @@ namespace Robocraft.GUI
 			}
 		}
 
+		public void OnButtonClicked()
+		{
+			Listen(new GenericComponentMessage(MessageType.ButtonClicked, string.Empty, UIButton.current.name));
+		}
+
 		private void Update()
 		{
 			if (_menu != null)

@@ -11,8 +11,12 @@ namespace Mothership.GUI.Party
 		[Inject]
 		internal PartyInvitePresenter Presenter { private get; set; }
 
+		[Inject]
+		internal ComponentViewBinder ViewBinder { private get; set; }
+
 		public void OnDependenciesInjected()
 		{
+			ViewBinder.Bind(this, null);
 			Presenter.Initialize(this);
 		}
 

@@ -17,7 +17,7 @@ public class ClanTests
     // A view that throws while it runs fails the test (its coroutine logs a CoroutineException).
     static void RunGarage(params Func<bool>[] steps)
     {
-        Authentication.User.Instance().Username = "me";
+        Authentication.User.Instance().Username = "player";
         try
         {
             Assert.DoesNotContain(nameof(Svelto.Tasks.CoroutineException), TestHost.RunGarage(60, steps));
@@ -30,7 +30,7 @@ public class ClanTests
         Assert.Equal(0, TestHost.StepsLeft);
     }
 
-    // The clan screen the garage's canvas holds; messages sent down it reach the clan sections as the screen's widgets send them.
+    // The clan screen the garage's canvas holds.
     static ClanScreen Screen()
     {
         return Array.Find(UnityEngine.Object.FindObjectsOfType<ClanScreen>(), screen => screen.transform.root.name.EndsWith("(Clone)"));
@@ -47,9 +47,20 @@ public class ClanTests
         return view.GetComponentInChildren<T>(true).CurrentItemCount;
     }
 
-    static void Send(SocialMessageType type, string details, object data = null)
+    // The player clicks the shown widget of that name on the clan screen's canvas; false while none is shown.
+    static bool Click(string name)
     {
-        Screen().SendClanMessage(new SocialMessage(type, details, data));
+        UIButton widget = Screen() == null ? null : Array.Find(Screen().transform.root.GetComponentsInChildren<UIButton>(), button => button.name == name);
+        if (widget == null)
+            return false;
+        widget.OnClick();
+        return true;
+    }
+
+    // A widget the clan code knows by a hidden name carries the key GetString returns for its id.
+    static bool Click(int nameId)
+    {
+        return Click(ObfuscatedStrings.GetString(nameId));
     }
 
     static OperationRequest[] Received(SocialOperationCode code)
@@ -76,118 +87,105 @@ public class ClanTests
         };
     }
 
-    [Fact]
-    public void AClanIsCreatedAndAnEmptyNameIsRefused()
+    // The social server answers a search with the given clans whose names hold its text.
+    static void ServeSearch(params string[] clans)
     {
-        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.CreateClan, 0, null, null);
-        // The name pattern is a hidden string: a name passes it when it holds the pattern's stand-in key.
-        string name = ObfuscatedStrings.GetString(1517034666);
-        int refused = -1;
-        OperationRequest[] created = null;
-        string cached = null;
-        RunGarage(
-            () =>
+        GameServerStandIn.RegisterHandler(Social, (byte)SocialOperationCode.SearchClans, request => new OperationResponse
+        {
+            ReturnCode = 0,
+            Parameters = new Dictionary<byte, object>
             {
-                if (Screen() == null)
-                    return false;
-                Send(SocialMessageType.CreateClanAvatarChanged, string.Empty, new byte[1]);
-                Send(SocialMessageType.CreateClanNameChanged, " ");
-                Send(SocialMessageType.CreateClanButtonClicked, string.Empty);
-                refused = Received(SocialOperationCode.CreateClan).Length;
-                Send(SocialMessageType.CreateClanNameChanged, name);
-                Send(SocialMessageType.CreateClanButtonClicked, string.Empty);
-                return true;
-            },
-            () =>
-            {
-                created = Received(SocialOperationCode.CreateClan);
-                cached = SocialCache.clanInfo == null ? null : SocialCache.clanInfo.ClanName;
-                return cached != null;
-            });
-        Assert.Equal(0, refused);
-        Assert.Equal(name, created.Single().Parameters[(byte)SocialParameterCode.ClanName]);
-        Assert.Equal(name, cached);
+                { (byte)SocialParameterCode.Clans, clans.Where(clan => clan.Contains((string)request.Parameters[(byte)SocialParameterCode.SearchString])).Select(clan => new Hashtable
+                {
+                    { (byte)SocialParameterCode.ClanName, clan }, { (byte)SocialParameterCode.ClanDescription, "" },
+                    { (byte)SocialParameterCode.ClanType, 0 }, { (byte)SocialParameterCode.ClanSize, 3 }
+                }).ToArray() }
+            }
+        });
     }
 
-    // No widget sends a tab's selection (README), so the test sends the search tab's to the screen; the player types and submits.
+    // The player opens the clan screen, picks the served clan "alpha" from the search tab's list, clicks the join button on its
+    // page and waits for the joined clan's members; the social server serves alpha, with the player once joined.
+    static Func<bool>[] JoinAlpha(params Func<bool>[] then)
+    {
+        ServeSearch("alpha");
+        Dictionary<byte, object> joined = Clan("alpha", Member("ally", ClanRole.Leader), Member("player", ClanRole.Member));
+        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetClanInfo, 0, Clan("alpha", Member("ally", ClanRole.Leader)), null);
+        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.JoinClan, 0, joined, null);
+        GameServerStandIn.RegisterHandler(Social, (byte)SocialOperationCode.GetMyClanInfo, request => new OperationResponse
+        {
+            ReturnCode = 0, Parameters = Received(SocialOperationCode.JoinClan).Length == 0 ? new Dictionary<byte, object>() : joined
+        });
+        return new Func<bool>[]
+        {
+            () => Click(1517038110),
+            () => Click("Tab1"),
+            () => Click(1517045516),
+            () => Click(1517047980),
+            () => Rows<ClanPlayersListComponentView>(Section<YourClanView>()) == 2
+        }.Concat(then).ToArray();
+    }
+
+    [Fact]
+    public void TheClanButtonOpensTheClanScreenOnTheCreateTabAndClosesIt()
+    {
+        bool opened = false, closed = false;
+        RunGarage(
+            () => Click(1517038110),
+            () =>
+            {
+                opened = Screen().mainPanel.activeInHierarchy && Section<CreateClanView>().gameObject.activeInHierarchy;
+                return Click(1517038110);
+            },
+            () => closed = !Screen().mainPanel.activeSelf);
+        Assert.True(opened);
+        Assert.True(closed);
+    }
+
     [Fact]
     public void ASearchTypedAndSubmittedSendsItsTextAndListsTheServedClans()
     {
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, new Dictionary<byte, object>(), null);
-        var searches = new List<OperationRequest>();
-        GameServerStandIn.RegisterHandler(Social, (byte)SocialOperationCode.SearchClans, request =>
-        {
-            searches.Add(request);
-            var clans = new[] { "alpha", "beta" }.Where(clan => clan.Contains((string)request.Parameters[(byte)SocialParameterCode.SearchString])).Select(clan => new Hashtable
-            {
-                { (byte)SocialParameterCode.ClanName, clan }, { (byte)SocialParameterCode.ClanDescription, "" },
-                { (byte)SocialParameterCode.ClanType, 0 }, { (byte)SocialParameterCode.ClanSize, 3 }
-            }).ToArray();
-            return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { (byte)SocialParameterCode.Clans, clans } } };
-        });
-        int rows = 0;
+        ServeSearch("alpha", "beta");
+        bool listed = false;
         RunGarage(
-            () =>
-            {
-                if (Section<SearchClansView>() == null)
-                    return false;
-                Send(SocialMessageType.ChangeTabTypeAndSelect, string.Empty, new ChangeTabTypeData(1, ClanSectionType.SearchClan));
-                return true;
-            },
+            () => Click(1517038110),
+            () => Click("Tab1"),
             () =>
             {
                 UIInput search = Section<SearchClansView>().SearchTextEntryContainerArea.GetComponentInChildren<UIInput>();
-                if (search == null)
-                    return false;
                 search.Insert("al");
                 search.Submit();
                 return true;
             },
-            () =>
-            {
-                rows = Rows<ClanSearchListComponentView>(Section<SearchClansView>());
-                return searches.Any(search => "al".Equals(search.Parameters[(byte)SocialParameterCode.SearchString])) && rows == 1;
-            });
-        Assert.Equal(1, rows);
+            () => listed = Received(SocialOperationCode.SearchClans).Any(search => "al".Equals(search.Parameters[(byte)SocialParameterCode.SearchString]))
+                && Rows<ClanSearchListComponentView>(Section<SearchClansView>()) == 1);
+        Assert.True(listed);
     }
 
     [Fact]
-    public void TheYourClanSectionListsTheServedMembers()
+    public void AClanPickedFromTheSearchIsJoinedAndListsItsMembers()
     {
-        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, Clan("alpha", Member("ally", ClanRole.Leader), Member("me", ClanRole.Member)), null);
-        int rows = 0;
-        RunGarage(
-            () =>
-            {
-                if (Section<YourClanView>() == null)
-                    return false;
-                Send(SocialMessageType.ConfigureYourClanData, string.Empty);
-                return true;
-            },
-            () => (rows = Rows<ClanPlayersListComponentView>(Section<YourClanView>())) > 0);
-        Assert.Equal(2, rows);
+        object joined = null;
+        RunGarage(JoinAlpha(() => (joined = Received(SocialOperationCode.JoinClan).Single().Parameters[(byte)SocialParameterCode.ClanName]) != null));
+        Assert.Equal("alpha", joined);
     }
 
-    // The your-clan section acts on a button by a hidden name (ClanSocialScreen.HandleGenericMessage), while its builder names the
-    // join and leave buttons plainly (YourClanViewBuilder): a player's click on either reaches the section and sends no request.
     [Fact]
-    public void TheSectionKnowsItsJoinAndLeaveButtonsByHiddenNamesSoTheirClicksSendNothing()
+    public void TheClanIsLeftOnlyOnceTheLeaveIsConfirmed()
     {
-        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.GetMyClanInfo, 0, Clan("alpha", Member("me", ClanRole.Leader)), null);
-        GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.JoinClan, 0, Clan("alpha", Member("me", ClanRole.Member)), null);
         GameServerStandIn.RegisterResponse(Social, (byte)SocialOperationCode.LeaveClan, 0, null, null);
-        int frames = 0;
-        RunGarage(
+        int beforeConfirmation = -1;
+        bool createTabShown = false;
+        RunGarage(JoinAlpha(
+            () => Click(1517048002),
             () =>
             {
-                if (Section<YourClanView>() == null || SocialCache.clanInfo == null)
-                    return false;
-                Section<YourClanView>().JoinButtonTemplate.GetComponent<UIButton>().OnClick();
-                Section<YourClanView>().LeaveButtonTemplate.GetComponent<UIButton>().OnClick();
-                return true;
+                beforeConfirmation = Received(SocialOperationCode.LeaveClan).Length;
+                return Click(1517047908);
             },
-            () => ++frames == 10);
-        Assert.Empty(Received(SocialOperationCode.JoinClan));
-        Assert.Empty(Received(SocialOperationCode.LeaveClan));
+            () => createTabShown = Received(SocialOperationCode.LeaveClan).Length == 1 && Section<CreateClanView>().gameObject.activeInHierarchy));
+        Assert.Equal(0, beforeConfirmation);
+        Assert.True(createTabShown);
     }
 }

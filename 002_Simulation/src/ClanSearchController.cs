@@ -47,6 +47,11 @@ internal sealed class ClanSearchController : ClanViewBase
 			_clanList.IncreasePageSize();
 			RefreshList();
 		}
+		else if (message.Message == MessageType.ButtonWithinListClicked && message.Originator == ObfuscatedStrings.GetString(1517037625))
+		{
+			SendClanMessage(new SocialMessage(SocialMessageType.ChangeTabTypeAndBringToTop, string.Empty, new ChangeTabTypeData(0, ClanSectionType.YourClan)));
+			SendClanMessage(new SocialMessage(SocialMessageType.ConfigureYourClanData, message.Data.UnpackData<ListEntryDataContainer.ListEntryData>().Text, null));
+		}
 	}
 
 	private void RefreshList()

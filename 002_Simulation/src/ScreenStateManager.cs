@@ -183,7 +183,6 @@ internal sealed class ScreenStateManager : GameSessionState, ShortCutService
 	public void AddLegalEntityRequirementCheck(Action onChecked)
 	{
 		_legalEntityChecks = (Action)Delegate.Combine(_legalEntityChecks, onChecked);
-		onChecked();
 	}
 
 	public void AddScreenChangedListener(Action listener)

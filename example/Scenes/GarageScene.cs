@@ -98,15 +98,15 @@ public static class GarageScene
         button.buttonType = buttonType;
     }
 
-    // The prefabs the garage builds by name: the UI canvas, whose first child is the root its screens and the chat go
-    // under, the HUD with the CPU gauge, the party popup menu, the loading screens, the error and bundle award dialogs,
-    // and the league rewards' star.
+    // The prefabs the garage builds by name: the UI canvas, whose first child is the root its screens, the social view
+    // (with the clan screen) and the chat go under, the HUD with the CPU gauge, the party popup menu, the loading
+    // screens, the error and bundle award dialogs, and the league rewards' star.
     public static void RegisterPrefabs()
     {
         GameObject canvas = Prefab(ObfuscatedStrings.GetString(1517029431));
         GameObject uiRoot = Child(canvas, "UI Root");
         GarageSceneSocial.Load(uiRoot);
-        GarageSceneClans.Load(uiRoot);
+        GarageSceneClans.Load(Add<SocialGUIView>(uiRoot).gameObject);
         Add<FriendMenuSectionTemplateMonoBehaviour>(uiRoot, chat =>
         {
             chat.guiElementFactoryTypeName = typeof(ChatModuleInstaller).FullName;

@@ -49,7 +49,17 @@ namespace Mothership
 
 		public bool IsActive()
 		{
-			return gameObject.activeInHierarchy;
+			return mainPanel.activeInHierarchy;
+		}
+
+		public void OnTab1Clicked()
+		{
+			Listen(new SocialMessage(SocialMessageType.SelectTab1, string.Empty, null));
+		}
+
+		public void OnTab2Clicked()
+		{
+			Listen(new SocialMessage(SocialMessageType.SelectTab2, string.Empty, null));
 		}
 
 		public void SendClanMessage(SocialMessage message)

@@ -7,11 +7,11 @@ namespace Robocraft.GUI
 	{
 		internal ScreenComponentBase Component;
 
-		// A component takes the messages that name it, as their target or as the name they are about (Show, then SetData, name the error label each way).
+		// A component takes the messages that name it, as their target or as the name they are about (Show, then SetData, name the error label each way), and the clicks on its rows.
 		public void Listen(object message)
 		{
 			GenericComponentMessage componentMessage = message as GenericComponentMessage;
-			if (Component != null && componentMessage != null && (componentMessage.Target == Component.GetName() || componentMessage.Originator == Component.GetName()))
+			if (Component != null && componentMessage != null && (componentMessage.Target == Component.GetName() || componentMessage.Originator == Component.GetName() || componentMessage.Message == MessageType.ButtonWithinListClicked))
 			{
 				Component.HandleMessage(componentMessage);
 			}

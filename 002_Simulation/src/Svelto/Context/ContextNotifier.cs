@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Svelto.Context
@@ -31,7 +32,16 @@ namespace Svelto.Context
 		public void NotifyFrameworkDeinitialized()
 		{
 			for (int i = _destructionListeners.Count - 1; i >= 0; i--)
-				_destructionListeners[i].OnFrameworkDestroyed();
+			{
+				try
+				{
+					_destructionListeners[i].OnFrameworkDestroyed();
+				}
+				catch (Exception e)
+				{
+					Utility.Console.LogException(e);
+				}
+			}
 
 			_destructionListeners.Clear();
 		}

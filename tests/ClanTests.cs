@@ -126,9 +126,9 @@ public class ClanTests
     }
 
     [Fact]
-    public void TheClanButtonOpensTheClanScreenOnTheCreateTabAndClosesIt()
+    public void TheClanButtonOpensTheClanScreenOnTheCreateTabAndItOrTheFriendButtonClosesIt()
     {
-        bool opened = false, closed = false;
+        bool opened = false, closed = false, closedByFriends = false;
         RunGarage(
             () => Click(1517038110),
             () =>
@@ -136,9 +136,12 @@ public class ClanTests
                 opened = Screen().mainPanel.activeInHierarchy && Section<CreateClanView>().gameObject.activeInHierarchy;
                 return Click(1517038110);
             },
-            () => closed = !Screen().mainPanel.activeSelf);
+            () => (closed = !Screen().mainPanel.activeSelf) && Click(1517038110),
+            () => Screen().mainPanel.activeSelf && Click(1517038081),
+            () => closedByFriends = !Screen().mainPanel.activeSelf);
         Assert.True(opened);
         Assert.True(closed);
+        Assert.True(closedByFriends);
     }
 
     [Fact]

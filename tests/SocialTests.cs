@@ -118,9 +118,11 @@ public class SocialTests
             {
                 sent = GameServerStandIn.ReceivedRequests(Social);
                 return sent.Any(request => request.OperationCode == 3);
-            });
+            },
+            () => Row("asker") != null);
         foreach (var (operation, name) in new[] { (1, "asker"), (2, "bother"), (5, "sent"), (3, "ally") })
             Assert.Contains(sent, request => request.OperationCode == operation && name.Equals(request.Parameters[1]));
+        Assert.Null(Row("ally"));
     }
 
     [Fact]

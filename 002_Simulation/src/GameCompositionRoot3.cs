@@ -156,6 +156,7 @@ internal class GameCompositionRoot3 : ICompositionRoot, IUnityContextHierarchyCh
         container.BindSelf<ClanMemberContextMenu>();
         container.Bind<IClanRefresher>().AsSingle<ClanInfoRefreshTicker>();
         container.BindSelf<FriendActionsPresenter>();
+        container.BindSelf<SocialEventDispatcher>();
         container.BindSelf<PartyPopupMenu>();
         container.BindSelf<ClanViewErrorHandler>();
         container.BindSelf<ClanSearchViewController>();

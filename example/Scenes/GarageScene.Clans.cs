@@ -1,4 +1,4 @@
-// The garage scene's clan objects under the social view: the clan button, the clan screen's GUI holder (its tabs and
+// The garage scene's clan objects under the social view: the clan and friend buttons, the clan screen's GUI holder (its tabs and
 // section container in its main panel, closed), and the clan section prefabs its installer builds by name, each template
 // field set to a blank child as the inspector sets it (a widget for the areas the lists anchor under, a button or an input
 // for the button and text entry templates); the search list's row and the buttons the your-clan section knows by hidden
@@ -15,6 +15,7 @@ public static class GarageSceneClans
     public static void Load(GameObject socialView)
     {
         NamedButton(socialView, 1517038110);
+        NamedButton(socialView, 1517038081);
         Add<FriendMenuSectionTemplateMonoBehaviour>(socialView, holder =>
         {
             holder.guiElementFactoryTypeName = typeof(ClanSectionsBootstrapper).AssemblyQualifiedName;

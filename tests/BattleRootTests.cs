@@ -87,20 +87,8 @@ public class BattleRootTests
         });
     }
 
-    // GameCompositionRoot's engine sound (FabricSoundEngine) plays on the spawned machine's audio object: no frame throws.
-    [Fact]
-    public void TheLocalMachinesEngineSoundPlaysWithoutAThrowOnGameCompositionRoot()
-    {
-        string log = TestHost.RunBattle("GameCompositionRoot", () =>
-        {
-            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint), new EventMessage { data = new TransformSnapshot(new Vector3(1f, 2f, 3f), Quaternion.identity, 0).Serialize() });
-            for (int frame = 0; frame < 5; frame++)
-                EngineLoop.RunFrame();
-        });
-        Assert.DoesNotContain("NullReferenceException", log);
-    }
-
-    // A robot with the host's plasma weapon spawns on each root and plays: held fire and forward throw nothing.
+    // A robot with the host's plasma weapon spawns on each root and plays: held fire and forward, and GameCompositionRoot's engine
+    // sound (FabricSoundEngine, on the machine's audio object), throw nothing.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]

@@ -54,15 +54,18 @@ public class SocialTests
         row.transform.Find(button).GetComponent<UIButton>().OnClick();
     }
 
-    static Robocraft.GUI.GenericPopupMenuView Menu(Robocraft.GUI.PopupMenuType type)
+    // Once the popup menu of that type shows, the player clicks its entries or buttons that carry the names it knows them by.
+    static Func<bool> ClickMenu(Robocraft.GUI.PopupMenuType type, params int[] names)
     {
-        return Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), menu => menu.popupMenu == type);
-    }
-
-    // The menu's entry or button that carries the name its menu knows it by.
-    static void Click(Robocraft.GUI.GenericPopupMenuView menu, int name)
-    {
-        menu.transform.Find(ObfuscatedStrings.GetString(name)).GetComponent<UIButton>().OnClick();
+        return () =>
+        {
+            Robocraft.GUI.GenericPopupMenuView menu = Array.Find(UnityEngine.Object.FindObjectsOfType<Robocraft.GUI.GenericPopupMenuView>(), found => found.popupMenu == type);
+            if (!menu.gameObject.activeSelf)
+                return false;
+            foreach (int name in names)
+                menu.transform.Find(ObfuscatedStrings.GetString(name)).GetComponent<UIButton>().OnClick();
+            return true;
+        };
     }
 
     [Fact]
@@ -105,15 +108,7 @@ public class SocialTests
                 Click(Row("ally"), "btn_Cancel");
                 return true;
             },
-            () =>
-            {
-                Robocraft.GUI.GenericPopupMenuView menu = Menu(Robocraft.GUI.PopupMenuType.Friend);
-                if (!menu.gameObject.activeSelf)
-                    return false;
-                Click(menu, 1517036915);
-                Click(menu, 1517033524);
-                return true;
-            },
+            ClickMenu(Robocraft.GUI.PopupMenuType.Friend, 1517036915, 1517033524),
             () =>
             {
                 sent = GameServerStandIn.ReceivedRequests(Social);
@@ -264,14 +259,7 @@ public class SocialTests
                     ownSlot.OnClick();
                     return true;
                 },
-                () =>
-                {
-                    Robocraft.GUI.GenericPopupMenuView menu = Menu(Robocraft.GUI.PopupMenuType.Party);
-                    if (!menu.gameObject.activeSelf)
-                        return false;
-                    Click(menu, 1517042490);
-                    return true;
-                },
+                ClickMenu(Robocraft.GUI.PopupMenuType.Party, 1517042490),
                 () =>
                 {
                     if (SocialCache.squadRoster.IsGroup())

@@ -239,6 +239,36 @@ public class GarageRobotTests : IDisposable
         return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);
     }
 
+    // Escape opens the pause menu and its Resume closes it; Quit in the garage asks for confirmation, whose Cancel hides
+    // it and whose Confirm asks the application to quit.
+    [Fact]
+    public void ThePauseMenusButtonsResumeOrQuitAfterConfirmation()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new int[0], 1);
+        Probe probe = StartGarage(3);
+        PauseMenuWidgetMothership menu = _context.GetComponentInChildren<PauseMenuWidgetMothership>(true);
+        void Click(GameObject group, string name)
+        {
+            group.transform.Find(name).GetComponent<UIGenericButtonBroadcaster>().OnClick();
+            EngineLoop.RunFrame();
+        }
+        TestHost.PressButton(1517081059);
+        Assert.Equal(GuiScreens.PauseMenu, probe.Screens.GetCurrentScreen());
+        GameObject buttons = menu.onlineButtons.activeSelf ? menu.onlineButtons : menu.offlineButtons;
+        Click(buttons, "Resume");
+        Assert.Equal(GuiScreens.Garage, probe.Screens.GetCurrentScreen());
+        Assert.False(menu.menuPanel.activeInHierarchy);
+        TestHost.PressButton(1517081059);
+        Click(buttons, "Quit");
+        Assert.True(menu.confirmQuitDialog.activeInHierarchy);
+        Click(menu.confirmQuitDialog, "Cancel");
+        Assert.False(menu.confirmQuitDialog.activeSelf);
+        Click(buttons, "Quit");
+        Click(menu.confirmQuitDialog, "Confirm");
+        Assert.True(Application.QuitRequested);
+    }
+
     // With the robot's colours served, the load paints its cubes before the weapon order fills.
     [Fact]
     public void TheWeaponOrderListsTheLoadedRobotsWeapons()

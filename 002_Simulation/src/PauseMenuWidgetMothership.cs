@@ -1,7 +1,8 @@
 using Svelto.IoC;
+using Svelto.SignalChain;
 using UnityEngine;
 
-internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding, IInjectionListener
+internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding, IInjectionListener, IChainListener
 {
 	[Inject]
 	internal IGuiScreen pauseMenu { private get; set; }
@@ -9,6 +10,12 @@ internal sealed class PauseMenuWidgetMothership : MonoBehaviour, IViewBinding, I
 	void IInjectionListener.OnDependenciesInjected()
 	{
 		(pauseMenu as PauseMenuScreen).BindView(this);
+	}
+
+	public void Listen(object message)
+	{
+		if (message is ButtonType)
+			(pauseMenu as PauseMenuScreen).HandleButton((ButtonType)message);
 	}
 
 	public enum eca

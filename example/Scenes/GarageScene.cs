@@ -83,6 +83,13 @@ public static class GarageScene
             widget.onlineButtons = Child(widget.menuPanel, "OnlineButtons");
             widget.offlineButtons = Child(widget.menuPanel, "OfflineButtons");
             widget.confirmQuitDialog = Child(widget.gameObject, "ConfirmQuitDialog");
+            foreach (GameObject buttons in new[] { widget.onlineButtons, widget.offlineButtons })
+            {
+                SignalButton(buttons, "Quit", widget.transform, ButtonType.QuitGame);
+                SignalButton(buttons, "Resume", widget.transform, ButtonType.ResumeGame);
+            }
+            SignalButton(widget.confirmQuitDialog, "Confirm", widget.transform, ButtonType.Confirm);
+            SignalButton(widget.confirmQuitDialog, "Cancel", widget.transform, ButtonType.Cancel);
         });
         Add<MothershipTutorialScreen>(context);
         Add<DevMessageView>(context, view => view.messageLabel = Widget<UILabel>(view.gameObject, "Message"));

@@ -113,7 +113,7 @@ public class BattleModeTests
     }
 
     // Once the battle server's game start time has come (online) and the local machine has spawned, Escape, as the player's
-    // input map reads it, opens the pause menu, and its Quit loads the garage.
+    // input map reads it, opens the pause menu with no quit confirmation, and its Quit loads the garage.
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]
@@ -126,7 +126,9 @@ public class BattleModeTests
             BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.TimeToGameStart), new EventMessage { data = new SessionSaveData(5f).Serialize() });
             EngineLoop.RunFrame();
             TestHost.PressButton(1517081059);
-            Assert.True(UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>().menuPanel.activeInHierarchy);
+            PauseMenuWidgetSimulation menu = UnityEngine.Object.FindObjectOfType<PauseMenuWidgetSimulation>();
+            Assert.True(menu.menuPanel.activeInHierarchy);
+            Assert.False(menu.confirmQuitDialog.activeInHierarchy);
             EngineLoop.RunFrame();
             string loaded = null;
             UnityEngine.SceneManagement.SceneManager.sceneLoader = name => loaded = name;

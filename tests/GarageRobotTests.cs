@@ -239,8 +239,8 @@ public class GarageRobotTests : IDisposable
         return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);
     }
 
-    // Escape opens the pause menu and its Resume closes it; Quit in the garage asks for confirmation, whose Cancel hides
-    // it and whose Confirm asks the application to quit.
+    // Escape opens the hidden pause menu, with no confirmation, and its Resume closes it; Quit in the garage asks for
+    // confirmation, whose Cancel hides it and whose Confirm asks the application to quit.
     [Fact]
     public void ThePauseMenusButtonsResumeOrQuitAfterConfirmation()
     {
@@ -253,8 +253,11 @@ public class GarageRobotTests : IDisposable
             group.transform.Find(name).GetComponent<UIGenericButtonBroadcaster>().OnClick();
             EngineLoop.RunFrame();
         }
+        Assert.False(menu.gameObject.activeInHierarchy);
         TestHost.PressButton(1517081059);
         Assert.Equal(GuiScreens.PauseMenu, probe.Screens.GetCurrentScreen());
+        Assert.False(menu.confirmQuitDialog.activeInHierarchy);
+        EngineLoop.RunFrame();
         GameObject buttons = menu.onlineButtons.activeSelf ? menu.onlineButtons : menu.offlineButtons;
         Click(buttons, "Resume");
         Assert.Equal(GuiScreens.Garage, probe.Screens.GetCurrentScreen());

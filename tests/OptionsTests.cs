@@ -28,6 +28,7 @@ public class OptionsTests
             CloseGarage();
             TestHost.LoadScene("EditorContext");
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioVolumeSetter>().musicGroupComp.Volume);
+            TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.SettingsScreen);
             Assert.Equal(0.25f, Object.FindObjectOfType<AudioSettingsView>().masterSlider.value);
         }
         finally

@@ -21,7 +21,7 @@ public static partial class BattleScene
         SpawnPoints(root);
         Widget<SimulationCamera>(root, "SimulationCamera");
         if (name == "GameInstaller2")
-            Widget<SimulationTutorialScreen>(root, "SimulationTutorialScreen");
+            Widget<SimulationTutorialScreen>(root, "SimulationTutorialScreen").HideScreen();
         root.AddComponent(context);
     }
 
@@ -35,7 +35,7 @@ public static partial class BattleScene
         UIGenericButtonBroadcaster quit = Widget<UIGenericButtonBroadcaster>(widget.menuPanel, "QuitButton");
         quit.listener = widget.transform;
         quit.buttonType = ButtonType.Confirm;
-        widget.gameObject.SetActive(false);
+        widget.Hide();
     }
 
     static LobbyTeamListView TeamList(GameObject parent, string name)

@@ -17,7 +17,7 @@ public static class GarageSceneBuilding
         new GameObject("GhostCube", typeof(Mothership.GhostCube)).transform.SetParent(context.transform);
         new GameObject("CubeLauncher", typeof(Mothership.StandardCubeLauncher)).transform.SetParent(context.transform);
         new GameObject("MirrorCubeLauncher", typeof(Mothership.MirrorCubeLauncher)).transform.SetParent(context.transform);
-        SceneObjects.Add<Mothership.EnterPlanetDialogue>(context, dialogue => dialogue.battleOnlineButton = SceneObjects.Widget<UIButton>(dialogue.gameObject, "BattleOnline"));
+        SceneObjects.Add<Mothership.EnterPlanetDialogue>(context, dialogue => dialogue.battleOnlineButton = SceneObjects.Widget<UIButton>(dialogue.gameObject, "BattleOnline")).Hide();
         foreach (CubeSelector selector in context.GetComponentsInChildren<CubeSelector>(true))
         {
             SceneObjects.Add<CubeSelectorLayout>(selector.gameObject, layout =>

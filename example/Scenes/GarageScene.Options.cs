@@ -15,7 +15,7 @@ public static class GarageSceneOptions
             view.musicSlider = Slider(view.gameObject, "Music", view.OnMusicVolumeChanged);
             view.effectsSlider = Slider(view.gameObject, "Effects", view.OnEffectsVolumeChanged);
         });
-        Add<PartyAlertBarView>(context, view => view.label = Widget<UILabel>(view.gameObject, "Label"));
+        Add<PartyAlertBarView>(context, view => view.label = Widget<UILabel>(view.gameObject, "Label")).Hide();
     }
 
     static UISlider Slider(GameObject parent, string name, EventDelegate.Callback onChange)

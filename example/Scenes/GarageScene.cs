@@ -26,7 +26,7 @@ public static class GarageScene
         {
             view.selectionMarker = Child(view.gameObject, "SelectionMarker");
             view.currentColorSprite = Widget<UISprite>(view.gameObject, "CurrentColor");
-        });
+        }).SetActive(false);
         Add<DisplayCubePainter>(context);
         Add<ThumbnailCreator>(context);
         foreach (ScreenType screenType in new[] { ScreenType.LibraryStandard, ScreenType.LibraryPrestige })
@@ -59,7 +59,7 @@ public static class GarageScene
         {
             SignalButton(view.gameObject, "Yes", view.transform, ButtonType.Confirm);
             SignalButton(view.gameObject, "No", view.transform, ButtonType.Cancel);
-        });
+        }).Hide();
         foreach (ScreenType screenType in new[] { ScreenType.Edit, ScreenType.MainMenu })
             Add<CubeRecycler>(context, view =>
             {
@@ -69,8 +69,8 @@ public static class GarageScene
                 view.GetPremiumGameObject = Child(view.gameObject, "GetPremium");
                 view.HasPremiumGameObject = Child(view.gameObject, "HasPremium");
             });
-        Add<SettingsScreen>(context);
-        Add<ControlsScreen>(context, view => view.pressAnyKeyDialog = Child(view.gameObject, "PressAnyKey"));
+        Add<SettingsScreen>(context).Hide();
+        Add<ControlsScreen>(context, view => view.pressAnyKeyDialog = Child(view.gameObject, "PressAnyKey")).Hide();
         Add<AudioVolumeSetter>(context, view =>
         {
             view.musicGroupComp = Widget<GroupComponent>(view.gameObject, "Music");
@@ -90,8 +90,8 @@ public static class GarageScene
             }
             SignalButton(widget.confirmQuitDialog, "Confirm", widget.transform, ButtonType.Confirm);
             SignalButton(widget.confirmQuitDialog, "Cancel", widget.transform, ButtonType.Cancel);
-        });
-        Add<MothershipTutorialScreen>(context);
+        }).Hide();
+        Add<MothershipTutorialScreen>(context).HideScreen();
         Add<DevMessageView>(context, view => view.messageLabel = Widget<UILabel>(view.gameObject, "Message"));
         GarageSceneBuilding.Load(context);
         GarageShopScene.Load(context);

@@ -1,5 +1,6 @@
 // The login scene: the login panel, Steam sign-in and its dialogs, the e-mail capture dialogs and the anti-cheat
-// client, joined as their fields say; after sign-in it loads the lobby, which is the garage scene.
+// client, joined as their fields say, each dialog hidden until the client shows it; after sign-in it loads the lobby,
+// which is the garage scene.
 using Login;
 using UnityEngine;
 using static SceneObjects;
@@ -48,14 +49,14 @@ public static class LoginScene
                 dialog.Submit = Widget<UIButton>(dialog.gameObject, "Submit");
                 dialog.Skip = Widget<UIButton>(dialog.gameObject, "Skip");
                 dialog.Cancel = Widget<UIButton>(dialog.gameObject, "Cancel");
-                dialog.EmailResendDialog = Add<EmailResendDialog>(dialog.gameObject, resend =>
+                dialog.EmailResendDialog = Add<EmailResendDialog>(capture.gameObject, resend =>
                 {
                     resend.Panel = resend.gameObject.AddComponent<UIPanel>();
                     resend.EmailAddress = Widget<UIInput>(resend.gameObject, "EmailAddress");
                     resend.EmailAddressMessage = Widget<UILabel>(resend.gameObject, "EmailAddressMessage");
                     resend.Submit = Button(resend.gameObject, "Submit", resend.OnClickSubmitButton);
                     resend.loadingScreen = Widget<GenericLoadingScreen>(resend.gameObject, "LoadingScreen");
-                    resend.tooManyEmailConfirmationDialog = Add<TooManyEmailConfirmationDialog>(resend.gameObject, tooMany =>
+                    resend.tooManyEmailConfirmationDialog = Add<TooManyEmailConfirmationDialog>(capture.gameObject, tooMany =>
                     {
                         tooMany.Panel = tooMany.gameObject.AddComponent<UIPanel>();
                         tooMany.Submit = Widget<UIButton>(tooMany.gameObject, "Submit");
@@ -69,6 +70,10 @@ public static class LoginScene
                 dialog.Reward3Day = Widget<UILabel>(dialog.gameObject, "Reward3Day");
                 dialog.Submit = Widget<UIButton>(dialog.gameObject, "Submit");
             });
+            EmailResendDialog resendDialog = capture.ValidateEmailDialog.EmailResendDialog;
+            foreach (MonoBehaviour dialog in new MonoBehaviour[] { capture.CaptureEmailDialog, capture.ValidateEmailDialog, resendDialog,
+                resendDialog.loadingScreen, resendDialog.tooManyEmailConfirmationDialog, capture.Reward3Dialog })
+                dialog.gameObject.SetActive(false);
         });
         Root("EasyAntiCheat").AddComponent<EasyAntiCheatClient>();
     }
@@ -81,6 +86,7 @@ public static class LoginScene
         dialog.Toggle = Widget<UIToggle>(dialog.gameObject, "Toggle");
         dialog.AcceptButton = Widget<UIButton>(dialog.gameObject, "Accept");
         dialog.CancelButton = Widget<UIButton>(dialog.gameObject, "Cancel");
+        dialog.Close();
         return dialog;
     }
 }

@@ -97,6 +97,7 @@ internal sealed class AIVisibilityEngine:IEngine, INodesEngine, IInjectionListen
             for (int i = 0; i < _ais.Count; i++)
             {
                 RemoveFrom (_ais[i].agentBehaviorTreeComponent.aiFoesVisibilityStates, node);
+                _ais[i].agentBehaviorTreeComponent.visibleTargets.UnorderredRemove(node);
             }
         }
     }

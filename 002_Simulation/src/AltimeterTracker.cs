@@ -52,7 +52,7 @@ class AltimeterTracker : ITickable
 			
             if (this.__lastActive)
             {
-                if ((this.__updateCount += 1) > TicksPerUpdate())
+                if ((this.__updateCount += 1) >= TicksPerUpdate())
                 {
                     this.__UpdateHeight();
                     this.__updateCount = 0;

@@ -75,7 +75,7 @@ internal sealed class AudioParameterEngine: SingleNodeEngine<VehicleComponentsNo
 			atm audioState = node.adrs;
 			if (audioState.playingAudio == string.Empty)
 			{
-				return;
+				continue;
 			}
 			GameObject audioGO = node.adrp.audioGO;
 			StunStateComponent liftingMotor = node.adrq;

@@ -341,6 +341,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
         SocialService.Create<IClanInfoRequest>().SetAnswer(new ServiceAnswer<ReadOnlyDictionary<string, ClanInfo>>((data) =>
             {
                 clanInfoValues = data;
+                RefreshAllWidgets();
             })).Execute();
 
         IServiceRequest2 service = SocialService.Create<IServiceRequest2>();
@@ -442,7 +443,7 @@ partial class BattleStatsPresenter : IWaitForFrameworkDestruction, IWaitForFrame
         string clanName = string.Empty;
 
         ClanInfo clanInfo;
-        if (clanInfoValues.TryGetValue(playerName, out clanInfo))
+        if (clanInfoValues.isInitialized && clanInfoValues.TryGetValue(playerName, out clanInfo))
         {
             clanName = string.Format(ObfuscatedStrings.GetString(1517041783), ObfuscatedStrings.GetString(1517073067), clanInfo.ClanName, ObfuscatedStrings.GetString(1517073019));
         }

@@ -25,14 +25,16 @@ internal sealed class BattleStatsPresenter2 : IInjectionListener, IStatsListener
 	{
 		this.TowerEvents.AddTargetRegisteredListener(new System.Action<ShotRequest, int>(this.OnTargetRegistered));
 		this.TowerEvents.AddHealthRatioListener(new System.Action<Simulation.Hardware.Weapons.TargetType, int, int, float>(this.OnHealthRatioChanged));
-		this.BaseEvents.AddRewardGrantedListener(delegate(ShotRequest request)
-		{
-			if (request.target == Simulation.Hardware.Weapons.TargetType.FusionTower)
-			{
-				this.view.EnableFusionTowerPanel();
-			}
-		});
+		this.BaseEvents.AddRewardGrantedListener(this.OnRewardGranted);
 		this.PanelEvents.Subscribe(new System.Action(this.OnReady));
+	}
+
+	private void OnRewardGranted(ShotRequest request)
+	{
+		if (request.target == Simulation.Hardware.Weapons.TargetType.FusionTower)
+		{
+			this.view.EnableFusionTowerPanel();
+		}
 	}
 
 	[Svelto.IoC.Inject]
@@ -174,6 +176,7 @@ internal sealed class BattleStatsPresenter2 : IInjectionListener, IStatsListener
 		this.TowerEvents.RemoveTargetRegisteredListener(new System.Action<ShotRequest, int>(this.OnTargetRegistered));
 		this.TowerEvents.RemoveHealthRatioListener(new System.Action<Simulation.Hardware.Weapons.TargetType, int, int, float>(this.OnHealthRatioChanged));
 		this.PanelEvents.Unsubscribe(new System.Action(this.OnReady));
+		this.BaseEvents.RemoveRewardGrantedListener(this.OnRewardGranted);
 	}
 
 	internal void UpdateProtonivity(float a, float b)

@@ -459,6 +459,6 @@ internal sealed class ByteBufferStream: IDisposable
             _position = _length;
             throw new Exception();
         }
-        return (int)(_buffer[i - 1] << 24 | _buffer[i - 4] << 8 | _buffer[i - 2] << 16 | _buffer[i - 3]);
+        return (int)(_buffer[i - 4] << 24 | _buffer[i - 3] << 16 | _buffer[i - 2] << 8 | _buffer[i - 1]);
     }
 }

@@ -23,7 +23,7 @@ internal sealed class CharPair
         if (other == null)
             return false;
 
-        if (other.FirstChar != FirstChar)
+        if (other.FirstChar != FirstChar || other.SecondChar != SecondChar)
             return false;
 
         return true;

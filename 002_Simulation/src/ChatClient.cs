@@ -126,6 +126,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
         }, false))
         {
             onServiceLayerFailure(new Exception(ObfuscatedStrings.GetString(1517074830) + this.ServiceName()));
+            return;
         }
         this.pendingResponses.Add(guid.ToString(), delegate(ChatReturnCode returnCode)
         {

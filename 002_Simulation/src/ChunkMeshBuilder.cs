@@ -84,7 +84,7 @@ internal sealed class ChunkMeshBuilder
 		{
 			int width = a;
 			int height = b;
-			TextureFormat format = ((!g) ? TextureFormat.ARGB32 : TextureFormat.RGB24);
+			TextureFormat format = TextureFormat.ARGB32;
 			Texture2D texture2D = new Texture2D(width, height, format, false);
 			texture2D.filterMode = FilterMode.Point;
 			texture2D.wrapMode = TextureWrapMode.Clamp;
@@ -565,6 +565,8 @@ internal sealed class ChunkMeshBuilder
 		AtlasBuilder.CombineCubeMeshes(b, dictionary, cubeEntries, a, atlasTextures, r, list);
 		c.CubeVertices = cubeEntries;
 		c.CombinedMeshesData = atlasTextures;
+		list.AddRange(c.ResourcesToRelease);
+		c.ResourcesToRelease = list;
 		UpdateAtlasVisibility(g, cubeEntries, atlasTextures, true);
 	}
 

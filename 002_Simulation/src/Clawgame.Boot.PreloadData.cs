@@ -84,7 +84,7 @@ internal static class BrawlLoaders
 
         VersionCheckResult result = new VersionCheckResult();
         result.behaviour = comparisonTask.behaviour;
-        result.versionChanged = initialTask.result.BrawlParameters.VersionNumber != comparisonTask.result.BrawlParameters.VersionNumber;
+        result.versionChanged = comparisonTask.succeeded && initialTask.result.BrawlParameters.VersionNumber != comparisonTask.result.BrawlParameters.VersionNumber;
         yield return result;
     }
 

@@ -48,6 +48,12 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		{
 			ciy itemNode = node as ciy;
 			itemNode.acbr.activationConfirmed.subscribers -= new Action<StatsState, int>(this.OnActivationConfirmed);
+			return;
+		}
+		if (node is MachineEntityNode2)
+		{
+			MachineEntityNode2 machineNode = node as MachineEntityNode2;
+			machineNode.ownership.GetOnFlagChanged().subscribers -= new Action<FireEventArgs, int>(this.OnWeaponFired);
 		}
 	}
 

@@ -97,6 +97,7 @@ internal class ConnectionBootstrapper : IWaitForFrameworkDestruction, IInjection
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
 	{
 		Lifecycle.RemoveStartedListener(OnRosterStarted);
+		Events.RemoveStepStartedListener(OnStepStarted);
 		_onDataReady = delegate { };
 		_onCompleted = delegate { };
 	}

@@ -27,7 +27,7 @@ internal sealed class ControllerBinding
 
     public bool IsButton()
     {
-        return _actionType == Rewired.InputActionType.Axis;
+        return _actionType == Rewired.InputActionType.Button;
     }
 
     public bool IsPrimary()

@@ -20,7 +20,7 @@ internal sealed class CoroutineRunner2 : IRunner
     
     static bool _cleared;
     
-    bool     _runningOutsideUnity;
+    static bool     _runningOutsideUnity;
 
     static CoroutineRunner2()
     {
@@ -92,6 +92,12 @@ internal sealed class CoroutineRunner2 : IRunner
         
         while (true)
         {
+            if (_runningOutsideUnity)
+            {
+                yield return null;
+                continue;
+            }
+
             //newTasksThreadSafe is designed for multiple concurrent producers and a single consumer
             if (newTasksThreadSafe.Count > 0 && _cleared == false)
                 newTasksThreadSafe.DequeueAll(coroutinesThreadUnsafe);

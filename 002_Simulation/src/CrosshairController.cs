@@ -20,6 +20,8 @@ internal partial class CrosshairController
 
     internal CrosshairController(UnityEngine.GameObject normalObject, UnityEngine.GameObject hitObject, WeaponStateController controller, Simulation.Hardware.Weapons.CrosshairWidget widget, float scale)
     {
+        normalCrosshair = normalObject;
+        hitCrosshair = hitObject;
         spreadScale = scale;
         weaponStateController = controller;
     }

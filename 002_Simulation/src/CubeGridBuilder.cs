@@ -233,7 +233,7 @@ internal sealed class CubeGridBuilder
 			}
 			if (!colliderInfo.uod && !colliderInfo.uof && !colliderInfo.uog && !isGoReused)
 			{
-				if (collider.gameObject.GetComponentsInChildren<Component>(true).Length == 0)
+				if (collider.gameObject.GetComponentsInChildren<Component>(true).Length == 2)
 				{
 					UnityEngine.Object.Destroy(collider.gameObject);
 				}

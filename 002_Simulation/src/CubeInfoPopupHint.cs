@@ -57,7 +57,7 @@ internal sealed class CubeInfoPopupHint : HintPopup
 	{    
 		_popuPosition = position;
 		_popupOffset = popupOffset;
-		rosettePanel.SetActive(!isShowRosette);
+		rosettePanel.SetActive(isShowRosette);
 
 		_controllerRequestsShow = true;
 		_forceReposition = true;

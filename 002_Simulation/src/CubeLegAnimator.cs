@@ -36,7 +36,7 @@ internal sealed class CubeLegAnimator
         {
             CubeLeg leg = _legs[i];
             if (leg.T == null)
-                return;
+                continue;
 
             AnimateLeg(leg, deltaTime);
         }

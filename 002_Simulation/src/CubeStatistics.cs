@@ -72,6 +72,7 @@ internal sealed class CubeStatistics : IWaitForFrameworkDestruction, IInjectionL
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
 	{
 		this.EntityEvents.RemoveStepStartedListener(new Action<SlotData>(this.OnMachineLoaded));
+		this.EntityEvents.RemoveStepCompletedListener(new Action<MachineRemovedData>(this.OnMachineRemoved));
 		this.EntityEvents.RemoveStepSkippedListener(new Action<SlotData>(this.OnMachineReset));
 	}
 	private void OnMachineRemoved(MachineRemovedData removedData)

@@ -166,15 +166,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
         DamageEvents.ajfs(OnBlocksRestored);
         DamageEvents.ajfu(OnBlocksRestored);
         ChangeEvents.AddStepStartedListener(OnSlotStarted);
-        ChangeEvents.AddStepSkippedListener(new System.Action<SlotData>(slot =>
-        {
-            HealthEntry entry;
-            entry = healthByTarget[TargetType.Player][slot.id];
-            entry.Current = entry.Reset;
-            entry.Max = entry.Reset;
-            onMaxHealthSet(slot.id, entry.Reset);
-            healthDepleted = false;
-        }));
+        ChangeEvents.AddStepSkippedListener(OnSlotSkipped);
         ChangeEvents.AddRewardGrantedListener(OnRewardGranted);
         ChangeEvents.AddRewardClaimedListener(OnRewardClaimed);
         PlayerEvents.AddOnShotResolved(OnShotResolved);
@@ -336,6 +328,16 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
         onHealthChanged(primaryIndex, index, restored, targetType);
     }
 
+    private void OnSlotSkipped(SlotData slot)
+    {
+        HealthEntry entry;
+        entry = healthByTarget[TargetType.Player][slot.id];
+        entry.Current = entry.Reset;
+        entry.Max = entry.Reset;
+        onMaxHealthSet(slot.id, entry.Reset);
+        healthDepleted = false;
+    }
+
     private void OnSlotStarted(SlotData slot)
     {
         Dictionary<int, HealthEntry> entries;
@@ -378,6 +380,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
         DamageEvents.ajft(OnBlocksRestored);
         DamageEvents.ajfv(OnBlocksRestored);
         ChangeEvents.RemoveStepStartedListener(OnSlotStarted);
+        ChangeEvents.RemoveStepSkippedListener(OnSlotSkipped);
         ChangeEvents.RemoveRewardGrantedListener(OnRewardGranted);
         ChangeEvents.RemoveRewardClaimedListener(OnRewardClaimed);
         PlayerEvents.RemoveOnShotResolved(OnShotResolved);

@@ -100,6 +100,10 @@ internal sealed class TargetTimeoutController : IWaitForFrameworkDestruction, II
 		{
 			this.PauseNotifierService.RemoveStateListener(new Action<int, bool>(this.HandleTargetEvent));
 		}
+		if (this.MechEventsService != null)
+		{
+			this.MechEventsService.RemoveStepSkippedListener(new Action<SlotData>(this.HandlePlayerSlot));
+		}
 	}
 
 	[Inject]

@@ -307,6 +307,6 @@ internal sealed class DeadCubeEffectPresenter : IWaitForFrameworkDestruction, IW
 
     float GetScaleForCount(float count)
     {
-        return count / 7.1509414e+08f;
+        return Mathf.Pow(count, 1f / 3f);
     }
 }

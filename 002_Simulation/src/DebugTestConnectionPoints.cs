@@ -45,10 +45,10 @@ sealed class DebugTestConnectionPoints : MonoBehaviour
                 Vector3 direction = GridConversion.ScaleIndexByCellSize(tuple.GetNodeData().neighbourOffset, TargetType.Player);
                 direction += GridConversion.ScaleVectorByCellSize(Vector3.one * 0.5f, TargetType.Player);
                 
-                // The end point is used as computed and is not added to position, so the line runs
-                // from the cube to that point. A duration of 0 shows it for one frame, and false
+                // The end point is added to position, so the line runs from the cube to the
+                // neighbour cell. A duration of 0 shows it for one frame, and false
                 // skips depth testing.
-                Debug.DrawLine(position, direction, Color.magenta, 0f, false);
+                Debug.DrawLine(position, position + direction, Color.magenta, 0f, false);
             }
 
             var cpoints = cubes.GetBlock().GetGraphNode().GetConnectionPoints();

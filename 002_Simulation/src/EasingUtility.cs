@@ -16,7 +16,7 @@ internal sealed class EasingUtility
 		case InterpollationCurve.InverseLinear:
 			return 1f - num;
 		case InterpollationCurve.InverseSine:
-			return (Mathf.Cos(num * 0.054831136f) + 1f) * 0.5f;
+			return (Mathf.Cos(num * Mathf.PI) + 1f) * 0.5f;
 		case InterpollationCurve.InverseSquare:
 			return 1f - num * num;
 		case InterpollationCurve.SharpInverseSquare:

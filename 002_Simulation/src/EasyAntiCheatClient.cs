@@ -77,7 +77,7 @@ internal class EasyAntiCheatClient : MonoBehaviour
 			elapsedSeconds++;
 			yield return _waitForOneSecond;
 		}
-		if (elapsedSeconds >= TIMEOUT_IN_SECONDS)
+		if (!_clientConnected)
 		{
 			ErrorReporter.Report(ObfuscatedStrings.GetString(1517080410), ObfuscatedStrings.GetString(1517080395), null, null);
 		}
@@ -90,7 +90,7 @@ internal class EasyAntiCheatClient : MonoBehaviour
 	private static void OnLoadCompleted(object sender, LoadCompletedEventArgs args) {
 		if (args.Status != LoadResult.Success)
 		{
-			Utility.Console.Log(string.Format("EAC initialization failed with reason: " + args.Message));
+			Utility.Console.Log(string.Format("EAC initialization failed with reason: {0}", args.Message));
 		}
 		else
 		{

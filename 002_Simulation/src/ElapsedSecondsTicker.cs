@@ -78,14 +78,16 @@ internal sealed class ElapsedSecondsTicker : IWaitForFrameworkDestruction
 	private IEnumerator TickSeconds()
 	{
 		DateTime startTime = DateTime.UtcNow;
+		bool firstTick = true;
 		while (true)
 		{
 			float elapsed = (float)(DateTime.UtcNow - startTime).TotalSeconds;
 			int seconds = Mathf.FloorToInt(elapsed);
-			if (seconds != lastSecond || lastSecond == 0)
+			if (seconds != lastSecond || firstTick)
 			{
 				onSecond(seconds);
 				lastSecond = seconds;
+				firstTick = false;
 			}
 			yield return null;
 		}

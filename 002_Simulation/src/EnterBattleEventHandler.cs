@@ -96,6 +96,7 @@ IEnterBattleEventHandler
             while (enu.MoveNext())
             {
                 var el = enu.Current;
+                if (playersData.ContainsKey(el.Key)) el.Value.Add(el.Key);
                 el.Value.Sort();
 
                 sortBPlatoonID.Add(el.Value[0], el.Value);

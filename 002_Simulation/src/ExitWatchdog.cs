@@ -26,6 +26,7 @@ sealed class ExitWatchdog : IDisposable
         _onTimeout -= handler;
     }
 
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void ResetTimer()
     {
         _elapsedSeconds = 0f;
@@ -65,7 +66,10 @@ sealed class ExitWatchdog : IDisposable
     {
         Utility.Console.Log(string.Concat(ObfuscatedStrings.GetString(1517054126), _elapsedSeconds, ObfuscatedStrings.GetString(1517054099)));
         Thread.Sleep(300000);
-        _elapsedSeconds += 300f;
+        lock (this)
+        {
+            _elapsedSeconds += 300f;
+        }
     }
 
     void Quit()

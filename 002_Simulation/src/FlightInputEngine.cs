@@ -62,7 +62,7 @@ internal sealed class FlightInputEngine : IEngine, INodesEngine, IQueryableNodeE
                 continue;
             }
 
-            if (hasVertical && _verticalRotors[machine.ID].Count == 0 && hasHorizontal && _horizontalRotors[machine.ID].Count == 0)
+            if ((!hasVertical || _verticalRotors[machine.ID].Count == 0) && (!hasHorizontal || _horizontalRotors[machine.ID].Count == 0))
             {
                 continue;
             }

@@ -363,4 +363,13 @@ public class GarageRobotTests : IDisposable
             Assert.Equal(new CubeTypeID(id), probe.Cubes.TryGetCubeTypeData(new CubeTypeID(id)).cubeData.cubeType);
         Assert.Null(probe.Cubes.TryGetCubeTypeData(new CubeTypeID(3)));
     }
+
+    // With every served slot in view the bar cannot scroll, and its slider rests at the start.
+    [Fact]
+    public void TheSlotBarsSliderRestsAtTheStartWhenEverySlotIsInView()
+    {
+        ServeSlotsAndRobots();
+        StartGarage(3);
+        Assert.Equal(0f, UnityEngine.Object.FindObjectOfType<Mothership.GarageView>().slider.value);
+    }
 }

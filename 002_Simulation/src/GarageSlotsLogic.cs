@@ -241,7 +241,7 @@ internal sealed class GarageSlotsLogic : IInjectionListener, Svelto.Ticker.ITick
         this._scrollOffset = UnityEngine.Mathf.Clamp(this._scrollOffset, num2, num3);
         if (this._updatingSlider)
         {
-            this._garageView.ForceUpdateSliderValue((float)(this._scrollOffset - num2) / (float)(num3 - num2));
+            this._garageView.ForceUpdateSliderValue((num3 > num2) ? ((float)(this._scrollOffset - num2) / (float)(num3 - num2)) : 0f);
         }
     }
 

@@ -33,12 +33,14 @@ sealed class GarageThumbnailLoader : IWaitForFrameworkDestruction, IInjectionLis
 
     public static string ComputeThumbnailName(string uniqueId)
     {
-        var sha1 = new SHA1CryptoServiceProvider();
-
         var playFabUser = Authentication.User.Instance().Username;
 
         var playerBytes = Encoding.UTF8.GetBytes(playFabUser);
-        var hash = sha1.ComputeHash(playerBytes);
+        byte[] hash;
+        using (var sha1 = new SHA1CryptoServiceProvider())
+        {
+            hash = sha1.ComputeHash(playerBytes);
+        }
 
         _thumbnailCacheBuilder.Length = 0;
 

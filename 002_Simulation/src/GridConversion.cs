@@ -93,8 +93,8 @@ static class GridConversion
 
     public static Vector3 GetWorldPosition(Transform t, Byte3 coords, TargetType targetType)
     {
-        return t.rotation * ScaleByteByCellSize(coords, targetType) +
-            ScaleVectorByCellSize(Vector3.one * 0.5f, targetType) +
+        return t.rotation * (ScaleByteByCellSize(coords, targetType) +
+            ScaleVectorByCellSize(Vector3.one * 0.5f, targetType)) +
             t.position;
     }
 

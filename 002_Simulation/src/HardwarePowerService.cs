@@ -324,7 +324,7 @@ internal sealed class TargetHealthTracker : Svelto.Context.IWaitForFrameworkDest
             restored = restored + blocks[i].lnx;
         }
 
-        healthByTarget[TargetType.Player][index].Current = healthByTarget[TargetType.Player][index].Current + restored;
+        healthByTarget[targetType][index].Current = healthByTarget[targetType][index].Current + restored;
         onHealthChanged(primaryIndex, index, restored, targetType);
     }
 

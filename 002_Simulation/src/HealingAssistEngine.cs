@@ -69,8 +69,10 @@ internal sealed class HealingAssistEngine : IWaitForFrameworkDestruction, Svelto
     {
       AIAgentDataComponentsNode aiAgentDataComponentsNode = node as AIAgentDataComponentsNode;
       this.aiAgents.Remove(aiAgentDataComponentsNode.aiBotIdData.playerId);
+      foreach (KeyValuePair<int, AIAgentDataComponentsNode> agent in this.aiAgents)
+        agent.Value.healingAssistBonusComponent.healedHealthMap.Remove(aiAgentDataComponentsNode.aiBotIdData.playerId);
     }
-    if (!(node is PlayerTarget))
+    if (!(node is PlayerTargetNode))
       return;
     this.playerTarget = (PlayerTargetNode) null;
   }
@@ -124,7 +126,7 @@ internal sealed class HealingAssistEngine : IWaitForFrameworkDestruction, Svelto
 
   private void OnDamageDealt(int creditorId, int victimId, int damage, TargetType victimType)
   {
-    if (damage <= 0 || creditorId == victimId || !(victimId != this.playerTarget.playerTargetGameObjectComponent.playerId))
+    if (damage <= 0 || creditorId == victimId || victimType != TargetType.Player || !this.aiAgents.ContainsKey(victimId) || !(victimId != this.playerTarget.playerTargetGameObjectComponent.playerId))
       return;
     Dictionary<int, IHealerData> dictionary = this.aiAgents[victimId].healingAssistBonusComponent.healedHealthMap;
     if ((double) this.Registry.GetHealthRatio(TargetType.Player, victimId) >= 1.0 && !dictionary[creditorId].assistBonusGiven)

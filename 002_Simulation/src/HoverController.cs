@@ -139,7 +139,7 @@ internal class HoverController
 		Vector3 b = vector + Vector3.up * (this.Radius * 1.05f);
 		float num;
 		RaycastHit raycastHit;
-		if (Physics.SphereCast(vector, this.Radius, Vector3.up, out raycastHit, 10f * this.Radius, LayerMasks.BlockLayerIndex))
+		if (Physics.SphereCast(vector, this.Radius, Vector3.up, out raycastHit, 10f * this.Radius, 1 << LayerMasks.BlockLayerIndex))
 		{
 			Vector3 b2 = vector + Vector3.up * raycastHit.distance;
 			if (b2.y < b.y)

@@ -125,7 +125,7 @@ internal sealed class ImpactEffectsEngine : Svelto.ECS.IEngine, Svelto.ECS.INode
   {
     ImpactEffectsEngine engine = this;
     GameObject gameObject;
-    if (textureGroupsMode)
+    if (textureGroupsMode && (UnityEngine.Object) grenade.GetAlternatePrefab() != (UnityEngine.Object) null)
     {
       gameObject = grenade.GetAlternatePrefab();
     }

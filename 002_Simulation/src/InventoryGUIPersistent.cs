@@ -91,7 +91,7 @@ internal sealed class OrderedSelection
     {
         int num = this.IndexOf(targetCube);
         int num2 = num - 1;
-        if (num2 >= 0)
+        if (num2 >= 0 && num < this.selectedIds.Count)
         {
             this.MoveItem(targetCube, num, num2);
         }

@@ -296,6 +296,11 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
 
     private void OnItemDisabled(ref ItemDescriptor item)
     {
+        if (currentDescriptor == null)
+        {
+            return;
+        }
+
         if ((item.itemCategory != ItemCategory.RocketLauncher || currentDescriptor.itemCategory != ItemCategory.RocketLauncher) && (currentDescriptor.itemCategory != ItemCategory.Seeker || item.itemCategory != ItemCategory.Seeker))
         {
             return;
@@ -603,7 +608,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         }
 
         List<aff> nodes;
-        if (!nodesByDescriptor.TryGetValue(descriptor, out nodes))
+        if (!nodesByDescriptor.TryGetValue(descriptor, out nodes) || nodes.Count == 0)
         {
             return;
         }

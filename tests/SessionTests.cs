@@ -218,4 +218,17 @@ public class SessionTests : IDisposable
         Assert.Equal(StringTableBase<StringTable>.Instance.GetString("progress_message_3"), login.loadingScreen.text);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContext>());
     }
+
+    [Fact]
+    public void TheEmailCaptureDialogRefusesAnAddressWithTextAroundIt()
+    {
+        Login.Login login = LoadLoginScene();
+        login.OnSteamLoginSuccess(new Dictionary<string, object>());
+        Login.EmailCaptureDialog dialog = login.EmailCapture.CaptureEmailDialog;
+
+        dialog.EmailAddress.value = "mail pilot@example.com now";
+        dialog.Submit.OnClick();
+        Assert.True(dialog.EmailAddressMessage.enabled);
+        Assert.DoesNotContain("api/update_current", _output.ToString());
+    }
 }

@@ -15,9 +15,9 @@ namespace Login
         public TooManyEmailConfirmationDialog tooManyEmailConfirmationDialog;
 
         private Action<string, Action, Action<Exception>> _onSubmitAction;
-        private Regex EmailAddressRFC5322 = new Regex(@"[a-zA-Z0-9!#$%&'*+\/=?^_`{|.}~-]+"
+        private Regex EmailAddressRFC5322 = new Regex(@"\A[a-zA-Z0-9!#$%&'*+\/=?^_`{|.}~-]+"
             + "@"
-            + @"(?:[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?\.)+[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?", RegexOptions.IgnoreCase);
+            + @"(?:[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?\.)+[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?\z", RegexOptions.IgnoreCase);
 
         public void Show(Action<string, Action, Action<Exception>> onSubmitAction)
         {
@@ -50,7 +50,12 @@ namespace Login
         private void UpdateEmail()
         {
             this.loadingScreen.gameObject.SetActive(true);
-            this._onSubmitAction(this.EmailAddress.value, this.Hide, (Exception e) =>
+            this._onSubmitAction(this.EmailAddress.value, () =>
+            {
+                this.loadingScreen.gameObject.SetActive(false);
+                this.Submit.enabled = true;
+                this.Hide();
+            }, (Exception e) =>
             {
                 this.loadingScreen.gameObject.SetActive(false);
                 this.Submit.enabled = true;

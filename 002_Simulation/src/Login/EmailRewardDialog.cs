@@ -12,6 +12,9 @@ namespace Login
 
         public void Show(string reward, Action submitAction)
         {
+            this.Reward1Day.gameObject.SetActive(false);
+            this.Reward3Day.gameObject.SetActive(false);
+
             switch (reward)
             {
                 case "srk.email.reward1day":

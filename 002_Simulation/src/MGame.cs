@@ -33,7 +33,7 @@ internal abstract class BindingModuleBase : BindingModuleBase2
         while (it.MoveNext())
         {
             KeyValuePair<Type, Type> current = it.Current;
-            if (current.Value.IsInstanceOfType(typeof(IEventListener)) == false)
+            if (typeof(IEventListener).IsAssignableFrom(current.Value))
             {
                 object service = Activator.CreateInstance(current.Value);
                 result.Add(current.Key, (IEventListener)service);

@@ -141,6 +141,10 @@ internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovement
 	private void MarkDone()
 	{
 		this.SetDone(true);
+		if (this.onComplete != null)
+		{
+			this.onComplete(true);
+		}
 	}
 
 	protected override byte GetOperationCode()

@@ -313,6 +313,8 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			this.FinishAndInvoke(a);
 		}, delegate(ServiceBehaviour c)
 		{
+			ErrorReporter.aiwo(c.exceptionThrown);
+			this.FinishAndInvoke(a);
 		}));
 		serviceRequest.Execute();
 	}
@@ -424,7 +426,11 @@ internal sealed class MatchmakingController : IWaitForFrameworkDestruction, IInj
 			serviceRequest.SetAnswer(new ServiceAnswer<GetBrawlRequestResult>(delegate(GetBrawlRequestResult a)
 		{
 			this.OnBrawlReceived(a);
-		}, new Action<ServiceBehaviour>(LogBrawlRequestFailed)));
+		}, delegate(ServiceBehaviour b)
+		{
+			LogBrawlRequestFailed(b);
+			this.OnServiceFailed(b);
+		}));
 		serviceRequest.Execute();
 	}
 	

@@ -217,7 +217,11 @@ internal class MechInputManager : IWaitForFrameworkDestruction, IInjectionListen
 	{
 		GameObject gameObject = ObjectUtilities.GetRootObject(leg.T);
 		int key = this.ObjectLookupService.GetId(TargetType.Player, gameObject);
-		this.mechs[key].ApplyLegStep(leg);
+		MechInputHandler handler;
+		if (this.mechs.TryGetValue(key, out handler))
+		{
+			handler.ApplyLegStep(leg);
+		}
 	}
 
 	public void RouteLegInput(CubeMechLeg leg)

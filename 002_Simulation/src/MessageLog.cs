@@ -32,7 +32,8 @@ internal sealed class MessageLog : IMessageListener
 		if (observer != null)
 		{
 			IMessageListener listener = observer.Target;
-			listener.OnMessageReceived(message, this);
+			if (listener != null)
+				listener.OnMessageReceived(message, this);
 		}
 	}
 

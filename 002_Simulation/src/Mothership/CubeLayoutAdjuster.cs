@@ -72,13 +72,15 @@ namespace Mothership
 
         void OnRobotSaved(uint id)
         {
-            // Recomputes the cached offset for the saved robot; it is applied right away only when
-            // no full screen is open.
-            CalculateMachineOffsetDontApply(id);
-
+            // Recomputes the cached offset for the saved robot; it is applied once it arrives only
+            // when no full screen is open.
             if (!guiInputController.IsFullScreenOpen())
             {
-                ApplyOffset();
+                CalculateMachineOffsetAndApply(id);
+            }
+            else
+            {
+                CalculateMachineOffsetDontApply(id);
             }
         }
 

@@ -316,4 +316,23 @@ public class ShopTests
         Assert.False(view.IsActive());
         Assert.NotEqual(GuiScreens.GenericPopUp, afterConfirm);
     }
+
+    // The forge's grid stops (README, "Jobs that stop"), so the cube goes into the cart as in the forge confirm's test;
+    // the confirm dialogue shows the cart's cube count beside its cost.
+    [Fact]
+    public void AForgeCartsConfirmDialogueShowsTheCartsCubeCount()
+    {
+        ServeCatalogueAndInventory();
+        ServeRarityTable();
+        Mothership.Forge.CubeForge forge = null;
+        string countShown = null;
+        RunGarage(
+            () => Press(ObfuscatedStrings.GetString(1517086673), true),
+            () => Press(ObfuscatedStrings.GetString(1517086673), false),
+            () => forge = UnityEngine.Object.FindObjectsOfType<Mothership.Forge.CubeForge>().Single(f => f.IsActive()),
+            () => forge.Listen(new CubeRecord { CubeType = new CubeTypeID(42), Revision = 2 }),
+            () => forge.GetComponentsInChildren<Mothership.Forge.ForgeDoActionButton>(true).First(b => b.actionType == Mothership.Forge.ForgeActionType.ForgeItemsInitiate).OnClick(),
+            () => countShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().numCubesLabel.text);
+        Assert.Equal("2", countShown);
+    }
 }

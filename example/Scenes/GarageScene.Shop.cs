@@ -115,6 +115,7 @@ public static class GarageShopScene
         layout.notEnoughRobitsDialog.costLabel = Child(layout.notEnoughRobitsDialog.gameObject, "Cost").AddComponent<UILabel>();
         layout.confirmForgeItemsDialog = Child(actions, "ConfirmForge").AddComponent<ConfirmForgeItemsDialog>();
         layout.confirmForgeItemsDialog.totalRobitsCostLabel = Child(layout.confirmForgeItemsDialog.gameObject, "Total").AddComponent<UILabel>();
+        layout.confirmForgeItemsDialog.numCubesLabel = Child(layout.confirmForgeItemsDialog.gameObject, "Count").AddComponent<UILabel>();
         Child(layout.confirmForgeItemsDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.ForgeItemsConfirmed;
         layout.confirmEmptyCartDialog = Child(actions, "ConfirmEmpty").AddComponent<ConfirmEmptyCartDialog>();
         Child(layout.confirmEmptyCartDialog.gameObject, "Confirm").AddComponent<ForgeDoActionButton>().actionType = ForgeActionType.RemoveAllItemsConfirmed;

@@ -42,11 +42,12 @@ namespace Mothership.Forge
 		}
 
 		/// <summary>
-		/// Only the cost label is written. "N0" uses the current culture, so 12500 shows as 12,500
+		/// Writes the count and cost labels. "N0" uses the current culture, so 12500 shows as 12,500
 		/// under an English culture.
 		/// </summary>
 		public void UpdateLabels( uint idx, long totalRobitsCost )
 		{
+			numCubesLabel.text = idx.ToString();
 			totalRobitsCostLabel.text = totalRobitsCost.ToString( "N0" );
 		}
 	}
@@ -592,7 +593,6 @@ namespace Mothership.Forge
 			
 			if ( !isPresssed )
 			{
-				_cubesWereAddedOrRemovedDueToHolding = false;
 				_isHoldingButton = false;
 			}
 		}

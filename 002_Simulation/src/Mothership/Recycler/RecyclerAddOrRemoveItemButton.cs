@@ -110,7 +110,6 @@ namespace Mothership.Recycler
 
             if (!pressed) // releasing
             {
-                _cubesWereAddedOrRemovedDueToHolding = false;
                 _isHoldingButton = false;
             }
         }

@@ -78,8 +78,8 @@ namespace Mothership
         void Start()
         {
             _animation = GetComponent<Animation>();
-            // Deactivated at startup so the screen stays hidden until Show is called.
-            gameObject.SetActive(false);
+            // Deactivated at startup, unless Show already ran, so the screen stays hidden until Show is called.
+            if (!_isActive) gameObject.SetActive(false);
         }
 
         void SetBadgeVisibility(int index)

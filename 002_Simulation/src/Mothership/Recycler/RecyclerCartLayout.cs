@@ -42,13 +42,14 @@ namespace Mothership.Recycler
         }
 
         /// <summary>
-        /// Removes the count, empty and insufficient callbacks registered above.
+        /// Removes the count, empty, insufficient and refresh callbacks registered above.
         /// </summary>
         void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
         {
             recyclerCart.RemoveCountListener(OnRequiresConfirmationShowDialog);
             recyclerCart.RemoveEmptyListener(OnRequiresConfirmEmptyCartDialog);
             recyclerCart.RemoveInsufficientListener(ShowRecyclingBelowStartingCubesDialog);
+            recyclerCart.RemoveRefreshListener(HideAllDialogs);
         }
         #endregion
 

@@ -364,6 +364,35 @@ public class GarageRobotTests : IDisposable
         Assert.Null(probe.Cubes.TryGetCubeTypeData(new CubeTypeID(3)));
     }
 
+    // The server refuses the save that the pause menu sends after a cube is removed; back in the garage the robot is sent
+    // again.
+    [Fact]
+    public void ARefusedSaveIsSentAgainOnTheNextScreen()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new int[0], 1, 2, 2);
+        int saves = 0;
+        GameServerStandIn.RegisterHandler(41, request => ++saves == 1 ? new OperationResponse { ReturnCode = -1 } : new OperationResponse { Parameters = new Dictionary<byte, object> { { 1, 0 } } });
+        GameServerStandIn.RegisterResponse(32, 0, null, null);
+        StartGarage(3);
+        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(11, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
+        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
+        Input.SetMouseButton(1, true);
+        EngineLoop.RunFrame();
+        Input.SetMouseButton(1, false);
+        TestHost.PressButton(1517081059);
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
+        Assert.Equal(1, saves);
+        PauseMenuWidgetMothership menu = _context.GetComponentInChildren<PauseMenuWidgetMothership>(true);
+        GameObject buttons = menu.onlineButtons.activeSelf ? menu.onlineButtons : menu.offlineButtons;
+        buttons.transform.Find("Resume").GetComponent<UIGenericButtonBroadcaster>().OnClick();
+        for (int frame = 0; frame < 3; frame++)
+            EngineLoop.RunFrame();
+        Assert.Equal(2, saves);
+        Assert.Equal(2, new MachineModel((byte[])Sent(41).Parameters[49]).GetCurrentMachineData().GetCount());
+    }
+
     // With every served slot in view the bar cannot scroll, and its slider rests at the start.
     [Fact]
     public void TheSlotBarsSliderRestsAtTheStartWhenEverySlotIsInView()

@@ -347,14 +347,14 @@ internal sealed class MothershipSessionController : IWaitForFrameworkDestruction
 
     void SubmitError(ServiceBehaviour aResponse)
     {
-        isErrorRaised = false;
+        isErrorRaised = true;
 
         ErrorReporter2.ShowError(aResponse);
     }
 
     void HandleBuildSubmissionError(ServiceBehaviour aResponse)
     {
-        isErrorRaised = false;
+        isErrorRaised = true;
     }
 
     void HandleSubmitSuccess()

@@ -50,7 +50,6 @@ internal abstract class NetworkEventBinder
                 _eventDispatcher.AddCommand<IndexMessage>(NetworkEvent.PickupCore, _commandBuilder.Build<DispatchCommand3>());
                 _eventDispatcher.AddCommand<PositionMessage>(NetworkEvent.DropCore, _commandBuilder.Build<PayloadCommand>());
                 _eventDispatcher.AddCommand<BoolPairMessage>(NetworkEvent.SetShieldStates, _commandBuilder.Build<RepositoryQueryCommand>());
-                _eventDispatcher.AddCommand<MegabotExpiredData>(NetworkEvent.MegabotExpired, _commandBuilder.Build<MegabotExpiredCommand>());
                 _eventDispatcher.AddCommand<MegabotExpiredData>(NetworkEvent.SpawnMegabot, _commandBuilder.Build<MegabotExpiredCommand>());
                 _eventDispatcher.AddCommand<TransformSnapshot>(NetworkEvent.FreeRespawnPoint, _commandBuilder.Build<FreeRespawnPointCommand>());
                 _eventDispatcher.AddCommand<KeyBindingData>(NetworkEvent.SetRespawnWaitingTime, _commandBuilder.Build<DispatchActionCommand>());

@@ -25,6 +25,7 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
     public void BindCommand(NetworkEvent networkEvent, ICommand command)
     {
         _commandDispatcher.Add(networkEvent, command);
+        _payloadTypes[networkEvent] = typeof(object);
     }
 
     public void BindCommand<T>(NetworkEvent networkEvent, ICommand command) where T : SerializableBase
@@ -40,13 +41,14 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
     public void SendIndexed(NetworkEvent networkEvent, int index, SerializableBase payload)
     {
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendIndexedArray(NetworkEvent networkEvent, int[] indices, SerializableBase payload)
     {
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        foreach (int index in indices)
+            EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendPayload(NetworkEvent networkEvent, SerializableBase payload)
@@ -61,19 +63,20 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
             return;
 
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendIndexedCopy(NetworkEvent networkEvent, int index, SerializableBase payload)
     {
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendArrayCopy(NetworkEvent networkEvent, int[] indices, SerializableBase payload)
     {
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        foreach (int index in indices)
+            EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendPayloadCopy(NetworkEvent networkEvent, SerializableBase payload)
@@ -88,7 +91,7 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
             return;
 
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void SendPayloadAlt(NetworkEvent networkEvent, SerializableBase payload)
@@ -103,7 +106,7 @@ internal sealed class NetworkEventRouter : NetworkEventDispatcher
             return;
 
         byte[] data = payload.Serialize();
-        EventDispatcher.DispatchEvent<int>(networkEvent, 0, data);
+        EventDispatcher.DispatchEvent<int>(networkEvent, index, data);
     }
 
     public void DispatchEvent<T>(NetworkEvent networkEvent, T sender, byte[] data)

@@ -215,7 +215,7 @@ internal static partial class ObjectUtilities
         var last = count - 1;
         for (var i = last; i >= 1; --i)
         {
-            var r = UnityEngine.Random.Range(0, i);
+            var r = UnityEngine.Random.Range(0, i + 1);
             var tmp = ts[r];
             ts[r] = ts[i];
             ts[i] = tmp;

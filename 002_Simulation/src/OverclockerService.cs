@@ -154,7 +154,7 @@ internal sealed partial class OverclockerService : Svelto.Context.IWaitForFramew
    float currentThreshold;
    float previousThreshold;
    float delta = progress - state.Progress;
-   state.Progress = System.Math.Min(progress, (float)this._levels[maxLevelIndex - 1].GetThreshold());
+   state.Progress = System.Math.Min(progress, (float)this._levels[maxLevelIndex].GetThreshold());
    levelIndex = 0;
    if (!recalculateFromStart) {
     levelIndex = this.FindLevelIndex(state.LevelIndex, progress);

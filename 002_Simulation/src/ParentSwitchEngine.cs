@@ -48,6 +48,7 @@ internal sealed class ParentSwitchEngine : SingleNodeEngine<HealthNode>, IQuerya
 				_nodes.Remove(doorID);
 			}
 		}
+		HandleVisibilityForDoorID(doorID);
 		node.visibilityComponent.GetVisibilityChanged().subscribers -= HandleVisibilityChange;
 	}
 

@@ -69,6 +69,10 @@ internal sealed class PartyAlertPresenter : IWaitForFrameworkDestruction, IWaitF
 
     private void _changeState(PartyAlertState newSegment)
     {
+        if (_partyAlertBarView == null)
+        {
+            return;
+        }
         switch (newSegment)
         {
             case PartyAlertState.Hidden:

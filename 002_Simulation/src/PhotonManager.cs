@@ -25,7 +25,7 @@ internal sealed class FetchClansRequest : ServiceOperationBase<ClanMemberEntry[]
         }
         int memberCount = (int)response[48];
         ClanMemberEntry entry = new ClanMemberEntry(name, MembershipStatus.Invited, new FeatureToggle(isOpen, value), ClanRole.Member, false, memberCount);
-        SocialCache.clanCache.Add(entry.Name, entry);
+        SocialCache.clanCache[entry.Name] = entry;
         return DictionaryCollectionExtensions.ToArray<string, ClanMemberEntry>(SocialCache.clanCache.Values);
     }
 }

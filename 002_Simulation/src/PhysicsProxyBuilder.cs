@@ -84,11 +84,11 @@ internal sealed class PhysicsProxyBuilder
                 BodyOwner owner = entry;
                 owner.SetComplete(true);
 
-                do
+                while (group != null)
                 {
                     group.SetComplete(true);
                     group = group.GetParentGroup();
-                } while (group != null);
+                }
             }
             else
                 Utility.Console.LogError(ObfuscatedStrings.GetString(1517138909), true);
@@ -97,7 +97,9 @@ internal sealed class PhysicsProxyBuilder
         for (int i = blocks.Count - 1; i >= 0; --i)
         {
             var entryHash = blocks[i].id.GetHashCode();
-            UpdateGroupWeights(_entries[entryHash].GetParentGroup(), _frame);
+            BoundsEntry entry;
+            if (_entries.TryGetValue(entryHash, out entry))
+                UpdateGroupWeights(entry.GetParentGroup(), _frame);
         }
 
         _frame++;

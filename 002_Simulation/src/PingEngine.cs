@@ -90,6 +90,10 @@ internal sealed class PingEngine : IEngine, IInjectionListener, ITickable, ITick
 
     void RemoveExpiredPings()
     {
+        if (_cooldownTimer == null)
+        {
+            return;
+        }
         if (_cooldownTimer.GetCurrentStackCount() >= _cooldownTimer.GetMaxStackCount())
         {
             _cooldownTimer.SetCurrentStackCount(0);

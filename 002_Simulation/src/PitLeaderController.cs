@@ -98,8 +98,9 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
 
             _currentLeader = leader;
 
-            if (_leaderEffects[leader] != null)
-                _leaderEffects[leader].SetLeader(true);
+            PitLeaderFX leaderFx;
+            if (_leaderEffects.TryGetValue(leader, out leaderFx) && leaderFx != null)
+                leaderFx.SetLeader(true);
         }
 
     }
@@ -109,8 +110,9 @@ internal sealed class PitLeaderController : IWaitForFrameworkDestruction, IInjec
 
     void OnLeaderFxStopped(int playerID, int time)
     {
-        if (_currentLeader == playerID && _leaderEffects[_currentLeader] != null)
-            _leaderEffects[_currentLeader].StopLeaderFX();
+        PitLeaderFX leaderFx;
+        if (_currentLeader == playerID && _leaderEffects.TryGetValue(_currentLeader, out leaderFx) && leaderFx != null)
+            leaderFx.StopLeaderFX();
     }
 
     void OnPlayerRemoved(SlotData playerEntityDescriptor)

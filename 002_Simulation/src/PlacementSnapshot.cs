@@ -72,6 +72,10 @@ internal sealed class PlacementSnapshot : SerializableBase
                 firstType = reader.ReadByte();
                 firstValue = reader.ReadSingle();
             }
+            else
+            {
+                items = new FasterList<TargetingData>();
+            }
 
             for (int i = 0; i < length; i++)
             {

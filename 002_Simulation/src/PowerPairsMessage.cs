@@ -50,12 +50,10 @@ using System.IO;
                 using (BinaryReader reader = new BinaryReader(stream))
                 {
                     int count = Convert.ToInt32(reader.ReadByte());
-                    // For a zero count the lists are not assigned and keep whatever they held
-                    // before, rather than being replaced with empty lists.
+                    itemIds = new List<int>(count);
+                    values = new List<float>(count);
                     if (count > 0)
                     {
-                        itemIds = new List<int>(count);
-                        values = new List<float>(count);
                         for (int i = 0; i < count; i++)
                         {
                             // Data shorter than the count implies throws EndOfStreamException from

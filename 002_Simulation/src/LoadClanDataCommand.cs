@@ -54,7 +54,7 @@ internal sealed class LoadClanDataCommand : ICommand,
 
     private void OnRequestSuccess(ReadOnlyDictionary<string, PlayerDataDependency> dictionary, FeatureToggle avatar, ReadOnlyDictionary<string, ClanInfo> clanDictionary)
     {
-        PlayerDataCache.SetDependencies(new Dictionary<string, PlayerDataDependency>(dictionary));
+        PlayerDataCache.SetDependencies(new Dictionary<string, PlayerDataDependency>(dictionary, StringComparer.OrdinalIgnoreCase));
 
         var playerAvatarInfoDependencies = new Dictionary<string, FeatureToggle> { { Authentication.User.Instance().Username, avatar } };
 

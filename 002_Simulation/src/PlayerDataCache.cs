@@ -36,7 +36,7 @@ internal abstract class PlayerDataCache
     {
         if (data.isInitialized)
         {
-            playerDataByName = new Dictionary<string, PlayerDataDependency>(data);
+            playerDataByName = new Dictionary<string, PlayerDataDependency>(data, StringComparer.OrdinalIgnoreCase);
         }
     }
 

@@ -19,6 +19,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
  private PlayerRosterBuilder playerDataProvider;
  private MachineEventRelay spawnEvents;
  private ConfigProvider itemFactory;
+ private System.Random pathRandom = new System.Random();
 
  public PlayerSpawnEngine(SignalObservable onSpawnCompleted)
  {
@@ -238,7 +239,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
    if (pathId != dataNode.Data.__nee689f5a36c14757c61ef8a1()) {
     continue;
    }
-   System.Random random = new System.Random(DateTime.UtcNow.Millisecond);
+   System.Random random = this.pathRandom;
    Simulation.SinglePlayer.PathNode[] pathNodes = dataNode.Data.__n75217a532eb392d562b40670();
    int index = random.Next(0, pathNodes.Length);
    Simulation.SinglePlayer.PathNode pathNode = pathNodes[index];

@@ -97,7 +97,9 @@ class PlayerTargetTracker : IWaitForFrameworkDestruction, IInjectionListener, IP
         GameObject root = ObjectUtilities.GetRootObject(obj.T);
         var key = TargetLookup.GetId(TargetType.Player, root);
 
-        targetsById[key].OnLegAdded(obj);
+        ICubeTarget target;
+        if (targetsById.TryGetValue(key, out target))
+            target.OnLegAdded(obj);
     }
 
     public void RouteLegEvent(CubeLeg obj)

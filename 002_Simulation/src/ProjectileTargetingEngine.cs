@@ -115,6 +115,7 @@ internal sealed class ProjectileTargetingEngine
 
   public void Tick(float a)
   {
+    deactivateList.Clear();
     var fasterReadOnlyListCast = accessNodesDB().QueryNodes<WeaponNode2>();
     for (var i = 0; i < fasterReadOnlyListCast.Count; ++i)
     {
@@ -254,6 +255,8 @@ internal sealed class ProjectileTargetingEngine
     for (var i = 0; i < raycast.Length; ++i)
     {
       var gameObject = ObjectUtilities.GetRootObject(raycast[i].transform);
+      if (!TargetIdLookup.ContainsObjectKey(width, gameObject))
+        continue;
       var identityByTransform = TargetIdLookup.GetId(width, gameObject);
       var rigidBody = BodyLookup.GetRigidbody(width, identityByTransform);
       if (!forRigidBody(rigidBody, width, identityByTransform, a))
@@ -270,6 +273,8 @@ internal sealed class ProjectileTargetingEngine
 
   private bool forRigidBody(Rigidbody attackTarget, TargetType typeIdentity, int targetId, WeaponNode2 a)
   {
+    if (attackTarget == null)
+      return false;
     if (_attackTargetsCache.Contains(attackTarget))
       return false;
     _attackTargetsCache.Add(attackTarget);
@@ -416,7 +421,7 @@ internal sealed class ProjectileTargetingEngine
     if (!node.Targeting.effectsEnabled)
       return;
     SendMiss(location, normal, false, isFriend, targetType, node);
-    var rotation = Quaternion.FromToRotation(Vector3.zero, normal);
+    var rotation = Quaternion.FromToRotation(Vector3.up, normal);
     var descriptor = new HitInfo(targetType, node.Owner.itemDescriptor, node.Targeting.isLocal, false, isFriend,
       location, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
     if (isFriend)

@@ -50,7 +50,7 @@ internal sealed class ProjectileTrailEngine : IEngine, INodesEngine, INodeEngine
 			for (int i = this.expiringNodes.Count - 1; i >= 0; i--)
 			{
 				WeaponNode weaponNode = this.expiringNodes[i];
-				if (Time.time >= weaponNode.Health.GetTrailEndTime())
+				if (Time.timeSinceLevelLoad >= weaponNode.Health.GetTrailEndTime())
 				{
 					this.ResetTrail(weaponNode);
 					this.expiringNodes.UnorderredRemoveAt(i);

@@ -106,7 +106,7 @@ internal sealed class PromoCodeItemsAwardedScreen : MonoBehaviour, IInjectionLis
 	IEnumerator WaitForAnimToFinish(float animLength, System.Action action)
 	{
 		yield return new WaitForSecondsEnumerator(animLength);
-		if (animation.isPlaying)
+		while (animation.isPlaying)
 		{
 			yield return null;
 		}

@@ -40,7 +40,7 @@ internal sealed class RecentLoginCheckCommand : TestModeScreen
 				bool firstLaunch = false;
 				DateTime date = DateTime.UtcNow;
 				double hours = (date - lastLaunchTime).TotalHours;
-				if (hours < 24)
+				if (hours >= 24)
 					firstLaunch = true;
 
 				GameSessionInfo sessionInfo = new GameSessionInfo(ObfuscatedStrings.GetString(1517035133), false, GameModeType.TestMode, firstLaunch);

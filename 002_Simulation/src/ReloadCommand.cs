@@ -720,7 +720,7 @@ internal sealed class FetchScoreTableRequest : ServiceRequestBase<System.Collect
 		{
 			uint key2 = entry.Key;
 			dictionary2.Add(key2, entry.Value);
-			if (key2 - key > 1u)
+			if (key2 - key > 1u && dictionary2.ContainsKey(key))
 			{
 				for (uint num = key + 1u; num < key2; num++)
 				{
@@ -1188,7 +1188,7 @@ internal sealed partial class JointTransformUtility
 		{
 			ohr(first, position2);
 		}
-		if (first.GetComponent<UnityEngine.Joint>() != null)
+		if (second.GetComponent<UnityEngine.Joint>() != null)
 		{
 			ohr(second, position);
 		}

@@ -542,6 +542,10 @@ internal sealed class CrosshairAccuracyEngine : IWaitForFrameworkDestruction, IE
         {
             this.activeNodes = this.nodesByItem[item];
         }
+        else
+        {
+            this.activeNodes = new Dictionary<int, ShieldGeneratorNode>();
+        }
     }
     
     public void Tick(float deltaTime)
@@ -893,7 +897,11 @@ internal sealed class CharacterInputRelay : Svelto.ES.Legacy.IComponent, ICharac
     
     public void HandleCharacterInput(CharacterInputArgs input)
     {
-        this.characterInputHandlers(input);
+        var handlers = this.characterInputHandlers;
+        if (handlers != null)
+        {
+            handlers(input);
+        }
     }
 }
 internal sealed class AuthenticationRequest : DelayedFallbackTask, IServiceRequest, IServiceRequest<yx>, IAnswerOnComplete, cwd

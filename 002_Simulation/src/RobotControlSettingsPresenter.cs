@@ -135,6 +135,10 @@ internal sealed class RobotControlSettingsPresenter : IInjectionListener
 		{
 			this.currentSettings.controlType = (ControlType)num;
 			this.currentSettings.verticalStrafing = verticalStrafingSelection;
+			if (!this.settingsByRobot.ContainsKey(this.currentRobotId))
+			{
+				this.settingsByRobot[this.currentRobotId] = this.currentSettings;
+			}
 			this.settingsByRobot[this.currentRobotId].controlType = controlType;
 			this.settingsByRobot[this.currentRobotId].verticalStrafing = verticalStrafingSelection;
 			this.SendSettings();

@@ -194,7 +194,10 @@ internal sealed class RobotUploadPresenter : IInjectionListener
 	}
 	private void OnMatchStarted()
 	{
-		this._uploadCount--;
+		if (this._uploadCount > 0u)
+		{
+			this._uploadCount--;
+		}
 	}
 	private void OnRaritiesLoaded(ReadOnlyDictionary<uint, CubeRarityData> response)
 	{

@@ -140,9 +140,9 @@ internal sealed class RocketLockTracker : IWaitForFrameworkDestruction, IInjecti
         if (wasLockingLocalPlayer)
         {
             int localPlayerId = PlayerIdProvider.GetLocalPlayerId();
-            if (_shooterCategories.ContainsKey(localPlayerId))
+            if (_shooterCategories.ContainsKey(playerId))
             {
-                UpdateLockAudio(localPlayerId, _shooterCategories[localPlayerId]);
+                UpdateLockAudio(localPlayerId, _shooterCategories[playerId]);
             }
         }
         else if (_shooterCategories.ContainsKey(playerId))

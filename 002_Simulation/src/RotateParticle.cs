@@ -25,7 +25,7 @@ internal class RotateParticle : MonoBehaviour
 		}
 		else
 		{
-			this._currentRotation = this._particle.startRotation;
+			this._currentRotation = this._particle.startRotation * Mathf.Rad2Deg;
 		}
 	}
 
@@ -47,6 +47,6 @@ internal class RotateParticle : MonoBehaviour
 			this._currentRotation -= 360f;
 		}
 
-		this._particle.startRotation = this._currentRotation;
+		this._particle.startRotation = this._currentRotation * Mathf.Deg2Rad;
 	}
 }

@@ -55,7 +55,7 @@ internal sealed class RotorEngine : IEngine, IQueryableNodeEngine, ITickable
                         UpdateTilt(machine, rotor, deltaTime);
                         UpdateGroundEffect(rotor);
                     }
-                    else
+                    else if (rotor.Motion.GetMachineId() == machine.ID)
                     {
                         HideGroundEffect(rotor);
                     }

@@ -175,7 +175,10 @@ namespace Serialization
                                                 CompressionType compressionMethod)
             where T : ISerializable
         {
-            WriteObjectToFile<T>(obj, File.Open(filePath, FileMode.Create), serializationMethod, compressionMethod);
+            using (Stream fileStream = File.Open(filePath, FileMode.Create))
+            {
+                WriteObjectToFile<T>(obj, fileStream, serializationMethod, compressionMethod);
+            }
         }
 
         public static void WriteObjectToFile<T>(T obj,
@@ -216,7 +219,10 @@ namespace Serialization
         {
             if (File.Exists(filePath))
             {
-                return ReadObjectFromStream<T>(File.OpenRead(filePath), serializationMethod, compressionMethod);
+                using (Stream fileStream = File.OpenRead(filePath))
+                {
+                    return ReadObjectFromStream<T>(fileStream, serializationMethod, compressionMethod);
+                }
             }
             else
             {

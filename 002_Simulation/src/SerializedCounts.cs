@@ -27,6 +27,10 @@ internal sealed class SerializedCounts
 	{
 		BinaryFormatter binaryFormatter = new BinaryFormatter();
 		MemoryStream memoryStream = new MemoryStream();
+		if (this.counts.Count > byte.MaxValue)
+		{
+			throw new InvalidOperationException("Too many entries to serialize.");
+		}
 		memoryStream.WriteByte((byte)this.counts.Count);
 		foreach (KeyValuePair<string, int> value in this.counts)
 		{

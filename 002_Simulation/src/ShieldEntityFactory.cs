@@ -92,7 +92,7 @@ internal sealed class ShieldEntityFactory
         Vector3 normalized = (vector - rb.worldCenterOfMass).normalized;
         float d = -Vector3.Dot(vector2, normalized);
         Vector3 v = normalized + vector2 * d;
-        gameObject.transform.rotation = Quaternion.FromToRotation(gameObject.transform.up, v);
+        gameObject.transform.rotation = Quaternion.FromToRotation(gameObject.transform.up, v) * gameObject.transform.rotation;
         shield.SetOwnership(this.placementInfo.playerId, this.placementInfo.isActive, this.placementInfo.isLocal);
         shield.SetJustSpawned(true);
     }

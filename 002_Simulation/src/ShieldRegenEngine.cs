@@ -167,7 +167,7 @@ internal sealed class ShieldRegenEngine : IWaitForFrameworkDestruction, INodesEn
 		{
 			float finalHeatAmount = outputWeaponNode.GetHeat();
 
-			if (outputWeaponNode.IsRegenEnabled())
+			if (outputWeaponNode.IsRegenEnabled() && weaponHeatCoolDown != null)
 			{
 				finalHeatAmount = Math.Min(finalHeatAmount + maxWeaponHeat * weaponHeatCoolDown.rofwt * deltaSec, maxWeaponHeat);
 			}
@@ -215,7 +215,8 @@ internal sealed class ShieldRegenEngine : IWaitForFrameworkDestruction, INodesEn
 	void OnTick(ref float dt)
 	{
 		ItemTimer timer = outputWeaponNode;
-		timer.SetHeat(timer.GetHeat() - dt);
+		if (timer != null)
+			timer.SetHeat(timer.GetHeat() - dt);
 	}
 
 	void OnActivationConfirmed(StatsState masterInputFireState, int nodeID)

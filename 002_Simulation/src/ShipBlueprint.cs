@@ -81,6 +81,11 @@ internal sealed class ShipBlueprint : SerializableBase
         {
             this.VoxelCount = (int)binaryReader.ReadByte();
             this.SectionCount = (int)binaryReader.ReadByte();
+            UnityEngine.Vector3[] positions = new UnityEngine.Vector3[this.VoxelCount];
+            UnityEngine.Vector3[] normals = new UnityEngine.Vector3[this.VoxelCount];
+            bool[] emissives = new bool[this.VoxelCount];
+            bool[] solids = new bool[this.VoxelCount];
+            TargetType[] targetTypes = new TargetType[this.VoxelCount];
             for (int i = this.VoxelCount - 1; i >= 0; i--)
             {
                 UnityEngine.Vector3 position = UnityEngine.Vector3.zero;
@@ -95,11 +100,19 @@ internal sealed class ShipBlueprint : SerializableBase
                 bool isEmissive = (flags & 1) != 0;
                 bool isSolid = ((int)flags >> 1 & 1) != 0;
                 TargetType targetType = (TargetType)((int)binaryReader.ReadByte());
-                this.Positions.Add(position);
-                this.Normals.Add(normal);
-                this.IsEmissive.Add(isEmissive);
-                this.IsSolid.Add(isSolid);
-                this.TargetTypes.Add(targetType);
+                positions[i] = position;
+                normals[i] = normal;
+                emissives[i] = isEmissive;
+                solids[i] = isSolid;
+                targetTypes[i] = targetType;
+            }
+            for (int j = 0; j < this.VoxelCount; j++)
+            {
+                this.Positions.Add(positions[j]);
+                this.Normals.Add(normals[j]);
+                this.IsEmissive.Add(emissives[j]);
+                this.IsSolid.Add(solids[j]);
+                this.TargetTypes.Add(targetTypes[j]);
             }
             this.Scale = binaryReader.ReadSingle();
             this.Descriptor.itemCategory = (ItemCategory)binaryReader.ReadInt16();

@@ -122,11 +122,15 @@ namespace Simulation
 
 			_rigidBody = rigidbodyContainer.GetRigidbody(TargetType.Player, ownerId);
 			_rbTransform = _rigidBody.transform;
+			_prevPos = T.position;
 
 			_inputWrapper = _rbTransform.GetComponent<InputState>();
 			_cubeWheel = GetComponent<CubeWheel>();
-			_maxSteeringAngle = _cubeWheel.maxSteeringAngle;
-			_maxRPM = _cubeWheel.maxRPM;
+			if(_cubeWheel != null)
+			{
+				_maxSteeringAngle = _cubeWheel.maxSteeringAngle;
+				_maxRPM = _cubeWheel.maxRPM;
+			}
 
 			// Need to work out if we are in the driving seat on the left or right.
 			_oppositeDrivingSeat = Vector3.Dot(transform.up, _rbTransform.right) < 0.0f;
@@ -318,9 +322,9 @@ namespace Simulation
 					{
 						float deceleratedWheelSpeed = _prevSpeed * WHEEL_SLOW_DOWN_RATE;
 
-						// Decay is used only if it is slower than the measured speed, so a wheel
+						// Decay is used only if it is faster than the measured speed, so a wheel
 						// that is really moving isn't held back.
-						if(Mathf.Abs(deceleratedWheelSpeed) < Mathf.Abs(_speed))
+						if(Mathf.Abs(deceleratedWheelSpeed) > Mathf.Abs(_speed))
 						{
 							_speed = deceleratedWheelSpeed;
 						}

@@ -263,7 +263,7 @@ namespace Simulation
 		{
 			var state = _overclockerAnimation[autoRegenHealthAnimationNamePt2];
 			state.wrapMode = WrapMode.Default;
-			state.time = 0;
+			state.time = state.length;
 			state.speed = -1;
 			_overclockerAnimation.Play(autoRegenHealthAnimationNamePt2);
 		}

@@ -107,6 +107,10 @@ namespace Simulation
             // Rate per second that closes the gap in sliderAnimationDuration. For example, 0.2 to
             // 0.6 over 0.5 gives 0.8, so the background runs at 1.6 and arrives in 0.25 s.
             // Shrinking from 0.6 to 0.2 sets both speeds to -1.6, so each slider takes 0.25 s.
+            if (percentage == _fillAmount)
+            {
+                return;
+            }
             float s = (percentage - _fillAmount) / sliderAnimationDuration;
             _fillAmount = percentage;
             _growing = s > 0;

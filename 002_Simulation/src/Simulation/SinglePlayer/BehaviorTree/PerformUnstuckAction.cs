@@ -29,6 +29,7 @@ namespace Simulation.SinglePlayer.BehaviorTree
         public override void OnStart()
         {
             _agentData = agent.Value;
+            getUnstuckState.Value = GetUnstuckState.Running;
             
             DetermineUnstuckDestination();
 

@@ -129,7 +129,7 @@ public class SpawnEffectController : MonoBehaviour
             {
                 // For example, distanceSqr 5800 with distance 800 and mod 0.0001 gives 1 - 5000 *
                 // 0.0001 = 0.5, which halves the flare.
-                distancedMod = 1 - (distanceSqr - distance) * mod;
+                distancedMod = Mathf.Max(0, 1 - (distanceSqr - distance) * mod);
             }
             else
             {
@@ -198,7 +198,7 @@ public class SpawnEffectController : MonoBehaviour
 
             if (distanceSqr > distance)
             {
-                distancedMod = 1 - (distanceSqr - distance) * mod;
+                distancedMod = Mathf.Max(0, 1 - (distanceSqr - distance) * mod);
             }
             else
             {

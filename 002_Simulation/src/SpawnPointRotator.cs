@@ -3,7 +3,7 @@ using System.Collections.Generic;
 internal sealed class SpawnPointRotator : ISpawnPointProvider
 {
 	private Dictionary<int, SpawningPoint[]> spawnPointsByTeam = new Dictionary<int, SpawningPoint[]>();
-	private int nextIndex = 1;
+	private int nextIndex = 0;
 
 	public SpawnPointRotator()
 	{
@@ -16,8 +16,9 @@ internal sealed class SpawnPointRotator : ISpawnPointProvider
 
 	public SpawningPoint GetNextSpawnPoint(int teamId)
 	{
-		SpawningPoint result = this.spawnPointsByTeam[teamId][this.nextIndex];
-		this.nextIndex = (this.nextIndex + 1) % this.spawnPointsByTeam[teamId].Length;
+		SpawningPoint[] points = this.spawnPointsByTeam[teamId];
+		SpawningPoint result = points[this.nextIndex % points.Length];
+		this.nextIndex = (this.nextIndex % points.Length + 1) % points.Length;
 		return result;
 	}
 }

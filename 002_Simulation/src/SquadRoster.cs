@@ -58,6 +58,11 @@ internal sealed class SquadRoster : ICloneable
 
     public void AddMember(LobbyPlayer aMember)
     {
+        if (members == null)
+        {
+            members = new LobbyPlayer[0];
+        }
+
         for (int i = 0; i < Members().Length; i++)
         {
             LobbyPlayer member = Members()[i];
@@ -180,7 +185,8 @@ internal sealed class SquadRoster : ICloneable
     public string[] GetOtherMemberNames()
     {
         int index = 0;
-        string[] names = new string[Members().Length - 1];
+        LobbyPlayer[] others = Array.FindAll(Members(), m => m.playerName != Authentication.User.Instance().Username);
+        string[] names = new string[others.Length];
         for (int i = 0; i < Members().Length; i++)
         {
             LobbyPlayer member = Members()[i];

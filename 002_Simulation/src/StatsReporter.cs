@@ -85,7 +85,7 @@ internal sealed class StatsReporter : Svelto.Context.IWaitForFrameworkInitializa
                 Telemetry.LogRatio(PlatformInfo.GetGameMode().ToString(), (int)currentValue, elapsedMinutes);
             }
 
-            if (_currentKillRequirement + 1 <= _currentPrestige)
+            if (currentPosition >= 0 && _currentKillRequirement + 1 <= _currentPrestige)
             {
                 Telemetry.LogTierProgress(_currentKillRequirement, progressTenths, 10 - percentRemainder, percentRemainder);
                 Telemetry.LogIndexedValue(_currentKillRequirement + 1, nextPosition);

@@ -136,9 +136,9 @@ internal sealed class StatsRequest : ConnectionRequestBase<IntTriple>, IServiceR
         GameStaticState.ActiveProfile.maximumLevel = parsed.ackr;
         GameStaticState.ActiveProfile.alwl         = parsed.acks;
         IntTriple result = new IntTriple();
-        result.ackq = Convert.ToInt32(GameStaticState.RoomPropertyCache[ObfuscatedStrings.GetString(1517127231)][ObfuscatedStrings.GetString(1517127211)]);
-        result.ackr = Convert.ToInt32(GameStaticState.RoomPropertyCache[ObfuscatedStrings.GetString(1517127231)][ObfuscatedStrings.GetString(1517127192)]);
-        result.acks = Convert.ToInt32(GameStaticState.RoomPropertyCache[ObfuscatedStrings.GetString(1517127231)][ObfuscatedStrings.GetString(1517127171)]);
+        result.ackq = parsed.ackq;
+        result.ackr = parsed.ackr;
+        result.acks = parsed.acks;
         SetIsDone(true);
         SetProgress(1f);
         if (onComplete != null)

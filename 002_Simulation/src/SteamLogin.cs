@@ -260,8 +260,7 @@ internal class SteamLogin : MonoBehaviour
     /// Ask for confirmation to link the accounts (including possible account deletion.)
     private void ConfirmSteamLink(string username, string password, Action onSuccess, Action<Exception> onError)
     {
-        // Cancelling this dialog only closes it, so neither onSuccess nor onError runs and the
-        // flow stops there.
+        // Cancelling this dialog closes it and lets login continue unlinked through onSuccess.
         ConfirmationDialog.Open(new CallbackHolder
         {
             Accept = inputValue =>
@@ -270,7 +269,12 @@ internal class SteamLogin : MonoBehaviour
                 ConfirmationDialog.Close();
                 PerformLinkToSteam(username, password, onSuccess, onError);
             },
-            Cancel = () => ConfirmationDialog.Close()
+            Cancel = () =>
+            {
+                ConfirmationDialog.Close();
+                LoginScript.ShowLoadingScreen(true);
+                onSuccess.Invoke();
+            }
         });
     }
 

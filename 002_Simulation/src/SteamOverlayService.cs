@@ -9,7 +9,10 @@ internal sealed class SteamOverlayService : ConfirmPopup
 {
     private void ShowLoadingScreen()
     {
-        this.loadingScreen = LoadingScreenFactory.Build(ObfuscatedStrings.GetString(1517078170));
+        if (this.loadingScreen == null)
+        {
+            this.loadingScreen = LoadingScreenFactory.Build(ObfuscatedStrings.GetString(1517078170));
+        }
         GenericLoadingScreen genericLoadingScreen = this.loadingScreen.GetComponent<GenericLoadingScreen>();
         genericLoadingScreen.text = StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517048097));
         this.loadingScreen.gameObject.SetActive(true);

@@ -87,7 +87,7 @@ public class SteerToTargetControl
 
             float steerSign = Vector3.Dot(Vector3.Cross(desiredVector, dir), Vector3.up);
 
-            if (Vector3.Dot(desiredVector, dir) < 0f)
+            if (Vector3.Dot(desiredVector, dir) > 0f)
             {
                 // if we're heading away from the desired direction, we don't want to stay straight:
                 // set the steer sign to +/-1 depending on which way we want to turn

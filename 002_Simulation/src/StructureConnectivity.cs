@@ -433,8 +433,7 @@ internal sealed class StructureConnectivity : IInjectionListener
         if (this.mSelectedConnectedIsland == null || !this.mCurrentIslands.ContainsKey(this.mSelectedConnectedIsland))
         {
             this.mSelectedConnectedIsland = keyStructuralComponent;
-            keyStructuralComponent.log = true;
-            this.mIslandsMergesFasterList.Add(keyStructuralComponent);
+            this.FloodFillIsland(keyNode, true);
             this.mCubesChangedObservers(this.mIslandsMergesFasterList);
         }
         else if (totalWeight > this.mCurrentIslands[this.mSelectedConnectedIsland].totalWeight)

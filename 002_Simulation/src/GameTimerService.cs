@@ -34,10 +34,10 @@ internal sealed class GameTimerService
 	public void RemoveFinishListener(Action listener) { _onVoteRequested -= listener; }
 
 	public void AddTimeCallback(Action callback) { _onTimeExpired += callback; }
-	public void AddLateTimeCallback(Action callback) { _onTimeExpired -= callback; }
+	public void RemoveTimeCallback(Action callback) { _onTimeExpired -= callback; }
 
 	public void AddTimeCallbackWithValue(Action<double> callback) { _onTimeChanged += callback; }
-	public void AddLateTimeCallbackWithValue(Action<double> callback) { _onTimeChanged -= callback; }
+	public void RemoveTimeCallbackWithValue(Action<double> callback) { _onTimeChanged -= callback; }
 
 	public bool IsRunning()
 	{

@@ -42,8 +42,8 @@ internal sealed class SurrenderVoteController: IWaitForFrameworkDestruction, Sve
 		this.VoteService.RemoveBeginListener(new Action(this.OnVoteEnded));
 		this.VoteService.RemovePauseListener(new Action(this.OnPlayerVoted));
 		this.VoteService.RemoveFinishListener(new Action(this.OnPlayerInitiatedVote));
-		this.VoteService.AddLateTimeCallback(new Action(this.OnTimeExpired));
-		this.VoteService.AddLateTimeCallbackWithValue(new Action<double>(this.OnTimerUpdated));
+		this.VoteService.RemoveTimeCallback(new Action(this.OnTimeExpired));
+		this.VoteService.RemoveTimeCallbackWithValue(new Action<double>(this.OnTimerUpdated));
 	}
 
 	[Inject]

@@ -150,7 +150,7 @@ internal sealed class TargetFormation
 				}
 				else if (difference == 0f)
 				{
-					angle = 0f;
+					angle = (0f - Mathf.Sign(product)) * Mathf.PI * 0.25f;
 				}
 				else
 				{

@@ -61,7 +61,7 @@ internal sealed class TargetLinkIndex
 		{
 			ErrorReporter.Report(ObfuscatedStrings.GetString(1517053264), attacker.ToString(), UnityEngine.StackTraceUtility.ExtractStackTrace(), null);
 		}
-		return withTargetMap[tType][attacker];
+		return withTargetMap[tType].TryGetValue(attacker, out var value) ? value : lastSelfMap[tType][attacker];
 	}
 
 	public void SetSecondaryValue(Simulation.Hardware.Weapons.TargetType tType, int shotId, int target)

@@ -106,7 +106,7 @@ internal sealed class TargetMarkerEngine : IEngine, INodesEngine, IInjectionList
             }
             StatsNode active;
             if (_activeNodes.TryGetValue(ownerId, out active) && active == node) {
-                _activeNodes.Remove(ownerId);
+                HideMarker(ownerId);
             }
         } else if (obj is TargetingNode) {
             TargetingNode targetingNode = obj as TargetingNode;

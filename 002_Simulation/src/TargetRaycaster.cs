@@ -172,6 +172,8 @@ internal static class TargetRaycaster
 
                         ray.Origin = rayHit.point + (0.1f * ray.Direction);
                     }
+
+                    ray.Origin = savedOrigin;
                 }
                 else
                 {

@@ -160,6 +160,7 @@ internal sealed class TargetSensorEngine : IEngine, INodesEngine, INodeEngine<IN
 
         if (proximityDeterminable.HasTarget() && proximityDeterminable.GetTargetId() != targetComponentID)
         {
+            proximityDeterminable.GetColliders().Clear();
             proximityDeterminable.GetColliders().Add(collider);
             proximityDeterminable.SetTargetPoolId(DamageCalculator.GetValue(targetType, targetComponentID));
             proximityDeterminable.SetTargetId(targetComponentID);

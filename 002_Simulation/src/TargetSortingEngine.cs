@@ -87,6 +87,17 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
         return item;
     }
 
+    private static void RemoveMember(FasterList<VehicleNode6> a_list, int a_id)
+    {
+        for (int i = a_list.Count - 1; i >= 0; i--)
+        {
+            if (a_list[i].ID == a_id)
+            {
+                a_list.RemoveAt(i);
+            }
+        }
+    }
+
     public void Remove(INode obj)
     {
         if (obj is VehicleNode6)
@@ -104,6 +115,13 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
                     {
                         group.membersByItem.Remove(item);
                     }
+                }
+                RemoveMember(group.members, node.ID);
+                RemoveMember(group.orderedMembers, node.ID);
+                if (group.GetCurrentTarget() != null && group.GetCurrentTarget().ID == node.ID)
+                {
+                    group.SetCurrentTarget(null);
+                    SelectNextTarget(group);
                 }
             }
             node.Loadout.GetLoadoutChangedDispatcher().subscribers -= OnLoadoutChanged;
@@ -126,8 +144,11 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
             if (m_groups.TryGetValue(ownerId, out group))
             {
                 SelectNextTarget(group);
-                int targetId = group.GetCurrentTarget().ID;
-                group.GetCurrentTarget().Firing.GetTargetSelectedDispatcher().Dispatch(ref targetId);
+                if (group.GetCurrentTarget() != null)
+                {
+                    int targetId = group.GetCurrentTarget().ID;
+                    group.GetCurrentTarget().Firing.GetTargetSelectedDispatcher().Dispatch(ref targetId);
+                }
             }
         }
     }
@@ -156,6 +177,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
             TargetGroupState group = m_groups[ownerId];
             if (a_isActive)
             {
+                RegisterItem(node, group);
                 group.membersByItem[item].Add(a_id, node);
                 if (item.Equals(group.GetCurrentItem()))
                 {
@@ -201,7 +223,7 @@ internal sealed class TargetSortingEngine : IWaitForFrameworkDestruction, IEngin
     private void OnTargetRequested(ref int a_ownerId)
     {
         TargetGroupState group;
-        if (m_groups.TryGetValue(a_ownerId, out group))
+        if (m_groups.TryGetValue(a_ownerId, out group) && group.GetCurrentTarget() != null)
         {
             int targetId = group.GetCurrentTarget().ID;
             group.GetCurrentTarget().Firing.GetTargetSelectedDispatcher().Dispatch(ref targetId);

@@ -73,12 +73,16 @@ internal sealed class TargetStateNotifier : Svelto.Context.IWaitForFrameworkDest
     }
 
     private IEnumerator NotifyAfterDelay(float remainingTime, int notifyId) {
-        this.targetListeners.Invoke(notifyId, true);
+        if (this.targetListeners != null) {
+            this.targetListeners.Invoke(notifyId, true);
+        }
         while ((remainingTime -= Time.deltaTime) > 0f) {
             yield return null;
         }
         RequestRespawnPointCommand delayedCommand = this.CommandBuilderProvider.Build<RequestRespawnPointCommand>();
         delayedCommand.Execute();
-        this.targetListeners.Invoke(notifyId, false);
+        if (this.targetListeners != null) {
+            this.targetListeners.Invoke(notifyId, false);
+        }
     }
 }

@@ -89,7 +89,7 @@ internal sealed class TargetTracker : IInjectionListener, ITickable {
   Dictionary<int, int>.KeyCollection.Enumerator keys = activeTargets.Keys.GetEnumerator();
   while (keys.MoveNext()) {
    int targetId = keys.Current;
-   if (!this.indicators.ContainsKey(targetId)) {
+   if (this.indicators.Count < this.capacity && !this.indicators.ContainsKey(targetId)) {
     this.indicators[targetId] = this.SpawnIndicator(targetId);
    }
   }

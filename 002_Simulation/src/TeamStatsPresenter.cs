@@ -556,6 +556,7 @@ sealed class TeleportEngine : IWaitForFrameworkInitialization, IEngine, INodesEn
 
         if (distance <= 6f)
         {
+            this.noGroundFound = false;
             return;
         }
 
@@ -825,7 +826,7 @@ sealed class AssistBonusEngine : IWaitForFrameworkDestruction, IEngine, INodesEn
 
     private void OnShotFired(WeaponTargetState networkEvent)
     {
-        if (networkEvent.secondaryIndex == this.localPlayerId)
+        if (networkEvent.secondaryIndex == this.localPlayerId || !this.assistComponents.ContainsKey(networkEvent.secondaryIndex))
         {
             return;
         }

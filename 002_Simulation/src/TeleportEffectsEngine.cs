@@ -244,7 +244,13 @@ using Xft;
             Rigidbody rigidbody = node.SoundBankRef.GetRigidbody();
             // Instances are taken from the pool by prefab name, so the pooled object must carry
             // the prefab's name, which the factories ensure.
-            GameObject effect = EffectPool.Use(prefab.name, _createEffect);
+            _currentPrefab = prefab;
+            Func<GameObject> factory = _createEffect;
+            if (attachToMachine)
+            {
+                factory = (prefab == node.PhysicsViewRef.teleportTrailEffectAlly || prefab == node.PhysicsViewRef.teleportTrailEffectEnemy) ? _createTrailEffect : _createGlowEffect;
+            }
+            GameObject effect = EffectPool.Use(prefab.name, factory);
             // A detached effect is placed once at the world centre of mass and stays there. An
             // attached effect is parented to the rigidbody at its local centerOfMass and moves
             // with the machine.

@@ -59,7 +59,7 @@ internal sealed partial class TextureDownloadRequest : IServiceRequest<string>, 
 	void SetFailed (string messageArgs)
 	{
 		if (answer != null && answer.failed != null) {
-			answer.failed.Invoke (new ServiceBehaviour (Localization.Get("CouldNotConnectToServer"), string.Format("Details:" + "{0}", Localization.Get("KeepTryFromYourLocation"), messageArgs)));
+			answer.failed.Invoke (new ServiceBehaviour (Localization.Get("CouldNotConnectToServer"), string.Format("Details:" + "{0} {1}", Localization.Get("KeepTryFromYourLocation"), messageArgs)));
 		} else {
 			Utility.Console.LogError ("Server error: " + messageArgs, true);
 		}

@@ -138,7 +138,7 @@ internal sealed class TurretAimEngine : IEngine, INodesEngine, IQueryableNodeEng
         float azimuth, elevation;
         Vector3 elevationTarget;
 
-        Vector3 myTransformTargettingWorldPos = worldTargetPos - transforms.GetElevationTransform().position;
+        Vector3 myTransformTargettingWorldPos = worldTargetPos - (transforms.GetElevationTransform() != null ? transforms.GetElevationTransform().position : myTransform.position);
 
         Quaternion myInverseRotation = Quaternion.Inverse(myTransform.rotation);
 
@@ -218,7 +218,7 @@ internal sealed class TurretAimEngine : IEngine, INodesEngine, IQueryableNodeEng
 
         float azimuth, elevation;
 
-        Vector3 worldToLocalPos = worldTargetPos - transforms.GetElevationTransform().position;
+        Vector3 worldToLocalPos = worldTargetPos - (transforms.GetElevationTransform() != null ? transforms.GetElevationTransform().position : myTransform.position);
 
         Quaternion myInverseRotation = Quaternion.Inverse(myTransform.rotation);
 

@@ -18,7 +18,7 @@ internal sealed class UIPosSpriteToLeftOfLabel : MonoBehaviour
 
     private UISprite _sprite;
 
-    private int _lastLength;
+    private int _lastLength = -1;
 
     private void Start()
     {
@@ -37,6 +37,7 @@ internal sealed class UIPosSpriteToLeftOfLabel : MonoBehaviour
 
             if (_lastLength != length)
             {
+                _lastLength = length;
                 // For a label at (100,0,0), fontSize 10, text length 4 and offset (5,0,0), the
                 // sprite lands at (55,0,0).
                 _sprite.transform.localPosition = label.transform.localPosition - new Vector3(fontSize * length, 0) - offset;

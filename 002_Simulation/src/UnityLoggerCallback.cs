@@ -50,7 +50,15 @@ public static class UnityLoggerCallback
 			if( MainThreadCaller.isCurrentThreadMain )
 				_delegate( log, stackTrace, type, Thread.CurrentThread);
 			else
-				MainThreadCaller.Instance.PushAction( () => _delegate( log, stackTrace, type, Thread.CurrentThread) );
+			{
+				Thread thread = Thread.CurrentThread;
+				MainThreadCaller.Instance.PushAction( () =>
+				{
+					System.Action< String , String , LogType , Thread > d = _delegate;
+					if( d != null )
+						d( log, stackTrace, type, thread );
+				});
+			}
 		}
 	}
 }

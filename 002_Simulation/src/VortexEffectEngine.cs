@@ -145,5 +145,13 @@ sealed class VortexEffectEngine : SingleNodeEngine<VortexNode>, IQueryableNodeEn
 
     protected override void Remove(VortexNode node)
     {
+        if (node.vortexComponent.spinVortexRenderer != null)
+            Object.Destroy(node.vortexComponent.spinVortexRenderer.sharedMaterial);
+
+        if (node.heatComponent.heatRenderers != null)
+        {
+            for (int i = 0; i < node.heatComponent.heatRenderers.Length; i++)
+                Object.Destroy(node.heatComponent.heatRenderers[i].sharedMaterials[0]);
+        }
     }
 }

@@ -86,6 +86,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		if (obj is SpawnNode2)
 		{
 			var entityView = obj as SpawnNode2;
+			selectedNodes.Remove(entityView);
 			var itemDescriptor = entityView.amzy.itemDescriptor;
 			Dictionary<int, SpawnNode2> dictionary;
 			if (nodesByItem.TryGetValue(itemDescriptor, out dictionary))
@@ -106,6 +107,8 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	public void Tick(float unitTime)
 	{
 		var controlsInputData = playerInput;
+		if (controlsInputData == null)
+			return;
 		for (var i = 0; i < selectedNodes.Count; i++)
 		{
 			var entityView = selectedNodes[i];

@@ -132,9 +132,10 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
                 }
             }
 
-            if (!_weaponsAmmoNodes.ContainsKey(ammoDescriptor))
+            ActorNode mappedAmmoNode;
+            if (!_weaponsAmmoNodes.TryGetValue(ammoDescriptor, out mappedAmmoNode) || !_nodesIndexMap.ContainsValue(mappedAmmoNode))
 			{
-				_weaponsAmmoNodes.Add(ammoDescriptor, weaponAmmoEntityView);
+				_weaponsAmmoNodes[ammoDescriptor] = weaponAmmoEntityView;
 			}
 
 			var slotCallbackManager = weaponAmmoEntityView.Identity.OnSetChanged();
@@ -174,7 +175,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 			{
 				ammoGroup.itemEntries[descriptor].UnorderredRemove(weaponAmmoEntityView);
 
-                if (ammoGroup.counts[descriptor] == 0) //empty list for ammo
+                if (ammoGroup.itemEntries[descriptor].Count == 0) //empty list for ammo
                 {
                     ammoGroup.counts.Remove(descriptor);
 
@@ -236,7 +237,7 @@ internal sealed class WeaponCooldownEngine: IWaitForFrameworkDestruction, IEngin
 	{
 		ItemCooldownTracker group;
 
-		if (_nodesPerGroup.TryGetValue(weaponSlot, out group) && group.GetCurrentItem().itemCategory != ItemCategory.TeslaRam)
+		if (_nodesPerGroup.TryGetValue(weaponSlot, out group) && group.GetCurrentItem() != null && group.GetCurrentItem().itemCategory != ItemCategory.TeslaRam)
 		{
 			TryFire(weaponSlot, group);
 		}

@@ -149,7 +149,9 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
     }
 
     void OnEnvironmentHit(Crew sender, HitInfo hit) {
-        var cannon = cannonsById[hit.Index];
+        cix cannon;
+        if (!cannonsById.TryGetValue(hit.Index, out cannon))
+            return;
 
         if (!activeEnvironmentEffects.ContainsKey(hit.Index))
         {

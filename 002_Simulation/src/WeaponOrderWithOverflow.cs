@@ -21,7 +21,15 @@ internal sealed class WeaponOrderWithOverflow : WeaponOrder
     {
         if (!Contains(category))
         {
-            _order.Add(category);
+            int emptyIndex = _order.IndexOf(0);
+            if (emptyIndex > -1 && _order.Count >= WeaponOrder.MAX_WEAPON_CATEGORY_PER_MACHINE)
+            {
+                _order[emptyIndex] = category;
+            }
+            else
+            {
+                _order.Add(category);
+            }
             return true;
         }
         return false;

@@ -211,7 +211,9 @@ internal sealed class CubeTypeRepository : ConfigProvider {
     }
     public ItemDescriptor GetItemDescriptorByHash(int hash) {
         CubeTypeID cubeType;
-        cubeTypesByDescriptorHash.TryGetValue(hash, out cubeType);
+        if (!cubeTypesByDescriptorHash.TryGetValue(hash, out cubeType)) {
+            return null;
+        }
         CubeTypeData data = TryGetCubeTypeData(cubeType);
         return data.cubeData.itemDescriptor;
     }

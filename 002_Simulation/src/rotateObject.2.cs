@@ -41,6 +41,11 @@ public class rotateObject : MonoBehaviour
 
 		StartCoroutine (RotateObject ());
 	}
+
+	void OnDisable()
+	{
+		StopAllCoroutines ();
+	}
 	
 	IEnumerator RotateObject()
 	{

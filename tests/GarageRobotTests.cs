@@ -364,6 +364,16 @@ public class GarageRobotTests : IDisposable
         Assert.Null(probe.Cubes.TryGetCubeTypeData(new CubeTypeID(3)));
     }
 
+    // The inventory owns four cubes of type 2; a robot that holds six loads with the four owned ones.
+    [Fact]
+    public void ARobotHoldingMoreCubesThanOwnedLoadsWithOnlyTheOwnedOnes()
+    {
+        ServeCatalogue();
+        ServeRobot(7, new int[0], 2, 2, 2, 2, 2, 2);
+        Probe probe = StartGarage(3);
+        Assert.Equal(4, probe.Grid.GetActiveCount());
+    }
+
     // The server refuses the save that the pause menu sends after a cube is removed; back in the garage the robot is sent
     // again.
     [Fact]

@@ -188,6 +188,8 @@ public class GarageRobotTests : IDisposable
         Assert.Equal(3, probe.Grid.GetActiveCount());
         Assert.False(probe.Loader.IsLoading());
         Assert.Equal(new[] { "First", "Second" }, UnityEngine.Object.FindObjectsOfType<Mothership.GarageSlot>().Select(slot => slot.robotNameLabel.text).OrderBy(name => name));
+        // Every slot is in view, so the bar cannot scroll and its slider rests at the start.
+        Assert.Equal(0f, UnityEngine.Object.FindObjectOfType<Mothership.GarageView>().slider.value);
     }
 
     [Fact]
@@ -401,14 +403,5 @@ public class GarageRobotTests : IDisposable
             EngineLoop.RunFrame();
         Assert.Equal(2, saves);
         Assert.Equal(2, new MachineModel((byte[])Sent(41).Parameters[49]).GetCurrentMachineData().GetCount());
-    }
-
-    // With every served slot in view the bar cannot scroll, and its slider rests at the start.
-    [Fact]
-    public void TheSlotBarsSliderRestsAtTheStartWhenEverySlotIsInView()
-    {
-        ServeSlotsAndRobots();
-        StartGarage(3);
-        Assert.Equal(0f, UnityEngine.Object.FindObjectOfType<Mothership.GarageView>().slider.value);
     }
 }

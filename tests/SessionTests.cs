@@ -65,6 +65,11 @@ public class SessionTests : IDisposable
         Assert.Equal(Localization.Get("Email_Validation_Failure"), dialog.EmailAddressMessage.text);
         Assert.DoesNotContain("api/update_current", _output.ToString());
 
+        dialog.EmailAddress.value = "mail pilot@example.com now";
+        dialog.Submit.OnClick();
+        Assert.True(dialog.EmailAddressMessage.enabled);
+        Assert.DoesNotContain("api/update_current", _output.ToString());
+
         dialog.EmailAddress.value = "pilot@example.com";
         dialog.Submit.OnClick();
         Assert.False(dialog.EmailAddressMessage.enabled);
@@ -217,18 +222,5 @@ public class SessionTests : IDisposable
         Assert.Equal(1f, login.loadingScreen.slider.value);
         Assert.Equal(StringTableBase<StringTable>.Instance.GetString("progress_message_3"), login.loadingScreen.text);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<EditorContext>());
-    }
-
-    [Fact]
-    public void TheEmailCaptureDialogRefusesAnAddressWithTextAroundIt()
-    {
-        Login.Login login = LoadLoginScene();
-        login.OnSteamLoginSuccess(new Dictionary<string, object>());
-        Login.EmailCaptureDialog dialog = login.EmailCapture.CaptureEmailDialog;
-
-        dialog.EmailAddress.value = "mail pilot@example.com now";
-        dialog.Submit.OnClick();
-        Assert.True(dialog.EmailAddressMessage.enabled);
-        Assert.DoesNotContain("api/update_current", _output.ToString());
     }
 }

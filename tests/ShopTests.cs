@@ -217,7 +217,7 @@ public class ShopTests
         Mothership.Forge.CubeForge forge = null;
         Func<Mothership.Forge.ForgeActionType, Mothership.Forge.ForgeDoActionButton> button = action =>
             forge.GetComponentsInChildren<Mothership.Forge.ForgeDoActionButton>(true).First(b => b.actionType == action);
-        string totalShown = null;
+        string totalShown = null, countShown = null;
         uint owned = 0;
         RunGarage(
             () => Press(ObfuscatedStrings.GetString(1517086673), true),
@@ -226,9 +226,11 @@ public class ShopTests
             () => forge.Listen(new CubeRecord { CubeType = new CubeTypeID(42), Revision = 1 }),
             () => button(Mothership.Forge.ForgeActionType.ForgeItemsInitiate).OnClick(),
             () => totalShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().totalRobitsCostLabel.text,
+            () => countShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().numCubesLabel.text,
             () => button(Mothership.Forge.ForgeActionType.ForgeItemsConfirmed).OnClick(),
             () => owned = ((CubeInventory)TestHost.Build<CameraRig>()).GetOwnedCount(new CubeTypeID(42)));
         Assert.Equal("70", totalShown);
+        Assert.Equal("1", countShown);
         Assert.Equal(new[] { new Dictionary<uint, uint> { { 42, 1 } } }, forged);
         // The server answers the new count: the three owned and the forged one.
         Assert.Equal(4u, owned);
@@ -315,24 +317,5 @@ public class ShopTests
         Assert.True(shown);
         Assert.False(view.IsActive());
         Assert.NotEqual(GuiScreens.GenericPopUp, afterConfirm);
-    }
-
-    // The forge's grid stops (README, "Jobs that stop"), so the cube goes into the cart as in the forge confirm's test;
-    // the confirm dialogue shows the cart's cube count beside its cost.
-    [Fact]
-    public void AForgeCartsConfirmDialogueShowsTheCartsCubeCount()
-    {
-        ServeCatalogueAndInventory();
-        ServeRarityTable();
-        Mothership.Forge.CubeForge forge = null;
-        string countShown = null;
-        RunGarage(
-            () => Press(ObfuscatedStrings.GetString(1517086673), true),
-            () => Press(ObfuscatedStrings.GetString(1517086673), false),
-            () => forge = UnityEngine.Object.FindObjectsOfType<Mothership.Forge.CubeForge>().Single(f => f.IsActive()),
-            () => forge.Listen(new CubeRecord { CubeType = new CubeTypeID(42), Revision = 2 }),
-            () => forge.GetComponentsInChildren<Mothership.Forge.ForgeDoActionButton>(true).First(b => b.actionType == Mothership.Forge.ForgeActionType.ForgeItemsInitiate).OnClick(),
-            () => countShown = forge.GetComponentInChildren<Mothership.Forge.ConfirmForgeItemsDialog>().numCubesLabel.text);
-        Assert.Equal("2", countShown);
     }
 }

@@ -25,7 +25,7 @@ internal sealed class AeroflakStatsEngine : WeaponStatsLoader, Svelto.ECS.IEngin
         weapon.__nb4739b0f4dded75f76802104(stats.aeroflakProximityDamage);
         weapon.__ne71308e5113bd63e1d8dc36c(stats.aeroflakDamageRadius);
         weapon.__n958f31d13cd9029902787bd4(stats.aeroflakExplosionRadius);
-        weapon.__n76bea3a8886d2396fc037919(stats.aeroflakGroundClearance);
+        weapon.SetGroundClearance(stats.aeroflakGroundClearance);
 
         buff.buffMaxStacks = stats.aeroflakBuffMaxStacks;
         buff.buffDamagePerStack = stats.aeroflakBuffDamagePerStack;

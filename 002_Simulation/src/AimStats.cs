@@ -22,7 +22,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _baseInaccuracy = value;
     }
 
-    public float __nee1bb98c43643fa68a24c482()
+    public float GetBaseInaccuracy()
     {
         return _baseInaccuracy;
     }
@@ -52,7 +52,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _movementMaxThresholdSpeed = value;
     }
 
-    public float __nc7afea0abd653a8505087576()
+    public float GetMovementMaxThresholdSpeed()
     {
         return _movementMaxThresholdSpeed;
     }
@@ -62,7 +62,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _gunRotationThresholdSlow = value;
     }
 
-    public float __ne12c6324b13a277eabe35b2b()
+    public float GetGunRotationThresholdSlow()
     {
         return _gunRotationThresholdSlow;
     }
@@ -82,7 +82,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _slowRotationInaccuracyDecayTime = value;
     }
 
-    public float __ndffdda55214e0a97c23b18a6()
+    public float GetSlowRotationInaccuracyDecayTime()
     {
         return _slowRotationInaccuracyDecayTime;
     }
@@ -167,7 +167,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         return _accuracyDecayTime;
     }
 
-    public float __ne58048192aa06f57b3dcd665()
+    public float GetMovementMinThresholdSpeed()
     {
         return _movementMinThresholdSpeed;
     }

@@ -13,7 +13,7 @@ internal interface AudioView
     bool GetFiringPlayerId();
     int GetWeaponId();
     int GetTeam();
-    int __n6ea50a8090aff2708f4d059d();
+    int GetOwnerPlayerId();
     int GetIgnoredLayer();
     int __n7e30c543d2c204051380d29a();
     bool IsLocallyOwned();

@@ -249,7 +249,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
         UnityEngine.GameObject go = capsule.audio.__n094b9b1a56a1447f1e5703db();
         PlaceImpact(UseGenericImpact(go), intentStruct.Position, intentStruct.Direction);
 
-        PlaySound(capsule.audio.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+        PlaySound(capsule.audio.GetAudioEvent(), intentStruct.Position);
     }
 
     void ShowTowerImpact(Crew target, HitInfo intentStruct)
@@ -267,7 +267,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
 
         PlaceImpact(UseTowerImpact(go), intentStruct.Position, intentStruct.Direction);
 
-        PlaySound(capsule.audio.__n11fa7d98509a3c647575a198(), intentStruct.Position);
+        PlaySound(capsule.audio.GetAudioEvent(), intentStruct.Position);
     }
 
     void ShowShieldImpact(Crew target, HitInfo intentStruct)

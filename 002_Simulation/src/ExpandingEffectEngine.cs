@@ -116,14 +116,14 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
             
             if (elapsed > effect.__nd5ce63456f8545125e0e3846())
             {
-                if (effect.__n4d596bc0564ac18b8c316076() < 1)
+                if (effect.GetFadeProgress() < 1)
                 {
-                    effect.__neabfaa31bdc97a2d43b7922d(effect.__n4d596bc0564ac18b8c316076() + ((effect.__n1c187e07f2b7092a09564b50() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position)));
+                    effect.__neabfaa31bdc97a2d43b7922d(effect.GetFadeProgress() + ((effect.GetFadeSpeed() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position)));
 
-                    if (effect.__n4d596bc0564ac18b8c316076() > 1)
+                    if (effect.GetFadeProgress() > 1)
                         effect.__neabfaa31bdc97a2d43b7922d(1);
 
-                    effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), effect.__n4d596bc0564ac18b8c316076());
+                    effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), effect.GetFadeProgress());
                 }
                 else
                     ResetEffect(node);
@@ -157,7 +157,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         rotation.eulerAngles = angles;
         node.amyj.__n8f1c22838037977863a770fd().localRotation = rotation;
 
-        node.amyj.__n25a98c06ddb1c791a6731e95().time = node.amyj.__n82219a57eb04a8152b341309();
+        node.amyj.__n25a98c06ddb1c791a6731e95().time = node.amyj.GetBaseTrailTime();
     }
 
     static void StartEffect(dvu node)
@@ -167,7 +167,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         effect.__n2b19a132e05c0867a4e845dd().SetActive(false);
         effect.__ne0ddd06a5c99657c82bc0414(true);
 
-        effect.__n25a98c06ddb1c791a6731e95().time = effect.__n82219a57eb04a8152b341309() * effect.__na833533c4869e8335ce2b52d();
+        effect.__n25a98c06ddb1c791a6731e95().time = effect.GetBaseTrailTime() * effect.__na833533c4869e8335ce2b52d();
     }
 
     private System.Collections.Generic.Dictionary<int, dvu> effectsById = new System.Collections.Generic.Dictionary<int, dvu>();

@@ -18,11 +18,11 @@ internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWa
     {
     }
 
-    void INodeRegistry.__nf7d280dfc98c91c75319a6bb(gm item)
+    void INodeRegistry.AddItem(gm item)
     {
     }
 
-    void INodeRegistry.__n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount)
+    void INodeRegistry.ApplyColors(FasterList<Block> list, int listCount)
     {
     }
 

@@ -19,7 +19,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         this.gameModeSelector = selector;
     }
 
-    void IRankedMatchHandler.__ne9a7fedda19320f1f37e46fc() {
+    void IRankedMatchHandler.StartRankedMatch() {
         if (this.IsOnPlanetDialogue() && this.rankedAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.SetGameMode(GameModeType.Ranked);
             this.sessionState.ShowScreen(GuiScreens.BattleCountdown);

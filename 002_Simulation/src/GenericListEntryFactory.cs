@@ -14,7 +14,7 @@ internal sealed class GenericListEntryFactory : IGenericListEntryFactory
 		return list;
 	}
 	
-	IComponentView dkh.__n2e9065616edd5ffc0868ab52(Type type, GameObject go)
+	IComponentView dkh.BuildComponentView(Type type, GameObject go)
 	{
 		if (go.GetComponent(type) == null)
 		{

@@ -17,5 +17,5 @@ internal interface IHealthSource
     Dispatcher<IHealthSource, int> GetDamageObserver();
     Dispatcher<IHealthSource, int> GetMovementState();
     Dispatcher<IHealthSource, int> GetFireEvent();
-    Dispatcher<IHealthSource, int> __n8a513c5f9e561c36c6f6d9f5();
+    Dispatcher<IHealthSource, int> GetWeaponFiredDispatcher();
 }

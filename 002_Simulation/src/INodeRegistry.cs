@@ -8,9 +8,9 @@ internal interface INodeRegistry
 
     void Dispatch(int index, ColorRgba color);
 
-    void __nf7d280dfc98c91c75319a6bb(gm item);
+    void AddItem(gm item);
 
-    void __n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount);
+    void ApplyColors(FasterList<Block> list, int listCount);
 
     ColorRgba Find(int index);
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 internal interface ISpawnStateComponent
 {
-    List<Vector3> __n9577c4941f290f3699557573();
+    List<Vector3> GetParticleDirections();
 
     Dispatcher<ISpawnStateComponent, int> __ne09df1c33c80a57e919599a4();
 }

@@ -76,7 +76,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IRankedMatchHandler)
         {
-            _rankedMatchRequested += (handler as IRankedMatchHandler).__ne9a7fedda19320f1f37e46fc;
+            _rankedMatchRequested += (handler as IRankedMatchHandler).StartRankedMatch;
         }
         if (handler is ITeamDeathMatchHandler)
         {
@@ -124,7 +124,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IRankedMatchHandler)
         {
-            _rankedMatchRequested -= (handler as IRankedMatchHandler).__ne9a7fedda19320f1f37e46fc;
+            _rankedMatchRequested -= (handler as IRankedMatchHandler).StartRankedMatch;
         }
         if (handler is ITeamDeathMatchHandler)
         {

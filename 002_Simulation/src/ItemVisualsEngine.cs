@@ -211,7 +211,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
         PlaceEffect(UseEnvironmentHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {
-            PlayAudio(node.extraComponent.__n11fa7d98509a3c647575a198(), hit.Position);
+            PlayAudio(node.extraComponent.GetAudioEvent(), hit.Position);
         }
     }
 

@@ -221,7 +221,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         }
 
         weaponNodes[node.ID] = node;
-        machineId = node.mtg.__n6ea50a8090aff2708f4d059d();
+        machineId = node.mtg.GetOwnerPlayerId();
         playerId = node.mtg.__n271c675347e872f04ed1e144();
         List<aff> nodes;
         if (!nodesByDescriptor.TryGetValue(node.mti.itemDescriptor, out nodes))
@@ -617,7 +617,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         cyi settings = node.mtf;
         maxRange = node.mth.maxRange;
         lockTime = settings.__ned19b16bff53ba5bc589e283();
-        loseTargetDelay = settings.__nb2e61e501b60f55124ac6fb6();
+        loseTargetDelay = settings.GetLoseTargetDelay();
         minAimDot = settings.__n1863c1e00698e821d1460af5();
         lockHoldDuration = settings.__n374c8e579f3ff4a5b6d0095d();
         autoAcquireEnabled = settings.__n82ba00293b50d555ecd4dd41();

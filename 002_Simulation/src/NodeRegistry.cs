@@ -24,12 +24,12 @@ internal sealed class NodeRegistry : INodeRegistry
         _colors[index] = color;
     }
 
-    void INodeRegistry.__nf7d280dfc98c91c75319a6bb(gm item)
+    void INodeRegistry.AddItem(gm item)
     {
         _items.Add(item);
     }
 
-    void INodeRegistry.__n5d7e634d7e48ea6838294f34(FasterList<Block> list, int listCount)
+    void INodeRegistry.ApplyColors(FasterList<Block> list, int listCount)
     {
         for (int i = 0; i < listCount; i++)
         {

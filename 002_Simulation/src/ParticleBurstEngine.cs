@@ -85,11 +85,11 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 
 	private void AimParticles(SpawnNode node)
 	{
-		node.spawnStateComponent.__n9577c4941f290f3699557573().Clear();
-		float spreadAngle = node.spawnPointComponent.__n6148cea57cb6dfcc6f9db9be();
+		node.spawnStateComponent.GetParticleDirections().Clear();
+		float spreadAngle = node.spawnPointComponent.GetSpreadAngle();
 		float maxRange = node.Targeting.maxRange;
 		Transform transform = node.HealthData.T;
-		int particleCount = node.spawnPointComponent.__n1877429e43b5b4a2cfe0ff5d();
+		int particleCount = node.spawnPointComponent.GetParticleCount();
 		int ringCount = node.spawnPointComponent.__ne11205a566a43a2ad3afa48e();
 		int ringWeightSum = 0;
 		for (int i = 1; i <= ringCount; i++)
@@ -101,7 +101,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 		ParticleSystem particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[0];
 		particleSystem.transform.forward = transform.forward;
 		particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
-		node.spawnStateComponent.__n9577c4941f290f3699557573().Add(transform.forward);
+		node.spawnStateComponent.GetParticleDirections().Add(transform.forward);
 		int remaining = particleCount - 1;
 		for (int ring = 1; ring <= ringCount; ring++)
 		{
@@ -115,7 +115,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 				particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[index];
 				particleSystem.transform.forward = vector;
 				particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
-				node.spawnStateComponent.__n9577c4941f290f3699557573().Add(vector);
+				node.spawnStateComponent.GetParticleDirections().Add(vector);
 			}
 			remaining -= perRing;
 			if (remaining >= perRing + perRingStep)

@@ -26,7 +26,7 @@ internal interface ProjectileVelocity
 
     void SetLateralSpeed(float speed);
 
-    float __n22081fd4fca7a7011f34498e();
+    float GetLaunchTurnSpeed();
 
     float __nec348be68cca44ebeee39ad1();
 

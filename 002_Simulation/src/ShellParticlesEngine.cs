@@ -66,7 +66,7 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
     {
         if (node.position.weaponOwnedByMe)
         {
-            node.healthSource.__n8a513c5f9e561c36c6f6d9f5().subscribers += OnWeaponFired;
+            node.healthSource.GetWeaponFiredDispatcher().subscribers += OnWeaponFired;
             _currentPrefab = node.shellParticlesComponent.shellParticlesPrefab;
             ShellPool.Preallocate(_currentPrefab.name, 4, _createParticles);
             _currentPrefab = null;
@@ -75,6 +75,6 @@ internal sealed class ShellParticlesEngine : SingleNodeEngine<WeaponShellNode>, 
 
     protected override void Remove(WeaponShellNode node)
     {
-        node.healthSource.__n8a513c5f9e561c36c6f6d9f5().subscribers -= OnWeaponFired;
+        node.healthSource.GetWeaponFiredDispatcher().subscribers -= OnWeaponFired;
     }
 }

@@ -145,7 +145,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
     private void TraceFromNode(PlayerNode5 node)
     {
         NetworkData networkData = node.Network;
-        ApplyTrace(networkData.__n3280713ae299778680c5a334(), networkData.__n3a665a72f01b2e58fedcd692(), node);
+        ApplyTrace(networkData.__n3280713ae299778680c5a334(), networkData.GetEndPosition(), node);
     }
 
     private void ApplyTrace(Vector3 origin, Vector3 destination, PlayerNode5 node)
@@ -167,7 +167,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
     private bool TryFindTargets(PlayerNode5 node, out HitPoint[] targets, out int count)
     {
         Vector3 vector = node.Network.__n3280713ae299778680c5a334();
-        Vector3 vector2 = node.Network.__n3a665a72f01b2e58fedcd692();
+        Vector3 vector2 = node.Network.GetEndPosition();
         Vector3 direction;
         float distance;
         TargetRaycaster.TargetRay bddCylinder = BuildRay(vector, vector2, out direction, out distance);
@@ -178,7 +178,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         bddEnvironment.IdMapper = TargetResolver;
         bddEnvironment.ItemCatalog = ProjectileLookup;
         bddEnvironment.Tag = node.Health.__nd6f3b3ba886f9a60ba9ab0fd() ? TargetRaycaster.SecondaryTag : TargetRaycaster.PrimaryTag;
-        bddEnvironment.Team = node.Health.__n6ea50a8090aff2708f4d059d();
+        bddEnvironment.Team = node.Health.GetOwnerPlayerId();
         bddEnvironment.SkipShields = node.Health.__n9bea847788131185a4183c9c();
         targets = new HitPoint[node.Stats.__n889d1f799d746fa0c67c14a9()];
         return TargetRaycaster.FindTarget(ref bddCylinder, ref bddEnvironment, targets, out count, node.Stats.__n889d1f799d746fa0c67c14a9());
@@ -221,7 +221,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                 {
                     int targetId = TargetResolver.GetValue(targetType, target.targetId);
                     bool targetTeamMatch = TeamRelations.IsMe(targetType, targetId);
-                    bool ownerTeamMatch = TeamRelations.IsMe(TargetType.Player, health.__n6ea50a8090aff2708f4d059d());
+                    bool ownerTeamMatch = TeamRelations.IsMe(TargetType.Player, health.GetOwnerPlayerId());
                     Quaternion rotation = Quaternion.LookRotation(target.normal);
                     if (!target.HitsAlly && !target.HitsSelf && !target.HitsAllyStructure)
                     {

@@ -4,5 +4,5 @@ internal interface Thrusters
 
     bool IsActive();
     bool __nd667c9ae13a57f75ef794a59();
-    void __n46ecde2095e81cafa8b84994(bool isOn);
+    void SetSlotEnabled(bool isOn);
 }

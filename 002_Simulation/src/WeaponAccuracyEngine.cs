@@ -138,9 +138,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		cbt accuracy = node.anab;
 		this.UpdateVelocities(node.anac, node.anad.T);
 		this.UpdateRepeatFiringModifier(stats, accuracy, node.anaf, firing, startTime);
-		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.__n644de152ef25070efda3e519());
+		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.IsRotatingQuickly());
 		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.machineId, stats);
-		accuracy.totalAccuracy = stats.__nee1bb98c43643fa68a24c482() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.__n04360111997cb68751514cc6();
+		accuracy.totalAccuracy = stats.GetBaseInaccuracy() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.__n04360111997cb68751514cc6();
 		accuracy.crosshairAccuracyModifier = this.ComputeCrosshairModifier(stats, accuracy, movingInaccuracy);
 	}
 
@@ -204,7 +204,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		float sqrMagnitude = velocity.sqrMagnitude;
 		float step = 0f;
 		bool increase = false;
-		if (sqrMagnitude > stats.__nc7afea0abd653a8505087576() * stats.__nc7afea0abd653a8505087576())
+		if (sqrMagnitude > stats.GetMovementMaxThresholdSpeed() * stats.GetMovementMaxThresholdSpeed())
 		{
 			if (stats.__n05287f0264098711b086a38f() > 0f)
 			{
@@ -217,10 +217,10 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 				increase = false;
 			}
 		}
-		else if (sqrMagnitude > stats.__ne58048192aa06f57b3dcd665() * stats.__ne58048192aa06f57b3dcd665() && stats.__n05287f0264098711b086a38f() > 0f)
+		else if (sqrMagnitude > stats.GetMovementMinThresholdSpeed() * stats.GetMovementMinThresholdSpeed() && stats.__n05287f0264098711b086a38f() > 0f)
 		{
 			float magnitude = velocity.magnitude;
-			float target = (magnitude - stats.__ne58048192aa06f57b3dcd665()) / (stats.__nc7afea0abd653a8505087576() - stats.__ne58048192aa06f57b3dcd665());
+			float target = (magnitude - stats.GetMovementMinThresholdSpeed()) / (stats.GetMovementMaxThresholdSpeed() - stats.GetMovementMinThresholdSpeed());
 			if (accuracy.movementAccuracyModifier < target)
 			{
 				step = Mathf.Max(step, Time.deltaTime / stats.__n05287f0264098711b086a38f());
@@ -240,9 +240,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 				increase = true;
 			}
 		}
-		else if (rotationVelocity > stats.__ne12c6324b13a277eabe35b2b() * stats.__ne12c6324b13a277eabe35b2b() && stats.__ndffdda55214e0a97c23b18a6() > 0f)
+		else if (rotationVelocity > stats.GetGunRotationThresholdSlow() * stats.GetGunRotationThresholdSlow() && stats.GetSlowRotationInaccuracyDecayTime() > 0f)
 		{
-			step = Mathf.Max(step, Time.deltaTime / stats.__ndffdda55214e0a97c23b18a6());
+			step = Mathf.Max(step, Time.deltaTime / stats.GetSlowRotationInaccuracyDecayTime());
 			increase = true;
 		}
 		if (increase)
@@ -263,7 +263,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	{
 		float inverseDelta = 1f / Time.deltaTime;
 		Vector3 positionDelta = transform.position - velocities.__n5deff823c4a2fef8bf0659c2();
-		velocities.__n8f894dc6794dbfb7cf8e07b8(transform.position);
+		velocities.SetPreviousPosition(transform.position);
 		Vector3 linearVelocity = positionDelta * inverseDelta;
 		velocities.__ne4c160affe67d7e249f906a1(velocities.__n936bb8738dd8146b07d7c4c4() * 0.5f + linearVelocity * 0.5f);
 		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.__n638b53dd039efbbc09f4fb9f();

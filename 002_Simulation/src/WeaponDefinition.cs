@@ -29,7 +29,7 @@ internal sealed class WeaponDefinition
         _explosionRadius = explosionRadius;
     }
 
-    public void __n76bea3a8886d2396fc037919(float groundClearance)
+    public void SetGroundClearance(float groundClearance)
     {
         _groundClearance = groundClearance;
     }

@@ -163,7 +163,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         activeEnvironmentEffects[hit.Index].transform.position = hit.Position;
         activeEnvironmentEffects[hit.Index].transform.parent = cannon.acbd.T;
-        PlaySoundAt(cannon.acbe.__n11fa7d98509a3c647575a198(), hit.Position);
+        PlaySoundAt(cannon.acbe.GetAudioEvent(), hit.Position);
     }
 
     void OnTowerHit(Crew sender, HitInfo hit) {
@@ -174,7 +174,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
         var effect = UseTowerHitEffect(hasDamage ? cannon.acbg.GetImpactProtoniumPrefab() : cannon.acbg.GetImpactProtoniumPrefabEnemy());
 
         ShowEffect(effect, hit.Position, hit.Direction);
-        PlaySoundAt(cannon.acbe.__n11fa7d98509a3c647575a198(), hit.Position);
+        PlaySoundAt(cannon.acbe.GetAudioEvent(), hit.Position);
     }
 
     void OnGroundedHit(Crew sender, HitInfo hit) {

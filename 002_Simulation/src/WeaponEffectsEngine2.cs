@@ -210,7 +210,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         PositionAndActivateTwoGameObjects(go1, go2, data.Position, data.Rotation);
 
-        if (data.IsVisible) SpawnDeathAudio(node.aexn.__n11fa7d98509a3c647575a198(), data.Position); //spawn a transient explosion sound
+        if (data.IsVisible) SpawnDeathAudio(node.aexn.GetAudioEvent(), data.Position); //spawn a transient explosion sound
     }
 
     void SpawnFusionShieldDeath(Crew sender, HitInfo data)

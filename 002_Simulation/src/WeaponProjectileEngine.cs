@@ -71,7 +71,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		{
 			ProjectileNode rocketEntityViewComponent = fasterReadOnlyListCast[i];
 			AudioView rocketEntityComponent = rocketEntityViewComponent.ion;
-			int targetPlayerId = rocketEntityComponent.__n6ea50a8090aff2708f4d059d();
+			int targetPlayerId = rocketEntityComponent.GetOwnerPlayerId();
 			bool homingMissile = rocketEntityComponent.__n9bea847788131185a4183c9c();
 			string text;
 			if (rocketEntityComponent.__nd6f3b3ba886f9a60ba9ab0fd())
@@ -229,8 +229,8 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		FasterReadOnlyListCast<INode, ProjectileNode> fasterReadOnlyListCast = GetNodesDB().QueryNodes<ProjectileNode>();
 		for (int i = 0; i < fasterReadOnlyListCast.Count; i++)
 		{
-			if (fasterReadOnlyListCast[i].iot.__n0b3ad70d151569509e2ee32a() == ownerId)
-				fasterReadOnlyListCast[i].iot.__n001879e01fe97239019b2c38(false);
+			if (fasterReadOnlyListCast[i].iot.GetTargetPlayerId() == ownerId)
+				fasterReadOnlyListCast[i].iot.SetIsTargetLocked(false);
 		}
 	}
 	private void OnPlayerBlinked(ref NetworkPlayerBlinkedData value)
@@ -238,8 +238,8 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		FasterReadOnlyListCast<INode, ProjectileNode> fasterReadOnlyListCast = GetNodesDB().QueryNodes<ProjectileNode>();
 		for (int i = 0; i < fasterReadOnlyListCast.Count; i++)
 		{
-			if (fasterReadOnlyListCast[i].iot.__n0b3ad70d151569509e2ee32a() == value.playerId)
-				fasterReadOnlyListCast[i].iot.__n001879e01fe97239019b2c38(false);
+			if (fasterReadOnlyListCast[i].iot.GetTargetPlayerId() == value.playerId)
+				fasterReadOnlyListCast[i].iot.SetIsTargetLocked(false);
 		}
 	}
 	private void UpdateProjectile(ProjectileNode cwbRocketEntityViewComponent, ref TargetRaycaster.TargetQuery raycastParameters)
@@ -259,16 +259,16 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				cwbMovementRocketEntityComponent.SetTargetPosition(cwbMovementRocketEntityComponent.GetTargetPosition() + num * vector);
 				transform.position = cwbMovementRocketEntityComponent.GetTargetPosition();
 				rocketEntityComponent.SetPosition(Vector3.zero);
-				if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75() && rocketEntityComponent.__n22081fd4fca7a7011f34498e() > 0f && ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
+				if (cwbRocketEntityViewComponent.iot.GetIsTargetLocked() && rocketEntityComponent.GetLaunchTurnSpeed() > 0f && ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 				{
 					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
 					Vector3 vector2 = (lockPosition - transform.position).normalized;
 					Vector3 vector3 = Vector3.Cross(transform.forward, vector2) * 10f * 3f;
 					rocketEntityComponent.SetPosition(vector3);
-					if (rocketEntityComponent.GetPosition().sqrMagnitude > rocketEntityComponent.__n22081fd4fca7a7011f34498e() * rocketEntityComponent.__n22081fd4fca7a7011f34498e())
+					if (rocketEntityComponent.GetPosition().sqrMagnitude > rocketEntityComponent.GetLaunchTurnSpeed() * rocketEntityComponent.GetLaunchTurnSpeed())
 					{
 						Vector3 vector4 = rocketEntityComponent.GetPosition().normalized;
-						rocketEntityComponent.SetPosition(vector4 * rocketEntityComponent.__n22081fd4fca7a7011f34498e());
+						rocketEntityComponent.SetPosition(vector4 * rocketEntityComponent.GetLaunchTurnSpeed());
 					}
 				}
 			}
@@ -281,9 +281,9 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private Vector3 ComputeNextPosition(float delta, float flightTime, Transform rocketTransform, ProjectileNode cwbRocketEntityViewComponent)
 	{
-		if (cwbRocketEntityViewComponent.iot.__n850434d49b130c26aec02d75())
+		if (cwbRocketEntityViewComponent.iot.GetIsTargetLocked())
 		{
-			if (ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.__n0b3ad70d151569509e2ee32a()))
+			if (ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 			{
 				ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
 				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
@@ -304,7 +304,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			}
 			else
 			{
-				cwbRocketEntityViewComponent.iot.__n001879e01fe97239019b2c38(false);
+				cwbRocketEntityViewComponent.iot.SetIsTargetLocked(false);
 			}
 			Vector3 vector5 = rocketTransform.forward * cwbRocketEntityViewComponent.iol.GetSpeed() * delta;
 			return rocketTransform.position + vector5;
@@ -345,7 +345,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		if (result)
 		{
 			cwbRocketEntityViewComponent.iok.T.position = _hitPoint.point;
-			if (TeamRelations.IsMe(TargetType.Player, cwbRocketEntityViewComponent.ion.__n6ea50a8090aff2708f4d059d()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
+			if (TeamRelations.IsMe(TargetType.Player, cwbRocketEntityViewComponent.ion.GetOwnerPlayerId()) || cwbRocketEntityViewComponent.ion.__n9bea847788131185a4183c9c())
 			{
 				ApplyHit(cwbRocketEntityViewComponent, cwbRocketEntityViewComponent.iol.GetTargetPosition(), ref _hitPoint);
 			}

@@ -37,7 +37,7 @@ internal sealed class WeaponSlot
 		this.Entities.Add(a);
 		if (this.isEnabled)
 		{
-			a.thrusters.__n46ecde2095e81cafa8b84994(true);
+			a.thrusters.SetSlotEnabled(true);
 		}
 	}
 	public void SetEnabled(bool a)
@@ -46,7 +46,7 @@ internal sealed class WeaponSlot
 		for (int i = this.Entities.Count - 1; i >= 0; i--)
 		{
 			ComponentNode3 entity = this.Entities[i];
-			entity.thrusters.__n46ecde2095e81cafa8b84994(a);
+			entity.thrusters.SetSlotEnabled(a);
 		}
 	}
 	private void SetItem(ItemDescriptor a)

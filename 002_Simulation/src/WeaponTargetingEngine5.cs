@@ -240,7 +240,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 				{
 					bth networkComponent = entity.NetworkComponent;
 					networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!groupVisible);
-					networkComponent.__na0d42a2d5b6b730c5d4d5bdf().SetActive(groupVisible);
+					networkComponent.GetVisibleObject().SetActive(groupVisible);
 					break;
 				}
 			}
@@ -311,7 +311,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			{
 				bth networkComponent = entity.NetworkComponent;
 				networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!toggleVisible);
-				networkComponent.__na0d42a2d5b6b730c5d4d5bdf().SetActive(toggleVisible);
+				networkComponent.GetVisibleObject().SetActive(toggleVisible);
 				d = entity.PhysicsComponent.GetFactor();
 				break;
 			}

@@ -16,9 +16,9 @@ internal interface cgj
     bool __n8f622c012b53d4954b5346d0();
     void __ne0ddd06a5c99657c82bc0414(bool value);
     float __nd5ce63456f8545125e0e3846();
-    float __n4d596bc0564ac18b8c316076();
+    float GetFadeProgress();
     void __neabfaa31bdc97a2d43b7922d(float value);
-    float __n1c187e07f2b7092a09564b50();
-    float __n82219a57eb04a8152b341309();
+    float GetFadeSpeed();
+    float GetBaseTrailTime();
     float __na833533c4869e8335ce2b52d();
 }

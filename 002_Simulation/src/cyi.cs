@@ -1,7 +1,7 @@
 internal interface cyi
 {
     float __ned19b16bff53ba5bc589e283();
-    float __nb2e61e501b60f55124ac6fb6();
+    float GetLoseTargetDelay();
     float __n1863c1e00698e821d1460af5();
     float __n374c8e579f3ff4a5b6d0095d();
     bool __n82ba00293b50d555ecd4dd41();

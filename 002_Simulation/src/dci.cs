@@ -3,7 +3,7 @@ using UnityEngine;
 internal interface dci
 {
     Vector3 __n5deff823c4a2fef8bf0659c2();
-    void __n8f894dc6794dbfb7cf8e07b8(Vector3 position);
+    void SetPreviousPosition(Vector3 position);
     Vector3 __n936bb8738dd8146b07d7c4c4();
     void __ne4c160affe67d7e249f906a1(Vector3 velocity);
     Vector3 __n638b53dd039efbbc09f4fb9f();

@@ -5,7 +5,7 @@ internal interface dkh
 {
 	arb __n10a377eee08851c9e5f0449e(Type type);
 
-	IComponentView __n2e9065616edd5ffc0868ab52(Type type, GameObject go);
+	IComponentView BuildComponentView(Type type, GameObject go);
 
 	GameObject __n853baf258cb6c49a01c3fc7d(string s, GameObject go);
 

@@ -147,7 +147,7 @@ internal sealed class AutoAimEngine :
 
         Vector3 weaponPosition = agent.spl.__ne64e7c929c5e4824d8d8b01a()[0].position;
 
-        int myID = agent.spk.__n6ea50a8090aff2708f4d059d();
+        int myID = agent.spk.GetOwnerPlayerId();
 
         IList<int> indices = TeamTargetRegistry.GetLivePlayerIds(TargetType.Player);
 

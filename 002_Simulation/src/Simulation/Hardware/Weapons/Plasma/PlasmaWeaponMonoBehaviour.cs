@@ -357,7 +357,7 @@ namespace Simulation.Hardware.Weapons.Plasma
             return _fireEvent;
         }
 
-        Dispatcher<IHealthSource, int> IHealthSource.__n8a513c5f9e561c36c6f6d9f5()
+        Dispatcher<IHealthSource, int> IHealthSource.GetWeaponFiredDispatcher()
         {
             return _n8a513c5f9e561c36c6f6d9f5;
         }

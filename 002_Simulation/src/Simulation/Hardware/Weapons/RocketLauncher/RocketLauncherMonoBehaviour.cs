@@ -184,7 +184,7 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
         public float maxTurnAcceleration;
         public float splashRadius;
 
-        float ProjectileVelocity.__n22081fd4fca7a7011f34498e() { return launchTurnSpeed; }
+        float ProjectileVelocity.GetLaunchTurnSpeed() { return launchTurnSpeed; }
 
         float ProjectileVelocity.__nec348be68cca44ebeee39ad1() { return maxTurnAcceleration; }
 
@@ -381,7 +381,7 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
 
         Dispatcher<IHealthSource, int> IHealthSource.GetFireEvent() { return _fireEvent; }
 
-        Dispatcher<IHealthSource, int> IHealthSource.__n8a513c5f9e561c36c6f6d9f5() { return _n8a513c5f9e561c36c6f6d9f5; }
+        Dispatcher<IHealthSource, int> IHealthSource.GetWeaponFiredDispatcher() { return _n8a513c5f9e561c36c6f6d9f5; }
         #endregion
 
         #region IRecoilSource

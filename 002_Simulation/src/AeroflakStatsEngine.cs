@@ -22,9 +22,9 @@ internal sealed class AeroflakStatsEngine : WeaponStatsLoader, Svelto.ECS.IEngin
 
     static void ApplyAeroflakStats(WeaponDefinition weapon, ti buff, WeaponStatsData stats)
     {
-        weapon.__nb4739b0f4dded75f76802104(stats.aeroflakProximityDamage);
+        weapon.SetProximityDamage(stats.aeroflakProximityDamage);
         weapon.__ne71308e5113bd63e1d8dc36c(stats.aeroflakDamageRadius);
-        weapon.__n958f31d13cd9029902787bd4(stats.aeroflakExplosionRadius);
+        weapon.SetExplosionRadius(stats.aeroflakExplosionRadius);
         weapon.SetGroundClearance(stats.aeroflakGroundClearance);
 
         buff.buffMaxStacks = stats.aeroflakBuffMaxStacks;

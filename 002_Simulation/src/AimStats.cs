@@ -32,7 +32,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _baseAirInaccuracy = value;
     }
 
-    public float __n1368e2230c6a27bf55979ad7()
+    public float GetBaseAirInaccuracy()
     {
         return _baseAirInaccuracy;
     }
@@ -132,7 +132,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _repeatFireInaccuracyRecoveryTime = value;
     }
 
-    public float __n19bdacedb670f6e3813ab6af()
+    public float GetRepeatFireInaccuracyRecoveryTime()
     {
         return _repeatFireInaccuracyRecoveryTime;
     }

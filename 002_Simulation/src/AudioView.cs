@@ -15,11 +15,11 @@ internal interface AudioView
     int GetTeam();
     int GetOwnerPlayerId();
     int GetIgnoredLayer();
-    int __n7e30c543d2c204051380d29a();
+    int GetSplashIgnoredLayer();
     bool IsLocallyOwned();
     bool IsOnSecondaryTeam();
     bool IsPredicted();
-    bool __nd6f3b3ba886f9a60ba9ab0fd();
+    bool IsOnLocalTeam();
     bool __n8b995c88f7907b4ef0b39d6e();
     bool __n89a90f37b6e967ef26a58ee2();
     bool SkipsShields();

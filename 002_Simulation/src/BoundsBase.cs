@@ -2,7 +2,7 @@ using UnityEngine;
 
 internal abstract class BoundsBase
 {
-    public virtual Vector3 __n0398836b99c412c8380775b6()
+    public virtual Vector3 GetSize()
     {
         ColliderBounds2 box = this as ColliderBounds2;
         if (box != null)

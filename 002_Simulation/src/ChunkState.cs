@@ -9,7 +9,7 @@ internal interface ChunkState
     bool isActive { get { return machineId >= 0; } }
 
     bool IsPlayer() { return !ownedByAi; }
-    bool __nd6f3b3ba886f9a60ba9ab0fd() { return ownerId >= 0; }
+    bool IsOnLocalTeam() { return ownerId >= 0; }
 
     int GetShotCount() { return 0; }
     int GetSlotIndex() { return 0; }

@@ -248,7 +248,7 @@ internal sealed class CubeGridBuilder
 			}
 			if (!block.loa)
 			{
-				b += colliderInfo.uoh.__n9449f4cf6b1ada7b6941b5ff() * colliderInfo.uoh.__n0398836b99c412c8380775b6().magnitude;
+				b += colliderInfo.uoh.__n9449f4cf6b1ada7b6941b5ff() * colliderInfo.uoh.GetSize().magnitude;
 			}
 		}
 		if (!block.loa)

@@ -87,7 +87,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         UnityEngine.Vector3 additionalForce;
         additionalForce = UnityEngine.Vector3.zero;
         CubeInput customCubeInput;
-        customCubeInput = inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed();
+        customCubeInput = inertialMoveNode.weaponData.GetCubeInput();
         UnityEngine.Vector3 inputVector;
         inputVector = UnityEngine.Vector3.zero;
         if (customCubeInput.Forward) {
@@ -157,7 +157,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
 
         UnityEngine.Vector3 force;
-        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a() * forceDiminishingReturn * inertialMoveNode.combatEntity.diminishingReturnsValue[0];
+        force = cubeTransform.forward * inertialMoveNode.heat.GetMaxForce() * forceDiminishingReturn * inertialMoveNode.combatEntity.diminishingReturnsValue[0];
         force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
 
         force *= deltaSec;
@@ -173,7 +173,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         UnityEngine.Transform cubeTransform;
         cubeTransform = inertialMoveNode.health.T;
         UnityEngine.Vector3 force;
-        force = cubeTransform.forward * inertialMoveNode.heat.__nfa163c29223b9068d460b32a();
+        force = cubeTransform.forward * inertialMoveNode.heat.GetMaxForce();
         force = this.SlopeProjector.aamr(force, cubeTransform.position.y);
         force *= scale;
         UnityEngine.Debug.DrawRay(cubeTransform.position, force * 0.01f, UnityEngine.Color.green);
@@ -188,7 +188,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         float forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
         UnityEngine.Vector3 force2 = force.normalized;
         float sqrMagnitude = force.sqrMagnitude;
-        maxForce = inertialMoveNode.heat.__nfa163c29223b9068d460b32a();
+        maxForce = inertialMoveNode.heat.GetMaxForce();
         if (sqrMagnitude > maxForce * maxForce) {
             force = force2 * maxForce;
         }
@@ -281,13 +281,13 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
                 int downPlayers = cubeNode.config.GetCount();
                 if (tilt > 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up && upPlayers > 0) {
                     forceMagnitude *= 1f / upPlayers;
-                    float upScale = forceMagnitude / cubeNode.heat.__nfa163c29223b9068d460b32a();
+                    float upScale = forceMagnitude / cubeNode.heat.GetMaxForce();
                     upScale = UnityEngine.Mathf.Clamp01(upScale);
                     additionalForce += this.CalculateForceAmount(cubeNode, upScale);
                 } else {
                     if (tilt < 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down && downPlayers > 0) {
                         forceMagnitude *= 1f / downPlayers;
-                        float downScale = forceMagnitude / cubeNode.heat.__nfa163c29223b9068d460b32a();
+                        float downScale = forceMagnitude / cubeNode.heat.GetMaxForce();
                         downScale = UnityEngine.Mathf.Clamp01(downScale);
                         additionalForce += this.CalculateForceAmount(cubeNode, downScale);
                     }
@@ -335,11 +335,11 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         eu strafeInputNode;
         if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Left) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().StrafeLeft);
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.GetCubeInput().StrafeLeft);
         }
         if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Right) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().StrafeRight);
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.GetCubeInput().StrafeRight);
         }
     }
 
@@ -348,35 +348,35 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         switch (cubeFace2) {
             case CubeFace.Up: {
                 if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
-                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Up);
+                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Up);
                 }
 
                 break;
             }
             case CubeFace.Down: {
                 if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
-                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Down);
+                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Down);
                 }
 
                 break;
             }
 
             case CubeFace.Front: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Forward);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Forward);
                 break;
             }
 
             case CubeFace.Back: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Back);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Back);
                 break;
             }
 
             case CubeFace.Right: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Right);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Right);
                 break;
             }
             case CubeFace.Left: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.__n8f9c37ebf541e2c10f9f02ed().Left);
+                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Left);
                 break;
             }
         }
@@ -384,9 +384,9 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
     private void EnableVisualEffects(WeaponNode3 inertialMoveNode) {
         int i;
-        for (i = 0; i < inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0().Length; i++) {
+        for (i = 0; i < inertialMoveNode.activation.GetParticleSystems().Length; i++) {
             UnityEngine.ParticleSystem ps;
-            ps = inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0()[i];
+            ps = inertialMoveNode.activation.GetParticleSystems()[i];
             if (ps != null) {
                 if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.__n556a732226f9cc5f614298be() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.value))) {
                     if (inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
@@ -405,9 +405,9 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
     private void DisableVisualEffects(WeaponNode3 inertialMoveNode) {
         int i;
-        for (i = 0; i < inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0().Length; i++) {
+        for (i = 0; i < inertialMoveNode.activation.GetParticleSystems().Length; i++) {
             UnityEngine.ParticleSystem ps;
-            ps = inertialMoveNode.activation.__ne099cd1a2898c551fafc12f0()[i];
+            ps = inertialMoveNode.activation.GetParticleSystems()[i];
             if (ps != null && inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                 ps.Stop();
                 inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;

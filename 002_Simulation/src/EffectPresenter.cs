@@ -68,7 +68,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
             Subscribe(hitImpactFxEntity.stats);
         }
 
-        PreallocateImpacts(hitImpactFxEntity, hitImpactFxEntity.physics.__nd6f3b3ba886f9a60ba9ab0fd());
+        PreallocateImpacts(hitImpactFxEntity, hitImpactFxEntity.physics.IsOnLocalTeam());
     }
 
     public void Remove(INode node)

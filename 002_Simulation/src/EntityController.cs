@@ -55,7 +55,7 @@ internal class EntityController : CubeEditService
         onEntityReleased(id);
     }
 
-    public void __n1c3ad2332b68a156ba8505a9(int id)
+    public void RaiseEntityRotated(int id)
     {
         onEntityRotated(id);
     }

@@ -53,16 +53,16 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     {
         if (node.amyj.frameCount == 0)
         {
-            node.amyj.__n25a98c06ddb1c791a6731e95().time = System.Math.Max(0.1f, node.amyj.__n25a98c06ddb1c791a6731e95().time);
+            node.amyj.GetTrailRenderer().time = System.Math.Max(0.1f, node.amyj.GetTrailRenderer().time);
 
             ProjectileMotion motion = node.amyk;
-            node.amyj.__n25a98c06ddb1c791a6731e95().transform.position = motion.GetTargetPosition() + (motion.GetTargetRotation() * 0.2f);
+            node.amyj.GetTrailRenderer().transform.position = motion.GetTargetPosition() + (motion.GetTargetRotation() * 0.2f);
 
             node.amyj.frameCount++;
         }
         else if (node.amyj.frameCount == 1)
         {
-            node.amyj.__n25a98c06ddb1c791a6731e95().transform.localPosition = UnityEngine.Vector3.zero;
+            node.amyj.GetTrailRenderer().transform.localPosition = UnityEngine.Vector3.zero;
 
             node.amyj.frameCount++;
         }
@@ -83,7 +83,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         UnityEngine.Quaternion rotation = transform.localRotation;
         UnityEngine.Vector3 angles = rotation.eulerAngles;
 
-        angles.z += node.amyj.__nbb62368186127dbad437ec2c() * deltaTime;
+        angles.z += node.amyj.GetRotationSpeed() * deltaTime;
 
         rotation.eulerAngles = angles;
 
@@ -103,7 +103,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     void UpdateDistortion(dvu node)
     {
         cgj effect = node.amyj;
-        effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
+        effect.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
     }
 
     void UpdateFade(dvu node, float deltaTime)
@@ -118,12 +118,12 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
             {
                 if (effect.GetFadeProgress() < 1)
                 {
-                    effect.__neabfaa31bdc97a2d43b7922d(effect.GetFadeProgress() + ((effect.GetFadeSpeed() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position)));
+                    effect.SetFadeProgress(effect.GetFadeProgress() + ((effect.GetFadeSpeed() * deltaTime) / UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position)));
 
                     if (effect.GetFadeProgress() > 1)
-                        effect.__neabfaa31bdc97a2d43b7922d(1);
+                        effect.SetFadeProgress(1);
 
-                    effect.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), effect.GetFadeProgress());
+                    effect.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137102), effect.GetFadeProgress());
                 }
                 else
                     ResetEffect(node);
@@ -138,17 +138,17 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
 
     static void ResetEffect(dvu node)
     {
-        node.amyj.__n25a98c06ddb1c791a6731e95().Clear();
+        node.amyj.GetTrailRenderer().Clear();
 
         node.amyj.frameCount = 0;
         node.amyi.T.gameObject.SetActive(false);
         node.amyj.__nd1a4cc2fd28bf9b20c5a0911().SetActive(true);
         node.amyj.__n2b19a132e05c0867a4e845dd().SetActive(true);
-        node.amyj.__neabfaa31bdc97a2d43b7922d(0);
+        node.amyj.SetFadeProgress(0);
 
-        node.amyj.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137102), 0);
-        node.amyj.__n70efc2fa7a4fdbdf509933d6().SetFloat(ObfuscatedStrings.GetString(1517137123), 0);
-        node.amyj.__neabfaa31bdc97a2d43b7922d(0);
+        node.amyj.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137102), 0);
+        node.amyj.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137123), 0);
+        node.amyj.SetFadeProgress(0);
 
         node.amyj.__n8f1c22838037977863a770fd().localScale = node.amyj.__n6309eecaf282ac0f8f70e517();
         UnityEngine.Quaternion rotation = node.amyj.__n8f1c22838037977863a770fd().localRotation;
@@ -157,7 +157,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         rotation.eulerAngles = angles;
         node.amyj.__n8f1c22838037977863a770fd().localRotation = rotation;
 
-        node.amyj.__n25a98c06ddb1c791a6731e95().time = node.amyj.GetBaseTrailTime();
+        node.amyj.GetTrailRenderer().time = node.amyj.GetBaseTrailTime();
     }
 
     static void StartEffect(dvu node)
@@ -167,7 +167,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         effect.__n2b19a132e05c0867a4e845dd().SetActive(false);
         effect.__ne0ddd06a5c99657c82bc0414(true);
 
-        effect.__n25a98c06ddb1c791a6731e95().time = effect.GetBaseTrailTime() * effect.__na833533c4869e8335ce2b52d();
+        effect.GetTrailRenderer().time = effect.GetBaseTrailTime() * effect.GetTrailTimeMultiplier();
     }
 
     private System.Collections.Generic.Dictionary<int, dvu> effectsById = new System.Collections.Generic.Dictionary<int, dvu>();

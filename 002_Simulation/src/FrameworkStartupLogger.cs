@@ -9,7 +9,7 @@ internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWa
         return 1f;
     }
 
-    float INodeRegistry.__n0b3b0a847c2ae8479452a2a1(int index)
+    float INodeRegistry.GetMaxColorChannel(int index)
     {
         return 1f;
     }

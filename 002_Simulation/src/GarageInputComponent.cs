@@ -32,7 +32,7 @@ internal sealed class GarageInputComponent : IComponent, IInjectionListener, IMo
 		this.ghostCubes.AddGhostCubeListener(ghost => this._ghostCube = ghost);
 	}
 
-	public void __ncaa832f736f5c5d2c14f4754(MouseClickInfo info)
+	public void HandleMouseInput(MouseClickInfo info)
 	{
 		if (info.state != MouseButtonState.CLICK || this._ghostCube == null || !this.cursor.Aim(this._ghostCube, info.position))
 			return;

@@ -25,7 +25,7 @@ internal sealed class GenericListEntryFactory : IGenericListEntryFactory
 		return view;
 	}
 	
-	GameObject dkh.__n853baf258cb6c49a01c3fc7d(string s, GameObject go)
+	GameObject dkh.CreateInjectedEntry(string s, GameObject go)
 	{
 		GameObject gameObject = go;
 		GameObject gameObject2 = this.Pool.Use(s, delegate

@@ -1,4 +1,4 @@
 internal interface HeatComponent
 {
-    float __nfa163c29223b9068d460b32a();
+    float GetMaxForce();
 }

@@ -4,7 +4,7 @@ internal interface INodeRegistry
 {
     float __n67c7a00bff8f1a34903e8498(int index);
 
-    float __n0b3b0a847c2ae8479452a2a1(int index);
+    float GetMaxColorChannel(int index);
 
     void Dispatch(int index, ColorRgba color);
 

@@ -65,7 +65,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     {
         PlayerEntityNode2 node = obj as PlayerEntityNode2;
         nodesByItem[node.inputData.itemDescriptor] = node;
-        PreallocateEffects(node, node.playerData.__nd6f3b3ba886f9a60ba9ab0fd());
+        PreallocateEffects(node, node.playerData.IsOnLocalTeam());
         if (node.playerData.weaponOwnedByMe || node.playerData.ownedByAi)
         {
             Crew crew = node.crewData;

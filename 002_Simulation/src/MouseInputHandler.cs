@@ -24,7 +24,7 @@ internal sealed class MouseInputHandler : IComponent, IInputHandler2
     public void AddComponent(IEditingHandler comp)
     {
         if(comp is IMouseButtonListener)
-            _onMouseInput += (comp as IMouseButtonListener).__ncaa832f736f5c5d2c14f4754;
+            _onMouseInput += (comp as IMouseButtonListener).HandleMouseInput;
 
 
 
@@ -37,7 +37,7 @@ internal sealed class MouseInputHandler : IComponent, IInputHandler2
     public void RemoveComponent(IEditingHandler comp)
     {
         if(comp is IMouseButtonListener)
-            _onMouseInput -= (comp as IMouseButtonListener).__ncaa832f736f5c5d2c14f4754;
+            _onMouseInput -= (comp as IMouseButtonListener).HandleMouseInput;
 
         if(comp is IAxisListener)
             _onAxisChanged -= (comp as IAxisListener).__n5e89f6c056017304a28abf78;

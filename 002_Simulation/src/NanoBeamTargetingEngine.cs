@@ -112,7 +112,7 @@ internal sealed class NanoBeamTargetingEngine : Svelto.ECS.IEngine, Svelto.ECS.I
     }
 
     private bool IsTargetInBeam(ComponentsNode2 node) {
-        Vector3 origin = node.weapons.__ne64e7c929c5e4824d8d8b01a()[0].position;
+        Vector3 origin = node.weapons.GetWeaponTransforms()[0].position;
         Vector3 direction = node.stats.__ne7d57ad80688119194702ba2() - origin;
         TargetRaycaster.TargetRay ray = new TargetRaycaster.TargetRay();
         ray.Origin = origin;

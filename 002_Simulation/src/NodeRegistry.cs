@@ -13,7 +13,7 @@ internal sealed class NodeRegistry : INodeRegistry
         return Find(index).Alpha;
     }
 
-    float INodeRegistry.__n0b3b0a847c2ae8479452a2a1(int index)
+    float INodeRegistry.GetMaxColorChannel(int index)
     {
         ColorRgba color = Find(index);
         return Mathf.Max(color.Red, Mathf.Max(color.Green, color.Blue));

@@ -236,7 +236,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
  {
   for (int i = 0; i < this.dataNodes.Count; i++) {
    DataNode dataNode = this.dataNodes[i];
-   if (pathId != dataNode.Data.__nee689f5a36c14757c61ef8a1()) {
+   if (pathId != dataNode.Data.GetOwnTeamId()) {
     continue;
    }
    System.Random random = this.pathRandom;

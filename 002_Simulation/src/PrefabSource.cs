@@ -10,7 +10,7 @@ internal interface PrefabSource
     Transform[] GetMuzzleTransforms();
     Transform[] GetOffsetPoints();
     Transform[] GetPoints();
-    Transform[] __ne64e7c929c5e4824d8d8b01a();
+    Transform[] GetWeaponTransforms();
     List<Transform> GetBarrels();
     int GetBarrelIndex();
     void SetBarrelIndex(int index);

@@ -22,7 +22,7 @@ sealed class RotateEditCubeCommand : ICommand, IInjectableCommand<int>
     public void Execute()
     {
         var instance = CubeEditServiceInjected as EntityController;
-        instance.__n1c3ad2332b68a156ba8505a9(_direction);
+        instance.RaiseEntityRotated(_direction);
         CubeRegistryInjected.CompleteItem(_direction);
     }
 

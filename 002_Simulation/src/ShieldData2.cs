@@ -7,5 +7,5 @@ internal interface ShieldData2
     void SetDamage(float damage);
     float GetRadius();
     void SetRadius(float radius);
-    void __n6706e928a6265d9d5a1f7a86(int charges);
+    void SetCharges(int charges);
 }

@@ -47,7 +47,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
         if (_structureIdToEntityLookup.TryGetValue(simulationID, out pathwayEntityView))
         {
             var groundPos = AimDirectionCalculator.GetTargetPosition(pathwayEntityView.lcv);
-            Vector3 forward = pathwayEntityView.lcw.__n47df38330f428eb6450d93d4().forward;
+            Vector3 forward = pathwayEntityView.lcw.GetForwardTransform().forward;
 
             ImpactResolver.Spawn(pathwayEntityView, ref groundPos, ref forward);
             pathwayEntityView.mso.__n617f921d94b9c9d5b3301ccf().Play(ObfuscatedStrings.GetString(1517136386), -1, 0f);

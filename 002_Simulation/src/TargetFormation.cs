@@ -228,10 +228,10 @@ internal sealed class TargetFormation
 			for (int i = 0; i < count; i++)
 			{
 				BoundsBase bounds = block.loi[i].uoh;
-				Vector3 size = bounds.__n0398836b99c412c8380775b6();
+				Vector3 size = bounds.GetSize();
 				float volume = Mathf.Abs(size.x * size.y * size.z);
 				float mass = block.lnl * (volume / totalVolume);
-				Vector3 boxInertia = ComputeBoxInertia(bounds.__n0398836b99c412c8380775b6(), mass);
+				Vector3 boxInertia = ComputeBoxInertia(bounds.GetSize(), mass);
 				Vector3 boundsCenter = bounds.__n9449f4cf6b1ada7b6941b5ff();
 				Vector3 local = Quaternion.Inverse(rotation) * (offset + boundsCenter);
 				float distanceSquared = Vector3.Dot(local, local);
@@ -319,7 +319,7 @@ internal sealed class TargetFormation
 		float total = 0f;
 		for (int i = 0; i < colliders.Length; i++)
 		{
-			Vector3 size = colliders[i].uoh.__n0398836b99c412c8380775b6();
+			Vector3 size = colliders[i].uoh.GetSize();
 			total += Mathf.Abs(size.x * size.y * size.z);
 		}
 		return total;

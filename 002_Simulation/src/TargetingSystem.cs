@@ -160,7 +160,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             DispatchTargetsFound(node);
             HandleHit(node, targets[0]);
             node.HealthData.T.position = targets[0].point;
-            node.Sound.__n825d15c1fdb3c0ebffabc3ba(true);
+            node.Sound.SetHasHit(true);
         }
     }
 
@@ -177,7 +177,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         bddEnvironment.TeamChecker = TeamRelations;
         bddEnvironment.IdMapper = TargetResolver;
         bddEnvironment.ItemCatalog = ProjectileLookup;
-        bddEnvironment.Tag = node.Health.__nd6f3b3ba886f9a60ba9ab0fd() ? TargetRaycaster.SecondaryTag : TargetRaycaster.PrimaryTag;
+        bddEnvironment.Tag = node.Health.IsOnLocalTeam() ? TargetRaycaster.SecondaryTag : TargetRaycaster.PrimaryTag;
         bddEnvironment.Team = node.Health.GetOwnerPlayerId();
         bddEnvironment.SkipShields = node.Health.__n9bea847788131185a4183c9c();
         targets = new HitPoint[node.Stats.__n889d1f799d746fa0c67c14a9()];
@@ -233,7 +233,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
                     }
                     else if (target.HitsAlly)
                     {
-                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.point, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
+                        HitInfo hitInfo = new HitInfo(node.Appearance.GetHitCount(), targetType, node.Input.itemDescriptor, node.Health.IsOnLocalTeam(), true, false, target.point, rotation, Vector3.up, false, targetTeamMatch, ownerTeamMatch, false, null, false);
                         bool isOwned = true;
                         MachineEntityNode2 machineNode;
                         if (GetNodesDB().QueryNode<MachineEntityNode2>(target.targetId, out machineNode))
@@ -264,7 +264,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void DispatchCubeHit(Vector3 position, Quaternion rotation, bool blockAlive, bool dontUseCriticalHitMultiplier, TargetType targetType, PlayerNode5 node, bool targetTeamMatch, bool ownerTeamMatch)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, dontUseCriticalHitMultiplier, position, rotation, Vector3.up, blockAlive, targetTeamMatch, ownerTeamMatch, false, null, 0, true, false);
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.IsOnLocalTeam(), true, dontUseCriticalHitMultiplier, position, rotation, Vector3.up, blockAlive, targetTeamMatch, ownerTeamMatch, false, null, 0, true, false);
         Crew effects = node.Effects;
         switch (targetType)
         {
@@ -287,7 +287,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void DispatchHitWithoutBeam(ref HitPoint target, Quaternion rotation, TargetType targetType, PlayerNode5 node)
     {
-        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.__nd6f3b3ba886f9a60ba9ab0fd(), true, false, target.point, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
+        HitInfo hitInfo = new HitInfo(targetType, node.Input.itemDescriptor, node.Health.IsOnLocalTeam(), true, false, target.point, rotation, Vector3.up, false, false, false, false, null, 0, true, false);
         Crew effects = node.Effects;
         switch (targetType)
         {

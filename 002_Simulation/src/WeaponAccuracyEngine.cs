@@ -175,7 +175,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	{
 		MachineNode2 machineNode;
 		if (this.GetNodesDb().QueryNode<MachineNode2>(machineId, out machineNode) && !machineNode.machine.__naae55da8a55bc9e9aae8ee6a())
-			return stats.__n1368e2230c6a27bf55979ad7();
+			return stats.GetBaseAirInaccuracy();
 		return 0f;
 	}
 
@@ -189,9 +189,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 				accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + Time.deltaTime / stats.__nf1516f96cf7f209d2199a978());
 			}
 		}
-		else if (Time.timeSinceLevelLoad - startTime > stats.__nce1febedcf473f1615886e6a() && accuracy.repeatFiringModifier > 0f && stats.__n19bdacedb670f6e3813ab6af() > 0f)
+		else if (Time.timeSinceLevelLoad - startTime > stats.__nce1febedcf473f1615886e6a() && accuracy.repeatFiringModifier > 0f && stats.GetRepeatFireInaccuracyRecoveryTime() > 0f)
 		{
-			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier - Time.deltaTime / stats.__n19bdacedb670f6e3813ab6af());
+			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier - Time.deltaTime / stats.GetRepeatFireInaccuracyRecoveryTime());
 		}
 		if (source.GetIsReadyToFire() && stats.__n04360111997cb68751514cc6() > 0f)
 		{
@@ -262,12 +262,12 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	private void UpdateVelocities(dci velocities, Transform transform)
 	{
 		float inverseDelta = 1f / Time.deltaTime;
-		Vector3 positionDelta = transform.position - velocities.__n5deff823c4a2fef8bf0659c2();
+		Vector3 positionDelta = transform.position - velocities.GetLastPosition();
 		velocities.SetPreviousPosition(transform.position);
 		Vector3 linearVelocity = positionDelta * inverseDelta;
 		velocities.__ne4c160affe67d7e249f906a1(velocities.__n936bb8738dd8146b07d7c4c4() * 0.5f + linearVelocity * 0.5f);
 		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.__n638b53dd039efbbc09f4fb9f();
-		velocities.__n2b4f335735a8af13db2eb32e(transform.rotation.eulerAngles);
+		velocities.SetLastRotation(transform.rotation.eulerAngles);
 		for (int i = 0; i < 3; i++)
 		{
 			if (Mathf.Abs(rotationDelta[i]) > 180f)
@@ -276,7 +276,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 			}
 		}
 		Vector3 angularVelocity = rotationDelta * inverseDelta;
-		velocities.__n3b48bce1a8f21953cd95e7c7(velocities.__n9f8a11b28140cc7956fbecc2() * 0.5f + angularVelocity * 0.5f);
+		velocities.SetAngularVelocity(velocities.__n9f8a11b28140cc7956fbecc2() * 0.5f + angularVelocity * 0.5f);
 	}
 
 	private IEngineNodeDB GetNodesDb()

@@ -14,7 +14,7 @@ internal sealed class WeaponDefinition
         return _groundClearance;
     }
 
-    public void __nb4739b0f4dded75f76802104(float proximityDamage)
+    public void SetProximityDamage(float proximityDamage)
     {
         _proximityDamage = proximityDamage;
     }
@@ -24,7 +24,7 @@ internal sealed class WeaponDefinition
         _damageRadius = damageRadius;
     }
 
-    public void __n958f31d13cd9029902787bd4(float explosionRadius)
+    public void SetExplosionRadius(float explosionRadius)
     {
         _explosionRadius = explosionRadius;
     }

@@ -32,7 +32,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             var hasCannon = node as cix;
 
             cannonsByItem[hasCannon.acbk.itemDescriptor] = hasCannon;
-            PreallocateEffects(hasCannon, (bool)hasCannon.acbc.__nd6f3b3ba886f9a60ba9ab0fd());
+            PreallocateEffects(hasCannon, (bool)hasCannon.acbc.IsOnLocalTeam());
             cannonsById.Add(hasCannon.ID, hasCannon);
 
             var cannonShootingSound = hasCannon.acba;

@@ -107,7 +107,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         _nodes[onDeathNode.aexj.itemDescriptor] = onDeathNode;
 
-        var isBlue = onDeathNode.aexh.__nd6f3b3ba886f9a60ba9ab0fd();
+        var isBlue = onDeathNode.aexh.IsOnLocalTeam();
 
         PrepareObjectPoolFor(onDeathNode, isBlue);
 
@@ -157,7 +157,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             burningEffectPrefab = node.aexk.GetFirstObject();
             warpEffectPrefab = node.aexl.GetImpactShieldPrefab();
             fusionShieldDamageEffectPrefab = node.aexp.GetFirstObject();
-            bloodEffectPrefab = node.aexq.__n31df4a3b487494439f19a15e();
+            bloodEffectPrefab = node.aexq.GetBloodEffectPrefab();
         }
         else
         {
@@ -202,7 +202,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         var useExplosion = node.aexn.__n094b9b1a56a1447f1e5703db();
         var blood = hasDamage
-            ? node.aexq.__n31df4a3b487494439f19a15e()
+            ? node.aexq.GetBloodEffectPrefab()
             : node.aexq.__n094b9b1a56a1447f1e5703db();
 
         var go1 = UseStructureExplosion(useExplosion);
@@ -223,7 +223,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             : components.aexp.GetSecondObject();
 
         var blood = hasDamage
-            ? components.aexq.__n31df4a3b487494439f19a15e()
+            ? components.aexq.GetBloodEffectPrefab()
             : components.aexq.__n094b9b1a56a1447f1e5703db();
 
         var go1 = UseFusionShieldEffect(shieldEffect);
@@ -244,7 +244,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             : node.aexo.GetImpactProtoniumPrefabEnemy();
 
         var blood = hasDamage
-            ? node.aexq.__n31df4a3b487494439f19a15e()
+            ? node.aexq.GetBloodEffectPrefab()
             : node.aexq.__n094b9b1a56a1447f1e5703db();
 
         var go1 = UseDamageEffect(useExplosion);
@@ -263,7 +263,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             : node.aexl.GetImpactShieldPrefabEnemy();
 
         var blood = hasDamage
-            ? node.aexq.__n31df4a3b487494439f19a15e()
+            ? node.aexq.GetBloodEffectPrefab()
             : node.aexq.__n094b9b1a56a1447f1e5703db();
 
         var gameObject = UseWarpEffect(warpChargeEffect);
@@ -291,7 +291,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             : node.aexk.GetSecondObject();
 
         var go2 = hasDamage
-            ? node.aexq.__n31df4a3b487494439f19a15e()
+            ? node.aexq.GetBloodEffectPrefab()
             : node.aexq.__n094b9b1a56a1447f1e5703db();
 
         var burning = UseBurningEffect(go1);

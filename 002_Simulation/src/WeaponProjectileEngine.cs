@@ -74,7 +74,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			int targetPlayerId = rocketEntityComponent.GetOwnerPlayerId();
 			bool homingMissile = rocketEntityComponent.__n9bea847788131185a4183c9c();
 			string text;
-			if (rocketEntityComponent.__nd6f3b3ba886f9a60ba9ab0fd())
+			if (rocketEntityComponent.IsOnLocalTeam())
 			{
 				text = TargetRaycaster.SecondaryTag;
 			}
@@ -363,7 +363,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		shotParams.direction = cwbRocketEntityViewComponent.iok.T.forward;
 		shotParams.rayCount = cwbRocketEntityViewComponent.iow.additionalHits;
 		shotParams.spreadAngle = cwbRocketEntityViewComponent.iow.coneAngle;
-		_targetContext.ignoredLayer = cwbRocketEntityViewComponent.ion.__n7e30c543d2c204051380d29a();
+		_targetContext.ignoredLayer = cwbRocketEntityViewComponent.ion.GetSplashIgnoredLayer();
 		WeaponTargeting.TargetBuckets targetBuckets = WeaponTargeting.Resolve(ref shotParams, ref _targetContext, ref hitParameters);
 		_lastHitBlock = null;
 		bool flag = ProcessTargetHits(cwbRocketEntityViewComponent, hitParameters, targetBuckets.teamBaseBuckets, TargetType.TeamBase);
@@ -372,7 +372,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		if (flag3 || flag || flag2)
 		{
 			bool hasToUpdateTargetWaypoint = cwbRocketEntityViewComponent.ion.__n8b995c88f7907b4ef0b39d6e();
-			bool homingMissile = cwbRocketEntityViewComponent.ion.__nd6f3b3ba886f9a60ba9ab0fd();
+			bool homingMissile = cwbRocketEntityViewComponent.ion.IsOnLocalTeam();
 			TargetType flyingTarget = TargetType.FusionTower;
 			if (flag3)
 			{

@@ -14,7 +14,7 @@ internal sealed class WeaponStatsEngine3 : WeaponStatsLoader, IEngine, INodesEng
 	
 	private void ApplyShieldStats(ShieldData2 icomponent_teslaWeaponEntityComponent, WeaponStatsData statsSeries)
 	{
-		icomponent_teslaWeaponEntityComponent.__n6706e928a6265d9d5a1f7a86(statsSeries.teslaCharges);
+		icomponent_teslaWeaponEntityComponent.SetCharges(statsSeries.teslaCharges);
 		icomponent_teslaWeaponEntityComponent.SetDamage(statsSeries.teslaDamage);
 	}
 	

@@ -37,7 +37,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			friendGroupGameObjectEntity.ownership.SetFlag(true);
 			if (friendGroupGameObjectEntity.movement.ownedByMe)
 			{
-				friendGroupGameObjectEntity.weapons.__n617526287edca91399b7f249().subscribers += new Action<wa, int>(this.OnWeaponEvent);
+				friendGroupGameObjectEntity.weapons.GetWeaponEventDispatcher().subscribers += new Action<wa, int>(this.OnWeaponEvent);
 				this.ownMachineId = friendGroupGameObjectEntity.ID;
 			}
 		}
@@ -58,7 +58,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			MachineEntityNode2 eng_friendGroupGameObjectEntity = obj as MachineEntityNode2;
 			if (eng_friendGroupGameObjectEntity.movement.ownedByMe)
 			{
-				eng_friendGroupGameObjectEntity.weapons.__n617526287edca91399b7f249().subscribers -= new Action<wa, int>(this.OnWeaponEvent);
+				eng_friendGroupGameObjectEntity.weapons.GetWeaponEventDispatcher().subscribers -= new Action<wa, int>(this.OnWeaponEvent);
 			}
 		}
 		else if (obj is EntityNode)
@@ -175,7 +175,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 				EntityNode vcomponent_onlinePlayerComponent = list[i];
 				if (vcomponent_onlinePlayerComponent.StateComponent.machineId == onlinePlayerId)
 				{
-					Material sourceMaterial = vcomponent_onlinePlayerComponent.RenderComponent.__n507088fd4ae3f2950fc7856d();
+					Material sourceMaterial = vcomponent_onlinePlayerComponent.RenderComponent.GetRemoteInvisibilityMaterial();
 					m.shader = sourceMaterial.shader;
 					CopyMaterialProperties(m, sourceMaterial);
 					return;
@@ -239,7 +239,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 				if (entity.StateComponent.machineId == value)
 				{
 					bth networkComponent = entity.NetworkComponent;
-					networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!groupVisible);
+					networkComponent.GetInvisibleStateObject().SetActive(!groupVisible);
 					networkComponent.GetVisibleObject().SetActive(groupVisible);
 					break;
 				}
@@ -310,7 +310,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			if (entity.StateComponent.machineId == this.ownMachineId)
 			{
 				bth networkComponent = entity.NetworkComponent;
-				networkComponent.__ne3539b8cfa0bae1c6023c256().SetActive(!toggleVisible);
+				networkComponent.GetInvisibleStateObject().SetActive(!toggleVisible);
 				networkComponent.GetVisibleObject().SetActive(toggleVisible);
 				d = entity.PhysicsComponent.GetFactor();
 				break;

@@ -4,21 +4,21 @@ internal interface cgj
 {
     int frameCount { get; set; }
 
-    TrailRenderer __n25a98c06ddb1c791a6731e95();
+    TrailRenderer GetTrailRenderer();
     Transform __n8f1c22838037977863a770fd();
-    Material __n70efc2fa7a4fdbdf509933d6();
+    Material GetMaterial();
     GameObject __nd1a4cc2fd28bf9b20c5a0911();
     GameObject __n2b19a132e05c0867a4e845dd();
     Vector3 __n6309eecaf282ac0f8f70e517();
-    float __nbb62368186127dbad437ec2c();
+    float GetRotationSpeed();
     float __n4354c4439a1f2e69050ce51d();
     float __n2b7f28192eb0e31b6dcd6b36();
     bool __n8f622c012b53d4954b5346d0();
     void __ne0ddd06a5c99657c82bc0414(bool value);
     float __nd5ce63456f8545125e0e3846();
     float GetFadeProgress();
-    void __neabfaa31bdc97a2d43b7922d(float value);
+    void SetFadeProgress(float value);
     float GetFadeSpeed();
     float GetBaseTrailTime();
-    float __na833533c4869e8335ce2b52d();
+    float GetTrailTimeMultiplier();
 }

@@ -7,7 +7,7 @@ internal interface dkh
 
 	IComponentView BuildComponentView(Type type, GameObject go);
 
-	GameObject __n853baf258cb6c49a01c3fc7d(string s, GameObject go);
+	GameObject CreateInjectedEntry(string s, GameObject go);
 
 	GameObject __n59d481352348081f325725a3(string s, GameObject go);
 }

@@ -145,7 +145,7 @@ internal sealed class AutoAimEngine :
     {
     	Rigidbody target = null;
 
-        Vector3 weaponPosition = agent.spl.__ne64e7c929c5e4824d8d8b01a()[0].position;
+        Vector3 weaponPosition = agent.spl.GetWeaponTransforms()[0].position;
 
         int myID = agent.spk.GetOwnerPlayerId();
 

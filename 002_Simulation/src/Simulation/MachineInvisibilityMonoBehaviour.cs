@@ -41,7 +41,7 @@ namespace Simulation
 			return _visibilitySet;
 		}
 
-		public Dispatcher<wa, int> __n617526287edca91399b7f249()
+		public Dispatcher<wa, int> GetWeaponEventDispatcher()
 		{
 			return _weaponEvent;
 		}

@@ -32,7 +32,7 @@ namespace Simulation.SinglePlayer
             }
         }
 
-        int yf.__nee689f5a36c14757c61ef8a1()
+        int yf.GetOwnTeamId()
         {
             return _ownTeamId;
         }

@@ -25,7 +25,7 @@ namespace Simulation.Hardware.Physics
             _offset = colliderTransform.position - rootTransform.position + colliderTransform.rotation * Vector3.Scale(capsule.center, scale);
         }
 
-        public override Vector3 __n0398836b99c412c8380775b6()
+        public override Vector3 GetSize()
         {
             return _extents;
         }

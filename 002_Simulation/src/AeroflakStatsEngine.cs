@@ -23,7 +23,7 @@ internal sealed class AeroflakStatsEngine : WeaponStatsLoader, Svelto.ECS.IEngin
     static void ApplyAeroflakStats(WeaponDefinition weapon, ti buff, WeaponStatsData stats)
     {
         weapon.SetProximityDamage(stats.aeroflakProximityDamage);
-        weapon.__ne71308e5113bd63e1d8dc36c(stats.aeroflakDamageRadius);
+        weapon.SetDamageRadius(stats.aeroflakDamageRadius);
         weapon.SetExplosionRadius(stats.aeroflakExplosionRadius);
         weapon.SetGroundClearance(stats.aeroflakGroundClearance);
 

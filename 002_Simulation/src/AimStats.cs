@@ -112,7 +112,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _repeatFireInaccuracyTotalDegrees = value;
     }
 
-    public float __n04360111997cb68751514cc6()
+    public float GetRepeatFireInaccuracyTotalDegrees()
     {
         return _repeatFireInaccuracyTotalDegrees;
     }
@@ -122,7 +122,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _repeatFireInaccuracyDecayTime = value;
     }
 
-    public float __nf1516f96cf7f209d2199a978()
+    public float GetRepeatFireInaccuracyDecayTime()
     {
         return _repeatFireInaccuracyDecayTime;
     }
@@ -152,7 +152,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _accuracyNonRecoverTime = value;
     }
 
-    public float __n72eee413516e8bfe220e08e2()
+    public float GetAccuracyNonRecoverTime()
     {
         return _accuracyNonRecoverTime;
     }
@@ -162,7 +162,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _accuracyDecayTime = value;
     }
 
-    public float __nce1febedcf473f1615886e6a()
+    public float GetAccuracyDecayTime()
     {
         return _accuracyDecayTime;
     }

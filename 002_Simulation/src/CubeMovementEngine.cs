@@ -22,7 +22,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
                         if (this.SteeringState.IsFollowingTarget() && inertialMoveNode.identity.IsLocal()) {
                             this.ApplyNetworkSupplyForce(inertialMoveNode, deltaSec);
                         } else {
-                            if (inertialMoveNode.visibility.__n556a732226f9cc5f614298be()) {
+                            if (inertialMoveNode.visibility.IsInputActive()) {
                                 this.ApplyLocalPlayerSupplyForce(inertialMoveNode, 1f);
                             } else {
                                 inertialMoveNode.effects.forceApplied = false;
@@ -62,7 +62,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             if (!this.sideFaceCounts.ContainsKey(inertialMoveNode.identity.GetMachineId())) {
                 this.sideFaceCounts.Add(inertialMoveNode.identity.GetMachineId(), 0);
             }
-            if (!inertialMoveNode.cooldown.value && (inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right)) {
+            if (!inertialMoveNode.cooldown.value && (inertialMoveNode.ammunition.GetThrustDirection() == CubeFace.Left || inertialMoveNode.ammunition.GetThrustDirection() == CubeFace.Right)) {
                 int count = this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()];
                 this.sideFaceCounts[inertialMoveNode.identity.GetMachineId()] = count + 1;
             }
@@ -72,7 +72,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
                     if (!this.SteeringState.IsFollowingTarget()) {
                         this.EnableInputsAndBoosterForLocalGameMode(inertialMoveNode);
                     } else {
-                        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
+                        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.GetThrustDirection(), true);
                     }
                     this.EnableVisualEffects(inertialMoveNode);
                 } else {
@@ -238,14 +238,14 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         absAngle = UnityEngine.Mathf.Abs(chairAngle);
 
         if (this.SteeringState.IsRotationAboveThreshold(chairAngle, 1f)) {
-            if (cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left || cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right) {
+            if (cubeNode.ammunition.GetThrustDirection() == CubeFace.Left || cubeNode.ammunition.GetThrustDirection() == CubeFace.Right) {
                 float dampingPercentage;
                 dampingPercentage = (absAngle - 5f) / 5f * 5f;
                 dampingPercentage = UnityEngine.Mathf.Clamp01(dampingPercentage);
-                if (chairAngle > 0f && cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Left) {
+                if (chairAngle > 0f && cubeNode.ammunition.GetThrustDirection() == CubeFace.Left) {
                     additionalForce += this.CalculateForceAmount(cubeNode, dampingPercentage);
                 } else {
-                    if (chairAngle < 0f && cubeNode.ammunition.__n1bb635cf814f9e86eac02309() == CubeFace.Right) {
+                    if (chairAngle < 0f && cubeNode.ammunition.GetThrustDirection() == CubeFace.Right) {
                         additionalForce += this.CalculateForceAmount(cubeNode, dampingPercentage);
                     }
                 }
@@ -260,7 +260,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
         float absTilt = UnityEngine.Mathf.Abs(this.SteeringState.GetRotationPercentage());
         if (absTilt > 0.085f) {
-            if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down) {
+            if (cubeNode.ammunition.GetPitchDirection() == CubeFace.Up || cubeNode.ammunition.GetPitchDirection() == CubeFace.Down) {
                 UnityEngine.Rigidbody cubeRb;
                 cubeRb = cubeNode.drive.rb;
                 float tilt = this.SteeringState.GetRotationPercentage();
@@ -279,13 +279,13 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
 
                 int upPlayers = cubeNode.config.GetIndex();
                 int downPlayers = cubeNode.config.GetCount();
-                if (tilt > 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up && upPlayers > 0) {
+                if (tilt > 0f && cubeNode.ammunition.GetPitchDirection() == CubeFace.Up && upPlayers > 0) {
                     forceMagnitude *= 1f / upPlayers;
                     float upScale = forceMagnitude / cubeNode.heat.GetMaxForce();
                     upScale = UnityEngine.Mathf.Clamp01(upScale);
                     additionalForce += this.CalculateForceAmount(cubeNode, upScale);
                 } else {
-                    if (tilt < 0f && cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down && downPlayers > 0) {
+                    if (tilt < 0f && cubeNode.ammunition.GetPitchDirection() == CubeFace.Down && downPlayers > 0) {
                         forceMagnitude *= 1f / downPlayers;
                         float downScale = forceMagnitude / cubeNode.heat.GetMaxForce();
                         downScale = UnityEngine.Mathf.Clamp01(downScale);
@@ -304,7 +304,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         cubeRb = cubeNode.drive.rb;
         float angularVelRight = UnityEngine.Vector3.Dot(cubeRb.angularVelocity, cubeRb.transform.right);
 
-        if (cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Up || cubeNode.ammunition.__n85af69669200c55d8bf7073f() == CubeFace.Down)
+        if (cubeNode.ammunition.GetPitchDirection() == CubeFace.Up || cubeNode.ammunition.GetPitchDirection() == CubeFace.Down)
         {
             if (UnityEngine.Mathf.Abs(angularVelRight) > 0.01f)
             {
@@ -331,15 +331,15 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
     }
 
     private void EnableInputsAndBoosterForLocalGameMode(WeaponNode3 inertialMoveNode) {
-        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.__n1bb635cf814f9e86eac02309(), true);
+        this.EnableInputsAndBoosterForNetworkedDevice(inertialMoveNode, inertialMoveNode.ammunition.GetThrustDirection(), true);
         eu strafeInputNode;
-        if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Left) {
+        if (inertialMoveNode.ammunition.GetStrafeDirection() == CubeFace.Left) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.GetCubeInput().StrafeLeft);
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeLeft);
         }
-        if (inertialMoveNode.ammunition.__n47dfb367e93740ae93535188() == CubeFace.Right) {
+        if (inertialMoveNode.ammunition.GetStrafeDirection() == CubeFace.Right) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.__n556a732226f9cc5f614298be() | inertialMoveNode.weaponData.GetCubeInput().StrafeRight);
+            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeRight);
         }
     }
 
@@ -388,7 +388,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             UnityEngine.ParticleSystem ps;
             ps = inertialMoveNode.activation.GetParticleSystems()[i];
             if (ps != null) {
-                if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.__n556a732226f9cc5f614298be() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.value))) {
+                if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.IsInputActive() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.value))) {
                     if (inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
                         ps.Stop();
                         inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;

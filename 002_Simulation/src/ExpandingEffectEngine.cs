@@ -103,7 +103,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     void UpdateDistortion(dvu node)
     {
         cgj effect = node.amyj;
-        effect.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position) * effect.__n2b7f28192eb0e31b6dcd6b36());
+        effect.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137123), UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position) * effect.GetDistortionScale());
     }
 
     void UpdateFade(dvu node, float deltaTime)

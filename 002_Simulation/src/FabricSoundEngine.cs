@@ -44,7 +44,7 @@ internal sealed class FabricSoundEngine : SingleNodeEngine<VehicleNode2>, IEngin
 				for (int i = 0; i < equipment.Count; i++)
 				{
 					EquipmentNode item = equipment[i];
-					if (!item.sound.value && (item.animator.__n556a732226f9cc5f614298be() || item.collision.forceApplied) && item.mesh.GetMachineId() == vehicle.ID)
+					if (!item.sound.value && (item.animator.IsInputActive() || item.collision.forceApplied) && item.mesh.GetMachineId() == vehicle.ID)
 					{
 						int level = item.renderer.level;
 						activeLevels[level - 1] = true;

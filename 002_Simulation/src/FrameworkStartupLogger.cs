@@ -4,7 +4,7 @@ using Svelto.IoC;
 
 internal sealed class FrameworkStartupLogger : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, INodeRegistry
 {
-    float INodeRegistry.__n67c7a00bff8f1a34903e8498(int index)
+    float INodeRegistry.GetAlpha(int index)
     {
         return 1f;
     }

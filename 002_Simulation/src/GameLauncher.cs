@@ -17,6 +17,6 @@ internal sealed class GameLauncher : NetworkEventBinder
 		ConnectionDispatcher connectionDispatcher = new CommandDispatcher();
 		_connection = new byb(connectionDispatcher, NetworkEventDispatcher);
 		Initialise(CommandBuilder, connectionDispatcher, EventDispatcher);
-		_connection.__n8bab67cb2c9ea05cb4b32715(string.Empty, 0, null);
+		_connection.Connect(string.Empty, 0, null);
 	}
 }

@@ -42,7 +42,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    void IBuildShortcutHandler.__ne371e4fb54213ba8a2353866() {
+    void IBuildShortcutHandler.OnBuildShortcutRequested() {
         if (this.sessionState.IsInBuildMode() && this.sessionState.GetShortCutMode() == ShortCutMode.BuildShortCuts) {
             LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517090801), true);
             this.commandBuilder.Build<BuildShortcutCommand>().Inject(options).Execute();

@@ -1,4 +1,4 @@
 internal interface IAxisListener
 {
-    void __n5e89f6c056017304a28abf78(float value);
+    void OnAxisChanged(float value);
 }

@@ -2,7 +2,7 @@ using Svelto.DataStructures;
 
 internal interface INodeRegistry
 {
-    float __n67c7a00bff8f1a34903e8498(int index);
+    float GetAlpha(int index);
 
     float GetMaxColorChannel(int index);
 

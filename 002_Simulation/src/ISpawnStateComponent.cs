@@ -6,5 +6,5 @@ internal interface ISpawnStateComponent
 {
     List<Vector3> GetParticleDirections();
 
-    Dispatcher<ISpawnStateComponent, int> __ne09df1c33c80a57e919599a4();
+    Dispatcher<ISpawnStateComponent, int> GetOnBurstAimed();
 }

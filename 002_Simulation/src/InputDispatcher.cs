@@ -88,7 +88,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IBuildShortcutHandler)
         {
-            _buildShortcutRequested += (handler as IBuildShortcutHandler).__ne371e4fb54213ba8a2353866;
+            _buildShortcutRequested += (handler as IBuildShortcutHandler).OnBuildShortcutRequested;
         }
         if (handler is IShortcutsHandler)
         {
@@ -136,7 +136,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IBuildShortcutHandler)
         {
-            _buildShortcutRequested -= (handler as IBuildShortcutHandler).__ne371e4fb54213ba8a2353866;
+            _buildShortcutRequested -= (handler as IBuildShortcutHandler).OnBuildShortcutRequested;
         }
         if (handler is IShortcutsHandler)
         {

@@ -620,8 +620,8 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         loseTargetDelay = settings.GetLoseTargetDelay();
         minAimDot = settings.__n1863c1e00698e821d1460af5();
         lockHoldDuration = settings.__n374c8e579f3ff4a5b6d0095d();
-        autoAcquireEnabled = settings.__n82ba00293b50d555ecd4dd41();
-        notifyEveryStage = settings.__nb78d1f8d57caedd34b9eac9b();
+        autoAcquireEnabled = settings.GetAutoAcquireEnabled();
+        notifyEveryStage = settings.GetNotifyEveryStage();
         isLockOnActive = true;
     }
 

@@ -1,4 +1,4 @@
 internal interface MachineComponent : IEventHandler3<string>
 {
-    bool __naae55da8a55bc9e9aae8ee6a();
+    bool IsGrounded();
 }

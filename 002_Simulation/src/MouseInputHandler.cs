@@ -29,7 +29,7 @@ internal sealed class MouseInputHandler : IComponent, IInputHandler2
 
 
         if(comp is IAxisListener)
-            _onAxisChanged += (comp as IAxisListener).__n5e89f6c056017304a28abf78;
+            _onAxisChanged += (comp as IAxisListener).OnAxisChanged;
     }
 
     private event Action<float> _onAxisChanged;
@@ -40,7 +40,7 @@ internal sealed class MouseInputHandler : IComponent, IInputHandler2
             _onMouseInput -= (comp as IMouseButtonListener).HandleMouseInput;
 
         if(comp is IAxisListener)
-            _onAxisChanged -= (comp as IAxisListener).__n5e89f6c056017304a28abf78;
+            _onAxisChanged -= (comp as IAxisListener).OnAxisChanged;
     }
 	
 	public void ProcessMouseInput()

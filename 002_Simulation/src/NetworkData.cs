@@ -2,6 +2,6 @@ using UnityEngine;
 
 internal interface NetworkData
 {
-    Vector3 __n3280713ae299778680c5a334();
+    Vector3 GetStartPosition();
     Vector3 GetEndPosition();
 }

@@ -8,7 +8,7 @@ internal sealed class NodeRegistry : INodeRegistry
 
     private readonly List<gm> _items = new List<gm>();
 
-    float INodeRegistry.__n67c7a00bff8f1a34903e8498(int index)
+    float INodeRegistry.GetAlpha(int index)
     {
         return Find(index).Alpha;
     }

@@ -70,7 +70,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 				transform.rotation = Quaternion.LookRotation(node.Ownership.GetTargetRotation());
 				AimParticles(node);
 				int id = node.ID;
-				node.spawnStateComponent.__ne09df1c33c80a57e919599a4().Dispatch(ref id);
+				node.spawnStateComponent.GetOnBurstAimed().Dispatch(ref id);
 				node.Collision.SetIsLocked(false);
 			}
 			float timeSinceLevelLoad = Time.timeSinceLevelLoad;

@@ -28,7 +28,7 @@ internal interface ProjectileVelocity
 
     float GetLaunchTurnSpeed();
 
-    float __nec348be68cca44ebeee39ad1();
+    float GetMaxTurnAcceleration();
 
-    float __n1d97ce1d0a41f6996d482cef();
+    float GetSplashRadius();
 }

@@ -1152,7 +1152,7 @@ internal sealed class DevMessageEvent : PhotonEventCodeBase<string>, IEventListe
 		Broadcast(message);
 	}
 
-	bool MachineComponent.__naae55da8a55bc9e9aae8ee6a()
+	bool MachineComponent.IsGrounded()
 	{
 		return false;
 	}

@@ -68,7 +68,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         this.throttle = UnityEngine.Mathf.Min(this.throttle, 1f);
     }
 
-    public float __n963960a066370e8eba400654()
+    public float GetElapsedTime()
     {
         return elapsedTime;
     }
@@ -93,7 +93,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         resetPending = true;
     }
 
-    public void __n810fd0e9e9454134e6fe7da7(float dt)
+    public void AddElapsedTime(float dt)
     {
         elapsedTime += dt;
     }

@@ -624,13 +624,13 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         int downCount = 0;
         for (int i = 0; i < this.nodes.Count; i++)
         {
-            this.countsByCategory[(int) this.nodes[i].SensorComponent.__n1bb635cf814f9e86eac02309()]++;
+            this.countsByCategory[(int) this.nodes[i].SensorComponent.GetThrustDirection()]++;
             var cube = this.nodes[i];
-            if (cube.SensorComponent.__n85af69669200c55d8bf7073f() == CubeFace.Up)
+            if (cube.SensorComponent.GetPitchDirection() == CubeFace.Up)
             {
                 num++;
             }
-            else if (cube.SensorComponent.__n85af69669200c55d8bf7073f() == CubeFace.Down)
+            else if (cube.SensorComponent.GetPitchDirection() == CubeFace.Down)
             {
                 downCount++;
             }
@@ -638,7 +638,7 @@ internal sealed class DiminishingReturnsEngine : SingleNodeEngine<TargetingNode2
         for (int j = 0; j < this.nodes.Count; j++)
         {
             var node = this.nodes[j];
-            var data = new GridPoint(node.ID, this.countsByCategory[(int) node.SensorComponent.__n1bb635cf814f9e86eac02309()], 0);
+            var data = new GridPoint(node.ID, this.countsByCategory[(int) node.SensorComponent.GetThrustDirection()], 0);
             node.CombatEntity.updateDiminishingReturnsValue.Dispatch(ref data);
             node.ConfigComponent.SetCount(downCount);
             node.ConfigComponent.SetIndex(num);

@@ -66,7 +66,7 @@ internal sealed class ServiceWiring : IStartable
 
 	public void OnStartRequested()
 	{
-		this.localSource.__n8bab67cb2c9ea05cb4b32715(string.Empty, 0, null);
+		this.localSource.Connect(string.Empty, 0, null);
 	}
 
 	public void OnStopRequested()

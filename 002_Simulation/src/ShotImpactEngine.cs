@@ -50,7 +50,7 @@ sealed class ShotImpactEngine : IEngine, INodesEngine, INodeEngine<INode>
             Vector3 forward = pathwayEntityView.lcw.GetForwardTransform().forward;
 
             ImpactResolver.Spawn(pathwayEntityView, ref groundPos, ref forward);
-            pathwayEntityView.mso.__n617f921d94b9c9d5b3301ccf().Play(ObfuscatedStrings.GetString(1517136386), -1, 0f);
+            pathwayEntityView.mso.GetAnimator().Play(ObfuscatedStrings.GetString(1517136386), -1, 0f);
             pathwayEntityView.ldj.GetReferenceFramesDispatcher().Dispatch(ref simulationID);
             pathwayEntityView.ldj.GetLocalMovementDispatcher().Dispatch(ref simulationID);
             pathwayEntityView.ldj.GetPhysicsMovementDispatcher().Dispatch(ref simulationID);

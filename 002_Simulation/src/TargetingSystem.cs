@@ -145,7 +145,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
     private void TraceFromNode(PlayerNode5 node)
     {
         NetworkData networkData = node.Network;
-        ApplyTrace(networkData.__n3280713ae299778680c5a334(), networkData.GetEndPosition(), node);
+        ApplyTrace(networkData.GetStartPosition(), networkData.GetEndPosition(), node);
     }
 
     private void ApplyTrace(Vector3 origin, Vector3 destination, PlayerNode5 node)
@@ -166,7 +166,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private bool TryFindTargets(PlayerNode5 node, out HitPoint[] targets, out int count)
     {
-        Vector3 vector = node.Network.__n3280713ae299778680c5a334();
+        Vector3 vector = node.Network.GetStartPosition();
         Vector3 vector2 = node.Network.GetEndPosition();
         Vector3 direction;
         float distance;

@@ -106,7 +106,7 @@ internal sealed class VehiclePhysicsEngine : SingleNodeEngine<PlayerNode>, IPhys
         if (isTargetIdInRange(targetId))
             return true;
 
-        return wheelInfo.__n13ad7ca0c91fbe4f1efb3800();
+        return wheelInfo.IsOwnedByAi();
     }
 
     bool isTargetIdInRange(int targetId)

@@ -140,19 +140,19 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		this.UpdateRepeatFiringModifier(stats, accuracy, node.anaf, firing, startTime);
 		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.IsRotatingQuickly());
 		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.machineId, stats);
-		accuracy.totalAccuracy = stats.GetBaseInaccuracy() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.__n04360111997cb68751514cc6();
+		accuracy.totalAccuracy = stats.GetBaseInaccuracy() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.GetRepeatFireInaccuracyTotalDegrees();
 		accuracy.crosshairAccuracyModifier = this.ComputeCrosshairModifier(stats, accuracy, movingInaccuracy);
 	}
 
 	private float ComputeCrosshairModifier(AimStats stats, cbt accuracy, float movingInaccuracy)
 	{
-		float total = stats.__n15535bd027ed9b2d8b4d3b31() + stats.__n04360111997cb68751514cc6() + movingInaccuracy;
+		float total = stats.__n15535bd027ed9b2d8b4d3b31() + stats.GetRepeatFireInaccuracyTotalDegrees() + movingInaccuracy;
 		if (total <= 0.0f)
 		{
 			return 0f;
 		}
 		float result = 0f;
-		result += accuracy.repeatFiringModifier * (stats.__n04360111997cb68751514cc6() / total);
+		result += accuracy.repeatFiringModifier * (stats.GetRepeatFireInaccuracyTotalDegrees() / total);
 		result += accuracy.movementAccuracyModifier * (stats.__n15535bd027ed9b2d8b4d3b31() / total);
 		return result + movingInaccuracy / total;
 	}
@@ -174,7 +174,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	private float GetMovingInaccuracy(int machineId, AimStats stats)
 	{
 		MachineNode2 machineNode;
-		if (this.GetNodesDb().QueryNode<MachineNode2>(machineId, out machineNode) && !machineNode.machine.__naae55da8a55bc9e9aae8ee6a())
+		if (this.GetNodesDb().QueryNode<MachineNode2>(machineId, out machineNode) && !machineNode.machine.IsGrounded())
 			return stats.GetBaseAirInaccuracy();
 		return 0f;
 	}
@@ -182,20 +182,20 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 	private void UpdateRepeatFiringModifier(AimStats stats, cbt accuracy, IHealthSource source, bool firing, float startTime)
 	{
 		float elapsed = Time.timeSinceLevelLoad - source.GetReadyDelay();
-		if (firing || elapsed < stats.__n72eee413516e8bfe220e08e2())
+		if (firing || elapsed < stats.GetAccuracyNonRecoverTime())
 		{
-			if (accuracy.repeatFiringModifier < 1f && stats.__nf1516f96cf7f209d2199a978() > 0f)
+			if (accuracy.repeatFiringModifier < 1f && stats.GetRepeatFireInaccuracyDecayTime() > 0f)
 			{
-				accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + Time.deltaTime / stats.__nf1516f96cf7f209d2199a978());
+				accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + Time.deltaTime / stats.GetRepeatFireInaccuracyDecayTime());
 			}
 		}
-		else if (Time.timeSinceLevelLoad - startTime > stats.__nce1febedcf473f1615886e6a() && accuracy.repeatFiringModifier > 0f && stats.GetRepeatFireInaccuracyRecoveryTime() > 0f)
+		else if (Time.timeSinceLevelLoad - startTime > stats.GetAccuracyDecayTime() && accuracy.repeatFiringModifier > 0f && stats.GetRepeatFireInaccuracyRecoveryTime() > 0f)
 		{
 			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier - Time.deltaTime / stats.GetRepeatFireInaccuracyRecoveryTime());
 		}
-		if (source.GetIsReadyToFire() && stats.__n04360111997cb68751514cc6() > 0f)
+		if (source.GetIsReadyToFire() && stats.GetRepeatFireInaccuracyTotalDegrees() > 0f)
 		{
-			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.__n34cb8f96bc951f4e3122d2d5() / stats.__n04360111997cb68751514cc6());
+			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.__n34cb8f96bc951f4e3122d2d5() / stats.GetRepeatFireInaccuracyTotalDegrees());
 		}
 	}
 

@@ -19,7 +19,7 @@ internal sealed class WeaponDefinition
         _proximityDamage = proximityDamage;
     }
 
-    public void __ne71308e5113bd63e1d8dc36c(float damageRadius)
+    public void SetDamageRadius(float damageRadius)
     {
         _damageRadius = damageRadius;
     }

@@ -196,9 +196,9 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
         var cannon = cannonsById[id];
         PlayCargoAnimation(cargo, id, cargo.GetAnimation(), true);
 
-        Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-        Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-        Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+        Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
+        Fabric.EventManager.Instance.PostEvent(cannon.acbi.GetOpenAudioEvent(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
+        Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
 
         cargo.SetActive(true);
     }
@@ -210,9 +210,9 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
             
             PlayCargoAnimation(cargo, id, cargo.GetAnimation(), false);
 
-            Fabric.EventManager.Instance.PostEvent(cannon.acbi.__n0c92dbfd5f26766bfdef0c86(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-            Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.StopSound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
-            Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.PlaySound, null, cannon.acay.__n267788e255d0e20a4fe2b995());
+            Fabric.EventManager.Instance.PostEvent(cannon.acbi.GetOpenAudioEvent(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
+            Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
+            Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
 
             cargo.SetActive(false);
         }

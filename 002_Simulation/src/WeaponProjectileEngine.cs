@@ -290,9 +290,9 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				Vector3 vector = (lockPosition - rocketTransform.position).normalized;
 				Vector3 vector2 = Vector3.Cross(rocketTransform.forward, vector) * 10f;
 				Vector3 vector3 = (vector2 - rocketEntityComponent.GetPosition()) / delta;
-				if (vector2.sqrMagnitude > rocketEntityComponent.GetPosition().sqrMagnitude && vector3.sqrMagnitude > rocketEntityComponent.__nec348be68cca44ebeee39ad1() * rocketEntityComponent.__nec348be68cca44ebeee39ad1())
+				if (vector2.sqrMagnitude > rocketEntityComponent.GetPosition().sqrMagnitude && vector3.sqrMagnitude > rocketEntityComponent.GetMaxTurnAcceleration() * rocketEntityComponent.GetMaxTurnAcceleration())
 				{
-					vector3 = vector3.normalized * rocketEntityComponent.__nec348be68cca44ebeee39ad1();
+					vector3 = vector3.normalized * rocketEntityComponent.GetMaxTurnAcceleration();
 				}
 				rocketEntityComponent.SetPosition(rocketEntityComponent.GetPosition() + vector3 * delta);
 				Vector3 vector4 = rocketEntityComponent.GetPosition().normalized;
@@ -359,7 +359,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 		Vector3 hitNormal = hitParameters.normal;
 		WeaponTargeting.ShotParams shotParams = new WeaponTargeting.ShotParams();
 		shotParams.origin = hitInfo;
-		shotParams.radius = cwbRocketEntityViewComponent.ior.__n1d97ce1d0a41f6996d482cef();
+		shotParams.radius = cwbRocketEntityViewComponent.ior.GetSplashRadius();
 		shotParams.direction = cwbRocketEntityViewComponent.iok.T.forward;
 		shotParams.rayCount = cwbRocketEntityViewComponent.iow.additionalHits;
 		shotParams.spreadAngle = cwbRocketEntityViewComponent.iow.coneAngle;

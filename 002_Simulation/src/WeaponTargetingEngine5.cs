@@ -318,7 +318,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		}
 		bool isInvisible = !toggleVisible;
 		this.visibilityData.aapa(isInvisible, this.ownMachineId, d);
-		friendGroupGameObjectEntity.weapons.__nd7ae8fd4ede8ee05d60c6a6e().Dispatch(ref this.visibilityData);
+		friendGroupGameObjectEntity.weapons.GetOnVisibilityChanged().Dispatch(ref this.visibilityData);
 		friendGroupGameObjectEntity.ownership.SetFlag(toggleVisible);
 	}
 	

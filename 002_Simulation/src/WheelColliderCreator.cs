@@ -22,7 +22,7 @@ internal sealed class WheelColliderCreator : MonoBehaviour, VehicleWheelInfo
         }
     }
 
-    bool VehicleWheelInfo.__n13ad7ca0c91fbe4f1efb3800()
+    bool VehicleWheelInfo.IsOwnedByAi()
     {
         return isOwnedByAi;
     }

@@ -17,7 +17,7 @@ internal sealed class byb : ni
         _latencyHandler = new NetworkLatencyHandler(_client, _connectionEvents);
     }
 
-    public void __n8bab67cb2c9ea05cb4b32715(string host, int port, NetworkConfig config)
+    public void Connect(string host, int port, NetworkConfig config)
     {
         _connectionEvents.SetServerAddress(host, port);
         _client.Connect(host, port);

@@ -12,7 +12,7 @@ internal interface cgj
     Vector3 __n6309eecaf282ac0f8f70e517();
     float GetRotationSpeed();
     float __n4354c4439a1f2e69050ce51d();
-    float __n2b7f28192eb0e31b6dcd6b36();
+    float GetDistortionScale();
     bool __n8f622c012b53d4954b5346d0();
     void __ne0ddd06a5c99657c82bc0414(bool value);
     float __nd5ce63456f8545125e0e3846();

@@ -4,6 +4,6 @@ internal interface cyi
     float GetLoseTargetDelay();
     float __n1863c1e00698e821d1460af5();
     float __n374c8e579f3ff4a5b6d0095d();
-    bool __n82ba00293b50d555ecd4dd41();
-    bool __nb78d1f8d57caedd34b9eac9b();
+    bool GetAutoAcquireEnabled();
+    bool GetNotifyEveryStage();
 }

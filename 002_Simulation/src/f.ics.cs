@@ -121,7 +121,7 @@ internal sealed class AutoAimEngine :
                     {
                         node.spn.__n832ce73e4b1435b1991c580d(true);
 
-                        node.spn.__n9003b59f2519911081197a21(hit.worldCenterOfMass);
+                        node.spn.SetTargetPoint(hit.worldCenterOfMass);
                     }
                     else
                     {

@@ -46,7 +46,7 @@ namespace Simulation
 			return _weaponEvent;
 		}
 
-		public Dispatcher<wa, ccp> __nd7ae8fd4ede8ee05d60c6a6e()
+		public Dispatcher<wa, ccp> GetOnVisibilityChanged()
 		{
 			return _visibilityData;
 		}

@@ -208,7 +208,7 @@ namespace Simulation.Hardware.Movement.TankTracks
 			}
 		}
 
-		public bool __n556a732226f9cc5f614298be()
+		public bool IsInputActive()
 		{
 			return _inputActive;
 		}

@@ -186,9 +186,9 @@ namespace Simulation.Hardware.Weapons.RocketLauncher
 
         float ProjectileVelocity.GetLaunchTurnSpeed() { return launchTurnSpeed; }
 
-        float ProjectileVelocity.__nec348be68cca44ebeee39ad1() { return maxTurnAcceleration; }
+        float ProjectileVelocity.GetMaxTurnAcceleration() { return maxTurnAcceleration; }
 
-        float ProjectileVelocity.__n1d97ce1d0a41f6996d482cef() { return splashRadius; }
+        float ProjectileVelocity.GetSplashRadius() { return splashRadius; }
         #endregion
 
         string INamedEntity.GetDisplayName() { return firingAudio; }

@@ -42,7 +42,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _movementInaccuracy = value;
     }
 
-    public float __n15535bd027ed9b2d8b4d3b31()
+    public float GetMovementInaccuracy()
     {
         return _movementInaccuracy;
     }
@@ -72,7 +72,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _movementInaccuracyDecayTime = value;
     }
 
-    public float __n05287f0264098711b086a38f()
+    public float GetMovementInaccuracyDecayTime()
     {
         return _movementInaccuracyDecayTime;
     }
@@ -142,7 +142,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _fireInstantAccuracyDecayDegrees = value;
     }
 
-    public float __n34cb8f96bc951f4e3122d2d5()
+    public float GetFireInstantAccuracyDecayDegrees()
     {
         return _fireInstantAccuracyDecayDegrees;
     }

@@ -9,7 +9,7 @@ internal interface AudioView
 
     int GetOwnerId();
     int playerID { get; }
-    int __n271c675347e872f04ed1e144();
+    int GetPlayerId();
     bool GetFiringPlayerId();
     int GetWeaponId();
     int GetTeam();

@@ -89,7 +89,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 		LobbyNode lobbyNode;
 		if (this.GetNodesDB().QueryNode<LobbyNode>(groupID, out lobbyNode))
 		{
-			lobbyNode.session.__nb7c857964be167423ac35a9f(Time.time);
+			lobbyNode.session.SetLastTime(Time.time);
 		}
 	}
 

@@ -152,7 +152,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         cubeTransform = inertialMoveNode.health.T;
 
         float additionalForceScale;
-        additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.__n6ca2799709ca5c8a1835ff62();
+        additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.GetMaxVelocity();
         float forceDiminishingReturn;
         forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
 
@@ -184,7 +184,7 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         UnityEngine.Rigidbody cubeRb = inertialMoveNode.drive.rb;
         float maxForce;
         UnityEngine.Transform cubeTransform = inertialMoveNode.health.T;
-        float additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.__n6ca2799709ca5c8a1835ff62();
+        float additionalForceScale = UnityEngine.Mathf.Clamp01(inertialMoveNode.state.maxCarryMass / cubeRb.mass) * inertialMoveNode.owner.GetMaxVelocity();
         float forceDiminishingReturn = EasingUtility.Evaluate(UnityEngine.Mathf.Clamp(UnityEngine.Vector3.Dot(cubeRb.velocity, cubeTransform.forward), 0f, additionalForceScale), additionalForceScale, InterpollationCurve.SharpInverseSquare);
         UnityEngine.Vector3 force2 = force.normalized;
         float sqrMagnitude = force.sqrMagnitude;

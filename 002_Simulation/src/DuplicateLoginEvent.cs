@@ -4,7 +4,7 @@ using UnityEngine;
 
 internal sealed class DuplicateLoginEvent : PhotonEventCodeBase<string>, IEventListener, IEventHandler3<string>
 {
-    public override WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba()
+    public override WebServicesEventCode GetEventCode()
     {
         return WebServicesEventCode.DuplicateLogin;
     }

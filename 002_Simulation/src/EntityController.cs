@@ -50,7 +50,7 @@ internal class EntityController : CubeEditService
         onIntUIntEvent(id, value);
     }
 
-    public void __n1c0075a2306b03e2a44ee458(int id)
+    public void RaiseEntityReleased(int id)
     {
         onEntityReleased(id);
     }

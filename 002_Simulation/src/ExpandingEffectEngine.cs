@@ -71,15 +71,15 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     static void UpdateLength(dvu node)
     {
         cgj effect = node.amyj;
-        UnityEngine.Vector3 scale = effect.__n8f1c22838037977863a770fd().localScale;
+        UnityEngine.Vector3 scale = effect.GetBeamTransform().localScale;
         scale.z = UnityEngine.Vector3.Distance(node.amyk.GetTargetPosition(), node.amyi.T.position);
 
-        effect.__n8f1c22838037977863a770fd().localScale = scale;
+        effect.GetBeamTransform().localScale = scale;
     }
 
     static void UpdateRotation(dvu node, float deltaTime)
     {
-        UnityEngine.Transform transform = node.amyj.__n8f1c22838037977863a770fd();
+        UnityEngine.Transform transform = node.amyj.GetBeamTransform();
         UnityEngine.Quaternion rotation = transform.localRotation;
         UnityEngine.Vector3 angles = rotation.eulerAngles;
 
@@ -93,11 +93,11 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     static void UpdateWidth(dvu node, float deltaTime)
     {
         cgj effect = node.amyj;
-        UnityEngine.Vector3 scale = effect.__n8f1c22838037977863a770fd().localScale;
+        UnityEngine.Vector3 scale = effect.GetBeamTransform().localScale;
         scale.x += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
         scale.y += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
 
-        effect.__n8f1c22838037977863a770fd().localScale = scale;
+        effect.GetBeamTransform().localScale = scale;
     }
 
     void UpdateDistortion(dvu node)
@@ -150,12 +150,12 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         node.amyj.GetMaterial().SetFloat(ObfuscatedStrings.GetString(1517137123), 0);
         node.amyj.SetFadeProgress(0);
 
-        node.amyj.__n8f1c22838037977863a770fd().localScale = node.amyj.__n6309eecaf282ac0f8f70e517();
-        UnityEngine.Quaternion rotation = node.amyj.__n8f1c22838037977863a770fd().localRotation;
+        node.amyj.GetBeamTransform().localScale = node.amyj.GetInitialScale();
+        UnityEngine.Quaternion rotation = node.amyj.GetBeamTransform().localRotation;
         UnityEngine.Vector3 angles = rotation.eulerAngles;
         angles.z = 0;
         rotation.eulerAngles = angles;
-        node.amyj.__n8f1c22838037977863a770fd().localRotation = rotation;
+        node.amyj.GetBeamTransform().localRotation = rotation;
 
         node.amyj.GetTrailRenderer().time = node.amyj.GetBaseTrailTime();
     }
@@ -165,7 +165,7 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
         cgj effect = node.amyj;
         effect.__nd1a4cc2fd28bf9b20c5a0911().SetActive(false);
         effect.__n2b19a132e05c0867a4e845dd().SetActive(false);
-        effect.__ne0ddd06a5c99657c82bc0414(true);
+        effect.SetFadeEnabled(true);
 
         effect.GetTrailRenderer().time = effect.GetBaseTrailTime() * effect.GetTrailTimeMultiplier();
     }

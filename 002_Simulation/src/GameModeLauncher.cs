@@ -26,7 +26,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    void ITeamDeathMatchHandler.__ne4a902a95645c6fb8da81f18() {
+    void ITeamDeathMatchHandler.StartTeamDeathMatch() {
         if (this.IsOnPlanetDialogue() && this.teamDeathMatchAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.SetGameMode(GameModeType.TeamDeathMatch);
             this.sessionState.ShowScreen(GuiScreens.BattleCountdown);

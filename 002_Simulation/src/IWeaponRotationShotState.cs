@@ -1,5 +1,5 @@
 internal interface IWeaponRotationShotState
 {
-    float __nf206f898dfa769435522d860();
+    float GetRotationVelocity();
     bool IsRotatingQuickly();
 }

@@ -80,7 +80,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is ITeamDeathMatchHandler)
         {
-            _teamDeathMatchRequested += (handler as ITeamDeathMatchHandler).__ne4a902a95645c6fb8da81f18;
+            _teamDeathMatchRequested += (handler as ITeamDeathMatchHandler).StartTeamDeathMatch;
         }
         if (handler is IShortcutMenuHandler)
         {
@@ -128,7 +128,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is ITeamDeathMatchHandler)
         {
-            _teamDeathMatchRequested -= (handler as ITeamDeathMatchHandler).__ne4a902a95645c6fb8da81f18;
+            _teamDeathMatchRequested -= (handler as ITeamDeathMatchHandler).StartTeamDeathMatch;
         }
         if (handler is IShortcutMenuHandler)
         {

@@ -222,7 +222,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
 
         weaponNodes[node.ID] = node;
         machineId = node.mtg.GetOwnerPlayerId();
-        playerId = node.mtg.__n271c675347e872f04ed1e144();
+        playerId = node.mtg.GetPlayerId();
         List<aff> nodes;
         if (!nodesByDescriptor.TryGetValue(node.mti.itemDescriptor, out nodes))
         {
@@ -616,7 +616,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         aff node = nodes[0];
         cyi settings = node.mtf;
         maxRange = node.mth.maxRange;
-        lockTime = settings.__ned19b16bff53ba5bc589e283();
+        lockTime = settings.GetLockTime();
         loseTargetDelay = settings.GetLoseTargetDelay();
         minAimDot = settings.__n1863c1e00698e821d1460af5();
         lockHoldDuration = settings.__n374c8e579f3ff4a5b6d0095d();

@@ -24,7 +24,7 @@ internal sealed class MachineDataRequest : ConnectionRequestBase<MachineMovement
 		this.done = value;
 	}
 
-	public void __nd93c22c656cade09a74ff441()
+	public void ClearCachedMachineId()
 	{
 		GameStaticState.HashKeys = null;
 	}

@@ -7,7 +7,7 @@ internal sealed class MaintenanceModeEvent : PhotonEventCodeBase<String>, IEvent
 {
     private const byte TimeRemainParameter = 19;
 
-    public override WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba()
+    public override WebServicesEventCode GetEventCode()
     {
         return WebServicesEventCode.MaintenanceMode;
     }

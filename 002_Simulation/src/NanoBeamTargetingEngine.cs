@@ -113,7 +113,7 @@ internal sealed class NanoBeamTargetingEngine : Svelto.ECS.IEngine, Svelto.ECS.I
 
     private bool IsTargetInBeam(ComponentsNode2 node) {
         Vector3 origin = node.weapons.GetWeaponTransforms()[0].position;
-        Vector3 direction = node.stats.__ne7d57ad80688119194702ba2() - origin;
+        Vector3 direction = node.stats.GetLastKnownTargetPos() - origin;
         TargetRaycaster.TargetRay ray = new TargetRaycaster.TargetRay();
         ray.Origin = origin;
         ray.Direction = direction;

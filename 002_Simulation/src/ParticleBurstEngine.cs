@@ -98,7 +98,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 		}
 		int perRingStep = Mathf.CeilToInt(((float)particleCount - 1f) / (float)ringWeightSum);
 		int perRing = perRingStep;
-		ParticleSystem particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[0];
+		ParticleSystem particleSystem = node.spawnPointComponent.GetParticleSystems()[0];
 		particleSystem.transform.forward = transform.forward;
 		particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
 		node.spawnStateComponent.GetParticleDirections().Add(transform.forward);
@@ -112,7 +112,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 				rollAngle *= k;
 				vector = Quaternion.AngleAxis((float)rollAngle, transform.forward) * vector;
 				int index = particleCount - remaining + k;
-				particleSystem = node.spawnPointComponent.__nc4575a121513a5d4c62e8d38()[index];
+				particleSystem = node.spawnPointComponent.GetParticleSystems()[index];
 				particleSystem.transform.forward = vector;
 				particleSystem.startLifetime = maxRange / particleSystem.startSpeed;
 				node.spawnStateComponent.GetParticleDirections().Add(vector);

@@ -7,7 +7,7 @@ using Svelto.Tasks;
 
 abstract class PhotonEventCodeBase<T> : WeakActionBroadcaster<T>
 {
-    public abstract WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba();
+    public abstract WebServicesEventCode GetEventCode();
 
     protected PhotonEventCodeBase()
     {
@@ -15,7 +15,7 @@ abstract class PhotonEventCodeBase<T> : WeakActionBroadcaster<T>
 
     public override int GetPriority()
     {
-        return (byte) this.__n2038ec41ebec3c0bb8e4aeba();
+        return (byte) this.GetEventCode();
     }
 }
 

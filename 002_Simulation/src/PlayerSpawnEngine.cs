@@ -240,7 +240,7 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
     continue;
    }
    System.Random random = this.pathRandom;
-   Simulation.SinglePlayer.PathNode[] pathNodes = dataNode.Data.__n75217a532eb392d562b40670();
+   Simulation.SinglePlayer.PathNode[] pathNodes = dataNode.Data.GetPathNodes();
    int index = random.Next(0, pathNodes.Length);
    Simulation.SinglePlayer.PathNode pathNode = pathNodes[index];
    return pathNode;

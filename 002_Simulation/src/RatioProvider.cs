@@ -5,7 +5,7 @@ internal abstract class RatioProvider : AltimeterTracker
 {
 	protected abstract float Ratio();
 
-	public void __n2bc95fc779c14bcf1ae0e4c3(Rigidbody rigidbody, ITicker ticker)
+	public void Setup(Rigidbody rigidbody, ITicker ticker)
 	{
 		Initialize(rigidbody, Ratio(), ticker);
 	}

@@ -21,7 +21,7 @@ internal sealed class ReleaseEntityCommand : ICommand, IInjectableCommand<int>
     public void Execute()
     {
         EntityController target_robot = EntityRegistry as EntityController;
-        target_robot.__n1c0075a2306b03e2a44ee458(target_id);
+        target_robot.RaiseEntityReleased(target_id);
 
         EntityPool.ReportProgress(target_id, 0);
     }

@@ -1141,7 +1141,7 @@ internal sealed class DevMessageEvent : PhotonEventCodeBase<string>, IEventListe
 	{
 	}
 
-	public override Services.Web.Photon.WebServicesEventCode __n2038ec41ebec3c0bb8e4aeba()
+	public override Services.Web.Photon.WebServicesEventCode GetEventCode()
 	{
 		return Services.Web.Photon.WebServicesEventCode.DevMessage;
 	}

@@ -88,7 +88,7 @@ internal sealed class RemoteMotionPredictor : TimedEffect
         resetPending = false;
     }
 
-    public void __n4a2c88a46f35206dca2c054c()
+    public void RequestReset()
     {
         resetPending = true;
     }

@@ -71,7 +71,7 @@ internal sealed class ServiceWiring : IStartable
 
 	public void OnStopRequested()
 	{
-		this.localSource.__n5f3c341e9665dd2625fa6a3c();
+		this.localSource.Disconnect();
 	}
 
 	private ConnectionDispatcher commandDispatcher;

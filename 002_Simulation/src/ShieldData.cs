@@ -5,6 +5,6 @@ internal interface ShieldData
     HitPoint[] GetHitPoints();
     void SetHits(HitPoint[] hits);
     void SetHitCount(int count);
-    int __n889d1f799d746fa0c67c14a9();
+    int GetMaxHits();
     Dispatcher<ShieldData, int> HitsChanged();
 }

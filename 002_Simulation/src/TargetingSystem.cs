@@ -180,8 +180,8 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
         bddEnvironment.Tag = node.Health.IsOnLocalTeam() ? TargetRaycaster.SecondaryTag : TargetRaycaster.PrimaryTag;
         bddEnvironment.Team = node.Health.GetOwnerPlayerId();
         bddEnvironment.SkipShields = node.Health.__n9bea847788131185a4183c9c();
-        targets = new HitPoint[node.Stats.__n889d1f799d746fa0c67c14a9()];
-        return TargetRaycaster.FindTarget(ref bddCylinder, ref bddEnvironment, targets, out count, node.Stats.__n889d1f799d746fa0c67c14a9());
+        targets = new HitPoint[node.Stats.GetMaxHits()];
+        return TargetRaycaster.FindTarget(ref bddCylinder, ref bddEnvironment, targets, out count, node.Stats.GetMaxHits());
     }
 
     private TargetRaycaster.TargetRay BuildRay(Vector3 start, Vector3 end, out Vector3 direction, out float distance)
@@ -251,7 +251,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
             {
                 Quaternion rotation2 = Quaternion.LookRotation(target.normal);
                 DispatchHitWithoutBeam(ref target, rotation2, targetType, node);
-                shotState.Configure(node.Health.__n271c675347e872f04ed1e144(), node.Input.itemDescriptor, target.point, target.normal, true, target.HitsSelf || target.HitsAllyStructure || target.HitsAlly, DamageProfile.GetElapsedSeconds(), targetType);
+                shotState.Configure(node.Health.GetPlayerId(), node.Input.itemDescriptor, target.point, target.normal, true, target.HitsSelf || target.HitsAllyStructure || target.HitsAlly, DamageProfile.GetElapsedSeconds(), targetType);
                 fireMissCommand.Inject(shotState).Execute();
             }
         }

@@ -21,7 +21,7 @@ internal interface TurretAimState
     void SetRotationSpeedLimited(bool limited);
     void SetItemType(ItemCategory itemType);
     void SetItemSize(ItemSize itemSize);
-    Vector3 __ne7d57ad80688119194702ba2();
+    Vector3 GetLastKnownTargetPos();
     bool IsRotationAvoidingCollision();
     Vector3 GetAvoidingTargetPos();
     void SetLastKnownTargetPos(Vector3 position);

@@ -138,22 +138,22 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		cbt accuracy = node.anab;
 		this.UpdateVelocities(node.anac, node.anad.T);
 		this.UpdateRepeatFiringModifier(stats, accuracy, node.anaf, firing, startTime);
-		this.UpdateMovementModifier(stats, accuracy, node.anac.__n936bb8738dd8146b07d7c4c4(), node.anae.__nf206f898dfa769435522d860(), node.anae.IsRotatingQuickly());
+		this.UpdateMovementModifier(stats, accuracy, node.anac.GetLinearVelocity(), node.anae.GetRotationVelocity(), node.anae.IsRotatingQuickly());
 		float movingInaccuracy = this.GetMovingInaccuracy(node.anag.machineId, stats);
-		accuracy.totalAccuracy = stats.GetBaseInaccuracy() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.__n15535bd027ed9b2d8b4d3b31() + accuracy.repeatFiringModifier * stats.GetRepeatFireInaccuracyTotalDegrees();
+		accuracy.totalAccuracy = stats.GetBaseInaccuracy() + movingInaccuracy + accuracy.movementAccuracyModifier * stats.GetMovementInaccuracy() + accuracy.repeatFiringModifier * stats.GetRepeatFireInaccuracyTotalDegrees();
 		accuracy.crosshairAccuracyModifier = this.ComputeCrosshairModifier(stats, accuracy, movingInaccuracy);
 	}
 
 	private float ComputeCrosshairModifier(AimStats stats, cbt accuracy, float movingInaccuracy)
 	{
-		float total = stats.__n15535bd027ed9b2d8b4d3b31() + stats.GetRepeatFireInaccuracyTotalDegrees() + movingInaccuracy;
+		float total = stats.GetMovementInaccuracy() + stats.GetRepeatFireInaccuracyTotalDegrees() + movingInaccuracy;
 		if (total <= 0.0f)
 		{
 			return 0f;
 		}
 		float result = 0f;
 		result += accuracy.repeatFiringModifier * (stats.GetRepeatFireInaccuracyTotalDegrees() / total);
-		result += accuracy.movementAccuracyModifier * (stats.__n15535bd027ed9b2d8b4d3b31() / total);
+		result += accuracy.movementAccuracyModifier * (stats.GetMovementInaccuracy() / total);
 		return result + movingInaccuracy / total;
 	}
 
@@ -195,7 +195,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		}
 		if (source.GetIsReadyToFire() && stats.GetRepeatFireInaccuracyTotalDegrees() > 0f)
 		{
-			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.__n34cb8f96bc951f4e3122d2d5() / stats.GetRepeatFireInaccuracyTotalDegrees());
+			accuracy.repeatFiringModifier = Mathf.Clamp01(accuracy.repeatFiringModifier + stats.GetFireInstantAccuracyDecayDegrees() / stats.GetRepeatFireInaccuracyTotalDegrees());
 		}
 	}
 
@@ -206,9 +206,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		bool increase = false;
 		if (sqrMagnitude > stats.GetMovementMaxThresholdSpeed() * stats.GetMovementMaxThresholdSpeed())
 		{
-			if (stats.__n05287f0264098711b086a38f() > 0f)
+			if (stats.GetMovementInaccuracyDecayTime() > 0f)
 			{
-				step = Mathf.Max(step, Time.deltaTime / stats.__n05287f0264098711b086a38f());
+				step = Mathf.Max(step, Time.deltaTime / stats.GetMovementInaccuracyDecayTime());
 				increase = true;
 			}
 			else
@@ -217,13 +217,13 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 				increase = false;
 			}
 		}
-		else if (sqrMagnitude > stats.GetMovementMinThresholdSpeed() * stats.GetMovementMinThresholdSpeed() && stats.__n05287f0264098711b086a38f() > 0f)
+		else if (sqrMagnitude > stats.GetMovementMinThresholdSpeed() * stats.GetMovementMinThresholdSpeed() && stats.GetMovementInaccuracyDecayTime() > 0f)
 		{
 			float magnitude = velocity.magnitude;
 			float target = (magnitude - stats.GetMovementMinThresholdSpeed()) / (stats.GetMovementMaxThresholdSpeed() - stats.GetMovementMinThresholdSpeed());
 			if (accuracy.movementAccuracyModifier < target)
 			{
-				step = Mathf.Max(step, Time.deltaTime / stats.__n05287f0264098711b086a38f());
+				step = Mathf.Max(step, Time.deltaTime / stats.GetMovementInaccuracyDecayTime());
 				increase = true;
 			}
 			else
@@ -265,7 +265,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		Vector3 positionDelta = transform.position - velocities.GetLastPosition();
 		velocities.SetPreviousPosition(transform.position);
 		Vector3 linearVelocity = positionDelta * inverseDelta;
-		velocities.__ne4c160affe67d7e249f906a1(velocities.__n936bb8738dd8146b07d7c4c4() * 0.5f + linearVelocity * 0.5f);
+		velocities.__ne4c160affe67d7e249f906a1(velocities.GetLinearVelocity() * 0.5f + linearVelocity * 0.5f);
 		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.__n638b53dd039efbbc09f4fb9f();
 		velocities.SetLastRotation(transform.rotation.eulerAngles);
 		for (int i = 0; i < 3; i++)

@@ -255,13 +255,13 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				rocketEntityStateComponent.SetIsLocked(false);
 				AudioView cwbWeaponConfigComponent = cwbRocketEntityViewComponent.ion;
 				ProjectileMotion cwbMovementRocketEntityComponent = cwbRocketEntityViewComponent.iol;
-				Vector3 vector = Targets.GetRigidbody(TargetType.Player, cwbWeaponConfigComponent.__n271c675347e872f04ed1e144()).velocity;
+				Vector3 vector = Targets.GetRigidbody(TargetType.Player, cwbWeaponConfigComponent.GetPlayerId()).velocity;
 				cwbMovementRocketEntityComponent.SetTargetPosition(cwbMovementRocketEntityComponent.GetTargetPosition() + num * vector);
 				transform.position = cwbMovementRocketEntityComponent.GetTargetPosition();
 				rocketEntityComponent.SetPosition(Vector3.zero);
 				if (cwbRocketEntityViewComponent.iot.GetIsTargetLocked() && rocketEntityComponent.GetLaunchTurnSpeed() > 0f && ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 				{
-					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
+					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
 					Vector3 vector2 = (lockPosition - transform.position).normalized;
 					Vector3 vector3 = Vector3.Cross(transform.forward, vector2) * 10f * 3f;
 					rocketEntityComponent.SetPosition(vector3);
@@ -286,7 +286,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			if (ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 			{
 				ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
-				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.__n0efdccf839069213c1581cd4());
+				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
 				Vector3 vector = (lockPosition - rocketTransform.position).normalized;
 				Vector3 vector2 = Vector3.Cross(rocketTransform.forward, vector) * 10f;
 				Vector3 vector3 = (vector2 - rocketEntityComponent.GetPosition()) / delta;
@@ -438,7 +438,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			Rigidbody body = Targets.GetRigidbody(targetType, _hitTargets[0].targetId);
 			Vector3 airUnitLocalImpactPosition = GridConversion.GetWorldPositionFromBody(_hitTargets[0].cell, body, targetType);
 			Vector3 playerRelativeImpactPosition = airUnitHit.point - airUnitLocalImpactPosition;
-			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144(), playerRelativeImpactPosition, airUnitHit.normal, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
+			_shotMessage.Initialize(cwbRocketEntityViewComponent.ion.GetPlayerId(), playerRelativeImpactPosition, airUnitHit.normal, cwbRocketEntityViewComponent.iov.itemDescriptor, _hitTargets, RandomProvider.GetElapsedSeconds(), 0);
 			ExecuteFireCommand(targetType, _shotMessage);
 		}
 	}
@@ -502,7 +502,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 	}
 	private void SendMissMessage(ProjectileNode cwbRocketEntityViewComponent, Vector3 rocketPosition, Vector3 rocketRotation, bool hasHasHitTerrain, bool hasBeenCollateral, TargetType targetType)
 	{
-		int shooterId = cwbRocketEntityViewComponent.ion.__n271c675347e872f04ed1e144();
+		int shooterId = cwbRocketEntityViewComponent.ion.GetPlayerId();
 		ItemDescriptor itemDescriptor = cwbRocketEntityViewComponent.iov.itemDescriptor;
 		float time = RandomProvider.GetElapsedSeconds();
 		_shotState.Assign(shooterId, itemDescriptor, rocketPosition, rocketRotation, hasHasHitTerrain, hasBeenCollateral, time, targetType);

@@ -225,11 +225,11 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		{
 			if (groupVisible)
 			{
-				this.MaterialService.pnt(machine.audio.__nae7d16d5235625ca9b4c499b(), value);
+				this.MaterialService.pnt(machine.audio.GetRenderers(), value);
 			}
 			else
 			{
-				this.MaterialService.pns(machine.audio.__nae7d16d5235625ca9b4c499b(), value, this.remoteMaterialSetter);
+				this.MaterialService.pns(machine.audio.GetRenderers(), value, this.remoteMaterialSetter);
 			}
 			machine.ownership.SetFlag(groupVisible);
 			FasterReadOnlyListCast<INode, EntityNode> list = this.GetNodesDB().QueryNodes<EntityNode>();
@@ -295,12 +295,12 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 		if (toggleVisible)
 		{
 			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastVisible, this.networkData);
-			this.MaterialService.pnt(friendGroupGameObjectEntity.audio.__nae7d16d5235625ca9b4c499b(), this.ownMachineId);
+			this.MaterialService.pnt(friendGroupGameObjectEntity.audio.GetRenderers(), this.ownMachineId);
 		}
 		else
 		{
 			this.NetworkEvents.SendEvent(NetworkEvent.BroadcastInvisible, this.networkData);
-			this.MaterialService.pns(friendGroupGameObjectEntity.audio.__nae7d16d5235625ca9b4c499b(), this.ownMachineId, this.ownMaterialSetter);
+			this.MaterialService.pns(friendGroupGameObjectEntity.audio.GetRenderers(), this.ownMachineId, this.ownMaterialSetter);
 		}
 		float d = 0f;
 		FasterReadOnlyListCast<INode, EntityNode> list = this.GetNodesDB().QueryNodes<EntityNode>();
@@ -330,7 +330,7 @@ internal sealed class WeaponTargetingEngine5 : IWaitForFrameworkDestruction, IEn
 			EntityNode entity = list[i];
 			if (entity.StateComponent.machineId == friendId)
 			{
-				Material sourceMaterial = entity.RenderComponent.__n5776ba23ed6eb39c2a8869b0();
+				Material sourceMaterial = entity.RenderComponent.GetOwnInvisibilityMaterial();
 				playerMaterial.shader = sourceMaterial.shader;
 				CopyMaterialProperties(playerMaterial, sourceMaterial);
 				break;

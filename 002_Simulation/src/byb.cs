@@ -23,7 +23,7 @@ internal sealed class byb : ni
         _client.Connect(host, port);
     }
 
-    public void __n5f3c341e9665dd2625fa6a3c()
+    public void Disconnect()
     {
         if (_client != null && _client.isConnected)
         {

@@ -5,16 +5,16 @@ internal interface cgj
     int frameCount { get; set; }
 
     TrailRenderer GetTrailRenderer();
-    Transform __n8f1c22838037977863a770fd();
+    Transform GetBeamTransform();
     Material GetMaterial();
     GameObject __nd1a4cc2fd28bf9b20c5a0911();
     GameObject __n2b19a132e05c0867a4e845dd();
-    Vector3 __n6309eecaf282ac0f8f70e517();
+    Vector3 GetInitialScale();
     float GetRotationSpeed();
     float __n4354c4439a1f2e69050ce51d();
     float GetDistortionScale();
     bool __n8f622c012b53d4954b5346d0();
-    void __ne0ddd06a5c99657c82bc0414(bool value);
+    void SetFadeEnabled(bool value);
     float __nd5ce63456f8545125e0e3846();
     float GetFadeProgress();
     void SetFadeProgress(float value);

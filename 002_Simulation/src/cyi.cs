@@ -1,6 +1,6 @@
 internal interface cyi
 {
-    float __ned19b16bff53ba5bc589e283();
+    float GetLockTime();
     float GetLoseTargetDelay();
     float __n1863c1e00698e821d1460af5();
     float __n374c8e579f3ff4a5b6d0095d();

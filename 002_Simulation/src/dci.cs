@@ -4,7 +4,7 @@ internal interface dci
 {
     Vector3 GetLastPosition();
     void SetPreviousPosition(Vector3 position);
-    Vector3 __n936bb8738dd8146b07d7c4c4();
+    Vector3 GetLinearVelocity();
     void __ne4c160affe67d7e249f906a1(Vector3 velocity);
     Vector3 __n638b53dd039efbbc09f4fb9f();
     void SetLastRotation(Vector3 rotation);

@@ -50,7 +50,7 @@ internal sealed class AutoAimEngine :
 			{
 				_aimNodes.Add(node.ID, node);
 				
-				_localPlayerId = node.spk.__n271c675347e872f04ed1e144();
+				_localPlayerId = node.spk.GetPlayerId();
 			}
 		}
 		else
@@ -119,18 +119,18 @@ internal sealed class AutoAimEngine :
                     
                     if (hit != null)
                     {
-                        node.spn.__n832ce73e4b1435b1991c580d(true);
+                        node.spn.SetHasTarget(true);
 
                         node.spn.SetTargetPoint(hit.worldCenterOfMass);
                     }
                     else
                     {
-                        node.spn.__n832ce73e4b1435b1991c580d(false);
+                        node.spn.SetHasTarget(false);
                     }
                 }
                 else
                 {
-                    node.spn.__n832ce73e4b1435b1991c580d(false);
+                    node.spn.SetHasTarget(false);
                 }
             }
 

@@ -136,7 +136,7 @@ internal sealed class AIBotSpawner : IInjectionListener
             BuildBotEntity(botInterface, botInputSystem, botNameComponent);
 
             HalfRatioProvider botHelperSystem = new HalfRatioProvider();
-            botHelperSystem.__n2bc95fc779c14bcf1ae0e4c3(bot.Rigidbody, Ticker);
+            botHelperSystem.Setup(bot.Rigidbody, Ticker);
 
             BotTeleportAway deathSystem = new BotTeleportAway();
             deathSystem.pwg(bot.Rigidbody.gameObject, Ticker, NavigationService);

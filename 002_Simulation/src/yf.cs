@@ -2,5 +2,5 @@ internal interface yf
 {
     int GetOwnTeamId();
 
-    Simulation.SinglePlayer.PathNode[] __n75217a532eb392d562b40670();
+    Simulation.SinglePlayer.PathNode[] GetPathNodes();
 }

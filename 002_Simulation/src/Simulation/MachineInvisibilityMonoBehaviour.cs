@@ -51,7 +51,7 @@ namespace Simulation
 			return _visibilityData;
 		}
 
-		public Renderer[] __nae7d16d5235625ca9b4c499b()
+		public Renderer[] GetRenderers()
 		{
 			if (_renderers == null)
 				_renderers = GetComponentsInChildren<Renderer>(true);

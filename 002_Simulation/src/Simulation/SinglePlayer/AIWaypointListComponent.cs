@@ -37,7 +37,7 @@ namespace Simulation.SinglePlayer
             return _ownTeamId;
         }
 
-        PathNode[] yf.__n75217a532eb392d562b40670()
+        PathNode[] yf.GetPathNodes()
         {
             return ((IAIWaypointList)this).nodes;
         }

@@ -49,7 +49,7 @@ namespace Simulation.Hardware.Movement.Rotors
 			return _rb;
 		}
 
-		public float __n6ca2799709ca5c8a1835ff62()
+		public float GetMaxVelocity()
 		{
 			return _maxVelocity;
 		}

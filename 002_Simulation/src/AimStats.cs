@@ -92,7 +92,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _quickRotationInaccuracyDecayTime = value;
     }
 
-    public float __ned4dce04898dd96187b75cde()
+    public float GetQuickRotationInaccuracyDecayTime()
     {
         return _quickRotationInaccuracyDecayTime;
     }
@@ -102,7 +102,7 @@ internal sealed class AimStats : UnityEngine.MonoBehaviour
         _movementInaccuracyRecoveryTime = value;
     }
 
-    public float __nf35d41f3022ade17ebecf731()
+    public float GetMovementInaccuracyRecoveryTime()
     {
         return _movementInaccuracyRecoveryTime;
     }

@@ -1,5 +1,5 @@
 internal interface AnimationData
 {
-    bool __n27433e860171f6ef180783a5();
+    bool GetHasHit();
     void SetHasHit(bool value);
 }

@@ -21,7 +21,7 @@ internal interface AudioView
     bool IsPredicted();
     bool IsOnLocalTeam();
     bool __n8b995c88f7907b4ef0b39d6e();
-    bool __n89a90f37b6e967ef26a58ee2();
+    bool IsOwnedByLocalPlayer();
     bool SkipsShields();
     bool __n9bea847788131185a4183c9c();
     bool IsActive();

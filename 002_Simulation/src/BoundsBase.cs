@@ -13,7 +13,7 @@ internal abstract class BoundsBase
         return Vector3.zero;
     }
 
-    public virtual Vector3 __n9449f4cf6b1ada7b6941b5ff()
+    public virtual Vector3 GetCenterOffset()
     {
         ColliderBounds2 box = this as ColliderBounds2;
         if (box != null)

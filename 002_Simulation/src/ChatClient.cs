@@ -21,7 +21,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
 
     public void SubscribeStatusChanged(EventHandler events)
     {
-        if (this.__nc565a4e8adb5f290b5789a2c())
+        if (this.IsConnectedOrConnecting())
         {
             throw new Exception(ObfuscatedStrings.GetString(1517073939));
         }
@@ -37,7 +37,7 @@ internal sealed class ChatClient : IEventBus, IMessageRegistry
 
     public bool HasActiveSession()
     {
-        return this.__nc565a4e8adb5f290b5789a2c();
+        return this.IsConnectedOrConnecting();
     }
 
     public override void OnEvent(EventData eventData)

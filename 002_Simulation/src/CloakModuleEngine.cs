@@ -83,7 +83,7 @@ internal sealed class CloakModuleEngine : IEngine, INodesEngine, IQueryableNodeE
 	private void ActivateCloak(ciy itemNode)
 	{
 		int num = itemNode.ID;
-		itemNode.acbq.__naf48c040d3d5724a2b1b2aa4().Dispatch(ref num);
+		itemNode.acbq.GetOnActivated().Dispatch(ref num);
 		ItemDescriptor itemDescriptor = itemNode.acbn.itemDescriptor;
 		int groupID = EntityGroupMapper.GetGroupId(itemDescriptor.itemCategory, itemDescriptor.itemSize);
 		LobbyNode lobbyNode;

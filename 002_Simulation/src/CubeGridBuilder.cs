@@ -248,7 +248,7 @@ internal sealed class CubeGridBuilder
 			}
 			if (!block.loa)
 			{
-				b += colliderInfo.uoh.__n9449f4cf6b1ada7b6941b5ff() * colliderInfo.uoh.GetSize().magnitude;
+				b += colliderInfo.uoh.GetCenterOffset() * colliderInfo.uoh.GetSize().magnitude;
 			}
 		}
 		if (!block.loa)

@@ -335,11 +335,11 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         eu strafeInputNode;
         if (inertialMoveNode.ammunition.GetStrafeDirection() == CubeFace.Left) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeLeft);
+            strafeInputNode.SetInputActive(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeLeft);
         }
         if (inertialMoveNode.ammunition.GetStrafeDirection() == CubeFace.Right) {
             strafeInputNode = inertialMoveNode.visibility;
-            strafeInputNode.__n6cdf314c991c26305d54c1b3(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeRight);
+            strafeInputNode.SetInputActive(strafeInputNode.IsInputActive() | inertialMoveNode.weaponData.GetCubeInput().StrafeRight);
         }
     }
 
@@ -348,35 +348,35 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         switch (cubeFace2) {
             case CubeFace.Up: {
                 if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
-                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Up);
+                    inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Up);
                 }
 
                 break;
             }
             case CubeFace.Down: {
                 if (shouldApplyTransform || this.SteeringState.CanRotateCamera()) {
-                    inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Down);
+                    inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Down);
                 }
 
                 break;
             }
 
             case CubeFace.Front: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Forward);
+                inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Forward);
                 break;
             }
 
             case CubeFace.Back: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Back);
+                inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Back);
                 break;
             }
 
             case CubeFace.Right: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Right);
+                inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Right);
                 break;
             }
             case CubeFace.Left: {
-                inertialMoveNode.visibility.__n6cdf314c991c26305d54c1b3(inertialMoveNode.weaponData.GetCubeInput().Left);
+                inertialMoveNode.visibility.SetInputActive(inertialMoveNode.weaponData.GetCubeInput().Left);
                 break;
             }
         }
@@ -389,14 +389,14 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
             ps = inertialMoveNode.activation.GetParticleSystems()[i];
             if (ps != null) {
                 if (!this.SteeringState.IsFollowingTarget() && !inertialMoveNode.visibility.IsInputActive() || (this.SteeringState.IsFollowingTarget() && !inertialMoveNode.effects.forceApplied || (!inertialMoveNode.transform.isEnabled || inertialMoveNode.cooldown.value))) {
-                    if (inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                    if (inertialMoveNode.activation.GetPlayingStates()[i]) {
                         ps.Stop();
-                        inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+                        inertialMoveNode.activation.GetPlayingStates()[i] = false;
                     }
                 } else {
-                    if (!inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
+                    if (!inertialMoveNode.activation.GetPlayingStates()[i]) {
                         ps.Play();
-                        inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = true;
+                        inertialMoveNode.activation.GetPlayingStates()[i] = true;
                     }
                 }
             }
@@ -408,9 +408,9 @@ internal sealed class CubeMovementEngine : Svelto.ECS.IEngine, Svelto.ECS.IQuery
         for (i = 0; i < inertialMoveNode.activation.GetParticleSystems().Length; i++) {
             UnityEngine.ParticleSystem ps;
             ps = inertialMoveNode.activation.GetParticleSystems()[i];
-            if (ps != null && inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i]) {
+            if (ps != null && inertialMoveNode.activation.GetPlayingStates()[i]) {
                 ps.Stop();
-                inertialMoveNode.activation.__nddd68ba560e0989b9c3bcf2c()[i] = false;
+                inertialMoveNode.activation.GetPlayingStates()[i] = false;
             }
         }
     }

@@ -166,7 +166,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
             _shieldImpact = node.animation.GetSecondObject();
         }
 
-        _genericImpact = node.audio.__n094b9b1a56a1447f1e5703db();
+        _genericImpact = node.audio.GetEffectPrefab();
         _directImpact = node.effects.GetImpactSelfPrefab();
 
         Pool.Preallocate(_defaultImpact.name, 1, _createDefaultImpact);
@@ -246,7 +246,7 @@ internal sealed class EffectPresenter : IWaitForFrameworkDestruction, IEngine, I
     {
         BattleEntityNode capsule = _nodes[intentStruct.Item];
 
-        UnityEngine.GameObject go = capsule.audio.__n094b9b1a56a1447f1e5703db();
+        UnityEngine.GameObject go = capsule.audio.GetEffectPrefab();
         PlaceImpact(UseGenericImpact(go), intentStruct.Position, intentStruct.Direction);
 
         PlaySound(capsule.audio.GetAudioEvent(), intentStruct.Position);

@@ -94,8 +94,8 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     {
         cgj effect = node.amyj;
         UnityEngine.Vector3 scale = effect.GetBeamTransform().localScale;
-        scale.x += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
-        scale.y += node.amyj.__n4354c4439a1f2e69050ce51d() * deltaTime;
+        scale.x += node.amyj.GetWidthGrowthRate() * deltaTime;
+        scale.y += node.amyj.GetWidthGrowthRate() * deltaTime;
 
         effect.GetBeamTransform().localScale = scale;
     }
@@ -110,11 +110,11 @@ internal sealed class ExpandingEffectEngine : Svelto.ECS.IEngine, Svelto.ECS.INo
     {
         cgj effect = node.amyj;
 
-        if (effect.__n8f622c012b53d4954b5346d0())
+        if (effect.GetFadeEnabled())
         {
             float elapsed = UnityEngine.Time.timeSinceLevelLoad - node.amym.launchTime;
             
-            if (elapsed > effect.__nd5ce63456f8545125e0e3846())
+            if (elapsed > effect.GetFadeDelay())
             {
                 if (effect.GetFadeProgress() < 1)
                 {

@@ -33,7 +33,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    void IShortcutMenuHandler.__n4b5f1708e9eb9a3a90ad3a8c() {
+    void IShortcutMenuHandler.EnterBuildMode() {
         if (this.sessionState.IsInGarage()) {
             if (this.sessionState.GetShortCutMode() == ShortCutMode.AllShortCuts || this.sessionState.GetShortCutMode() == ShortCutMode.OnlyGUINoSwitching) {
                 LobbyRoomOptions options = new LobbyRoomOptions(ObfuscatedStrings.GetString(1517081315), true);
@@ -49,7 +49,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         }
     }
 
-    void IShortcutsHandler.__ne8e6216a691979e41f5033aa() {
+    void IShortcutsHandler.JoinBrawl() {
         if (this.IsOnPlanetDialogue()) {
             this.commandBuilder.Build<JoinBrawlCommand>().Execute();
         }
@@ -59,7 +59,7 @@ internal sealed class GameModeLauncher : Svelto.ES.Legacy.IComponent, IEditingHa
         return (this.sessionState.GetCurrentScreen() == GuiScreens.EnterPlanetDialogue);
     }
 
-    public void __n820701200139249aa257af5d() {
+    public void StartNormalGame() {
         if (this.IsOnPlanetDialogue() && this.normalAvailability.GetAvailability() == GameModeAvailabilityState.Enabled) {
             this.gameModeSelector.SetGameMode(GameModeType.Normal);
             this.sessionState.ShowScreen(GuiScreens.BattleCountdown);

@@ -83,7 +83,7 @@ internal sealed class GarageScreen : Svelto.ES.Legacy.IComponent, IGuiScreenView
         return true;
     }
 
-    public void __n1c1278dd4ca5acd27dca26be(bool value)
+    public void SetScreenEnabled(bool value)
     {
         this.profileStore.fsg(value);
     }

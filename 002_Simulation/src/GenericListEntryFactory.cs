@@ -7,7 +7,7 @@ using Utility;
 
 internal sealed class GenericListEntryFactory : IGenericListEntryFactory
 {
-	arb dkh.__n10a377eee08851c9e5f0449e(Type type)
+	arb dkh.CreateInjected(Type type)
 	{
 		arb list = (Activator.CreateInstance(type)) as arb;
 		this.Injector.Inject<arb>(list);
@@ -38,7 +38,7 @@ internal sealed class GenericListEntryFactory : IGenericListEntryFactory
 		return gameObject2;
 	}
 	
-	GameObject dkh.__n59d481352348081f325725a3(string s, GameObject go)
+	GameObject dkh.BuildEntryWithoutRecycle(string s, GameObject go)
 	{
 		GameObject gameObject = this.Pool.Use(s, () => this.Pool.AddGameObjectWithoutRecycle(go, true, true));
 		IGenericListEntryView genericListEntryView = (gameObject.GetComponent(typeof(IGenericListEntryView))) as IGenericListEntryView;

@@ -3,6 +3,6 @@ using UnityEngine;
 internal interface ICannonAudioComponent
 {
     string GetOpenAudioEvent();
-    string __n76549a00aef456e6677075f2();
+    string GetClosedAudioEvent();
     GameObject GetAudioGameObject();
 }

@@ -116,7 +116,7 @@ internal abstract class IEventBus : IPhotonPeerListener, IReadOnlyBus
         }
     }
 
-    public bool __nc565a4e8adb5f290b5789a2c()
+    public bool IsConnectedOrConnecting()
     {
         return _connected || _connecting;
     }

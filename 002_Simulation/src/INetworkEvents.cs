@@ -30,7 +30,7 @@ internal sealed class INetworkEvents : IEventDispatcher
 		ListenToClients();
 	}
 
-	public void __n84f4ec17b88a0fbecd955219(NetworkEvent networkEvent, SerializableBase data)
+	public void SendUnreliableEvent(NetworkEvent networkEvent, SerializableBase data)
 	{
 		SendPayload(networkEvent, data.Serialize(), DefaultNetworkChannels.UnreliableChannel);
 	}

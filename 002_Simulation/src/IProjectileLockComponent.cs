@@ -1,7 +1,7 @@
 internal interface IProjectileLockComponent
 {
     int GetTargetPlayerId();
-    int __n611c9cca75c8745016ea7e71();
+    int GetTargetMachineId();
     Byte3 GetRelativeLockPosition();
     bool GetIsTargetLocked();
     void SetIsTargetLocked(bool isLocked);

@@ -6,7 +6,7 @@ internal interface ISpawnPointComponent
 
     int GetParticleCount();
 
-    int __ne11205a566a43a2ad3afa48e();
+    int GetRingCount();
 
     ParticleSystem[] GetParticleSystems();
 }

@@ -56,7 +56,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is INormalGameHandler)
         {
-            _normalGameRequested += (handler as INormalGameHandler).__n820701200139249aa257af5d;
+            _normalGameRequested += (handler as INormalGameHandler).StartNormalGame;
         }
         if (handler is ISuddenDeathHandler)
         {
@@ -84,7 +84,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IShortcutMenuHandler)
         {
-            _shortcutMenuRequested += (handler as IShortcutMenuHandler).__n4b5f1708e9eb9a3a90ad3a8c;
+            _shortcutMenuRequested += (handler as IShortcutMenuHandler).EnterBuildMode;
         }
         if (handler is IBuildShortcutHandler)
         {
@@ -92,7 +92,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IShortcutsHandler)
         {
-            _shortcutsRequested += (handler as IShortcutsHandler).__ne8e6216a691979e41f5033aa;
+            _shortcutsRequested += (handler as IShortcutsHandler).JoinBrawl;
         }
     }
 
@@ -104,7 +104,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is INormalGameHandler)
         {
-            _normalGameRequested -= (handler as INormalGameHandler).__n820701200139249aa257af5d;
+            _normalGameRequested -= (handler as INormalGameHandler).StartNormalGame;
         }
         if (handler is ISuddenDeathHandler)
         {
@@ -132,7 +132,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IShortcutMenuHandler)
         {
-            _shortcutMenuRequested -= (handler as IShortcutMenuHandler).__n4b5f1708e9eb9a3a90ad3a8c;
+            _shortcutMenuRequested -= (handler as IShortcutMenuHandler).EnterBuildMode;
         }
         if (handler is IBuildShortcutHandler)
         {
@@ -140,7 +140,7 @@ internal sealed class InputDispatcher : Svelto.ES.Legacy.IComponent, IInputHandl
         }
         if (handler is IShortcutsHandler)
         {
-            _shortcutsRequested -= (handler as IShortcutsHandler).__ne8e6216a691979e41f5033aa;
+            _shortcutsRequested -= (handler as IShortcutsHandler).JoinBrawl;
         }
     }
 

@@ -147,7 +147,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
             groundHitPrefab = node.movementData.GetImpactShieldPrefabEnemy();
             shieldHitPrefab = node.audioData.GetSecondObject();
         }
-        environmentHitPrefab = node.extraComponent.__n094b9b1a56a1447f1e5703db();
+        environmentHitPrefab = node.extraComponent.GetEffectPrefab();
         impactHitPrefab = node.cameraData.GetImpactSelfPrefab();
         Pool.Preallocate(playerHitPrefab.name, 2, playerHitFactory);
         Pool.Preallocate(groundHitPrefab.name, 2, groundHitFactory);
@@ -207,7 +207,7 @@ internal sealed class ItemVisualsEngine : IWaitForFrameworkDestruction, Svelto.E
     private void OnEnvironmentHit(Crew crew, HitInfo hit)
     {
         PlayerEntityNode2 node = nodesByItem[hit.Item];
-        GameObject prefab = node.extraComponent.__n094b9b1a56a1447f1e5703db();
+        GameObject prefab = node.extraComponent.GetEffectPrefab();
         PlaceEffect(UseEnvironmentHitEffect(prefab), hit.Position, hit.Rotation);
         if (hit.IsVisible)
         {

@@ -215,7 +215,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
     public void Add(Svelto.ECS.INode a)
     {
         aff node = (aff)a;
-        if (!node.mtg.__n89a90f37b6e967ef26a58ee2())
+        if (!node.mtg.IsOwnedByLocalPlayer())
         {
             return;
         }
@@ -235,7 +235,7 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
     public void Remove(Svelto.ECS.INode a)
     {
         aff node = (aff)a;
-        if (!node.mtg.__n89a90f37b6e967ef26a58ee2())
+        if (!node.mtg.IsOwnedByLocalPlayer())
         {
             return;
         }
@@ -618,8 +618,8 @@ internal sealed class LockOnTargetingEngine : INodesEngine, IQueryableNodeEngine
         maxRange = node.mth.maxRange;
         lockTime = settings.GetLockTime();
         loseTargetDelay = settings.GetLoseTargetDelay();
-        minAimDot = settings.__n1863c1e00698e821d1460af5();
-        lockHoldDuration = settings.__n374c8e579f3ff4a5b6d0095d();
+        minAimDot = settings.GetMinAimDot();
+        lockHoldDuration = settings.GetLockHoldDuration();
         autoAcquireEnabled = settings.GetAutoAcquireEnabled();
         notifyEveryStage = settings.GetNotifyEveryStage();
         isLockOnActive = true;

@@ -76,7 +76,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 			float timeSinceLevelLoad = Time.timeSinceLevelLoad;
 			float launchTime = launchTimer.launchTime;
 			float elapsed = timeSinceLevelLoad - launchTime;
-			if (elapsed > 2.5f || node.Sound.__n27433e860171f6ef180783a5())
+			if (elapsed > 2.5f || node.Sound.GetHasHit())
 			{
 				ScheduleDeactivation(node);
 			}
@@ -90,7 +90,7 @@ internal sealed class ParticleBurstEngine : SingleNodeEngine<SpawnNode>, IEngine
 		float maxRange = node.Targeting.maxRange;
 		Transform transform = node.HealthData.T;
 		int particleCount = node.spawnPointComponent.GetParticleCount();
-		int ringCount = node.spawnPointComponent.__ne11205a566a43a2ad3afa48e();
+		int ringCount = node.spawnPointComponent.GetRingCount();
 		int ringWeightSum = 0;
 		for (int i = 1; i <= ringCount; i++)
 		{

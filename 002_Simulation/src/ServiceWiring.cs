@@ -60,8 +60,8 @@ internal sealed class ServiceWiring : IStartable
 
 	private void registerLocalCommands(ConnectionDispatcher dispatcher)
 	{
-		dispatcher.__n2e5de29067ba356603b566a4<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<SpawnedMachineRegistrar>());
-		dispatcher.__n2e5de29067ba356603b566a4<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<MachineSpawnCommand>());
+		dispatcher.RegisterCommand<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<SpawnedMachineRegistrar>());
+		dispatcher.RegisterCommand<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, this.commandBuilder.Build<MachineSpawnCommand>());
 	}
 
 	public void OnStartRequested()

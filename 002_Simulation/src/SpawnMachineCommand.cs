@@ -64,7 +64,7 @@ internal sealed class SpawnMachineCommand : ICommand, Svelto.Command.Dispatcher.
 		string username = User.Instance().Username;
 		MachineState baseByOwner = this.Roster.GetPlayer(username);
 		TransformSnapshot2 snapshot = new TransformSnapshot2(this.spawnData.Slot, -1, this.spawnData.Position, this.spawnData.Rotation, username, 0, baseByOwner.Pieces[0].Rigidbody.centerOfMass);
-		this.dispatcher.__nb89526f6e7482c1e69c67613<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, new object[]
+		this.dispatcher.DispatchWithArgs<NetworkLocalEvent>(NetworkLocalEvent.OnMachineSpawned, new object[]
 		{
 			snapshot
 		});

@@ -232,7 +232,7 @@ internal sealed class TargetFormation
 				float volume = Mathf.Abs(size.x * size.y * size.z);
 				float mass = block.lnl * (volume / totalVolume);
 				Vector3 boxInertia = ComputeBoxInertia(bounds.GetSize(), mass);
-				Vector3 boundsCenter = bounds.__n9449f4cf6b1ada7b6941b5ff();
+				Vector3 boundsCenter = bounds.GetCenterOffset();
 				Vector3 local = Quaternion.Inverse(rotation) * (offset + boundsCenter);
 				float distanceSquared = Vector3.Dot(local, local);
 				float[,] scaledIdentity = ScaleMatrix(identity, distanceSquared);

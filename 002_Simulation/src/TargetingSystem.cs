@@ -136,7 +136,7 @@ internal sealed class WeaponTargetingEngine2 : Svelto.ECS.IEngine, Svelto.ECS.IQ
 
     private void ProcessNode(PlayerNode5 node)
     {
-        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.GetIsOn() && !node.Sound.__n27433e860171f6ef180783a5())
+        if (node.HealthData.T.gameObject.activeInHierarchy && node.Collision.GetIsOn() && !node.Sound.GetHasHit())
         {
             TraceFromNode(node);
         }

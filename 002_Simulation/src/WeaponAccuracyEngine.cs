@@ -234,9 +234,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		}
 		if (shot)
 		{
-			if (stats.__ned4dce04898dd96187b75cde() > 0f)
+			if (stats.GetQuickRotationInaccuracyDecayTime() > 0f)
 			{
-				step = Mathf.Max(step, Time.deltaTime / stats.__ned4dce04898dd96187b75cde());
+				step = Mathf.Max(step, Time.deltaTime / stats.GetQuickRotationInaccuracyDecayTime());
 				increase = true;
 			}
 		}
@@ -249,9 +249,9 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		{
 			accuracy.movementAccuracyModifier = Mathf.Clamp01(accuracy.movementAccuracyModifier + step);
 		}
-		else if (stats.__nf35d41f3022ade17ebecf731() > 0f)
+		else if (stats.GetMovementInaccuracyRecoveryTime() > 0f)
 		{
-			accuracy.movementAccuracyModifier = Mathf.Clamp01(accuracy.movementAccuracyModifier - Time.deltaTime / stats.__nf35d41f3022ade17ebecf731());
+			accuracy.movementAccuracyModifier = Mathf.Clamp01(accuracy.movementAccuracyModifier - Time.deltaTime / stats.GetMovementInaccuracyRecoveryTime());
 		}
 		else
 		{
@@ -265,8 +265,8 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 		Vector3 positionDelta = transform.position - velocities.GetLastPosition();
 		velocities.SetPreviousPosition(transform.position);
 		Vector3 linearVelocity = positionDelta * inverseDelta;
-		velocities.__ne4c160affe67d7e249f906a1(velocities.GetLinearVelocity() * 0.5f + linearVelocity * 0.5f);
-		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.__n638b53dd039efbbc09f4fb9f();
+		velocities.SetLinearVelocity(velocities.GetLinearVelocity() * 0.5f + linearVelocity * 0.5f);
+		Vector3 rotationDelta = transform.rotation.eulerAngles - velocities.GetLastRotation();
 		velocities.SetLastRotation(transform.rotation.eulerAngles);
 		for (int i = 0; i < 3; i++)
 		{
@@ -276,7 +276,7 @@ internal class WeaponAccuracyEngine : IWaitForFrameworkDestruction, IEngine, INo
 			}
 		}
 		Vector3 angularVelocity = rotationDelta * inverseDelta;
-		velocities.SetAngularVelocity(velocities.__n9f8a11b28140cc7956fbecc2() * 0.5f + angularVelocity * 0.5f);
+		velocities.SetAngularVelocity(velocities.GetAngularVelocity() * 0.5f + angularVelocity * 0.5f);
 	}
 
 	private IEngineNodeDB GetNodesDb()

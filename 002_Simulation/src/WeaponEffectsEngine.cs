@@ -123,7 +123,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         playerHitPrefab = useDamagedVariant ? cannon.acbf.GetFirstObject() : cannon.acbf.GetSecondObject();
 
-        environmentHitPrefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
+        environmentHitPrefab = cannon.acbe.GetEffectPrefab();
         groundedHitPrefab = useDamagedVariant ? cannon.acbh.GetImpactShieldPrefab() : cannon.acbh.GetImpactShieldPrefabEnemy();
 
         ObjectPool.Preallocate(playerHitPrefab.name, 1, createPlayerHit);
@@ -155,7 +155,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
         if (!activeEnvironmentEffects.ContainsKey(hit.Index))
         {
-            var prefab = cannon.acbe.__n094b9b1a56a1447f1e5703db();
+            var prefab = cannon.acbe.GetEffectPrefab();
 
             activeEnvironmentEffects[hit.Index] = UseEnvironmentHitEffect(prefab);
             activeEnvironmentEffects[hit.Index].SetActive(true);
@@ -196,7 +196,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
         var cannon = cannonsById[id];
         PlayCargoAnimation(cargo, id, cargo.GetAnimation(), true);
 
-        Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
+        Fabric.EventManager.Instance.PostEvent(cannon.acbj.GetClosedAudioEvent(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
         Fabric.EventManager.Instance.PostEvent(cannon.acbi.GetOpenAudioEvent(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
         Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
 
@@ -212,7 +212,7 @@ internal sealed class WeaponEffectsEngine : Svelto.Context.IWaitForFrameworkDest
 
             Fabric.EventManager.Instance.PostEvent(cannon.acbi.GetOpenAudioEvent(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
             Fabric.EventManager.Instance.PostEvent(cargo.GetStateName(), Fabric.EventAction.StopSound, null, cannon.acay.GetAudioGameObject());
-            Fabric.EventManager.Instance.PostEvent(cannon.acbj.__n76549a00aef456e6677075f2(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
+            Fabric.EventManager.Instance.PostEvent(cannon.acbj.GetClosedAudioEvent(), Fabric.EventAction.PlaySound, null, cannon.acay.GetAudioGameObject());
 
             cargo.SetActive(false);
         }

@@ -164,10 +164,10 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
             burningEffectPrefab = node.aexk.GetSecondObject();
             warpEffectPrefab = node.aexl.GetImpactShieldPrefabEnemy();
             fusionShieldDamageEffectPrefab = node.aexp.GetSecondObject();
-            bloodEffectPrefab = node.aexq.__n094b9b1a56a1447f1e5703db();
+            bloodEffectPrefab = node.aexq.GetEffectPrefab();
         }
 
-        explosionPrefab = node.aexn.__n094b9b1a56a1447f1e5703db();
+        explosionPrefab = node.aexn.GetEffectPrefab();
         blastingEffectPrefab = node.aexm.GetImpactSelfPrefab();
 
         Pool.Preallocate(burningEffectPrefab.name, 20, burningEffect);
@@ -185,7 +185,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var node = _nodes[data.Item];
 
         var go = node.aexm.GetImpactSelfPrefab();
-        var blood = node.aexq.__n094b9b1a56a1447f1e5703db();
+        var blood = node.aexq.GetEffectPrefab();
 
         var go1 = UseBlastingEffect(go);
         var go2 = UseBloodEffect(blood);
@@ -200,10 +200,10 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
         var node = _nodes[data.Item];
         var hasDamage = data.HasDamage;
 
-        var useExplosion = node.aexn.__n094b9b1a56a1447f1e5703db();
+        var useExplosion = node.aexn.GetEffectPrefab();
         var blood = hasDamage
             ? node.aexq.GetBloodEffectPrefab()
-            : node.aexq.__n094b9b1a56a1447f1e5703db();
+            : node.aexq.GetEffectPrefab();
 
         var go1 = UseStructureExplosion(useExplosion);
         var go2 = UseBloodEffect(blood);
@@ -224,7 +224,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         var blood = hasDamage
             ? components.aexq.GetBloodEffectPrefab()
-            : components.aexq.__n094b9b1a56a1447f1e5703db();
+            : components.aexq.GetEffectPrefab();
 
         var go1 = UseFusionShieldEffect(shieldEffect);
         var go2 = UseBloodEffect(blood);
@@ -245,7 +245,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         var blood = hasDamage
             ? node.aexq.GetBloodEffectPrefab()
-            : node.aexq.__n094b9b1a56a1447f1e5703db();
+            : node.aexq.GetEffectPrefab();
 
         var go1 = UseDamageEffect(useExplosion);
         var go2 = UseBloodEffect(blood);
@@ -264,7 +264,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         var blood = hasDamage
             ? node.aexq.GetBloodEffectPrefab()
-            : node.aexq.__n094b9b1a56a1447f1e5703db();
+            : node.aexq.GetEffectPrefab();
 
         var gameObject = UseWarpEffect(warpChargeEffect);
         var go = UseBloodEffect(blood);
@@ -292,7 +292,7 @@ sealed class WeaponEffectsEngine2 : IWaitForFrameworkDestruction, IEngine, INode
 
         var go2 = hasDamage
             ? node.aexq.GetBloodEffectPrefab()
-            : node.aexq.__n094b9b1a56a1447f1e5703db();
+            : node.aexq.GetEffectPrefab();
 
         var burning = UseBurningEffect(go1);
         var go = UseBloodEffect(go2);

@@ -261,7 +261,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 				rocketEntityComponent.SetPosition(Vector3.zero);
 				if (cwbRocketEntityViewComponent.iot.GetIsTargetLocked() && rocketEntityComponent.GetLaunchTurnSpeed() > 0f && ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 				{
-					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
+					Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.GetTargetMachineId(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
 					Vector3 vector2 = (lockPosition - transform.position).normalized;
 					Vector3 vector3 = Vector3.Cross(transform.forward, vector2) * 10f * 3f;
 					rocketEntityComponent.SetPosition(vector3);
@@ -286,7 +286,7 @@ internal sealed class WeaponProjectileEngine : IWaitForFrameworkDestruction, IEn
 			if (ActiveTargets.IsActive(TargetType.Player, cwbRocketEntityViewComponent.iot.GetTargetPlayerId()))
 			{
 				ProjectileVelocity rocketEntityComponent = cwbRocketEntityViewComponent.ior;
-				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.__n611c9cca75c8745016ea7e71(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
+				Vector3 lockPosition = GetLockPosition(cwbRocketEntityViewComponent.iot.GetTargetMachineId(), cwbRocketEntityViewComponent.iot.GetRelativeLockPosition());
 				Vector3 vector = (lockPosition - rocketTransform.position).normalized;
 				Vector3 vector2 = Vector3.Cross(rocketTransform.forward, vector) * 10f;
 				Vector3 vector3 = (vector2 - rocketEntityComponent.GetPosition()) / delta;

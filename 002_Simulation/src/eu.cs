@@ -1,5 +1,5 @@
 internal interface eu
 {
     bool IsInputActive();
-    void __n6cdf314c991c26305d54c1b3(bool p0);
+    void SetInputActive(bool p0);
 }

@@ -46,7 +46,7 @@ internal sealed class AutoAimEngine :
 		if (obj is PlayerNode2)
 		{
 			PlayerNode2 node = obj as PlayerNode2;
-			if (node.spk.__n89a90f37b6e967ef26a58ee2())
+			if (node.spk.IsOwnedByLocalPlayer())
 			{
 				_aimNodes.Add(node.ID, node);
 				

@@ -187,7 +187,7 @@ internal sealed class PlayerMovementInputEventContext : Svelto.ES.Legacy.ICompon
             this._otherInputActive = false;
             this._lastSendTime = UnityEngine.Time.time;
             ControlStatePacket payload = new ControlStatePacket(this.targetingService.GetLocalPlayerId(), new AimState(num, num2, flag, flag2, flag9, flag7, flag8), new BoolFlag(this._forcesAppliedSinceSend));
-            this._eventDispatcher.__n84f4ec17b88a0fbecd955219(Network.Events.NetworkEvent.OnPlayerInputChanged, payload);
+            this._eventDispatcher.SendUnreliableEvent(Network.Events.NetworkEvent.OnPlayerInputChanged, payload);
             this._lastButton2 = flag;
             this._lastButton3 = flag2;
             this._lastHorizontal = num3;

@@ -30,7 +30,7 @@ namespace Simulation.Hardware.Physics
             return _extents;
         }
 
-        public override Vector3 __n9449f4cf6b1ada7b6941b5ff()
+        public override Vector3 GetCenterOffset()
         {
             return _offset;
         }

@@ -213,7 +213,7 @@ namespace Simulation.Hardware.Movement.TankTracks
 			return _inputActive;
 		}
 
-		public void __n6cdf314c991c26305d54c1b3(bool p0)
+		public void SetInputActive(bool p0)
 		{
 			_inputActive = p0;
 		}

@@ -239,9 +239,8 @@ internal sealed class PlayerSpawnEngine : Svelto.Context.IWaitForFrameworkDestru
    if (pathId != dataNode.Data.GetOwnTeamId()) {
     continue;
    }
-   System.Random random = this.pathRandom;
    Simulation.SinglePlayer.PathNode[] pathNodes = dataNode.Data.GetPathNodes();
-   int index = random.Next(0, pathNodes.Length);
+   int index = this.pathRandom.Next(0, pathNodes.Length);
    Simulation.SinglePlayer.PathNode pathNode = pathNodes[index];
    return pathNode;
   }

@@ -18,7 +18,7 @@ internal sealed class SpawnPointRotator : ISpawnPointProvider
 	{
 		SpawningPoint[] points = this.spawnPointsByTeam[teamId];
 		SpawningPoint result = points[this.nextIndex % points.Length];
-		this.nextIndex = (this.nextIndex % points.Length + 1) % points.Length;
+		this.nextIndex = (this.nextIndex + 1) % points.Length;
 		return result;
 	}
 }

@@ -185,8 +185,7 @@ internal sealed class SquadRoster : ICloneable
     public string[] GetOtherMemberNames()
     {
         int index = 0;
-        LobbyPlayer[] others = Array.FindAll(Members(), m => m.playerName != Authentication.User.Instance().Username);
-        string[] names = new string[others.Length];
+        string[] names = new string[Members().Length];
         for (int i = 0; i < Members().Length; i++)
         {
             LobbyPlayer member = Members()[i];
@@ -197,6 +196,7 @@ internal sealed class SquadRoster : ICloneable
             }
         }
 
+        Array.Resize(ref names, index);
         return names;
     }
 

@@ -200,11 +200,7 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterResponse(41, 0, new Dictionary<byte, object> { { 1, 0 } }, null);
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         Probe probe = StartGarage(3);
-        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(11, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
-        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
-        Input.SetMouseButton(1, true);
-        EngineLoop.RunFrame();
-        Input.SetMouseButton(1, false);
+        RemoveCubeAt(new Int3(11, 0, 10));
         TestHost.PressButton(1517086637);
         for (int frame = 0; frame < 3; frame++)
             EngineLoop.RunFrame();
@@ -241,6 +237,23 @@ public class GarageRobotTests : IDisposable
         return GameServerStandIn.ReceivedRequests(GameServerStandIn.AnyApplication).Last(r => r.OperationCode == operationCode);
     }
 
+    // The player right-clicks the cube at the cell.
+    static void RemoveCubeAt(Int3 cell)
+    {
+        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(cell, Simulation.Hardware.Weapons.TargetType.Player));
+        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
+        Input.SetMouseButton(1, true);
+        EngineLoop.RunFrame();
+        Input.SetMouseButton(1, false);
+    }
+
+    // The player clicks the named button of the group; a frame passes.
+    static void Click(GameObject group, string name)
+    {
+        group.transform.Find(name).GetComponent<UIGenericButtonBroadcaster>().OnClick();
+        EngineLoop.RunFrame();
+    }
+
     // Escape opens the hidden pause menu, with no confirmation, and its Resume closes it; Quit in the garage asks for
     // confirmation, whose Cancel hides it and whose Confirm asks the application to quit.
     [Fact]
@@ -250,11 +263,6 @@ public class GarageRobotTests : IDisposable
         ServeRobot(7, new int[0], 1);
         Probe probe = StartGarage(3);
         PauseMenuWidgetMothership menu = _context.GetComponentInChildren<PauseMenuWidgetMothership>(true);
-        void Click(GameObject group, string name)
-        {
-            group.transform.Find(name).GetComponent<UIGenericButtonBroadcaster>().OnClick();
-            EngineLoop.RunFrame();
-        }
         Assert.False(menu.gameObject.activeInHierarchy);
         TestHost.PressButton(1517081059);
         Assert.Equal(GuiScreens.PauseMenu, probe.Screens.GetCurrentScreen());
@@ -387,19 +395,15 @@ public class GarageRobotTests : IDisposable
         GameServerStandIn.RegisterHandler(41, request => ++saves == 1 ? new OperationResponse { ReturnCode = -1 } : new OperationResponse { Parameters = new Dictionary<byte, object> { { 1, 0 } } });
         GameServerStandIn.RegisterResponse(32, 0, null, null);
         StartGarage(3);
-        Vector3 viewport = Camera.main.WorldToViewportPoint(GridConversion.IndexToWorldPosition(new Int3(11, 0, 10), Simulation.Hardware.Weapons.TargetType.Player));
-        Input.SetMousePosition(new Vector3(viewport.x * Screen.width, viewport.y * Screen.height, 0f));
-        Input.SetMouseButton(1, true);
-        EngineLoop.RunFrame();
-        Input.SetMouseButton(1, false);
+        RemoveCubeAt(new Int3(11, 0, 10));
         TestHost.PressButton(1517081059);
         for (int frame = 0; frame < 3; frame++)
             EngineLoop.RunFrame();
         Assert.Equal(1, saves);
         PauseMenuWidgetMothership menu = _context.GetComponentInChildren<PauseMenuWidgetMothership>(true);
         GameObject buttons = menu.onlineButtons.activeSelf ? menu.onlineButtons : menu.offlineButtons;
-        buttons.transform.Find("Resume").GetComponent<UIGenericButtonBroadcaster>().OnClick();
-        for (int frame = 0; frame < 3; frame++)
+        Click(buttons, "Resume");
+        for (int frame = 0; frame < 2; frame++)
             EngineLoop.RunFrame();
         Assert.Equal(2, saves);
         Assert.Equal(2, new MachineModel((byte[])Sent(41).Parameters[49]).GetCurrentMachineData().GetCount());

@@ -65,6 +65,7 @@ namespace Serialization
             data.Seek(0, SeekOrigin.Begin);
 
             BinaryFormatter binF = new BinaryFormatter();
+            binF.Binder = new SavedTypesBinder(typeof(T).Assembly);
 
             T obj = (T)binF.Deserialize(data);
 
@@ -274,5 +275,37 @@ namespace Serialization
 
         #endregion
         #endregion
+
+        // Lets a binary file build only the types of the game and of the read type's assembly, and the core library's
+        // primitives, strings, enums, arrays and generic collections of those, so a changed file can't build any other type.
+        sealed class SavedTypesBinder : SerializationBinder
+        {
+            readonly System.Reflection.Assembly _readAssembly;
+
+            public SavedTypesBinder(System.Reflection.Assembly readAssembly)
+            {
+                _readAssembly = readAssembly;
+            }
+
+            public override System.Type BindToType(string assemblyName, string typeName)
+            {
+                System.Type type = System.Type.GetType(typeName + ", " + assemblyName, true);
+                if (!IsSavedType(type))
+                    throw new SerializationException(typeName);
+                return type;
+            }
+
+            bool IsSavedType(System.Type type)
+            {
+                if (type.IsArray)
+                    return IsSavedType(type.GetElementType());
+                if (type.IsGenericType && !System.Array.TrueForAll(type.GetGenericArguments(), IsSavedType))
+                    return false;
+                if (type.Assembly == typeof(object).Assembly)
+                    return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(System.DateTime)
+                        || type.Namespace == "System.Collections.Generic";
+                return type.Assembly == _readAssembly || type.Assembly == typeof(Utilities).Assembly;
+            }
+        }
     }
 }

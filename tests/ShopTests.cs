@@ -290,15 +290,19 @@ public class ShopTests
         {
             { 1, 1 }, { 2, 4 }, { 3, 2 }, { 4, 0 }, { 5, true }, { 6, true }, { 7, 40.0 }
         }, null);
+        // The server refuses to store the previous league score; the screen still closes.
+        GameServerStandIn.RegisterResponse(109, -1, null, null);
         LeagueRewardsScreen screen = null;
         bool[] leagues = null;
         RunGarage(
             () => TestHost.Build<GameSessionState>().ShowScreen(GuiScreens.LeagueRewardsScreen),
             () => screen = UnityEngine.Object.FindObjectOfType<LeagueRewardsScreen>(),
             () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { }, () => { },
-            () => leagues = screen.panelsLeagues.Select(league => league.activeSelf).ToArray());
+            () => leagues = screen.panelsLeagues.Select(league => league.activeSelf).ToArray(),
+            () => TestHost.Build<GameSessionState>().CloseCurrentScreen(true), () => { }, () => { }, () => { });
         Assert.Equal(new[] { false, false, true, false, false }, leagues);
         Assert.Equal("STR_ELO_CHANGE_UP_HUGE", screen.eloChangeLabel.text);
+        Assert.False(screen.IsActive());
     }
 
     // The review job stops (README, "Jobs that stop"): nothing calls ReviewRequestPresenter.TryOpenReviewPopup, so the

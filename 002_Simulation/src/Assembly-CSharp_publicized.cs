@@ -446,7 +446,11 @@ internal sealed class LeagueRewardsPresenter : IWaitForFrameworkDestruction, IWa
         {
             this.setPreviousLeagueScoreDone = true;
             Utility.Console.Log(ObfuscatedStrings.GetString(1517039800));
-        }, new Action<ServiceBehaviour>(ErrorReporter2.ShowError)));
+        }, delegate (ServiceBehaviour behaviour)
+        {
+            this.setPreviousLeagueScoreDone = true;
+            ErrorReporter2.ShowError(behaviour);
+        }));
         setPreviousLeagueScoreRequest.Execute();
     }
 

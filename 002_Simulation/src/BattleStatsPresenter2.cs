@@ -99,6 +99,10 @@ internal sealed class BattleStatsPresenter2 : IInjectionListener, IStatsListener
 				this.view.Hide();
 			}
 		}
+		else
+		{
+			this.view.Show();
+		}
 	}
 
 	private void OnReady()

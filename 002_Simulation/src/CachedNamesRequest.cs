@@ -11,7 +11,7 @@ internal sealed class CachedNamesRequest : ArrayRequestBase<System.Collections.G
 		if (GameStaticState.UnlockedTags != null)
         {
             if (GetAnswer() != null && GetAnswer().succeed != null)
-                GetAnswer().succeed(new System.Collections.Generic.HashSet<string>(GameStaticState.UnlockedTags));
+                GetAnswer().succeed(new System.Collections.Generic.HashSet<string>(GameStaticState.UnlockedTags, System.StringComparer.InvariantCultureIgnoreCase));
         }
         else
         {

@@ -102,6 +102,9 @@ internal sealed class CoroutineRunner2 : IRunner
             if (newTasksThreadSafe.Count > 0 && _cleared == false)
                 newTasksThreadSafe.DequeueAll(coroutinesThreadUnsafe);
 
+            if (_cleared)
+                coroutinesThreadUnsafe.Clear();
+
             for (int i = 0; i < coroutinesThreadUnsafe.Count; i++)
             {
                 PausableTask continuation = coroutines[i];

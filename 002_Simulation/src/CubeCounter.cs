@@ -42,6 +42,9 @@ internal sealed class CubeCounter {
    if (!this.IsCountedCategory(block.GetPersistentCubeData().category)) {
     continue;
    }
+   if (!counts.countsByType.ContainsKey(block.GetPersistentCubeData().cubeType)) {
+    counts.countsByType[block.GetPersistentCubeData().cubeType] = 0;
+   }
    counts.countsByType[block.GetPersistentCubeData().cubeType]++;
   }
  }

@@ -82,7 +82,7 @@ sealed class CubeManager : BlockPool
                         CubeOccupancy.MoveBlocks(cubes, shift);
                         gridPosition += shift;
                     }
-                    return RequestAddCube(gridPosition, hitPosition, WeaponCatalog.GetCubeType(), rot, TargetType.Player, rotation);
+                    return RequestAddCube(gridPosition, hitPosition, blockType, rot, TargetType.Player, rotation);
                 }
             }
         }

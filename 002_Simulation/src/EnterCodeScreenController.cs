@@ -122,13 +122,13 @@ internal sealed class EnterCodeScreenController : IComponent, IGuiScreenView
     public ScreenOpenResult Show()
     {
         Screen.Show();
-        _closeListeners.Invoke();
         return default(ScreenOpenResult);
     }
 
     public bool Hide()
     {
         Screen.Hide();
+        _closeListeners.Invoke();
         return true;
     }
 

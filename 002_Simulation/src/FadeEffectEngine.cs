@@ -173,7 +173,6 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 nodesDB.QueryNode (targetID, out itemNode))
             {
                 var fadeState = fadeNode.fadeState;
-                entityNode.fadeEvent.GetHighlightStartedEvent ().Dispatch (ref targetID);
                 float duration = itemNode.ItemData.GetHighlightDuration ();
                 float offset = fadeState.GetHighlightOffset ();
                 Dispatcher<FadeEvent, FadeContext> progressEvent = entityNode.fadeEvent.GetHighlightProgressEvent ();
@@ -226,8 +225,6 @@ sealed class FadeEffectEngine : IEngine, INodesEngine, IQueryableNodeEngine, INo
                 nodesDB.QueryNode (targetID, out fadeNode))
             {
                 var fadeState = fadeNode.fadeState;
-                entityNode.fadeEvent.GetFadeOutStartedEvent ().Dispatch (ref targetID);
-                entityNode.fadeEvent.GetHideStartedEvent ().Dispatch (ref targetID);
                 float elapsed = fadeState.GetFadeOutElapsed ();
                 float duration = fadeState.GetFadeOutDuration ();
                 float colorStrength = fadeState.GetOverlayRenderer ().material.GetFloat (ObfuscatedStrings.GetString (1517135268));

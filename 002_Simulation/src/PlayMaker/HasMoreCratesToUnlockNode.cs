@@ -1,6 +1,6 @@
 /*
  * Branches the FSM on whether crates remain. On entry it routes a crates-left request, and the
- * callback fires trueEvent or falseEvent, copies the remaining count into numCratesRemaining and
+ * callback copies the remaining count into numCratesRemaining, fires trueEvent or falseEvent and
  * finishes.
  */
 using HutongGames.PlayMaker;
@@ -32,7 +32,9 @@ namespace PlayMaker
             bool hasMoreCrates = result.HasMoreCrates;
 
             // Only the bool picks the event and NumCratesLeft is not consulted, so a result with
-            // HasMoreCrates false and a count of 3 still fires falseEvent.
+            // HasMoreCrates false and a count of 3 still fires falseEvent. The count is written first, so the next
+            // state reads it.
+            this.numCratesRemaining.Value = result.NumCratesLeft;
             if (hasMoreCrates)
             {
                 this.Fsm.Event(this.trueEvent);
@@ -42,7 +44,6 @@ namespace PlayMaker
                 this.Fsm.Event(this.falseEvent);
             }
 
-            this.numCratesRemaining.Value = result.NumCratesLeft;
             this.Finish();
         }
 

@@ -82,6 +82,7 @@ internal sealed class RigidbodyStateSyncer : IPhysicallyTickable
         HashSet<Block> cubes = _cubeWorld.GetActiveBlocks();
         _cubes.Clear();
         _cubes.AddRange(cubes);
+        _isComputing = true;
         ThreadPool.QueueUserWorkItem(_computeCallback);
     }
 

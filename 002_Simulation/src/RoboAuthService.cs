@@ -134,7 +134,7 @@ public static class RoboAuthService
         byte[] ticketBuffer = new byte[bufferSize];
         uint ticketLength = 0;
 		
-        if (!Utility.Console.InDevelopmentMode())
+        if (!IAuthenticationState.GetInstance().IsSteamSession())
         {
         	throw new Exception(StringTableBase<StringTable>.Instance.GetString(ObfuscatedStrings.GetString(1517056182)));
         }

@@ -74,7 +74,7 @@ internal sealed class ServerRequestService {
    onFailure(fallbackError);
    return;
   }
-  Dictionary<string, object> payload = response[ObfuscatedStrings.GetString(1517065739)] as Dictionary<string, object>;
+  Dictionary<string, object> payload = response.ContainsKey(ObfuscatedStrings.GetString(1517065739)) ? response[ObfuscatedStrings.GetString(1517065739)] as Dictionary<string, object> : null;
   if (payload == null) {
    payload = response;
   }

@@ -177,6 +177,8 @@ public class SocialTests
             sent.Add(request);
             return new OperationResponse { ReturnCode = 0, Parameters = new Dictionary<byte, object> { { 0, request.Parameters[0] } } };
         });
+        // The block list that an earlier garage visit was served; a blocked author's message is hidden, whatever its case.
+        GameStaticState.UnlockedTags = new HashSet<string> { "pest" };
         UIInput input = null;
         UILabel lines = null;
         RunGarage(
@@ -199,10 +201,16 @@ public class SocialTests
                     Code = (byte)ChatServiceLayer.Photon.ChatEventCode.ChatMessage,
                     Parameters = new Dictionary<byte, object> { { 5, "ally" }, { 2, "hi there" }, { 6, false }, { 12, false }, { 13, false }, { 3, "myclan" }, { 1, (int)ChatColourKey.Clan } }
                 });
+                GameServerStandIn.SendEvent(chat, new EventData
+                {
+                    Code = (byte)ChatServiceLayer.Photon.ChatEventCode.PrivateChatMessage,
+                    Parameters = new Dictionary<byte, object> { { 5, "Pest" }, { 2, "go away" }, { 6, false }, { 12, false }, { 13, false } }
+                });
                 return true;
             });
         Assert.NotEmpty(sent);
         Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
+        Assert.DoesNotContain("go away", lines.text);
         Assert.Contains("ally", lines.text);
         Assert.Contains("hi there", lines.text);
     }

@@ -44,6 +44,7 @@ internal static class TestHost
         Resources.ClearRegistered();
         GameStaticState.CubeTypeDefinitions = null;
         GameStaticState.HashKeys = null;
+        GameStaticState.UnlockedTags = null;
         GameStaticState.EntityLookup.Clear();
         GameStaticState.CubeRarityById = null;
         GameStaticState.UpgradeIdMap = null;

@@ -42,10 +42,11 @@ internal sealed class CubeCounter {
    if (!this.IsCountedCategory(block.GetPersistentCubeData().category)) {
     continue;
    }
-   if (!counts.countsByType.ContainsKey(block.GetPersistentCubeData().cubeType)) {
-    counts.countsByType[block.GetPersistentCubeData().cubeType] = 0;
+   CubeTypeID cubeType = block.GetPersistentCubeData().cubeType;
+   if (!counts.countsByType.ContainsKey(cubeType)) {
+    counts.countsByType[cubeType] = 0;
    }
-   counts.countsByType[block.GetPersistentCubeData().cubeType]++;
+   counts.countsByType[cubeType]++;
   }
  }
 

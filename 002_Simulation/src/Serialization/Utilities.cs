@@ -277,7 +277,8 @@ namespace Serialization
         #endregion
 
         // Lets a binary file build only the types of the game and of the read type's assembly, and the core library's
-        // primitives, strings, enums, arrays and generic collections of those, so a changed file can't build any other type.
+        // primitives, strings, enums, decimals, dates and System.Collections.Generic types, alone, in arrays or as generic
+        // arguments, so a changed file can't build any other type.
         sealed class SavedTypesBinder : SerializationBinder
         {
             readonly System.Reflection.Assembly _readAssembly;

@@ -47,6 +47,18 @@ public class BattleRootTests
         });
     }
 
+    // GameInstaller2 answers a seat's spawn point request with one of that seat's team's points (the rival's team is along +x).
+    [Fact]
+    public void ASpawnPointRequestIsAnsweredWithAPointOfTheRequestingSeatsTeam()
+    {
+        TestHost.RunBattle("GameInstaller2", () =>
+        {
+            BattleServerStandIn.Send((short)(1000 + (int)Network.Events.NetworkEvent.RequestSpawnPoint), new EventMessage { data = new StringNetworkData("rival").Serialize() });
+            var sent = System.Linq.Enumerable.Last(BattleServerStandIn.ReceivedMessages(), message => message.Key == (short)(1000 + (int)Network.Events.NetworkEvent.FreeSpawnPoint));
+            Assert.True(new TransformSnapshot((byte[])sent.Value.GetType().GetField("data").GetValue(sent.Value)).Position.x > 0f);
+        });
+    }
+
     [Theory]
     [InlineData("GameInstaller")]
     [InlineData("AppInstaller")]

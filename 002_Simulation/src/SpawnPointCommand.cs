@@ -9,8 +9,6 @@ internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectab
 {
     StringNetworkData _data;
 
-    int _spawnIndex;
-
     [Inject]
     public ISpawnPointProvider SpawnPoints { private get; set; }
 
@@ -39,7 +37,7 @@ internal class SpawnPointCommand : ICommand, Svelto.Command.Dispatcher.IInjectab
 
     void SendSpawnPoint()
     {
-        SpawningPoint spawningPoint = SpawnPoints.GetNextSpawnPoint(_spawnIndex);
+        SpawningPoint spawningPoint = SpawnPoints.GetNextSpawnPoint((int)Lookup.GetTeamId(_data.Text));
 
         TransformSnapshot snapshot = new TransformSnapshot(spawningPoint.transform.position, spawningPoint.transform.rotation, _data.senderId);
 

@@ -179,8 +179,12 @@ public class SocialTests
         });
         // The block list that an earlier garage visit was served; a blocked author's message is hidden, whatever its case.
         GameStaticState.UnlockedTags = new HashSet<string> { "pest" };
+        Localization.Set("MesChannelBroadcastPrefix", "{0} {1}");
+        Localization.Set("ChannelBroadcastMessageCBT", "joined");
+        Localization.Set("ChannelBroadcastMessageLC", "left");
         UIInput input = null;
         UILabel lines = null;
+        string shown = null, joined = null;
         RunGarage(
             () =>
             {
@@ -207,12 +211,35 @@ public class SocialTests
                     Parameters = new Dictionary<byte, object> { { 5, "Pest" }, { 2, "go away" }, { 6, false }, { 12, false }, { 13, false } }
                 });
                 return true;
+            },
+            () =>
+            {
+                shown = lines.text;
+                // A player joining and then one leaving the clan channel are told in it, through the localized broadcast line.
+                GameServerStandIn.SendEvent(chat, new EventData
+                {
+                    Code = (byte)ChatServiceLayer.Photon.ChatEventCode.PlayerJoinedRoom,
+                    Parameters = new Dictionary<byte, object> { { 3, "myclan" }, { 22, "newbie" }, { 23, 0 }, { 24, false }, { 25, 0 } }
+                });
+                return true;
+            },
+            () =>
+            {
+                joined = lines.text;
+                GameServerStandIn.SendEvent(chat, new EventData
+                {
+                    Code = (byte)ChatServiceLayer.Photon.ChatEventCode.PlayerLeftRoom,
+                    Parameters = new Dictionary<byte, object> { { 3, "myclan" }, { 22, "oldie" } }
+                });
+                return true;
             });
         Assert.NotEmpty(sent);
         Assert.All(sent, request => Assert.Equal("myclan", request.Parameters[3]));
-        Assert.DoesNotContain("go away", lines.text);
-        Assert.Contains("ally", lines.text);
-        Assert.Contains("hi there", lines.text);
+        Assert.DoesNotContain("go away", shown);
+        Assert.Contains("ally", shown);
+        Assert.Contains("hi there", shown);
+        Assert.Contains("newbie joined", joined);
+        Assert.Contains("oldie left", lines.text);
     }
 
     [Fact]

@@ -499,7 +499,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		}
 		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnFirstConnected));
 		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnDisconnected));
-		this.registry.GetStatusEvent().Remove(new EventHandler(this.OnConnected));
+		this.registry.GetReceivedEvent().Remove(new EventHandler(this.OnConnected));
 		MessageLog.GetInstance().ReleaseListener(this);
 		Localization.onLocalize = (Localization.OnLocalizeNotification)Delegate.Remove(Localization.onLocalize, new Localization.OnLocalizeNotification(this.OnLocalize));
 	}
@@ -1071,7 +1071,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		string text = entry.path;
 		if (this.ShouldBroadcast(channel))
 		{
-			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageCBT")), channel.GetName(), channel.GetColourKey()));
+			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format(Localization.Get("MesChannelBroadcastPrefix"), text, Localization.Get("ChannelBroadcastMessageCBT")), channel.GetName(), channel.GetColourKey()));
 		}
 	}
 
@@ -1110,7 +1110,7 @@ internal abstract class SocialChatBase : IWaitForFrameworkDestruction, IMessageL
 		string text = pair.Value;
 		if (this.ShouldBroadcast(channel))
 		{
-			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format("MesChannelBroadcastPrefix", text, Localization.Get("ChannelBroadcastMessageLC")), channel.GetName(), channel.GetColourKey()));
+			MessageLog.GetInstance().Record(new ChatChannelMessage(string.Format(Localization.Get("MesChannelBroadcastPrefix"), text, Localization.Get("ChannelBroadcastMessageLC")), channel.GetName(), channel.GetColourKey()));
 		}
 	}
 

@@ -78,7 +78,7 @@ sealed class MachineHealthTintController : IWaitForFrameworkDestruction, IInject
 
     public void OnFrameworkDestroyed()
     {
-        MessageBus.AddOnShotFired(OnShotFired);
+        MessageBus.RemoveOnShotFired(OnShotFired);
         WeaponHealthEvents.ajft(OnHealthChanged);
         WeaponHealthEvents.ajfv(OnHealthChanged);
     }

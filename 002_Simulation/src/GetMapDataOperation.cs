@@ -47,12 +47,13 @@ internal sealed class GetMapDataOperation : ConnectionRequestBase<Dictionary<uin
         foreach (var kvp in dictionary)
             summaries.Add((uint)kvp.Key, (uint)kvp.Value);
 
+        GameStaticState.UpgradeIdMap = new Dictionary<uint, uint>(summaries);
+
         SetDone(true);
         SetProgress(1f);
         if (_onDone != null)
             _onDone(true);
 
-        GameStaticState.UpgradeIdMap = new Dictionary<uint, uint>(summaries);
         return GameStaticState.UpgradeIdMap;
     }
 

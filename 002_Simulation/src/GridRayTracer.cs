@@ -41,14 +41,14 @@ internal sealed class GridRayTracer
         int xi, yi, zi;
         float ix, iy, iz;
 
-        if (dx > dy && dx > dz)
+        if (dx >= dy && dx >= dz)
         {
             // x is the dominant axis
             // all slopes are relatives to the dominant axis
             iy = i2y - dx;
             iz = i2z - dx;
 
-            for (xi = 0; xi < dx && xi < zone.GetGridSize().x; xi++)
+            for (xi = 0; xi <= dx && xi < zone.GetGridSize().x; xi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
@@ -89,13 +89,13 @@ internal sealed class GridRayTracer
                 startPosition.x += stepX;
             }
         }
-        else if (dy > dx && dy > dz)
+        else if (dy > dx && dy >= dz)
         {
             // y is the dominant axis
             ix = i2x - dy;
             iz = i2z - dy;
 
-            for (yi = 0; yi < dy && yi < zone.GetGridSize().y; yi++)
+            for (yi = 0; yi <= dy && yi < zone.GetGridSize().y; yi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
@@ -142,7 +142,7 @@ internal sealed class GridRayTracer
             ix = i2x - dz;
             iy = i2y - dz;
 
-            for (zi = 0; zi < dz && zi < zone.GetGridSize().z; zi++)
+            for (zi = 0; zi <= dz && zi < zone.GetGridSize().z; zi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
@@ -208,13 +208,13 @@ internal sealed class GridRayTracer
 
         var currentProcessed = 0;
 
-        if (dx > dy && dx > dz)
+        if (dx >= dy && dx >= dz)
         {
             var fy = i2y - dx;
             var fz = i2z - dx;
 
             var size = zone.GetGridSize();
-            for (var xi = 0; xi < dx && xi < size.x; xi++)
+            for (var xi = 0; xi <= dx && xi < size.x; xi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
@@ -257,13 +257,13 @@ internal sealed class GridRayTracer
                 startPosition.x += xs;
             }
         }
-        else if (dy > dx && dy > dz)
+        else if (dy > dx && dy >= dz)
         {
             var fx = i2x - dy;
             var fz = i2z - dy;
 
             var size = zone.GetGridSize();
-            for (var yi = 0; yi < dy && yi < size.y; yi++)
+            for (var yi = 0; yi <= dy && yi < size.y; yi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 
@@ -313,7 +313,7 @@ internal sealed class GridRayTracer
             var fy = i2y - dz;
 
             var size = zone.GetGridSize();
-            for (var zi = 0; zi < dz && zi < size.z; zi++)
+            for (var zi = 0; zi <= dz && zi < size.z; zi++)
             {
                 var encode = zone.GetCubeEntry(startPosition);
 

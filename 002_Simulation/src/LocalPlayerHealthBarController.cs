@@ -62,7 +62,7 @@ internal sealed class LocalPlayerHealthBarController : IWaitForFrameworkDestruct
 
     private void OnHealthUpdated(int a, TargetType b, int c, float g)
     {
-        if (TeamResolver.IsMe(TargetType.Player, c))
+        if (view != null && TeamResolver.IsMe(TargetType.Player, c))
         {
             view.UpdateHealth(g);
         }
@@ -70,7 +70,7 @@ internal sealed class LocalPlayerHealthBarController : IWaitForFrameworkDestruct
 
     private void OnHealthInitialized(int a, uint b, bool c)
     {
-        if (TeamResolver.IsMe(TargetType.Player, a))
+        if (view != null && TeamResolver.IsMe(TargetType.Player, a))
         {
             view.InitializeHealth();
         }

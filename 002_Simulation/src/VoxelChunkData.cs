@@ -36,7 +36,7 @@ internal class VoxelChunkData
     {
         if (tiles == null)
         {
-            writer.Write((byte)0);
+            writer.Write((ushort)0);
             return;
         }
 
@@ -56,7 +56,7 @@ internal class VoxelChunkData
         s_groupOffsets.Add(tiles.Count);
 
         int tileIndex = 0;
-        writer.Write((byte)s_groupTypes.Count);
+        writer.Write((ushort)s_groupTypes.Count);
         for (int group = 0; group < s_groupTypes.Count; group++)
         {
             writer.Write(s_groupTypes[group]);
@@ -80,7 +80,7 @@ internal class VoxelChunkData
 
     public void ReadTiles(BinaryReader reader, List<HitTarget> tiles)
     {
-        byte groupCount = reader.ReadByte();
+        int groupCount = reader.ReadUInt16();
         for (int group = 0; group < groupCount; group++)
         {
             int type = reader.ReadByte();

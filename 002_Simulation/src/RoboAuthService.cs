@@ -483,6 +483,14 @@ public static class RoboAuthService
                     bool isAvailable = data == null ? false : (bool)data[ObfuscatedStrings.GetString(1517056953)];
                     available(name, isAvailable);
                 }
+                else
+                {
+                    unavailable();
+                }
+            }
+            else
+            {
+                unavailable();
             }
         }
         else

@@ -25,10 +25,10 @@ internal sealed class VoxelScanner
         while ((float)step <= steps && count < hits.Length)
         {
             cellCoordinates = new Int3(Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y), Mathf.FloorToInt(position.z));
-            CubeCell cell = request.GetVoxelGrid().GetCubeEntry(cellCoordinates);
             cellCoordinates.x = Mathf.Clamp(cellCoordinates.x, 0, 255);
             cellCoordinates.y = Mathf.Clamp(cellCoordinates.y, 0, 255);
             cellCoordinates.z = Mathf.Clamp(cellCoordinates.z, 0, 255);
+            CubeCell cell = request.GetVoxelGrid().GetCubeEntry(cellCoordinates);
             if (cell != null)
             {
                 if (!cell.GetBlock().IsDestroyed())
